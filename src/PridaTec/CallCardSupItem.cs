@@ -1,0 +1,17 @@
+using UnityEngine;
+using NetProto;
+using ResourceControl;
+using GameCommon;
+
+namespace PridaTec
+{
+    //单排抽卡保底数据
+    public class CallCardSupItem
+    {
+        /// <summary>
+        /// Compared against the integer value of PinZhi.
+        /// </summary>
+        public int HeroPinZhi;
+        public int SupTims;
+    }
+}

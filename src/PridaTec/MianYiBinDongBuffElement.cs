@@ -1,0 +1,63 @@
+using NetProto;
+
+namespace PridaTec {
+	/// <summary>
+	/// 免疫冰冻，免疫冰冻特性，处理单位身上的免疫冰冻buff子元素
+	/// </summary>
+	internal class MianYiBinDongBuffElement : BuffElement
+	{
+		public int mMianYiBinDong;
+		/// <summary>
+		/// Freeze immunity with stacked sources. The value comes from the latest Enter and is
+		/// cleared when the last source exits.
+		/// </summary>
+		public MianYiBinDongBuffElement(Buff parent, Buff_Enum buffType, int mianYiBinDong) : base(parent, buffType, 0)
+		{
+			mMianYiBinDong = mianYiBinDong;
+		}
+
+		public override BuffElement Clone()
+		{
+			return new MianYiBinDongBuffElement(null, mBuffType, mMianYiBinDong);
+		}
+
+		public override bool Enter()
+		{
+			mCurState = BuffElementState.RUNING;
+
+			System.Collections.Generic.List<Buff> counts;
+			if (mCounts.TryGetValue(mParent.mUnit, out counts))
+			{
+				if (!counts.Contains(mParent))
+				{
+					counts.Add(mParent);
+				}
+			}
+			else
+			{
+				mCounts.Add(mParent.mUnit, new System.Collections.Generic.List<Buff>());
+				mCounts[mParent.mUnit].Add(mParent);
+			}
+			// This overwrites any level set by a source that is still active.
+			mParent.mUnit.setIsMianYiBinDong(mMianYiBinDong);
+			return true;
+		}
+		public override void Exit()
+		{
+			if (mCurState >= BuffElementState.EXIT)
+			{
+				return;
+			}
+
+			mCurState = BuffElementState.EXIT;
+			mCounts[mParent.mUnit].Remove(mParent);
+			if (mCounts[mParent.mUnit].Count == 0)
+			{
+				mParent.mUnit.setIsMianYiBinDong(0);
+				mCounts.Remove(mParent.mUnit);
+			}
+		}
+
+		static System.Collections.Generic.Dictionary<Unit, System.Collections.Generic.List<Buff>> mCounts = new System.Collections.Generic.Dictionary<Unit, System.Collections.Generic.List<Buff>>();
+	}
+}

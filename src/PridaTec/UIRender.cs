@@ -1,0 +1,34 @@
+using ResourceControl;
+using UnityEngine;
+using NodeEditor;
+
+namespace PridaTec
+{
+    /// <summary>
+    /// Base for anything shown in a preview room. The room calls SetRoom, GetTransform, Update and
+    /// Destory on it.
+    /// </summary>
+    public class UIRender
+    {
+        public UIModelRoom mUIModelRoom;
+
+        virtual public void Destory()
+        {
+        }
+
+        virtual public void Update()
+        {
+            mUIModelRoom = null;
+        }
+
+        virtual public Transform GetTransform()
+        {
+            return null;
+        }
+
+        virtual public void SetRoom(UIModelRoom room)
+        {
+            mUIModelRoom = room;
+        }
+    }
+}
