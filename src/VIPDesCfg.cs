@@ -1,4 +1,4 @@
-using System.Collections.Generic; using System; using UnityEngine; using System.IO;  using System.Text; using RewardLibrary; namespace PridaTec{
+using System.Collections.Generic; using System; using UnityEngine; using System.IO;  using System.Text; namespace PridaTec{
 
 //来源于文件
 //VipDesp.txt

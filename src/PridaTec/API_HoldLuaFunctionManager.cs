@@ -1,5 +1,4 @@
 using UnityEngine;
-using Utilities;
 using UniLua;
 using System;
 using System.Collections.Generic;

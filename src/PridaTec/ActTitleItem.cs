@@ -1,5 +1,4 @@
 using UnityEngine;
-using ClientCore;
 using NetProto;
 using ResourceControl;
 

@@ -1,13 +1,10 @@
-using Games.GlobeDefine;
 using NetProto;
 using UnityEngine;
 using System;
 using System.Xml.XPath;
 using System.Xml.Serialization;
 using System.Collections.Generic;
-using Games.LogicObj;
 using ProtoBuf;
-using Games.Item;
 
 namespace PridaTec
 {

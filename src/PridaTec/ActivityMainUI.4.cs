@@ -1,19 +1,9 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Module.Log;
 using ResourceControl;
-using CSGame;
-using GameMessageCore;
-using ClientServerCommon;
-using LogicDataCenter;
-using LogicGameLogicNodes;
-using NetClient;
 using ProtoBuf;
 using NetProto;
-using DataCenter;
-using CSGameUtil.ActivityUtil;
-using CSGameLogic;
 
 namespace PridaTec
 {

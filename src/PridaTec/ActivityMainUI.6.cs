@@ -1,8 +1,5 @@
 using System;
 using CrasheyeLib;
-using Engine;
-using Engine.Utility;
-using ModelEx;
 using NetProto;
 using UnityEngine;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Common.Utility;
 using NetProto;
 using UnityEngine;
 

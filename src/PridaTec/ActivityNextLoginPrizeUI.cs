@@ -1,5 +1,3 @@
-using Protocol;
-using GameClient;
 using UnityEngine;
 using System;
 using ProtoBuf;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Common.Utility;
 using ResourceControl;
 using NetProto;
 using UnityEngine;

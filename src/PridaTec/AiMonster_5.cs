@@ -1,6 +1,4 @@
 using System;
-using Games.GlobeDefine;
-using UnityEngineInternal;
 using UnityEngine;
 
 namespace PridaTec

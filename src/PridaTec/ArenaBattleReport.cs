@@ -3,7 +3,6 @@ using CrasheyeLib;
 using System;
 using System.Collections.Generic;
 using NetProto;
-using RS.UNITY.CLIENTDATA;
 
 namespace PridaTec
 {

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Logic;
-using Announce;
 using System;
 
 namespace PridaTec

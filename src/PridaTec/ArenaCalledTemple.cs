@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GameConstDefine;
 
-using Module.Log;
 
 namespace PridaTec
 {

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 
-using Module.Log;
 using NetProto;
-using GameConstDefine;
 using CrasheyeRuntime;
 
 namespace PridaTec

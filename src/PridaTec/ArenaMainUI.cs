@@ -1,4 +1,3 @@
-using ClientCore;
 using NetProto;
 using ProtoBuf;
 using System;

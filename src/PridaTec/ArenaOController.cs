@@ -1,6 +1,5 @@
 using UnityEngine;
 using CrasheyeTable;
-using ConfigCs.GlobalConfig;
 
 namespace PridaTec
 {

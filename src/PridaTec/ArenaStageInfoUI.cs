@@ -1,7 +1,6 @@
 namespace PridaTec
 {
     using CrasheyeClient;
-    using LogicProtocol;
     using System;
     using System.Collections.Generic;
     using UnityEngine;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GameLogic;
 using ResourceControl;
 using NetProto;
 

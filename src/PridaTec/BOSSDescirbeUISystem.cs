@@ -2,12 +2,8 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using ResourceControl;
-using Module.Log;
-using GameCmd;
 using ProtoBuf;
 using ProtoBuf.Meta;
-using Thread;
-using ModePath;
 using System.Security.Cryptography;
 
 namespace PridaTec

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using ResourceControl;
 using NetProto;
-using Lang_100000;
 using PublicEnum;
 
 namespace PridaTec

@@ -4,11 +4,8 @@ using System.Collections.Generic;
 using NetProto;
 
 using ProtoBuf;
-using PMessage;
 
 using UnityEngine;
-using FastBuf;
-using FashionTransfrom;
 
 namespace PridaTec
 {

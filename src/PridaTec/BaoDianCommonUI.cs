@@ -1,6 +1,5 @@
 namespace PridaTec
 {
-    using Engine.Utility;
     using System;
     using System.Collections.Generic;
     using UnityEngine;

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using NetProto;
-using UIRunTimeScript;
-using ClientCore;
 
 namespace PridaTec
 {

@@ -1,6 +1,5 @@
 namespace PridaTec
 {
-    using Engine.Utility;
     using System;
     using System.Text.RegularExpressions;
     using UnityEngine;

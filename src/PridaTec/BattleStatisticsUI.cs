@@ -1,7 +1,5 @@
-using Mono.Xml;
 using UnityEngine;
 using ProtoBuf;
-using ClientService;
 using NetProto;
 
 namespace PridaTec

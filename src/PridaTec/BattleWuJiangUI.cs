@@ -1,8 +1,6 @@
 using System;
 using CrasheyeLib;
-using ClientCore;
 using UnityEngine;
-using ClientCore.ClientTime;
 
 namespace PridaTec
 {

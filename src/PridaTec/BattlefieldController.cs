@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using NetProto;
-using ClientCore;
-using UIRunTimeScript;
 
 namespace PridaTec
 {

@@ -1,6 +1,5 @@
 using System;
 using ResourceControl;
-using ClientCore;
 using UnityEngine;
 using NetProto;
 

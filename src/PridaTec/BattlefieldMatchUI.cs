@@ -1,5 +1,4 @@
 using System;
-using UIRunTimeScript;
 using System.Collections.Generic;
 using NetProto;
 using PublicEnum;

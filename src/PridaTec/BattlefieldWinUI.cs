@@ -2,10 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using ND.Message;
 using NetProto;
-using NetMessageEntries;
-using RedPointSystem;
 
 namespace PridaTec
 {

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using NetProto;
 using ProtoBuf;
-using ScriptableFramework;
 
 namespace PridaTec
 {

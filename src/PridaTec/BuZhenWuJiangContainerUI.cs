@@ -1,7 +1,6 @@
 #region using
 
 using System.Collections.Generic;
-using DataTable;
 
 #endregion
 

@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using ResData;
-using Data.CardConfigData;
 
 namespace PridaTec
 {

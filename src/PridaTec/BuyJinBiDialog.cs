@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using ProtoBuf;
-using ClientService;
 using NetProto;
 
 namespace PridaTec

@@ -1,5 +1,4 @@
 using System;
-using ClientCore;
 using ProtoBuf;
 using NetProto;
 using UnityEngine;

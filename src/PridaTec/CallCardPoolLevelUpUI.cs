@@ -1,4 +1,3 @@
-using ClientCore;
 using System.Collections.Generic;
 using UnityEngine;
 

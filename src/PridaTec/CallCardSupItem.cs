@@ -1,7 +1,6 @@
 using UnityEngine;
 using NetProto;
 using ResourceControl;
-using GameCommon;
 
 namespace PridaTec
 {

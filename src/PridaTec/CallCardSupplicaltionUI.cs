@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using NetProto;
 using ResourceControl;
-using GameCommon;
 
 namespace PridaTec{
   

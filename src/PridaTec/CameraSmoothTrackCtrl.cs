@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using CSProto;
-using CSProto.CSEntity;
 
 namespace PridaTec
 {

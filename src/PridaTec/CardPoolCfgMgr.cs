@@ -3,8 +3,6 @@ using System;
 using System.IO;
 using System.Text;
 using ResourceControl;
-using MclientRes;
-using Common;
 namespace PridaTec
 {
     /// <summary>

@@ -1,9 +1,6 @@
 using System;
 using UnityEngine;
-using Protocol;
-using Engine;
 using NetProto;
-using Engine.Utility;
 
 namespace PridaTec
 {

@@ -1,7 +1,5 @@
 using System;
-using Defines;
 using UnityEngine;
-using Property;
 using ResourceControl;
 using NetProto;
 

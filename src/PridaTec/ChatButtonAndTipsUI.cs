@@ -1,15 +1,9 @@
 using System;
-using Module.ZoneLog;
-using Module.Log;
 using NetProto;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Collections;
 using CrasheyeLib;
-using Module.Pool;
-using U3D_Render.EntityView;
-using EasyTouch_API;
-using UIRunTimeScript;
 
 namespace PridaTec
 {

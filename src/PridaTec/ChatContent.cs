@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using NetProto;
-using Protocol;
-using EventSystem;
 using ResourceControl;
 namespace PridaTec
 {

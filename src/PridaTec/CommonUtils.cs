@@ -9,7 +9,6 @@ using ProtoBuf;
 using System.Xml.Serialization;
 using ResourceControl;
 using System.Security.Cryptography;
-using DG.Tweening;
 
 namespace PridaTec
 {

@@ -1,11 +1,4 @@
 using UnityEngine;
-using Games.Network;
-using Mogo.Util;
-using Games.ExcelTable;
-using Games.GlobeDefine;
-using Games.RoleData;
-using Games.GameElements;
-using Mogo.GameData;
 
 namespace PridaTec 
 {

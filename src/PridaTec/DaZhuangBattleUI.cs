@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Logic;
 using ResourceControl;
 using NetProto;
 namespace PridaTec

@@ -1,21 +1,9 @@
 using System.Collections.Generic;
-using SGF.Audio;
-using GCGame.Table;
-using SGF.Network;
 using ResourceControl;
 using UnityEngine;
-using GCGame;
-using CustomLitJson;
 using System.Collections;
-using Rule;
-using PlayerInfo;
-using Mounting;
 using NetProto;
-using RewardLibrary;
-using SGF;
-using SGF.InputHandler;
 using System;
-using UIInterface;
 using ProtoBuf;
 namespace PridaTec
 {

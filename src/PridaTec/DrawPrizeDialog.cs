@@ -1,10 +1,5 @@
 using System.Collections.Generic;
-using xc;
 using UnityEngine;
-using GameCmd;
-using Module.Log;
-using Protocol;
-using Common;
 
 namespace PridaTec
 {

@@ -1,9 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Protocol;
-using GameCmd;
-using Common;
-using Module.Log;
 
 namespace PridaTec
 {

@@ -1,8 +1,4 @@
 using UnityEngine;
-using Common;
-using GameCmd;
-using Module.Log;
-using Protocol;
 
 namespace PridaTec
 {

@@ -3,11 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Crasheye;
 
-using Engine;
-using Engine.Graphics;
-using Engine.Sound;
-using Engine.Utility;
-using Engine.Animation;
 
 namespace PridaTec
 {

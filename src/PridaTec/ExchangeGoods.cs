@@ -2,7 +2,6 @@ using UnityEngine;
 using PridaTec;
 using ProtoBuf;
 using System;
-using UIAni;
 using System.Collections.Generic;
 using NetProto;
 using ResourceControl;

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Module.Log;
 using PridaTec;
-using CustomLitJson;
 using ProtoBuf;
 using NetProto;
 

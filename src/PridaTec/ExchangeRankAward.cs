@@ -1,7 +1,6 @@
 using UnityEngine;
 using PridaTec;
 using ProtoBuf;
-using UIAni;
 using NetProto;
 using System.Collections.Generic;
 using ResourceControl;

@@ -1,7 +1,6 @@
 using NetProto;
 using UnityEngine;
 using msg_php;
-using RewardLibrary;
 using Crasheye.Internal;
 
 /// <summary>

@@ -1,9 +1,5 @@
 using System;
 using UnityEngine;
-using GameClient;
-using ProtoTable;
-using Common;
-using UIControl;
 
 namespace PridaTec
 {

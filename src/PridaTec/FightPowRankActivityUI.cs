@@ -1,25 +1,10 @@
-using Common;
-using U3D_Render.CommonView;
-using DataCenter;
-using GameLoader.IO;
-using GameLoader.LoadingMgr;
-using GameLoader.Utils;
-using GameLoader.Utils.XMLinteraction;
-using GameLoader.Utils.XMLinteraction.XMLAStructDefine;
-using InGame;
 using PridaTec;
-using Module.ActivityNew.Common;
-using Module.Log;
-using Net;
 using NetProto;
 using ProtoBuf;
 using ResourceControl;
 using UnityEngine;
-using Module;
-using U3D_Render.Common;
 using System.Collections.Generic;
 using System;
-using GameLoader.Config.ReflectorFactoryXMLModle;
 
 namespace PridaTec
 {

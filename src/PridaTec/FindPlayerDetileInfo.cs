@@ -1,7 +1,4 @@
 using UnityEngine;
-using Module.Log;
-using Module.DataCenter;
-using GameLogic;
 using NetProto;
 
 namespace PridaTec

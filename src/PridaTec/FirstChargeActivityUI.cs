@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using ClientCore;
-using DelayKit;
 using msg_php;
 using NetProto;
-using RewardLibrary;
 using UnityEngine;
 
 namespace PridaTec

@@ -1,13 +1,7 @@
 using System;
 using Crasheye;
-using Engine;
-using Engine.Utility;
-using Logic;
 using ResourceControl;
 using UnityEngine;
-using U3D_Render;
-using EC;
-using EC.Core;
 
 namespace PridaTec
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System;
-using Logic;
 using UnityEngine;
 using NetProto;
 

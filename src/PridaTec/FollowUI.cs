@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 
-using GameClient;
 namespace PridaTec
 {
     /// <summary>

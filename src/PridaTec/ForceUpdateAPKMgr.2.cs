@@ -4,7 +4,6 @@ using System.Text;
 using System.Collections;
 using System.IO;
 using CrasheyeLib;
-using UIRunTimeScript;
 using UnityEngine;
 using PridaTec;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using NetProto;
 using ProtoBuf;
 using System.Linq;
-using UI.Utils;
 
 namespace PridaTec
 {

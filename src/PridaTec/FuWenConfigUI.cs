@@ -1,5 +1,3 @@
-using Games.GlobeDefine;
-using Games.LogicObj;
 using NetProto;
 using System;
 using System.Collections.Generic;

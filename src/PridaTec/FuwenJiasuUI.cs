@@ -1,5 +1,4 @@
 using CrasheyeLib;
-using Games.NewGameLogic;
 using System;
 using System.Collections;
 using System.Collections.Generic;

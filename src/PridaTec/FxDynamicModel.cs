@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using Module.Log;
-using com.BRIDERO.res;
 using ResourceControl;
 
 namespace PridaTec

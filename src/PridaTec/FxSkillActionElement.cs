@@ -1,6 +1,5 @@
 namespace PridaTec
 {
-    using Assets.CrashEye;
     using System;
     using System.Xml.Serialization;
     using UnityEngine;

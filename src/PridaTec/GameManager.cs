@@ -1,12 +1,8 @@
 using UnityEngine;
 using System.Collections;
 using ResourceControl;
-using ClientCore;
 using NetProto;
 using Crasheye;
-using CentralDataBlock;
-using INFOR2UNITY;
-using Utils;
 using System.Collections.Generic;
 using System;
 using ProtoBuf;

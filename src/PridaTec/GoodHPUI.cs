@@ -1,8 +1,5 @@
 using System;
 using UnityEngine;
-using GameClient;
-using Common;
-using ProtoTable;
 
 namespace PridaTec
 {

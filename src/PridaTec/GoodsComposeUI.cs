@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using NetProto;
-using RewardLibrary;
 
 namespace PridaTec
 {

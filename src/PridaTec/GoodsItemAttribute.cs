@@ -1,7 +1,5 @@
 using System;
 using ResourceControl;
-using GameMode;
-using ThreeKingdomsLogic;
 using NetProto;
 using UnityEngine;
 

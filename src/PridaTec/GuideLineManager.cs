@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ClientCore;
-using GameFramework;
 using NetProto;
 using UnityEngine;
 namespace PridaTec

@@ -1,5 +1,3 @@
-using ClientCore;
-using GameFramework;
 using System;
 using UniLua;
 using UnityEngine;

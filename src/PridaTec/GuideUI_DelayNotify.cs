@@ -1,9 +1,5 @@
 using UnityEngine;
-using EventSystem;
-using UIBehaviourLib;
-using GameMessage;
 using ProtoBuf;
-using UIBehaviour;
 
 namespace PridaTec
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 // ReSharper disable once RedundantUsingDirective
-using TableConfig;
 using NetProto;
 
 namespace PridaTec

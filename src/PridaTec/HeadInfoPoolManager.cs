@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using ProtoBuf;
-using ProtoMsg;
-using Module.Log;
 
 using ResourceControl;
 using UnityEngine;

@@ -1,11 +1,7 @@
 using UnityEngine;
-using EventSystem;
 using System.Collections.Generic;
-using UIBehaviourLib;
-using GameMessage;
 using System;
 using System.Linq;
-using UIBehaviour;
 using NetProto;
 using ProtoBuf;
 

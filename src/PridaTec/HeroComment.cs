@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using ResourceControl;
-using ClientCore;
 using UnityEngine;
 namespace PridaTec
 {

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using UI;
 using ResourceControl;
-using CSProtocol;
 using NetProto;
 
 namespace PridaTec

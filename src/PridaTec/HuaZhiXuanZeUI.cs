@@ -1,6 +1,5 @@
 using UnityEngine;
 using ProtoBuf;
-using ClientCore;
 using EasyTouch;
 
 namespace PridaTec

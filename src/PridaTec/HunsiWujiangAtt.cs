@@ -1,6 +1,5 @@
 namespace PridaTec
 {
-    using CSProtocol;
     using UnityEngine;
 
     /// <summary>

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
-using ClientCore;
 using PublicEnum;
-using RewardLibrary;
 
 namespace PridaTec
 {

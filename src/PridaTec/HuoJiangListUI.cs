@@ -1,4 +1,3 @@
-using CSProtocol;
 using System.Collections.Generic;
 using UnityEngine;
 

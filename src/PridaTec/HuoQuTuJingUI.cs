@@ -1,7 +1,6 @@
 using ResourceControl;
 using System;
 using System.Collections.Generic;
-using UI2DTools;
 using UnityEngine;
 namespace PridaTec
 {

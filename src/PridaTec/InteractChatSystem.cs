@@ -6,17 +6,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using UnityEngine;
-using ASGameLib;
-using EventSystem;
 using ResourceControl;
-using DataConfig;
 using NetProto;
-using GameConfig;
-using UnitLibrary;
-using FxSkillLibrary;
-using RewardLibrary;
-using StringTable;
-using CPlusPlusDllWrap;
 
 namespace PridaTec
 {

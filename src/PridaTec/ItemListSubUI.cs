@@ -1,5 +1,4 @@
 using System;
-using RewardLibrary;
 using UnityEngine;
 
 namespace PridaTec

@@ -1,7 +1,5 @@
 using System;
-using ClientCore;
 using UnityEngine;
-using Client;
 using NetProto;
 
 namespace PridaTec

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using AppClient;
 using System;
-using GameLoader.Utils;
 using ProtoBuf;
 namespace PridaTec
 {

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Module.Log;
 using NetProto;
-using Module.ClientNetwork;
 using UnityEngine;
 
 

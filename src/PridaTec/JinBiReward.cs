@@ -1,5 +1,4 @@
 using UnityEngine;
-using Logic;
 namespace PridaTec
 {
     /// <summary>

@@ -1,10 +1,8 @@
 using UnityEngine;
 using NetProto;
 using ProtoBuf;
-using EventSystem;
 using System.Collections.Generic;
 using System;
-using EasyGesture;
 namespace PridaTec
 {
     class JinjiePintuUI : BaseUI

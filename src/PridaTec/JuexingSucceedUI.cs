@@ -1,8 +1,5 @@
 using UnityEngine;
 using NetProto;
-using ClientService;
-using GameMain.GlobeDefine;
-using libx;
 
 namespace PridaTec
 {

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using CommandProtocol;
 using Debug=CrasheyeLib.Debug;
 using NetProto;
 namespace PridaTec

@@ -1,8 +1,4 @@
 using NetProto;
-using libx;
-using ClientService;
-using ClientBusinessLogic;
-using GameMain.GlobeDefine;
 
 namespace PridaTec
 {

@@ -1,15 +1,7 @@
-using Engine;
-using Engine.Utility;
-using ClientService;
-using GameData;
 using UnityEngine;
 using System;
 using System.Collections.Generic;
 using NetProto;
-using Games.GlobalDefine;
-using GCGame;
-using GCGame.UCUI;
-using GCGame.Table;
 
 namespace PridaTec
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using CrasheyeWrapper;
-using ResData;
 using NetProto;
 using ProtoBuf;
 using UnityEngine;

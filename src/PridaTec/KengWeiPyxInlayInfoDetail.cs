@@ -1,12 +1,6 @@
-using Games;
-using Games.GlobeDefine;
-using GameFramework;
 using ProtoBuf;
 using System.Xml.Serialization;
-using Games.LogicObj;
 using UnityEngine;
-using UnityEngineInternal;
-using UIButtonDelayMgr = GameResources.UIButtonDelayMgr;
 
 namespace PridaTec
 {

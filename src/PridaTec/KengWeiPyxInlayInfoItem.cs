@@ -1,13 +1,7 @@
 using System;
-using Games;
-using Games.GlobeDefine;
-using GameFramework;
 using ProtoBuf;
 using System.Xml.Serialization;
-using Games.LogicObj;
 using UnityEngine;
-using UIButtonDelayMgr = GameResources.UIButtonDelayMgr;
-using UnityEngineInternal;
 
 namespace PridaTec
 {

@@ -1,9 +1,5 @@
 using UnityEngine;
 using NetProto;
-using SFNet;
-using ClientService;
-using ClientBusinessLogic;
-using libx;
 
 namespace PridaTec
 {

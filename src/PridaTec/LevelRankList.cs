@@ -1,4 +1,3 @@
-using UIRunTimeScript;
 using UnityEngine;
 using System;
 using System.Collections.Generic;

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using ResourceControl;
-using Excel;
-using GfxModule;
 using System.Collections.Specialized;    //字符串集合包
 
 namespace PridaTec

@@ -1,7 +1,5 @@
 using UnityEngine;
 using ResourceControl;
-using Excel;
-using GfxModule;
 using System.Collections.Specialized;    //字符串集合包
 
 namespace PridaTec

@@ -1,10 +1,7 @@
 using ResourceControl;
 using System;
 using System.Collections.Generic;
-using Module.Log;
 using UnityEngine;
-using Common;
-using GameUITools.Modal;
 using NetProto;
 
 

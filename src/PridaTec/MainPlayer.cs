@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using NetProto;
 using ProtoBuf;
-using ActivityMail;
 using System.Collections.Generic;
 
 namespace PridaTec

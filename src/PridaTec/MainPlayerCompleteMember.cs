@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 // ReSharper disable once RedundantUsingDirective
 using System;
-using TableConfig;
 using NetProto;
-using Properties;
 using Message = NetProto;
 
 namespace PridaTec

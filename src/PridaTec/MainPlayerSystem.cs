@@ -1,14 +1,9 @@
-using Com.Weldanix.Corgi.Message;
 using NetProto;
 using UnityEngine;
 using System.Collections.Generic;
 using System;
 
-using UnityUIParametersEnumDefine;
-using ReplayModule;
 using NetProto;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
 
 namespace PridaTec
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Properties;
 using Message = NetProto;
 using System;
 namespace PridaTec

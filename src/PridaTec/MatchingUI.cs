@@ -1,7 +1,6 @@
 using CrasheyeLib;
 using ProtoBuf;
 using ResourceControl;
-using UIRunTimeScript;
 using UnityEngine;
 
 namespace PridaTec {

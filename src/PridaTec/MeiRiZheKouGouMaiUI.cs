@@ -1,11 +1,7 @@
 using NetProto;
 using ProtoBuf;
-using RewardLibrary;
 using System;
-using UI.SignIn.Core;
 using UnityEngine;
-using TELSAFEN.ToolsLib.ConfigAccess;
-using TELSAFEN.ToolsLib.ObjectEvents;
 
 namespace PridaTec
 {

@@ -2,14 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
-using TELSAFEN.ToolsLib.Serialization;
-using RewardLibrary;
-using RenderHeads.Media.AVProVideo;
-using TELSAFEN.ToolsLib.Utilities;
-using TELSAFEN.ToolsLib.ConfigAccess;
-using TELSAFEN.ToolsLib.ObjectEvents;
-using TELSAFEN.MobileCenter.NetProto;
-using TELSAFEN.MobileGame.Audio;
 
 namespace PridaTec
 {

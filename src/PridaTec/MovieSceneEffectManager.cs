@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using ProtoBuf;
 using System.Xml.Serialization;
 using ResourceControl;
-using Module.Log;
 
 namespace PridaTec
 {

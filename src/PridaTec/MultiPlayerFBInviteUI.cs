@@ -1,11 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
-using SHSM;
 using ProtoBuf;
 using NetProto;
-using LobbyNetProto;
-using Protocol;
-using StorySystem;
 using ResourceControl;
 
 /// <summary>

@@ -4,7 +4,6 @@ using ProtoBuf;
 using CrasheyeNet.Manager;
 using CrasheyeProtobuf;
 using NetProto;
-using Module.Log;
 
 namespace PridaTec
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using UnityEngine;
 using ResourceControl;
 using NetProto;
-using UIUtil;
 
 namespace PridaTec
 {

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Module.Log;
 using PridaTec;
-using GameCmd;
-using Module.Pattern;
 using UnityEngine;
 using NetProto;
 

@@ -5,11 +5,7 @@ using NetProto;
 using System;
 using ProtoBuf;
 using PublicEnum;
-using GameSystem;
 using System.Linq;
-using Module;
-using BraveWarfare;
-using CombatSystem;
 using System.Collections;
 #endregion
 namespace PridaTec

@@ -8,7 +8,6 @@ using NetProto;
 using ProtoBuf;
 using SuperSocket.ClientEngine;
 using System.Collections.Generic;
-using SuperSocket.ProtoBase;
 using System.Threading;
 using PridaTec;
 

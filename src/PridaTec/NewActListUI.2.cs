@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using NetProto;
 using msg_php;
 using System;
-using UI;
-using DataTable;
-using ClientServerCommon;
 
 namespace PridaTec
 {

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using ResourceControl;
 using NetProto;
-using config;
-using UIRunTimeScript;
 
 namespace PridaTec {
     /// <summary>

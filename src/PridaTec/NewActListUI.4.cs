@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using RewardLibrary;
 using ResourceControl;
 using NetProto;
 using global::System;

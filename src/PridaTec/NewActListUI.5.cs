@@ -1,37 +1,10 @@
 using System;
 using System.Collections.Generic;
-using Module;
-using TableConfig;
-using GameLoader.Config;
-using GameLoader;
-using GameLoader.IO;
-using GameLoader.Utils;
-using ResCache;
-using ResCache.IO;
-using GameLoader.Resource;
-using ResCache.Data;
 using PridaTec;
-using ClientBattleSoldierTable;
-using GameLoader.Network;
-using GameLoader.Utils.Timer;
-using LitJSON;
-using DataCenter;
 using UnityEngine;
 using System.Security.Cryptography;
-using DG.Tweening;
-using Pathfinding;
-using Games.PlotEvent;
-using KXSGCodec;
-using GameLoader.Platform;
-using Cross;
-using Games.BattleFlow.Events;
-using ClientServiceProto;
 using PridaTec;
-using ResCache.Loader;
-using ResCache.VirtualResource;
 using NetProto;
-using DB.Entry;
-using BDFramework.JsEngine;
 
 namespace PridaTec 
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using UnityEngine;
 using NetProto;
 using ProtoBuf;
-using RewardLibrary;
 
 namespace PridaTec
 {

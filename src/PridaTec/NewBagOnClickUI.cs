@@ -1,5 +1,4 @@
 using NetProto;
-using Games.GlobeDefine;
 using UnityEngine;
 
 namespace PridaTec

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using CrasheyeLib;
 using UnityEngine;
 using NetProto;
-using Network;
 
 namespace PridaTec
 {

@@ -3,31 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using UnityEngine;
-using Game.Utility;
-using GameCore;
-using Ppath;
-using DataCenter;
-using NewResourceSolution;
-using Games.Item;
-using Games.LogicObj;
-using Games.MagicSoul;
-using Games.ItemStone;
-using Games.Events;
-using Games.NormalFuBen;
 using NetProto;
-using Games.RechargeInterface;
-using Games.GlobeDefine;
 using ProtoBuf;
-using Games.ArenaRader;
 
-using Games.SevenDaysForAct;
-using Games.ActivityNew.ActSecondDayReward;
-using Games.Bag;
-using UIWidgets;
-using RedSystem;
-using Crash;
-using Games.DailyTask;
-using UI_ManaulAnimation;
 using msg_php;
 
 namespace PridaTec

@@ -3,7 +3,6 @@ using System.Linq;
 using UnityEngine;
 using CrasheyeEngine;
 using PublicEnum;
-using NewResourceSolution;
 
 
 namespace PridaTec

@@ -4,7 +4,6 @@ using System.Linq;
 using UnityEngine;
 using CrasheyeEngine;
 using PublicEnum;
-using TabTask;
 
 namespace PridaTec
 {

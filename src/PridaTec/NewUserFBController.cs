@@ -1,12 +1,9 @@
-using Games;
-using Games.Shop;
 using ProtoBuf;
 using NetProto;
 using UnityEngine;
 using System;
 using System.Collections.Generic;
 using Random = UnityEngine.Random;
-using TecentAPISpace;
 
 //功能：新手引导副本
 namespace PridaTec

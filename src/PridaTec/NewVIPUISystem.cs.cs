@@ -3,11 +3,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using ResourceControl;
 using ProtoBuf;
-using Module.Log;
-using Engine.Utility;
-using ManagerlibCs;
-using Engine;
-using GameDefine;
 
 namespace PridaTec
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using EventSystemLib;
 using NetProto;
 using ProtoBuf;
 using PublicEnum;

@@ -6,7 +6,6 @@ using System.IO;
 using UnityEngine;
 using NetProto;
 using ProtoBuf;
-using com.game;
 
 namespace PridaTec
 {

@@ -1,16 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
-using CSProtocol;
-using GCGame;
-using GCGame.Table;
-using Games.GlobeDefine;
-using Games.LogicObj;
-using ManagerModule;
-using Module.Audio;
-using Module.Log;
 using NetProto;
 using ResourceControl;
-using Table;
 using UnityEngine;
 
 namespace PridaTec

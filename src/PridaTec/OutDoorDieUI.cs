@@ -1,4 +1,3 @@
-using ClientCore;
 using CrasheyeLib;
 using NetProto;
 using System;

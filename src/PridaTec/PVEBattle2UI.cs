@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using GameLogic;
-using GameLogicProtocol;
 using PridaTec;
-using AppMgrs;
 using CrasheyeLib;
 using PublicEnum;
 

@@ -1,4 +1,3 @@
-using ClientCore;
 using System;
 using System.Collections;
 using System.Text;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using CrasheyeLib;
-using GameStateLogic;
 using EliteMap = NetProto.EliteMap;
 
 namespace PridaTec

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using FightState;
 using NetProto;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using PridaTec;
-using PridaTec.Common;
 using NetProto;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using NetProto;
-using Module.Log;
 
 
 namespace PridaTec

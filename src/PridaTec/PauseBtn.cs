@@ -1,6 +1,5 @@
 using UnityEngine;
 using NetProto;
-using DataTable;
 
 namespace PridaTec
 {

@@ -1,13 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Module.Log;
-using Common;
-using Module;
 using UnityEngine;
-using DataCfg;
-using ForUnity;
-using Module.Pattern;
-using GameState;
 namespace PridaTec
 {
     /// <summary>

@@ -1,7 +1,3 @@
-using CSProtocol;
-using Games.LobbyUI;
-using Language.Lang;
-using ManagerModule;
 using ResourceControl;
 using System;
 using System.Collections.Generic;

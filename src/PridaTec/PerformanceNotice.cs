@@ -1,5 +1,3 @@
-using Language.Lang;
-using ManagerModule;
 using ResourceControl;
 using UnityEngine;
 

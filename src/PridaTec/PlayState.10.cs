@@ -1,9 +1,6 @@
 using System;
 using ProtoBuf;
-using Engine;
-using Engine.Utility;
 using System.Collections.Generic;
-using Engine.Physics;
 using NetProto;
 using UnityEngine;
 namespace PridaTec

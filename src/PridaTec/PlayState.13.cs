@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using RewardLibrary;
 using NetProto;
 using PublicEnum;
 using ProtoBuf;
-using EditSystemLibrary;
 
 namespace PridaTec
 {

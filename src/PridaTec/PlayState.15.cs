@@ -1,16 +1,9 @@
 using System;
 using System.Collections.Generic;
 using NetProto;
-using Protocol;
-using Engine;
-using Engine.Utility;
 using ProtoBuf;
-using GlobeDefine;
-using DataCenter;
 using CrasheyeLib;
-using PathologicalGames;
 using UnityEngine;
-using MainCitySystem;
 
 namespace PridaTec
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using NetProto;
 using UnityEngine; 
-using ClientCore;
 
 namespace PridaTec
 {

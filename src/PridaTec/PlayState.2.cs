@@ -1,13 +1,8 @@
 using UnityEngine;
 using NetProto;
 using PridaTec;
-using PridaTec.Common;
-using PridaTec.Define;
-using PridaTec.Entity;
 using CrasheyeLib;
 using CrasheyeLib.Math;
-using PridaTec.Protocol;
-using PridaTec.UI;
 
 namespace PridaTec
 {

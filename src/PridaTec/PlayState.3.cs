@@ -1,8 +1,5 @@
 using UnityEngine;
 using NetProto;
-using UIWidgets;
-using Mosframe;
-using DataTable;
 
 namespace PridaTec
 {

@@ -1,5 +1,3 @@
-using ClientService;
-using ClientService.ReplayTool;
 using NetProto;
 using ProtoBuf;
 using System.Collections.Generic;

@@ -3,9 +3,6 @@ using System.Diagnostics;
 using System.Timers;
 using UnityEngine;
 using Debug = UnityEngine.Debug;
-using jxk.ui;
-using ClientCore.Utils;
-using POGo.Collection;
 using Random = System.Random;
 
 namespace PridaTec

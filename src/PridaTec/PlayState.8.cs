@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using ProtoBuf;
 using NetProto;
 using PublicEnum;
-using WellFired;
 
 namespace PridaTec
 {

@@ -1,7 +1,4 @@
-using Att;
-using CrashEye;
 using NetProto;
-using Logic;
 using UnityEngine;
 using PridaTec;
 

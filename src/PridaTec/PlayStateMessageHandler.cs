@@ -3,10 +3,6 @@ using System.Security.Cryptography;
 using NetProto;
 using CrasheyeLib;
 using ProtoBuf;
-using GameDefine;
-using ClientUI;
-using ClientConfig;
-using ClientCore;
 
 
 namespace PridaTec

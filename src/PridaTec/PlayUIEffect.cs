@@ -1,7 +1,3 @@
-using GCGame.Table;
-using Games;
-using Games.LogicObj;
-using ManagerModule;
 using ResourceControl;
 using UnityEngine;
 

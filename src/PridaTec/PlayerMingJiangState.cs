@@ -1,6 +1,4 @@
-using Config;
 using NetProto;
-using LogSystem;
 using ProtoBuf;
 using System;
 

@@ -1,6 +1,5 @@
 using System.Linq;
 using CrasheyeEngine;
-using TabTask;
 using PublicEnum;
 using UnityEngine;
 

@@ -1,8 +1,6 @@
-using ProtoMsg;
 using System;
 using UnityEngine;
 using ProtoBuf;
-using Module.Log;
 using ResourceControl;
 
 namespace PridaTec

@@ -2,8 +2,6 @@ using UnityEngine;
 using System;
 using System.Xml.Serialization;
 using System.Collections.Generic;
-using Games.Minimap;
-using Games.GlobeDefine; 
 
 namespace PridaTec
 {

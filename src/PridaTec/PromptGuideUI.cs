@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using GF;
-using ClientCore;
 
 namespace PridaTec
 {

@@ -1,6 +1,3 @@
-using Engine.Utility;
-using Engine;
-using Engine.Templates;
 using System.Collections.Generic;
 using System;
 using UnityEngine;

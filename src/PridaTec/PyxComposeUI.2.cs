@@ -1,11 +1,6 @@
-using ClientService;
-using Engine;
-using Engine.Utility;
-using LogicControl;
 using NetProto;
 using System;
 using System.Collections.Generic;
-using UIManagement;
 using UnityEngine;
 
 namespace PridaTec

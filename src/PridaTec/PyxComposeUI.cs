@@ -1,6 +1,5 @@
 using UnityEngine;
 using NetProto;
-using Engine.Utility;
 namespace PridaTec
 {
     /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using CrasheyeLib;
 using UnityEngine;
-using TNetSdk;
 using NetProto;
 using ProtoBuf;
 

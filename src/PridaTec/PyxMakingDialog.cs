@@ -2,8 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using NetProto;
-using Module.Log;
-using StringMgrTool;
 
 
 namespace PridaTec

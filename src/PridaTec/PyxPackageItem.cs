@@ -1,5 +1,3 @@
-using StringMgrTool;
-using Module.Pool;
 using UnityEngine;
 
 

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using NetProto;
 using ProtoBuf;
 using UnityEngine;
-using UIWidgets;
-using CEngine;
 using ResourceControl;
 
 namespace PridaTec

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using EngineCore;
 namespace PridaTec
 {
     /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using EngineCore;
 using NetProto;
 using System.Collections.Generic;
 

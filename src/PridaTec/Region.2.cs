@@ -4,20 +4,10 @@ using System.IO;
 using System.Xml;
 using System.Text;
 using PublicEnum;
-using TableConfig;
 using ResourceControl;
-using Stage;
 using UnityEngine;
 using System.Collections;
-using RegionManagnment;
 using System.Linq;
-using PridaTec.UI;
-using EntitySpace;
-using PridaTec.MapTool;
-using Entitys;
-using PridaTec.UI.Common;
-using PersonalSingle;
-using UIManagement;
 
 namespace PridaTec
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using NetProto;
 using System;
-using CrashEye;
 
 namespace PridaTec
 {

@@ -3,14 +3,11 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-using EventHandleSpace;
-using EndlessSkyNameSpace;
 
 using System.Security.Cryptography;
 using NetProto;
 using CrasheyeLib;
 
-using FrameworkNameSpace;
 
 namespace PridaTec
 {

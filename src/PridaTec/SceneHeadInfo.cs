@@ -1,5 +1,4 @@
 using UnityEngine;
-using UIWidgets;
 using ResourceControl;
 using System.Collections.Generic;
 

@@ -1,8 +1,5 @@
 using System;
 
-using Module;
-using DataCenter;
-using mouleEvent;
 using NetProto;
 using UnityEngine;
 namespace PridaTec

@@ -1,17 +1,10 @@
 using CrasheyeLib;
-using FF9Sound;
-using Global;
-using Logic;
 using PublicEnum;
-using RewardLibrary;
-using GameData;
 using UnityEngine;
 using ResourceControl;
 using msg_php;
-using Engine.Utility;
 using System.Collections.Generic;
 using NetProto;
-using XEngineApp;
 using System;
 
 namespace PridaTec

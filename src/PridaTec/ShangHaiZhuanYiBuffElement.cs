@@ -1,7 +1,6 @@
 using NetProto;
 using UnityEngine;
 using System.Collections.Generic;
-using ClientServerCommon;
 
 namespace PridaTec {
 	/// <summary>

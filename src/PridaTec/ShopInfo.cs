@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using NetProto;
-using Properties;
 
 
 namespace PridaTec

@@ -1,12 +1,5 @@
 using System;
 using UnityEngine;
-using Scripts.Service.ModelSvr;
-using Scripts.Service.RankSvr;
-using Scripts.Service.RechargeSvr;
-using Scripts.Service.LoginSvr;
-using Scripts.Service.ChatSvr;
-using Scripts.Service.BagSvr;
-using Scripts.Service.Player;
 
 namespace PridaTec{
     [ExecuteInEditMode]

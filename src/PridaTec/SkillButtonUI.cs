@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using DataTable;
 using NetProto;
 
 namespace PridaTec

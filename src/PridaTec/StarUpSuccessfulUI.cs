@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
-using Module.Log;
-using GameCmd;
-using Client;
-using Com.Game.Module;
 using UnityEngine;
 
 namespace PridaTec

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using Network;
 using UnityEngine;
-using FlatBuffers;
 namespace PridaTec
 {
     /// <summary>

@@ -1,10 +1,6 @@
 using CrasheyeLib;
 using ResourceControl;
 using UnityEngine;
-using MCommon;
-using libPlatform;
-using U3D_Render.EntityComponent;
-using Games.GlobeDefine;
 
 namespace PridaTec
 {

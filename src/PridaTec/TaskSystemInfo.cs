@@ -1,4 +1,3 @@
-using TabTask;
 
 
 namespace PridaTec

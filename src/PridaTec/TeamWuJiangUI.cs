@@ -1,9 +1,6 @@
 using System;
-using Games.GlobeDefine;
-using U3D_Render;
 using UnityEngine;
 using CrasheyeLib;
-using Games.WuJiang;
 
 namespace PridaTec
 {

@@ -1,13 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
 using CrasheyeLib;
-using Module.Log;
 using NetProto;
 using UnityEngine;
 using ProtoBuf;
-using GameData;
-using Module.EntityDataCenter.Player;
-using UI.Event;
 using PublicEnum;
  
 namespace PridaTec

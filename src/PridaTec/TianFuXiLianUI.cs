@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Module.Log;
 using ProtoBuf;
 using UnityEngine;
-using UnityEngine.UI;
-using Module.DataContainer;
 using ResourceControl;
-using ClientCore;
 using NetProto;
 
 

@@ -3,7 +3,6 @@ using UnityEngine;
 using NetProto;
 using ProtoBuf;
 using ProtoBuf.Meta;
-using ClientCore;
 
 namespace PridaTec
 {

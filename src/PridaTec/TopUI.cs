@@ -1,9 +1,7 @@
-using GameCmd;
 using NetProto;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using jalriNo;
 
 namespace PridaTec
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using XmlConfig;
 using ResourceControl;
 namespace PridaTec
 {

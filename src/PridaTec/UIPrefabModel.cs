@@ -2,7 +2,6 @@ using ResourceControl;
 using System;
 using System.Linq;
 using UnityEngine;
-using NodeEditor;
 
 namespace PridaTec
 {

@@ -1,6 +1,5 @@
 using ResourceControl;
 using UnityEngine;
-using NodeEditor;
 
 namespace PridaTec
 {

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using CrasheyeLib;
-using UIRunTimeScript;
-using ClientCore;
 using ResourceControl;
 using NetProto;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ClientCore;
 using CrasheyeLib;
 using System.Collections.Generic;
 using System;

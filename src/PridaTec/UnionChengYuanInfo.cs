@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Module.Log;
 using NetProto;
 using CrasheyeLib;
 using UnityEngine;

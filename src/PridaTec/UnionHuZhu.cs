@@ -2,11 +2,8 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using NetProto;
-using Common;
 using ProtoBuf;
 using ResourceControl;
-using GameUI;
-using UI_DuanSelectPopCB;
 
 
 namespace PridaTec

@@ -1,5 +1,4 @@
 using System;
-using Module.Log;
 using NetProto;
 using CrasheyeLib;
 using UnityEngine;

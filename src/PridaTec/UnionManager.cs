@@ -1,10 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using ResourceControl;   
-using mygame;
-using Hero;
-using UIRunTimeScript;
-using ProtoMessage;
 using Object = UnityEngine.Object;
 namespace PridaTec
 {

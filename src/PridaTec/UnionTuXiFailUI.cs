@@ -1,5 +1,3 @@
-using Crash;
-using Crash.Resource;
 using NetProto;
 using ProtoBuf;
 using UnityEngine;

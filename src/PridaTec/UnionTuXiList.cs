@@ -1,5 +1,3 @@
-using Crash;
-using Crash.Resource;
 using CrasheyeExternalModuls;
 using NetProto;
 using ProtoBuf;

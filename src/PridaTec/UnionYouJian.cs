@@ -1,6 +1,4 @@
 using UnityEngine;
-using Protocol;
-using Engine;
 using NetProto;
 
 namespace PridaTec

@@ -5,7 +5,6 @@ using ResourceControl;
 using PublicEnum;
 using NetProto;
 using ProtoBuf;
-using Player;
 
 namespace PridaTec
 {

@@ -1,15 +1,9 @@
 using System;
 using System.Collections.Generic;
-using CSProtocol;
 using NetProto;
 using PublicEnum;
-using ClientCore;
-using Entities;
-using Core;
-using UI;
 using UnityEngine;
 using System.Linq;
-using RegionActivity;
 namespace PridaTec
 {
     public class UnitManager : Singleton<UnitManager>

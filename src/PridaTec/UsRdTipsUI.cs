@@ -1,5 +1,4 @@
 using UnityEngine;
-using UiControl;
 using CrasheyeLib;
 using NetProto;
 using ResourceControl;

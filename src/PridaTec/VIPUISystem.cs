@@ -3,11 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using ResourceControl;
-using BehaviorFramework;
 using NetProto;
-using Ixlarel.Asset;
-using Ixlarel.Asset.ResourceLoad;
-using Ixlarel.SDK;
 
 namespace PridaTec
 {

@@ -1,8 +1,5 @@
 using System;
 using UnityEngine;
-using ClientCore;
-using Module.Log;
-using GameUI;
 
 
 namespace PridaTec

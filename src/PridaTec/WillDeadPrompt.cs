@@ -1,8 +1,6 @@
 using System;
-using Games.WuJiang;
 using CrasheyeLib;
 using UnityEngine;
-using U3D_Render.EntityComponent;
 using ResourceControl;
 
 namespace PridaTec

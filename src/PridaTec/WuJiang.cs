@@ -1,5 +1,4 @@
 using System;
-using Legend;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -1,6 +1,3 @@
-using Module.Log;
-using Games.GlobeDefine;
-using GameFramework;
 using ProtoBuf;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using Engine;
 using ResourceControl;
 using NetProto;
 using UnityEngine;

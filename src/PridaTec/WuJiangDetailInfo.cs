@@ -1,11 +1,5 @@
-using Module.Log;
-using Games.GlobeDefine;
-using GameFramework;
 using ProtoBuf;
 using UnityEngine;
-using Engine;
-using Engine.Utility;
-using ClientService;
 
 namespace PridaTec
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using NetProto;
-using Properties;
 using UnityEngine;
 using Message = NetProto;
 

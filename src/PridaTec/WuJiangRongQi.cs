@@ -1,10 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using PackagePlayer;
-using Message;
-using ClientServiceLogicLayer.LobbyLogic;
-using LobbyClientLogicLayer;
 
 
 namespace PridaTec

@@ -1,4 +1,3 @@
-using common;
 using NetProto;
 using System;
 using System.Collections;

@@ -1,11 +1,7 @@
-using Protocol;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Module.Log;
-using GameFramework;
 using NetProto;
-using StagePass;
 using UnityEngine;
 
 namespace PridaTec

@@ -1,6 +1,5 @@
 using UnityEngine;
 using NetProto;
-using ClientCore;
 using PridaTec;
 
 namespace PridaTec

@@ -1,15 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Games.LogicObj;
 using UnityEngine;
-using Games.GlobeDefine;
-using Module.Log;
-using GameMain;
 using ResourceControl;
-using Module.Pool;
-using UI.Old;
-using LuaInterface;
-using StorySystem;
 
 namespace PridaTec
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using NetProto;
-using EventEngine2;
 
 namespace PridaTec
 {

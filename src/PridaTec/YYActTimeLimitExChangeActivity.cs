@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using msg_php;
-using RewardLibrary;
 using Crasheye.Internal;
 
 /// <summary>

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Module.Log;
 using ProtoBuf;
 using NetProto;
-using GameMessage;
 using ResourceControl;
 
 namespace PridaTec

@@ -1,12 +1,9 @@
 using CrasheyeLib;
-using Const;
 using ResourceControl;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UIRunTimeScript;
-using ClientCore;
 
 namespace PridaTec
 {

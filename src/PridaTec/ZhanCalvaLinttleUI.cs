@@ -1,7 +1,5 @@
-using Global;
 using NetProto;
 using ResourceControl;
-using Snapshot;
 using System.Collections.Generic;
 using System;
 using System.Collections;

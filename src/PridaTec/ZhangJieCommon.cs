@@ -1,7 +1,4 @@
 using System;
-using ClassLibrary;
-using Common.ResourceManager;
-using PridaTec.Logic;
 using NetProto;
 using UnityEngine;
 

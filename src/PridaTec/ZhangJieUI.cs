@@ -1,6 +1,4 @@
-using BehaviorETC;
 using CrasheyeLib;
-using ClientData;
 using NetProto;
 using ProtoBuf;
 using ProtoBuf.Meta;
@@ -8,7 +6,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using NetClient;
 
 
 namespace PridaTec

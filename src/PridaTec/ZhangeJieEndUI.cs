@@ -1,6 +1,4 @@
-using ClassLibrary;
 using NetProto;
-using UIRunTimeScript.Misc;
 using UnityEngine;
 
 namespace PridaTec

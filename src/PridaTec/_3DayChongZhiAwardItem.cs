@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using System;
 using UnityEngine;
-using ClientCore;
-using Module.Log;
-using GameUI;
 using NetProto;
 
 
