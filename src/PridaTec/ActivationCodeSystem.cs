@@ -90,7 +90,7 @@ namespace PridaTec
         /// <summary>
         /// Not registered with any receiver here and handles no case; it always returns false.
         /// </summary>
-        private bool OnEvent(GameFramework.Event evt)
+        private bool OnEvent(Event evt)
         {
             switch (mState)
             {
@@ -115,7 +115,7 @@ namespace PridaTec
             // and stops.
             if (jihuoma.Length != 12)
             {
-                GameFramework.Event evt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
+                Event evt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
                 evt.AddParam("MSG", StrTable.getStr((uint)(101263), "Code.txt"));
                 Singleton<EventManager>.GetSingleton().PostEvent(evt);
                 return;

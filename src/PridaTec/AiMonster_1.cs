@@ -24,7 +24,7 @@ namespace PridaTec
         private float mFindTargetPauseTime = 0.0f;//ai状态更换目标CD
         private static float mChangeTargetCD = 1.0f;
 
-        private PridaTec.PublicEnum.ERegionType mRegiontype;
+        private PublicEnum.ERegionType mRegiontype;
 
         /// <summary>
         /// Stays null until SetExcludeMonsterGID is called, and null is passed straight to
@@ -86,7 +86,7 @@ namespace PridaTec
                     }
 
                     //虚谷从boss段关卡进入正常地图会出现进boss之前在地图上留下的怪物准备出场就播放攻击动画
-                    if (Region.getRegionType(PlayState.regionResId) == PridaTec.PublicEnum.ERegionType.ETR_XIAGU)
+                    if (Region.getRegionType(PlayState.regionResId) == PublicEnum.ERegionType.ETR_XIAGU)
                     {
                         // In this region, monsters with these two global IDs never act while idle.
                         // The check runs before skill selection, so they also never pick a skill
@@ -131,7 +131,7 @@ namespace PridaTec
                     else if (IsNavInCD() == false && mMonster.Target != null && !mMonster.Target.IsDie && mMonster.Target.GetActive() && mMonster.MeetDistanceToChaseUnit(mMonster.Target))
                     {
                         //虚谷boss段不要动的过关卡怪物
-                        if (Region.getRegionType(PlayState.regionResId) == PridaTec.PublicEnum.ERegionType.ETR_XIAGU)
+                        if (Region.getRegionType(PlayState.regionResId) == PublicEnum.ERegionType.ETR_XIAGU)
                         {
                             // These IDs differ from the 10/20 check above. They only stop
                             // navigation, so such monsters may still attack when in range.
@@ -154,7 +154,7 @@ namespace PridaTec
                     }
 
                     //虚谷从boss段关卡进入地图停怪，第二次导航会导致拉扯现象
-                    if (Region.getRegionType(PlayState.regionResId) == PridaTec.PublicEnum.ERegionType.ETR_XIAGU)
+                    if (Region.getRegionType(PlayState.regionResId) == PublicEnum.ERegionType.ETR_XIAGU)
                     {
                         // In this region a chasing monster does no AI work at all: no retargeting
                         // and no attack, so the chase runs on its own.
@@ -191,7 +191,7 @@ namespace PridaTec
                     break;
                 case EMonsterState.Attack:
                     //虚谷boss段不要动的过关卡怪物
-                    if (Region.getRegionType(PlayState.regionResId) == PridaTec.PublicEnum.ERegionType.ETR_XIAGU)
+                    if (Region.getRegionType(PlayState.regionResId) == PublicEnum.ERegionType.ETR_XIAGU)
                     {
                         if (mMonster.mGKGlobalID == 10 || mMonster.mGKGlobalID == 20)
                             return;

@@ -253,7 +253,7 @@ namespace PridaTec
 
         public bool OnSelfEvent(Event evt)
         {
-            Games.EventEN en = evt.GetName();
+            EventEN en = evt.GetName();
             if (en == EEventName.EN_SkillCollisionTarget)
             {
                 // Hits are ignored when dead or when no escort is in progress.

@@ -174,7 +174,7 @@ namespace PridaTec
 
         public override bool OnEvent(Event evt)
         {
-            Games.EventEN en = evt.GetName();
+            EventEN en = evt.GetName();
             // When the slot 1 skill ends, the model moves to a layer that does not collide with
             // other units, so it can pass them.
             if (en == EEventName.EN_SkillEND_CMD && mHasAttackSkill && mMonster.GetDynamicModel().mCurSkill != null && mMonster.GetDynamicModel().mCurSkill.skillId == mMonster.mSkillCDs[1].Skill.uId)

@@ -197,7 +197,7 @@ namespace PridaTec
             mState = UIModulesState.open;
 
             RegistNonPersistenEvent();
-            Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<TopUI>().RegisterBackEvent(CloseOnClick, strTable.StrTable.getStr(100378, "Code.txt"), null);
+            Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<TopUI>().RegisterBackEvent(CloseOnClick, StrTable.getStr(100378, "Code.txt"), null);
 
             OpenPost();
         }
@@ -373,7 +373,7 @@ namespace PridaTec
                 // again on every comparison.
                 tiWuJiangContainerInfo.mAllWuJiang.Sort((WuJiangInfo a, WuJiangInfo b) =>
                 {
-                    EmBattleInfo emBattle = Data.PlayState.mainPlayer.GetEmBattle(mNonPersistenLogicMember.meFormationType);
+                    EmBattleInfo emBattle = PlayState.mainPlayer.GetEmBattle(mNonPersistenLogicMember.meFormationType);
 
                     int aInEm = emBattle.ContainWuJiang(a.Index) ? 1 : 0;
                     int bInEm = emBattle.ContainWuJiang(b.Index) ? 1 : 0;
@@ -592,7 +592,7 @@ namespace PridaTec
                 tNGUIParticle.mInstance.transform.localScale = new Vector3(186.7762f, 87.42136f, 1);
             }
 
-            EmBattleInfo emBattle = Data.PlayState.mainPlayer.GetEmBattle(mNonPersistenLogicMember.meFormationType);
+            EmBattleInfo emBattle = PlayState.mainPlayer.GetEmBattle(mNonPersistenLogicMember.meFormationType);
 
             CommonUtils.GetGameObject(obj, "YiShangZheng").SetActive(emBattle.ContainWuJiang(wujinginfo.Index));
 

@@ -288,7 +288,7 @@ namespace PridaTec
             {
                 return;
             }
-            EventSystem.Event evt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_CHAT_UI_HYPERLINK_CLICKED);
+            Event evt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_CHAT_UI_HYPERLINK_CLICKED);
             // The type is sent as uint and the info as the raw string after ':'; listeners read
             // them through these parameter names.
             evt.AddParam(hyperLinkTypeEventParam, Convert.ToUInt32(hyperLinkInfo[0]));
@@ -373,7 +373,7 @@ namespace PridaTec
 
 
         #region EvnetSystem
-        private bool OnEvent(EventSystem.Event evt)
+        private bool OnEvent(Event evt)
         {
             return true;
         }
@@ -447,7 +447,7 @@ namespace PridaTec
                 if ((long)PlayState.mainPlayer.Attribute.mLevel
                     < ChatSystem.mChatConfig.level)
                 {
-                    EventSystem.Event evtse = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
+                    Event evtse = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
                     evtse.AddParam("MSG", string.Format(StrTable.getStr(100453, "Code.txt"), ChatSystem.mChatConfig.level));
                     Singleton<EventManager>.GetSingleton().PostEvent(evtse);
                     return;

@@ -243,7 +243,7 @@ namespace PridaTec
 				mState = UIModulesState.close;
 			}
 		}
-		private bool OnEvent(Engine.Event evt)
+		private bool OnEvent(Event evt)
 		{
 			return false;
 		}

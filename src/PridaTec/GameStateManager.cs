@@ -225,7 +225,7 @@ namespace PridaTec
             Singleton<SystemOptimizationManager>.GetSingleton().Init();
             Event evt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_GAMETATE_EXIST);
             EventManager.GetSingleton().SendEvent(evt);
-            Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<NewUIModules.LoginSystem>().CloseLogic();
+            Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<LoginSystem>().CloseLogic();
             // Undoes the registrations made in Enter; the event receiver itself is kept and reused
             // on the next Enter.
             eventReceiver.UnregisterEvent(EEventName.EN_UNITY_SCENE_LOAD_BEGIN);
@@ -318,7 +318,7 @@ namespace PridaTec
             CCSMsgAccountEnterCheckRet result = (inputStream as CCSMsgAccountEnterCheckRet);
             // Any code other than PLYR_NORMAL drops the connection before the specific code is
             // handled, including codes not listed below.
-            if (result.ResultInfoCode != (int)NET_MSG_S2C.Enum.PlayerLoginResultInfoCode.PLYR_NORMAL)
+            if (result.ResultInfoCode != (int)PlayerLoginResultInfoCode.PLYR_NORMAL)
             {
                 Singleton<NetworkManager>.GetSingleton().DestroyClients();
             }
@@ -326,32 +326,32 @@ namespace PridaTec
             // Created for every reply, but only posted in the PLYR_UNIONID_ERR and PLYR_FLAGS_ERR
             // branches.
             Event evt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
-            if (result.ResultInfoCode == (int)NET_MSG_S2C.Enum.PlayerLoginResultInfoCode.PLYR_FAIL)
+            if (result.ResultInfoCode == (int)PlayerLoginResultInfoCode.PLYR_FAIL)
             {
                 // 重复登录
                 GameManager.GetSingleton().GetComponent<AndroidSdkConnector>().SwitchAccount();
             }
-            else if (result.ResultInfoCode == (int)NET_MSG_S2C.Enum.PlayerLoginResultInfoCode.PLYR_NORMAL)
+            else if (result.ResultInfoCode == (int)PlayerLoginResultInfoCode.PLYR_NORMAL)
             {
                 // QONE平台登录成功
-                Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<NewUIModules.LoginSystem>().UserAccount = result.account;
+                Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<LoginSystem>().UserAccount = result.account;
                 // Stores the account name that the reply has just set on the login system.
-                Singleton<UserCfgManager>.GetSingleton().SetAcountName(Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<NewUIModules.LoginSystem>().UserAccount);
-                GameManager.GetSingleton().GetComponent<AndroidSdkConnector>().GameLoginSuccess(Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<NewUIModules.LoginSystem>().GameUserAccount, result.serverId, Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<NewUIModules.LoginSystem>().GetServerNameById(result.serverId), result.extraParm, "");
+                Singleton<UserCfgManager>.GetSingleton().SetAcountName(Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<LoginSystem>().UserAccount);
+                GameManager.GetSingleton().GetComponent<AndroidSdkConnector>().GameLoginSuccess(Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<LoginSystem>().GameUserAccount, result.serverId, Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<LoginSystem>().GetServerNameById(result.serverId), result.extraParm, "");
             }
-            else if (result.ResultInfoCode == (int)NET_MSG_S2C.Enum.PlayerLoginResultInfoCode.PLYR_UNIONID_ERR)
+            else if (result.ResultInfoCode == (int)PlayerLoginResultInfoCode.PLYR_UNIONID_ERR)
             {
                 evt.AddParam("MSG", StrTable.getStr(100143));
                 EventManager.GetSingleton().PostEvent(evt);
                 GameManager.GetSingleton().GetComponent<AndroidSdkConnector>().SwitchAccount();
             }
-            else if (result.ResultInfoCode == (int)NET_MSG_S2C.Enum.PlayerLoginResultInfoCode.PLYR_FLAGS_ERR)
+            else if (result.ResultInfoCode == (int)PlayerLoginResultInfoCode.PLYR_FLAGS_ERR)
             {
                 evt.AddParam("MSG", StrTable.getStr(100144));
                 EventManager.GetSingleton().PostEvent(evt);
                 GameManager.GetSingleton().GetComponent<AndroidSdkConnector>().SwitchAccount();
             }
-            else if(result.ResultInfoCode == (int)NET_MSG_S2C.Enum.PlayerLoginResultInfoCode.PLYR_FORBIDDEN)
+            else if(result.ResultInfoCode == (int)PlayerLoginResultInfoCode.PLYR_FORBIDDEN)
             {
                 // Both buttons only hide the box; a forbidden login leaves the client in the login
                 // state without a switch.
@@ -383,7 +383,7 @@ namespace PridaTec
         {
             // The reply is kept in a static field so that it outlives this state; listeners of
             // EN_QoneInfo_Ret read it from there.
-            NewUIModules.LoginSystem.sAccountQoneInfo = inputStream as CCMsg_RequestAccountQoneInfo_Ret;
+            LoginSystem.sAccountQoneInfo = inputStream as CCMsg_RequestAccountQoneInfo_Ret;
             Singleton<EventManager>.GetSingleton().SendEvent(Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_QoneInfo_Ret));
             return true;
         }

@@ -542,13 +542,13 @@ namespace PridaTec
                     Singleton<InputManager>.GetSingleton().mEasyTouch.SetActive(true);
                 }
 
-                evt = EventSystem.Singleton<EventSystem.EventManager>.GetSingleton().CreateEvent(EEventName.EN_RESUME_NORMALBATTLE_TIME);
+                evt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_RESUME_NORMALBATTLE_TIME);
                 Singleton<EventManager>.GetSingleton().PostEvent(evt);
 
-                evt = EventSystem.Singleton<EventSystem.EventManager>.GetSingleton().CreateEvent(EEventName.EN_Battle_Pause);
+                evt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_Battle_Pause);
                 evt.AddParam("Pause", false);
                 Singleton<EventManager>.GetSingleton().SendEvent(evt);
-                evt = EventSystem.Singleton<EventSystem.EventManager>.GetSingleton().CreateEvent(EEventName.EN_REGION_MONSTER_AI_RESUME);
+                evt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_REGION_MONSTER_AI_RESUME);
                 Singleton<EventManager>.GetSingleton().SendEvent(evt);
 
                 if (!mOldPauseEnergy)
@@ -560,7 +560,7 @@ namespace PridaTec
                         NetworkManager.GetSingleton().Send(NET_MSG_C2S.NET_CCMsgClientPause, msg, ENetSession.ENS_C2S);
                     }
 
-                    evt = EventSystem.Singleton<EventSystem.EventManager>.GetSingleton().CreateEvent(EEventName.EN_STOP_ENERGY);
+                    evt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_STOP_ENERGY);
                     evt.AddParam("isPause", false);
                     Singleton<EventManager>.GetSingleton().SendEvent(evt);
                 }
@@ -576,20 +576,20 @@ namespace PridaTec
             // cleared to -1 so it cannot be resumed again.
             if (-1 != mUserData)
             {
-                evt = EventSystem.Singleton<EventSystem.EventManager>.GetSingleton().CreateEvent(EEventName.EN_COROUTINE_RESTOR);
+                evt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_COROUTINE_RESTOR);
                 evt.AddParam("funID", mUserData);
                 mUserData = -1;
                 Singleton<EventManager>.GetSingleton().SendEvent(evt);
             }
             // mNeedViewGameUI applies to one play only and is reset after every dialogue.
             mNeedViewGameUI = false;
-            evt = EventSystem.Singleton<EventSystem.EventManager>.GetSingleton().CreateEvent(EEventName.EN_INTERACT_CHAT_FINISH);
+            evt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_INTERACT_CHAT_FINISH);
             Singleton<EventManager>.GetSingleton().PostEvent(evt);
 
             // mPauseRegionMonsterAI goes back to true after each dialogue, so turning it off only
             // affects the next play.
             mPauseRegionMonsterAI = true;
-            evt = EventSystem.Singleton<EventSystem.EventManager>.GetSingleton().CreateEvent(EEventName.EN_INTERACT_CHAT_FINISH_Immediate);
+            evt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_INTERACT_CHAT_FINISH_Immediate);
             Singleton<EventManager>.GetSingleton().SendEvent(evt);
         }
 
@@ -607,7 +607,7 @@ namespace PridaTec
                 // caller still resumes.
                 if (-1 != mUserData)
                 {
-                    Event evt1 = EventSystem.Singleton<EventSystem.EventManager>.GetSingleton().CreateEvent(EEventName.EN_COROUTINE_RESTOR);
+                    Event evt1 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_COROUTINE_RESTOR);
                     evt1.AddParam("funID", mUserData);
                     mUserData = -1;
                     Singleton<EventManager>.GetSingleton().PostEvent(evt1);
@@ -634,10 +634,10 @@ namespace PridaTec
                     Singleton<InputManager>.GetSingleton().SetEasyTouchEnable(false);
                 }
 
-                Event evt = EventSystem.Singleton<EventSystem.EventManager>.GetSingleton().CreateEvent(EEventName.EN_INPUT_STOP_MOVE_CMD);
+                Event evt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_INPUT_STOP_MOVE_CMD);
                 Singleton<EventManager>.GetSingleton().SendEvent(evt);
 
-                evt = EventSystem.Singleton<EventSystem.EventManager>.GetSingleton().CreateEvent(EEventName.EN_PAUSE_NORMALBATTLE_TIME);
+                evt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_PAUSE_NORMALBATTLE_TIME);
                 Singleton<EventManager>.GetSingleton().PostEvent(evt);
 
                 // This remembers whether energy was already paused. EndPlay then unpauses energy,
@@ -652,18 +652,18 @@ namespace PridaTec
                         NetworkManager.GetSingleton().Send(NET_MSG_C2S.NET_CCMsgClientPause, msg, ENetSession.ENS_C2S);
                     }
 
-                    evt = EventSystem.Singleton<EventSystem.EventManager>.GetSingleton().CreateEvent(EEventName.EN_STOP_ENERGY);
+                    evt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_STOP_ENERGY);
                     evt.AddParam("isPause", true);
                     Singleton<EventManager>.GetSingleton().SendEvent(evt);
                 }
                 
-                evt = EventSystem.Singleton<EventSystem.EventManager>.GetSingleton().CreateEvent(EEventName.EN_Battle_Pause);
+                evt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_Battle_Pause);
                 evt.AddParam("Pause", true);
                 Singleton<EventManager>.GetSingleton().SendEvent(evt);
 
                 if (mPauseRegionMonsterAI)
                 {
-                    evt = EventSystem.Singleton<EventSystem.EventManager>.GetSingleton().CreateEvent(EEventName.EN_REGION_MONSTER_AI_PAUSE);
+                    evt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_REGION_MONSTER_AI_PAUSE);
                     Singleton<EventManager>.GetSingleton().SendEvent(evt);
                 }
             }
@@ -694,7 +694,7 @@ namespace PridaTec
         {
             // Any move command is stopped again when playback actually begins, after the
             // background fade has finished.
-            Event evt = EventSystem.Singleton<EventSystem.EventManager>.GetSingleton().CreateEvent(EEventName.EN_INPUT_STOP_MOVE_CMD);
+            Event evt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_INPUT_STOP_MOVE_CMD);
             Singleton<EventManager>.GetSingleton().SendEvent(evt);
             StartChatItem(0);
             mIsPlaying = true;

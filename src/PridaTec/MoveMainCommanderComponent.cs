@@ -72,10 +72,10 @@ namespace PridaTec
                         // A melee hero whose target is out of normal attack range loses it when
                         // the stick is released, so it will not walk back to it.
                         if (mController.myWuJiang[mController.MainCommandIndex].Target != null
-                            && mController.myWuJiang[mController.MainCommandIndex].WuJiangInfo.WuJiangCfg.mAttackRange == PridaTec.PublicEnum.HeroAttackRange.HAR_JinChen
+                            && mController.myWuJiang[mController.MainCommandIndex].WuJiangInfo.WuJiangCfg.mAttackRange == PublicEnum.HeroAttackRange.HAR_JinChen
                             && mController.myWuJiang[mController.MainCommandIndex].IsChaoFeng == false)
                         {
-                            Logic.ISkillCD skill = mController.myWuJiang[mController.MainCommandIndex].GetSkill(EUNIT_SKILL_INDEX.EUNIT_SKILL_NORMAL);
+                            ISkillCD skill = mController.myWuJiang[mController.MainCommandIndex].GetSkill(EUNIT_SKILL_INDEX.EUNIT_SKILL_NORMAL);
                             if (mController.myWuJiang[mController.MainCommandIndex].MeetDistanceToHitUnit(mController.myWuJiang[mController.MainCommandIndex].Target, skill.Skill) == false)
                             {
                                 mController.myWuJiang[mController.MainCommandIndex].Target = null;

@@ -186,7 +186,7 @@ namespace PridaTec
             // points when the dialog opened.
             if (PlayState.mainPlayer.Attribute.DailyActScore < mNonPersistenLogicMember.mGoodPrice * mNonPersistenLogicMember.mCurBuyCount)
             {
-                Logic.Event pEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
+                Event pEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
                 pEvent.AddParam("MSG", StrTable.getStr(100742, "Code.txt"));
                 Singleton<EventManager>.GetSingleton().PostEvent(pEvent);
                 return;
@@ -247,7 +247,7 @@ namespace PridaTec
 
         #endregion
         #region Event Handle
-        bool OnEvent(Logic.Event evt)
+        bool OnEvent(Event evt)
         {
             // Events that arrive while closed are ignored, because the members are null.
             if (mState != UIModulesState.open)

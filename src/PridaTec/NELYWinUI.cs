@@ -399,7 +399,7 @@ namespace PridaTec
         /// statistics window is then opened with what remains. The handler returns false in every
         /// case.
         /// </summary>
-        bool OnEvent(Engine.Event evt)
+        bool OnEvent(Event evt)
         {
             if (mState == UIModulesState.open && evt.GetName() == EEventName.BASECONTROLLEREVENT)
             {

@@ -175,7 +175,7 @@ namespace PridaTec
 
         #endregion
         #region Event Handle
-        bool OnEvent(Logic.Event evt)
+        bool OnEvent(Event evt)
         {
             switch (evt.GetName())
             {

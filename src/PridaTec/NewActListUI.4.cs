@@ -589,7 +589,7 @@ namespace PridaTec
                         go.transform.FindChild(mGoodsName).GetComponent<UILabel>().text = CommonUtils.GoodsOrEquipColorText(Name);
                         // The fragment mark shows only for equipment-awakening fragments and
                         // WuJiang fragments.
-                        if (mGoodCfg.mAttribute == NetProto.PublicEnum.EGoodsPropertyType.EPT_EQUIPMENT_JUEXING_MATERIAL_SUIPIAN || mGoodCfg.mAttribute == NetProto.PublicEnum.EGoodsPropertyType.EPT_WUJIANG_SUIPIAN)
+                        if (mGoodCfg.mAttribute == PublicEnum.EGoodsPropertyType.EPT_EQUIPMENT_JUEXING_MATERIAL_SUIPIAN || mGoodCfg.mAttribute == PublicEnum.EGoodsPropertyType.EPT_WUJIANG_SUIPIAN)
                         {
                             go.transform.FindChild(mSuiPian).gameObject.SetActive(true);
                            
@@ -604,7 +604,7 @@ namespace PridaTec
                     if (type == 3)
                     {
                         // For type 3 the name field holds a numeric money type.
-                        HuoBiList mHuoBi = Singleton<HuoBiListMgr>.GetSingleton().GetInfo((NetProto.PublicEnum.MoneyType)int.Parse(Name));
+                        HuoBiList mHuoBi = Singleton<HuoBiListMgr>.GetSingleton().GetInfo((PublicEnum.MoneyType)int.Parse(Name));
                         CommonUtils.SetIcon(go.transform.FindChild(mPingZhi).GetComponent<UISprite>(), AnyItemUI.GetPinJieAltasName((PinZhi)mHuoBi.mPinZhi), AnyItemUI.GetPinJieSpriteName((PinZhi)mHuoBi.mPinZhi));
                         CommonUtils.SetIcon(go.transform.FindChild(mIcon).GetComponent<UISprite>(), mHuoBi.mIconAtlasName, mHuoBi.mIconSpriteName);
                         go.transform.FindChild(mGoodsName).GetComponent<UILabel>().text = CommonUtils.QualityTextColor(mHuoBi.StrName, (PinZhi)mHuoBi.mPinZhi);

@@ -1145,7 +1145,7 @@ namespace PridaTec
                     // 25 pieces with 10 needed per item sends Count 2. The server reply is
                     // expected through the use-goods event, which updates the count.
                     composesuipian.Count = mNonPersistenLogicMember.SclectOneGoodData.mCount / cfg.HeChengNeedSum;
-                    Singleton<Network.NetworkManager>.GetSingleton().Send(NetProto.NET_MSG_C2S.NET_C2SMsgComposeSuiPian, composesuipian, Network.ENetSession.ENS_C2S);
+                    Singleton<NetworkManager>.GetSingleton().Send(NetProto.NET_MSG_C2S.NET_C2SMsgComposeSuiPian, composesuipian, ENetSession.ENS_C2S);
                 }
                 else
                 {

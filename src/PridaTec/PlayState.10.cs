@@ -852,7 +852,7 @@ namespace PridaTec
 
         public bool OnPlayerPayInfoUpdate(object inputStream)
         {
-            Engine.Singleton<UISoundManager>.GetSingleton().PlayUISound(@"UISounds/UIS_35", UISoundManager.UISoundType._force);
+            Singleton<UISoundManager>.GetSingleton().PlayUISound(@"UISounds/UIS_35", UISoundManager.UISoundType._force);
 
             CCMsgUserPayInfo info = inputStream as CCMsgUserPayInfo;
             if (mainPlayer != null)

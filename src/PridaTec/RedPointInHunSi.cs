@@ -759,7 +759,7 @@ namespace PridaTec
         {
             // Pending join requests or the guild hall's own state light this button. The
             // join-request check runs first.
-            State = Game.UI.UIComponent.UnionShenHeUI.IsNeedShowRedPoint() || Game.UI.UIComponent.UnionDaTing.IsNeedShowRedPoint();
+            State = UnionShenHeUI.IsNeedShowRedPoint() || UnionDaTing.IsNeedShowRedPoint();
         }
     }
 
@@ -773,7 +773,7 @@ namespace PridaTec
 
         public override void ChangeState(EEventName name)
         {
-            State = Game.UI.UIComponent.UnionShenHeUI.IsNeedShowRedPoint();
+            State = UnionShenHeUI.IsNeedShowRedPoint();
         }
     }
 
@@ -787,7 +787,7 @@ namespace PridaTec
 
         public override void ChangeState(EEventName name)
         {
-            State = Game.UI.UIComponent.UnionShenHeUI.IsNeedShowRedPoint();
+            State = UnionShenHeUI.IsNeedShowRedPoint();
         }
     }
 
@@ -801,7 +801,7 @@ namespace PridaTec
 
         public override void ChangeState(EEventName name)
         {
-            State = Game.UI.UIComponent.UnionShenHeUI.IsNeedShowRedPoint();
+            State = UnionShenHeUI.IsNeedShowRedPoint();
         }
     }
 
@@ -817,7 +817,7 @@ namespace PridaTec
 
         public override void ChangeState(EEventName name)
         {
-            State = Game.UI.UIComponent.UnionDaTing.IsNeedShowRedPoint();
+            State = UnionDaTing.IsNeedShowRedPoint();
         }
     }
 
@@ -832,7 +832,7 @@ namespace PridaTec
 
         public override void ChangeState(EEventName name)
         {
-            State = Game.UI.UIComponent.UnionTaskUI.IsUnionTaskRedPoint();
+            State = UnionTaskUI.IsUnionTaskRedPoint();
         }
     }
 

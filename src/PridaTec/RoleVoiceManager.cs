@@ -245,7 +245,7 @@ namespace PridaTec
             if (mDisableVoiceManager)
                 return;
 
-            mCurFightCD = UnityEngine.Random.Range(Client.Singleton<FightCfg>.GetSingleton().mFightVoiceCDRandomMin, Client.Singleton<FightCfg>.GetSingleton().mFightVoiceCDRandomMin);
+            mCurFightCD = UnityEngine.Random.Range(Singleton<FightCfg>.GetSingleton().mFightVoiceCDRandomMin, Singleton<FightCfg>.GetSingleton().mFightVoiceCDRandomMin);
         }
 
         /// <summary>

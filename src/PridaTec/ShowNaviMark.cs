@@ -115,7 +115,7 @@ namespace PridaTec
         /// Enter/exit only flip the flag; Update applies it on the next frame, except portal events
         /// which also toggle the effect at once.
         /// </summary>
-        private bool OnEvent(GameFramework.Event evt)
+        private bool OnEvent(Event evt)
         {
             switch (evt.GetName())
             {

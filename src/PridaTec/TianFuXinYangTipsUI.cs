@@ -140,7 +140,7 @@ namespace PridaTec
 			}
 		}
 		
-		bool OnEvent(ClientCore.Event evt)
+		bool OnEvent(Event evt)
 		{
 			return false;
 		}

@@ -54,7 +54,7 @@ namespace PridaTec
                 mFxDynamicModel = null;
             }
         }
-        private bool OnEvent(GameFramework.Event evt)
+        private bool OnEvent(Event evt)
         {
             EEventName name = evt.GetName();
             switch (name)

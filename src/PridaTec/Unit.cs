@@ -2482,7 +2482,7 @@ namespace PridaTec
             }
             switch (sxFilter)
             {
-                case PublicEnum.ShanXianFilter.All:
+                case ShanXianFilter.All:
                     {
                         mTempAddFilteredUnits.AddRange(mTempAddUnits);
                     }
@@ -2528,7 +2528,7 @@ namespace PridaTec
                 Vector3 relDir = Vector3.zero;
                 switch (sxPos)
                 {
-                    case PublicEnum.ShanXianPos.RoadFront:
+                    case ShanXianPos.RoadFront:
                         relDir = this.GetPosition() - unit.GetPosition();
                         break;
                     case ShanXianPos.TargetBack:

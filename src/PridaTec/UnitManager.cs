@@ -79,7 +79,7 @@ namespace PridaTec
         public void Init()
         {
             eventReceiver = new EventReceiver(OnEvent);
-            eventReceiver.RegisterEvent(ClientCore.EEventName.EN_FAKE_SHADOW);
+            eventReceiver.RegisterEvent(EEventName.EN_FAKE_SHADOW);
         }
 
         /// <summary>
@@ -274,7 +274,7 @@ namespace PridaTec
                     {
                         String modelName = Player.GetModelName(resId);
                         FxDynamicModel model = FxDyanmcModelManager.Instance().CreateDynamicModel(type, modelName, pos, rot, Vector3.one, "");
-                        unit = new Entities.RemotePlayer(id, model, resId, robot);
+                        unit = new RemotePlayer(id, model, resId, robot);
                         // Keeps new remote players in step with the current hide setting, because
                         // SetHiddenRemotePlayer only touches units already in unitList.
                         if (mHiddenRemotePlayer)
@@ -288,7 +288,7 @@ namespace PridaTec
                         string modelName = Singleton<NpcPropertyCfgMgr>.GetSingleton().GetPropertyCfg(resId).strModel;
                         string originalModelName = Singleton<LodModelManager>.GetSingleton().getLodName(modelName);
                         FxDynamicModel model = FxDyanmcModelManager.Instance().CreateDynamicModel(type, modelName, pos, rot, Vector3.one, originalModelName);
-                        unit = new Entities.Npc(id, model, resId);
+                        unit = new Npc(id, model, resId);
                     }
                     break;
             }
@@ -377,7 +377,7 @@ namespace PridaTec
                 if (unit.GetType() == UnitType.UT_RemotePlayer)
                 {
                     DaTingController.allRemotePlayers.Remove(id);
-                    if ((unit as Entities.RemotePlayer).mRobot)
+                    if ((unit as RemotePlayer).mRobot)
                     {
                         Singleton<RemotePlayerDataMgr>.GetSingleton().UnRandomRemotePlayer(id);
                     }
@@ -824,7 +824,7 @@ namespace PridaTec
             BattleController battleController = (Singleton<GameStateManager>.GetSingleton().getState(GameStateType.GS_Play) as PlayState).BattleController;
             // In outdoor regions live units get no Update call from here. The delayed queue below
             // still runs in every region.
-            if (ClientCore.Region.getCurRegionType() != PublicEnum.ERegionType.ETR_OUTDOOR)
+            if (Region.getCurRegionType() != PublicEnum.ERegionType.ETR_OUTDOOR)
             {
                 foreach (var pair in unitList)
                 {
@@ -1590,9 +1590,9 @@ namespace PridaTec
         /// The event's "enable" flag is inverted: true turns fake shadows off. The method always
         /// returns false.
         /// </summary>
-        public bool OnEvent(ClientCore.Event evt)
+        public bool OnEvent(Event evt)
         {
-            if (evt.GetName() == ClientCore.EEventName.EN_FAKE_SHADOW)
+            if (evt.GetName() == EEventName.EN_FAKE_SHADOW)
             {
                 bool enable = (bool)evt.GetParam("enable");
                 EnableAllFakeShadow(!enable);

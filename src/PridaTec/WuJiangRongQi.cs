@@ -136,7 +136,7 @@ namespace PridaTec
 
                 mState = UIModulesState.close;
                 Singleton<UIManager>.GetSingleton().RestoreHideAll();
-                Singleton<Message.NewUIModulesManager>.GetSingleton().GetUIModules<PridaTec.TopUI>().UnRegisterBackEvent();
+                Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<PridaTec.TopUI>().UnRegisterBackEvent();
 
                 // The pending new-hero ids are cleared before GETNEWHERO is posted, so listeners
                 // see an empty set.
@@ -235,7 +235,7 @@ namespace PridaTec
                 
             mUI2DBase.Show("");
             mState = UIModulesState.open;
-            Singleton<Message.NewUIModulesManager>.GetSingleton().GetUIModules<PridaTec.TopUI>().RegisterBackEvent(ClickClose, StrTable.getStr(101172), null);
+            Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<PridaTec.TopUI>().RegisterBackEvent(ClickClose, StrTable.getStr(101172), null);
 
             // The attribute events are registered only after the per-open members exist and the
             // state is open, because OnEvent reads mNonPersistenLogicMember.mItems.
@@ -262,7 +262,7 @@ namespace PridaTec
                     if (wujiangIndex < mNonPersistenLogicMember.WuJiangCount)
                     {
                         WuJiangPropertyCfg wjcfg = mNonPersistenLogicMember.mAllWuJiang[wujiangIndex];
-                        Singleton<Message.NewUIModulesManager>.GetSingleton().GetUIModules<PridaTec.HeroDetailPanle>().Open(wjcfg, PridaTec.HeroDetailPanle.OperType.ShuXing, false, false, false);
+                        Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<PridaTec.HeroDetailPanle>().Open(wjcfg, PridaTec.HeroDetailPanle.OperType.ShuXing, false, false, false);
                     }
                 }
             }
