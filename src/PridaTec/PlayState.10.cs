@@ -63,7 +63,7 @@ namespace PridaTec
             if (!CheckKeyMsg(data.guid))
                 return;
 
-            Unit wj = this.GetUnit(data.wj);
+            Unit wj = GetUnit(data.wj);
 
             if (wj != null)
             {

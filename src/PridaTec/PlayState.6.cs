@@ -15,8 +15,8 @@ namespace PridaTec
             // Both region types are read before anything else changes. The main-city branch
             // further down uses the previous one to decide what to reopen after coming back from a
             // dungeon, battlefield, canyon, outdoor, arena or mini-game.
-            PublicEnum.ERegionType regionType = PridaTec.Region.getRegionType(this.regionResId);
-            PublicEnum.ERegionType preRegionType = PridaTec.Region.getRegionType(this.preRegionResId);
+            PublicEnum.ERegionType regionType = PridaTec.Region.getRegionType(regionResId);
+            PublicEnum.ERegionType preRegionType = PridaTec.Region.getRegionType(preRegionResId);
             // This is cleared first so that a region type with no case below ends the method with
             // no controller, not the previous region's one.
             this.battleController = null;
@@ -36,9 +36,9 @@ namespace PridaTec
             }
             // The map screen is opened only when map data exists for this region id. Regions
             // without it get no minimap.
-            if (Singleton<MapDataMgr>.GetSingleton().GetMapData((int)this.regionResId) != null)
+            if (Singleton<MapDataMgr>.GetSingleton().GetMapData((int)regionResId) != null)
             {
-                MapUI.GetInstance().Open((int)this.regionResId);
+                MapUI.GetInstance().Open((int)regionResId);
             }
             // Called on every region change, before any case-specific setup.
             Singleton < ConnectDetectSystem >.GetSingleton().CareNet();
@@ -47,30 +47,30 @@ namespace PridaTec
                 case PublicEnum.ERegionType.ERT_MainCity:
                 {
                     this.battleController = new DaTingController(this.mRegion);
-                    (this.battleController as DaTingController).SetMainPlayer(this.mainPlayer);
-                    this.CurZhenRong = this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1);
+                    (this.battleController as DaTingController).SetMainPlayer(mainPlayer);
+                    CurZhenRong = mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1);
                     Singleton <SceneEffectManager>.GetSingleton().EnableBloomEffectSpecialFalse();
                     Singleton < NewUIModulesManager >.GetSingleton().GetUIModules < ChatSystem > ().ExitYYRoom();
                     // On the very first entry the top bar and main UI are not opened here, and
                     // neither is the loading screen closed further down. The newcomer story path
                     // handles that instead.
-                    if (!this.firstEnterGame)
+                    if (!firstEnterGame)
                     {
                         Singleton < NewUIModulesManager >.GetSingleton().GetUIModules < TopUI > ().Open();
                         Singleton < EventManager >.GetSingleton().SendEvent(Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_OPEN_DATING_MAINUI));
                     }
                     // A return target set before leaving the city reopens the matching panel. With
                     // no target, only the enter-finished event is posted.
-                    if (this.mReturnMainCity != returnMainCity.NONE)
+                    if (mReturnMainCity != returnMainCity.NONE)
                     {
-                        switch (this.mReturnMainCity)
+                        switch (mReturnMainCity)
                         {
                             // This value opens no panel here. It is handled below, where a
                             // parkour, brawl or spot-the-difference previous region replays it.
                             case returnMainCity.NELY:
                                 break;
                             case returnMainCity.ZBQH:
-                                Singleton < NewUIModulesManager >.GetSingleton().GetUIModules < KengWeiEquipmentUI > ().Open(this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_NORMAL), 1, 1, KengWeiEquipmentUI.EquipmentSystemType.QiangHua);
+                                Singleton < NewUIModulesManager >.GetSingleton().GetUIModules < KengWeiEquipmentUI > ().Open(mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_NORMAL), 1, 1, KengWeiEquipmentUI.EquipmentSystemType.QiangHua);
                                 break;
                             case returnMainCity.HSJJ:
                                 Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<JieyinUI>().Open(1, 1);
@@ -82,7 +82,7 @@ namespace PridaTec
                             default:
                                 // WYBQ has no case label of its own, so it is caught here in
                                 // default. Any other unlisted value opens nothing.
-                                if (this.mReturnMainCity == PlayState.returnMainCity.WYBQ)
+                                if (mReturnMainCity == PlayState.returnMainCity.WYBQ)
                                 {
                                     Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<BeStrongerUI>().Open();
                                 }
@@ -127,7 +127,7 @@ namespace PridaTec
                     {
                         // Only team dungeons reopen the multiplayer room on return. Solo dungeons
                         // do nothing here.
-                        if (Singleton<RelicCfgManager>.GetSingleton().IsRT_TEAMFB((int)this.preRegionResId))
+                        if (Singleton<RelicCfgManager>.GetSingleton().IsRT_TEAMFB((int)preRegionResId))
                         {
                             Singleton <NewUIModulesManager>.GetSingleton().GetUIModules<MultiPlayerHouseUI>().mPersistenLogicMember.OpenInBackCity(mReturnMainCity);
                         }
@@ -173,7 +173,7 @@ namespace PridaTec
                         // The tutorial level is opened only when all four conditions hold. In
                         // particular, no explicit return target may be set, and the back-to-city
                         // flag from a normal dungeon must be clear.
-                        if ( this.mReturnMainCity == returnMainCity.NONE
+                        if ( mReturnMainCity == returnMainCity.NONE
                             && mainPlayer.mCompleteMember.mArenaInfo.IsJiaoXue
                             && Singleton<RegionPropertyCfgMgr>.GetSingleton().GetJJCJiaoXue(mainPlayer.mCompleteMember.mArenaInfo.mJiaoXueGuanKaId) > 0
                             && !API_Region.BackToDatingInNormalFB)
@@ -185,7 +185,7 @@ namespace PridaTec
                         || preRegionType == PublicEnum.ERegionType.ERT_DAZHUANG 
                         || preRegionType == PublicEnum.ERegionType.ERT_ZHAOCHA)
                     {
-                        if (this.mReturnMainCity == returnMainCity.NELY)
+                        if (mReturnMainCity == returnMainCity.NELY)
                         {
                             Singleton<EventManager>.GetSingleton().PostEvent(Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_REPLAY_Nier));
                         }
@@ -195,7 +195,7 @@ namespace PridaTec
                     mPostLevelLoadFinish = 0.9f;
                     // The return target has been consumed above, so it is reset here. Without
                     // this, the next entry into the city would reopen the same panel.
-                    this.mReturnMainCity = returnMainCity.NONE;
+                    mReturnMainCity = returnMainCity.NONE;
                     yield return null;
 
                     // This flag is raised by the newcomer dungeon case. It is cleared before
@@ -224,15 +224,15 @@ namespace PridaTec
                     WuJiang[] wj = new WuJiang[5];
                     List<WuJiang> teamWuJiangs = new List<WuJiang>();
                     {
-                        bool isTeam = Singleton<RelicCfgManager>.GetSingleton().IsRT_TEAMFB((int)this.regionResId);
+                        bool isTeam = Singleton<RelicCfgManager>.GetSingleton().IsRT_TEAMFB((int)regionResId);
                         if (!isTeam)
                         {
-                            this.CurZhenRong = eFormationType.FORMATION_TYPE_NORMAL;
+                            CurZhenRong = eFormationType.FORMATION_TYPE_NORMAL;
                             // The slot arrays hold six entries and are indexed by formation job
                             // 1..5. Entry 0 is never read.
                             int[] weiJiangIndex = new int[6];
                             int[] weiJiangStar = new int[6];
-                            RegionPropertyCfg regionPropertyCfg = Singleton<RegionPropertyCfgMgr>.GetSingleton().GetPropertyCfg(this.regionResId);
+                            RegionPropertyCfg regionPropertyCfg = Singleton<RegionPropertyCfgMgr>.GetSingleton().GetPropertyCfg(regionResId);
                             // Both the free slot count and the special lists are chosen by the
                             // currently selected difficulty, used as an array index.
                             int freeEmbattleCount = (int)regionPropertyCfg.mFreeEmbattleCountLimit[(int)ChapterGuanKaControl.mCurSelectNanDu];
@@ -246,7 +246,7 @@ namespace PridaTec
                             {
                                 for (int i = 1; i <= freeEmbattleCount; i++)
                                 {
-                                    int weiJiangID = this.mainPlayer.GetEmWuJiang(eFormationType.FORMATION_TYPE_NORMAL, (eFormationJob)i);
+                                    int weiJiangID = mainPlayer.GetEmWuJiang(eFormationType.FORMATION_TYPE_NORMAL, (eFormationJob)i);
                                     weiJiangIndex[i] = weiJiangID;
                                 }
                             }
@@ -322,7 +322,7 @@ namespace PridaTec
                             // configured stars and are owned by the main player's guid.
                             if (weiJiangIDs.Count == 0)
                             {
-                                wj[0] = this.mainPlayer.CreateWuJiangByIndex(weiJiangIndex[1], pos[0], Quaternion.Euler(0.0f, angle[0], 0.0f), eFormationJob.EFJ_MainCommander);
+                                wj[0] = mainPlayer.CreateWuJiangByIndex(weiJiangIndex[1], pos[0], Quaternion.Euler(0.0f, angle[0], 0.0f), eFormationJob.EFJ_MainCommander);
                             }
                             else
                             {
@@ -330,14 +330,14 @@ namespace PridaTec
                                 info.mIsLocal = false;
                                 info.Stars = weiJiangStar[1];
                                 wj[0] = (WuJiang)Singleton<UnitManager>.GetSingleton().CreateUnit(UnitManager.CreateAWuJiangID(),
-                                    UnitType.UT_WuJiang, (uint)weiJiangIndex[1], pos[0], Quaternion.Euler(0.0f, angle[0], 0.0f), this.mainPlayer.Attribute.mGuid, eFormationJob.EFJ_MainCommander,
-                                    false, 1, true, this.mainPlayer.Attribute.mParentServerid, false, -1, info);
-                                wj[0].WuJiangInfo.TargetGuid = this.mainPlayer.Attribute.mGuid;
+                                    UnitType.UT_WuJiang, (uint)weiJiangIndex[1], pos[0], Quaternion.Euler(0.0f, angle[0], 0.0f), mainPlayer.Attribute.mGuid, eFormationJob.EFJ_MainCommander,
+                                    false, 1, true, mainPlayer.Attribute.mParentServerid, false, -1, info);
+                                wj[0].WuJiangInfo.TargetGuid = mainPlayer.Attribute.mGuid;
                             }
 
                             if (weiJiangIDs.Count == 0)
                             {
-                                wj[1] = this.mainPlayer.CreateWuJiangByIndex(weiJiangIndex[2], pos[1], Quaternion.Euler(0.0f, angle[1], 0.0f), eFormationJob.EFJ_PioneerCommander_1);
+                                wj[1] = mainPlayer.CreateWuJiangByIndex(weiJiangIndex[2], pos[1], Quaternion.Euler(0.0f, angle[1], 0.0f), eFormationJob.EFJ_PioneerCommander_1);
                             }
                             else
                             {
@@ -347,15 +347,15 @@ namespace PridaTec
                                     info.mIsLocal = false;
                                     info.Stars = weiJiangStar[2];
                                     wj[1] = (WuJiang)Singleton<UnitManager>.GetSingleton().CreateUnit(UnitManager.CreateAWuJiangID(),
-                                        UnitType.UT_WuJiang, (uint)weiJiangIndex[2], pos[1], Quaternion.Euler(0.0f, angle[1], 0.0f), this.mainPlayer.Attribute.mGuid, eFormationJob.EFJ_PioneerCommander_1,
-                                        false, 1, true, this.mainPlayer.Attribute.mParentServerid, false, -1, info);
-                                    wj[1].WuJiangInfo.TargetGuid = this.mainPlayer.Attribute.mGuid;
+                                        UnitType.UT_WuJiang, (uint)weiJiangIndex[2], pos[1], Quaternion.Euler(0.0f, angle[1], 0.0f), mainPlayer.Attribute.mGuid, eFormationJob.EFJ_PioneerCommander_1,
+                                        false, 1, true, mainPlayer.Attribute.mParentServerid, false, -1, info);
+                                    wj[1].WuJiangInfo.TargetGuid = mainPlayer.Attribute.mGuid;
                                 }
                             }
 
                             if (weiJiangIDs.Count == 0)
                             {
-                                wj[2] = this.mainPlayer.CreateWuJiangByIndex(weiJiangIndex[3], pos[2], Quaternion.Euler(0.0f, angle[2], 0.0f), eFormationJob.EFJ_PioneerCommander_2);
+                                wj[2] = mainPlayer.CreateWuJiangByIndex(weiJiangIndex[3], pos[2], Quaternion.Euler(0.0f, angle[2], 0.0f), eFormationJob.EFJ_PioneerCommander_2);
                             }
                             else
                             {
@@ -365,9 +365,9 @@ namespace PridaTec
                                     info.mIsLocal = false;
                                     info.Stars = weiJiangStar[3];
                                     wj[2] = (WuJiang)Singleton<UnitManager>.GetSingleton().CreateUnit(UnitManager.CreateAWuJiangID(),
-                                        UnitType.UT_WuJiang, (uint)weiJiangIndex[3], pos[2], Quaternion.Euler(0.0f, angle[2], 0.0f), this.mainPlayer.Attribute.mGuid, eFormationJob.EFJ_PioneerCommander_2,
-                                        false, 1, true, this.mainPlayer.Attribute.mParentServerid, false, -1, info);
-                                    wj[2].WuJiangInfo.TargetGuid = this.mainPlayer.Attribute.mGuid;
+                                        UnitType.UT_WuJiang, (uint)weiJiangIndex[3], pos[2], Quaternion.Euler(0.0f, angle[2], 0.0f), mainPlayer.Attribute.mGuid, eFormationJob.EFJ_PioneerCommander_2,
+                                        false, 1, true, mainPlayer.Attribute.mParentServerid, false, -1, info);
+                                    wj[2].WuJiangInfo.TargetGuid = mainPlayer.Attribute.mGuid;
                                 }
                             }
 
@@ -376,7 +376,7 @@ namespace PridaTec
                                 // Backups start at the main commander's spot with identity
                                 // rotation and are deactivated further down, so their facing is
                                 // not used at spawn.
-                                wj[3] = this.mainPlayer.CreateWuJiangByIndex(weiJiangIndex[4], pos[0], Quaternion.identity, eFormationJob.EFJ_BackUp_1);
+                                wj[3] = mainPlayer.CreateWuJiangByIndex(weiJiangIndex[4], pos[0], Quaternion.identity, eFormationJob.EFJ_BackUp_1);
                             }
                             else
                             {
@@ -386,15 +386,15 @@ namespace PridaTec
                                     info.mIsLocal = false;
                                     info.Stars = weiJiangStar[4];
                                     wj[3] = (WuJiang)Singleton<UnitManager>.GetSingleton().CreateUnit(UnitManager.CreateAWuJiangID(),
-                                        UnitType.UT_WuJiang, (uint)weiJiangIndex[4], wj[0].GetPosition(), Quaternion.identity, this.mainPlayer.Attribute.mGuid, eFormationJob.EFJ_BackUp_1,
-                                        false, 1, true, this.mainPlayer.Attribute.mParentServerid, false, -1, info);
-                                    wj[3].WuJiangInfo.TargetGuid = this.mainPlayer.Attribute.mGuid;
+                                        UnitType.UT_WuJiang, (uint)weiJiangIndex[4], wj[0].GetPosition(), Quaternion.identity, mainPlayer.Attribute.mGuid, eFormationJob.EFJ_BackUp_1,
+                                        false, 1, true, mainPlayer.Attribute.mParentServerid, false, -1, info);
+                                    wj[3].WuJiangInfo.TargetGuid = mainPlayer.Attribute.mGuid;
                                 }
                             }
 
                             if (weiJiangIDs.Count == 0)
                             {
-                                wj[4] = this.mainPlayer.CreateWuJiangByIndex(weiJiangIndex[5], pos[0], Quaternion.identity, eFormationJob.EFJ_BackUp_2);
+                                wj[4] = mainPlayer.CreateWuJiangByIndex(weiJiangIndex[5], pos[0], Quaternion.identity, eFormationJob.EFJ_BackUp_2);
                             }
                             else
                             {
@@ -404,9 +404,9 @@ namespace PridaTec
                                     info.mIsLocal = false;
                                     info.Stars = weiJiangStar[5];
                                     wj[4] = (WuJiang)Singleton<UnitManager>.GetSingleton().CreateUnit(UnitManager.CreateAWuJiangID(),
-                                        UnitType.UT_WuJiang, (uint)weiJiangIndex[5], wj[0].GetPosition(), Quaternion.identity, this.mainPlayer.Attribute.mGuid, eFormationJob.EFJ_BackUp_2,
-                                        false, 1, true, this.mainPlayer.Attribute.mParentServerid, false, -1, info);
-                                    wj[4].WuJiangInfo.TargetGuid = this.mainPlayer.Attribute.mGuid;
+                                        UnitType.UT_WuJiang, (uint)weiJiangIndex[5], wj[0].GetPosition(), Quaternion.identity, mainPlayer.Attribute.mGuid, eFormationJob.EFJ_BackUp_2,
+                                        false, 1, true, mainPlayer.Attribute.mParentServerid, false, -1, info);
+                                    wj[4].WuJiangInfo.TargetGuid = mainPlayer.Attribute.mGuid;
                                 }
                             }
 
@@ -431,7 +431,7 @@ namespace PridaTec
                                 Singleton<TeamManager>.GetSingleton().AddToTeam(UNIT_TEAM.MAINPLAYER_TEAM, wj[4], true);
                             }
 
-                            EmBattleInfo teamDatasource = this.mainPlayer.GetEmBattle(eFormationType.FORMATION_TYPE_NORMAL);
+                            EmBattleInfo teamDatasource = mainPlayer.GetEmBattle(eFormationType.FORMATION_TYPE_NORMAL);
                             // Fighter guids are recorded only on a real-PVP server, and the
                             // formation's slots are passed in order 0..4.
                             if (teamDatasource != null && GameManager.GetSingleton().IsServerRealPVP)
@@ -446,36 +446,36 @@ namespace PridaTec
                         }
                         else
                         {
-                            this.CurZhenRong = eFormationType.FORMATION_TYPE_TEAM_FB;
+                            CurZhenRong = eFormationType.FORMATION_TYPE_TEAM_FB;
                             // pos is a one-based seat number. A player missing from the seat map
                             // gets seat 1, which is spawn point 0.
                             int pos = -1;
-                            if (!Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<MultiPlayerHouseUI>().mPersistenLogicMember.mEnterFBPos.TryGetValue(this.mainPlayer.Attribute.mGuid, out pos))
+                            if (!Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<MultiPlayerHouseUI>().mPersistenLogicMember.mEnterFBPos.TryGetValue(mainPlayer.Attribute.mGuid, out pos))
                             {
                                 pos = 1;
                             }
 
-                            WuJiangInfo info = new WuJiangInfo((uint)this.mainPlayer.GetFirstWuJingIndex(eFormationType.FORMATION_TYPE_TEAM_FB));
+                            WuJiangInfo info = new WuJiangInfo((uint)mainPlayer.GetFirstWuJingIndex(eFormationType.FORMATION_TYPE_TEAM_FB));
                             info.mIsLocal = false;
                             // Team dungeons always use the maximum stars for the hero's quality,
                             // not the player's own star count.
                             info.Stars = Singleton<HeroStarCfgMgr>.GetSingleton().GetMaxStarByPinZhi((int)info.WuJiangCfg.mPinZhi);
                             wj[0] = (WuJiang)Singleton<UnitManager>.GetSingleton().CreateUnit(UnitManager.CreateAWuJiangID(),
-                                UnitType.UT_WuJiang, (uint)this.mainPlayer.GetFirstWuJingIndex(eFormationType.FORMATION_TYPE_TEAM_FB), this.mRegion.OtherBornPos[pos - 1],
-                                Quaternion.Euler(0.0f, this.mRegion.OtherBornYaw[pos - 1], 0.0f), this.mainPlayer.Attribute.mGuid,
-                                this.mainPlayer.GetFirstWuJingeFormationJob(eFormationType.FORMATION_TYPE_TEAM_FB), false, 1, true, this.mainPlayer.Attribute.mParentServerid, false, -1, info);
+                                UnitType.UT_WuJiang, (uint)mainPlayer.GetFirstWuJingIndex(eFormationType.FORMATION_TYPE_TEAM_FB), this.mRegion.OtherBornPos[pos - 1],
+                                Quaternion.Euler(0.0f, this.mRegion.OtherBornYaw[pos - 1], 0.0f), mainPlayer.Attribute.mGuid,
+                                mainPlayer.GetFirstWuJingeFormationJob(eFormationType.FORMATION_TYPE_TEAM_FB), false, 1, true, mainPlayer.Attribute.mParentServerid, false, -1, info);
 
-                            EmBattleInfo teamDatasource = this.mainPlayer.GetEmBattle(eFormationType.FORMATION_TYPE_TEAM_FB);
+                            EmBattleInfo teamDatasource = mainPlayer.GetEmBattle(eFormationType.FORMATION_TYPE_TEAM_FB);
                             if (teamDatasource != null && GameManager.GetSingleton().IsServerRealPVP)
                             {
                                 teamDatasource.AddWJToFighterGuidList(wj[0]);
                             }
-                            wj[0].WuJiangInfo.TargetGuid = this.mainPlayer.Attribute.mGuid;
+                            wj[0].WuJiangInfo.TargetGuid = mainPlayer.Attribute.mGuid;
 
                             wj[0].AlwalysShowHeadPanel = true;
                             // Own name is tinted with one colour tag and teammates with another,
                             // so the local hero is told apart on the head panel.
-                            wj[0]._headHp.HeadName.text = string.Format("[d2d4d3]{0}[-]", this.mainPlayer.Attribute.mName);
+                            wj[0]._headHp.HeadName.text = string.Format("[d2d4d3]{0}[-]", mainPlayer.Attribute.mName);
 
                             // The local hero sends sync data and teammates only receive it.
                             // Swapping these would make both sides drive the same unit.
@@ -551,17 +551,17 @@ namespace PridaTec
                         {
                             if (PridaTec.Region.UseYaoGan)
                             {
-                                Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<PVEBattleUI>().Open(this.battleController.myWuJiang, this.regionResId);
+                                Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<PVEBattleUI>().Open(this.battleController.myWuJiang, regionResId);
                             }
                             else
                             {
-                                Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<PVEBattle2UI>().Open(this.battleController.myWuJiang, this.regionResId);
+                                Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<PVEBattle2UI>().Open(this.battleController.myWuJiang, regionResId);
                             }
                         }
                         else
                         {
                             // Auto battle is switched off for team dungeons.
-                            this.mainPlayer.mCompleteMember.AutoBattleEnable = false;
+                            mainPlayer.mCompleteMember.AutoBattleEnable = false;
                             for (int i = 0; i < teamWuJiangs.Count; i++)
                             {
                                 (this.battleController as BattleController).teamWuJiang.Add(teamWuJiangs[i]);
@@ -569,12 +569,12 @@ namespace PridaTec
                             if (PridaTec.Region.UseYaoGan)
                             {
                                 Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<PVEBattleUI>().Open(this.battleController.myWuJiang,
-                                this.regionResId, teamWuJiangs, Singleton<MatchPlayerManager>.GetSingleton().mPlayers);
+                                regionResId, teamWuJiangs, Singleton<MatchPlayerManager>.GetSingleton().mPlayers);
                             }
                             else
                             {
                                 Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<PVEBattle2UI>().Open(wj,
-                                this.regionResId, teamWuJiangs, Singleton<MatchPlayerManager>.GetSingleton().mPlayers);
+                                regionResId, teamWuJiangs, Singleton<MatchPlayerManager>.GetSingleton().mPlayers);
                             }
                         }
                         // The main hero and every teammate stop colliding with their own team, so
@@ -598,19 +598,19 @@ namespace PridaTec
                     ArenaController controller = new ArenaController(this.mRegion);
                     this.battleController = controller;
                     this.battleController.mRegionType = regionType;
-                    this.CurZhenRong = this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1);
+                    CurZhenRong = mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1);
                     WuJiang[] wjs = new WuJiang[5];
                     int index = 0;
                     // Arena spawn points come as two mirrored sets of five. Team 0 uses 0..4 and
                     // team 1 uses 5..9, and the main commander stands at 2 or 7, in the middle of
                     // its row.
-                    int teamId = mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mTeamID;
-                    if (this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[1] != 0)
+                    int teamId = mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mTeamID;
+                    if (mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[1] != 0)
                     {
                         // index moves forward only for filled slots, so wjs ends up packed. For
                         // example, with jobs 1, 3 and 5 filled, wjs holds three heroes in slots
                         // 0..2 and slots 3 and 4 stay null.
-                        wjs[index] = this.mainPlayer.CreateWuJiangByIndex(this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[1],
+                        wjs[index] = mainPlayer.CreateWuJiangByIndex(mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[1],
                             teamId == 0 ? this.mRegion.OtherBornPos[2] : this.mRegion.OtherBornPos[7],
                             Quaternion.Euler(0.0f, teamId == 0 ? this.mRegion.OtherBornYaw[2] : this.mRegion.OtherBornYaw[7], 0.0f),
                             eFormationJob.EFJ_MainCommander);
@@ -621,9 +621,9 @@ namespace PridaTec
                         wjs[index].RealPVPsyncComponent.SyncImmdiately();
                         index++;
                     }
-                    if (this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[2] != 0)
+                    if (mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[2] != 0)
                     {
-                        wjs[index] = this.mainPlayer.CreateWuJiangByIndex(this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[2],
+                        wjs[index] = mainPlayer.CreateWuJiangByIndex(mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[2],
                             teamId == 0 ? this.mRegion.OtherBornPos[1] : this.mRegion.OtherBornPos[6],
                             Quaternion.Euler(0.0f, teamId == 0 ? this.mRegion.OtherBornYaw[1] : this.mRegion.OtherBornYaw[6], 0.0f),
                             eFormationJob.EFJ_PioneerCommander_1);
@@ -632,9 +632,9 @@ namespace PridaTec
                         wjs[index].RealPVPsyncComponent.SyncImmdiately();
                         index++;
                     }
-                    if (this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[3] != 0)
+                    if (mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[3] != 0)
                     {
-                        wjs[index] = this.mainPlayer.CreateWuJiangByIndex(this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[3],
+                        wjs[index] = mainPlayer.CreateWuJiangByIndex(mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[3],
                             teamId == 0 ? this.mRegion.OtherBornPos[3] : this.mRegion.OtherBornPos[8],
                             Quaternion.Euler(0.0f, teamId == 0 ? this.mRegion.OtherBornYaw[3] : this.mRegion.OtherBornYaw[8], 0.0f),
                             eFormationJob.EFJ_PioneerCommander_2);
@@ -643,9 +643,9 @@ namespace PridaTec
                         wjs[index].RealPVPsyncComponent.SyncImmdiately();
                         index++;
                     }
-                    if (this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[4] != 0)
+                    if (mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[4] != 0)
                     {
-                        wjs[index] = this.mainPlayer.CreateWuJiangByIndex(this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[4],
+                        wjs[index] = mainPlayer.CreateWuJiangByIndex(mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[4],
                             teamId == 0 ? this.mRegion.OtherBornPos[0] : this.mRegion.OtherBornPos[5],
                             Quaternion.Euler(0.0f, teamId == 0 ? this.mRegion.OtherBornYaw[0] : this.mRegion.OtherBornYaw[5], 0.0f),
                             eFormationJob.EFJ_BackUp_1);
@@ -653,9 +653,9 @@ namespace PridaTec
                         wjs[index].SetPVPSyncComponent(RealPVPSynchronousComponent.ESynchronousType.EST_SEND);
                         index++;
                     }
-                    if (this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[5] != 0)
+                    if (mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[5] != 0)
                     {
-                        wjs[index] = this.mainPlayer.CreateWuJiangByIndex(this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[5],
+                        wjs[index] = mainPlayer.CreateWuJiangByIndex(mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[5],
                             teamId == 0 ? this.mRegion.OtherBornPos[4] : this.mRegion.OtherBornPos[9],
                             Quaternion.Euler(0.0f, teamId == 0 ? this.mRegion.OtherBornYaw[4] : this.mRegion.OtherBornYaw[9], 0.0f),
                             eFormationJob.EFJ_BackUp_2);
@@ -668,7 +668,7 @@ namespace PridaTec
                     {
                         for (int i = 0; i < wjs.Length; i++)
                         {
-                            if (wjs[i] != null) mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].AddWJToFighterGuidList(wjs[i]);
+                            if (wjs[i] != null) mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].AddWJToFighterGuidList(wjs[i]);
                         }
                     }
 
@@ -746,11 +746,11 @@ namespace PridaTec
                     controller.CreateBattleAI();
                     controller.CreateBattleCamera();
 
-                    if (this.mainPlayer != null && this.mainPlayer.mCompleteMember != null)
+                    if (mainPlayer != null && mainPlayer.mCompleteMember != null)
                     {
                         // Tutorial heroes are applied to the match side only when the player and
                         // its member data both exist.
-                        this.mainPlayer.mCompleteMember.mArenaInfo.DoJiaoXueWuJiang(controller.matchWuJiang);
+                        mainPlayer.mCompleteMember.mArenaInfo.DoJiaoXueWuJiang(controller.matchWuJiang);
                     }
 
                     this.mPostLevelLoadFinish = 0.9f;
@@ -765,49 +765,49 @@ namespace PridaTec
                     ArenaOController controller = new ArenaOController(this.mRegion);
                     this.battleController = controller;
                     this.battleController.mRegionType = regionType;
-                    this.CurZhenRong = this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK);
+                    CurZhenRong = mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK);
                     WuJiang[] wjs = new WuJiang[5];
                     int index = 0;
-                    int teamId = mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mTeamID;
-                    if (this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[1] != 0)
+                    int teamId = mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mTeamID;
+                    if (mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[1] != 0)
                     {
-                        wjs[index] = this.mainPlayer.CreateWuJiangByIndex(this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[1],
+                        wjs[index] = mainPlayer.CreateWuJiangByIndex(mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[1],
                             teamId == 0 ? this.mRegion.OtherBornPos[2] : this.mRegion.OtherBornPos[7],
                             Quaternion.Euler(0.0f, teamId == 0 ? this.mRegion.OtherBornYaw[2] : this.mRegion.OtherBornYaw[7], 0.0f),
                             eFormationJob.EFJ_MainCommander);
                         Singleton<TeamManager>.GetSingleton().AddToTeam(UNIT_TEAM.MAINPLAYER_TEAM, wjs[index], true);
                         index++;
                     }
-                    if (this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[2] != 0)
+                    if (mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[2] != 0)
                     {
-                        wjs[index] = this.mainPlayer.CreateWuJiangByIndex(this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[2],
+                        wjs[index] = mainPlayer.CreateWuJiangByIndex(mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[2],
                             teamId == 0 ? this.mRegion.OtherBornPos[1] : this.mRegion.OtherBornPos[6],
                             Quaternion.Euler(0.0f, teamId == 0 ? this.mRegion.OtherBornYaw[1] : this.mRegion.OtherBornYaw[6], 0.0f),
                             eFormationJob.EFJ_PioneerCommander_1);
                         Singleton<TeamManager>.GetSingleton().AddToTeam(UNIT_TEAM.MAINPLAYER_TEAM, wjs[index], true);
                         index++;
                     }
-                    if (this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[3] != 0)
+                    if (mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[3] != 0)
                     {
-                        wjs[index] = this.mainPlayer.CreateWuJiangByIndex(this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[3],
+                        wjs[index] = mainPlayer.CreateWuJiangByIndex(mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[3],
                             teamId == 0 ? this.mRegion.OtherBornPos[3] : this.mRegion.OtherBornPos[8],
                             Quaternion.Euler(0.0f, teamId == 0 ? this.mRegion.OtherBornYaw[3] : this.mRegion.OtherBornYaw[8], 0.0f),
                             eFormationJob.EFJ_PioneerCommander_2);
                         Singleton<TeamManager>.GetSingleton().AddToTeam(UNIT_TEAM.MAINPLAYER_TEAM, wjs[index], true);
                         index++;
                     }
-                    if (this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[4] != 0)
+                    if (mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[4] != 0)
                     {
-                        wjs[index] = this.mainPlayer.CreateWuJiangByIndex(this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[4],
+                        wjs[index] = mainPlayer.CreateWuJiangByIndex(mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[4],
                             teamId == 0 ? this.mRegion.OtherBornPos[0] : this.mRegion.OtherBornPos[5],
                             Quaternion.Euler(0.0f, teamId == 0 ? this.mRegion.OtherBornYaw[0] : this.mRegion.OtherBornYaw[5], 0.0f),
                             eFormationJob.EFJ_BackUp_1);
                         Singleton<TeamManager>.GetSingleton().AddToTeam(UNIT_TEAM.MAINPLAYER_TEAM, wjs[index], true);
                         index++;
                     }
-                    if (this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[5] != 0)
+                    if (mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[5] != 0)
                     {
-                        wjs[index] = this.mainPlayer.CreateWuJiangByIndex(this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[5],
+                        wjs[index] = mainPlayer.CreateWuJiangByIndex(mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[5],
                             teamId == 0 ? this.mRegion.OtherBornPos[4] : this.mRegion.OtherBornPos[9],
                             Quaternion.Euler(0.0f, teamId == 0 ? this.mRegion.OtherBornYaw[4] : this.mRegion.OtherBornYaw[9], 0.0f),
                             eFormationJob.EFJ_BackUp_2);
@@ -818,7 +818,7 @@ namespace PridaTec
                     {
                         for (int i = 0; i < wjs.Length; i++)
                         {
-                            if (wjs[i] != null) mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].AddWJToFighterGuidList(wjs[i]);
+                            if (wjs[i] != null) mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].AddWJToFighterGuidList(wjs[i]);
                         }
                     }
 
@@ -893,16 +893,16 @@ namespace PridaTec
                     ArenaLController controller = new ArenaLController(this.mRegion);
                     this.battleController = controller;
                     this.battleController.mRegionType = regionType;
-                    this.CurZhenRong = this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1);
+                    CurZhenRong = mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1);
                     
                     WuJiang[] wjs = new WuJiang[5];
                     int index = 0;
                     // This mode reads the team id and heroes from the offline attack formation,
                     // while the recorded formation type is arena 1.
                     int teamId = mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mTeamID;
-                    if (this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[1] != 0)
+                    if (mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[1] != 0)
                     {
-                        wjs[index] = this.mainPlayer.CreateWuJiangByIndex(this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[1],
+                        wjs[index] = mainPlayer.CreateWuJiangByIndex(mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[1],
                             teamId == 0 ? this.mRegion.OtherBornPos[2] : this.mRegion.OtherBornPos[7],
                             Quaternion.Euler(0.0f, teamId == 0 ? this.mRegion.OtherBornYaw[2] : this.mRegion.OtherBornYaw[7], 0.0f),
                             eFormationJob.EFJ_MainCommander);
@@ -911,9 +911,9 @@ namespace PridaTec
                         wjs[index].RealPVPsyncComponent.SyncImmdiately();
                         index++;
                     }
-                    if (this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[2] != 0)
+                    if (mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[2] != 0)
                     {
-                        wjs[index] = this.mainPlayer.CreateWuJiangByIndex(this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[2],
+                        wjs[index] = mainPlayer.CreateWuJiangByIndex(mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[2],
                             teamId == 0 ? this.mRegion.OtherBornPos[1] : this.mRegion.OtherBornPos[6],
                             Quaternion.Euler(0.0f, teamId == 0 ? this.mRegion.OtherBornYaw[1] : this.mRegion.OtherBornYaw[6], 0.0f),
                             eFormationJob.EFJ_PioneerCommander_1);
@@ -922,9 +922,9 @@ namespace PridaTec
                         wjs[index].RealPVPsyncComponent.SyncImmdiately();
                         index++;
                     }
-                    if (this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[3] != 0)
+                    if (mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[3] != 0)
                     {
-                        wjs[index] = this.mainPlayer.CreateWuJiangByIndex(this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[3],
+                        wjs[index] = mainPlayer.CreateWuJiangByIndex(mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[3],
                             teamId == 0 ? this.mRegion.OtherBornPos[3] : this.mRegion.OtherBornPos[8],
                             Quaternion.Euler(0.0f, teamId == 0 ? this.mRegion.OtherBornYaw[3] : this.mRegion.OtherBornYaw[8], 0.0f),
                             eFormationJob.EFJ_PioneerCommander_2);
@@ -933,9 +933,9 @@ namespace PridaTec
                         wjs[index].RealPVPsyncComponent.SyncImmdiately();
                         index++;
                     }
-                    if (this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[4] != 0)
+                    if (mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[4] != 0)
                     {
-                        wjs[index] = this.mainPlayer.CreateWuJiangByIndex(this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[4],
+                        wjs[index] = mainPlayer.CreateWuJiangByIndex(mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[4],
                             teamId == 0 ? this.mRegion.OtherBornPos[0] : this.mRegion.OtherBornPos[5],
                             Quaternion.Euler(0.0f, teamId == 0 ? this.mRegion.OtherBornYaw[0] : this.mRegion.OtherBornYaw[5], 0.0f),
                             eFormationJob.EFJ_BackUp_1);
@@ -943,9 +943,9 @@ namespace PridaTec
                         wjs[index].SetPVPSyncComponent(RealPVPSynchronousComponent.ESynchronousType.EST_SEND);
                         index++;
                     }
-                    if (this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[5] != 0)
+                    if (mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[5] != 0)
                     {
-                        wjs[index] = this.mainPlayer.CreateWuJiangByIndex(this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[5],
+                        wjs[index] = mainPlayer.CreateWuJiangByIndex(mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mEmWuJiang[5],
                             teamId == 0 ? this.mRegion.OtherBornPos[4] : this.mRegion.OtherBornPos[9],
                             Quaternion.Euler(0.0f, teamId == 0 ? this.mRegion.OtherBornYaw[4] : this.mRegion.OtherBornYaw[9], 0.0f),
                             eFormationJob.EFJ_BackUp_2);
@@ -957,7 +957,7 @@ namespace PridaTec
                     {
                         for (int i = 0; i < wjs.Length; i++)
                         {
-                            if (wjs[i] != null) mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].AddWJToFighterGuidList(wjs[i]);
+                            if (wjs[i] != null) mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].AddWJToFighterGuidList(wjs[i]);
                         }
                     }
 
@@ -1028,9 +1028,9 @@ namespace PridaTec
                     controller.CreateBattleAI();
                     controller.CreateBattleCamera();
 
-                    if (this.mainPlayer != null && this.mainPlayer.mCompleteMember != null)
+                    if (mainPlayer != null && mainPlayer.mCompleteMember != null)
                     {
-                        this.mainPlayer.mCompleteMember.mArenaInfo.DoJiaoXueWuJiang(controller.matchWuJiang);
+                        mainPlayer.mCompleteMember.mArenaInfo.DoJiaoXueWuJiang(controller.matchWuJiang);
                     }
 
                     this.mPostLevelLoadFinish = 0.9f;
@@ -1043,15 +1043,15 @@ namespace PridaTec
                     ParkourController controller = new ParkourController(this.mRegion);
                     this.battleController = controller;
                     this.battleController.mRegionType = regionType;
-                    this.CurZhenRong = eFormationType.FORMATION_TYPE_PAOKU;
-                    WuJiang zhurenWuJiang = this.mainPlayer.CreateWuJiangByIndex(this.mainPlayer.GetFirstWuJingIndex(eFormationType.FORMATION_TYPE_PAOKU),
+                    CurZhenRong = eFormationType.FORMATION_TYPE_PAOKU;
+                    WuJiang zhurenWuJiang = mainPlayer.CreateWuJiangByIndex(mainPlayer.GetFirstWuJingIndex(eFormationType.FORMATION_TYPE_PAOKU),
                         this.mRegion.mBornBos, Quaternion.Euler(0.0f, this.mRegion.mBornYaw, 0.0f), 
-                        this.mainPlayer.GetFirstWuJingeFormationJob(eFormationType.FORMATION_TYPE_PAOKU));
+                        mainPlayer.GetFirstWuJingeFormationJob(eFormationType.FORMATION_TYPE_PAOKU));
                     if (GameManager.GetSingleton().IsServerRealPVP)
                     {
                         // Formation index 6 is used directly here rather than through a
                         // formation-type lookup.
-                        this.mainPlayer.mCompleteMember.EmBattles[6].AddWJToFighterGuidList(zhurenWuJiang);
+                        mainPlayer.mCompleteMember.EmBattles[6].AddWJToFighterGuidList(zhurenWuJiang);
                     }
                     zhurenWuJiang.SetBeEnviromentRole();
                     Singleton < TeamManager >.GetSingleton().AddToTeam(UNIT_TEAM.MAINPLAYER_TEAM, zhurenWuJiang, true);
@@ -1070,14 +1070,14 @@ namespace PridaTec
                     DaZhuangController controller = new DaZhuangController(this.mRegion);
                     this.battleController = controller;
                     this.battleController.mRegionType = regionType;
-                    this.CurZhenRong = eFormationType.FORMATION_TYPE_DAZHUANG;
+                    CurZhenRong = eFormationType.FORMATION_TYPE_DAZHUANG;
                     {
                         EmBattleInfo embattle = null;
                         // The check always passes inside this case, so the formation is always set
                         // to index 4.
                         if (PublicEnum.ERegionType.ERT_DAZHUANG == regionType)
                         {
-                            embattle = this.mainPlayer.mCompleteMember.EmBattles[4];
+                            embattle = mainPlayer.mCompleteMember.EmBattles[4];
                         }
 
                         for (int i = 0; i < embattle.mEmWuJiang.Length; i++)
@@ -1099,27 +1099,27 @@ namespace PridaTec
                             // loading spreads over several frames.
                             this.mPostLevelLoadFinish = 0.1f;
                             yield return null;
-                            wjs[0] = this.mainPlayer.CreateWuJiangByIndex(embattle.mEmWuJiang[1],
+                            wjs[0] = mainPlayer.CreateWuJiangByIndex(embattle.mEmWuJiang[1],
                                 this.mRegion.mBornBos, Quaternion.Euler(0.0f, this.mRegion.mBornYaw, 0.0f), 
                                 eFormationJob.EFJ_MainCommander);
                             this.mPostLevelLoadFinish = 0.2f;
                             yield return null;
-                            wjs[1] = this.mainPlayer.CreateWuJiangByIndex(embattle.mEmWuJiang[2],
+                            wjs[1] = mainPlayer.CreateWuJiangByIndex(embattle.mEmWuJiang[2],
                                 pioneer1Pos, Quaternion.Euler(0.0f, this.mRegion.mBornYaw, 0.0f),
                                 eFormationJob.EFJ_PioneerCommander_1);
                             this.mPostLevelLoadFinish = 0.3f;
                             yield return null;
-                            wjs[2] = this.mainPlayer.CreateWuJiangByIndex(embattle.mEmWuJiang[3],
+                            wjs[2] = mainPlayer.CreateWuJiangByIndex(embattle.mEmWuJiang[3],
                                 pioneer2Pos, Quaternion.Euler(0.0f, this.mRegion.mBornYaw, 0.0f), 
                                 eFormationJob.EFJ_PioneerCommander_2);
                         }
                         this.mPostLevelLoadFinish = 0.4f;
                         yield return null;
-                        wjs[3] = this.mainPlayer.CreateWuJiangByIndex(embattle.mEmWuJiang[4],
+                        wjs[3] = mainPlayer.CreateWuJiangByIndex(embattle.mEmWuJiang[4],
                             this.mRegion.mBornBos, Quaternion.identity, eFormationJob.EFJ_BackUp_1);
                         this.mPostLevelLoadFinish = 0.5f;
                         yield return null;
-                        wjs[4] = this.mainPlayer.CreateWuJiangByIndex(embattle.mEmWuJiang[5],
+                        wjs[4] = mainPlayer.CreateWuJiangByIndex(embattle.mEmWuJiang[5],
                             this.mRegion.mBornBos, Quaternion.identity, eFormationJob.EFJ_BackUp_2);
 
                         for (int i = 0; i < wjs.Length; i++)
@@ -1210,16 +1210,16 @@ namespace PridaTec
                 }
                 case PublicEnum.ERegionType.ERT_ZHAOCHA:
                 {
-                    this.CurZhenRong = eFormationType.FORMATION_TYPE_ZHAOCHA;
+                    CurZhenRong = eFormationType.FORMATION_TYPE_ZHAOCHA;
                     WuJiang[] wjs = new WuJiang[5];
-                    bool isTeam = Singleton<RelicCfgManager>.GetSingleton().IsRT_TEAMFB((int)this.regionResId);
+                    bool isTeam = Singleton<RelicCfgManager>.GetSingleton().IsRT_TEAMFB((int)regionResId);
                     {
                         EmBattleInfo embattle = null;
                         if (PublicEnum.ERegionType.ERT_ZHAOCHA == regionType)
                         {
                             // The check always passes inside this case, so the formation is always
                             // set to index 7.
-                            embattle = this.mainPlayer.mCompleteMember.EmBattles[7];
+                            embattle = mainPlayer.mCompleteMember.EmBattles[7];
                         }
 
                         Vector3 pioneer1Pos = new Vector3();
@@ -1234,26 +1234,26 @@ namespace PridaTec
                                 Singleton<GlobalSetup>.GetSingleton().pioneerSetup.FollowMaxDist, 0.0f);
                             this.mPostLevelLoadFinish = 0.1f;
                             yield return null;
-                            wjs[0] = this.mainPlayer.CreateWuJiangByIndex(embattle.mEmWuJiang[1],
+                            wjs[0] = mainPlayer.CreateWuJiangByIndex(embattle.mEmWuJiang[1],
                                 this.mRegion.mBornBos, Quaternion.Euler(0.0f, this.mRegion.mBornYaw, 0.0f), 
                                 eFormationJob.EFJ_MainCommander);
                             this.mPostLevelLoadFinish = 0.2f;
                             yield return null;
-                            wjs[1] = this.mainPlayer.CreateWuJiangByIndex(embattle.mEmWuJiang[2],
+                            wjs[1] = mainPlayer.CreateWuJiangByIndex(embattle.mEmWuJiang[2],
                                 pioneer1Pos, Quaternion.Euler(0.0f, this.mRegion.mBornYaw, 0.0f), 
                                 eFormationJob.EFJ_PioneerCommander_1);
                             this.mPostLevelLoadFinish = 0.3f;
                             yield return null;
-                            wjs[2] = this.mainPlayer.CreateWuJiangByIndex(embattle.mEmWuJiang[3],
+                            wjs[2] = mainPlayer.CreateWuJiangByIndex(embattle.mEmWuJiang[3],
                                 pioneer2Pos, Quaternion.Euler(0.0f, this.mRegion.mBornYaw, 0.0f), 
                                 eFormationJob.EFJ_PioneerCommander_2);
                             this.mPostLevelLoadFinish = 0.4f;
                             yield return null;
-                            wjs[3] = this.mainPlayer.CreateWuJiangByIndex(embattle.mEmWuJiang[4],
+                            wjs[3] = mainPlayer.CreateWuJiangByIndex(embattle.mEmWuJiang[4],
                                 this.mRegion.mBornBos, Quaternion.identity, eFormationJob.EFJ_BackUp_1);
                             this.mPostLevelLoadFinish = 0.5f;
                             yield return null;
-                            wjs[4] = this.mainPlayer.CreateWuJiangByIndex(embattle.mEmWuJiang[5],
+                            wjs[4] = mainPlayer.CreateWuJiangByIndex(embattle.mEmWuJiang[5],
                                 this.mRegion.mBornBos, Quaternion.identity, eFormationJob.EFJ_BackUp_2);
 
                             // The same packing as the brawl case runs here, so pioneer positions
@@ -1333,13 +1333,13 @@ namespace PridaTec
                     QieCuoController controller = new QieCuoController(this.mRegion);
                     this.battleController = controller;
                     this.battleController.mRegionType = regionType;
-                    this.CurZhenRong = this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1);
+                    CurZhenRong = mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1);
                     WuJiang[] wjs = new WuJiang[5];
                     int index = 0;
-                    int teamId = mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mTeamID;
-                    if (this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[1] != 0)
+                    int teamId = mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mTeamID;
+                    if (mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[1] != 0)
                     {
-                        wjs[index] = this.mainPlayer.CreateWuJiangByIndex(this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[1],
+                        wjs[index] = mainPlayer.CreateWuJiangByIndex(mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[1],
                             teamId == 0 ? this.mRegion.OtherBornPos[2] : this.mRegion.OtherBornPos[7],
                             Quaternion.Euler(0.0f, teamId == 0 ? this.mRegion.OtherBornYaw[2] : this.mRegion.OtherBornYaw[7], 0.0f),
                             eFormationJob.EFJ_MainCommander);
@@ -1348,9 +1348,9 @@ namespace PridaTec
                         wjs[index].RealPVPsyncComponent.SyncImmdiately();
                         index++;
                     }
-                    if (this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[2] != 0)
+                    if (mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[2] != 0)
                     {
-                        wjs[index] = this.mainPlayer.CreateWuJiangByIndex(this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[2],
+                        wjs[index] = mainPlayer.CreateWuJiangByIndex(mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[2],
                             teamId == 0 ? this.mRegion.OtherBornPos[1] : this.mRegion.OtherBornPos[6],
                             Quaternion.Euler(0.0f, teamId == 0 ? this.mRegion.OtherBornYaw[1] : this.mRegion.OtherBornYaw[6], 0.0f),
                             eFormationJob.EFJ_PioneerCommander_1);
@@ -1359,9 +1359,9 @@ namespace PridaTec
                         wjs[index].RealPVPsyncComponent.SyncImmdiately();
                         index++;
                     }
-                    if (this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[3] != 0)
+                    if (mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[3] != 0)
                     {
-                        wjs[index] = this.mainPlayer.CreateWuJiangByIndex(this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[3],
+                        wjs[index] = mainPlayer.CreateWuJiangByIndex(mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[3],
                             teamId == 0 ? this.mRegion.OtherBornPos[3] : this.mRegion.OtherBornPos[8],
                             Quaternion.Euler(0.0f, teamId == 0 ? this.mRegion.OtherBornYaw[3] : this.mRegion.OtherBornYaw[8], 0.0f),
                             eFormationJob.EFJ_PioneerCommander_2);
@@ -1370,9 +1370,9 @@ namespace PridaTec
                         wjs[index].RealPVPsyncComponent.SyncImmdiately();
                         index++;
                     }
-                    if (this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[4] != 0)
+                    if (mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[4] != 0)
                     {
-                        wjs[index] = this.mainPlayer.CreateWuJiangByIndex(this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[4],
+                        wjs[index] = mainPlayer.CreateWuJiangByIndex(mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[4],
                             teamId == 0 ? this.mRegion.OtherBornPos[0] : this.mRegion.OtherBornPos[5],
                             Quaternion.Euler(0.0f, teamId == 0 ? this.mRegion.OtherBornYaw[0] : this.mRegion.OtherBornYaw[5], 0.0f),
                             eFormationJob.EFJ_BackUp_1);
@@ -1380,9 +1380,9 @@ namespace PridaTec
                         wjs[index].SetPVPSyncComponent(RealPVPSynchronousComponent.ESynchronousType.EST_SEND);
                         index++;
                     }
-                    if (this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[5] != 0)
+                    if (mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[5] != 0)
                     {
-                        wjs[index] = this.mainPlayer.CreateWuJiangByIndex(this.mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[5],
+                        wjs[index] = mainPlayer.CreateWuJiangByIndex(mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].mEmWuJiang[5],
                             teamId == 0 ? this.mRegion.OtherBornPos[4] : this.mRegion.OtherBornPos[9],
                             Quaternion.Euler(0.0f, teamId == 0 ? this.mRegion.OtherBornYaw[4] : this.mRegion.OtherBornYaw[9], 0.0f),
                             eFormationJob.EFJ_BackUp_2);
@@ -1394,7 +1394,7 @@ namespace PridaTec
                     {
                         for (int i = 0; i < wjs.Length; i++)
                         {
-                            if (wjs[i] != null) mainPlayer.mCompleteMember.EmBattles[(int)this.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].AddWJToFighterGuidList(wjs[i]);
+                            if (wjs[i] != null) mainPlayer.mCompleteMember.EmBattles[(int)mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1)].AddWJToFighterGuidList(wjs[i]);
                         }
                     }
 
@@ -1474,20 +1474,20 @@ namespace PridaTec
                     OutDoorController controller = new OutDoorController(this.mRegion);
                     this.battleController = controller;
                     this.battleController.mRegionType = regionType;
-                    this.CurZhenRong = eFormationType.FORMATION_TYPE_OUTDOOR;
+                    CurZhenRong = eFormationType.FORMATION_TYPE_OUTDOOR;
                     //需要提前加载
-                    WuJiangPropertyCfg WuJiangCfg = Singleton<WuJiangPropertyCfgMgr>.GetSingleton().GetPropertyCfg((uint)this.mainPlayer.GetWuJiangDataByIndex(this.mainPlayer.GetFirstWuJingIndex(eFormationType.FORMATION_TYPE_OUTDOOR), 0).Index);                  
+                    WuJiangPropertyCfg WuJiangCfg = Singleton<WuJiangPropertyCfgMgr>.GetSingleton().GetPropertyCfg((uint)mainPlayer.GetWuJiangDataByIndex(mainPlayer.GetFirstWuJingIndex(eFormationType.FORMATION_TYPE_OUTDOOR), 0).Index);                  
                     Singleton<PreLoadManager>.GetSingleton().AddOnePreloadOneUnit(WuJiangCfg.strModel);
                     // The hero is created high above the map, at y = 9999, so nothing of it shows
                     // at an unsettled spot before the controller places it.
                     Vector3 diedPostion = new Vector3(0, 9999, 0);
-                    WuJiang zhurenWuJiang = this.mainPlayer.CreateWuJiangByIndex(this.mainPlayer.GetFirstWuJingIndex(eFormationType.FORMATION_TYPE_OUTDOOR),
+                    WuJiang zhurenWuJiang = mainPlayer.CreateWuJiangByIndex(mainPlayer.GetFirstWuJingIndex(eFormationType.FORMATION_TYPE_OUTDOOR),
                         diedPostion, Quaternion.Euler(0.0f, this.mRegion.mBornYaw, 0.0f),
-                        this.mainPlayer.GetFirstWuJingeFormationJob(eFormationType.FORMATION_TYPE_OUTDOOR));
+                        mainPlayer.GetFirstWuJingeFormationJob(eFormationType.FORMATION_TYPE_OUTDOOR));
                     if (GameManager.GetSingleton().IsServerRealPVP)
                     {
                         // Formation index 5 is used directly here.
-                        this.mainPlayer.mCompleteMember.EmBattles[5].AddWJToFighterGuidList(zhurenWuJiang);
+                        mainPlayer.mCompleteMember.EmBattles[5].AddWJToFighterGuidList(zhurenWuJiang);
                     }
                     zhurenWuJiang.SetBeEnviromentRole();
                     Singleton<TeamManager>.GetSingleton().AddToTeam(UNIT_TEAM.MAINPLAYER_TEAM, zhurenWuJiang, true);
@@ -1513,7 +1513,7 @@ namespace PridaTec
                     BattlefieldController controller = new BattlefieldController(this.mRegion);
                     this.battleController = controller;
                     this.battleController.mRegionType = regionType;
-                    this.CurZhenRong = eFormationType.FORMATION_TYPE_BATTLE;
+                    CurZhenRong = eFormationType.FORMATION_TYPE_BATTLE;
                     Vector3 position = new Vector3();
                     {
                         int id = mainPlayer.mCompleteMember.EmBattles[3].mTeamID;
@@ -1537,10 +1537,10 @@ namespace PridaTec
 
                         WuJiang zhurenWuJiang = (WuJiang)Singleton<UnitManager>.GetSingleton().CreateUnit(
                             UnitManager.CreateAWuJiangID(), UnitType.UT_WuJiang,
-                            (uint)this.mainPlayer.GetFirstWuJingIndex(eFormationType.FORMATION_TYPE_BATTLE), position, Quaternion.Euler(0.0f, this.mRegion.mBornYaw, 0.0f),
-                            this.mainPlayer.Attribute.mGuid, this.mainPlayer.GetFirstWuJingeFormationJob(eFormationType.FORMATION_TYPE_BATTLE),
-                            false, 1, true, this.mainPlayer.Attribute.mParentServerid, false, -1, null); 
-                        EmBattleInfo info = this.mainPlayer.GetEmBattle(eFormationType.FORMATION_TYPE_BATTLE);
+                            (uint)mainPlayer.GetFirstWuJingIndex(eFormationType.FORMATION_TYPE_BATTLE), position, Quaternion.Euler(0.0f, this.mRegion.mBornYaw, 0.0f),
+                            mainPlayer.Attribute.mGuid, mainPlayer.GetFirstWuJingeFormationJob(eFormationType.FORMATION_TYPE_BATTLE),
+                            false, 1, true, mainPlayer.Attribute.mParentServerid, false, -1, null); 
+                        EmBattleInfo info = mainPlayer.GetEmBattle(eFormationType.FORMATION_TYPE_BATTLE);
                         if (info != null && GameManager.GetSingleton().IsServerRealPVP)
                         {
                             info.AddWJToFighterGuidList(zhurenWuJiang);
@@ -1626,7 +1626,7 @@ namespace PridaTec
 
                 case PublicEnum.ERegionType.ETR_XIAGU:
                 {
-                    this.CurZhenRong = eFormationType.FORMATION_TYPE_BATTLE_XIAGU;
+                    CurZhenRong = eFormationType.FORMATION_TYPE_BATTLE_XIAGU;
                     this.battleController = new XiaGuXianFengController(this.mRegion);
                     this.battleController.mRegionType = regionType;
                     Vector3 position = new Vector3();
@@ -1665,10 +1665,10 @@ namespace PridaTec
                             position = this.mRegion.OtherBornPos[5 + index];
                             yaw = this.mRegion.OtherBornYaw[5 + index];
                         }
-                        WuJiang zhurenWuJiang = this.mainPlayer.CreateWuJiangByIndex(this.mainPlayer.GetFirstWuJingIndex(eFormationType.FORMATION_TYPE_BATTLE_XIAGU), position, Quaternion.Euler(0.0f, yaw, 0.0f), this.mainPlayer.GetFirstWuJingeFormationJob(eFormationType.FORMATION_TYPE_BATTLE_XIAGU));
+                        WuJiang zhurenWuJiang = mainPlayer.CreateWuJiangByIndex(mainPlayer.GetFirstWuJingIndex(eFormationType.FORMATION_TYPE_BATTLE_XIAGU), position, Quaternion.Euler(0.0f, yaw, 0.0f), mainPlayer.GetFirstWuJingeFormationJob(eFormationType.FORMATION_TYPE_BATTLE_XIAGU));
                         if (GameManager.GetSingleton().IsServerRealPVP)
                         {
-                            this.mainPlayer.mCompleteMember.EmBattles[8].AddWJToFighterGuidList(zhurenWuJiang);
+                            mainPlayer.mCompleteMember.EmBattles[8].AddWJToFighterGuidList(zhurenWuJiang);
                         }
                         Singleton < TeamManager >.GetSingleton().AddToTeam(UNIT_TEAM.MAINPLAYER_TEAM, zhurenWuJiang, true);
                         controller.teamWuJiangs.Add(zhurenWuJiang);
@@ -1773,15 +1773,15 @@ namespace PridaTec
                 {
                     // Only the last five decimal digits of the region id are passed. For example,
                     // 1200305 % 100000 = 305.
-                    ShiLianRedPoint.UpdateAlreadyChallengeLevel((int)this.regionResId % 100000);
-                    this.CurZhenRong = eFormationType.FORMATION_TYPE_SHI_LIAN;
+                    ShiLianRedPoint.UpdateAlreadyChallengeLevel((int)regionResId % 100000);
+                    CurZhenRong = eFormationType.FORMATION_TYPE_SHI_LIAN;
                     WuJiang[] wj = new WuJiang[5];
                     int[] weiJiangIndex = new int[6];
                     // All five jobs are always read, with no free-slot limit or special-hero list
                     // as in the dungeon case.
                     for (int i = 1; i <= 5; ++i)
                     {
-                        int weiJiangID = this.mainPlayer.GetEmWuJiang(eFormationType.FORMATION_TYPE_SHI_LIAN, (eFormationJob)i);
+                        int weiJiangID = mainPlayer.GetEmWuJiang(eFormationType.FORMATION_TYPE_SHI_LIAN, (eFormationJob)i);
                         weiJiangIndex[i] = weiJiangID;
                     }
                     Vector3[] pos = new Vector3[3];
@@ -1834,11 +1834,11 @@ namespace PridaTec
                         }
                         angle[0] = angle[1] = angle[2] = this.mRegion.mBornYaw;
                     }
-                    wj[0] = this.mainPlayer.CreateWuJiangByIndex(weiJiangIndex[1], pos[0], Quaternion.Euler(0.0f, angle[0], 0.0f), eFormationJob.EFJ_MainCommander);
-                    wj[1] = this.mainPlayer.CreateWuJiangByIndex(weiJiangIndex[2], pos[1], Quaternion.Euler(0.0f, angle[1], 0.0f), eFormationJob.EFJ_PioneerCommander_1);
-                    wj[2] = this.mainPlayer.CreateWuJiangByIndex(weiJiangIndex[3], pos[2], Quaternion.Euler(0.0f, angle[2], 0.0f), eFormationJob.EFJ_PioneerCommander_2);
-                    wj[3] = this.mainPlayer.CreateWuJiangByIndex(weiJiangIndex[4], pos[0], Quaternion.identity, eFormationJob.EFJ_BackUp_1);
-                    wj[4] = this.mainPlayer.CreateWuJiangByIndex(weiJiangIndex[5], pos[0], Quaternion.identity, eFormationJob.EFJ_BackUp_2);
+                    wj[0] = mainPlayer.CreateWuJiangByIndex(weiJiangIndex[1], pos[0], Quaternion.Euler(0.0f, angle[0], 0.0f), eFormationJob.EFJ_MainCommander);
+                    wj[1] = mainPlayer.CreateWuJiangByIndex(weiJiangIndex[2], pos[1], Quaternion.Euler(0.0f, angle[1], 0.0f), eFormationJob.EFJ_PioneerCommander_1);
+                    wj[2] = mainPlayer.CreateWuJiangByIndex(weiJiangIndex[3], pos[2], Quaternion.Euler(0.0f, angle[2], 0.0f), eFormationJob.EFJ_PioneerCommander_2);
+                    wj[3] = mainPlayer.CreateWuJiangByIndex(weiJiangIndex[4], pos[0], Quaternion.identity, eFormationJob.EFJ_BackUp_1);
+                    wj[4] = mainPlayer.CreateWuJiangByIndex(weiJiangIndex[5], pos[0], Quaternion.identity, eFormationJob.EFJ_BackUp_2);
                     // This runs before team registration, because the adds below index wj
                     // directly.
                     ValidWJOnFightWJList(ref wj);
@@ -1866,7 +1866,7 @@ namespace PridaTec
                         Singleton < TeamManager >.GetSingleton().AddToTeam(UNIT_TEAM.MAINPLAYER_TEAM, wj[4], true);
                     }
 
-                    EmBattleInfo teamDatasource = this.mainPlayer.GetEmBattle(eFormationType.FORMATION_TYPE_SHI_LIAN);
+                    EmBattleInfo teamDatasource = mainPlayer.GetEmBattle(eFormationType.FORMATION_TYPE_SHI_LIAN);
                     if (teamDatasource != null && GameManager.GetSingleton().IsServerRealPVP)
                     {
                         for (int i = 0; i < 5; i++)
@@ -1880,11 +1880,11 @@ namespace PridaTec
                     this.battleController.mRegionType = regionType;
                     if (PridaTec.Region.UseYaoGan)
                     {
-                        Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<PVEBattleUI>().Open(this.battleController.myWuJiang, this.regionResId);
+                        Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<PVEBattleUI>().Open(this.battleController.myWuJiang, regionResId);
                     }
                     else
                     {
-                        Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<PVEBattle2UI>().Open(this.battleController.myWuJiang, this.regionResId);
+                        Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<PVEBattle2UI>().Open(this.battleController.myWuJiang, regionResId);
                     }
                     Singleton<TeamManager>.GetSingleton().SetCollisionWithTeam(wj[0], false);
                     this.mPostLevelLoadFinish = 0.9f;
@@ -1903,13 +1903,13 @@ namespace PridaTec
                     WuJiang[] wj = new WuJiang[5];
                     List<WuJiang> teamWuJiangs = new List<WuJiang>();
                     {
-                        bool isTeam = Singleton<RelicCfgManager>.GetSingleton().IsRT_TEAMFB((int)this.regionResId);
+                        bool isTeam = Singleton<RelicCfgManager>.GetSingleton().IsRT_TEAMFB((int)regionResId);
                         if (!isTeam)
                         {
-                            this.CurZhenRong = eFormationType.FORMATION_TYPE_NORMAL;
+                            CurZhenRong = eFormationType.FORMATION_TYPE_NORMAL;
                             int[] weiJiangIndex = new int[6];
                             int[] weiJiangStar = new int[6];
-                            RegionPropertyCfg regionPropertyCfg = Singleton<RegionPropertyCfgMgr>.GetSingleton().GetPropertyCfg(this.regionResId);
+                            RegionPropertyCfg regionPropertyCfg = Singleton<RegionPropertyCfgMgr>.GetSingleton().GetPropertyCfg(regionResId);
                             int freeEmbattleCount = (int)regionPropertyCfg.mFreeEmbattleCountLimit[(int)ChapterGuanKaControl.mCurSelectNanDu];
                             List<int> weiJiangIDs = regionPropertyCfg.mSpecialEmbattleWJID[(int)ChapterGuanKaControl.mCurSelectNanDu];
                             List<int> weiJiangStars = regionPropertyCfg.mSpecialEmbattleWJStar[(int)ChapterGuanKaControl.mCurSelectNanDu];
@@ -1918,7 +1918,7 @@ namespace PridaTec
                             {
                                 for (int i = 1; i <= freeEmbattleCount; i++)
                                 {
-                                    int weiJiangID = this.mainPlayer.GetEmWuJiang(eFormationType.FORMATION_TYPE_NORMAL, (eFormationJob)i);
+                                    int weiJiangID = mainPlayer.GetEmWuJiang(eFormationType.FORMATION_TYPE_NORMAL, (eFormationJob)i);
                                     weiJiangIndex[i] = weiJiangID;
                                 }
                             }
@@ -1983,7 +1983,7 @@ namespace PridaTec
 
                             if (weiJiangIDs.Count == 0)
                             {
-                                wj[0] = this.mainPlayer.CreateWuJiangByIndex(1, pos[0], Quaternion.Euler(0.0f, angle[0], 0.0f), eFormationJob.EFJ_MainCommander);
+                                wj[0] = mainPlayer.CreateWuJiangByIndex(1, pos[0], Quaternion.Euler(0.0f, angle[0], 0.0f), eFormationJob.EFJ_MainCommander);
                             }
                             else
                             {
@@ -1991,14 +1991,14 @@ namespace PridaTec
                                 info.mIsLocal = false;
                                 info.Stars = weiJiangStar[1];
                                 wj[0] = (WuJiang)Singleton<UnitManager>.GetSingleton().CreateUnit(UnitManager.CreateAWuJiangID(),
-                                    UnitType.UT_WuJiang, (uint)weiJiangIndex[1], pos[0], Quaternion.Euler(0.0f, angle[0], 0.0f), this.mainPlayer.Attribute.mGuid, eFormationJob.EFJ_MainCommander,
-                                    false, 1, true, this.mainPlayer.Attribute.mParentServerid, false, -1, info);
-                                wj[0].WuJiangInfo.TargetGuid = this.mainPlayer.Attribute.mGuid;
+                                    UnitType.UT_WuJiang, (uint)weiJiangIndex[1], pos[0], Quaternion.Euler(0.0f, angle[0], 0.0f), mainPlayer.Attribute.mGuid, eFormationJob.EFJ_MainCommander,
+                                    false, 1, true, mainPlayer.Attribute.mParentServerid, false, -1, info);
+                                wj[0].WuJiangInfo.TargetGuid = mainPlayer.Attribute.mGuid;
                             }
 
                             if (weiJiangIDs.Count == 0)
                             {
-                                wj[1] = this.mainPlayer.CreateWuJiangByIndex(weiJiangIndex[2], pos[1], Quaternion.Euler(0.0f, angle[1], 0.0f), eFormationJob.EFJ_PioneerCommander_1);
+                                wj[1] = mainPlayer.CreateWuJiangByIndex(weiJiangIndex[2], pos[1], Quaternion.Euler(0.0f, angle[1], 0.0f), eFormationJob.EFJ_PioneerCommander_1);
                             }
                             else
                             {
@@ -2008,9 +2008,9 @@ namespace PridaTec
                                     info.mIsLocal = false;
                                     info.Stars = weiJiangStar[2];
                                     wj[1] = (WuJiang)Singleton<UnitManager>.GetSingleton().CreateUnit(UnitManager.CreateAWuJiangID(),
-                                        UnitType.UT_WuJiang, (uint)weiJiangIndex[2], pos[1], Quaternion.Euler(0.0f, angle[1], 0.0f), this.mainPlayer.Attribute.mGuid, eFormationJob.EFJ_PioneerCommander_1,
-                                        false, 1, true, this.mainPlayer.Attribute.mParentServerid, false, -1, info);
-                                    wj[1].WuJiangInfo.TargetGuid = this.mainPlayer.Attribute.mGuid;
+                                        UnitType.UT_WuJiang, (uint)weiJiangIndex[2], pos[1], Quaternion.Euler(0.0f, angle[1], 0.0f), mainPlayer.Attribute.mGuid, eFormationJob.EFJ_PioneerCommander_1,
+                                        false, 1, true, mainPlayer.Attribute.mParentServerid, false, -1, info);
+                                    wj[1].WuJiangInfo.TargetGuid = mainPlayer.Attribute.mGuid;
                                     // Fixed pioneers in the newcomer dungeon start inactive,
                                     // unlike in the normal dungeon.
                                     wj[1].SetActive(false);
@@ -2019,7 +2019,7 @@ namespace PridaTec
 
                             if (weiJiangIDs.Count == 0)
                             {
-                                wj[2] = this.mainPlayer.CreateWuJiangByIndex(weiJiangIndex[3], pos[2], Quaternion.Euler(0.0f, angle[2], 0.0f), eFormationJob.EFJ_PioneerCommander_2);
+                                wj[2] = mainPlayer.CreateWuJiangByIndex(weiJiangIndex[3], pos[2], Quaternion.Euler(0.0f, angle[2], 0.0f), eFormationJob.EFJ_PioneerCommander_2);
                             }
                             else
                             {
@@ -2029,16 +2029,16 @@ namespace PridaTec
                                     info.mIsLocal = false;
                                     info.Stars = weiJiangStar[3];
                                     wj[2] = (WuJiang)Singleton<UnitManager>.GetSingleton().CreateUnit(UnitManager.CreateAWuJiangID(),
-                                        UnitType.UT_WuJiang, (uint)weiJiangIndex[3], pos[2], Quaternion.Euler(0.0f, angle[2], 0.0f), this.mainPlayer.Attribute.mGuid, eFormationJob.EFJ_PioneerCommander_2,
-                                        false, 1, true, this.mainPlayer.Attribute.mParentServerid, false, -1, info);
-                                    wj[2].WuJiangInfo.TargetGuid = this.mainPlayer.Attribute.mGuid;
+                                        UnitType.UT_WuJiang, (uint)weiJiangIndex[3], pos[2], Quaternion.Euler(0.0f, angle[2], 0.0f), mainPlayer.Attribute.mGuid, eFormationJob.EFJ_PioneerCommander_2,
+                                        false, 1, true, mainPlayer.Attribute.mParentServerid, false, -1, info);
+                                    wj[2].WuJiangInfo.TargetGuid = mainPlayer.Attribute.mGuid;
                                     wj[2].SetActive(false);
                                 }
                             }
 
                             if (weiJiangIDs.Count == 0)
                             {
-                                wj[3] = this.mainPlayer.CreateWuJiangByIndex(weiJiangIndex[4], pos[0], Quaternion.identity, eFormationJob.EFJ_BackUp_1);
+                                wj[3] = mainPlayer.CreateWuJiangByIndex(weiJiangIndex[4], pos[0], Quaternion.identity, eFormationJob.EFJ_BackUp_1);
                             }
                             else
                             {
@@ -2048,16 +2048,16 @@ namespace PridaTec
                                     info.mIsLocal = false;
                                     info.Stars = weiJiangStar[4];
                                     wj[3] = (WuJiang)Singleton<UnitManager>.GetSingleton().CreateUnit(UnitManager.CreateAWuJiangID(),
-                                        UnitType.UT_WuJiang, (uint)weiJiangIndex[4], wj[0].GetPosition(), Quaternion.identity, this.mainPlayer.Attribute.mGuid, eFormationJob.EFJ_BackUp_1,
-                                        false, 1, true, this.mainPlayer.Attribute.mParentServerid, false, -1, info);
-                                    wj[3].WuJiangInfo.TargetGuid = this.mainPlayer.Attribute.mGuid;
+                                        UnitType.UT_WuJiang, (uint)weiJiangIndex[4], wj[0].GetPosition(), Quaternion.identity, mainPlayer.Attribute.mGuid, eFormationJob.EFJ_BackUp_1,
+                                        false, 1, true, mainPlayer.Attribute.mParentServerid, false, -1, info);
+                                    wj[3].WuJiangInfo.TargetGuid = mainPlayer.Attribute.mGuid;
                                     wj[3].SetActive(false);
                                 }
                             }
 
                             if (weiJiangIDs.Count == 0)
                             {
-                                wj[4] = this.mainPlayer.CreateWuJiangByIndex(weiJiangIndex[5], pos[0], Quaternion.identity, eFormationJob.EFJ_BackUp_2);
+                                wj[4] = mainPlayer.CreateWuJiangByIndex(weiJiangIndex[5], pos[0], Quaternion.identity, eFormationJob.EFJ_BackUp_2);
                             }
                             else
                             {
@@ -2067,9 +2067,9 @@ namespace PridaTec
                                     info.mIsLocal = false;
                                     info.Stars = weiJiangStar[5];
                                     wj[4] = (WuJiang)Singleton<UnitManager>.GetSingleton().CreateUnit(UnitManager.CreateAWuJiangID(),
-                                        UnitType.UT_WuJiang, (uint)weiJiangIndex[5], wj[0].GetPosition(), Quaternion.identity, this.mainPlayer.Attribute.mGuid, eFormationJob.EFJ_BackUp_2,
-                                        false, 1, true, this.mainPlayer.Attribute.mParentServerid, false, -1, info);
-                                    wj[4].WuJiangInfo.TargetGuid = this.mainPlayer.Attribute.mGuid;
+                                        UnitType.UT_WuJiang, (uint)weiJiangIndex[5], wj[0].GetPosition(), Quaternion.identity, mainPlayer.Attribute.mGuid, eFormationJob.EFJ_BackUp_2,
+                                        false, 1, true, mainPlayer.Attribute.mParentServerid, false, -1, info);
+                                    wj[4].WuJiangInfo.TargetGuid = mainPlayer.Attribute.mGuid;
                                     wj[4].SetActive(false);
                                 }
                             }
@@ -2091,7 +2091,7 @@ namespace PridaTec
                                 Singleton<TeamManager>.GetSingleton().AddToTeam(UNIT_TEAM.MAINPLAYER_TEAM, wj[4], true);
                             }
 
-                            EmBattleInfo teamDatasource = this.mainPlayer.GetEmBattle(eFormationType.FORMATION_TYPE_NORMAL);
+                            EmBattleInfo teamDatasource = mainPlayer.GetEmBattle(eFormationType.FORMATION_TYPE_NORMAL);
                             if (teamDatasource != null && GameManager.GetSingleton().IsServerRealPVP)
                             {
                                 for (int i = 0; i < 5; i++)
@@ -2108,11 +2108,11 @@ namespace PridaTec
                         {
                             if (PridaTec.Region.UseYaoGan)
                             {
-                                Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<PVEBattleUI>().Open(this.battleController.myWuJiang, this.regionResId);
+                                Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<PVEBattleUI>().Open(this.battleController.myWuJiang, regionResId);
                             }
                             else
                             {
-                                Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<PVEBattle2UI>().Open(this.battleController.myWuJiang, this.regionResId);
+                                Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<PVEBattle2UI>().Open(this.battleController.myWuJiang, regionResId);
                             }
                         }
                         Singleton<TeamManager>.GetSingleton().SetCollisionWithTeam(wj[0], false);
@@ -2171,7 +2171,7 @@ namespace PridaTec
                 this.mNET_CCMsgLevelLoadFinishID = Singleton<DelegateSendNetMsgManager>.GetSingleton().Register(delegate
                 {
                     CCMsgChangeRegion r = new CCMsgChangeRegion();
-                    r.region_res_id = (int)this.regionResId;
+                    r.region_res_id = (int)regionResId;
                     Singleton<NetworkManager>.GetSingleton().Send(NetProto.NET_MSG_C2S.NET_CCMsgLevelLoadFinish, r, ENetSession.ENS_C2S);
                 }, delegate (Event _evt)
                 {
@@ -2184,7 +2184,7 @@ namespace PridaTec
             {
                 // The main player is moved by a thousandth of a unit on x after a main-city load,
                 // too small to be seen.
-                this.mainPlayer.MoveDisplace(new Vector3(0.001f, 0.0f, 0.0f));
+                mainPlayer.MoveDisplace(new Vector3(0.001f, 0.0f, 0.0f));
             }
             else
             {
@@ -2197,7 +2197,7 @@ namespace PridaTec
                 (this.battleController as MovieController).Enter();
             }
 
-            if (this.mainPlayer == null)
+            if (mainPlayer == null)
             {
                 UnityEngine.Debug.LogException(new System.Exception("mark : this is impossible!!!"));
             }
