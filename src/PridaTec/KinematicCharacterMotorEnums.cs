@@ -164,13 +164,6 @@ namespace PridaTec
         PERFECT = 4,
     }
 
-    public enum SystemOptimiztionType
-    {
-        None_type,
-        Normal,
-        Low,
-    }
-
     public enum MINGJIANG_STAGE
     {
         NONE = 0,

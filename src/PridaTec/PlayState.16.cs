@@ -44,8 +44,6 @@ namespace PridaTec
         /// </summary>
         public static bool ignoreLoadingScene = false;
 
-        public static bool isUnionOpen = false;
-
         public static eFormationJob CurKengwei = eFormationJob.EFJ_NONE;
 
         public static eFormationType CurZhenRong = eFormationType.FORMATION_TYPE_ARENA_1;

@@ -7,15 +7,6 @@ using UnityEngine;
 
 namespace PridaTec
 {
-	public enum STAND_TYPE
-	{
-		木 = 0,
-		金,
-		土,
-		火,
-		水,
-	}
-
 	/// <summary>
 	/// One row of HeroAttri.txt. Columns are read strictly in order, so inserting or removing a
 	/// column shifts every field after it.
