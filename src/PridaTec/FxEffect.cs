@@ -563,7 +563,7 @@ namespace PridaTec
             // main commander's model.
             if (mEditorRoleNode == null)
             {
-                mainCharactor = playState.BattleController.GetMyWuJiang(eFormationJob.EFJ_MainCommander).GetDynamicModel().GetGameObject();
+                mainCharactor = playState.BattleController.GetMyWuJiang(NetProto.eFormationJob.EFJ_MainCommander).GetDynamicModel().GetGameObject();
             }
 
             if(createdEffects.ContainsKey(effectPrefabName))
