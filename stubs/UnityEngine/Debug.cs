@@ -1,0 +1,49 @@
+// Stand-in for the Unity engine (UnityEngine.Debug): messages go to the console (errors to standard
+// error) and to Application's log listeners.
+using System;
+
+namespace UnityEngine
+{
+    public enum LogType
+    {
+        Error = 0,
+        Assert = 1,
+        Warning = 2,
+        Log = 3,
+        Exception = 4,
+    }
+
+    public static class Debug
+    {
+        public static void Log(object message) { Write(LogType.Log, message, null); }
+
+        public static void Log(object message, Object context) { Write(LogType.Log, message, null); }
+
+        public static void LogWarning(object message) { Write(LogType.Warning, message, null); }
+
+        public static void LogWarning(object message, Object context) { Write(LogType.Warning, message, null); }
+
+        public static void LogError(object message) { Write(LogType.Error, message, null); }
+
+        public static void LogError(object message, Object context) { Write(LogType.Error, message, null); }
+
+        public static void LogException(Exception exception) { Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, exception.StackTrace); }
+
+        public static void LogException(Exception exception, Object context) { LogException(exception); }
+
+        public static void LogFormat(string format, params object[] args) { Write(LogType.Log, string.Format(format, args), null); }
+
+        public static void LogErrorFormat(string format, params object[] args) { Write(LogType.Error, string.Format(format, args), null); }
+
+        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
+
+        static void Write(LogType type, object message, string stackTrace)
+        {
+            string text = message != null ? message.ToString() : "Null";
+            if (stackTrace == null) stackTrace = "";
+            if (type == LogType.Log) Console.Out.WriteLine(text);
+            else Console.Error.WriteLine(type + ": " + text + (stackTrace.Length > 0 ? "\n" + stackTrace : ""));
+            Application.RaiseLog(text, stackTrace, type);
+        }
+    }
+}

@@ -1,0 +1,72 @@
+// Stand-in for the Unity engine (UnityEngine.Time). The clock advances by EngineLoop.FrameTime each
+// frame, so runs are deterministic. The engine was customised so that a cutscene can take over the
+// frame deltas: while ControlTimeType has a Type's bit and GetTimeHandle is set, that delta is
+// answered by the handle.
+using System;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        [Flags]
+        public enum Type
+        {
+            DELTATIME = 1,
+            UNSCALEDDELTATIME = 2,
+        }
+
+        public static uint ControlTimeType;
+        public static Func<Type, float> GetTimeHandle;
+
+        internal static float sTime, sUnscaledTime, sFixedTime, sDeltaTime, sUnscaledDeltaTime;
+        internal static bool sInFixedStep;
+        static int sFrameCount;
+        static float sTimeScale = 1f;
+        static float sFixedDeltaTime = 0.02f;
+
+        internal static void BeginFrame(float unscaledDelta)
+        {
+            sFrameCount++;
+            sUnscaledDeltaTime = unscaledDelta;
+            sDeltaTime = unscaledDelta * sTimeScale;
+            sUnscaledTime += unscaledDelta;
+            sTime += sDeltaTime;
+        }
+
+        static float Handled(Type type, float own)
+        {
+            Func<Type, float> handle = GetTimeHandle;
+            if (handle != null && (ControlTimeType & (uint)type) != 0) return handle(type);
+            return own;
+        }
+
+        public static float deltaTime
+        {
+            get { return sInFixedStep ? sFixedDeltaTime : Handled(Type.DELTATIME, sDeltaTime); }
+        }
+
+        public static float unscaledDeltaTime { get { return Handled(Type.UNSCALEDDELTATIME, sUnscaledDeltaTime); } }
+
+        public static float time { get { return sInFixedStep ? sFixedTime : sTime; } }
+
+        public static float unscaledTime { get { return sUnscaledTime; } }
+
+        public static float realtimeSinceStartup { get { return sUnscaledTime; } }
+
+        public static float fixedTime { get { return sFixedTime; } }
+
+        public static float fixedDeltaTime
+        {
+            get { return sFixedDeltaTime; }
+            set { sFixedDeltaTime = value > 0.0001f ? value : 0.0001f; }
+        }
+
+        public static float timeScale
+        {
+            get { return sTimeScale; }
+            set { sTimeScale = value < 0f ? 0f : value; }
+        }
+
+        public static int frameCount { get { return sFrameCount; } }
+    }
+}
