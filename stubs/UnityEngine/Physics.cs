@@ -1,0 +1,89 @@
+// Stand-in for the Unity engine: colliders, rigidbodies, the character controller and raycasts.
+// There is no physics: colliders keep their settings, raycasts hit nothing, and a character
+// controller moves its transform by the whole motion asked, in a straight line.
+
+namespace UnityEngine
+{
+    [System.Flags]
+    public enum CollisionFlags
+    {
+        None = 0,
+        Sides = 1,
+        Above = 2,
+        Below = 4,
+    }
+
+    public struct RaycastHit
+    {
+        public Collider collider { get; internal set; }
+        public Vector3 point { get; internal set; }
+    }
+
+    public class Collider : Component
+    {
+        public bool enabled { get; set; } = true;
+        public bool isTrigger { get; set; }
+    }
+
+    public class BoxCollider : Collider
+    {
+        public Vector3 center { get; set; }
+        public Vector3 size { get; set; } = new Vector3(1f, 1f, 1f);
+    }
+
+    public class SphereCollider : Collider
+    {
+        public Vector3 center { get; set; }
+        public float radius { get; set; } = 0.5f;
+    }
+
+    public class CharacterController : Collider
+    {
+        public float height { get; set; } = 2f;
+        public float radius { get; set; } = 0.5f;
+        public float stepOffset { get; set; } = 0.3f;
+
+        public CollisionFlags Move(Vector3 motion)
+        {
+            transform.position = transform.position + motion;
+            return CollisionFlags.None;
+        }
+    }
+
+    public class Rigidbody : Component
+    {
+        public Vector3 position
+        {
+            get { return transform.position; }
+        }
+    }
+
+    public static class Physics
+    {
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
+        {
+            hitInfo = new RaycastHit();
+            return false;
+        }
+
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
+        {
+            hitInfo = new RaycastHit();
+            return false;
+        }
+
+        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask)
+        {
+            return false;
+        }
+
+        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask)
+        {
+            return new RaycastHit[0];
+        }
+
+        public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore = true)
+        {
+        }
+    }
+}
