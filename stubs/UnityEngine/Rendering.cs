@@ -432,38 +432,4 @@ namespace UnityEngine
         {
         }
     }
-
-    public static class ColorUtility
-    {
-        // Reads #RGB, #RGBA, #RRGGBB or #RRGGBBAA.
-        public static bool TryParseHtmlString(string htmlString, out Color color)
-        {
-            color = new Color(0f, 0f, 0f, 1f);
-            if (string.IsNullOrEmpty(htmlString) || htmlString[0] != '#')
-            {
-                return false;
-            }
-            string hex = htmlString.Substring(1);
-            if (hex.Length == 3 || hex.Length == 4)
-            {
-                string wide = "";
-                foreach (char c in hex)
-                {
-                    wide += new string(c, 2);
-                }
-                hex = wide;
-            }
-            if (hex.Length == 6)
-            {
-                hex += "FF";
-            }
-            uint rgba;
-            if (hex.Length != 8 || !uint.TryParse(hex, System.Globalization.NumberStyles.HexNumber, null, out rgba))
-            {
-                return false;
-            }
-            color = new Color((rgba >> 24) / 255f, ((rgba >> 16) & 0xFF) / 255f, ((rgba >> 8) & 0xFF) / 255f, (rgba & 0xFF) / 255f);
-            return true;
-        }
-    }
 }
