@@ -3,7 +3,6 @@ using System.Collections;
 using ResourceControl;
 using ClientCore;
 using NetProto;
-using Crasheye;
 using CentralDataBlock;
 using INFOR2UNITY;
 using Utils;

@@ -261,7 +261,7 @@ namespace PridaTec
 
         public bool OnEvent(Event evt)
         {
-            CrasheyeLib.EEventName eventName = evt.GetName();
+            EEventName eventName = evt.GetName();
 
             if (eventName == EEventName.EN_UNITY_SCENE_LOAD_BEGIN)
             {

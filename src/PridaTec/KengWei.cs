@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using CommandProtocol;
-using Debug=CrasheyeLib.Debug;
 using NetProto;
 namespace PridaTec
 {

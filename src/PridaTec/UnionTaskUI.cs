@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Crasheye;
 using UnityEngine;
 
 namespace PridaTec

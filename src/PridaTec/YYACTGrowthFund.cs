@@ -2,7 +2,6 @@ using NetProto;
 using UnityEngine;
 using msg_php;
 using RewardLibrary;
-using Crasheye.Internal;
 
 /// <summary>
 /// 成长基金

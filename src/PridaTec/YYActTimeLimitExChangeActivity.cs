@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using msg_php;
 using RewardLibrary;
-using Crasheye.Internal;
 
 /// <summary>
 /// 限时兑换活动
