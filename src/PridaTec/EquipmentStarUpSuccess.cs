@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using UnityEngine;
-using Crasheye;
 
 using Engine;
 using Engine.Graphics;

@@ -1,5 +1,4 @@
 using System;
-using Crasheye;
 using Engine;
 using Engine.Utility;
 using Logic;
