@@ -350,7 +350,16 @@ namespace UniLua
 
         public string ToString(int index)
         {
-            return L.ToString(index, false);
+            // A number is converted on a copy: converting it in place would spoil a key that the
+            // game reads while walking a table with Next.
+            if (L.Type(index) != K.LuaType.Number)
+            {
+                return L.ToString(index, false);
+            }
+            L.PushCopy(index);
+            string s = L.ToString(-1, false);
+            L.Pop(1);
+            return s;
         }
 
         public object ToUserData(int index)
