@@ -107,6 +107,12 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target) { SceneGraph.DontDestroyOnLoad(target); }
 
-        public static Object FindObjectOfType(Type type) { return SceneGraph.FindObjectOfType(type); }
+        public static Object FindObjectOfType(Type type)
+        {
+            Object[] found = SceneGraph.FindObjectsOfType(type, true);
+            return found.Length > 0 ? found[0] : null;
+        }
+
+        public static Object[] FindObjectsOfType(Type type) { return SceneGraph.FindObjectsOfType(type, false); }
     }
 }

@@ -12,7 +12,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Runtime.CompilerServices;
+using System.Reflection;
 using System.Text;
 
 namespace UnityEngine
@@ -222,11 +222,26 @@ namespace UnityEngine
                 if (concrete == null) return null;
                 type = concrete;
             }
-            Object o;
-            if (type.GetConstructor(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
-                o = (Object)Activator.CreateInstance(type, true);
-            else
-                o = (Object)RuntimeHelpers.GetUninitializedObject(type);
+            Object o = null;
+            ConstructorInfo[] ctors = type.GetConstructors(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            Array.Sort(ctors, (a, b) => a.GetParameters().Length.CompareTo(b.GetParameters().Length));
+            foreach (ConstructorInfo ctor in ctors)
+            {
+                // Each argument at its default (null, 0, false) until one constructor accepts them.
+                ParameterInfo[] ps = ctor.GetParameters();
+                object[] args = new object[ps.Length];
+                for (int i = 0; i < ps.Length; i++)
+                    if (ps[i].ParameterType.IsValueType) args[i] = Activator.CreateInstance(ps[i].ParameterType);
+                try
+                {
+                    o = (Object)ctor.Invoke(args);
+                    break;
+                }
+                catch (TargetInvocationException)
+                {
+                }
+            }
+            if (o == null) return null;
             o.name = name;
             return o;
         }

@@ -168,15 +168,19 @@ namespace UnityEngine
             return null;
         }
 
-        internal static Object FindObjectOfType(Type type)
+        // Objects of active GameObjects in the scene: the GameObjects themselves or their components.
+        internal static Object[] FindObjectsOfType(Type type, bool firstOnly)
         {
+            List<Object> list = new List<Object>();
             foreach (GameObject go in sObjects)
             {
                 if (go.mDestroyed || !go.activeInHierarchy) continue;
-                Component c = go.GetComponent(type);
-                if (c != null) return c;
+                if (type.IsInstanceOfType(go)) list.Add(go);
+                foreach (Component c in go.mComponents)
+                    if (type.IsInstanceOfType(c)) list.Add(c);
+                if (firstOnly && list.Count > 0) break;
             }
-            return null;
+            return list.ToArray();
         }
 
         internal static void DontDestroyOnLoad(Object target)

@@ -1,0 +1,24 @@
+// Stand-in for the Unity engine (UnityEngine.SystemInfo): a desktop machine that supports the image
+// effects and render texture formats.
+using System;
+
+namespace UnityEngine
+{
+    public static class SystemInfo
+    {
+        public static string deviceName { get { return Environment.MachineName; } }
+
+        public static string deviceModel { get { return "PC"; } }
+
+        // Stable for one machine.
+        public static string deviceUniqueIdentifier { get { return "stand-in-" + Environment.MachineName; } }
+
+        public static int systemMemorySize { get { return 8192; } }
+
+        public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
+
+        public static bool supportsImageEffects { get { return true; } }
+
+        public static bool SupportsRenderTextureFormat(RenderTextureFormat format) { return true; }
+    }
+}
