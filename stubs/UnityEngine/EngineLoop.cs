@@ -14,7 +14,7 @@ namespace UnityEngine
     public static class EngineLoop
     {
         // Seconds one frame advances the clock (unscaled); the game asks for 30 frames a second.
-        public static float FrameTime { get; set; } = 1f / 30f;
+        public static double FrameTime { get; set; } = 1.0 / 30.0;
 
         // Set by Application.Quit; the host stops running frames when it sees it.
         public static bool QuitRequested { get; internal set; }
@@ -36,7 +36,7 @@ namespace UnityEngine
                 Time.BeginFrame(FrameTime);
                 RunPendingStarts();
 
-                while (Time.sFixedTime + Time.fixedDeltaTime <= Time.sTime)
+                while (Time.sFixedTime + Time.fixedDeltaTime <= Time.sTime + Time.Epsilon)
                 {
                     Time.sFixedTime += Time.fixedDeltaTime;
                     Time.sInFixedStep = true;
@@ -155,7 +155,7 @@ namespace UnityEngine
             WaitForSeconds ws = current as WaitForSeconds;
             if (ws != null)
             {
-                c.mResumeAt = Time.time + ws.mSeconds;
+                c.mResumeAt = Time.sTime + ws.mSeconds;
                 return;
             }
             Coroutine child = current as Coroutine;
@@ -209,7 +209,7 @@ namespace UnityEngine
             if (endOfFrame || w is Coroutine) return false;
             if (c.mYieldFrame >= Time.frameCount) return false;
             WaitForSeconds ws = w as WaitForSeconds;
-            if (ws != null) return Time.time >= c.mResumeAt;
+            if (ws != null) return Time.sTime >= c.mResumeAt - Time.Epsilon;
             CustomYieldInstruction cy = w as CustomYieldInstruction;
             if (cy != null)
             {
@@ -235,7 +235,7 @@ namespace UnityEngine
         {
             internal MonoBehaviour mOwner;
             internal string mMethod;
-            internal float mAt;
+            internal double mAt;
             internal float mRepeat;
             internal bool mDead;
         }
@@ -247,7 +247,7 @@ namespace UnityEngine
             Entry e = new Entry();
             e.mOwner = owner;
             e.mMethod = method;
-            e.mAt = Time.time + time;
+            e.mAt = Time.sTime + time;
             e.mRepeat = repeat;
             sEntries.Add(e);
         }
@@ -268,7 +268,7 @@ namespace UnityEngine
 
         internal static void Run()
         {
-            float now = Time.time;
+            double now = Time.sTime + Time.Epsilon;
             foreach (Entry e in sEntries.ToArray())
             {
                 if (e.mDead || now < e.mAt) continue;

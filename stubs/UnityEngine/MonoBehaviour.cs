@@ -79,11 +79,11 @@ namespace UnityEngine
     // Counts unscaled time from its construction.
     public class WaitForSecondsRealtime : CustomYieldInstruction
     {
-        float mEndTime;
+        double mEndTime;
 
-        public WaitForSecondsRealtime(float time) { mEndTime = Time.realtimeSinceStartup + time; }
+        public WaitForSecondsRealtime(float time) { mEndTime = Time.sUnscaledTime + time; }
 
-        public override bool keepWaiting { get { return Time.realtimeSinceStartup < mEndTime; } }
+        public override bool keepWaiting { get { return Time.sUnscaledTime < mEndTime - Time.Epsilon; } }
     }
 
     public sealed class WaitForEndOfFrame : YieldInstruction
@@ -122,7 +122,7 @@ namespace UnityEngine
         internal object mWait;
         internal int mYieldFrame;
         internal int mYieldPhase;
-        internal float mResumeAt;
+        internal double mResumeAt;
 
         internal Coroutine() { }
     }

@@ -14,7 +14,7 @@ namespace UnityEngine
         internal static readonly List<MonoBehaviour> sBehaviours = new List<MonoBehaviour>();
         internal static readonly List<MonoBehaviour> sPendingStart = new List<MonoBehaviour>();
         static readonly List<Object> sDestroyQueue = new List<Object>();
-        static readonly List<KeyValuePair<Object, float>> sTimedDestroy = new List<KeyValuePair<Object, float>>();
+        static readonly List<KeyValuePair<Object, double>> sTimedDestroy = new List<KeyValuePair<Object, double>>();
         static int sDeadCount;
 
         internal static void Register(GameObject go) { sObjects.Add(go); }
@@ -286,7 +286,7 @@ namespace UnityEngine
         internal static void Destroy(Object obj, float delay)
         {
             if ((object)obj == null || obj.mDestroyed) return;
-            if (delay > 0f) sTimedDestroy.Add(new KeyValuePair<Object, float>(obj, Time.time + delay));
+            if (delay > 0f) sTimedDestroy.Add(new KeyValuePair<Object, double>(obj, Time.sTime + delay));
             else if (!sDestroyQueue.Contains(obj)) sDestroyQueue.Add(obj);
         }
 
@@ -295,7 +295,7 @@ namespace UnityEngine
         {
             for (int i = sTimedDestroy.Count - 1; i >= 0; i--)
             {
-                if (sTimedDestroy[i].Value <= Time.time)
+                if (sTimedDestroy[i].Value <= Time.sTime + Time.Epsilon)
                 {
                     if (!sDestroyQueue.Contains(sTimedDestroy[i].Key)) sDestroyQueue.Add(sTimedDestroy[i].Key);
                     sTimedDestroy.RemoveAt(i);
@@ -502,7 +502,9 @@ namespace UnityEngine
             list = new List<FieldInfo>();
             foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
             {
-                if (f.IsInitOnly || f.IsNotSerialized) continue;
+#pragma warning disable SYSLIB0050 // [NonSerialized] is what the engine honours too
+                if (f.IsInitOnly || (f.Attributes & FieldAttributes.NotSerialized) != 0) continue;
+#pragma warning restore SYSLIB0050
                 if (typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
                 bool keep = f.IsPublic || f.IsDefined(typeof(SerializeField), false);
                 if (!keep && f.Name.StartsWith("<"))

@@ -18,19 +18,22 @@ namespace UnityEngine
         public static uint ControlTimeType;
         public static Func<Type, float> GetTimeHandle;
 
-        internal static float sTime, sUnscaledTime, sFixedTime, sDeltaTime, sUnscaledDeltaTime;
+        // Sums are kept in double so that whole steps land on exact times.
+        internal static double sTime, sUnscaledTime, sFixedTime;
+        internal static float sDeltaTime, sUnscaledDeltaTime;
         internal static bool sInFixedStep;
+        internal const double Epsilon = 1E-6;
         static int sFrameCount;
         static float sTimeScale = 1f;
         static float sFixedDeltaTime = 0.02f;
 
-        internal static void BeginFrame(float unscaledDelta)
+        internal static void BeginFrame(double unscaledDelta)
         {
             sFrameCount++;
-            sUnscaledDeltaTime = unscaledDelta;
-            sDeltaTime = unscaledDelta * sTimeScale;
+            sUnscaledDeltaTime = (float)unscaledDelta;
+            sDeltaTime = (float)(unscaledDelta * sTimeScale);
             sUnscaledTime += unscaledDelta;
-            sTime += sDeltaTime;
+            sTime += unscaledDelta * sTimeScale;
         }
 
         static float Handled(Type type, float own)
@@ -47,13 +50,13 @@ namespace UnityEngine
 
         public static float unscaledDeltaTime { get { return Handled(Type.UNSCALEDDELTATIME, sUnscaledDeltaTime); } }
 
-        public static float time { get { return sInFixedStep ? sFixedTime : sTime; } }
+        public static float time { get { return (float)(sInFixedStep ? sFixedTime : sTime); } }
 
-        public static float unscaledTime { get { return sUnscaledTime; } }
+        public static float unscaledTime { get { return (float)sUnscaledTime; } }
 
-        public static float realtimeSinceStartup { get { return sUnscaledTime; } }
+        public static float realtimeSinceStartup { get { return (float)sUnscaledTime; } }
 
-        public static float fixedTime { get { return sFixedTime; } }
+        public static float fixedTime { get { return (float)sFixedTime; } }
 
         public static float fixedDeltaTime
         {
