@@ -1,7 +1,6 @@
 using NetProto;
 using UnityEngine;
 using msg_php;
-using Crasheye.Internal;
 
 /// <summary>
 /// facebook点赞活动

@@ -1,5 +1,4 @@
 using System;
-using Crasheye;
 using ResourceControl;
 using UnityEngine;
 

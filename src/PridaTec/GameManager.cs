@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using ResourceControl;
 using NetProto;
-using Crasheye;
 using System.Collections.Generic;
 using System;
 using ProtoBuf;

@@ -1,7 +1,6 @@
 using NetProto;
 using UnityEngine;
 using msg_php;
-using Crasheye.Internal;
 
 /// <summary>
 /// 成长基金
