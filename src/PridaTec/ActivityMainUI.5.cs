@@ -1,4 +1,3 @@
-using CrasheyeLib;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using System;
-using CrasheyeLib;
 using NetProto;
 using UnityEngine;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using NetProto;
-using CrasheyeRuntime;
 
 namespace PridaTec
 {

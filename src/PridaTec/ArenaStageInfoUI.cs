@@ -1,6 +1,5 @@
 namespace PridaTec
 {
-    using CrasheyeClient;
     using System;
     using System.Collections.Generic;
     using UnityEngine;

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using CrasheyeCommon;
 using NetProto;
 using ProtoBuf;
 

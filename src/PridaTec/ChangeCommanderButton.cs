@@ -1,6 +1,5 @@
 using System;
 using ProtoBuf;
-using CrasheyeLib;
 using UnityObject = UnityEngine.Object;
 using UnityEngine;
 

@@ -3,7 +3,6 @@ using NetProto;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Collections;
-using CrasheyeLib;
 
 namespace PridaTec
 {

@@ -1,4 +1,3 @@
-using CrasheyeLib;
 using UnityEngine;
 using System.Collections.Generic;
 using System;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Collections;
 using System.IO;
-using CrasheyeLib;
 using UnityEngine;
 using PridaTec;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System;
 using ResourceControl;
 using UnityEngine;
-using CrasheyeLib;
 
 namespace PridaTec
 {

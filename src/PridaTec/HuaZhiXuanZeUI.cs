@@ -1,6 +1,5 @@
 using UnityEngine;
 using ProtoBuf;
-using EasyTouch;
 
 namespace PridaTec
 {

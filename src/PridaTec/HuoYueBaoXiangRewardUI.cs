@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using ResourceControl;
-using CrasheyeLib;
 using NetProto;
 using ProtoBuf;
 

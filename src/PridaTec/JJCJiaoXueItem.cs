@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using CrasheyeLib;
 using NetProto;
 using ProtoBuf;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using ResourceControl;
-using CrasheyeLib;
 
 using NetProto;
 namespace PridaTec

@@ -1,4 +1,3 @@
-using CrasheyeLib;
 using System;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using ResourceControl;
-using CrasheyeLib;
 using UnityEngine;
 using System;
 using NetProto;

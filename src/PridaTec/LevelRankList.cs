@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using NetProto;
-using CrasheyeLib;
 using ResourceControl;
 
 namespace PridaTec

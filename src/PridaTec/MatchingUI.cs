@@ -1,4 +1,3 @@
-using CrasheyeLib;
 using ProtoBuf;
 using ResourceControl;
 using UnityEngine;

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using ProtoBuf;
-using CrasheyeNet.Manager;
-using CrasheyeProtobuf;
 using NetProto;
 
 namespace PridaTec

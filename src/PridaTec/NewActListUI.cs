@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using CrasheyeCore;
 using UnityEngine;
 using ResourceControl;
 using NetProto;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using PridaTec;
-using CrasheyeLib;
 using PublicEnum;
 
 namespace PridaTec

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using NetProto;
 using ProtoBuf;
-using CrasheyeLib;
 using UnityEngine;
 
 namespace PridaTec

@@ -1,8 +1,6 @@
 using UnityEngine;
 using NetProto;
 using PridaTec;
-using CrasheyeLib;
-using CrasheyeLib.Math;
 
 namespace PridaTec
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Security.Cryptography;
 using NetProto;
-using CrasheyeLib;
 using ProtoBuf;
 
 

@@ -1,5 +1,4 @@
 using System.Linq;
-using CrasheyeEngine;
 using PublicEnum;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using CrasheyeLib;
 using UnityEngine;
 using NetProto;
 using ProtoBuf;

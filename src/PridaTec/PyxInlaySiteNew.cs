@@ -1,4 +1,3 @@
-using CrasheyeLib;
 using System.Collections.Generic;
 using UnityEngine;
 

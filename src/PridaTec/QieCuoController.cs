@@ -1,4 +1,3 @@
-using CrasheyeLib;
 using NetProto;
 using UnityEngine;
 

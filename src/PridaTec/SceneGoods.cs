@@ -6,7 +6,6 @@ using UnityEngine;
 
 using System.Security.Cryptography;
 using NetProto;
-using CrasheyeLib;
 
 
 namespace PridaTec

@@ -1,4 +1,3 @@
-using CrasheyeLib;
 using PublicEnum;
 using UnityEngine;
 using ResourceControl;

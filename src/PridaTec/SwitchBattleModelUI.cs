@@ -1,4 +1,3 @@
-using CrasheyeLib;
 using ResourceControl;
 using UnityEngine;
 

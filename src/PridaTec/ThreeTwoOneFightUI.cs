@@ -1,4 +1,3 @@
-using CrasheyeLib;
 using UnityEngine;
 
 namespace PridaTec

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using CrasheyeLib;
 using NetProto;
 using UnityEngine;
 using ProtoBuf;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CrasheyeLib;
 using System.Collections.Generic;
 using System;
 using NetProto;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using NetProto;
-using CrasheyeLib;
 using UnityEngine;
 
 

@@ -1,5 +1,4 @@
 using NetProto;
-using CrasheyeLib;
 using UnityEngine;
 
 namespace PridaTec

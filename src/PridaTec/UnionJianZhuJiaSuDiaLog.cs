@@ -1,6 +1,5 @@
 using System;
 using NetProto;
-using CrasheyeLib;
 using UnityEngine;
 
 namespace PridaTec

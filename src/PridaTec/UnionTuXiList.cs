@@ -1,4 +1,3 @@
-using CrasheyeExternalModuls;
 using NetProto;
 using ProtoBuf;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CrasheyeLib;
 using NetProto;
 using ResourceControl;
 

@@ -1,5 +1,4 @@
 using System;
-using CrasheyeLib;
 using UnityEngine;
 using ResourceControl;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CrasheyeLib;
 using ResourceControl;
 
 namespace PridaTec

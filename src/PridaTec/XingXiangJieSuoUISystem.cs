@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using CrasheyeLib;
 using UnityEngine;
 
 namespace PridaTec

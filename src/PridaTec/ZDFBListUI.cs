@@ -1,4 +1,3 @@
-using CrasheyeLib;
 using ResourceControl;
 using System;
 using System.Collections.Generic;

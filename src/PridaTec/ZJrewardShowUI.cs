@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using ResourceControl;
 using NetProto;
-using CrasheyeLib;
 namespace PridaTec
 {
 	/// <summary>

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System;
 using System.Collections;
 using UnityEngine;
-using CrasheyeLib;
 
 namespace PridaTec
 {
