@@ -185,6 +185,8 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
+        // Serialized, so an instantiated copy keeps it.
+        [SerializeField]
         Material mSharedMaterial;
         bool mOwnsMaterial;
         Dictionary<string, Color> mBlockColors = new Dictionary<string, Color>();
