@@ -102,6 +102,7 @@ namespace UnityEngine
             rect = other.rect;
             transform.position = other.transform.position;
             transform.rotation = other.transform.rotation;
+            gameObject.layer = other.gameObject.layer;
         }
 
         public void Render()
