@@ -48,7 +48,7 @@ namespace UnityEngine
             get { return isActiveAndEnabled; }
         }
 
-        // No destination is ever set, so there is no motion to stop.
+        // The game gives the agent no destination, so there is no motion to stop.
         public void Stop()
         {
         }
