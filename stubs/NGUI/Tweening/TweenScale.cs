@@ -1,0 +1,24 @@
+// Stand-in for NGUI: TweenScale, which changes its object's local scale from one size to another.
+using UnityEngine;
+
+public class TweenScale : UITweener
+{
+    public Vector3 from = Vector3.one;
+    public Vector3 to = Vector3.one;
+
+    public Vector3 value
+    {
+        get { return transform.localScale; }
+        set { transform.localScale = value; }
+    }
+
+    protected override void OnUpdate(float factor, bool isFinished)
+    {
+        value = from * (1f - factor) + to * factor;
+    }
+
+    public override void SetStartToCurrentValue()
+    {
+        from = value;
+    }
+}
