@@ -39,21 +39,8 @@ public class UIRoot : MonoBehaviour
         {
             if (roots[i] != null)
             {
-                Broadcast(roots[i].transform, funcName);
+                roots[i].gameObject.BroadcastMessage(funcName, null, SendMessageOptions.DontRequireReceiver);
             }
-        }
-    }
-
-    static void Broadcast(Transform t, string funcName)
-    {
-        if (t == null || !t.gameObject.activeSelf)
-        {
-            return;
-        }
-        t.gameObject.SendMessage(funcName, null, SendMessageOptions.DontRequireReceiver);
-        for (int i = 0; i < t.childCount; ++i)
-        {
-            Broadcast(t.GetChild(i), funcName);
         }
     }
 }
