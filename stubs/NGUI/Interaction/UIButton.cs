@@ -10,8 +10,8 @@ public class UIButton : UIButtonColor
 
     public List<EventDelegate> onClick = new List<EventDelegate>();
 
-    string mNormalSprite;
-    string mPressedSprite;
+    [SerializeField] string mNormalSprite;
+    [SerializeField] string mPressedSprite;
     bool mEnabledNoCollider = true;
 
     UISprite targetSprite

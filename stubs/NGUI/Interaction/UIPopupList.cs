@@ -11,7 +11,7 @@ public class UIPopupList : MonoBehaviour
     public List<string> items = new List<string>();
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
-    string mValue;
+    [SerializeField] string mValue;
 
     public string value
     {

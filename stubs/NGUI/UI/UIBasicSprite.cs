@@ -13,9 +13,9 @@ public abstract class UIBasicSprite : UIWidget
         Advanced,
     }
 
-    protected Type mType = Type.Simple;
-    protected float mFillAmount = 1f;
-    protected bool mInvert;
+    [SerializeField] protected Type mType = Type.Simple;
+    [SerializeField] protected float mFillAmount = 1f;
+    [SerializeField] protected bool mInvert;
 
     public Type type
     {

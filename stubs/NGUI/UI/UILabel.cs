@@ -20,7 +20,7 @@ public class UILabel : UIWidget
         ResizeHeight,
     }
 
-    string mText = "";
+    [SerializeField] string mText = "";
 
     public int fontSize = 16;
     public int spacingX;

@@ -4,8 +4,8 @@ using UnityEngine;
 
 public class UIPanel : UIRect
 {
-    float mAlpha = 1f;
-    int mDepth;
+    [SerializeField] float mAlpha = 1f;
+    [SerializeField] int mDepth;
 
     public Vector4 baseClipRegion;
     public Vector2 clipOffset;

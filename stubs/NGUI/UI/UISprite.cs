@@ -4,8 +4,8 @@ using UnityEngine;
 
 public class UISprite : UIBasicSprite
 {
-    UIAtlas mAtlas;
-    string mSpriteName;
+    [SerializeField] UIAtlas mAtlas;
+    [SerializeField] string mSpriteName;
 
     public UIAtlas atlas
     {

@@ -7,7 +7,7 @@ using UnityEngine;
 public class UISpriteAnimation : MonoBehaviour
 {
     public int framesPerSecond = 30;
-    string mPrefix = "";
+    [SerializeField] string mPrefix = "";
     List<string> mNames = new List<string>();
     int mIndex;
     float mDelta;

@@ -20,11 +20,11 @@ public class UIWidget : UIRect
     // Customised NGUI: lets a pooled widget skip its own refresh; kept as set.
     public bool mOptimalUpdateSelf;
 
-    protected Color mColor = Color.white;
-    protected Pivot mPivot = Pivot.Center;
-    protected int mWidth = 100;
-    protected int mHeight = 100;
-    protected int mDepth;
+    [SerializeField] protected Color mColor = Color.white;
+    [SerializeField] protected Pivot mPivot = Pivot.Center;
+    [SerializeField] protected int mWidth = 100;
+    [SerializeField] protected int mHeight = 100;
+    [SerializeField] protected int mDepth;
 
     public Color color
     {
