@@ -94,13 +94,7 @@ public class UIButton : UIButtonColor
             return;
         }
         current = this;
-        try
-        {
-            EventDelegate.Execute(onClick);
-        }
-        finally
-        {
-            current = null;
-        }
+        EventDelegate.Execute(onClick);
+        current = null;
     }
 }

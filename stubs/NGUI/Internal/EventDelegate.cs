@@ -92,6 +92,7 @@ public class EventDelegate
     }
 
     // Runs every delegate of the list in order; the list may be changed by the calls themselves.
+    // An exception is logged and the rest still run, as the engine goes on after a failed call.
     public static void Execute(List<EventDelegate> list)
     {
         if (list == null || list.Count == 0)
@@ -106,7 +107,18 @@ public class EventDelegate
             {
                 continue;
             }
-            del.Execute();
+            try
+            {
+                del.Execute();
+            }
+            catch (TargetInvocationException e)
+            {
+                Debug.LogException(e.InnerException ?? e);
+            }
+            catch (System.Exception e)
+            {
+                Debug.LogException(e);
+            }
             if (del.oneShot)
             {
                 list.Remove(del);
