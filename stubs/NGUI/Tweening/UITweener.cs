@@ -15,8 +15,6 @@ public abstract class UITweener : MonoBehaviour
         PingPong,
     }
 
-    public static UITweener current;
-
     public Style style = Style.Once;
     public AnimationCurve animationCurve = new AnimationCurve(new Keyframe(0f, 0f, 0f, 1f), new Keyframe(1f, 1f, 1f, 0f));
     public bool ignoreTimeScale = true;
@@ -32,11 +30,6 @@ public abstract class UITweener : MonoBehaviour
     public Direction direction
     {
         get { return mForward ? Direction.Forward : Direction.Reverse; }
-    }
-
-    public float tweenFactor
-    {
-        get { return mFactor; }
     }
 
     float amountPerDelta
@@ -65,11 +58,7 @@ public abstract class UITweener : MonoBehaviour
 
         if (style == Style.Loop)
         {
-            if (mFactor > 1f)
-            {
-                mFactor -= Mathf.Floor(mFactor);
-            }
-            else if (mFactor < 0f)
+            if (mFactor > 1f || mFactor < 0f)
             {
                 mFactor -= Mathf.Floor(mFactor);
             }
@@ -94,20 +83,12 @@ public abstract class UITweener : MonoBehaviour
             mFactor = Mathf.Clamp01(mFactor);
             Sample(mFactor, true);
             enabled = false;
-            Finish();
+            EventDelegate.Execute(onFinished);
         }
         else
         {
             Sample(mFactor, false);
         }
-    }
-
-    void Finish()
-    {
-        UITweener before = current;
-        current = this;
-        EventDelegate.Execute(onFinished);
-        current = before;
     }
 
     public void Sample(float factor, bool isFinished)
