@@ -81,6 +81,7 @@ public class UICamera : MonoBehaviour
         {
             mGuideEmptyAreaPressed(go, funcName);
         }
+        // A listener of the hook may have hidden or destroyed go.
         if (go != null && go.activeInHierarchy)
         {
             go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
