@@ -380,7 +380,7 @@ namespace PridaTec
         private void ToggleTabChange()
         {
             // The returned value is not used. The lookup only reads toggle group 0.
-            int index = UIToggle.GetActiveToggle(0);
+            UIToggle.GetActiveToggle(0);
             if (UIToggle.current != null && UIToggle.current.gameObject.name.Equals(mShowEnemy))
             {
                 Singleton<UserCfgManager>.GetSingleton().ShowEnemyEdge = UIToggle.current.value;

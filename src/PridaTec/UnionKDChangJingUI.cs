@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using NetProto;
-using NGUIText = global::NGUIText;
-using UIEventListener = global::UIEventListener;
-using UITweener = global::UITweener;
 using Component = global::UnityEngine.Component;
 using Object = global::UnityEngine.Object;
 
