@@ -1,0 +1,28 @@
+// Starts the game as Unity's player did: the boot scene, then frames, driven by typed commands
+// from standard input, one a line. Options: --data DIR (where persistent data and PlayerPrefs
+// go), --resources DIR (the Resources folder, found by walking up from here when not given).
+using System;
+using UnityEngine;
+
+namespace Launcher
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            for (int i = 0; i + 1 < args.Length; i += 2)
+            {
+                if (args[i] == "--data") Application.DataRoot = args[i + 1];
+                else if (args[i] == "--resources") Resources.Root = args[i + 1];
+            }
+            Host.BuildBootScene();
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                if (!Host.Execute(line, Console.Out)) break;
+                Console.Out.Flush();
+            }
+            return 0;
+        }
+    }
+}
