@@ -7,6 +7,8 @@ using UnityEngine;
 using NetProto;
 using ProtoBuf;
 using SuperSocket.ClientEngine;
+// System.IO has an ErrorEventArgs too (FileSystemWatcher), which the Unity profile lacked.
+using ErrorEventArgs = SuperSocket.ClientEngine.ErrorEventArgs;
 using System.Collections.Generic;
 using System.Threading;
 using PridaTec;
