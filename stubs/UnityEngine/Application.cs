@@ -47,8 +47,6 @@ namespace UnityEngine
 
         public static bool isEditor { get { return true; } }
 
-        public static bool isMobilePlatform { get { return false; } }
-
         public static string dataPath { get { return Folder("Data"); } }
 
         public static string persistentDataPath { get { return Folder("Persistent"); } }
@@ -58,10 +56,6 @@ namespace UnityEngine
         public static string temporaryCachePath { get { return Folder("Temp"); } }
 
         public static int targetFrameRate { get; set; } = -1;
-
-        public static bool runInBackground { get; set; }
-
-        public static string version { get { return "1.0"; } }
 
         public static void OpenURL(string url) { }
 

@@ -22,14 +22,6 @@ namespace UnityEngine
             set { if (mGameObject != null) mGameObject.name = value; else base.name = value; }
         }
 
-        public string tag
-        {
-            get { return mGameObject.tag; }
-            set { mGameObject.tag = value; }
-        }
-
-        public bool CompareTag(string tag) { return mGameObject.CompareTag(tag); }
-
         public T GetComponent<T>() { return mGameObject.GetComponent<T>(); }
 
         public Component GetComponent(Type type) { return mGameObject.GetComponent(type); }
@@ -48,20 +40,12 @@ namespace UnityEngine
 
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return mGameObject.GetComponentsInChildren<T>(includeInactive); }
 
-        public T GetComponentInParent<T>() { return mGameObject.GetComponentInParent<T>(); }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive) { return mGameObject.GetComponentsInParent<T>(includeInactive); }
-
         public void SendMessage(string methodName) { mGameObject.SendMessage(methodName); }
 
         public void SendMessage(string methodName, object value) { mGameObject.SendMessage(methodName, value); }
 
         public void SendMessage(string methodName, object value, SendMessageOptions options) { mGameObject.SendMessage(methodName, value, options); }
 
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            mGameObject.BroadcastMessage(methodName, parameter, options);
-        }
     }
 
     public class Behaviour : Component

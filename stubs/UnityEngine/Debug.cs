@@ -31,12 +31,6 @@ namespace UnityEngine
 
         public static void LogException(Exception exception, Object context) { LogException(exception); }
 
-        public static void LogFormat(string format, params object[] args) { Write(LogType.Log, string.Format(format, args), null); }
-
-        public static void LogErrorFormat(string format, params object[] args) { Write(LogType.Error, string.Format(format, args), null); }
-
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-
         static void Write(LogType type, object message, string stackTrace)
         {
             string text = message != null ? message.ToString() : "Null";

@@ -55,8 +55,6 @@ namespace UnityEngine
 
         public string tag { get; set; } = "Untagged";
 
-        public bool CompareTag(string tag) { return this.tag == tag; }
-
         public bool activeSelf { get { return mActiveSelf; } }
 
         public bool activeInHierarchy
@@ -132,25 +130,6 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = mTransform; t != null; t = t.mParent)
-            {
-                if (!t.gameObject.activeInHierarchy && !mIsAsset) continue;
-                T c = t.gameObject.GetComponent<T>();
-                if (c != null) return c;
-            }
-            return default(T);
-        }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive)
-        {
-            List<T> list = new List<T>();
-            for (Transform t = mTransform; t != null; t = t.mParent)
-                if (includeInactive || t.gameObject.activeInHierarchy) list.AddRange(t.gameObject.GetComponents<T>());
-            return list.ToArray();
-        }
-
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
@@ -180,22 +159,11 @@ namespace UnityEngine
                 Debug.LogError("BroadcastMessage " + methodName + " has no receiver on " + name);
         }
 
-        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-        {
-            bool received = false;
-            for (Transform t = mTransform; t != null; t = t.mParent)
-                if (SceneGraph.SendMessage(t.gameObject, methodName, value)) received = true;
-            if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessageUpwards " + methodName + " has no receiver on " + name);
-        }
-
         // A name finds any active object so named; a path ("a/b/c") walks down from an active
         // object named by its first part, from a root only when it starts with "/".
         public static GameObject Find(string name) { return SceneGraph.Find(name); }
 
         public static GameObject FindGameObjectWithTag(string tag) { return SceneGraph.FindWithTag(tag); }
-
-        public static GameObject FindWithTag(string tag) { return SceneGraph.FindWithTag(tag); }
 
         public static GameObject CreatePrimitive(PrimitiveType type)
         {

@@ -22,10 +22,6 @@ namespace UnityEngine
 
         public Vector2 deltaPosition { get; set; }
 
-        public float deltaTime { get; set; }
-
-        public int tapCount { get; set; }
-
         public TouchPhase phase { get; set; }
     }
 
@@ -53,10 +49,6 @@ namespace UnityEngine
 
         public static bool mousePresent { get; set; } = true;
 
-        public static bool touchSupported { get { return false; } }
-
-        public static bool multiTouchEnabled { get; set; }
-
         public static int touchCount { get { return sTouches.Length; } }
 
         public static Touch[] touches { get { return (Touch[])sTouches.Clone(); } }
@@ -77,12 +69,6 @@ namespace UnityEngine
             int frame;
             return sKeyDownFrame.TryGetValue(key, out frame) && frame == Time.frameCount;
         }
-
-        public static bool GetKey(KeyCode key) { return GetKeyDown(key); }
-
-        public static bool GetKeyUp(KeyCode key) { return false; }
-
-        public static float GetAxis(string axisName) { return 0f; }
 
         // ---- for the host ----
 

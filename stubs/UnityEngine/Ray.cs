@@ -15,8 +15,6 @@ namespace UnityEngine
         public Vector3 origin { get { return mOrigin; } set { mOrigin = value; } }
         public Vector3 direction { get { return mDirection; } set { mDirection = value.normalized; } }
 
-        public Vector3 GetPoint(float distance) { return mOrigin + mDirection * distance; }
-
         public override string ToString() { return string.Format("Origin: {0}, Dir: {1}", mOrigin, mDirection); }
     }
 
@@ -39,8 +37,6 @@ namespace UnityEngine
 
         public Vector3 normal { get { return mNormal; } set { mNormal = value; } }
         public float distance { get { return mDistance; } set { mDistance = value; } }
-
-        public float GetDistanceToPoint(Vector3 point) { return Vector3.Dot(mNormal, point) + mDistance; }
 
         public bool Raycast(Ray ray, out float enter)
         {

@@ -24,10 +24,6 @@ namespace UnityEngine
 
         public static int height { get; set; } = 720;
 
-        public static float dpi { get { return 96f; } }
-
-        public static bool fullScreen { get; set; }
-
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
 
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
@@ -36,7 +32,6 @@ namespace UnityEngine
         {
             Screen.width = width;
             Screen.height = height;
-            fullScreen = fullscreen;
         }
     }
 }

@@ -8,14 +8,10 @@ namespace UnityEngine
     {
         public static string deviceName { get { return Environment.MachineName; } }
 
-        public static string deviceModel { get { return "PC"; } }
-
         // Stable for one machine.
         public static string deviceUniqueIdentifier { get { return "stand-in-" + Environment.MachineName; } }
 
         public static int systemMemorySize { get { return 8192; } }
-
-        public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
 
         public static bool supportsImageEffects { get { return true; } }
 

@@ -15,33 +15,24 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         string mName;
-        int mBuildIndex;
 
-        internal Scene(string name, int buildIndex)
-        {
-            mName = name;
-            mBuildIndex = buildIndex;
-        }
+        internal Scene(string name) { mName = name; }
 
         public string name { get { return mName ?? ""; } }
-
-        public int buildIndex { get { return mBuildIndex; } }
-
-        public bool isLoaded { get { return mName != null; } }
     }
 
     public static class SceneManager
     {
-        static Scene sActive = new Scene("", 0);
+        static Scene sActive = new Scene("");
         static Scene? sPending;
 
         public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
 
         public static Scene GetActiveScene() { return sActive; }
 
-        public static void LoadScene(string sceneName) { sPending = new Scene(sceneName, -1); }
+        public static void LoadScene(string sceneName) { sPending = new Scene(sceneName); }
 
-        public static void LoadScene(int sceneBuildIndex) { sPending = new Scene("Scene" + sceneBuildIndex, sceneBuildIndex); }
+        public static void LoadScene(int sceneBuildIndex) { sPending = new Scene("Scene" + sceneBuildIndex); }
 
         internal static void FinishLoad()
         {
