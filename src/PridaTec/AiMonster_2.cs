@@ -422,7 +422,7 @@ namespace PridaTec
 
         private void UseSkillC()
         {
-            mMonster.ChangeState((int)UNIT_STATE_TYPE.ST_SKILLC);
+            mMonster.ChangeState((int)UNIT_STATE_TYPE.ST_SKILLC, null);
             // The ST_SKILLC state is entered even with no AiSkill configured. In that case
             // mFxSkillC stays null and the hide in OnEvent depends on a null current skill.
             if (mMonster.Attribute.mMonsterProperty.AiSkill.Count > 0)

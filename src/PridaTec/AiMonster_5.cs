@@ -231,7 +231,7 @@ namespace PridaTec
                         if (!Singleton<UnitManager>.GetSingleton().HasAroundSameTeam(mMonster, maxDistance))
                         {
                             mStopNav = true;
-                            mMonster.ChangeState((int)EMonsterState.Idle);
+                            mMonster.ChangeState((int)EMonsterState.Idle, null);
                             Event evt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
                             evt.AddParam("MSG", StrTable.getStr(100001));
                             Singleton<EventManager>.GetSingleton().PostEvent(evt);
@@ -284,7 +284,7 @@ namespace PridaTec
                             {
                                 if (mMonster.GetFSM().CurrentState().StateType() == (int)EMonsterState.Attack)
                                 {
-                                    mMonster.ChangeState((int)EMonsterState.Idle);
+                                    mMonster.ChangeState((int)EMonsterState.Idle, null);
                                 }
                                 mStopNav = true;
                             }

@@ -11,7 +11,20 @@ namespace PridaTec
         /// Count is one past the last real state, so it can size per-state arrays; new states must
         /// go above it.
         /// </summary>
-        Count
+        Count,
+
+        // Player state ids (EPlayerState) under the names the player states use.
+        EST_IDLE = (int)EPlayerState.Idle,
+        EST_MOVE = (int)EPlayerState.Move,
+        EST_ATTACK = (int)EPlayerState.Attack,
+        EST_MINGJIANG = (int)EPlayerState.MingJiang,
+        EST_HITRETREAT = (int)EPlayerState.Abnormal,
+        EST_NAVIGATION = (int)EPlayerState.Navigation,
+        EST_DEAD = (int)EPlayerState.Dead,
+        EST_VICTORY = (int)EPlayerState.Victory,
+        EST_SPEED = (int)EPlayerState.SpeedTo,
+        EST_BINGDONG = (int)EPlayerState.BingDong,
+        EST_FEAE = (int)EPlayerState.Fear,
     }
 
     public enum EHeadType
@@ -84,7 +97,28 @@ namespace PridaTec
         /// Count stays last so it equals the number of player states; add new states above it to
         /// keep it usable as an array length.
         /// </summary>
-        Count
+        Count,
+
+        // Other names of the same ids.
+        Birth = Born,
+        Start = Born,
+        Walk = Move,
+        MoveTo = Move,
+        Skill = Attack,
+        Hit = BeHit,
+        SkillMingJiang = MingJiang,
+
+        // The monster states use these names for monster state ids (EMonsterState).
+        EPS_IDLE = (int)EMonsterState.Idle,
+        EPS_NAVIGATION = (int)EMonsterState.Chase,
+        EPS_ATTACK = (int)EMonsterState.Attack,
+        EPS_DEAD = (int)EMonsterState.Dead,
+        EPS_BEHIT = (int)EMonsterState.BeHit,
+        EPS_KNOCKDOWN = (int)EMonsterState.KnockDown,
+        EPS_ABNORMAL = (int)EMonsterState.Abnormal,
+        EPS_BINGDONG = (int)EMonsterState.BingDong,
+        EPS_NAVIGATIONTOPOS = (int)EMonsterState.NavigationToPos,
+        EPS_FEAE = (int)EMonsterState.Fear,
     }
 
     public enum EMonsterState
@@ -105,7 +139,9 @@ namespace PridaTec
         /// <summary>
         /// Count stays last and equals the number of monster states, so new states belong above it.
         /// </summary>
-        Count
+        Count,
+
+        MoveIn = Come,
     }
 
     public enum NavagitionToPosWay

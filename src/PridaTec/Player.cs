@@ -815,7 +815,7 @@ namespace PridaTec
             {
                 // Dead and Idle fighters are left as they are. Every other state is forced to
                 // Idle.
-                stateMachine.ChangeState((int)EPlayerState.Idle);
+                stateMachine.ChangeState((int)EPlayerState.Idle, null);
             }
         }
 

@@ -425,7 +425,7 @@ namespace PridaTec
             {
                 // Falls back to Idle when no skill is running, but execution continues this frame,
                 // so the rest of the method must tolerate a null skill.
-                player.ChangeState((int)EStateType.EST_Idle);
+                player.ChangeState((int)EStateType.EST_Idle, null);
             }
 
 
