@@ -540,6 +540,19 @@ namespace NetProto
       get { return _items; }
       set { _items = value; }
     }
+
+    /// <summary>
+    /// Values of type: which of roles and items the award carries.
+    /// </summary>
+    [global::ProtoBuf.ProtoContract(Name=@"Type")]
+    public enum Type
+    {
+      [global::ProtoBuf.ProtoEnum(Name=@"HERO", Value=1)]
+      HERO = 1,
+
+      [global::ProtoBuf.ProtoEnum(Name=@"ITEM", Value=2)]
+      ITEM = 2
+    }
   
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)

@@ -414,6 +414,22 @@ namespace NetProto
 		{
 			get { return _rank_list; }
 		}
+
+		/// <summary>
+		/// Values of opt. They start at 1, as an opt of 0 does not go on the wire.
+		/// </summary>
+		[ProtoContract(Name = @"XSSJOpt")]
+		public enum XSSJOpt
+		{
+			[ProtoEnum(Name = @"XSSJOPT_QUERY", Value = 1)]
+			XSSJOPT_QUERY = 1,
+			[ProtoEnum(Name = @"XSSJOPT_ONCE", Value = 2)]
+			XSSJOPT_ONCE = 2,
+			[ProtoEnum(Name = @"XSSJOPT_TEN", Value = 3)]
+			XSSJOPT_TEN = 3,
+			[ProtoEnum(Name = @"XSSJOPT_PRIZE", Value = 4)]
+			XSSJOPT_PRIZE = 4
+		}
 		private IExtension extensionObject;
 		IExtension IExtensible.GetExtensionObject(bool createIfMissing)
 		{ return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

@@ -443,7 +443,15 @@ namespace NetProto
       EFJ_BackUp_1 = 4,
             
       [global::ProtoBuf.ProtoEnumAttribute(Name=@"EFJ_BackUp_2", Value=5)]
-      EFJ_BackUp_2 = 5
+      EFJ_BackUp_2 = 5,
+
+      // Other names of the slots, in slot order.
+      EFJ_FirstChainman = EFJ_MainCommander,
+      EFJ_MAIN = EFJ_MainCommander,
+      EFJ_SUB0 = EFJ_PioneerCommander_1,
+      EFJ_SUB1 = EFJ_PioneerCommander_2,
+      EFJ_SUB2 = EFJ_BackUp_1,
+      EFJ_SUB3 = EFJ_BackUp_2
     }
   
     /// <summary>
@@ -514,7 +522,9 @@ namespace NetProto
       FORAMTION_TYPE_ARENA_OFFLINE_DEF = 15,
             
       [global::ProtoBuf.ProtoEnumAttribute(Name=@"FORMATION_TYPE_ARENA_OFFLINE_ATK", Value=16)]
-      FORMATION_TYPE_ARENA_OFFLINE_ATK = 16
+      FORMATION_TYPE_ARENA_OFFLINE_ATK = 16,
+
+      FT_NORMAL = FORMATION_TYPE_NORMAL
     }
   
     /// <summary>

@@ -656,7 +656,9 @@ namespace NetProto
         E_DAT_DAZHUANG = 2,
             
         [global::ProtoBuf.ProtoEnum(Name=@"E_DAT_ZHAOCHA", Value=3)]
-        E_DAT_ZHAOCHA = 3
+        E_DAT_ZHAOCHA = 3,
+
+        E_DAT_NULL = E_DAT_NONE
     }
 
     /// <summary>
@@ -688,7 +690,11 @@ namespace NetProto
         E_DAL_FOUR = 4,
             
         [global::ProtoBuf.ProtoEnum(Name=@"E_DAL_FIVE", Value=5)]
-        E_DAL_FIVE = 5
+        E_DAL_FIVE = 5,
+
+        // Other names: no level, and the first (easiest) level.
+        E_DAL_NULL = E_DAL_NONE,
+        E_DAL_EASY = E_DAL_NOMRAL
     }
 
     /// <summary>

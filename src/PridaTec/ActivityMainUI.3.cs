@@ -483,7 +483,7 @@ namespace PridaTec
                         // One glow particle is created once and shared by every shining slot.
                         if (mGoodsParticle == null)
                         {
-                            mGoodsParticle = UIModelManager.GetSingleton().CreateUIParticle("eff_ui_shouchong_guanghuan", 64, 5,ModelParticleType.PT_UIParticle,true);
+                            mGoodsParticle = UIModelManager.GetSingleton().CreateUIParticle("eff_ui_shouchong_guanghuan", 64, 5,ModelParticleType.PT_UIParticle,1);
                         }
                         itemGo.transform.FindChild(mSC_JP_TeXiao).GetComponent<UITexture>().mainTexture = award.isShining[m] ? mGoodsParticle.renderTexture : null;
                         itemGo.SetActive(true);

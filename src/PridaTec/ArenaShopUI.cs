@@ -193,14 +193,14 @@ namespace PridaTec
             RefreshTime();
             mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mDaoJiShi).GetComponent<UILabel>().text = string.Format("{0:D2} : 00", shopPropertyCfg.GetNextGoodsRefreshTime());
 
-            Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mRefreshBtn).gameObject, 1f,
+            Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mRefreshBtn).gameObject, 1,
                 delegate(GameObject go)
                 {
                     RefreshGoods(go);
                 }
             );
             //免费刷新
-            Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mFreeRefreshBtn).gameObject, 1f,
+            Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mFreeRefreshBtn).gameObject, 1,
                 delegate(GameObject go)
                 {
                     FreeRefresh(go);
@@ -210,7 +210,7 @@ namespace PridaTec
             // One click handler for each of the three slots: Goods_0, Goods_1, Goods_2.
             for (int i = 0; i < 3; i++)
             {
-                Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, string.Format(mGoodsInfo, i.ToString())).gameObject, 1f,
+                Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, string.Format(mGoodsInfo, i.ToString())).gameObject, 1,
                     delegate(GameObject go)
                     {
                         OpenBuyGoodsPanel(go);
@@ -218,14 +218,14 @@ namespace PridaTec
                 );
             }
             UIEventListener.Get(mNonPersistenLogicMember.mGoodsDetailPop.GameObject.transform.FindChild("HeiDi").gameObject).onClick += HidePopPanle;
-            Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, mUI2DBase.GetTransform(mNonPersistenLogicMember.mGoodsDetailPop.GameObject.transform, mClosePop).gameObject, 1f,
+            Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, mUI2DBase.GetTransform(mNonPersistenLogicMember.mGoodsDetailPop.GameObject.transform, mClosePop).gameObject, 1,
                 delegate(GameObject go)
                 {
                     HidePopPanle(go);
                 }
             );
 
-            Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, mUI2DBase.GetTransform(mNonPersistenLogicMember.mGoodsDetailPop.GameObject.transform, mBuyBtn).gameObject, 1f,
+            Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, mUI2DBase.GetTransform(mNonPersistenLogicMember.mGoodsDetailPop.GameObject.transform, mBuyBtn).gameObject, 1,
                 delegate(GameObject go)
                 {
                     OnBuyGoods(go);
@@ -708,21 +708,21 @@ namespace PridaTec
 
             mNonPersistenLogicMember.PiamiCount = mUI2DBase.GetTransform(mNonPersistenLogicMember.mGoodsDetailPop.GameObject.transform, mpaimainum).GetComponent<UILabel>();
             mNonPersistenLogicMember.PiamiCount.text = mNonPersistenLogicMember.mCurBuyCount.ToString();
-            Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, CommonUtils.GetTransform(mNonPersistenLogicMember.mGoodsDetailPop.GameObject, mbtnjia).gameObject, 1f,
+            Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, CommonUtils.GetTransform(mNonPersistenLogicMember.mGoodsDetailPop.GameObject, mbtnjia).gameObject, 1,
                        delegate(GameObject go)
                        {
                            OnClickAddBtn(go);
                        }
                    );
 
-            Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, CommonUtils.GetTransform(mNonPersistenLogicMember.mGoodsDetailPop.GameObject, mbtnjian).gameObject, 1f,
+            Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, CommonUtils.GetTransform(mNonPersistenLogicMember.mGoodsDetailPop.GameObject, mbtnjian).gameObject, 1,
                         delegate(GameObject go)
                         {
                             OnClickSubBtn(go);
                         }
                         );
 
-            Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, CommonUtils.GetTransform(mNonPersistenLogicMember.mGoodsDetailPop.GameObject, mbtnmax).gameObject, 1f,
+            Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, CommonUtils.GetTransform(mNonPersistenLogicMember.mGoodsDetailPop.GameObject, mbtnmax).gameObject, 1,
                         delegate(GameObject go)
                         {
                             OnClickMaxBtn(go);

@@ -146,6 +146,13 @@ namespace PridaTec
 		Queue<string> mExecuteCommand = new Queue<string>();
 		Dictionary<string, List<BaseDelayCommand>> mDelayCommands = new Dictionary<string, List<BaseDelayCommand>>();
 
+		// Names the screens give waitFrameCount: sooner for what shows first, 2 is the default.
+		public static class Level { public const int Normal = 2; }
+		public static class QualityType { public const int QT_IconBig = 2; }
+		public static class DelayOption { public const int HighPriority = 1, Normal = 2, LowPriority = 3; }
+		public static class ePriority { public const int HighPriority = 1; }
+		public static class DelayFactor { public const int Factor2 = 2; }
+
 		/// <summary>
 		/// 异步加载UIAtlas的图片
 		/// </summary>

@@ -1056,5 +1056,13 @@ namespace PridaTec
 		/// stays without gaps.
 		/// </summary>
 		EN_NEWUSERFB_CHANGEWUJIANGSTATE = 1986,
+
+		// Other names of events above: the battle result replies, and the event types sent
+		// with a sync for a use and for a skill.
+		EN_Client_Notice_FB_Result = EN_RESULTFB_RET_SUCCESS,
+		EN_Client_Notice_Team_Result = EN_Battle_Result,
+		EN_Client_Notice_Result_ShiLian = EN_Battle_ActProto,
+		EN_PERFORMSPELL_CMD = EN_USE_CMD,
+		EN_SKILL_EVENT = EN_ATTACK_CMD,
 	}
 }

@@ -116,6 +116,11 @@ namespace PridaTec
         START,           //刚刚开始
         RUNING,          //运行中
         EXIT,            //退出状态
+        DESTROY,         //已销毁
+        CANREMOVE,       //可移除
+
+        // Every state from EXIT on counts as exited.
+        EXIT_MAX = EXIT,
     }
 
     public enum DAMAGE_TYPE

@@ -53,7 +53,7 @@ namespace PridaTec
             mUI2DBase = Singleton<UIManager>.GetSingleton().Create2DUI(mUIName, UI2DBase.DepthLevel.Level_1910, UI2DBase.IntractiveWhitSceneType.Default);
             mUI2DBase.Show("");
             mState = UIModulesState.open;
-            Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mCloseBtn).gameObject, UIButtonDelayMgr.ButtonType.built_in, new UIEventListener.VoidDelegate[] { mCloseBtnOnClick }, null, null, false);
+            Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mCloseBtn).gameObject, (int)UIButtonDelayMgr.ButtonType.built_in, new UIEventListener.VoidDelegate[] { mCloseBtnOnClick }, null, null, false);
 
             if (cfg.playercomment != null && cfg.playercomment.Count > 0)
             {

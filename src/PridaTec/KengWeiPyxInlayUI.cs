@@ -95,10 +95,10 @@ namespace PridaTec
             RefreshContent(job);
 
             Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mPyxPackageBtn).gameObject,
-                UIButtonDelayMgr.ButtonType.BT_Normal, OnClickPyxPackage);
+                (int)UIButtonDelayMgr.ButtonType.BT_Normal, OnClickPyxPackage);
 
             Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mPyxComposeBtn).gameObject,
-                UIButtonDelayMgr.ButtonType.BT_Normal, OnClickPyxCompose);
+                (int)UIButtonDelayMgr.ButtonType.BT_Normal, OnClickPyxCompose);
 
 
             mUI2DBase.Show("");

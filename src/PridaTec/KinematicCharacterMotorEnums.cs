@@ -163,6 +163,12 @@ namespace PridaTec
 
         MONSTER_TEAM_1,    // 怪物队伍1
         MONSTER_TEAM_2,    // 怪物队伍2
+        NEUTRAL_TEAM,      // 中立, never an enemy
+
+        // The two sides of a battle report: the player's heroes and the opposing heroes.
+        UT_TEAM1 = MAINPLAYER_TEAM,
+        UT_TEAM2 = WUJIANG_TEAM_1,
+        ENEMY_TEAM = WUJIANG_TEAM_1,
     };
 
     public enum EquipmentType
@@ -328,6 +334,14 @@ namespace PridaTec
         perform,    // 持续状态
         hit,         // 击中状态
         FollowUpHit,
+
+        // Other names of the hit phases (damage from a skill, follow-up damage).
+        fsBehit_2 = hit,
+        fsBehit2 = FollowUpHit,
+        SP_SKILL_DAMAGE = hit,
+        SP_FOLLOW_UP_DAMAGE = FollowUpHit,
+        PHASE_DAMAGE = hit,
+        PHASE_FOLLOWDAMAGE = FollowUpHit,
     };
 
     public enum SkillDrawDataType

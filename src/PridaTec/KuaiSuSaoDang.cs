@@ -152,19 +152,19 @@ namespace PridaTec
             mUI2DBase = Singleton<UIManager>.GetSingleton().Create2DUI(mUIName, UI2DBase.DepthLevel.Level_1920, UI2DBase.IntractiveWhitSceneType.Default);
             Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this,
                                                             mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mCloseBtn).gameObject,
-                                                            UIButtonDelayMgr.ButtonType.BT_Normal,
+                                                            (int)UIButtonDelayMgr.ButtonType.BT_Normal,
                                                             this.CloseOnClick);
             Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this,
                                                             mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mAddTiLi).gameObject,
-                                                            UIButtonDelayMgr.ButtonType.BT_Normal,
+                                                            (int)UIButtonDelayMgr.ButtonType.BT_Normal,
                                                             this.AddTiLi);
             Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this,
                                                             mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mMulitySaoDang).gameObject,
-                                                            UIButtonDelayMgr.ButtonType.BT_Mask,
+                                                            (int)UIButtonDelayMgr.ButtonType.BT_Mask,
                                                             this.MulitySaoDangOnCheck);
             Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this,
                                                             mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mSaoDangBtn).gameObject,
-                                                            UIButtonDelayMgr.ButtonType.BT_Normal,
+                                                            (int)UIButtonDelayMgr.ButtonType.BT_Normal,
                                                             this.SaoDangOnClick);
 
             RefrehTiLi();

@@ -11,6 +11,31 @@ namespace PridaTec
     /// </summary>
     public class EmBattleInfo
     {
+        // Slots of mEmWuJiang, the eFormationJob numbers.
+        public enum EmIndex
+        {
+            MainCommander = (int)eFormationJob.EFJ_MainCommander,
+            Pioneer1 = (int)eFormationJob.EFJ_PioneerCommander_1,
+            Pioneer2 = (int)eFormationJob.EFJ_PioneerCommander_2,
+            BackUp1 = (int)eFormationJob.EFJ_BackUp_1,
+            BackUp2 = (int)eFormationJob.EFJ_BackUp_2,
+        }
+
+        // The hero list tabs of the formation screen, filtered by job.
+        public enum EmContainerType
+        {
+            All,
+            GongJi,
+            FangYu,
+            FuZhu,
+            YongBin,
+        }
+
+        public static class EmState
+        {
+            public const eFormationType PVE = eFormationType.FORMATION_TYPE_NORMAL;
+        }
+
         public eFormationType mType;
         public int[] mEmWuJiang = new int[6];
 

@@ -18,7 +18,14 @@ namespace PridaTec
         public enum ESynchronousType
         {
             EST_SEND,
-            EST_RECEIVE
+            EST_RECEIVE,
+
+            // A robot opponent and a robot run as main AI are simulated here and sent; a real
+            // player's or another host's units are received.
+            EST_Robot = EST_SEND,
+            EST_Real = EST_RECEIVE,
+            EST_RUNTIME_RUNNINGSYNCHRONOUS = EST_SEND,
+            EST_RUNTIME_LAZYSYNCHRONOUS = EST_RECEIVE
         }
 
         public class Sender

@@ -36,8 +36,41 @@ namespace PridaTec
 			Color = 0x1,
 			Scale = 0x4,
 			WithChild = 0x8,
-			DragScrollView = 0x10
+			DragScrollView = 0x10,
+
+			BT_Mask = None,
+			BT_Normal = Color,
+			built_in = Color
 		}
+
+		// Names the screens give a buttonType; each is a set of ButtonType flags. A name ending
+		// in a number is that flag value.
+		public static class EventType { public const int eNormal = (int)ButtonType.Color, DefaultClick = (int)ButtonType.Color, DefaultPress = (int)ButtonType.Color, DefaultHold = (int)ButtonType.Color; }
+		public static class MEventCDType { public const int ECType_0 = 0, ECType_4 = 4, ECType_9 = 9, ECType_16 = 16; }
+		public static class EButtonGroupState { public const int State_OnStopAllLock = (int)ButtonType.Color; }
+		public static class DelayTime { public const int Normal = (int)ButtonType.Color; }
+		public static class DelayType { public const int Common = (int)ButtonType.Color, BaoDian = (int)ButtonType.Color; }
+		public static class enumType { public const int Click = (int)ButtonType.Color, Timer = (int)ButtonType.Color; }
+		public static class UIButtonType { public const int Defaule = (int)ButtonType.Color, SINGLE = (int)ButtonType.Color, SINGLE_3 = 3, Tween = (int)ButtonType.Scale; }
+		public static class DelayLevel { public const int Level_0 = 0, Level_1 = 1; }
+		public static class ePriority { public const int MaxPriority = (int)ButtonType.Color, LowPriority = (int)ButtonType.Color, CloseBtnPriority = (int)ButtonType.Color; }
+		public static class EButtonType { public const int ETuiJian = (int)ButtonType.Color, ENotChange = (int)ButtonType.None; }
+		public static class PressType { public const int LeftMouse = (int)ButtonType.Color; }
+		public static class eBIND { public const int Delay_0 = 0, Delay_1 = 1, Delay_9 = 9; }
+		public static class MouseType { public const int MT_CLICK = (int)ButtonType.Color; }
+		public static class BtnClassify { public const int Close = (int)ButtonType.Color, Onechicken = (int)ButtonType.Color, ChooseHuoyueGift = (int)ButtonType.Color; }
+		public static class GroupType { public const int OpenUI = (int)ButtonType.Color, YWLogic = (int)ButtonType.Color; }
+		public static class EvenType { public const int EvenType_Press = (int)ButtonType.Color; }
+		public static class UIButtonDelayMoudle { public const int UIButtonDelayModule_Regular = (int)ButtonType.Color, UIButtonDelayModule_CJXS = (int)ButtonType.Color; }
+		public static class ButtonEvent { public const int OnClick = (int)ButtonType.Color, OnPress = (int)ButtonType.Color; }
+		public static class DelayModule { public const int delayModule4 = 4; }
+		public static class ButtonClickDelayType { public const int Click = (int)ButtonType.Color, BaoDian = (int)ButtonType.Color; }
+		public static class EffectType { public const int ET_DEFAULT = (int)ButtonType.Color, ET_NORMAL = (int)ButtonType.Color; }
+		public static class ButtonMode { public const int Common = (int)ButtonType.Color, Release2Close = (int)ButtonType.Color; }
+		public static class ELiuChengKongZhi { public const int OpenOrClose = (int)ButtonType.Color, OtherClick = (int)ButtonType.Color; }
+		public static class EForceIndex { public const int EF_JiHuoUI = (int)ButtonType.Color; }
+		public static class EUIButtonDelayType { public const int None = (int)ButtonType.None; }
+		public static class DelayStyle { public const int CLICK = (int)ButtonType.Color; }
 		
 		Dictionary<int, List<CmdInfo>> mAllOnClick = new Dictionary<int, List<CmdInfo>>();
 		
@@ -45,7 +78,7 @@ namespace PridaTec
 		/// Queues button setup for a later frame and returns the entry. Callers can still change
 		/// the entry, such as mScaleTypeStyle, until its frame comes.
 		/// </summary>
-		public CmdInfo Bind(BaseUI baseUI, GameObject obj, int buttonType, UIEventListener.VoidDelegate[] onClick, UIEventListener.BoolDelegate[] onPress, UIEventListener.VoidDelegate finishCallback = null, bool forceButtonAudio = false)
+		public CmdInfo Bind(BaseUI baseUI, GameObject obj, int buttonType, UIEventListener.VoidDelegate[] onClick = null, UIEventListener.BoolDelegate[] onPress = null, UIEventListener.VoidDelegate finishCallback = null, bool forceButtonAudio = false)
 		{
 			// Work is scheduled two frames ahead, so a call at frame 100 is applied at frame 102.
 			// Calls made in the same frame share one list and run in the order they were bound.
@@ -66,6 +99,17 @@ namespace PridaTec
 			
 			frameList.Add(info);
 			return info;
+		}
+
+		// The same with a single click and/or press handler.
+		public CmdInfo Bind(BaseUI baseUI, GameObject obj, int buttonType, UIEventListener.VoidDelegate onClick, UIEventListener.BoolDelegate onPress = null, UIEventListener.VoidDelegate finishCallback = null, bool forceButtonAudio = false)
+		{
+			return Bind(baseUI, obj, buttonType, onClick == null ? null : new UIEventListener.VoidDelegate[] { onClick }, onPress == null ? null : new UIEventListener.BoolDelegate[] { onPress }, finishCallback, forceButtonAudio);
+		}
+
+		public CmdInfo Bind<T>(T baseUI, GameObject obj, int buttonType, UIEventListener.VoidDelegate[] onClick) where T : BaseUI
+		{
+			return Bind(baseUI, obj, buttonType, onClick, null);
 		}
 		
 		public void Update()

@@ -104,5 +104,10 @@ namespace PridaTec
 			}
 			return _instance;
 		}
+
+		public static T singleton
+		{
+			get { return GetSingleton(); }
+		}
 	}
 }

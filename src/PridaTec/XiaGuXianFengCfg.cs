@@ -13,6 +13,27 @@ namespace PridaTec
     /// </summary>
     public class XiaGuXianFengCfg : Singleton<XiaGuXianFengCfg>
     {
+        /// <summary>
+        /// Global ids of the region's fixed monsters: the strongholds that stand still (10, 20)
+        /// and the flags each side must destroy, which never move (100, 200).
+        /// </summary>
+        public enum GK
+        {
+            EN_JUDIAN_BLUE = 10,
+            EN_JUDIAN_RED = 20,
+            EN_DATAQI_1 = 100,
+            EN_DATAQI_2 = 200,
+        }
+
+        /// <summary>
+        /// mBeShowInMap of the monster table: 1 a small monster, 2 a boss.
+        /// </summary>
+        public enum GuaiWuType
+        {
+            XIAO = 1,
+            BOSS = 2,
+        }
+
         public int fightTime;
         public int fuhuoTime;
         public int maxQueneTime;

@@ -155,7 +155,7 @@ namespace PridaTec
                         {
                             var item = GameObject.Instantiate(goOne) as GameObject;
 
-                            Singleton<UIButtonDelayMgr>.GetSingleton().Bind(mBaseUI, item, 16, null);
+                            Singleton<UIButtonDelayMgr>.GetSingleton().Bind(mBaseUI, item, 16);
 
                             CommonUtils.AddChild(parent, item);
 

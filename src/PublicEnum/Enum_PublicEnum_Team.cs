@@ -18,7 +18,18 @@ namespace PublicEnum
      eTT_BATTLE_DUOQI = 2,
            
      [global::ProtoBuf.ProtoEnum(Name=@"eTT_BATTLE_XIAGU", Value=3)]
-     eTT_BATTLE_XIAGU = 3
+     eTT_BATTLE_XIAGU = 3,
+
+     // Another name of the flag battle team type.
+     eTT_DUOQIPVP = eTT_BATTLE_DUOQI
+   }
+
+  /// <summary>
+  /// The team type of a dungeon team request, the number of eTeamType.eTT_PVE.
+  /// </summary>
+   public enum TeamType
+   {
+     TTE_Fuben = (int)eTeamType.eTT_PVE
    }
   
     /// <summary>
@@ -49,7 +60,7 @@ namespace PublicEnum
    }
   
     /// <summary>
-    /// Values run 0 to 29 with no gaps, so new operations go after 29.
+    /// Values run 0 to 30 with no gaps, so new operations go after 30.
     /// </summary>
     [global::ProtoBuf.ProtoContract(Name=@"TeamOpt")]
    public enum TeamOpt
@@ -147,7 +158,27 @@ namespace PublicEnum
      TO_EXITQUEUE_FS = 28,
            
      [global::ProtoBuf.ProtoEnum(Name=@"TO_UpdateMatchPlayerNum", Value=29)]
-     TO_UpdateMatchPlayerNum = 29
+     TO_UpdateMatchPlayerNum = 29,
+
+     [global::ProtoBuf.ProtoEnum(Name=@"TO_RequestTeamList_Close", Value=30)]
+     TO_RequestTeamList_Close = 30,
+
+     // Other names the screens use for the operations above.
+     TO_NEW = TO_CREATE,
+     TO_JOIN = TO_ADD,
+     TO_APPLY = TO_ADD,
+     TO_ENTER = TO_ADD,
+     TO_JumpTeam = TO_ADD,
+     TO_CANCEL = TO_EXIT,
+     TO_InviteRefuse = TO_Invite_Refuse,
+     TO_INVITE_REFUSE = TO_Invite_Refuse,
+     TO_REFUSED = TO_Invite_Refuse,
+     TO_HOT_ADD = TO_QUICKADD,
+     TO_1KEY_INVITE = TO_Invite_ByChat,
+     TO_BEGINQUEUE = TO_ENTERQUEUE,
+     TO_BATTLE_MATCHING = TO_ENTERQUEUE,
+     TO_CANCELQUEUE = TO_EXITQUEUE,
+     TO_BATTLE_UNMATCH = TO_EXITQUEUE
    }
 
 }

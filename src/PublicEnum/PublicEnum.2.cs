@@ -235,6 +235,22 @@ namespace PublicEnum
         ETR_XIAGU = 34,
         [ProtoEnum(Name = "ETR_OFFLINE_ARENA", Value = 35)]
         ETR_OFFLINE_ARENA = 35,
+        [ProtoEnum(Name = "ERT_QI_KA_PAN", Value = 36)]
+        ERT_QI_KA_PAN = 36,
+        [ProtoEnum(Name = "ERT_DaXiYou", Value = 37)]
+        ERT_DaXiYou = 37,
+        [ProtoEnum(Name = "ERT_DaMaoXian", Value = 38)]
+        ERT_DaMaoXian = 38,
+        [ProtoEnum(Name = "ERT_DaFanChang", Value = 39)]
+        ERT_DaFanChang = 39,
+        [ProtoEnum(Name = "ERT_SHAMO", Value = 40)]
+        ERT_SHAMO = 40,
+        [ProtoEnum(Name = "ERT_XUKONG", Value = 41)]
+        ERT_XUKONG = 41,
+        [ProtoEnum(Name = "ERT_YINDU", Value = 42)]
+        ERT_YINDU = 42,
+        [ProtoEnum(Name = "ERT_HUANGYE", Value = 43)]
+        ERT_HUANGYE = 43,
         /// <summary>
         /// 99 is declared before 98, but protobuf-net encodes by Value, so declaration order has no
         /// effect.
