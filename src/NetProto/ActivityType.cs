@@ -99,6 +99,10 @@ namespace NetProto {
             ACT_LOGIN_GIFT = 26,
             
             [global::ProtoBuf.ProtoEnumAttribute(Name=@"ACT_FIGHTV_RANK", Value=27)]
-            ACT_FIGHTV_RANK = 27
+            ACT_FIGHTV_RANK = 27,
+
+            // Other names of the seven-day sign-in.
+            ACT_7DAY_SIGNIN = ACT_7DAY_QIANDAO,
+            ACT_7_DAY_SIGNIN = ACT_7DAY_QIANDAO
         }
 }

@@ -51,7 +51,9 @@ namespace NetProto
         E_KWET_FAIL = 11,
 
         [global::ProtoBuf.ProtoEnum(Name = @"E_KWET_JIN_JIE_LEVEL_ERROR", Value = 12)]
-        E_KWET_JIN_JIE_LEVEL_ERROR = 12
+        E_KWET_JIN_JIE_LEVEL_ERROR = 12,
+
+        EKWET_None = E_KWET_SUCCESS
 	}
 	
 }

@@ -145,7 +145,15 @@ namespace NetProto
       Golden = 5,
             
       [global::ProtoBuf.ProtoEnum(Name=@"Red", Value=6)]
-      Red = 6
+      Red = 6,
+
+      // Other names of the grades, from white up.
+      E_PZ_BAI = White,
+      E_NORMAL = White,
+      E_RARE = Green,
+      E_EPIC = Blue,
+      E_ELITE = Purple,
+      E_LEGEND = Golden
     }
   
     /// <summary>

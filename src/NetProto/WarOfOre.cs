@@ -547,6 +547,15 @@ namespace NetProto
       get { return _exparam; }
       set { _exparam = value; }
     }
+
+    /// <summary>
+    /// Invite values of opt (PublicEnum.TeamOpt numbers); a battlefield invite also creates the team.
+    /// </summary>
+    public enum OperateType
+    {
+      INVITE = (int)PublicEnum.TeamOpt.TO_Invite,
+      INVITE_DUOQI = (int)PublicEnum.TeamOpt.TO_InviteAndCreate
+    }
     private global::ProtoBuf.IExtension extensionObject;
     global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
       { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }

@@ -306,7 +306,9 @@ namespace NetProto
         E_BGET_MONEY_TYPE_ERROR = 4,
             
         [global::ProtoBuf.ProtoEnum(Name=@"E_BGET_GOODS_COUNT_ERROR", Value=5)]
-        E_BGET_GOODS_COUNT_ERROR = 5
+        E_BGET_GOODS_COUNT_ERROR = 5,
+
+        BGGET_NO_ERROR = E_BGET_SUCCESS
     }
 
     /// <summary>
@@ -635,7 +637,9 @@ namespace NetProto
         CTPIT_WJStar = 2,
             
         [global::ProtoBuf.ProtoEnum(Name=@"CTPIT_FighterPow", Value=3)]
-        CTPIT_FighterPow = 3
+        CTPIT_FighterPow = 3,
+
+        CTPIT_TeamPlayerState = CTPIT_State
     }
 
     /// <summary>

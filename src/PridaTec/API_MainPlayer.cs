@@ -1693,7 +1693,7 @@ namespace PridaTec {
 		public static int GetCurNelyState(ILuaState lua)
 		{
 			bool state = false;
-			if(PlayState.mainPlayer.Attribute.CurDailyActType != ActivityType.ACT_NOT_JOIN)
+			if(PlayState.mainPlayer.Attribute.CurDailyActType != DailyActivityType.E_DAT_NONE)
 			{
 				state = true;
 			}

@@ -1209,7 +1209,7 @@ namespace PridaTec
             {
                 Singleton<RegionBackGroundMusic>.GetSingleton().StopSceneMusic();
 
-                if ((Singleton<GameStateManager>.GetSingleton().CurrentState as PlayState).BattleController.mBattleResult == BattleResult.BTRST_VICTORY)
+                if (((Singleton<GameStateManager>.GetSingleton().CurrentState as PlayState).BattleController as ArenaController).mBattleResult == BattleResult.BTRST_VICTORY)
                 {
                     bool bIsGuangQuan = false;
 

@@ -34,12 +34,12 @@ namespace PridaTec
     }
 
     /// <summary>
-    /// States of the flag battle region as the server reports them.
+    /// States of the flag battle region as the server reports them; 0 is none yet.
     /// </summary>
     public enum MULTIFB_STATE
     {
-        MFST_PREPARE = 0,
-        MFST_TILADING = 1,
+        MFST_PREPARE = 1,
+        MFST_TILADING = 2,
     }
 
     /// <summary>

@@ -534,7 +534,7 @@ namespace PridaTec
                 XiaGuXianFengWaitingUI xiaguUI = Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<XiaGuXianFengWaitingUI>();
                 // A non-default open type on the waiting UI is treated as being in a team. The
                 // player must leave it, via this prompt, before entering.
-                if (xiaguUI.mPersistenLogicMember.mOpenType != default(XiaGuXianFengWaitingUI.PersistenLogicMember.OpenType))
+                if (xiaguUI.mPersistenLogicMember.mOpenType != default(XiaGuXianFengWaitingUI.OpenType))
                 {
                     Singleton<MsgBox>.GetSingleton().ShowTwoButtonCancle(StrTable.getStr(100302u, "Code.txt"), StrTable.getStr(100303u, "Code.txt"), "", StrTable.getStr(100304u, "Code.txt"), StrTable.getStr(100305u, "Code.txt"),
                         (UI2DBase self) =>

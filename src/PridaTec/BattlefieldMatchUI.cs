@@ -998,7 +998,7 @@ namespace PridaTec
         /// </summary>
         public void RequestTeamOpt_Ret(NetProto.MsgOneTeamInfo msg)
         {
-            if (mState == BaseUI.UIModulesState.open)
+            if (mState == UIModulesState.open)
             {
                 switch ((PublicEnum.TeamOpt)msg.Opt)
                 {
@@ -1117,8 +1117,8 @@ namespace PridaTec
                             // neither of the two other team screens is open. Otherwise the invite
                             // is dropped without a reply.
                             if ((Singleton<RegionPropertyCfgMgr>.GetSingleton().GetPropertyCfg(PlayState.regionResId).mType == ERegionType.ERT_MainCity) &&
-                                Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<MultiPlayerFBDatingUI>().mState != BaseUI.UIModulesState.open
-                                && Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<ZDFBListUI>().mState != BaseUI.UIModulesState.open)
+                                Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<MultiPlayerFBDatingUI>().mState != UIModulesState.open
+                                && Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<ZDFBListUI>().mState != UIModulesState.open)
                             {
                                 Singleton<MsgBox>.GetSingleton().ShowTwoButtonCancle(StrTable.getStr(100026, "Code.txt"), string.Format(StrTable.getStr(100339, "Code.txt"), msg.leadername, StrTable.getStr(100340, "Code.txt")), "", StrTable.getStr(100096, "Code.txt"), StrTable.getStr(100176, "Code.txt"),
                                 delegate(UI2DBase self)

@@ -115,6 +115,11 @@ namespace PridaTec
             mState = UIModulesState.unInit;
         }
 
+        public static class NowWaitingMe
+        {
+            public const int None = 0;  // no flag battle state yet
+        }
+
         /////////////////////////////////////////////////////
         // 打开调用
         public enum OpenType

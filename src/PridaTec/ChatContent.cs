@@ -30,6 +30,12 @@ namespace PridaTec
     }
     public class ChatContent
     {
+        // Hyperlink types, the numbers of PublicEnum.ChatHyperLinkType.
+        public enum EChatHyperLinkType
+        {
+            CHLT_Battlefield = (int)PublicEnum.ChatHyperLinkType.PVP_Battle,
+        }
+
         //聊天具体文本的预制
         private static string chatContentPrefab = "ChatContent";
 

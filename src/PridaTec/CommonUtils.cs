@@ -15,6 +15,14 @@ namespace PridaTec
 {
     public static class CommonUtils
     {
+        // Button feedback flags (UIButtonDelayMgr.ButtonType) by the role of the button.
+        public static class eButtonID
+        {
+            public const int eBID_None = (int)UIButtonDelayMgr.ButtonType.None;
+            public const int eBID_Close = (int)UIButtonDelayMgr.ButtonType.Color;
+            public const int eBID_Confirm = (int)UIButtonDelayMgr.ButtonType.Color;
+        }
+
         public static string JinBiName = "Code_JinBi";
         public static string ZuanShiName = "Code_ZuanShi";
         public static string JJCHuoBiName = "Code_JJCHuoBi";

@@ -37,6 +37,8 @@ namespace PridaTec
         BTRST_VICTORY,           // 胜利
         BTRST_DOGFALL,           // 平局
         BTRST_FAIL,              // 失败
+
+        BATTLE_RESULT_DOING = BTRST_NONE,
     };
 
 
@@ -69,6 +71,8 @@ namespace PridaTec
         /// Count of dialog types, usable as an array size; new types must go above it.
         /// </summary>
         DialogTypeCount,
+
+        MoLiJinCui = PyxSmeltOne,   // 单次熔炼, paid with 魔力金萃
     }
 
     public enum BeStrongEnum
@@ -109,17 +113,19 @@ namespace PridaTec
         /// Unlike BuffElementState, a buff has a final state after EXIT in which it can no longer
         /// be used.
         /// </summary>
-        DESTORY         //不可使用了
+        DESTORY,        //不可使用了
+
+        RUNNING = RUNING,
     }
     public enum BuffElementState
     {
         START,           //刚刚开始
         RUNING,          //运行中
         EXIT,            //退出状态
-        DESTROY,         //已销毁
-        CANREMOVE,       //可移除
 
-        // Every state from EXIT on counts as exited.
+        // Other names of the exited state; an element has no state after EXIT.
+        DESTROY = EXIT,
+        CANREMOVE = EXIT,
         EXIT_MAX = EXIT,
     }
 
@@ -217,5 +223,8 @@ namespace PridaTec
         EAI_14 = 14,//物件靠近	特点：出生后静止站立，当有警戒对象接近位置超过一段距离，这会迎向玩家进入攻击范围。
         EAI_15 = 15,//静态靠近攻击特点：出生后静止站立，当有警戒对象接近位置超过一段距离，这会迎向玩家进入攻击范围。配置该类型飞伤害法宝参数
         EAI_16 = 16,//复杂AI
+
+        // A summon the server drives: no behaviour of its own, removed when its death skill ends.
+        EAI_REMOTE_SUMMON = EAI_8,
     }
 };

@@ -14,6 +14,15 @@ namespace PridaTec
     /// </summary>
     public class GoodsPropertyCfg
     {
+        /// <summary>
+        /// Reward kinds as prize lists send them, the RewardLibrary.AnyItemType numbers.
+        /// </summary>
+        public enum EType
+        {
+            Hero = (int)RewardLibrary.AnyItemType.WuJiang,
+            Material = (int)RewardLibrary.AnyItemType.Goods,
+        }
+
         //原始名称
         public string mOriginalName;
         //显示名字

@@ -56,7 +56,9 @@ namespace PridaTec
             NormalFB,
             ShengQi,
             Fuwen,
-            PaiHangBang = 28
+            PaiHangBang = 28,
+
+            PutongFB = NormalFB
         }
         public static string mUIName = "HunsiEnterUI";
         /// <summary>

@@ -25,7 +25,7 @@ namespace PridaTec
 
             // The RewardLibrary singleton must be loadable before this table, because every row
             // resolves its rewards here.
-            jiangli = Singleton<RewardLibrary.RewardLibrary>.GetSingleton().GetAllRewardInfo(int.Parse(id));
+            jiangli = Singleton<RewardLibrary>.GetSingleton().GetAllRewardInfo(int.Parse(id));
             miaosu = items[index++];
         }
     }

@@ -276,7 +276,9 @@ namespace PridaTec
     {
         None,
         FinishBegin,
-        FinishEnd
+        FinishEnd,
+
+        FinishNone = None
     }
 
     public enum RoleVoiceType
@@ -321,7 +323,9 @@ namespace PridaTec
         Come,       // "come",
         Victory,    // "victory",
         Use,        // "use"
-        End
+        End,
+
+        EUA_END = End,
     };
 
     /// <summary>
@@ -484,6 +488,8 @@ namespace PridaTec
         caijiwu, // 柴火
 
         kongqiqiang, //空气墙
+
+        None = none,
     }
 
     //成就任务
@@ -582,7 +588,9 @@ namespace PridaTec
         open,
         Queue,
         synServerFinish,
-        close
+        close,
+
+        null_state = init,  // nothing set yet, the default
     }
 
     public enum STAND_TYPE
@@ -616,7 +624,13 @@ namespace PridaTec
         EUNIT_SKILL_NORMAL_FOLLOW,					    //普通
         EUNIT_SKILL_SKILLA_FOLLOW,	                    //技能A
         EUNIT_SKILL_SKILLB_FOLLOW,	                    //技能B
-        EUNIT_SKILL_MINJIANG_FOLLOW					    //技能M
+        EUNIT_SKILL_MINJIANG_FOLLOW,				    //技能M
+
+        EUNIT_MAX,                                      // one past every index above
+
+        // Other names: the index of a skill a unit does not know, and the end of the slots.
+        EUNIT_SKILL_UNDEFINE = EUNIT_SKILL_NONE,
+        EUNIT_SKILL_MAX = EUNIT_SKILL_COUNT,
     };
 
     //【武将】AI行为类型
@@ -642,6 +656,8 @@ namespace PridaTec
         NONE = 0,
         GoToPos,            //武将移动到目的地点
         GoToOver,           //武将到达目的地点后的表现
+
+        None = NONE,
     };
 
     public enum ShanXianPos       // 索敌选择差异点
@@ -901,6 +917,8 @@ namespace PridaTec
         none = 0,
         old = 1,    //  老商品
         xin = 2,    //  新商品
+
+        NELYSP_NULL = none,
     };
 
     public enum XingZuoType
@@ -928,6 +946,8 @@ namespace PridaTec
         /// <summary>
         /// Action_COUNT stays last and equals the number of actions.
         /// </summary>
-        Action_COUNT
+        Action_COUNT,
+
+        OPEN_BATTLE_REPORT = OpenBattleReport,
     }
 }

@@ -64,6 +64,8 @@ namespace PridaTec
             NELY,      //新服关卡-暗影
             GHRW,   //英雄讨伐    
             WYBQ,   //王座武藏武背上
+
+            re_createRoom = NONE,   // a plain return from a team dungeon reopens its room
         };
 
         /// <summary>

@@ -8,6 +8,11 @@ namespace PridaTec
     [System.Serializable]
     public class Player : Unit
     {
+        public enum PlayerStateType
+        {
+            PST_AUTOATTACK = (int)EPlayerState.Attack,
+        }
+
         protected StateMachine<Player> stateMachine;
         
         /// <summary>

@@ -27,6 +27,16 @@ namespace PridaTec
             TXKuang = 5,
             Monster = 10,
             NoTips = 11,
+
+            MONEY = DaiBi,
+        }
+
+        /// <summary>
+        /// Fixed currency ids (PublicEnum.MoneyType numbers).
+        /// </summary>
+        public enum EConstItemID
+        {
+            COIN_TICKET = (int)PublicEnum.MoneyType.MT_BlueDiamond,  // 绑钻
         }
 
         public class RewardInfo

@@ -321,6 +321,11 @@ namespace PridaTec
         {
             Normal,
             Link,
+
+            // A sweep without a goods target opens the plain dialog; one with a target, the link one.
+            Default = Normal,
+            ST_GuaiWu = Normal,
+            ST_TargetGoodsHuoDe = Link,
         }
 
         string mUIName = "SaoDangDialog";

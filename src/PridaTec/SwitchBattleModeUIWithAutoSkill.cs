@@ -25,6 +25,9 @@ namespace PridaTec
         {
             Handle,
             Auto,
+
+            Manual = Handle,
+            Automatic = Auto,
         }
 
         /// <summary>

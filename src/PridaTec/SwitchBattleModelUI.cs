@@ -17,7 +17,10 @@ namespace PridaTec
         public enum BattleModel
         {
             Handle,
-            Auto
+            Auto,
+
+            ManualModel = Handle,
+            AutoModel = Auto
         }
 
         private EventReceiver mEventReceiver;

@@ -38,6 +38,10 @@ namespace PridaTec
             Default,
             InValid,
             InValidDaTingSlip,
+
+            // A UI that takes the focus from the scene, and one that leaves the scene usable.
+            Focus = Default,
+            Intractive = InValid,
         }
 
         public delegate void ActiveChangeCallback(bool active);

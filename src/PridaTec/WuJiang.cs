@@ -11,6 +11,11 @@ namespace PridaTec
 {
     public class WuJiang : Player
     {
+        public enum STATE
+        {
+            STATE_BORN = (int)EPlayerState.Born,
+        }
+
 		private int mParentPlayerGUID;
         private int mParentServerID;
         private WuJiangInfo mWuJiangInfo;

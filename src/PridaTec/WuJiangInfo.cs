@@ -251,6 +251,19 @@ namespace PridaTec
             return result;
         }
 
+        public enum eWuJiangAttri
+        {
+            EWJAT_MAX_LEVEL,
+        }
+
+        /// <summary>
+        /// Heroes carry no level of their own, so their highest level is the level table's.
+        /// </summary>
+        public int GetWuJiangPropertyValue(eWuJiangAttri attri)
+        {
+            return (int)Singleton<WuJiangLevelInfoPropertyCfgMgr>.GetSingleton().GetMaxLevel();
+        }
+
         public int GetSkillLevel(uint skillResId)
         {
             return 1;

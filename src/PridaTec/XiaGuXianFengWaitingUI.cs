@@ -11,6 +11,11 @@ namespace PridaTec
 			PiPeiChengGong,
 			
 		}
+
+		public static class OpenTeamType
+		{
+			public const OpenType OPENTYPE_0 = OpenType.none;
+		}
 		string mUIName = "BattlefieldWaitingUI";
 		
 		private NonPersistenLogicMember		mNonPersistenLogicMember;

@@ -37,6 +37,9 @@ namespace PridaTec
                     win ,
                     fail ,
                     dogfall ,
+
+                    Win = win,
+                    Fail = fail,
                 }
 
                 /// <summary>

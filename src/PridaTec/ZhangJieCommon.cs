@@ -241,7 +241,9 @@ namespace PridaTec
 		{
 			Normal,
 			HuoQuWuPing,
-			RenWu
+			RenWu,
+
+			TongGuanSelf = Normal,	// opened by the player to push on, not to fetch an item or for a task
 		}
 		
 		public static ChapterGuanKaControl.OpenGuanKaType mOpenGuanKaType = ChapterGuanKaControl.OpenGuanKaType.Normal;

@@ -103,6 +103,8 @@ namespace PublicEnum
         EPT_MOJIN = 9,
         [ProtoEnum(Name = "EPT_FUWEN_JINHUA", Value = 10)]
         EPT_FUWEN_JINHUA = 10,
+
+        EPT_UNKNOW = EPT_NONE,
     }
 
     [ProtoContract(Name = "EGoodsType")]
@@ -418,6 +420,10 @@ namespace PublicEnum
         MT_EXP = 15,
         [ProtoEnum(Name = "MT_VIPEXP", Value = 16)]
         MT_VIPEXP = 16,
+
+        // The union mine war box pays these two (shown as its Fwpow and FWjinghua).
+        MT_ZhengqiPoint = MT_FWPOW,
+        MT_WarOfOrePoint = MT_FWJINGHUA,
     }
 
     /// <summary>
@@ -484,6 +490,9 @@ namespace PublicEnum
         RT_BAOXIANG = 3,
         [ProtoEnum(Name = "RT_SHENXIANG", Value = 4)]
         RT_SHENXIANG = 4,
+
+        // Sent as the team type of a XiaGu team request, so it is that team type's number.
+        RT_XIAGU = (int)eTeamType.eTT_BATTLE_XIAGU,
     }
 
     /// <summary>

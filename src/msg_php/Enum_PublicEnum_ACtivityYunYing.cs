@@ -54,6 +54,9 @@ namespace msg_php
         YYACT_BuyGoods = 1001,
         [global::ProtoBuf.ProtoEnum(Name = @"YYACT_DIAN_ZHAN", Value = 22)]
         YYACT_DIAN_ZHAN = 22,
+
+        // The stamina activity exists only in the client and carries no type.
+        YYACT_GET_PHYSTREGTH = YYACT_NONE,
     }
 
     /// <summary>
