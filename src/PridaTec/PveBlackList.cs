@@ -11,7 +11,7 @@ namespace PridaTec
     /// One row in the blocked-players list. Its remove button sends a delete request to the server
     /// and does not change the local list itself.
     /// </summary>
-    class BlackListItem
+    public class BlackListItem
     {
         static string blackListItem = "blackListItem";
         static string Name = "NameText";
