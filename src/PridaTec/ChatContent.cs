@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using NetProto;
-using Protocol;
-using EventSystem;
 using ResourceControl;
 namespace PridaTec
 {
@@ -296,7 +294,7 @@ namespace PridaTec
             {
                 return;
             }
-            EventSystem.Event evt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_CHAT_UI_HYPERLINK_CLICKED);
+            Event evt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_CHAT_UI_HYPERLINK_CLICKED);
             // The type is sent as uint and the info as the raw string after ':'; listeners read
             // them through these parameter names.
             evt.AddParam(hyperLinkTypeEventParam, Convert.ToUInt32(hyperLinkInfo[0]));
@@ -381,7 +379,7 @@ namespace PridaTec
 
 
         #region EvnetSystem
-        private bool OnEvent(EventSystem.Event evt)
+        private bool OnEvent(Event evt)
         {
             return true;
         }
@@ -455,7 +453,7 @@ namespace PridaTec
                 if ((long)PlayState.mainPlayer.Attribute.mLevel
                     < ChatSystem.mChatConfig.level)
                 {
-                    EventSystem.Event evtse = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
+                    Event evtse = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
                     evtse.AddParam("MSG", string.Format(StrTable.getStr(100453, "Code.txt"), ChatSystem.mChatConfig.level));
                     Singleton<EventManager>.GetSingleton().PostEvent(evtse);
                     return;

@@ -1,12 +1,6 @@
 using System;
-using Engine;
-using Engine.Utility;
-using Logic;
 using ResourceControl;
 using UnityEngine;
-using U3D_Render;
-using EC;
-using EC.Core;
 
 namespace PridaTec
 {

@@ -1,11 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using ResourceControl;
-using ClientCore;
 using NetProto;
-using CentralDataBlock;
-using INFOR2UNITY;
-using Utils;
 using System.Collections.Generic;
 using System;
 using ProtoBuf;

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using CommandProtocol;
 using NetProto;
 namespace PridaTec
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Engine;
 
 namespace PridaTec
 {
@@ -400,7 +399,7 @@ namespace PridaTec
         /// statistics window is then opened with what remains. The handler returns false in every
         /// case.
         /// </summary>
-        bool OnEvent(Engine.Event evt)
+        bool OnEvent(Event evt)
         {
             if (mState == UIModulesState.open && evt.GetName() == EEventName.BASECONTROLLEREVENT)
             {

@@ -1,9 +1,6 @@
 using System;
 using ProtoBuf;
-using Engine;
-using Engine.Utility;
 using System.Collections.Generic;
-using Engine.Physics;
 using NetProto;
 using UnityEngine;
 namespace PridaTec
@@ -66,7 +63,7 @@ namespace PridaTec
             if (!CheckKeyMsg(data.guid))
                 return;
 
-            Unit wj = this.GetUnit(data.wj);
+            Unit wj = GetUnit(data.wj);
 
             if (wj != null)
             {
@@ -855,7 +852,7 @@ namespace PridaTec
 
         public bool OnPlayerPayInfoUpdate(object inputStream)
         {
-            Engine.Singleton<UISoundManager>.GetSingleton().PlayUISound(@"UISounds/UIS_35", UISoundManager.UISoundType._force);
+            Singleton<UISoundManager>.GetSingleton().PlayUISound(@"UISounds/UIS_35", UISoundManager.UISoundType._force);
 
             CCMsgUserPayInfo info = inputStream as CCMsgUserPayInfo;
             if (mainPlayer != null)

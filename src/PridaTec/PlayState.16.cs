@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using NetProto;
 using UnityEngine; 
-using ClientCore;
 
 namespace PridaTec
 {
@@ -44,8 +43,6 @@ namespace PridaTec
         /// 是否忽略强行显示Loading场景
         /// </summary>
         public static bool ignoreLoadingScene = false;
-
-        public static bool isUnionOpen = false;
 
         public static eFormationJob CurKengwei = eFormationJob.EFJ_NONE;
 

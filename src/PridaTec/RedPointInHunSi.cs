@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using EngineCore;
 using NetProto;
 using System.Collections.Generic;
 
@@ -760,7 +759,7 @@ namespace PridaTec
         {
             // Pending join requests or the guild hall's own state light this button. The
             // join-request check runs first.
-            State = Game.UI.UIComponent.UnionShenHeUI.IsNeedShowRedPoint() || Game.UI.UIComponent.UnionDaTing.IsNeedShowRedPoint();
+            State = UnionShenHeUI.IsNeedShowRedPoint() || UnionDaTing.IsNeedShowRedPoint();
         }
     }
 
@@ -774,7 +773,7 @@ namespace PridaTec
 
         public override void ChangeState(EEventName name)
         {
-            State = Game.UI.UIComponent.UnionShenHeUI.IsNeedShowRedPoint();
+            State = UnionShenHeUI.IsNeedShowRedPoint();
         }
     }
 
@@ -788,7 +787,7 @@ namespace PridaTec
 
         public override void ChangeState(EEventName name)
         {
-            State = Game.UI.UIComponent.UnionShenHeUI.IsNeedShowRedPoint();
+            State = UnionShenHeUI.IsNeedShowRedPoint();
         }
     }
 
@@ -802,7 +801,7 @@ namespace PridaTec
 
         public override void ChangeState(EEventName name)
         {
-            State = Game.UI.UIComponent.UnionShenHeUI.IsNeedShowRedPoint();
+            State = UnionShenHeUI.IsNeedShowRedPoint();
         }
     }
 
@@ -818,7 +817,7 @@ namespace PridaTec
 
         public override void ChangeState(EEventName name)
         {
-            State = Game.UI.UIComponent.UnionDaTing.IsNeedShowRedPoint();
+            State = UnionDaTing.IsNeedShowRedPoint();
         }
     }
 
@@ -833,7 +832,7 @@ namespace PridaTec
 
         public override void ChangeState(EEventName name)
         {
-            State = Game.UI.UIComponent.UnionTaskUI.IsUnionTaskRedPoint();
+            State = UnionTaskUI.IsUnionTaskRedPoint();
         }
     }
 

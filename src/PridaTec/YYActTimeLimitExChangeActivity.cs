@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using msg_php;
-using RewardLibrary;
 
 /// <summary>
 /// 限时兑换活动
