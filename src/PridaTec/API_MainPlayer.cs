@@ -373,7 +373,7 @@ namespace PridaTec {
 
 			KengWeiInfo data = PlayState.mainPlayer.GetKengWeiInfoByJob((eFormationJob)job);
 			List<KengWeiUnlock> mKengWeiUnlockListInfo=new List<KengWeiUnlock>();
-			mKengWeiUnlockListInfo=KengWeiUnlockMrg.GetSingleton().GetKengWeiUnlockListInfo((int)PlayState.mainPlayer.Attribute.mLevel);
+			mKengWeiUnlockListInfo=KengWeiUnlockMrg.GetSingleton().GetKengWeiUnlockListInfo(PlayState.mainPlayer.Attribute.mLevel);
 			bool[] bIsQualified=new bool[5];
 			// Marks the rune positions (1 to 5) that the current player level allows. The config
 			// position is one-based, so it is shifted to a zero-based index.
@@ -414,7 +414,7 @@ namespace PridaTec {
 				return 1;
 			}
 			List<KengWeiUnlock> mKengWeiUnlockListInfo=new List<KengWeiUnlock>();
-			mKengWeiUnlockListInfo=KengWeiUnlockMrg.GetSingleton().GetKengWeiUnlockListInfo((int)PlayState.mainPlayer.Attribute.mLevel);
+			mKengWeiUnlockListInfo=KengWeiUnlockMrg.GetSingleton().GetKengWeiUnlockListInfo(PlayState.mainPlayer.Attribute.mLevel);
 			bool[] bIsQualified=new bool[5];
 			for(int i=0;i<mKengWeiUnlockListInfo.Count;i++){
 				bIsQualified[mKengWeiUnlockListInfo[i].FirstCanAcitiveFuyinPosition-1]=true;

@@ -427,7 +427,7 @@ namespace PridaTec
             // mFxSkillC stays null and the hide in OnEvent depends on a null current skill.
             if (mMonster.Attribute.mMonsterProperty.AiSkill.Count > 0)
             {
-                int skillPropertyId = mMonster.Attribute.mMonsterProperty.AiSkill[0];
+                uint skillPropertyId = mMonster.Attribute.mMonsterProperty.AiSkill[0];
                 SkillPropertyCfg skillPropertyCfg = Singleton<SkillPropertyCfgMgr>.GetSingleton().GetPropertyCfg(skillPropertyId);
                 // Only the first AiSkill entry is used. A missing config would throw here.
                 mFxSkillC = FxSkillManager.Instance().PlaySkill(skillPropertyCfg.strSkillResName, (int)ETriggerPara.ETP_SkillC, SkillPhaseType.perform, mMonster.GetDynamicModel(), null, skillPropertyCfg.uId);

@@ -63,7 +63,7 @@ namespace PridaTec
                 if (mLastTime <= 0f)
                 {
                     mLastTime = 0f;
-                    mWuJiang.Hurt(mWuJiang.Attribute.mCurHp, mWuJiang);
+                    mWuJiang.Hurt(mWuJiang.Attribute.mCurHp, mWuJiang, EUNIT_SKILL_INDEX.EUNIT_SKILL_NONE);
                 }
             }
 

@@ -232,7 +232,7 @@ namespace PridaTec
         /// <summary>
         /// Binds an item cell to its info. A null itemInfo leaves the cell as it is.
         /// </summary>
-        public AnyItemUI(BaseUI baseUI, GameObject root, AnyItemInfo itemInfo) : base(baseUI, root)
+        public AnyItemUI(BaseUI baseUI, GameObject root, AnyItemInfo itemInfo = null) : base(baseUI, root)
         {
             Refresh(itemInfo);
         }

@@ -212,12 +212,12 @@ namespace PridaTec
 		{
 			// effType selects the entry: 0 or 1 only.
 			string[] effName = {"eff_hx_qiejiang_008_benfang_lanse", "eff_hx_qiejiang_008"};
-			FxEffectManager.Instance().CreateEffectToScene(effName[effType], null, preWuJiang.GetPosition(), Quaternion.identity);
+			FxEffectManager.Instance().CreateEffectToScene(effName[effType], null, preWuJiang.GetPosition(), Quaternion.identity, Vector3.one);
 		}
 		
 		public void PlayBlinkLostEffect( WuJiang preWuJiang )
 		{
-			FxEffectManager.Instance().CreateEffectToScene("eff_hx_shanxian_02", null, preWuJiang.GetPosition(), Quaternion.identity);
+			FxEffectManager.Instance().CreateEffectToScene("eff_hx_shanxian_02", null, preWuJiang.GetPosition(), Quaternion.identity, Vector3.one);
 		}
 		
 		/// <summary>
@@ -279,7 +279,7 @@ namespace PridaTec
 		{
 			// effType must be 0, 1 or 2.
 			string[] effName = {"eff_hx_qiejiang_007_benfang_lanse", "eff_hx_qiejiang_007", "eff_hx_qiejiang_007_fuben" };
-			FxEffectManager.Instance().CreateEffectToScene(effName[effType], null, wj.GetPosition(), Quaternion.identity);
+			FxEffectManager.Instance().CreateEffectToScene(effName[effType], null, wj.GetPosition(), Quaternion.identity, Vector3.one);
 			
 			float radius = Singleton<FightCfg>.GetSingleton().ChangePioneerBeatBackRadius;
 			float distance =  Singleton<FightCfg>.GetSingleton().ChangePioneerBeatBackDistance;
@@ -319,7 +319,7 @@ namespace PridaTec
 		
 		public static void PlayBlinkComeOutEffect(WuJiang wj)
 		{
-			FxEffectManager.Instance().CreateEffectToScene("eff_lw_shanxian", null, wj.GetPosition(), Quaternion.identity);
+			FxEffectManager.Instance().CreateEffectToScene("eff_lw_shanxian", null, wj.GetPosition(), Quaternion.identity, Vector3.one);
 			Singleton<UISoundManager>.GetSingleton().PlayUISound("UISounds/UIS_021", UISoundManager.UISoundType._force);
 		}
 		

@@ -396,7 +396,7 @@ namespace PridaTec
                         enemyPlayer.mUseBlinkCount++;
                     }
                 }
-				blinkWuJiang.OnTrigger(blinkWuJiang, blinkWuJiang, BEIDONG_CREATE_TYPE.CREATE_AT_BLINK);
+				blinkWuJiang.OnTrigger(blinkWuJiang, blinkWuJiang, BEIDONG_CREATE_TYPE.CREATE_AT_BLINK, EUNIT_SKILL_INDEX.EUNIT_SKILL_NONE);
 			}
 		}
 	}

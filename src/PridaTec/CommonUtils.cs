@@ -1055,7 +1055,10 @@ namespace PridaTec
             green,
             bule,
             purple,
-            golden
+            golden,
+
+            RED = red,
+            GREEN = green,
         }
 
         /// <summary>

@@ -139,7 +139,7 @@ namespace PridaTec
         /// <summary>
         /// Returns the entry ID, which UnRegister needs.
         /// </summary>
-        public int Register(HandleDelegate handle,HandleEventDelegate result,EEventName finishEventName)
+        public int Register(HandleDelegate handle,HandleEventDelegate result,EEventName finishEventName = EEventName.EN_NONE)
         {
             delegateNetMsg temp = new delegateNetMsg(handle, result, finishEventName);
             mdelegateNetMsgs.Add(temp);

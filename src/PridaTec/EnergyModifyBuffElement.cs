@@ -92,7 +92,7 @@ namespace PridaTec
                 Monster.SkillCD tMonstrSkillCD = mParent.mUnit.GetSkill(EUNIT_SKILL_INDEX.EUNIT_SKILL_MINJIANG) as Monster.SkillCD;
                 if (tMonstrSkillCD != null)
                 {
-                    tMonstrSkillCD.AddEnergy(incEnergy);
+                    tMonstrSkillCD.AddEnergy(incEnergy, -1);
                 }
             }
         }

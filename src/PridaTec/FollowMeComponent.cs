@@ -149,7 +149,7 @@ namespace PridaTec
                             {
                                 // The buff is only added outside server PVP; in server PVP only
                                 // the start event is sent.
-                                mController.myWuJiang[loop].AddBuff((uint)Singleton<FightCfg>.GetSingleton().mFollowBuffId, 0, mController.myWuJiang[loop].Attribute.mLevel, mController.myWuJiang[loop]);
+                                mController.myWuJiang[loop].AddBuff((uint)Singleton<FightCfg>.GetSingleton().mFollowBuffId, 0, (int)mController.myWuJiang[loop].Attribute.mLevel, mController.myWuJiang[loop]);
                             }
                         }
                     }
@@ -170,7 +170,7 @@ namespace PridaTec
                                 // PVE添加BUFF
                                 if (!GameManager.GetSingleton().IsServerRealPVP)
                                 {
-                                    ai.mController.matchWuJiang[loop].AddBuff((uint)Singleton<FightCfg>.GetSingleton().mFollowBuffId, 0, ai.mController.matchWuJiang[loop].Attribute.mLevel, ai.mController.matchWuJiang[loop]);
+                                    ai.mController.matchWuJiang[loop].AddBuff((uint)Singleton<FightCfg>.GetSingleton().mFollowBuffId, 0, (int)ai.mController.matchWuJiang[loop].Attribute.mLevel, ai.mController.matchWuJiang[loop]);
                                 }
                             }
                         }

@@ -568,7 +568,7 @@ namespace PridaTec
 
                 if (num == 0)
                 {
-                    float value = Singleton<FuwenLevelAttriMgr>.GetSingleton().GetAttriByLvel(int.Parse(fuwen.Cfg.attri[i]));
+                    float value = Singleton<FuwenLevelAttriMgr>.GetSingleton().GetAttriByLvel(int.Parse(fuwen.Cfg.attri[i]), false);
                     mNonPersistenLogicMember.CurAttri[i].text = string.Format("+{0}", AttriValue(int.Parse(fuwen.Cfg.attri[i]), value));
                     mNonPersistenLogicMember.CurAttri[i].transform.FindChild("jiantou").GetComponent<UISprite>().alpha = 0.004f;
                     mNonPersistenLogicMember.CurAttri[i].transform.FindChild("Name").GetComponent<UILabel>().text = attrienum[int.Parse(fuwen.Cfg.attri[i])];

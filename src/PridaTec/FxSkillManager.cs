@@ -611,7 +611,7 @@ namespace PridaTec
             return skill;
         }
 
-        public FxSkill PlaySkillForMovie(string skillName, int level, SkillPhaseType phaseType, FxDynamicModel source, FxDynamicModel dest, uint skillId = 0, bool isPlaySoundEffect = true)
+        public FxSkill PlaySkillForMovie(string skillName, int level, SkillPhaseType phaseType, FxDynamicModel source, FxDynamicModel dest = null, uint skillId = 0, bool isPlaySoundEffect = true)
         {
             if (source == null)
             {

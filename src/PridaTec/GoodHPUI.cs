@@ -31,7 +31,7 @@ namespace PridaTec
 
         bool mFinish;
         float mDeadTimeDelat = -1.0f;
-        public GoodHPUI(BaseUI baseUI, GameObject root)
+        public GoodHPUI(BaseUI baseUI, GameObject root = null)
             : base(baseUI, root)
         {
             // The root from the base class is replaced by a fresh instance of the prefab. Destory

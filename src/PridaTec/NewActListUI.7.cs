@@ -357,7 +357,7 @@ namespace PridaTec
                                 uIButtonColors[j].enabled = true;
                             }
 
-                            CommonUtils.BrightGreyIcon(CommonUtils.GetComponent<UISprite>(NodePerNode, string.Format(mGetBtn, i)));
+                            CommonUtils.BrightGreyIcon(CommonUtils.GetComponent<UISprite>(NodePerNode, string.Format(mGetBtn, i)), true);
                             NodePerNode.transform.FindChild(string.Format(mGetBtnLabel, i)).gameObject.SetActive(true);
                             NodePerNode.transform.FindChild(string.Format(mCanNotGet, i)).gameObject.SetActive(false);
                         }

@@ -415,7 +415,7 @@ namespace PridaTec
                         {
                             if (myWuJiang[i] != null && !myWuJiang[i].IsInDead)
                             {
-                                myWuJiang[i].AddBuff((uint)Singleton<FightCfg>.GetSingleton().mJiHuoBuffId, 0, myWuJiang[i].Attribute.mLevel, myWuJiang[i], null);
+                                myWuJiang[i].AddBuff((uint)Singleton<FightCfg>.GetSingleton().mJiHuoBuffId, 0, (int)myWuJiang[i].Attribute.mLevel, myWuJiang[i], null);
                             }
                         }
                     }
@@ -435,7 +435,7 @@ namespace PridaTec
                             Singleton<TeamManager>.GetSingleton().StartJiHuo(mainCommander.mTeam, mainCommander, false);
                             if (!GameManager.GetSingleton().IsServerRealPVP)
                             {
-                                matchWuJiang[i].AddBuff((uint)Singleton<FightCfg>.GetSingleton().mJiHuoTargetBuffID, 0, matchWuJiang[i].Attribute.mLevel, matchWuJiang[i], null);
+                                matchWuJiang[i].AddBuff((uint)Singleton<FightCfg>.GetSingleton().mJiHuoTargetBuffID, 0, (int)matchWuJiang[i].Attribute.mLevel, matchWuJiang[i], null);
                             }
                         }
                     }
@@ -452,7 +452,7 @@ namespace PridaTec
                             Singleton<TeamManager>.GetSingleton().StartJiHuo(mainCommander.mTeam, mainCommander, false);
                             if (!GameManager.GetSingleton().IsServerRealPVP)
                             {
-                                matchWuJiang[i].AddBuff((uint)Singleton<FightCfg>.GetSingleton().mJiHuoTargetBuffID, 0, matchWuJiang[i].Attribute.mLevel, matchWuJiang[i], null);
+                                matchWuJiang[i].AddBuff((uint)Singleton<FightCfg>.GetSingleton().mJiHuoTargetBuffID, 0, (int)matchWuJiang[i].Attribute.mLevel, matchWuJiang[i], null);
                             }
                         }
                     }
@@ -469,7 +469,7 @@ namespace PridaTec
                             Singleton<TeamManager>.GetSingleton().StartJiHuo(mainCommander.mTeam, mainCommander, false);
                             if (!GameManager.GetSingleton().IsServerRealPVP)
                             {
-                                matchWuJiang[changeIndex].AddBuff((uint)Singleton<FightCfg>.GetSingleton().mJiHuoTargetBuffID, 0, matchWuJiang[changeIndex].Attribute.mLevel, matchWuJiang[changeIndex], null);
+                                matchWuJiang[changeIndex].AddBuff((uint)Singleton<FightCfg>.GetSingleton().mJiHuoTargetBuffID, 0, (int)matchWuJiang[changeIndex].Attribute.mLevel, matchWuJiang[changeIndex], null);
                             }
                         }
                     }
@@ -493,7 +493,7 @@ namespace PridaTec
                         {
                             if (matchWuJiang[i] != null && !matchWuJiang[i].IsInDead)
                             {
-                                matchWuJiang[i].AddBuff((uint)Singleton<FightCfg>.GetSingleton().mJiHuoBuffId, 0, matchWuJiang[i].Attribute.mLevel, matchWuJiang[i], null);
+                                matchWuJiang[i].AddBuff((uint)Singleton<FightCfg>.GetSingleton().mJiHuoBuffId, 0, (int)matchWuJiang[i].Attribute.mLevel, matchWuJiang[i], null);
                             }
                         }
                     }
@@ -518,7 +518,7 @@ namespace PridaTec
                         Singleton<TeamManager>.GetSingleton().StartJiHuo(matchWuJiang[0].mTeam, matchWuJiang[0], false);//其实是开始唤起
                         if (!GameManager.GetSingleton().IsServerRealPVP)
                         {
-                            wj.AddBuff((uint)Singleton<FightCfg>.GetSingleton().mJiHuoTargetBuffID, 0, wj.Attribute.mLevel, wj, null);
+                            wj.AddBuff((uint)Singleton<FightCfg>.GetSingleton().mJiHuoTargetBuffID, 0, (int)wj.Attribute.mLevel, wj, null);
                         }
 
                         Event evt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_JIHUO_TARGET_SUCCESS);

@@ -474,7 +474,7 @@ namespace PridaTec
             NetProto.MsgChangeQiZi retMessag = inputStream as NetProto.MsgChangeQiZi;
             // A message whose key fails the check makes the handler return false, before any event
             // is sent.
-            if (false == CheckKeyMsg(retMessag.Guid))
+            if (false == CheckKeyMsg((ulong)retMessag.Guid))
             {
                 return false;
             }
@@ -578,7 +578,7 @@ namespace PridaTec
             NetProto.CMsgBattleQiZi qiZiMessag = inputStream as NetProto.CMsgBattleQiZi;
             // The key is checked before the null test below, so a null message would fail on the
             // guid read.
-            if (false == CheckKeyMsg(qiZiMessag.guid))
+            if (false == CheckKeyMsg((ulong)qiZiMessag.guid))
             {
                 return false;
             }
@@ -600,7 +600,7 @@ namespace PridaTec
         public bool OnNET_CCMsgRequestMissBattleQiZi_Ret(Object inputStream)
         {
             NetProto.CMsgDuoQiMissRet qiZiMessag = inputStream as NetProto.CMsgDuoQiMissRet;
-            if (false == CheckKeyMsg(qiZiMessag.guid))
+            if (false == CheckKeyMsg((ulong)qiZiMessag.guid))
             {
                 return false;
             }
@@ -797,7 +797,7 @@ namespace PridaTec
             {
                 return true;
             }
-            if (false == CheckKeyMsg(retMessag.msg_guid))
+            if (false == CheckKeyMsg((ulong)retMessag.msg_guid))
             {
                 return false;
             }

@@ -1400,7 +1400,7 @@ namespace PridaTec
             return val;
         }
 
-        public void GetPreCreateMonsterModelName(ref Dictionary<string, int> Monsters, ref Dictionary<string, int> NoMovieMonsters, List<string> specialSkillsPreLoad )
+        public void GetPreCreateMonsterModelName(ref Dictionary<string, int> Monsters, ref Dictionary<string, int> NoMovieMonsters, List<string> specialSkillsPreLoad = null)
         {
             Dictionary<string, int> val = new Dictionary<string, int>();
             Dictionary<string, List<int>> counts = new Dictionary<string, List<int>>();

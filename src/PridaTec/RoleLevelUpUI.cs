@@ -240,7 +240,7 @@ namespace PridaTec
         /// <returns></returns>
         public static bool IsShowRedPointByHs(eFormationJob kengwei)
         {
-            OpeningCondition mOpeningCondition = OpeningConditionProperty.GetSingleton().GetOpeningConditionById((uint)HsOpening.HsOpen);
+            OpeningCondition mOpeningCondition = OpeningConditionProperty.GetSingleton().GetOpeningConditionById((int)HsOpening.HsOpen);
             if (!CommonUtils.ReachCondition(mOpeningCondition.gKCondition, mOpeningCondition.levelCondition, mOpeningCondition.arenaStage, mOpeningCondition.victoryCount, true))
             {
                 return false;
@@ -270,7 +270,7 @@ namespace PridaTec
         /// <returns></returns>
         public static bool IsShowRedPointByEnter()
         {
-            OpeningCondition mOpeningCondition = OpeningConditionProperty.GetSingleton().GetOpeningConditionById((uint)HsOpening.HsOpen);
+            OpeningCondition mOpeningCondition = OpeningConditionProperty.GetSingleton().GetOpeningConditionById((int)HsOpening.HsOpen);
             if (!CommonUtils.ReachCondition(mOpeningCondition.gKCondition, mOpeningCondition.levelCondition, mOpeningCondition.arenaStage, mOpeningCondition.victoryCount, true))
             {
                 return false;

@@ -1245,7 +1245,7 @@ namespace PridaTec
 
         //降雨效果
         GameObject mFBRain = null;
-        public void WeatherEnable(bool enable, string weatherResName)
+        public void WeatherEnable(bool enable, string weatherResName = null)
         {
             if (enable)
             {

@@ -121,7 +121,7 @@ namespace PridaTec
 
             XinzhiLevle = PlayState.mainPlayer.mCompleteMember.mUnionDetailInfo.JoinLevelLimit;
 
-            OpeningCondition mJinru = Singleton<OpeningConditionProperty>.GetSingleton().GetOpeningConditionById((uint)14);
+            OpeningCondition mJinru = Singleton<OpeningConditionProperty>.GetSingleton().GetOpeningConditionById(14);
 
             // A stored limit of zero or less is shown with the same text as the open-to-all join
             // type, meaning no level limit; XinzhiLevle keeps that value until a level button is
@@ -188,7 +188,7 @@ namespace PridaTec
         }
         void LevelLeft(GameObject obj)
         {
-            OpeningCondition mJinru = Singleton<OpeningConditionProperty>.GetSingleton().GetOpeningConditionById((uint)14);
+            OpeningCondition mJinru = Singleton<OpeningConditionProperty>.GetSingleton().GetOpeningConditionById(14);
             // Each press lowers the limit by five. Reaching zero or below stores 1, not 0, and
             // shows the no-limit text; for example 5 becomes 0, which is stored as 1. The next
             // right press then gives 6, not 5.
@@ -204,7 +204,7 @@ namespace PridaTec
         void LevelRight(GameObject obj)
         {
 
-            OpeningCondition mJinru = Singleton<OpeningConditionProperty>.GetSingleton().GetOpeningConditionById((uint)14);
+            OpeningCondition mJinru = Singleton<OpeningConditionProperty>.GetSingleton().GetOpeningConditionById(14);
             // A non-positive limit is reset to 0 first, so the first right press from no limit
             // gives 5.
             if (XinzhiLevle <= 0)

@@ -286,7 +286,7 @@ namespace PridaTec
 
                     Singleton<MsgBox>.GetSingleton().Hide(self);
                     CloseOnClick(null);
-                });
+                }, (UI2DBase self) => { Singleton<MsgBox>.GetSingleton().Hide(self); });
         }
 
         private void RefreshRefreshBtn()

@@ -89,7 +89,7 @@ namespace PridaTec
             mRoot.transform.FindChild(mAutoCastSkillSign).gameObject.SetActive(PlayState.mainPlayer.mCompleteMember.AutoCastSpellEnable);
 
             // 是否通关当前副本只有当前副本通关后出现自动战斗的功能
-            if (!ChapterGuanKaCommonInfo.GuanKaHasPassed((uint)(Singleton<GlobalSetup>.GetSingleton().mAutoFightPassedGuanKa * 10 + 1)))
+            if (!ChapterGuanKaCommonInfo.GuanKaHasPassed((int)(Singleton<GlobalSetup>.GetSingleton().mAutoFightPassedGuanKa * 10 + 1)))
             {
                 mRoot.SetActive(false);
             }
@@ -104,9 +104,9 @@ namespace PridaTec
         {
             // Same unlock check as RefreshUI; when locked, shows the unmet condition for that
             // stage and leaves the mode unchanged.
-            if (!ChapterGuanKaCommonInfo.GuanKaHasPassed((uint)(Singleton<GlobalSetup>.GetSingleton().mAutoFightPassedGuanKa * 10 + 1)))
+            if (!ChapterGuanKaCommonInfo.GuanKaHasPassed((int)(Singleton<GlobalSetup>.GetSingleton().mAutoFightPassedGuanKa * 10 + 1)))
             {
-                CommonUtils.ReachCondition((uint)(Singleton<GlobalSetup>.GetSingleton().mAutoFightPassedGuanKa * 10 + 1), 0, 0, 0, false, 0);
+                CommonUtils.ReachCondition((int)(Singleton<GlobalSetup>.GetSingleton().mAutoFightPassedGuanKa * 10 + 1), 0, 0, 0, false, 0);
                 return;
             }
 

@@ -65,7 +65,7 @@ namespace PridaTec
             mRoot.transform.FindChild(mPromptLabel).GetComponent<UILabel>().text = mBattleModel == BattleModel.Handle ? StrTable.getStr(101260u, "Code.txt") : StrTable.getStr(101261u, "Code.txt");
 
             // 是否通关当前副本只有当前副本通关后出现自动战斗的功能
-            mRoot.SetActive(ChapterGuanKaCommonInfo.GuanKaHasPassed((uint)(Singleton<GlobalSetup>.GetSingleton().mAutoFightPassedGuanKa * 10 + 1)));
+            mRoot.SetActive(ChapterGuanKaCommonInfo.GuanKaHasPassed((int)(Singleton<GlobalSetup>.GetSingleton().mAutoFightPassedGuanKa * 10 + 1)));
         }
 
         /// <summary>

@@ -460,6 +460,12 @@ namespace PridaTec
             return GameObject.transform.FindChild(name);
         }
 
+        // The same with the path taken from this UI's root.
+        public T GetComponent<T>(string path) where T : Component
+        {
+            return GetComponent<T>(GameObject.transform, path);
+        }
+
         public T GetComponent<T>(Transform root, string path = null) where T : Component
         {
             Transform pathRoot = root;

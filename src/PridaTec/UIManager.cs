@@ -640,7 +640,7 @@ namespace PridaTec
             mFullScreenBlockCheckDelta = 0;
         }
 
-        public void HideAll(UI2DBase[] except)
+        public void HideAll(params UI2DBase[] except)
         {
             foreach (var ui in All2DUIs)
             {

@@ -47,7 +47,7 @@ namespace PridaTec
             // The material is static, so it is built once and reused across Init calls.
             if (null == mUIModelSameAmbientMaterial)
             {
-                mUIModelSameAmbientMaterial = new Material(ResourceManager.loadImmediate("WJSameAmbientShader", typeof(Shader)).Asset as Shader);
+                mUIModelSameAmbientMaterial = new Material(ResourceManager.loadImmediate("WJSameAmbientShader", typeof(Shader), ResourceType.ASSET).Asset as Shader);
             }
         }
         public void UnInit()

@@ -227,7 +227,7 @@ namespace PridaTec
         /// Returns true only when _try queues a new entry or finds the name has no clip; _force and
         /// _continue always return false.
         /// </summary>
-        public bool PlayUISound(string audioName,UISoundType type,float delayTime = 0)
+        public bool PlayUISound(string audioName,UISoundType type = UISoundType._force,float delayTime = 0)
         {
             switch(type)
             {

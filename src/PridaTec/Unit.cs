@@ -2552,9 +2552,9 @@ namespace PridaTec
                 // If no free spot is found with the default search, a second search runs with
                 // explicit bounds of 0 and 3. A randomPos still at Vector3.zero is read as
                 // failure, and the blink is skipped.
-                if (!CommonUtils.GetAroundRandomPos(this.GetPosition(), selPos, ref randomPos, newAngleBound: 180.0f))
+                if (!CommonUtils.GetAroundRandomPos(this.GetPosition(), selPos, ref randomPos, 0, 0, angle: 180.0f))
                 {
-                    CommonUtils.GetAroundRandomPos(this.GetPosition(), selPos, ref randomPos, 0, 3.0f, newAngleBound: 180.0f);
+                    CommonUtils.GetAroundRandomPos(this.GetPosition(), selPos, ref randomPos, 0, 3.0f, angle: 180.0f);
                 }
                 if (randomPos != Vector3.zero)
                 {
@@ -3699,7 +3699,7 @@ namespace PridaTec
                             break;
                         case NO_CollisionBuff_TargetType.MYTEAM_ALL:
                             {
-                                mTempAddUnits.AddRange(Singleton<UnitManager>.GetSingleton().GetAroundSameTeamUnits(this, withoutSelf: false));
+                                mTempAddUnits.AddRange(Singleton<UnitManager>.GetSingleton().GetAroundSameTeamUnits(this, exceptSelf: false));
                             }
                             break;
                         case NO_CollisionBuff_TargetType.ALL_ACTIVE:
@@ -3709,7 +3709,7 @@ namespace PridaTec
                             break;
                         case NO_CollisionBuff_TargetType.ALL:
                             {
-                                mTempAddUnits.AddRange(Singleton<UnitManager>.GetSingleton().GetAroundAll(this, withoutSelf: false));
+                                mTempAddUnits.AddRange(Singleton<UnitManager>.GetSingleton().GetAroundAll(this, exceptSelf: false));
                             }
                             break;
                         case NO_CollisionBuff_TargetType.SELF:
@@ -3727,7 +3727,7 @@ namespace PridaTec
                             break;
                         case NO_CollisionBuff_TargetType.NOCOLL_SUMMON_FROM_ME:
                             {
-                                List<Unit> allunits = Singleton<UnitManager>.GetSingleton().GetAroundAll(this, withoutSelf: false);
+                                List<Unit> allunits = Singleton<UnitManager>.GetSingleton().GetAroundAll(this, exceptSelf: false);
                                 foreach (Unit unit in allunits)
                                 {
                                     if (unit.mIsSummon && unit.mSummonParent == this)
@@ -3739,7 +3739,7 @@ namespace PridaTec
                             break;
                         case NO_CollisionBuff_TargetType.NOCOLL_SUMMON_PARENT:
                             {
-                                List<Unit> allunits = Singleton<UnitManager>.GetSingleton().GetAroundAll(this, withoutSelf: false);
+                                List<Unit> allunits = Singleton<UnitManager>.GetSingleton().GetAroundAll(this, exceptSelf: false);
                                 foreach (Unit unit in allunits)
                                 {
                                     if (this.mIsSummon && this.mSummonParent == unit)
@@ -3825,7 +3825,7 @@ namespace PridaTec
                                 break;
                             case NO_CollisionBuff_TargetType.MYTEAM_ALL:
                                 {
-                                    mTempAddUnits.AddRange(Singleton<UnitManager>.GetSingleton().GetAroundSameTeamUnits(this, withoutSelf: false));
+                                    mTempAddUnits.AddRange(Singleton<UnitManager>.GetSingleton().GetAroundSameTeamUnits(this, exceptSelf: false));
                                 }
                                 break;
                             case NO_CollisionBuff_TargetType.ALL_ACTIVE:
@@ -3835,7 +3835,7 @@ namespace PridaTec
                                 break;
                             case NO_CollisionBuff_TargetType.ALL:
                                 {
-                                    mTempAddUnits.AddRange(Singleton<UnitManager>.GetSingleton().GetAroundAll(this, withoutSelf: false));
+                                    mTempAddUnits.AddRange(Singleton<UnitManager>.GetSingleton().GetAroundAll(this, exceptSelf: false));
                                 }
                                 break;
                             case NO_CollisionBuff_TargetType.SELF:

@@ -88,7 +88,7 @@ namespace PridaTec
         /// Resets the count. The value counted is the gain, not the total: before 100, now 160
         /// counts up to 60.
         /// </summary>
-        public void RefreshTween(int before,int now,bool isAll)
+        public void RefreshTween(int before,int now,bool isAll = true)
         {
             if (!isAll)
             {

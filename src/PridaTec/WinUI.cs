@@ -222,7 +222,7 @@ namespace PridaTec
             mState = UIModulesState.unInit;
         }
 
-        public void Open(object[] param)
+        public void Open(params object[] param)
         {
             // A second Open while already open is ignored, and the existing parameters stay in
             // use.

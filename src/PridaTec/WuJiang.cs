@@ -1060,7 +1060,7 @@ namespace PridaTec
                                     // does not carry into the next hit.
                                     if (EUNIT_SKILL_INDEX.EUNIT_SKILL_NORMAL == attackSkillType && Damage.xixueValue > 0.0f)
                                     {
-                                        srcUnit.AddHp((int)Damage.xixueValue, targetUnit);
+                                        srcUnit.AddHp((int)Damage.xixueValue, targetUnit, attackSkillType);
                                         Damage.xixueValue = 0.0f;
                                     }
 

@@ -414,7 +414,7 @@ namespace PridaTec
                 else
                 {
                     //将领星级.
-                    if (Singleton<HeroStarCfgMgr>.GetSingleton().GetSkillLockStar((int)wujiangcfg.mPinZhi, wujiang.Stars, (uint)wujiang.GetSkillType(SkillId)) <= wujiang.Stars)
+                    if (Singleton<HeroStarCfgMgr>.GetSingleton().GetSkillLockStar((int)wujiangcfg.mPinZhi, wujiang.Stars, wujiang.GetSkillType(SkillId)) <= wujiang.Stars)
                         return true;
                 }
                 return false;

@@ -59,13 +59,7 @@ namespace PridaTec
 			CommonUtils.GetComponent<UILabel>(this.mUI2DBase, "End/ChapterName").text = chapterConfig.mName;
 			// Chapter 1 gets a separate string; every other chapter formats its number as Chinese
 			// numerals into a shared template.
-			CommonUtils.GetComponent<UILabel>(this.mUI2DBase, "End/ChapterID").text = ((chapterID != 1) ? string.Format(StrTable.getStr(100104u, new string[]
-			{
-				"Code.txt"
-			}), CommonUtils.GetChineseNumber(chapterID)) : StrTable.getStr(100699u, new string[]
-			{
-				"Code.txt"
-			}));
+			CommonUtils.GetComponent<UILabel>(this.mUI2DBase, "End/ChapterID").text = ((chapterID != 1) ? string.Format(StrTable.getStr(100104u, "Code.txt"), CommonUtils.GetChineseNumber(chapterID)) : StrTable.getStr(100699u, "Code.txt"));
 			// The close sequence starts only when the fade tween on "End" finishes; Finish then
 			// adds a further one-second delay before leaving.
 			CommonUtils.GetComponent<TweenAlpha>(this.mUI2DBase, "End").AddOnFinished(delegate

@@ -51,7 +51,7 @@ namespace PridaTec
         /// <summary>
         /// closetime is the number of seconds before the overlay closes itself.
         /// </summary>
-        public void Open(float closetime)
+        public void Open(float closetime = 8f)
         {
             // Reopening while open only replaces the timer, and this path skips the 8 second cap.
             // Passing -1 stops the automatic close for good on this instance, since usetime is
