@@ -66,6 +66,15 @@ namespace PridaTec
         ERT_RealTimeTeamTriggerEnter = (int)EEventName.EN_REGIONTRIGGER_ENTER,
     }
 
+    /// <summary>
+    /// The type of a daily activity result (CCMsgResultDailyActToclinet): a play or a wipe-up.
+    /// </summary>
+    public enum OpenType
+    {
+        OT_DAILY_GRANTLIMIT_OPEN = 0,
+        OT_DAILY_GRANTLIMIT_WIPEUP = 1,
+    }
+
     // Server result codes: 0 is success.
 
     public enum EModifyRoleNameRet

@@ -142,6 +142,15 @@ namespace PridaTec
         ItemQuality_Purple = 4,
     }
 
+    /// <summary>
+    /// Award types of activity prize lists (1 a hero, 2 goods, as RewardLibrary.AnyItemType).
+    /// </summary>
+    public enum PrizeType
+    {
+        ChouKa = (int)RewardLibrary.AnyItemType.WuJiang,
+        Goods = (int)RewardLibrary.AnyItemType.Goods,
+    }
+
     public enum GameTeQuanCardIndex
     {
         Monthe = (int)PublicEnum.UserPayGoodsType.UPT_YUEKA,
