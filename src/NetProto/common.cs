@@ -306,7 +306,9 @@ namespace NetProto
         E_BGET_MONEY_TYPE_ERROR = 4,
             
         [global::ProtoBuf.ProtoEnum(Name=@"E_BGET_GOODS_COUNT_ERROR", Value=5)]
-        E_BGET_GOODS_COUNT_ERROR = 5
+        E_BGET_GOODS_COUNT_ERROR = 5,
+
+        BGGET_NO_ERROR = E_BGET_SUCCESS
     }
 
     /// <summary>
@@ -635,7 +637,9 @@ namespace NetProto
         CTPIT_WJStar = 2,
             
         [global::ProtoBuf.ProtoEnum(Name=@"CTPIT_FighterPow", Value=3)]
-        CTPIT_FighterPow = 3
+        CTPIT_FighterPow = 3,
+
+        CTPIT_TeamPlayerState = CTPIT_State
     }
 
     /// <summary>
@@ -656,7 +660,9 @@ namespace NetProto
         E_DAT_DAZHUANG = 2,
             
         [global::ProtoBuf.ProtoEnum(Name=@"E_DAT_ZHAOCHA", Value=3)]
-        E_DAT_ZHAOCHA = 3
+        E_DAT_ZHAOCHA = 3,
+
+        E_DAT_NULL = E_DAT_NONE
     }
 
     /// <summary>
@@ -688,7 +694,11 @@ namespace NetProto
         E_DAL_FOUR = 4,
             
         [global::ProtoBuf.ProtoEnum(Name=@"E_DAL_FIVE", Value=5)]
-        E_DAL_FIVE = 5
+        E_DAL_FIVE = 5,
+
+        // Other names: no level, and the first (easiest) level.
+        E_DAL_NULL = E_DAL_NONE,
+        E_DAL_EASY = E_DAL_NOMRAL
     }
 
     /// <summary>

@@ -13,6 +13,14 @@ namespace PridaTec
 {
     public static class CommonUtils
     {
+        // Button feedback flags (UIButtonDelayMgr.ButtonType) by the role of the button.
+        public static class eButtonID
+        {
+            public const int eBID_None = (int)UIButtonDelayMgr.ButtonType.None;
+            public const int eBID_Close = (int)UIButtonDelayMgr.ButtonType.Color;
+            public const int eBID_Confirm = (int)UIButtonDelayMgr.ButtonType.Color;
+        }
+
         public static string JinBiName = "Code_JinBi";
         public static string ZuanShiName = "Code_ZuanShi";
         public static string JJCHuoBiName = "Code_JJCHuoBi";
@@ -1046,7 +1054,10 @@ namespace PridaTec
             green,
             bule,
             purple,
-            golden
+            golden,
+
+            RED = red,
+            GREEN = green,
         }
 
         /// <summary>

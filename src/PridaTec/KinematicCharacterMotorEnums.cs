@@ -11,7 +11,20 @@ namespace PridaTec
         /// Count is one past the last real state, so it can size per-state arrays; new states must
         /// go above it.
         /// </summary>
-        Count
+        Count,
+
+        // Player state ids (EPlayerState) under the names the player states use.
+        EST_IDLE = (int)EPlayerState.Idle,
+        EST_MOVE = (int)EPlayerState.Move,
+        EST_ATTACK = (int)EPlayerState.Attack,
+        EST_MINGJIANG = (int)EPlayerState.MingJiang,
+        EST_HITRETREAT = (int)EPlayerState.Abnormal,
+        EST_NAVIGATION = (int)EPlayerState.Navigation,
+        EST_DEAD = (int)EPlayerState.Dead,
+        EST_VICTORY = (int)EPlayerState.Victory,
+        EST_SPEED = (int)EPlayerState.SpeedTo,
+        EST_BINGDONG = (int)EPlayerState.BingDong,
+        EST_FEAE = (int)EPlayerState.Fear,
     }
 
     public enum EHeadType
@@ -84,7 +97,28 @@ namespace PridaTec
         /// Count stays last so it equals the number of player states; add new states above it to
         /// keep it usable as an array length.
         /// </summary>
-        Count
+        Count,
+
+        // Other names of the same ids.
+        Birth = Born,
+        Start = Born,
+        Walk = Move,
+        MoveTo = Move,
+        Skill = Attack,
+        Hit = BeHit,
+        SkillMingJiang = MingJiang,
+
+        // The monster states use these names for monster state ids (EMonsterState).
+        EPS_IDLE = (int)EMonsterState.Idle,
+        EPS_NAVIGATION = (int)EMonsterState.Chase,
+        EPS_ATTACK = (int)EMonsterState.Attack,
+        EPS_DEAD = (int)EMonsterState.Dead,
+        EPS_BEHIT = (int)EMonsterState.BeHit,
+        EPS_KNOCKDOWN = (int)EMonsterState.KnockDown,
+        EPS_ABNORMAL = (int)EMonsterState.Abnormal,
+        EPS_BINGDONG = (int)EMonsterState.BingDong,
+        EPS_NAVIGATIONTOPOS = (int)EMonsterState.NavigationToPos,
+        EPS_FEAE = (int)EMonsterState.Fear,
     }
 
     public enum EMonsterState
@@ -105,7 +139,9 @@ namespace PridaTec
         /// <summary>
         /// Count stays last and equals the number of monster states, so new states belong above it.
         /// </summary>
-        Count
+        Count,
+
+        MoveIn = Come,
     }
 
     public enum NavagitionToPosWay
@@ -127,6 +163,12 @@ namespace PridaTec
 
         MONSTER_TEAM_1,    // 怪物队伍1
         MONSTER_TEAM_2,    // 怪物队伍2
+        NEUTRAL_TEAM,      // 中立, never an enemy
+
+        // The two sides of a battle report: the player's heroes and the opposing heroes.
+        UT_TEAM1 = MAINPLAYER_TEAM,
+        UT_TEAM2 = WUJIANG_TEAM_1,
+        ENEMY_TEAM = WUJIANG_TEAM_1,
     };
 
     public enum EquipmentType
@@ -227,7 +269,9 @@ namespace PridaTec
     {
         None,
         FinishBegin,
-        FinishEnd
+        FinishEnd,
+
+        FinishNone = None
     }
 
     public enum RoleVoiceType
@@ -272,7 +316,9 @@ namespace PridaTec
         Come,       // "come",
         Victory,    // "victory",
         Use,        // "use"
-        End
+        End,
+
+        EUA_END = End,
     };
 
     /// <summary>
@@ -285,6 +331,14 @@ namespace PridaTec
         perform,    // 持续状态
         hit,         // 击中状态
         FollowUpHit,
+
+        // Other names of the hit phases (damage from a skill, follow-up damage).
+        fsBehit_2 = hit,
+        fsBehit2 = FollowUpHit,
+        SP_SKILL_DAMAGE = hit,
+        SP_FOLLOW_UP_DAMAGE = FollowUpHit,
+        PHASE_DAMAGE = hit,
+        PHASE_FOLLOWDAMAGE = FollowUpHit,
     };
 
     public enum SkillDrawDataType
@@ -427,6 +481,8 @@ namespace PridaTec
         caijiwu, // 柴火
 
         kongqiqiang, //空气墙
+
+        None = none,
     }
 
     //成就任务
@@ -525,7 +581,9 @@ namespace PridaTec
         open,
         Queue,
         synServerFinish,
-        close
+        close,
+
+        null_state = init,  // nothing set yet, the default
     }
 
     public enum STAND_TYPE
@@ -559,7 +617,13 @@ namespace PridaTec
         EUNIT_SKILL_NORMAL_FOLLOW,					    //普通
         EUNIT_SKILL_SKILLA_FOLLOW,	                    //技能A
         EUNIT_SKILL_SKILLB_FOLLOW,	                    //技能B
-        EUNIT_SKILL_MINJIANG_FOLLOW					    //技能M
+        EUNIT_SKILL_MINJIANG_FOLLOW,				    //技能M
+
+        EUNIT_MAX,                                      // one past every index above
+
+        // Other names: the index of a skill a unit does not know, and the end of the slots.
+        EUNIT_SKILL_UNDEFINE = EUNIT_SKILL_NONE,
+        EUNIT_SKILL_MAX = EUNIT_SKILL_COUNT,
     };
 
     //【武将】AI行为类型
@@ -585,6 +649,8 @@ namespace PridaTec
         NONE = 0,
         GoToPos,            //武将移动到目的地点
         GoToOver,           //武将到达目的地点后的表现
+
+        None = NONE,
     };
 
     public enum ShanXianPos       // 索敌选择差异点
@@ -844,6 +910,8 @@ namespace PridaTec
         none = 0,
         old = 1,    //  老商品
         xin = 2,    //  新商品
+
+        NELYSP_NULL = none,
     };
 
     public enum XingZuoType
@@ -871,6 +939,8 @@ namespace PridaTec
         /// <summary>
         /// Action_COUNT stays last and equals the number of actions.
         /// </summary>
-        Action_COUNT
+        Action_COUNT,
+
+        OPEN_BATTLE_REPORT = OpenBattleReport,
     }
 }

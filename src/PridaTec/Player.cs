@@ -8,6 +8,11 @@ namespace PridaTec
     [System.Serializable]
     public class Player : Unit
     {
+        public enum PlayerStateType
+        {
+            PST_AUTOATTACK = (int)EPlayerState.Attack,
+        }
+
         protected StateMachine<Player> stateMachine;
         
         /// <summary>
@@ -815,7 +820,7 @@ namespace PridaTec
             {
                 // Dead and Idle fighters are left as they are. Every other state is forced to
                 // Idle.
-                stateMachine.ChangeState((int)EPlayerState.Idle);
+                stateMachine.ChangeState((int)EPlayerState.Idle, null);
             }
         }
 

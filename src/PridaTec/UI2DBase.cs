@@ -38,6 +38,10 @@ namespace PridaTec
             Default,
             InValid,
             InValidDaTingSlip,
+
+            // A UI that takes the focus from the scene, and one that leaves the scene usable.
+            Focus = Default,
+            Intractive = InValid,
         }
 
         public delegate void ActiveChangeCallback(bool active);
@@ -454,6 +458,12 @@ namespace PridaTec
         public Transform FindChild(string name)
         {
             return GameObject.transform.FindChild(name);
+        }
+
+        // The same with the path taken from this UI's root.
+        public T GetComponent<T>(string path) where T : Component
+        {
+            return GetComponent<T>(GameObject.transform, path);
         }
 
         public T GetComponent<T>(Transform root, string path = null) where T : Component

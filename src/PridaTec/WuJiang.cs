@@ -10,6 +10,11 @@ namespace PridaTec
 {
     public class WuJiang : Player
     {
+        public enum STATE
+        {
+            STATE_BORN = (int)EPlayerState.Born,
+        }
+
 		private int mParentPlayerGUID;
         private int mParentServerID;
         private WuJiangInfo mWuJiangInfo;
@@ -1055,7 +1060,7 @@ namespace PridaTec
                                     // does not carry into the next hit.
                                     if (EUNIT_SKILL_INDEX.EUNIT_SKILL_NORMAL == attackSkillType && Damage.xixueValue > 0.0f)
                                     {
-                                        srcUnit.AddHp((int)Damage.xixueValue, targetUnit);
+                                        srcUnit.AddHp((int)Damage.xixueValue, targetUnit, attackSkillType);
                                         Damage.xixueValue = 0.0f;
                                     }
 

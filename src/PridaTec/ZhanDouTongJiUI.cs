@@ -36,6 +36,9 @@ namespace PridaTec
                     win ,
                     fail ,
                     dogfall ,
+
+                    Win = win,
+                    Fail = fail,
                 }
 
                 /// <summary>
@@ -154,7 +157,7 @@ namespace PridaTec
                         {
                             var item = GameObject.Instantiate(goOne) as GameObject;
 
-                            Singleton<UIButtonDelayMgr>.GetSingleton().Bind(mBaseUI, item, 16, null);
+                            Singleton<UIButtonDelayMgr>.GetSingleton().Bind(mBaseUI, item, 16);
 
                             CommonUtils.AddChild(parent, item);
 

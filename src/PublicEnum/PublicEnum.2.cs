@@ -103,6 +103,8 @@ namespace PublicEnum
         EPT_MOJIN = 9,
         [ProtoEnum(Name = "EPT_FUWEN_JINHUA", Value = 10)]
         EPT_FUWEN_JINHUA = 10,
+
+        EPT_UNKNOW = EPT_NONE,
     }
 
     [ProtoContract(Name = "EGoodsType")]
@@ -235,6 +237,22 @@ namespace PublicEnum
         ETR_XIAGU = 34,
         [ProtoEnum(Name = "ETR_OFFLINE_ARENA", Value = 35)]
         ETR_OFFLINE_ARENA = 35,
+        [ProtoEnum(Name = "ERT_QI_KA_PAN", Value = 36)]
+        ERT_QI_KA_PAN = 36,
+        [ProtoEnum(Name = "ERT_DaXiYou", Value = 37)]
+        ERT_DaXiYou = 37,
+        [ProtoEnum(Name = "ERT_DaMaoXian", Value = 38)]
+        ERT_DaMaoXian = 38,
+        [ProtoEnum(Name = "ERT_DaFanChang", Value = 39)]
+        ERT_DaFanChang = 39,
+        [ProtoEnum(Name = "ERT_SHAMO", Value = 40)]
+        ERT_SHAMO = 40,
+        [ProtoEnum(Name = "ERT_XUKONG", Value = 41)]
+        ERT_XUKONG = 41,
+        [ProtoEnum(Name = "ERT_YINDU", Value = 42)]
+        ERT_YINDU = 42,
+        [ProtoEnum(Name = "ERT_HUANGYE", Value = 43)]
+        ERT_HUANGYE = 43,
         /// <summary>
         /// 99 is declared before 98, but protobuf-net encodes by Value, so declaration order has no
         /// effect.
@@ -402,6 +420,10 @@ namespace PublicEnum
         MT_EXP = 15,
         [ProtoEnum(Name = "MT_VIPEXP", Value = 16)]
         MT_VIPEXP = 16,
+
+        // The union mine war box pays these two (shown as its Fwpow and FWjinghua).
+        MT_ZhengqiPoint = MT_FWPOW,
+        MT_WarOfOrePoint = MT_FWJINGHUA,
     }
 
     /// <summary>
@@ -468,6 +490,9 @@ namespace PublicEnum
         RT_BAOXIANG = 3,
         [ProtoEnum(Name = "RT_SHENXIANG", Value = 4)]
         RT_SHENXIANG = 4,
+
+        // Sent as the team type of a XiaGu team request, so it is that team type's number.
+        RT_XIAGU = (int)eTeamType.eTT_BATTLE_XIAGU,
     }
 
     /// <summary>
