@@ -1,4 +1,3 @@
-using Rocky;
 using System;
 using System.ComponentModel;
 using System.Collections.Generic;
