@@ -1,9 +1,7 @@
 using UnityEngine;
-using CrasheyeLib;
 using System;
 using System.Collections.Generic;
 using NetProto;
-using RS.UNITY.CLIENTDATA;
 
 namespace PridaTec
 {

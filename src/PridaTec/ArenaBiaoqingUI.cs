@@ -1,8 +1,6 @@
 using UnityEngine;
-using Module.Log;
 using System;
 using NetProto;
-using CrasheyeRuntime;
 
 namespace PridaTec
 {

@@ -1,6 +1,4 @@
 using UnityEngine;
-using CrasheyeTable;
-using ConfigCs.GlobalConfig;
 
 namespace PridaTec
 {

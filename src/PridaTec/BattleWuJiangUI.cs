@@ -1,8 +1,5 @@
 using System;
-using CrasheyeLib;
-using ClientCore;
 using UnityEngine;
-using ClientCore.ClientTime;
 
 namespace PridaTec
 {

@@ -1,4 +1,3 @@
-using CrasheyeLib;
 using UnityEngine;
 using System.Collections.Generic;
 using System;
@@ -9,7 +8,6 @@ using ProtoBuf;
 using System.Xml.Serialization;
 using ResourceControl;
 using System.Security.Cryptography;
-using DG.Tweening;
 
 namespace PridaTec
 {

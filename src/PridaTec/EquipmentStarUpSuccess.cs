@@ -1,13 +1,7 @@
 using System.Collections.Generic;
 
 using UnityEngine;
-using Crasheye;
 
-using Engine;
-using Engine.Graphics;
-using Engine.Sound;
-using Engine.Utility;
-using Engine.Animation;
 
 namespace PridaTec
 {
@@ -248,7 +242,7 @@ namespace PridaTec
 				mState = UIModulesState.close;
 			}
 		}
-		private bool OnEvent(Engine.Event evt)
+		private bool OnEvent(Event evt)
 		{
 			return false;
 		}

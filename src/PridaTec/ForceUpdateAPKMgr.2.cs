@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Collections;
 using System.IO;
-using CrasheyeLib;
-using UIRunTimeScript;
 using UnityEngine;
 using PridaTec;
 

@@ -1,5 +1,3 @@
-using CrasheyeLib;
-using Games.NewGameLogic;
 using System;
 using System.Collections;
 using System.Collections.Generic;

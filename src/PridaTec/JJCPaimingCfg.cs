@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.IO;
-using ClientCore;
 
 namespace PridaTec
 {
@@ -25,7 +24,7 @@ namespace PridaTec
 
             // The RewardLibrary singleton must be loadable before this table, because every row
             // resolves its rewards here.
-            jiangli = Singleton<RewardLibrary.RewardLibrary>.GetSingleton().GetAllRewardInfo(int.Parse(id));
+            jiangli = Singleton<RewardLibrary>.GetSingleton().GetAllRewardInfo(int.Parse(id));
             miaosu = items[index++];
         }
     }

@@ -1,9 +1,7 @@
-using UIRunTimeScript;
 using UnityEngine;
 using System;
 using System.Collections.Generic;
 using NetProto;
-using CrasheyeLib;
 using ResourceControl;
 
 namespace PridaTec

@@ -1,7 +1,5 @@
-using CrasheyeLib;
 using ProtoBuf;
 using ResourceControl;
-using UIRunTimeScript;
 using UnityEngine;
 
 namespace PridaTec {

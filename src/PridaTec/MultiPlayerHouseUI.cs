@@ -1,10 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using ProtoBuf;
-using CrasheyeNet.Manager;
-using CrasheyeProtobuf;
 using NetProto;
-using Module.Log;
 
 namespace PridaTec
 {

@@ -7,8 +7,9 @@ using UnityEngine;
 using NetProto;
 using ProtoBuf;
 using SuperSocket.ClientEngine;
+// System.IO has an ErrorEventArgs too (FileSystemWatcher), which the Unity profile lacked.
+using ErrorEventArgs = SuperSocket.ClientEngine.ErrorEventArgs;
 using System.Collections.Generic;
-using SuperSocket.ProtoBase;
 using System.Threading;
 using PridaTec;
 

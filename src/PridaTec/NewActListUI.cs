@@ -1,12 +1,6 @@
 using System;
 using System.Collections.Generic;
-using CrasheyeCore;
 using UnityEngine;
-using Sdk;
-using GameCenter;
-using DataCenter;
-using ScriptableSystem;
-using PublicProperty;
 using ResourceControl;
 using NetProto;
 using System.Linq;

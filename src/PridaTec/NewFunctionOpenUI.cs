@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using CrasheyeEngine;
 using PublicEnum;
-using NewResourceSolution;
 
 
 namespace PridaTec

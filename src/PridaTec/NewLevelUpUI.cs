@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using CrasheyeEngine;
 using PublicEnum;
-using TabTask;
 
 namespace PridaTec
 {

@@ -1,5 +1,3 @@
-using ClientCore;
-using CrasheyeLib;
 using NetProto;
 using System;
 using UnityEngine;

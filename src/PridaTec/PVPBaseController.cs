@@ -1,6 +1,4 @@
 using UnityEngine;
-using CrasheyeLib;
-using GameStateLogic;
 using EliteMap = NetProto.EliteMap;
 
 namespace PridaTec

@@ -1,12 +1,7 @@
 using UnityEngine;
 using System.Security.Cryptography;
 using NetProto;
-using CrasheyeLib;
 using ProtoBuf;
-using GameDefine;
-using ClientUI;
-using ClientConfig;
-using ClientCore;
 
 
 namespace PridaTec

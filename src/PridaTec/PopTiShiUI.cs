@@ -1,6 +1,4 @@
 using System.Linq;
-using CrasheyeEngine;
-using TabTask;
 using PublicEnum;
 using UnityEngine;
 

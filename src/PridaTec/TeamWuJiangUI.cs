@@ -1,9 +1,5 @@
 using System;
-using Games.GlobeDefine;
-using U3D_Render;
 using UnityEngine;
-using CrasheyeLib;
-using Games.WuJiang;
 
 namespace PridaTec
 {

@@ -3,7 +3,6 @@ using UnityEngine;
 using NetProto;
 using ProtoBuf;
 using ProtoBuf.Meta;
-using ClientCore;
 
 namespace PridaTec
 {
@@ -141,7 +140,7 @@ namespace PridaTec
 			}
 		}
 		
-		bool OnEvent(ClientCore.Event evt)
+		bool OnEvent(Event evt)
 		{
 			return false;
 		}

@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
-using Module.Log;
 using NetProto;
-using CrasheyeLib;
 using UnityEngine;
 
 

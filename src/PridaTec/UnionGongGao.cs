@@ -1,6 +1,4 @@
-using Module.Log;
 using NetProto;
-using CrasheyeLib;
 using UnityEngine;
 
 namespace PridaTec

@@ -1,7 +1,5 @@
 using System;
-using Module.Log;
 using NetProto;
-using CrasheyeLib;
 using UnityEngine;
 
 namespace PridaTec

@@ -1,8 +1,5 @@
 using System;
-using Games.WuJiang;
-using CrasheyeLib;
 using UnityEngine;
-using U3D_Render.EntityComponent;
 using ResourceControl;
 
 namespace PridaTec

@@ -2,21 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.IO;
-using PridaTec.UI;
 using PublicEnum;
 using UnityEngine;
 
 namespace PridaTec
 {
-	public enum STAND_TYPE
-	{
-		木 = 0,
-		金,
-		土,
-		火,
-		水,
-	}
-
 	/// <summary>
 	/// One row of HeroAttri.txt. Columns are read strictly in order, so inserting or removing a
 	/// column shifts every field after it.

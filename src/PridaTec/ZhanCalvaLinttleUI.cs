@@ -1,12 +1,9 @@
-using Global;
 using NetProto;
 using ResourceControl;
-using Snapshot;
 using System.Collections.Generic;
 using System;
 using System.Collections;
 using UnityEngine;
-using CrasheyeLib;
 
 namespace PridaTec
 {
