@@ -83,7 +83,7 @@ namespace Launcher
         public static void PrintUI(TextWriter output)
         {
             List<Transform> roots = new List<Transform>();
-            foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+            foreach (Transform t in UnityEngine.Object.FindObjectsOfType(typeof(Transform)))
             {
                 if (t.parent == null) roots.Add(t);
             }
