@@ -82,7 +82,7 @@ namespace PridaTec
             // Without a picture name, the background texture keeps whatever it had.
             if (info != null && info.picName != null){
                 UITexture tex = m2DBase.GameObject.transform.FindChild (mBackgroundTextureStr).GetComponent<UITexture>();
-                ResItem r = ResourceManager.loadImmediate (info.picName, typeof(Texture2D), ResourceType.ASSET, "Resources", AssetBundleFileExistLevel.Level1);
+                ResourceUnit r = ResourceManager.loadImmediate (info.picName, typeof(Texture2D), ResourceType.ASSET, "Resources", AssetBundleFileExistLevel.Level1);
                 tex.mainTexture = r.Asset as Texture;
             }
             // A description of "0" counts as no description, and the prefab text is kept.

@@ -220,7 +220,7 @@ namespace PridaTec
 
         public override bool OnEvent(Event evt)
         {
-            Games.EventEN en = evt.GetName();
+            EEventName en = evt.GetName();
             // The navigation layer reports a rest, so new navigation requests are held back for a
             // short while.
             if (en == EEventName.EN_NAVIGATION_REST)

@@ -67,7 +67,7 @@ namespace PridaTec
             {
                 mMonster.GetFSM().SetCurrentState((int)EMonsterState.Idle, true);
             }
-            GameState state = Singleton<GameStateManager>.GetSingleton().getState(GameStateType.GS_Play);
+            IGameState state = Singleton<GameStateManager>.GetSingleton().getState(GameStateType.GS_Play);
 
             eventReceiver = new EventReceiver(OnSelfEvent);
             eventReceiver.RegisterEvent(EEventName.EN_SkillCollisionTarget);
@@ -255,7 +255,7 @@ namespace PridaTec
 
         public bool OnSelfEvent(Event evt)
         {
-            Games.EventEN en = evt.GetName();
+            EEventName en = evt.GetName();
             if (en == EEventName.EN_SkillCollisionTarget)
             {
                 // Hits are ignored when dead or when no escort is in progress.

@@ -48,7 +48,7 @@ namespace PridaTec
             {
                 mMonster.GetFSM().SetCurrentState((int)EMonsterState.Idle, true);
             }
-            GameState state = Singleton<GameStateManager>.GetSingleton().getState(GameStateType.GS_Play);
+            IGameState state = Singleton<GameStateManager>.GetSingleton().getState(GameStateType.GS_Play);
             // Slot 1 is the unstick skill; without it the stuck check in NavigationToPos is
             // skipped.
             if (mMonster.mSkillCDs[1] != null)
@@ -176,7 +176,7 @@ namespace PridaTec
 
         public override bool OnEvent(Event evt)
         {
-            Games.EventEN en = evt.GetName();
+            EEventName en = evt.GetName();
             // When the slot 1 skill ends, the model moves to a layer that does not collide with
             // other units, so it can pass them.
             if (en == EEventName.EN_SkillEND_CMD && mHasAttackSkill && mMonster.GetDynamicModel().mCurSkill != null && mMonster.GetDynamicModel().mCurSkill.skillId == mMonster.mSkillCDs[1].Skill.uId)

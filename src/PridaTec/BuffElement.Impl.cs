@@ -426,7 +426,7 @@ namespace PridaTec
             if (evt.GetName() == EEventName.EN_SkillCollisionTarget)
             {
                 Skill skill = (Skill)evt.GetParam("Skill");
-                SCE_SKILL_SKILLCOLLISIONTARGETTYPE skillCollisionTargetType = skill.skillCollisionTargetType;
+                Skill.SkillCollisionTargetType skillCollisionTargetType = skill.skillCollisionTargetType;
 
                 Unit src = (Unit)skill.User;
                 Unit dst = (Unit)evt.GetParam("unit");

@@ -543,7 +543,7 @@ namespace PridaTec
             KengWeiInfo info = PlayState.mainPlayer.GetKengWeiInfoByJob(NetProto.eFormationJob.EFJ_MainCommander);
             int jinjielv = Convert.ToInt32(info.mJinJieLevel);
 
-            KengWeiJinJieInfo kwjjinfo = Singleton<KengWeiJinJieMrg>.GetSingleton().GetKengWeiJinJieInfo(jinjielv);
+            KengWeiJinJie kwjjinfo = Singleton<KengWeiJinJieMrg>.GetSingleton().GetKengWeiJinJieInfo(jinjielv);
 
             Transform t = mNonPersistenLogicMember.mTabPanelObj[(int)type].transform;
             t.FindChild(mpos).GetComponent<UILabel>().text = info.Pos.ToString();

@@ -133,7 +133,7 @@ namespace PridaTec
 					MeshRenderer mr = go.GetComponent<MeshRenderer>();
 					if(mr != null)
 					{
-						LoadAssetRequest loadMat = ResourceManager.loadImmediate(Singleton<IOSFakeManager>.GetSingleton().GetFakeName(mr.sharedMaterial.name), typeof(Material), ResourceType.ASSET, "Resources");
+						ResourceUnit loadMat = ResourceManager.loadImmediate(Singleton<IOSFakeManager>.GetSingleton().GetFakeName(mr.sharedMaterial.name), typeof(Material), ResourceType.ASSET, "Resources");
 						Material mat = loadMat.Asset as Material;
 
 						mr.sharedMaterial = mat;
@@ -146,7 +146,7 @@ namespace PridaTec
 					MeshRenderer mr = go.GetComponent<MeshRenderer>();
 					if(mr != null)
 					{
-						LoadAssetRequest loadMat = ResourceManager.loadImmediate(Singleton<IOSFakeManager>.GetSingleton().GetFakeName(mr.sharedMaterial.name), typeof(Material), ResourceType.ASSET, "Resources");
+						ResourceUnit loadMat = ResourceManager.loadImmediate(Singleton<IOSFakeManager>.GetSingleton().GetFakeName(mr.sharedMaterial.name), typeof(Material), ResourceType.ASSET, "Resources");
 						Material mat = loadMat.Asset as Material;
 
 						mr.sharedMaterial = mat;

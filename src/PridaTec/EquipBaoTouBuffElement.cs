@@ -68,7 +68,7 @@ namespace PridaTec
                 int instanceId = skill.mSelfInstanceId;
                 bool followUpDamage = (bool)evt.GetParam("FollowUpDamage");
                 float curDamageProportion = skill.GetDamageProportion(followUpDamage);
-                UnitSkillType useType = skill.skillCollisionTargetType;
+                Skill.SkillCollisionTargetType useType = skill.skillCollisionTargetType;
                 Unit srcUnit = skill.User;
                 Unit targetUnit = (Unit)evt.GetParam("unit");
                 int curInstanceId = skill.mId;

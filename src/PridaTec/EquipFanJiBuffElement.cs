@@ -46,7 +46,7 @@ namespace PridaTec
             if (evt.GetName() == EEventName.EN_SkillCollisionTarget)
             {
                 Skill skill = (Skill)evt.GetParam("Skill");
-                UnitSkillType useType = skill.skillCollisionTargetType;
+                Skill.SkillCollisionTargetType useType = skill.skillCollisionTargetType;
                 Unit srcUnit = skill.User;
                 Unit targetUnit = (Unit)evt.GetParam("unit");
                 int instanceId = skill.mId;

@@ -50,7 +50,7 @@ namespace PridaTec
                 Skill skill = (Skill)evt.GetParam("Skill");
                 uint skillId = skill.effect.mSkillId;
                 string skillResName = skill.effect.mSkillName;
-                UnitSkillType useType = skill.skillCollisionTargetType;
+                Skill.SkillCollisionTargetType useType = skill.skillCollisionTargetType;
                 Unit srcUnit = skill.User;
                 Unit targetUnit = (Unit)evt.GetParam("unit");
                 int instanceId = skill.mId;

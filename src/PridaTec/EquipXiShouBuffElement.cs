@@ -47,7 +47,7 @@ namespace PridaTec
             if (evt.GetName() == EEventName.EN_SkillCollisionTarget)
             {
                 Skill skill = (Skill)evt.GetParam("Skill");
-                UnitSkillType useType = skill.skillCollisionTargetType;
+                Skill.SkillCollisionTargetType useType = skill.skillCollisionTargetType;
                 Unit srcUnit = skill.User;
                 Unit targetUnit = (Unit)evt.GetParam("unit");
                 uint skillId = skill.effect.mSkillId;

@@ -87,7 +87,7 @@ namespace PridaTec
                 string tEffectName = tCastSkill.effect.mSkillName;
                 int tSelfIntanceID = tCastSkill.mSelfInstanceId;
                 float damageRatio = tCastSkill.GetDamageProportion((bool)evt.GetParam("FollowUpDamage"));
-                SKILL_COLLISION_TARGET_TYPE tType = tCastSkill.skillCollisionTargetType;
+                Skill.SkillCollisionTargetType tType = tCastSkill.skillCollisionTargetType;
                 int tSkid = 0;
                 Unit tAttacker = tCastSkill.User;
                 Unit tTarget = evt.GetParam("unit") as Unit;

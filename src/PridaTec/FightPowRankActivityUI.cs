@@ -178,7 +178,7 @@ namespace PridaTec
             mUI2DBase = Singleton<UIManager>.GetSingleton().Create2DUI(mUIName, UI2DBase.DepthLevel.Level_1910, UI2DBase.IntractiveWhitSceneType.Default);
             
 
-            YYActivity obj = Singleton<ActivityManager>.GetSingleton().GetYYActObjectByType(msg_php.YYActivityType.YYACT_PlayerPower_RankList);
+            YYActBase obj = Singleton<ActivityManager>.GetSingleton().GetYYActObjectByType(msg_php.YYActivityType.YYACT_PlayerPower_RankList);
             // This assumes the activity object for this type is a FightPowRankActivity; any other
             // type makes mActivity null and the next line throws.
             FightPowRankActivity mActivity = obj as FightPowRankActivity;

@@ -192,7 +192,7 @@ namespace PridaTec
             // The stone material asset is loaded once and cached for every later petrified model.
             if (mStoneMaterial == null)
             {
-                Resource res = ResourceManager.loadImmediate("WJStoneRender", typeof(Material), ResourceType.ASSET, "Resources", AssetBundleFileExistLevel.Level1);
+                ResourceUnit res = ResourceManager.loadImmediate("WJStoneRender", typeof(Material), ResourceType.ASSET, "Resources", AssetBundleFileExistLevel.Level1);
                 mStoneMaterial = res.Asset as Material;
             }
           

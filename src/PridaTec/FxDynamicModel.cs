@@ -942,7 +942,7 @@ namespace PridaTec
                 string skillName = mCurSkill.skillName;
                 if (Application.isPlaying)
                 {
-                    PreFXSkill preFxSkillFromPool = FxSkillManager.Instance().getPreFxSkillFromPool(mCurSkill);
+                    PreFxSkill preFxSkillFromPool = FxSkillManager.Instance().getPreFxSkillFromPool(mCurSkill);
                     // In play mode, the break applies only if the pooled skill is still marked
                     // used; otherwise only a log is written. The skill is still cleared and the
                     // end event is still posted below.
@@ -1041,7 +1041,7 @@ namespace PridaTec
             {
                 if (Application.isPlaying)
                 {
-                    PreFXSkill preFxSkillFromPool = FxSkillManager.Instance().getPreFxSkillFromPool(mCurSkill);
+                    PreFxSkill preFxSkillFromPool = FxSkillManager.Instance().getPreFxSkillFromPool(mCurSkill);
                     if (preFxSkillFromPool.used)
                     {
                         mCurSkill.isBreak = true;

@@ -175,7 +175,7 @@ namespace PridaTec
                             }
                         }
                     }
-                    ParticleObjPool pop = ParticlePoolManager.GetSingleton();
+                    ParticlePoolManager pop = ParticlePoolManager.GetSingleton();
                     pop.RetrieveInstant(effect.GetEffectObj(), false);
                 }
                 else
@@ -450,7 +450,7 @@ namespace PridaTec
         {
             if (gameObj != null)
             {
-                ParticleObjPool pop = ParticlePoolManager.GetSingleton();
+                ParticlePoolManager pop = ParticlePoolManager.GetSingleton();
                 PreParticleGameObject go = pop.getParticleGameModelInstant("eff_buff_jingying");
                 go.ParticleGO.transform.parent = gameObj.transform;
                 go.ParticleGO.transform.localPosition = Vector3.zero;

@@ -249,7 +249,7 @@ namespace PridaTec
                 CommonUtils.VisableByRot(mRoot.transform.FindChild(KengWeiPyxInlayInfoItem.mInlayedLabel).gameObject, true);
 
                 KengWeiInfo kengweiInfo = PlayState.mainPlayer.GetKengWeiInfoByJob(mJob);
-                KengWeiJinJieCfg kengWeiJinJieCfg = Singleton<KengWeiJinJieMrg>.GetSingleton().GetKengWeiJinJieInfo(Convert.ToInt32(kengweiInfo.mJinJieLevel));
+                KengWeiJinJie kengWeiJinJieCfg = Singleton<KengWeiJinJieMrg>.GetSingleton().GetKengWeiJinJieInfo(Convert.ToInt32(kengweiInfo.mJinJieLevel));
                 KengWeiPropertyCfg propertyKengweiCfg = Singleton<KengWeiPropertyCfgMgr>.GetSingleton().GetPropertyCfg(mJob);
 
                 mRoot.transform.FindChild(KengWeiPyxInlayInfoItem.mInlayedLabel).gameObject.GetComponent<UILabel>().text = string.Empty;

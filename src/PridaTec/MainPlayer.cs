@@ -1994,7 +1994,7 @@ namespace PridaTec
             int times = 1;
             //难度
             int nanDu = regionLevelID % 10;
-            RegionProperty rp = Singleton<RegionPropertyCfgMgr>.GetSingleton().GetPropertyCfg((uint)regionLevelID / 10);
+            RegionPropertyCfg rp = Singleton<RegionPropertyCfgMgr>.GetSingleton().GetPropertyCfg((uint)regionLevelID / 10);
             uint costEnery = 0;
             uint costEnery1 = 0;
             // Any other difficulty leaves both costs at 0, so only stars and remaining plays

@@ -1302,7 +1302,7 @@ namespace PridaTec
         public void FindSpeicalMonsterTarget(int GKID)
         {
             Dictionary<int,Unit> aroundUnits = Singleton<UnitManager>.GetSingleton().GetAroundUnit();
-            BaseState playState = Singleton<GameStateManager>.GetSingleton().CurrentState;
+            IGameState playState = Singleton<GameStateManager>.GetSingleton().CurrentState;
 
             foreach (KeyValuePair<int, Unit> it in aroundUnits)
             {

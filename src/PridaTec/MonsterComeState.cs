@@ -28,7 +28,7 @@ namespace PridaTec
                     PlayerAttackState.skillGuid++;
                     int skillGuid = PlayerAttackState.skillGuid;
 
-                    CurrentBattleController bc = (Singleton<GameStateManager>.GetSingleton().CurrentState as PlayState).BattleController;
+                    BaseController bc = (Singleton<GameStateManager>.GetSingleton().CurrentState as PlayState).BattleController;
 
                     // Only the main AI sends the state event and the skill event. Other clients
                     // play the skill as remote, which is the last argument.

@@ -272,7 +272,7 @@ namespace PridaTec
                     PlayState.mainPlayer.Attribute.DailyActScore >= PlayState.mainPlayer.Attribute.newShopGoods[i].cost && 
                     PlayState.mainPlayer.Attribute.newShopGoods[i].TeQuanGoods)
                 {
-                    NELYTequanKaInfo nELYTequanKaInfo = Singleton<TeQuanKaPropertyMgr>.GetSingleton().GetNELYShangPin();
+                    bool nELYTequanKaInfo = Singleton<TeQuanKaPropertyMgr>.GetSingleton().GetNELYShangPin();
                     if (nELYTequanKaInfo)
                     {
                         result = true;

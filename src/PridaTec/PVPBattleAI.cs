@@ -808,7 +808,7 @@ namespace PridaTec
             else
             {
                 this.mJiHuoCDTime = 0.0f;
-                this.mController.matchWuJiang[this.MainCommandIndex].Target = (UnitObject)this.mCurJiHuoWJ;
+                this.mController.matchWuJiang[this.MainCommandIndex].Target = (Unit)this.mCurJiHuoWJ;
             }
         }
 
@@ -837,7 +837,7 @@ namespace PridaTec
             }
             if (this.mCurJiHuoWJ == null)
                 return;
-            this.mController.matchWuJiang[this.MainCommandIndex].Target = (UnitObject)this.mCurJiHuoWJ;
+            this.mController.matchWuJiang[this.MainCommandIndex].Target = (Unit)this.mCurJiHuoWJ;
         }
 
         /// <summary>

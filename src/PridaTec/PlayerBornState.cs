@@ -45,7 +45,7 @@ namespace PridaTec
                 && (wj.ParentPlayerGUID == PlayState.mainPlayer.Attribute.mGuid ||
                 wj.mIsRobotWuJiang) && local)
             {
-                EMapGroupType mapgroup = Region.getCurRegionType();
+                PublicEnum.ERegionType mapgroup = Region.getCurRegionType();
 
                 // Arena-like modes never broadcast the spawn.
                 if (!GameManager.GetSingleton().IsJJCLike())

@@ -213,7 +213,7 @@ namespace PridaTec
                         // Assumes the event always carries a Monster under the "Monster"
                         // parameter.
                         Monster monster = evt.GetParam("Monster") as Monster;
-                        MonsterProperty monsterProperty = monster.Attribute.mMonsterProperty;
+                        MonsterPropertyCfg monsterProperty = monster.Attribute.mMonsterProperty;
                         if (monsterProperty.IsBoss)
                         {
                             this.mTriggered = true;

@@ -2185,7 +2185,7 @@ namespace PridaTec
             int cure = (int)this.GetCure(attacker, SkillPropertyCfgMgr.GetSingleton().propertyCfgList[skillId], damageProportion, skillIndex, curTime);
             AddHp(cure, attacker, skillIndex);
 
-            GameState curState = Singleton<GameStateManager>.GetSingleton().CurrentState;
+            IGameState curState = Singleton<GameStateManager>.GetSingleton().CurrentState;
             string effectPrefabName = SkillPropertyCfgMgr.GetSingleton().GetPropertyCfg(skillId).strSkillResName;
             PlayBeHitEffect(effectPrefabName, attacker, Quaternion.identity, skillIndex, false, true);
         }

@@ -174,7 +174,7 @@ namespace PridaTec
         /// </summary>
         void RefreshVipKuang()
         {
-            VIPCfg vipCfg = Singleton<VipManager>.GetSingleton().GetVIPCfg(PlayState.mainPlayer.Attribute.mVIPLevel);
+            VipCfg vipCfg = Singleton<VipManager>.GetSingleton().GetVIPCfg(PlayState.mainPlayer.Attribute.mVIPLevel);
             UISprite UISpriteHead = CommonUtils.GetComponent<UISprite>(mUI2DBase, mTouXiangDiKuang);
             UISprite UISpriteHeadVip = CommonUtils.GetComponent<UISprite>(mUI2DBase, mTouXiangVipDiKuang);
             string vipicon = NewDaTingMainUISystem.VipIconSprName();
