@@ -142,6 +142,15 @@ namespace PridaTec
 	/// </summary>
 	public class UIAssetDelayCommandMgr : Singleton<UIAssetDelayCommandMgr>
 	{
+		/// <summary>
+		/// Frames a delayed icon waits before its atlas loads (SetDelayIcon's waitFrameCount).
+		/// </summary>
+		public static class Priority
+		{
+			public const int NguiHigh = 1;
+			public const int Middle = 2;
+		}
+
 		List<BaseDelayCommand> mLoadQueue = new List<BaseDelayCommand>();
 		Queue<string> mExecuteCommand = new Queue<string>();
 		Dictionary<string, List<BaseDelayCommand>> mDelayCommands = new Dictionary<string, List<BaseDelayCommand>>();

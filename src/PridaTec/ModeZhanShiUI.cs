@@ -326,7 +326,7 @@ namespace PridaTec
                    new Keyframe(0f, 0, 2f, 2f),
                    new Keyframe(1f, 1f, 0, 0));
                 Singleton<UIAssetDelayCommandMgr>.GetSingleton().SetDelayIcon(this, CommonUtils.GetComponent<UISprite>(mUI2DBase, mBiShaSprite),
-                    mSkill.uIconAtlasName, mSkill.uIconSpriteName, UIIconResourceLoader.Priority.Middle, null);
+                    mSkill.uIconAtlasName, mSkill.uIconSpriteName, UIAssetDelayCommandMgr.Priority.Middle, null);
                 tween = CommonUtils.GetGameObject(mUI2DBase, mClose).AddComponent<TweenAlpha>();
                 tween.from = 0;
                 tween.to = 1;

@@ -301,7 +301,7 @@ namespace PridaTec
             Singleton<UIAssetDelayCommandMgr>.GetSingleton().SetDelayIcon(this,
                 CommonUtils.GetComponent<UISprite>(mUI2DBase, this.mIcon),
                 mNonPersistenLogicMember.WJinfo.WuJiangCfg.uBigHeadAtalsName,
-                mNonPersistenLogicMember.WJinfo.WuJiangCfg.uBigHeadSpriteName, UIAssetDelayTaskMgr.Priority.NguiHigh);
+                mNonPersistenLogicMember.WJinfo.WuJiangCfg.uBigHeadSpriteName, UIAssetDelayCommandMgr.Priority.NguiHigh);
             // Example: 30 shards at 20 each gives 1, so the ten-exchange button is hidden and the
             // single button is moved.
             if ((mNonPersistenLogicMember.WNcards/mNonPersistenLogicMember.WNcardChange) <= 1)
