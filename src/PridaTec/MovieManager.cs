@@ -401,7 +401,7 @@ namespace PridaTec
 
                     // GetDynamicModel is used directly with no null check here or in the model
                     // cases below, so the GUID must name a model that was already created.
-                    DynamicModel dm = MovieDynamicModelManager.GetSingleton().GetDynamicModel(GUID);
+                    MovieDynamicModel dm = MovieDynamicModelManager.GetSingleton().GetDynamicModel(GUID);
                     dm.MoveTo(Destination, Time, NavRunIsSkill, IdleIsSkillAfterNav, Speed);
                     break;
                 }
@@ -412,7 +412,7 @@ namespace PridaTec
                     bool BackToIdle = System.Convert.ToBoolean(evt.GetParam("BackToIdle"));
                     bool IdleIsSkill = System.Convert.ToBoolean(evt.GetParam("IdleIsSkill"));
                     bool SkillSoundEnable = System.Convert.ToBoolean(evt.GetParam("SkillSoundEnable"));
-                    DynamicModel dm = MovieDynamicModelManager.GetSingleton().GetDynamicModel(GUID);
+                    MovieDynamicModel dm = MovieDynamicModelManager.GetSingleton().GetDynamicModel(GUID);
                     {
                         dm.PlaySkill(SkillName, BackToIdle, IdleIsSkill, SkillSoundEnable);
                     }
@@ -436,7 +436,7 @@ namespace PridaTec
 
                     float ActionSpeed = evt.HasParam("ActionSpeed") ? System.Convert.ToSingle(evt.GetParam("ActionSpeed")) : 1.0f;
 
-                    DynamicModel dm = MovieDynamicModelManager.GetSingleton().GetDynamicModel(GUID);
+                    MovieDynamicModel dm = MovieDynamicModelManager.GetSingleton().GetDynamicModel(GUID);
                     {
                         dm.PlayAction(ActionName, BackToIdle, IdleIsSkill, ActionLength, PausePointCount, AllPausePointTime, AllPausePointLength, ActionSpeed);
                     }
@@ -454,7 +454,7 @@ namespace PridaTec
                     float ActionLength = System.Convert.ToSingle(evt.GetParam("ActionLength"));
                     float ActionSpeed = evt.HasParam("ActionSpeed") ? System.Convert.ToSingle(evt.GetParam("ActionSpeed")) : 1.0f;
 
-                    DynamicModel dm = MovieDynamicModelManager.GetSingleton().GetDynamicModel(GUID);
+                    MovieDynamicModel dm = MovieDynamicModelManager.GetSingleton().GetDynamicModel(GUID);
                     {
                         dm.PlayActionClip(ActionName, BackToIdle, IdleIsSkill, AllClipBeginTime, AllClipEndTime, ActionLength, ActionSpeed);
                     }
@@ -475,7 +475,7 @@ namespace PridaTec
                     float Distance = System.Convert.ToSingle(evt.GetParam("Distance"));
                     float Time = System.Convert.ToSingle(evt.GetParam("Time"));
 
-                    DynamicModel dm = MovieDynamicModelManager.GetSingleton().GetDynamicModel(GUID);
+                    MovieDynamicModel dm = MovieDynamicModelManager.GetSingleton().GetDynamicModel(GUID);
                     {
                         dm.BeatBack(Distance, Time);
                     }
@@ -489,7 +489,7 @@ namespace PridaTec
                     bool Enable = false;
                     bool.TryParse(System.Convert.ToString(evt.GetParam("Enable")), out Enable);
 
-                    DynamicModel dm = MovieDynamicModelManager.GetSingleton().GetDynamicModel(GUID);
+                    MovieDynamicModel dm = MovieDynamicModelManager.GetSingleton().GetDynamicModel(GUID);
                     {
                         dm.EnableYuanFen(Enable);
                     }
@@ -502,7 +502,7 @@ namespace PridaTec
                     string Location = System.Convert.ToString(evt.GetParam("Location"));
                     float Time = System.Convert.ToSingle(evt.GetParam("Time"));
 
-                    DynamicModel dm = MovieDynamicModelManager.GetSingleton().GetDynamicModel(GUID);
+                    MovieDynamicModel dm = MovieDynamicModelManager.GetSingleton().GetDynamicModel(GUID);
                     {
                         dm.Effect(EffectName, Location, Time);
                     }
@@ -522,7 +522,7 @@ namespace PridaTec
                     rgb.b = Color.z / 255.0f;
                     rgb.a = Color.w / 255.0f;
 
-                    DynamicModel dm = MovieDynamicModelManager.GetSingleton().GetDynamicModel(GUID);
+                    MovieDynamicModel dm = MovieDynamicModelManager.GetSingleton().GetDynamicModel(GUID);
                     {
                         dm.ChangeColor(rgb, Time);
                     }
@@ -547,7 +547,7 @@ namespace PridaTec
                     bool SkillBackToIdle = System.Convert.ToBoolean(evt.GetParam("SkillBackToIdle"));
                     bool SkillIdleIsSkill = System.Convert.ToBoolean(evt.GetParam("SkillIdleIsSkill"));
 
-                    DynamicModel dm = MovieDynamicModelManager.GetSingleton().GetDynamicModel(GUID);
+                    MovieDynamicModel dm = MovieDynamicModelManager.GetSingleton().GetDynamicModel(GUID);
                     {
                         // The move always starts first. After that, a non-empty ActionName wins,
                         // and SkillName is used only when ActionName is empty. When both are
@@ -573,7 +573,7 @@ namespace PridaTec
                     Vector3 BeginSize = ToVector3(System.Convert.ToString(evt.GetParam("BeginSize")));
                     Vector3 EndSize = ToVector3(System.Convert.ToString(evt.GetParam("EndSize")));
 
-                    DynamicModel dm = MovieDynamicModelManager.GetSingleton().GetDynamicModel(GUID);
+                    MovieDynamicModel dm = MovieDynamicModelManager.GetSingleton().GetDynamicModel(GUID);
                     {
                         dm.ChangeSize(Time, BeginSize, EndSize);
                     }
@@ -584,7 +584,7 @@ namespace PridaTec
                     string GUID = System.Convert.ToString(evt.GetParam("GUID"));
                     bool Active = System.Convert.ToBoolean(evt.GetParam("Active"));
 
-                    DynamicModel dm = MovieDynamicModelManager.GetSingleton().GetDynamicModel(GUID);
+                    MovieDynamicModel dm = MovieDynamicModelManager.GetSingleton().GetDynamicModel(GUID);
                     {
                         dm.BindGrand(Active);
                     }
@@ -595,7 +595,7 @@ namespace PridaTec
                     string GUID = System.Convert.ToString(evt.GetParam("GUID"));
                     bool Active = System.Convert.ToBoolean(evt.GetParam("Active"));
 
-                    DynamicModel dm = MovieDynamicModelManager.GetSingleton().GetDynamicModel(GUID);
+                    MovieDynamicModel dm = MovieDynamicModelManager.GetSingleton().GetDynamicModel(GUID);
                     {
                         dm.SetShadowQuadState(Active);
                     }
@@ -607,7 +607,7 @@ namespace PridaTec
                     float Value = System.Convert.ToSingle(evt.GetParam("Value"));
                     float Speed = System.Convert.ToSingle(evt.GetParam("Speed"));
 
-                    DynamicModel dm = MovieDynamicModelManager.GetSingleton().GetDynamicModel(GUID);
+                    MovieDynamicModel dm = MovieDynamicModelManager.GetSingleton().GetDynamicModel(GUID);
                     {
                         dm.Rot(Value, Speed);
                     }
@@ -619,7 +619,7 @@ namespace PridaTec
                     // Type is handed to SetAnimationUpdateType as a raw int.
                     int Type = System.Convert.ToInt32(evt.GetParam("Type"));
 
-                    DynamicModel dm = MovieDynamicModelManager.GetSingleton().GetDynamicModel(GUID);
+                    MovieDynamicModel dm = MovieDynamicModelManager.GetSingleton().GetDynamicModel(GUID);
                     {
                         dm.SetAnimationUpdateType(Type);
                     }
@@ -630,7 +630,7 @@ namespace PridaTec
                     string GUID = System.Convert.ToString(evt.GetParam("GUID"));
                     bool State = System.Convert.ToBoolean(evt.GetParam("State"));
 
-                    DynamicModel dm = MovieDynamicModelManager.GetSingleton().GetDynamicModel(GUID);
+                    MovieDynamicModel dm = MovieDynamicModelManager.GetSingleton().GetDynamicModel(GUID);
                     {
                         dm.SetViewState(State);
                     }
