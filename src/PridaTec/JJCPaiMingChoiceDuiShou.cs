@@ -249,7 +249,7 @@ namespace PridaTec
         /// <param name="evt"></param>        
         bool OnEvent(Event evt)
         {
-            string eName = evt.GetName();
+            EEventName eName = evt.GetName();
             if(eName == EEventName.EN_Battle_ActProto)
             {
                 NetProto.MsgActProtos actMsg = evt.GetParam("info") as NetProto.MsgActProtos;

@@ -583,7 +583,7 @@ namespace PridaTec
 		/// already in seconds. The state list follows the lengths list, so both lists must have the
 		/// same count.
 		/// </summary>
-		public void PlayAction(string actionName, bool BackToIdleAfterAction, bool IdeaIsSkillAfterAction, float actionLength, string pausePointCount, string allPausePointTime, string allPausePointLength, float speed)
+		public void PlayAction(string actionName, bool BackToIdleAfterAction, bool IdeaIsSkillAfterAction, float actionLength, string pausePointCount, string allPausePointTime, string allPausePointLength, float speed = 1f)
 		{
 			Reset();
 			

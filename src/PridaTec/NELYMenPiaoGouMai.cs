@@ -326,7 +326,7 @@ namespace PridaTec
 
         bool OnEvent(Event evt)
         {
-            string eventName = evt.GetName();
+            EEventName eventName = evt.GetName();
             return false;
         }
 

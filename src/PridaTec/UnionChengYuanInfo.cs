@@ -98,7 +98,7 @@ namespace PridaTec
         //////////////////////////////////////////////////////////////////////////
         private bool OnEvent(Event evt)
         {
-            string eventName = evt.GetName();
+            EEventName eventName = evt.GetName();
             return false;
         }
 

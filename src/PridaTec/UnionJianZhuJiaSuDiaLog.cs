@@ -77,7 +77,7 @@ namespace PridaTec
         //////////////////////////////////////////////////////////////////////////
         private bool OnEvent(Event evt)
         {
-            string eventName = evt.GetName();
+            EEventName eventName = evt.GetName();
             return false;
         }
 

@@ -392,7 +392,7 @@ namespace PridaTec
         //事件
         private bool OnEvent(Event evt)
         {
-            string EventName = evt.GetName();
+            EEventName EventName = evt.GetName();
             return false;
         }
     }

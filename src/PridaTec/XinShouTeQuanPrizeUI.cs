@@ -271,7 +271,7 @@ namespace PridaTec
                 return false;
             }
 
-            string name = evt.GetName();
+            EEventName name = evt.GetName();
 
             return false;
         }
