@@ -807,7 +807,7 @@ namespace PridaTec
             else
             {
                 this.mJiHuoCDTime = 0.0f;
-                this.mController.matchWuJiang[this.MainCommandIndex].Target = (UnitObject)this.mCurJiHuoWJ;
+                this.mController.matchWuJiang[this.MainCommandIndex].Target = (Unit)this.mCurJiHuoWJ;
             }
         }
 
@@ -836,7 +836,7 @@ namespace PridaTec
             }
             if (this.mCurJiHuoWJ == null)
                 return;
-            this.mController.matchWuJiang[this.MainCommandIndex].Target = (UnitObject)this.mCurJiHuoWJ;
+            this.mController.matchWuJiang[this.MainCommandIndex].Target = (Unit)this.mCurJiHuoWJ;
         }
 
         /// <summary>
