@@ -1,4 +1,5 @@
 using UnityEngine;
+using static PridaTec.RewardLibrary;
 
 namespace PridaTec
 {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using static PridaTec.RewardLibrary;
 using UnityEngine;
 
 namespace PridaTec
