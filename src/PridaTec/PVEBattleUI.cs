@@ -206,7 +206,7 @@ namespace PridaTec {
 		}
 		#endregion
 		#region LogicEvent
-		bool OnEvent(global::Event evt) {
+		bool OnEvent(Event evt) {
 			// Events that arrive while closed are reported as unhandled.
 			if(mState != UIModulesState.open) {
 				return false;
