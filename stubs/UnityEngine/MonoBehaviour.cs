@@ -13,8 +13,6 @@ namespace UnityEngine
         internal bool mOnEnableCalled;
         internal readonly List<Coroutine> mCoroutines = new List<Coroutine>();
 
-        public bool useGUILayout { get; set; } = true;
-
         public Coroutine StartCoroutine(IEnumerator routine) { return Coroutines.Start(this, routine, null); }
 
         public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
@@ -49,8 +47,6 @@ namespace UnityEngine
         public bool IsInvoking() { return Invokes.IsInvoking(this, null); }
 
         public bool IsInvoking(string methodName) { return Invokes.IsInvoking(this, methodName); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class YieldInstruction
@@ -79,18 +75,14 @@ namespace UnityEngine
     // Counts unscaled time from its construction.
     public class WaitForSecondsRealtime : CustomYieldInstruction
     {
-        float mEndTime;
+        double mEndTime;
 
-        public WaitForSecondsRealtime(float time) { mEndTime = Time.realtimeSinceStartup + time; }
+        public WaitForSecondsRealtime(float time) { mEndTime = Time.sUnscaledTime + time; }
 
-        public override bool keepWaiting { get { return Time.realtimeSinceStartup < mEndTime; } }
+        public override bool keepWaiting { get { return Time.sUnscaledTime < mEndTime - Time.Epsilon; } }
     }
 
     public sealed class WaitForEndOfFrame : YieldInstruction
-    {
-    }
-
-    public sealed class WaitForFixedUpdate : YieldInstruction
     {
     }
 
@@ -122,7 +114,7 @@ namespace UnityEngine
         internal object mWait;
         internal int mYieldFrame;
         internal int mYieldPhase;
-        internal float mResumeAt;
+        internal double mResumeAt;
 
         internal Coroutine() { }
     }
