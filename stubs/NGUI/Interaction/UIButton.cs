@@ -10,8 +10,8 @@ public class UIButton : UIButtonColor
 
     public List<EventDelegate> onClick = new List<EventDelegate>();
 
-    string mNormalSprite;
-    string mPressedSprite;
+    [SerializeField] string mNormalSprite;
+    [SerializeField] string mPressedSprite;
     bool mEnabledNoCollider = true;
 
     UISprite targetSprite
@@ -94,13 +94,7 @@ public class UIButton : UIButtonColor
             return;
         }
         current = this;
-        try
-        {
-            EventDelegate.Execute(onClick);
-        }
-        finally
-        {
-            current = null;
-        }
+        EventDelegate.Execute(onClick);
+        current = null;
     }
 }
