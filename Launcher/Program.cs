@@ -1,6 +1,8 @@
 // Starts the game as Unity's player did: the boot scene, then frames, driven by typed commands
 // from standard input, one a line. Options: --data DIR (where persistent data and PlayerPrefs
-// go), --resources DIR (the Resources folder, found by walking up from here when not given).
+// go), --resources DIR (the Resources folder, found by walking up from here when not given),
+// --overlay DIR (text assets read before the Resources folder's, such as a GameData/game.txt
+// pointing at another port).
 using System;
 using UnityEngine;
 
@@ -14,6 +16,7 @@ namespace Launcher
             {
                 if (args[i] == "--data") Application.DataRoot = args[i + 1];
                 else if (args[i] == "--resources") Resources.Root = args[i + 1];
+                else if (args[i] == "--overlay") Resources.Overlay = args[i + 1];
             }
             Host.BuildBootScene();
             string line;

@@ -75,6 +75,7 @@ namespace UnityEngine
         internal const string ViewEnding = ".view";
 
         static string sRoot;
+        static string sOverlay;
         static readonly Dictionary<string, Object> sLoaded = new Dictionary<string, Object>();
 
         // The folder that Load reads; the host or a test may point it elsewhere.
@@ -84,6 +85,17 @@ namespace UnityEngine
             set
             {
                 sRoot = value;
+                lock (sLoaded) sLoaded.Clear();
+            }
+        }
+
+        // A folder whose text assets are read before Root's: a run's or a test's own settings.
+        public static string Overlay
+        {
+            get { return sOverlay; }
+            set
+            {
+                sOverlay = value;
                 lock (sLoaded) sLoaded.Clear();
             }
         }
@@ -168,10 +180,13 @@ namespace UnityEngine
 
         static string TextFile(string path)
         {
-            string full = Path.Combine(Root, path);
-            foreach (string ending in sTextEndings)
-                if (File.Exists(full + ending)) return full + ending;
-            if (Path.HasExtension(path) && File.Exists(full)) return full;
+            foreach (string root in sOverlay == null ? new[] { Root } : new[] { sOverlay, Root })
+            {
+                string full = Path.Combine(root, path);
+                foreach (string ending in sTextEndings)
+                    if (File.Exists(full + ending)) return full + ending;
+                if (Path.HasExtension(path) && File.Exists(full)) return full;
+            }
             return null;
         }
 
