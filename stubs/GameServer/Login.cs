@@ -1,0 +1,149 @@
+// Stand-in for the game's server: the login flow up to the main city, the heartbeat and the
+// reconnect (gaps/network.md §4).
+using System;
+using NetProto;
+
+namespace GameServer
+{
+    public partial class StandInServer
+    {
+        // Given at account entry, echoed by the client's reconnect; 0 would send a reconnecting
+        // client back to login.
+        private int mMagicNum;
+
+        private static string Now()
+        {
+            return DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+        }
+
+        [Answers(NET_MSG_C2S.NET_CCMSG_INIT)]
+        private void OnInit()
+        {
+            // Serial 0: every connection is a new session, so the client counts its serial from 0.
+            CMSG_INIT_TOClient init = new CMSG_INIT_TOClient();
+            init.SerialNumber = 0;
+            Reply(NET_MSG_S2C.NET_CSMSG_INIT, init);
+        }
+
+        [Answers(NET_MSG_C2S.NET_CCMsgHeartBeat)]
+        private void OnHeartBeat(MsgHeartBeat beat)
+        {
+            Reply(NET_MSG_S2C.NET_CCMsgHeartBeat_Ret, beat);
+        }
+
+        /// <summary>Any account and password enter the one player.</summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgAccountEnter)]
+        private void OnAccountEnter(CCMsgAccountEnter enter)
+        {
+            if (Data.Name == "")
+            {
+                Reply(NET_MSG_S2C.NET_CCMsgNotifyCreateRole, null);
+                return;
+            }
+            ReplyAccountEnter();
+        }
+
+        [Answers(NET_MSG_C2S.NET_CCMsgRequestCreateRole)]
+        private void OnCreateRole(CCMsgRequestCreateRole create)
+        {
+            // The model stays the file's ResId: which model the left or right role is lies in the
+            // client's tables.
+            Data.Name = create.roleName;
+            Save();
+            CCMsgRequestCreateRole_Ret ret = new CCMsgRequestCreateRole_Ret();
+            ret.retCode = 0;
+            Reply(NET_MSG_S2C.NET_CCMsgRequestCreateRole_Ret, ret);
+            ReplyAccountEnter();
+        }
+
+        private void ReplyAccountEnter()
+        {
+            mMagicNum = new Random().Next(1, int.MaxValue);
+            CSMsgAccountEnterRet ret = new CSMsgAccountEnterRet();
+            ret.dynID = Data.DynId;
+            ret.svrCurTime = Now();
+            // ext: the player has been in the game before, so the new-user dungeon is skipped.
+            ret.ext = true;
+            ret.magic_num = mMagicNum;
+            Reply(NET_MSG_S2C.NET_CSMsgAccountEnterRet, ret);
+        }
+
+        [Answers(NET_MSG_C2S.NET_CCMsgSetPlayerLanguage)]
+        private void OnSetPlayerLanguage(CCMsgPlayerLanguage language)
+        {
+            Data.LanguageId = language.LanguageID;
+            Save();
+        }
+
+        /// <summary>The client re-sends it until answered; every answer is the same.</summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgQuestFirstEnterRegion)]
+        private void OnQuestFirstEnterRegion()
+        {
+            PlayerData.FillEmpty(Data);
+            CCMsgMainPlayer player = new CCMsgMainPlayer();
+            player.dynID = Data.DynId;
+            player.res_id = Data.ResId;
+            player.name = Data.Name;
+            player.player = Data.Info;
+            Reply(NET_MSG_S2C.NET_CSMsgQuestFirstEnterRegionRet, player);
+        }
+
+        [Answers(NET_MSG_C2S.NET_CCMsgLevelLoadFinish)]
+        private void OnLevelLoadFinish(CCMsgChangeRegion region)
+        {
+            // guid 0: not a key message, so the client sends no acknowledgement.
+            CCMsgSyncDataRet ret = new CCMsgSyncDataRet();
+            ret.guid = 0;
+            Reply(NET_MSG_S2C.NET_SCMsgLevelLoadFinishRet, ret);
+        }
+
+        /// <summary>
+        /// Result 1 resumes the session and sends the player again; 2 (a magic number this
+        /// server did not give, e.g. after a restart) sends the client back to login.
+        /// </summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgReConnect)]
+        private void OnReConnect(CCMsgReConnect reconnect)
+        {
+            CCMsgReConnect_Ret ret = new CCMsgReConnect_Ret();
+            if (mMagicNum == 0 || reconnect.magic_num != mMagicNum)
+            {
+                ret.result = 2;
+                Reply(NET_MSG_S2C.NET_CCMsgReConnect_Ret, ret);
+                return;
+            }
+            PlayerData.FillEmpty(Data);
+            ret.result = 1;
+            ret.svrCurTime = Now();
+            ret.player = Data.Info;
+            Reply(NET_MSG_S2C.NET_CCMsgReConnect_Ret, ret);
+        }
+
+        /// <summary>Sets or deletes one player variable, as sent.</summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgUpdatePlayerVariToServer)]
+        private void OnUpdatePlayerVari(CMsgPlayerVaris vari)
+        {
+            Data.Info.Varis.RemoveAll(v => v.VariName == vari.VariName);
+            if (!vari.IsDeleteVari)
+            {
+                Data.Info.Varis.Add(vari);
+            }
+            Save();
+        }
+
+        [Answers(NET_MSG_C2S.NET_CCMsgRequestDailyTask)]
+        private void OnRequestDailyTask()
+        {
+            CCMsgRequestDailyTask_Ret ret = new CCMsgRequestDailyTask_Ret();
+            ret.dailyTaskInfo.AddRange(Data.Info.dailytaskinfo);
+            Reply(NET_MSG_S2C.NET_CCMsgRequestDailyTask_Ret, ret);
+        }
+
+        [Answers(NET_MSG_C2S.NET_CCMsgRequestOnceTask)]
+        private void OnRequestOnceTask()
+        {
+            CCMsgRequestOnceTask_Ret ret = new CCMsgRequestOnceTask_Ret();
+            ret.onceTaskInfo.AddRange(Data.Info.oncetaskinfo);
+            Reply(NET_MSG_S2C.NET_CCMsgRequestOnceTask_Ret, ret);
+        }
+    }
+}

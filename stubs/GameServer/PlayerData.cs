@@ -1,0 +1,146 @@
+// Stand-in for the game's server: the one player it holds, kept in an XML file
+// (XmlSerializer over the client's own NetProto classes).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Xml.Serialization;
+using NetProto;
+using ProtoBuf;
+
+namespace GameServer
+{
+    /// <summary>
+    /// The root of the player file. Jobs that need more than the detail info add their fields
+    /// here (a message type, or a list of them).
+    /// </summary>
+    [XmlRoot("Player")]
+    public class PlayerData
+    {
+        /// <summary>The main player's unit id (CCMsgMainPlayer.dynID).</summary>
+        public int DynId;
+
+        /// <summary>The main player's model (CCMsgMainPlayer.res_id).</summary>
+        public int ResId;
+
+        /// <summary>Empty until a role is made: login then asks for role creation.</summary>
+        public string Name = "";
+
+        /// <summary>As the client last set it (CCMsgPlayerLanguage).</summary>
+        public int LanguageId;
+
+        /// <summary>What QuestFirstEnterRegion and a reconnect send.</summary>
+        public CMsgDetailPlayerInfo Info;
+
+        private static XmlSerializer sSerializer;
+
+        private static XmlSerializer Serializer
+        {
+            get
+            {
+                if (sSerializer == null)
+                {
+                    sSerializer = new XmlSerializer(typeof(PlayerData));
+                }
+                return sSerializer;
+            }
+        }
+
+        public static PlayerData Load(string path)
+        {
+            PlayerData data;
+            using (FileStream stream = File.OpenRead(path))
+            {
+                data = (PlayerData)Serializer.Deserialize(stream);
+            }
+            FillEmpty(data);
+            return data;
+        }
+
+        /// <summary>Writes through a temporary file, so a stop halfway leaves the old file whole.</summary>
+        public void Save(string path)
+        {
+            string temp = path + ".tmp";
+            using (FileStream stream = File.Create(temp))
+            {
+                Serializer.Serialize(stream, this);
+            }
+            File.Move(temp, path, true);
+        }
+
+        /// <summary>
+        /// Gives every message-typed member that is null an empty message, all the way down:
+        /// protobuf-net leaves an absent sub-message null, and the client dereferences them.
+        /// </summary>
+        public static void FillEmpty(object message)
+        {
+            Fill(message, new HashSet<Type>());
+        }
+
+        // creating: the types being created further up, so a message that holds its own type
+        // does not make empties forever.
+        private static void Fill(object message, HashSet<Type> creating)
+        {
+            Type type = message.GetType();
+            foreach (MemberInfo member in type.GetMembers(BindingFlags.Public | BindingFlags.Instance))
+            {
+                PropertyInfo property = member as PropertyInfo;
+                FieldInfo field = member as FieldInfo;
+                Type memberType;
+                object value;
+                if (property != null && property.GetIndexParameters().Length == 0)
+                {
+                    memberType = property.PropertyType;
+                    value = property.GetValue(message);
+                }
+                else if (field != null)
+                {
+                    memberType = field.FieldType;
+                    value = field.GetValue(message);
+                }
+                else
+                {
+                    continue;
+                }
+
+                if (typeof(IExtensible).IsAssignableFrom(memberType))
+                {
+                    if (value == null)
+                    {
+                        if (creating.Contains(memberType) || (property != null && !property.CanWrite))
+                        {
+                            continue;
+                        }
+                        value = Activator.CreateInstance(memberType);
+                        if (property != null)
+                        {
+                            property.SetValue(message, value);
+                        }
+                        else
+                        {
+                            field.SetValue(message, value);
+                        }
+                        creating.Add(memberType);
+                        Fill(value, creating);
+                        creating.Remove(memberType);
+                    }
+                    else
+                    {
+                        Fill(value, creating);
+                    }
+                }
+                else if (value is IList && memberType.IsGenericType && typeof(IExtensible).IsAssignableFrom(memberType.GetGenericArguments()[0]))
+                {
+                    foreach (object item in (IList)value)
+                    {
+                        if (item != null)
+                        {
+                            Fill(item, creating);
+                        }
+                    }
+                }
+            }
+        }
+    }
+}
