@@ -1,6 +1,7 @@
 // Stand-in for the game's server: the login flow up to the main city, the heartbeat and the
 // reconnect (gaps/network.md §4).
 using System;
+using System.Globalization;
 using NetProto;
 
 namespace GameServer
@@ -13,7 +14,7 @@ namespace GameServer
 
         private static string Now()
         {
-            return DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            return DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
         }
 
         [Answers(NET_MSG_C2S.NET_CCMSG_INIT)]
