@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using ResourceControl;
 using NetProto;
 using global::System;
+using static PridaTec.RewardLibrary;
 
 namespace PridaTec
 { 

@@ -4,6 +4,7 @@ using System.Linq;
 using UnityEngine;
 using NetProto;
 using ProtoBuf;
+using static PridaTec.RewardLibrary;
 
 namespace PridaTec
 {

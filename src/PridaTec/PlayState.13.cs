@@ -5,6 +5,7 @@ using UnityEngine;
 using NetProto;
 using PublicEnum;
 using ProtoBuf;
+using static PridaTec.RewardLibrary;
 
 namespace PridaTec
 {
@@ -380,7 +381,7 @@ namespace PridaTec
             // The receipt key is acknowledged to the server before any UI work, so a later failure
             // in an event handler still leaves the message marked as received.
             MsgInt recvKey = new MsgInt();
-            recvKey.value = (ulong)cardNew.guid;
+            recvKey.value = (int)cardNew.guid;
             Singleton<NetworkManager>.GetSingleton().Send(NET_MSG_C2S.NET_C2SMsgRecvKeyMsg, recvKey, ENetSession.ENS_C2S);
 
             //刷新卡片

@@ -984,14 +984,14 @@ namespace PridaTec
                 mShadows.Remove(mShadowDeads[i]);
                 // Each afterimage owns the material instance made in CreateShadowModel, so it is
                 // destroyed here before the model goes back to the pool or is destroyed.
-                DestroyImmediate(mShadowDeads[i].mPDGM.SkinmeshRender.sharedMaterial);
+                Object.DestroyImmediate(mShadowDeads[i].mPDGM.SkinmeshRender.sharedMaterial);
                 if (Application.isPlaying)
                 {
                     Singleton<DynamicGameModelPoolManager>.GetSingleton().RetrieveInstant(mShadowDeads[i].mPDGM.GameObj);
                 }
                 else
                 {
-                    DestroyImmediate(mShadowDeads[i].mPDGM.GameObj);
+                    Object.DestroyImmediate(mShadowDeads[i].mPDGM.GameObj);
                 }
             }
             mShadowDeads.Clear();
@@ -1253,7 +1253,7 @@ namespace PridaTec
                 {
                     if (mFBRain != null)
                     {
-                        DestroyImmediate(mFBRain);
+                        Object.DestroyImmediate(mFBRain);
                         mFBRain = null;
                     }
                     GameObject goResource = ResourceManager.LoadPrefab(weatherResName);
@@ -1267,7 +1267,7 @@ namespace PridaTec
             {
                 if (mFBRain != null)
                 {
-                    DestroyImmediate(mFBRain);
+                    Object.DestroyImmediate(mFBRain);
                 }
             }
         }
@@ -1302,7 +1302,7 @@ namespace PridaTec
         {
             if (mSceneEffectNode != null)
             {
-                DestroyImmediate(mSceneEffectNode);
+                Object.DestroyImmediate(mSceneEffectNode);
                 mSceneEffectNode = null;
             }
             if (effectName != "0")

@@ -5,6 +5,7 @@ using msg_php;
 using System.Collections.Generic;
 using NetProto;
 using System;
+using static PridaTec.RewardLibrary;
 
 namespace PridaTec
 {

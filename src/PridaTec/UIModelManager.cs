@@ -30,7 +30,7 @@ namespace PridaTec
             // scene-bound.
             if (Application.isPlaying)
             {
-                DontDestroyOnLoad(UiModelRoot);
+                Object.DontDestroyOnLoad(UiModelRoot);
             }
             roomList = new List<UIModelRoom>();
 

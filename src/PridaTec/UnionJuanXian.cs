@@ -77,7 +77,7 @@ namespace PridaTec
 						UnionJuanXian.mNonPersistenLogicMember.mInfo.level = msgUnionBuildingLevelUp.cur_level;
 						// Same key rule as in Open: type * 10 + level.
 						UnionJuanXian.mNonPersistenLogicMember.mCfg = Singleton<GongHuiBuildCfgMgr>.GetSingleton().GetCfgByLevel((int)UnionJuanXian.mNonPersistenLogicMember.mInfo.type * 10 + UnionJuanXian.mNonPersistenLogicMember.mInfo.level);
-						global::Debug.Log(UnionJuanXian.mNonPersistenLogicMember.mInfo.level + " level");
+						Debug.Log(UnionJuanXian.mNonPersistenLogicMember.mInfo.level + " level");
 						switch (UnionJuanXian.mNonPersistenLogicMember.mInfo.type)
 						{
 						case EUnionBuildingType.E_UBT_HALL:

@@ -114,10 +114,10 @@ namespace PridaTec
             mState = UIModulesState.open;
             // The two requested qualities and counts are copied once at open, so later changes on
             // the guild singleton are not seen until the pop-up is reopened.
-            mNonPersistenLogicMember.mPinZhi1 = Singleton<global::Union>.GetSingleton().QingQiuPinZhi1;
-            mNonPersistenLogicMember.mCount1 = Singleton<global::Union>.GetSingleton().QingQiuCount1;
-            mNonPersistenLogicMember.mPinZhi2 = Singleton<global::Union>.GetSingleton().QingQiuPinZhi2;
-            mNonPersistenLogicMember.mCount2 = Singleton<global::Union>.GetSingleton().QingQiuCount2;
+            mNonPersistenLogicMember.mPinZhi1 = Singleton<Union>.GetSingleton().QingQiuPinZhi1;
+            mNonPersistenLogicMember.mCount1 = Singleton<Union>.GetSingleton().QingQiuCount1;
+            mNonPersistenLogicMember.mPinZhi2 = Singleton<Union>.GetSingleton().QingQiuPinZhi2;
+            mNonPersistenLogicMember.mCount2 = Singleton<Union>.GetSingleton().QingQiuCount2;
             foreach (KeyValuePair<uint, WuJiangPropertyCfg> item in Singleton<WuJiangPropertyCfgMgr>.GetSingleton().WuJiangPropertyCfgListMine)
             {
                 mNonPersistenLogicMember.mAllWuJiang.Add(item.Value);

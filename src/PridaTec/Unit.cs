@@ -359,7 +359,7 @@ namespace PridaTec
             WuJiang wujiang = this as WuJiang;
             if (skill_normal != 0)
             {
-                SkillCD cd = GetSkill(EUNIT_SKILL_INDEX.EUNIT_SKILL_NORMAL) as SkillCD;
+                Player.SkillCD cd = GetSkill(EUNIT_SKILL_INDEX.EUNIT_SKILL_NORMAL) as Player.SkillCD;
                 if (isRevert)
                 {
                     cd.RevertSkill();
@@ -372,7 +372,7 @@ namespace PridaTec
             }
             if (skill_a != 0)
             {
-                SkillCD cd = GetSkill(EUNIT_SKILL_INDEX.EUNIT_SKILL_SKILLA) as SkillCD;
+                Player.SkillCD cd = GetSkill(EUNIT_SKILL_INDEX.EUNIT_SKILL_SKILLA) as Player.SkillCD;
                 if (isRevert)
                 {
                     cd.RevertSkill();
@@ -385,7 +385,7 @@ namespace PridaTec
             }
             if (skill_b != 0)
             {
-                SkillCD cd = GetSkill(EUNIT_SKILL_INDEX.EUNIT_SKILL_SKILLB) as SkillCD;
+                Player.SkillCD cd = GetSkill(EUNIT_SKILL_INDEX.EUNIT_SKILL_SKILLB) as Player.SkillCD;
                 if (isRevert)
                 {
                     cd.RevertSkill();
@@ -398,7 +398,7 @@ namespace PridaTec
             }
             if (skill_mj != 0)
             {
-                SkillCD cd = GetSkill(EUNIT_SKILL_INDEX.EUNIT_SKILL_MINJIANG) as SkillCD;
+                Player.SkillCD cd = GetSkill(EUNIT_SKILL_INDEX.EUNIT_SKILL_MINJIANG) as Player.SkillCD;
                 if (isRevert)
                 {
                     cd.RevertSkill();

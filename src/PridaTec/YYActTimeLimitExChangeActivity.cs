@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using msg_php;
+using static PridaTec.RewardLibrary;
 
 /// <summary>
 /// 限时兑换活动

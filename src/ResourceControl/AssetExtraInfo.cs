@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Xml;
 using UnityEngine;
+using Debug = UnityEngine.Debug;
 
 namespace ResourceControl
 {
