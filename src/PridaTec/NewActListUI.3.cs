@@ -649,7 +649,7 @@ namespace PridaTec {
 
             public void UpDate()
             {
-                TimeSpan endTime = Singleton<ActivityManager>.GetSingleton().GetActivityEndTime(mYYACTSpecialRecharge.ActCfg);
+                DateTime endTime = Singleton<ActivityManager>.GetSingleton().GetActivityEndTime(mYYACTSpecialRecharge.ActCfg);
                 // The countdown is measured from now on each update, so a negative span shows
                 // negative parts once the event has ended.
                 TimeSpan timeSpan = endTime - CommonUtils.TimeNow;

@@ -2204,7 +2204,7 @@ namespace PridaTec
                     return;
                 }
                 LimitBaoXiangState state = LimitBaoXiangState.can_not_get;
-                MsgYYXSSJData mMsgYYXSSJData = mYYACTLimitShenJiang.mMsgYYXSSJData;
+                MsgYYXSSJ mMsgYYXSSJData = mYYACTLimitShenJiang.mMsgYYXSSJData;
                 List<NetProto.MsgXSSJPrize> mMsgTargetRewrad = new List<MsgXSSJPrize>();
                 mMsgTargetRewrad = mYYACTLimitShenJiang.ActCfg.yy_act_xssj.prize;
                 List<int> mMyGetPrize = Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<LimitShenJiangActivityUI>().GetNowMyselfGetPrize();

@@ -154,7 +154,7 @@ namespace PridaTec
             // Clears the lobby's pending flag and records the current level as the baseline for
             // the next comparison.
             NewDaTingMainUISystem.IsShowLevelUp = false;
-            NewDaTingMainUISystem.mLevelBefore = (int)PlayState.mainPlayer.Attribute.mLevel;
+            NewDaTingMainUISystem.mLevelBefore = PlayState.mainPlayer.Attribute.mLevel;
 
             RegistNonPersistenEvent();
             OpenPost();

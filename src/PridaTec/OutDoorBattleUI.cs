@@ -891,20 +891,20 @@ namespace PridaTec
                                         {
                                             if (taskone.id == i && !mNonPersistenLogicMember.mRenwuIsOver[i])
                                             {
-                                                Event evt = EventManager.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
-                                                evt.AddParam("MSG", string.Format(StrTable.getStr(100875u, "Code.txt"), CommonUtils.MonsterColorText(task.mTargetID), taskone.count, task.mNecessaryCount));
+                                                Event msgEvt = EventManager.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
+                                                msgEvt.AddParam("MSG", string.Format(StrTable.getStr(100875u, "Code.txt"), CommonUtils.MonsterColorText(task.mTargetID), taskone.count, task.mNecessaryCount));
 
-                                                EventManager.GetSingleton().PostEvent(evt);
+                                                EventManager.GetSingleton().PostEvent(msgEvt);
                                                 mNonPersistenLogicMember.mRenwuIsOver[i] = true;
                                             }
                                         }
                                     }
                                     else
                                     {
-                                        Event evt = EventManager.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
-                                        evt.AddParam("MSG", string.Format(StrTable.getStr(100876u, "Code.txt"), CommonUtils.MonsterColorText(task.mTargetID), taskone.count, task.mNecessaryCount));
+                                        Event msgEvt = EventManager.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
+                                        msgEvt.AddParam("MSG", string.Format(StrTable.getStr(100876u, "Code.txt"), CommonUtils.MonsterColorText(task.mTargetID), taskone.count, task.mNecessaryCount));
 
-                                        EventManager.GetSingleton().PostEvent(evt);
+                                        EventManager.GetSingleton().PostEvent(msgEvt);
                                     }
                                 }
                             }

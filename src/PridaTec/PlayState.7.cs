@@ -12,8 +12,8 @@ namespace PridaTec
 			// First entry always forces normal difficulty, chapter 1, stage 1, before the enter
 			// request is built from those selections.
 			ChapterGuanKaControl.mCurSelectNanDu = EFBRegionLevel.EFBRL_NORMAL;
-			ChapterGuanKaControl.mCurSelectChapterID[(int)ChapterGuanKaControl.mCurSelectNanDu] = 1u;
-			ChapterGuanKaControl.mCurSelectGuanKaID[(int)ChapterGuanKaControl.mCurSelectNanDu] = 1u;
+			ChapterGuanKaControl.mCurSelectChapterID[(int)ChapterGuanKaControl.mCurSelectNanDu] = 1;
+			ChapterGuanKaControl.mCurSelectGuanKaID[(int)ChapterGuanKaControl.mCurSelectNanDu] = 1;
 			CCMsgRequestEnterFB obj = new CCMsgRequestEnterFB
 			{
 				region_res_id = ChapterGuanKaControl.GetGlobalSelectedRegionID(),

@@ -539,7 +539,7 @@ namespace PridaTec
             }
             for (int i = 0; i < msgRet.items.Count; i++)
             {
-                MsgQianDaoItemInfo info = msgRet.items[i];
+                CMsgGoods info = msgRet.items[i];
 
                 GoodsPropertyCfg cfg = Singleton<GoodsPropertyCfgMgr>.GetSingleton().GetPropertyCfg(info.oriName);
 

@@ -44,7 +44,7 @@ namespace PridaTec
                     // The guid is taken even when this client does not send, so both local
                     // playback and remote replay key the skill by the same counter value.
                     int guid = ++PlayerAttackState.skillGuid;
-                    BattleController controller = (Singleton<GameStateManager>.GetSingleton().CurrentState as PlayState).BattleController;
+                    BattleController controller = (Singleton<GameStateManager>.GetSingleton().CurrentState as PlayState).BattleController as BattleController;
                     // The incoming local flag is ignored in live PVP; ownership is recomputed here
                     // from the parent player or, for a robot fighter, from whether this client
                     // runs the main AI.

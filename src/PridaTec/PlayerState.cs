@@ -420,7 +420,7 @@ namespace PridaTec
 
         public override void Execute(Player player, float fDeltaTime)
         {
-            Skill curSkill = player.GetDynamicModel().mCurSkill;
+            FxSkill curSkill = player.GetDynamicModel().mCurSkill;
             if (curSkill == null)
             {
                 // Falls back to Idle when no skill is running, but execution continues this frame,

@@ -401,10 +401,10 @@ namespace PridaTec
                         // Confirming only sends the leave request and closes the box. The team
                         // screen is not opened here, so the player has to press enter again.
                         MsgTeamOpt msg = new MsgTeamOpt();
-                        msg.opt = (UInt32)MsgTeamOptT.MsgTeamOptT_QuitTeam;
+                        msg.opt = (int)MsgTeamOptT.MsgTeamOptT_QuitTeam;
                         // The team type sent must match the team the player is in. It is
                         // battlefield here and elite in the next branch.
-                        msg.teamtype = (UInt32)MsgTeamInfoType.TeamInfoT_Battlefield;
+                        msg.teamtype = (int)MsgTeamInfoType.TeamInfoT_Battlefield;
                         Singleton<NetworkManager>.GetSingleton().Send(NET_MSG_C2S.NET_CCMsgRequestTeamOpt, msg);
                         Singleton<MsgBox>.GetSingleton().Hide(self);
 
@@ -431,8 +431,8 @@ namespace PridaTec
                     delegate(UI2DBase self)
                     {
                         MsgTeamOpt msg = new MsgTeamOpt();
-                        msg.opt = (UInt32)MsgTeamOptT.MsgTeamOptT_QuitTeam;
-                        msg.teamtype = (UInt32)MsgTeamInfoType.TeamInfoT_Elite;
+                        msg.opt = (int)MsgTeamOptT.MsgTeamOptT_QuitTeam;
+                        msg.teamtype = (int)MsgTeamInfoType.TeamInfoT_Elite;
                         Singleton<NetworkManager>.GetSingleton().Send(NET_MSG_C2S.NET_CCMsgRequestTeamOpt, msg);
                         Singleton<MsgBox>.GetSingleton().Hide(self);
 

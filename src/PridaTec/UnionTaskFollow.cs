@@ -273,9 +273,9 @@ namespace PridaTec
                     // With no target present, a prompt is shown and the AI is left alone.
                     if (unitlist.Count == 0)
                     {
-                        Event showMsgEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
-                        showMsgEvent.AddParam("MSG", StrTable.getStr(100865));
-                        Singleton<EventManager>.GetSingleton().PostEvent(showMsgEvent);
+                        Event noTargetEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
+                        noTargetEvent.AddParam("MSG", StrTable.getStr(100865));
+                        Singleton<EventManager>.GetSingleton().PostEvent(noTargetEvent);
                         return;
                     }
 

@@ -821,7 +821,7 @@ namespace PridaTec
             }
             addedUnitList.Clear();
 
-            BattleController battleController = (Singleton<GameStateManager>.GetSingleton().getState(GameStateType.GS_Play) as PlayState).BattleController;
+            BattleController battleController = (Singleton<GameStateManager>.GetSingleton().getState(GameStateType.GS_Play) as PlayState).BattleController as BattleController;
             // In outdoor regions live units get no Update call from here. The delayed queue below
             // still runs in every region.
             if (Region.getCurRegionType() != PublicEnum.ERegionType.ETR_OUTDOOR)

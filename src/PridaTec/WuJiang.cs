@@ -628,17 +628,17 @@ namespace PridaTec
                   if (attackDistance >= Singleton<FightCfg>.GetSingleton().mSlashMinDistance && attackDistance <= Singleton<FightCfg>.GetSingleton().mSlashMaxDistance)
                   
                     {
-    					Event evt = Singleton<EventManager>.GetSingleton().CreateEvent( EEventName.EN_SPEEDTO_ATTACK );
+    					Event dashEvt = Singleton<EventManager>.GetSingleton().CreateEvent( EEventName.EN_SPEEDTO_ATTACK );
                         // The destination is the point reached after travelling the gap toward the
                         // target, where the two bodies touch. StopDist repeats the combined
                         // radius.
-                        evt.AddParam("Destination", this.GetPosition() + attackDistance * dir.normalized);
-                        evt.AddParam("StopDist",this.GetBodyRadius() + target.GetBodyRadius());
-                        evt.AddParam("SkillPropertyCfg", skillCD.Skill);
-                        evt.AddParam("SkillCD", skillCD);
+                        dashEvt.AddParam("Destination", this.GetPosition() + attackDistance * dir.normalized);
+                        dashEvt.AddParam("StopDist",this.GetBodyRadius() + target.GetBodyRadius());
+                        dashEvt.AddParam("SkillPropertyCfg", skillCD.Skill);
+                        dashEvt.AddParam("SkillCD", skillCD);
                         // The dash is queued with PostEvent and the cast reports success. The
                         // attack then runs after arrival.
-                        Singleton<EventManager>.GetSingleton().PostEvent(evt, eventReceiver);
+                        Singleton<EventManager>.GetSingleton().PostEvent(dashEvt, eventReceiver);
                         return true;
                     }
                     
@@ -944,7 +944,7 @@ namespace PridaTec
                 uint skillId = mCollisionSkill.effect.mSkillId;
                 string hitEffectName = mCollisionSkill.effect.mSkillName;
 
-                int myInstanceId = mCollisionSkill.skillCollisionTargetType;
+                int myInstanceId = (int)mCollisionSkill.skillCollisionTargetType;
                 bool followUpDamage =(bool)evt.GetParam("FollowUpDamage");
                 float damageProportion = mCollisionSkill.GetDamageProportion(followUpDamage);
                 int sourceId = mCollisionSkill.mSelfInstanceId;
