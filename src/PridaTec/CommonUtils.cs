@@ -2550,7 +2550,7 @@ namespace PridaTec
             return uiBase.GameObject.transform.FindChild(path);
         }
 
-        public static Transform GetTransform(GameObject gameObject, string path)
+        public static Transform GetTransform(this GameObject gameObject, string path)
         {
             return gameObject.transform.FindChild(path);
         }

@@ -436,7 +436,7 @@ namespace PridaTec
 
             // INIT goes out before any other message; Send lets only INIT through until
             // mIsInitWithSvr is set.
-            Send(NetProto.NET_MSG_C2S.NET_CCMSG_INIT, null, (ENetSession)client.user_data);
+            Send(NetProto.NET_MSG_C2S.NET_CCMSG_INIT, (MemoryStream)null, (ENetSession)client.user_data);
 
             if (client.user_data == (int)ENetSession.ENS_C2S)
             {

@@ -180,6 +180,16 @@ namespace UnityEngine
 
         public int childCount { get { return mChildren.Count; } }
 
+        // True for the transform itself and for anything below it.
+        public bool IsChildOf(Transform parent)
+        {
+            for (Transform t = this; t != null; t = t.mParent)
+            {
+                if (t == parent) return true;
+            }
+            return false;
+        }
+
         public Transform GetChild(int index) { return mChildren[index]; }
 
         public void DetachChildren()
