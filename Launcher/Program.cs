@@ -20,12 +20,20 @@ namespace Launcher
             }
             Host.BuildBootScene();
             string line;
+            Prompt();
             while ((line = Console.ReadLine()) != null)
             {
                 if (!Host.Execute(line, Console.Out)) break;
-                Console.Out.Flush();
+                Prompt();
             }
             return 0;
+        }
+
+        // Ready for the next command (the game's own log goes to standard error).
+        static void Prompt()
+        {
+            Console.Out.Write("> ");
+            Console.Out.Flush();
         }
     }
 }

@@ -35,7 +35,7 @@ namespace UnityEngine
         {
             string text = message != null ? message.ToString() : "Null";
             if (stackTrace == null) stackTrace = "";
-            if (type == LogType.Log) Console.Out.WriteLine(text);
+            if (type == LogType.Log) Console.Error.WriteLine(text);
             else Console.Error.WriteLine(type + ": " + text + (stackTrace.Length > 0 ? "\n" + stackTrace : ""));
             Application.RaiseLog(text, stackTrace, type);
         }

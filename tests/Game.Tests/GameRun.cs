@@ -1,0 +1,122 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using GameServer;
+
+namespace Game.Tests
+{
+    // The program as its users run it: the stand-in server on a free loopback port, and the
+    // Launcher as a process of its own, fed typed commands. Each run has its own player file,
+    // data folder and game.txt (pointing at the server's port).
+    public sealed class GameRun : IDisposable
+    {
+        public readonly StandInServer Server;
+        readonly Process mLauncher;
+        readonly string mDir;
+        readonly StringBuilder mLog = new StringBuilder();
+
+        public GameRun()
+        {
+            mDir = Path.Combine(Path.GetTempPath(), "gamerun-" + Guid.NewGuid().ToString("N"));
+            string overlay = Path.Combine(mDir, "overlay", "GameData");
+            Directory.CreateDirectory(overlay);
+            string player = Path.Combine(mDir, "Player.xml");
+            File.Copy(StandInServer.DefaultPlayerFile, player);
+            Server = new StandInServer(player, 0);
+            Server.Start();
+
+            string root = RepoRoot();
+            string gameTxt = File.ReadAllText(Path.Combine(root, "Resources", "GameData", "game.txt"));
+            File.WriteAllText(Path.Combine(overlay, "game.txt"), Regex.Replace(gameTxt, @"(?m)^port=\d+", "port=" + Server.Port));
+
+            ProcessStartInfo start = new ProcessStartInfo("dotnet")
+            {
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+                UseShellExecute = false,
+                WorkingDirectory = mDir,
+            };
+            foreach (string arg in new[] { LauncherDll(root), "--resources", Path.Combine(root, "Resources"),
+                "--data", Path.Combine(mDir, "data"), "--overlay", Path.Combine(mDir, "overlay") })
+                start.ArgumentList.Add(arg);
+            mLauncher = Process.Start(start);
+            mLauncher.ErrorDataReceived += (sender, e) => { lock (mLog) mLog.AppendLine(e.Data); };
+            mLauncher.BeginErrorReadLine();
+            ReadToPrompt();
+        }
+
+        // The game's own log so far (standard error), for failure messages.
+        public string Log
+        {
+            get { lock (mLog) return mLog.ToString(); }
+        }
+
+        // Types one command and returns what it printed.
+        public string Do(string command)
+        {
+            mLauncher.StandardInput.WriteLine(command);
+            mLauncher.StandardInput.Flush();
+            return ReadToPrompt();
+        }
+
+        // Runs frames until the screen shows the text (or gives up after maxFrames).
+        public string Until(string text, int maxFrames = 600)
+        {
+            string ui = Do("ui");
+            for (int frames = 0; frames < maxFrames && !ui.Contains(text); frames += 10)
+            {
+                Do("frames 10");
+                ui = Do("ui");
+            }
+            return ui;
+        }
+
+        string ReadToPrompt()
+        {
+            StringBuilder output = new StringBuilder();
+            StreamReader reader = mLauncher.StandardOutput;
+            while (true)
+            {
+                int c = reader.Read();
+                if (c < 0) throw new InvalidOperationException("the Launcher stopped:\n" + output + "\n" + Log);
+                output.Append((char)c);
+                int n = output.Length;
+                if (n >= 2 && output[n - 2] == '>' && output[n - 1] == ' ' && (n == 2 || output[n - 3] == '\n'))
+                    return output.ToString(0, n - 2);
+            }
+        }
+
+        static string RepoRoot()
+        {
+            for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
+                if (File.Exists(Path.Combine(d.FullName, "Game.sln"))) return d.FullName;
+            throw new DirectoryNotFoundException("Game.sln");
+        }
+
+        // The Launcher's own build output, beside the test's (same configuration).
+        static string LauncherDll(string root)
+        {
+            string configuration = new DirectoryInfo(AppContext.BaseDirectory).Parent.Name;
+            return Path.Combine(root, "Launcher", "bin", configuration, "net10.0", "Launcher.dll");
+        }
+
+        public void Dispose()
+        {
+            try
+            {
+                if (!mLauncher.HasExited)
+                {
+                    mLauncher.StandardInput.WriteLine("quit");
+                    if (!mLauncher.WaitForExit(5000)) mLauncher.Kill(true);
+                }
+            }
+            catch (InvalidOperationException) { }
+            Server.Stop();
+            try { Directory.Delete(mDir, true); } catch (IOException) { }
+        }
+    }
+}
