@@ -109,5 +109,11 @@ namespace PridaTec
         {
             UnityEngine.Debug.LogException(e);
         }
+
+        [Conditional("DEBUG_LOG")]
+        public static void Assert(bool condition)
+        {
+            UnityEngine.Debug.Assert(condition);
+        }
     }
 }

@@ -27,6 +27,8 @@ namespace UnityEngine
 
         public static void LogError(object message, Object context) { Write(LogType.Error, message, null); }
 
+        public static void Assert(bool condition) { if (!condition) Write(LogType.Assert, "Assertion failed", null); }
+
         public static void LogException(Exception exception) { Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, exception.StackTrace); }
 
         public static void LogException(Exception exception, Object context) { LogException(exception); }
