@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using NetProto;
 using UniLua;
+using UnityEngine;
 
 namespace PridaTec {
 

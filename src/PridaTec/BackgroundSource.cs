@@ -15,13 +15,13 @@ namespace PridaTec
 			// the field stays null.
 			if (mListener == null)
 			{	
-				mListener = FindObjectOfType(typeof(AudioListener)) as AudioListener;
+				mListener = Object.FindObjectOfType(typeof(AudioListener)) as AudioListener;
 				
 				if (mListener == null)
 				{
 					if (cam == null)
 					{
-						cam = (Camera)FindObjectOfType(typeof(Camera));		
+						cam = (Camera)Object.FindObjectOfType(typeof(Camera));		
 					}
 				
 					if(cam != null)	

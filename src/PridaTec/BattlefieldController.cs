@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using NetProto;
+using UnityEngine;
 
 namespace PridaTec
 {

@@ -31,7 +31,7 @@ namespace PridaTec
                 mAllDelegateOpenUI[i] = new List<DelegateBaseUI>();
             }
             mEventReceiver = new EventReceiver(OnEvent);
-            mEventReceiver.RegisterEvent(global::EEventName.EN_DELEGATE_UI_CLOSE);
+            mEventReceiver.RegisterEvent(EEventName.EN_DELEGATE_UI_CLOSE);
         }
 
         public void Clear()

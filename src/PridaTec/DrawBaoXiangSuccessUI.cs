@@ -5,6 +5,7 @@ using System.Collections;
 using NetProto;
 using System;
 using ProtoBuf;
+using static PridaTec.RewardLibrary;
 namespace PridaTec
 {
     public class DrawBaoXiangSuccessUI : BaseUI

@@ -48,7 +48,7 @@ namespace PridaTec
 
         public override void Destory()
         {
-            DestroyImmediate(mRoot);
+            UnityEngine.Object.DestroyImmediate(mRoot);
             base.Destory();
         }
 

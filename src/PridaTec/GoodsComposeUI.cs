@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using NetProto;
+using static PridaTec.RewardLibrary;
 
 namespace PridaTec
 {

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using PublicEnum;
+using static PridaTec.RewardLibrary;
 
 namespace PridaTec
 {

@@ -8,6 +8,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using ResourceControl;
 using NetProto;
+using static PridaTec.RewardLibrary;
 
 namespace PridaTec
 {

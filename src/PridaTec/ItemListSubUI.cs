@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using static PridaTec.RewardLibrary;
 
 namespace PridaTec
 {

@@ -2,6 +2,7 @@ using NetProto;
 using ProtoBuf;
 using System;
 using UnityEngine;
+using static PridaTec.RewardLibrary;
 
 namespace PridaTec
 {

@@ -2,6 +2,7 @@ namespace PridaTec
 {
     using System;
     using System.Collections.Generic;
+    using UnityEngine;
 
     public class MonsterIdleState : State<Monster>
     {
