@@ -44,7 +44,7 @@ namespace PridaTec
 
             // Team ID comes from the formation saved for FORMATION_TYPE_ARENA_OFFLINE_ATK. It
             // decides which side the camera faces from and which scene object is hidden.
-            mTeamID = PlayState.mainPlayer.mCompleteMember.EmBattles[PlayState.mainPlayer.mCompleteMember.GetFormationType(NetProto.eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mTeamID;
+            mTeamID = PlayState.mainPlayer.mCompleteMember.EmBattles[(int)PlayState.mainPlayer.mCompleteMember.GetFormationType(NetProto.eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK)].mTeamID;
             if (mTeamID == 1)
             {
                 // Team 1 views the arena turned 180 degrees, so movement input is also rotated to

@@ -187,8 +187,8 @@ namespace PridaTec
                 // WuJiangPropertyCfgMgr, or reading mPinZhi fails while this constructor runs.
                 LockHeroCfg.Sort((int a, int b) =>
                 {
-                    uint aPinzhi = Singleton <WuJiangPropertyCfgMgr>.GetSingleton().GetPropertyCfg((uint)a).mPinZhi;
-                    uint bPinzhi = Singleton<WuJiangPropertyCfgMgr>.GetSingleton().GetPropertyCfg((uint)b).mPinZhi;
+                    uint aPinzhi = (uint)Singleton <WuJiangPropertyCfgMgr>.GetSingleton().GetPropertyCfg((uint)a).mPinZhi;
+                    uint bPinzhi = (uint)Singleton<WuJiangPropertyCfgMgr>.GetSingleton().GetPropertyCfg((uint)b).mPinZhi;
                     if (aPinzhi > bPinzhi)
                     {
                         return -1;
@@ -392,8 +392,8 @@ namespace PridaTec
             }
             IDS.Sort((int a, int b) =>
             {
-                uint aPinzhi = Singleton<WuJiangPropertyCfgMgr>.GetSingleton().GetPropertyCfg((uint)a).mPinZhi;
-                uint bPinzhi = Singleton<WuJiangPropertyCfgMgr>.GetSingleton().GetPropertyCfg((uint)b).mPinZhi;
+                uint aPinzhi = (uint)Singleton<WuJiangPropertyCfgMgr>.GetSingleton().GetPropertyCfg((uint)a).mPinZhi;
+                uint bPinzhi = (uint)Singleton<WuJiangPropertyCfgMgr>.GetSingleton().GetPropertyCfg((uint)b).mPinZhi;
                 if (aPinzhi > bPinzhi)
                 {
                     return -1;
@@ -441,8 +441,8 @@ namespace PridaTec
             }
             IDS.Sort((int a, int b) =>
             {
-                uint aPinzhi = Singleton<WuJiangPropertyCfgMgr>.GetSingleton().GetPropertyCfg((uint)a).mPinZhi;
-                uint bPinzhi = Singleton<WuJiangPropertyCfgMgr>.GetSingleton().GetPropertyCfg((uint)b).mPinZhi;
+                uint aPinzhi = (uint)Singleton<WuJiangPropertyCfgMgr>.GetSingleton().GetPropertyCfg((uint)a).mPinZhi;
+                uint bPinzhi = (uint)Singleton<WuJiangPropertyCfgMgr>.GetSingleton().GetPropertyCfg((uint)b).mPinZhi;
                 if (aPinzhi > bPinzhi)
                 {
                     return -1;

@@ -348,15 +348,15 @@ namespace PridaTec
                     if (info.kw_index == eFormationJob.EFJ_MainCommander)
                     {
                         //记录旧装备的信息
-                        JuexingSucceedUI.BeforeID = kengWeiInfo.Equipments[info.equipment_index - 1].id;
+                        JuexingSucceedUI.BeforeID = kengWeiInfo.Equipments[(int)info.equipment_index - 1].id;
                     }
-                    kengWeiInfo.Equipments[info.equipment_index - 1].id = info.string_value;
-                    kengWeiInfo.Equipments[info.equipment_index - 1].Cfg = KengWeiEquipmentMgr.GetSingleton().GetKengWeiEquipmentInfo(info.string_value);
+                    kengWeiInfo.Equipments[(int)info.equipment_index - 1].id = info.string_value;
+                    kengWeiInfo.Equipments[(int)info.equipment_index - 1].Cfg = KengWeiEquipmentMgr.GetSingleton().GetKengWeiEquipmentInfo(info.string_value);
                     // A new item takes its quality from config and its advance level is reset to
                     // 0.
-                    kengWeiInfo.Equipments[info.equipment_index - 1].pinzhi = KengWeiEquipmentMgr.GetSingleton().GetKengWeiEquipmentInfo(info.string_value).pinzhi;
-                    kengWeiInfo.Equipments[info.equipment_index - 1].jin_jie_level = 0;
-                    kengWeiInfo.Equipments[info.equipment_index - 1].UpdateAttri();
+                    kengWeiInfo.Equipments[(int)info.equipment_index - 1].pinzhi = KengWeiEquipmentMgr.GetSingleton().GetKengWeiEquipmentInfo(info.string_value).pinzhi;
+                    kengWeiInfo.Equipments[(int)info.equipment_index - 1].jin_jie_level = 0;
+                    kengWeiInfo.Equipments[(int)info.equipment_index - 1].UpdateAttri();
                     // Order matters: the item attributes are updated first, then the set counts,
                     // then the slot totals that depend on both.
                     kengWeiInfo.UpdateSuitAttri();
@@ -374,8 +374,8 @@ namespace PridaTec
                     EventManager.GetSingleton().PostEvent(ev_suit);
                     break;
                 case EEquipmentAttrType.E_EAT_LEVEL:
-                    kengWeiInfo.Equipments[info.equipment_index - 1].level = info.int_value;
-                    kengWeiInfo.Equipments[info.equipment_index - 1].UpdateAttri();
+                    kengWeiInfo.Equipments[(int)info.equipment_index - 1].level = info.int_value;
+                    kengWeiInfo.Equipments[(int)info.equipment_index - 1].UpdateAttri();
                     kengwei.UpdateAttribute();
                     //更改强化等级
                     Event ev_level = EventManager.GetSingleton().CreateEvent(EEventName.EN_EAT_LEVEL);
@@ -384,8 +384,8 @@ namespace PridaTec
                     EventManager.GetSingleton().PostEvent(ev_level);
                     break;
                 case EEquipmentAttrType.E_EAT_STAR_LEVEL:
-                    kengWeiInfo.Equipments[info.equipment_index - 1].star_level = info.int_value;
-                    kengWeiInfo.Equipments[info.equipment_index - 1].UpdateAttri();
+                    kengWeiInfo.Equipments[(int)info.equipment_index - 1].star_level = info.int_value;
+                    kengWeiInfo.Equipments[(int)info.equipment_index - 1].UpdateAttri();
                     kengwei.UpdateAttribute();
                     //更改星级等级
                     Event ev_star = EventManager.GetSingleton().CreateEvent(EEventName.EN_EAT_STAR_LEVEL);
@@ -394,8 +394,8 @@ namespace PridaTec
                     EventManager.GetSingleton().PostEvent(ev_star);
                     break;
                 case EEquipmentAttrType.E_EAT_REINFORCE_LEVEL:
-                    kengWeiInfo.Equipments[info.equipment_index - 1].reinforce_level = info.int_value;
-                    kengWeiInfo.Equipments[info.equipment_index - 1].UpdateAttri();
+                    kengWeiInfo.Equipments[(int)info.equipment_index - 1].reinforce_level = info.int_value;
+                    kengWeiInfo.Equipments[(int)info.equipment_index - 1].UpdateAttri();
                     kengwei.UpdateAttribute();
 
                     //更改精炼等级
@@ -405,8 +405,8 @@ namespace PridaTec
                     EventManager.GetSingleton().PostEvent(ev_Reinforce);
                     break;
                 case EEquipmentAttrType.E_EAT_JIN_JIE_LEVEL:
-                    kengWeiInfo.Equipments[info.equipment_index - 1].jin_jie_level = info.int_value;
-                    kengWeiInfo.Equipments[info.equipment_index - 1].UpdateAttri();
+                    kengWeiInfo.Equipments[(int)info.equipment_index - 1].jin_jie_level = info.int_value;
+                    kengWeiInfo.Equipments[(int)info.equipment_index - 1].UpdateAttri();
                     kengwei.UpdateAttribute();
                     //进阶
                     Event ev_jinjie = EventManager.GetSingleton().CreateEvent(EEventName.EN_EAT_JIN_JIE_LEVEL);
@@ -417,8 +417,8 @@ namespace PridaTec
                 // A quality change updates only the item. It raises no event and does not refresh
                 // the set counts or the slot.
                 case EEquipmentAttrType.E_EAT_PIN_ZHI:
-                    kengWeiInfo.Equipments[info.equipment_index - 1].pinzhi = (PinZhi)info.int_value;
-                    kengWeiInfo.Equipments[info.equipment_index - 1].UpdateAttri();
+                    kengWeiInfo.Equipments[(int)info.equipment_index - 1].pinzhi = (PinZhi)info.int_value;
+                    kengWeiInfo.Equipments[(int)info.equipment_index - 1].UpdateAttri();
                     break;
             }
         }
@@ -434,9 +434,9 @@ namespace PridaTec
 
             for (int i = 0; i < info.equipment_list.Count; i++)
             {
-                kengWeiInfo.Equipments[info.equipment_list[i].index.equipment_index - 1].level = info.equipment_list[i].new_upgrade_level;
-                kengWeiInfo.Equipments[info.equipment_list[i].index.equipment_index - 1].reinforce_level = info.equipment_list[i].new_reinforce_level;
-                kengWeiInfo.Equipments[info.equipment_list[i].index.equipment_index - 1].UpdateAttri();
+                kengWeiInfo.Equipments[(int)info.equipment_list[i].index.equipment_index - 1].level = info.equipment_list[i].new_upgrade_level;
+                kengWeiInfo.Equipments[(int)info.equipment_list[i].index.equipment_index - 1].reinforce_level = info.equipment_list[i].new_reinforce_level;
+                kengWeiInfo.Equipments[(int)info.equipment_list[i].index.equipment_index - 1].UpdateAttri();
                 kengwei.UpdateAttribute();
 
             }

@@ -640,7 +640,7 @@ namespace PridaTec
                 uint skillId = this.mCollisionSkill.effect.mSkillId;
                 String skillName= this.mCollisionSkill.effect.mSkillName;
                 int skillGUID = this.mCollisionSkill.effect.mSkillGUID;
-                int targetType = this.mCollisionSkill.skillCollisionTargetType;
+                int targetType = (int)this.mCollisionSkill.skillCollisionTargetType;
                 bool followUpDamage = (bool)evt.GetParam("FollowUpDamage");
                 float damageProportion = this.mCollisionSkill.GetDamageProportion(followUpDamage);
                 Unit srcUnit = this.mCollisionSkill.User;

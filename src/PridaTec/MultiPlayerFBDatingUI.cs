@@ -579,10 +579,10 @@ namespace PridaTec
                                                             // The room screen opens only when the server
                                                             // answers.
                                                             MsgTeamOpt msgTeamOpt = new MsgTeamOpt();
-                                                            msgTeamOpt.opt = (uint)PublicEnum.TeamOpt.TO_JOIN;
+                                                            msgTeamOpt.opt = (int)PublicEnum.TeamOpt.TO_JOIN;
                                                             msgTeamOpt.teamid = teamid;
                                                             msgTeamOpt.targetid = targetid;
-                                                            msgTeamOpt.teamtype = (uint)PublicEnum.TeamType.TTE_Fuben;
+                                                            msgTeamOpt.teamtype = (int)PublicEnum.TeamType.TTE_Fuben;
                                                             Singleton<NetworkManager>.GetSingleton().Send(NetProto.NET_MSG_C2S.NET_CCMsgRequestTeamOpt, msgTeamOpt, ENetSession.ENS_C2S);
                                                             Singleton<MsgBox>.GetSingleton().Hide(self);
                                                             if (Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<ChatSystem>().mState == UIModulesState.open)
@@ -637,8 +637,8 @@ namespace PridaTec
                 return;
             }
             MsgTeamOpt msgTeamOpt = new MsgTeamOpt();
-            msgTeamOpt.opt = (uint)PublicEnum.TeamOpt.TO_RequestTeamList_Close;
-            msgTeamOpt.teamtype = (uint)PublicEnum.TeamType.TTE_Fuben;
+            msgTeamOpt.opt = (int)PublicEnum.TeamOpt.TO_RequestTeamList_Close;
+            msgTeamOpt.teamtype = (int)PublicEnum.TeamType.TTE_Fuben;
             Singleton<NetworkManager>.GetSingleton().Send(NetProto.NET_MSG_C2S.NET_CCMsgRequestTeamOpt, msgTeamOpt, ENetSession.ENS_C2S);
         }
 
@@ -673,9 +673,9 @@ namespace PridaTec
 
             // The room screen opens when the server answers with TO_CREATE, not here.
             MsgTeamOpt teamOpt = new MsgTeamOpt();
-            teamOpt.opt = (uint)PublicEnum.TeamOpt.TO_CREATE;
+            teamOpt.opt = (int)PublicEnum.TeamOpt.TO_CREATE;
             teamOpt.targetid = mNonPersistenLogicMember.mRelicCfg.mID;
-            teamOpt.teamtype = (uint)PublicEnum.TeamType.TTE_Fuben;
+            teamOpt.teamtype = (int)PublicEnum.TeamType.TTE_Fuben;
             Singleton<NetworkManager>.GetSingleton().Send(NetProto.NET_MSG_C2S.NET_CCMsgRequestTeamOpt, teamOpt, ENetSession.ENS_C2S);
         }
         private void QuickEnter(GameObject obj)
@@ -706,9 +706,9 @@ namespace PridaTec
 
             MsgTeamOpt teamOpt = new MsgTeamOpt();
             // Asks the server to put the player into any open room for this relic.
-            teamOpt.opt = (uint)PublicEnum.TeamOpt.TO_HOT_ADD;
+            teamOpt.opt = (int)PublicEnum.TeamOpt.TO_HOT_ADD;
             teamOpt.targetid = mNonPersistenLogicMember.mRelicCfg.mID;
-            teamOpt.teamtype = (uint)PublicEnum.TeamType.TTE_Fuben;
+            teamOpt.teamtype = (int)PublicEnum.TeamType.TTE_Fuben;
             Singleton<NetworkManager>.GetSingleton().Send(NetProto.NET_MSG_C2S.NET_CCMsgRequestTeamOpt, teamOpt, ENetSession.ENS_C2S);
         }
         /// <summary>
@@ -806,9 +806,9 @@ namespace PridaTec
                                                                                     // Both the first and the last button send a refusal
                                                                                     // to the inviting player.
                                                                                     MsgTeamOpt teamOpt = new MsgTeamOpt();
-                                                                                    teamOpt.opt = (uint)PublicEnum.TeamOpt.TO_InviteRefuse;
+                                                                                    teamOpt.opt = (int)PublicEnum.TeamOpt.TO_InviteRefuse;
                                                                                     teamOpt.targetplayerid = msg.optplayerid;
-                                                                                    teamOpt.teamtype = (uint)PublicEnum.TeamType.TTE_Fuben;
+                                                                                    teamOpt.teamtype = (int)PublicEnum.TeamType.TTE_Fuben;
                                                                                     Singleton<NetworkManager>.GetSingleton().Send(NetProto.NET_MSG_C2S.NET_CCMsgRequestTeamOpt, teamOpt, ENetSession.ENS_C2S);
                                                                                     Singleton<MsgBox>.GetSingleton().Hide(self);
                                                                                 },
@@ -826,9 +826,9 @@ namespace PridaTec
                                                                                     else
                                                                                     {
                                                                                         MsgTeamOpt teamOpt = new MsgTeamOpt();
-                                                                                        teamOpt.opt = (uint)PublicEnum.TeamOpt.TO_JOIN;
+                                                                                        teamOpt.opt = (int)PublicEnum.TeamOpt.TO_JOIN;
                                                                                         teamOpt.teamid = msg.teamid;
-                                                                                        teamOpt.teamtype = (uint)PublicEnum.TeamType.TTE_Fuben;
+                                                                                        teamOpt.teamtype = (int)PublicEnum.TeamType.TTE_Fuben;
                                                                                         teamOpt.targetid = msg.targetid;
                                                                                         Singleton<NetworkManager>.GetSingleton().Send(NetProto.NET_MSG_C2S.NET_CCMsgRequestTeamOpt, teamOpt, ENetSession.ENS_C2S);
                                                                                     }
@@ -837,9 +837,9 @@ namespace PridaTec
                                                                                 (self) =>
                                                                                 {
                                                                                     MsgTeamOpt teamOpt = new MsgTeamOpt();
-                                                                                    teamOpt.opt = (uint)PublicEnum.TeamOpt.TO_InviteRefuse;
+                                                                                    teamOpt.opt = (int)PublicEnum.TeamOpt.TO_InviteRefuse;
                                                                                     teamOpt.targetplayerid = msg.optplayerid;
-                                                                                    teamOpt.teamtype = (uint)PublicEnum.TeamType.TTE_Fuben;
+                                                                                    teamOpt.teamtype = (int)PublicEnum.TeamType.TTE_Fuben;
                                                                                     Singleton<NetworkManager>.GetSingleton().Send(NetProto.NET_MSG_C2S.NET_CCMsgRequestTeamOpt, teamOpt, ENetSession.ENS_C2S);
                                                                                     Singleton<MsgBox>.GetSingleton().Hide(self);
                                                                                 },
@@ -997,7 +997,7 @@ namespace PridaTec
                     // Stars shown are the maximum for the hero's quality, not the player's actual
                     // stars.
                     wuJiangViewInfo.mStarCount = Singleton<HeroStarCfgMgr>.GetSingleton().GetMaxStarByPinZhi((int)wuJiangCfg.mPinZhi);
-                    wuJiangViewInfo.mButtonType = (uint)ShineType.None;
+                    wuJiangViewInfo.mButtonType = (int)ShineType.None;
 
                     UISprite wuJiangIcon = CommonUtils.GetComponent<UISprite>(obj, String.Format(mHouseWuJiangIcon, i+1));
                     wuJiangIcon.width = 58;
@@ -1056,10 +1056,10 @@ namespace PridaTec
             if (mNonPersistenLogicMember.mItemRealIndex.TryGetValue(obj, out itemIndex) && mNonPersistenLogicMember.mMsgTeamList.oneTeam.Count > itemIndex)
             {
                 MsgTeamOpt teamOpt = new MsgTeamOpt();
-                teamOpt.opt = (uint)PublicEnum.TeamOpt.TO_ENTER;
+                teamOpt.opt = (int)PublicEnum.TeamOpt.TO_ENTER;
                 teamOpt.targetid = mNonPersistenLogicMember.mMsgTeamList.oneTeam[itemIndex].targetid;
                 teamOpt.teamid = mNonPersistenLogicMember.mMsgTeamList.oneTeam[itemIndex].teamid;
-                teamOpt.teamtype = (uint)PublicEnum.TeamType.TTE_Fuben;
+                teamOpt.teamtype = (int)PublicEnum.TeamType.TTE_Fuben;
                 Singleton<NetworkManager>.GetSingleton().Send(NetProto.NET_MSG_C2S.NET_CCMsgRequestTeamOpt, teamOpt, ENetSession.ENS_C2S);
             }
         }
