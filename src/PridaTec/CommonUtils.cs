@@ -2588,7 +2588,7 @@ namespace PridaTec
             return uiBase.GameObject.GetComponent<T>();
         }
 
-        public static T GetComponent<T>(GameObject gameObject, string path = null) where T : UnityEngine.Component
+        public static T GetComponent<T>(this GameObject gameObject, string path = null) where T : UnityEngine.Component
         {
             if (path != null)
             {
@@ -2597,13 +2597,18 @@ namespace PridaTec
             return gameObject.GetComponent<T>();
         }
 
-        public static T GetComponent<T>(Transform transform, string path = null) where T : UnityEngine.Component
+        public static T GetComponent<T>(this Transform transform, string path = null) where T : UnityEngine.Component
         {
             if (path != null)
             {
                 return transform.FindChild(path).gameObject.GetComponent<T>();
             }
             return transform.GetComponent<T>();
+        }
+
+        public static bool Contains<T>(List<T> list, T item)
+        {
+            return list.Contains(item);
         }
 
         public static void SetPlayerBigHeadSprite(UISprite sprite, uint resID)

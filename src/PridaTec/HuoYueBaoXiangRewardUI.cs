@@ -142,7 +142,7 @@ namespace PridaTec
             
             // mOriginName must parse as an integer reward id; Convert.ToInt32 throws on text that
             // is not a number.
-            List<List<RewardLibrary.RewardInfo>> giftReward = RewardLibrary.GetSingleton().GetRewardInfo(Convert.ToInt32(huoYuePropertyCfg.mOriginName));
+            List<List<RewardLibrary.RewardInfo>> giftReward = new List<List<RewardLibrary.RewardInfo>>(RewardLibrary.GetSingleton().GetRewardInfo(Convert.ToInt32(huoYuePropertyCfg.mOriginName)));
 
             // Flattens every reward group into one list, keeping group order and then item order.
             for (int i = 0; i < giftReward.Count; i++)

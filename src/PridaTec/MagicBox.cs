@@ -248,7 +248,7 @@ namespace PridaTec
                         string tmpCfgName = "";
                         string tmpIconName = "";
                         bool tmpSuiPianFlag = false;
-                        CommonUtils.GetGoodsInfoCareHuoBi(record.goodsname, out tmpCfgName, out tmpIconName, out quality, out tmpSuiPianFlag, out name);
+                        CommonUtils.GetGoodsInfoCareHuoBi(record.goodsname, ref tmpCfgName, ref tmpIconName, ref quality, ref tmpSuiPianFlag, ref name);
                     }
                     break;
                 case 2:
@@ -362,7 +362,7 @@ namespace PridaTec
                             uint tmpQuality = 0;
                             bool tmpSuiPianFlag = false;
                             string tmpName = "";
-                            CommonUtils.GetGoodsInfoCareHuoBi(data.goodsname, out tmpCfgName, out tmpIconName, out tmpQuality, out tmpSuiPianFlag, out tmpName);
+                            CommonUtils.GetGoodsInfoCareHuoBi(data.goodsname, ref tmpCfgName, ref tmpIconName, ref tmpQuality, ref tmpSuiPianFlag, ref tmpName);
                             CommonUtils.SetGoodsQualityIcon(CommonUtils.GetComponent<UISprite>(mGameObject, "Goods"), data.goodsname);
                             CommonUtils.GetGameObject(mGameObject, "Goods/Icon").SetActive(true);
                             CommonUtils.GetGameObject(mGameObject, "Goods/Role").SetActive(false);
@@ -692,7 +692,7 @@ namespace PridaTec
                                 uint tmpQuality = 0;
                                 bool tmpSuiPianFlag = false;
                                 string tmpName = "";
-                                CommonUtils.GetGoodsInfoCareHuoBi(data.goodsname, out tmpCfgName, out tmpIconName, out tmpQuality, out tmpSuiPianFlag, out tmpName);
+                                CommonUtils.GetGoodsInfoCareHuoBi(data.goodsname, ref tmpCfgName, ref tmpIconName, ref tmpQuality, ref tmpSuiPianFlag, ref tmpName);
                                 SetTakeHigtQualityEffect((int)tmpQuality);
                             }
                             Event showMsg = EventManager.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);

@@ -52,7 +52,7 @@ namespace PridaTec
                           uint strengthenLevel = 0;
                           bool isClear = false;
                           string strName = "";
-                          CommonUtils.GetGoodsInfoCareHuoBi(prize.goodsname, out iconAtlas, out iconSprite, out strengthenLevel, out isClear, out strName);
+                          CommonUtils.GetGoodsInfoCareHuoBi(prize.goodsname, ref iconAtlas, ref iconSprite, ref strengthenLevel, ref isClear, ref strName);
 
                           //物品特效
                           CommonUtils.SetGoodsQualityIcon(CommonUtils.GetComponent<UISprite>(mGameObject, "Goods"), prize.goodsname);

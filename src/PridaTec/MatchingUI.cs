@@ -20,7 +20,7 @@ namespace PridaTec {
             // calTime is in seconds: 125 becomes 2 minutes and 5 seconds.
             baseUI.mUI2DBase.GetComponent<UILabel>(root.transform, this.mCalculateTime).text = string.Format(StrTable.getStr(100091, "Code.txt"), calTime / 60, calTime % 60);
             // The cancel button is bound through the delay manager rather than directly.
-            Singleton<UIButtonDelayMgr>.GetSingleton().Bind(baseUI, baseUI.mUI2DBase.GetTransform(root.transform, this.mCancelBtn).gameObject, EventType.MouseUp, new UIEventListener.VoidDelegate[] { new UIEventListener.VoidDelegate(this.OnClickCancel) }, null, null, false);
+            Singleton<UIButtonDelayMgr>.GetSingleton().Bind(baseUI, baseUI.mUI2DBase.GetTransform(root.transform, this.mCancelBtn).gameObject, UIButtonDelayMgr.EventType.MouseUp, new UIEventListener.VoidDelegate[] { new UIEventListener.VoidDelegate(this.OnClickCancel) }, null, null, false);
             this.mFindingParticle = root.transform.FindChild(this.mFindingEffect).gameObject.GetComponent<NGUIParticle>();
             this.mFindingParticle.HandleCreate((string)null);
         }

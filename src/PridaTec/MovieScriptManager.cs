@@ -495,8 +495,8 @@ namespace PridaTec
                 }
 
 
-                Event evt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_MOVIE_PLAY_POST);
-                Singleton<EventManager>.GetSingleton().SendEvent(evt);
+                Event evt1 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_MOVIE_PLAY_POST);
+                Singleton<EventManager>.GetSingleton().SendEvent(evt1);
             }
 
 

@@ -25,6 +25,11 @@ namespace PridaTec
         public const int eUIEventTypeGuideBtnEffect = (int)(UIButtonDelayMgr.ButtonType.Color | UIButtonDelayMgr.ButtonType.Scale);
     }
 
+    public static class UIEventTriggerType
+    {
+        public const int OnClick = (int)UIButtonDelayMgr.ButtonType.Color;
+    }
+
     public static class ButtonTransitionType
     {
         public const int None = (int)UIButtonDelayMgr.ButtonType.None;

@@ -45,7 +45,7 @@ namespace PridaTec
 
 		// Names the screens give a buttonType; each is a set of ButtonType flags. A name ending
 		// in a number is that flag value.
-		public static class EventType { public const int eNormal = (int)ButtonType.Color, DefaultClick = (int)ButtonType.Color, DefaultPress = (int)ButtonType.Color, DefaultHold = (int)ButtonType.Color; }
+		public static class EventType { public const int eNormal = (int)ButtonType.Color, MouseUp = (int)ButtonType.Color, DefaultClick = (int)ButtonType.Color, DefaultPress = (int)ButtonType.Color, DefaultHold = (int)ButtonType.Color; }
 		public static class MEventCDType { public const int ECType_0 = 0, ECType_4 = 4, ECType_9 = 9, ECType_16 = 16; }
 		public static class EButtonGroupState { public const int State_OnStopAllLock = (int)ButtonType.Color; }
 		public static class DelayTime { public const int Normal = (int)ButtonType.Color; }
