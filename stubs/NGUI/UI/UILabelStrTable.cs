@@ -1,11 +1,24 @@
-// Stand-in for NGUI (customised): UILabelStrTable, the switch and the lookup through which labels
-// show string-table text. The game hands in its lookup (key, table file -> text) at start, since
-// this part cannot see the game's code, and turns the switch off when it quits.
-using System;
+// Stand-in for NGUI (customised): UILabelStrTable, a component that shows string-table text on the
+// label of its object. The game hands it the lookup (StrTable.getStr) and switches it on and off.
+using UnityEngine;
 
-public static class UILabelStrTable
+public class UILabelStrTable : MonoBehaviour
 {
-    public static bool mIsUILabelStrTableEnable;
+    public delegate string StrHandle(uint id, string cfgName);
 
-    public static Func<string, string, string> getStr;
+    public static bool mIsUILabelStrTableEnable;
+    public static StrHandle getStr;
+
+    public uint mStrId;
+    public string mCfgName = "Code.txt";
+
+    // Sent by UIRoot.BroadcastForStrTable after a language change.
+    void OnStrTableLocalize()
+    {
+        UILabel label = GetComponent<UILabel>();
+        if (mIsUILabelStrTableEnable && getStr != null && label != null)
+        {
+            label.text = getStr(mStrId, mCfgName);
+        }
+    }
 }
