@@ -3,8 +3,10 @@
 // type PATH TEXT, quit).
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Text;
+using System.Threading;
 using PridaTec;
 using UnityEngine;
 
@@ -12,8 +14,8 @@ namespace Launcher
 {
     public static class Host
     {
-        // The scene Unity loaded first: "UI Root" with the start-up progress UI, then the
-        // GameObject that carries GameManager (its Start looks up "UI Root").
+        // The scene Unity loaded first: "UI Root" with the start-up progress UI, the main camera,
+        // then the GameObject that carries GameManager (its Start looks up "UI Root").
         public static void BuildBootScene()
         {
             GameObject uiRoot = new GameObject("UI Root");
@@ -26,6 +28,11 @@ namespace Launcher
             progress.SetActive(false);
             uiRoot.transform.FindChild("TiShi").gameObject.SetActive(false);
 
+            // The scene's own camera, which CameraManager takes over as the global camera.
+            GameObject mainCamera = new GameObject("Main Camera");
+            mainCamera.tag = "MainCamera";
+            mainCamera.AddComponent<Camera>();
+
             new GameObject("GameManager").AddComponent<GameManager>();
         }
 
@@ -37,27 +44,28 @@ namespace Launcher
         }
 
         // Runs one command; false after quit.
+        // A PATH with spaces is written in double quotes, as `ui` prints it.
         public static bool Execute(string line, TextWriter output)
         {
-            string[] parts = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+            string[] parts = Split(line.Trim());
             if (parts.Length == 0) return true;
             switch (parts[0])
             {
                 case "frames":
                     int count;
                     if (parts.Length < 2 || !int.TryParse(parts[1], out count)) output.WriteLine("usage: frames N");
-                    else EngineLoop.Run(count);
+                    else RunFrames(count);
                     break;
                 case "ui":
                     PrintUI(output);
                     break;
                 case "click":
                     if (parts.Length < 2) output.WriteLine("usage: click PATH");
-                    else Report(output, parts[1], UICamera.Click(Find(line, 1)));
+                    else Report(output, parts[1], UICamera.Click(GameObject.Find(parts[1])));
                     break;
                 case "type":
                     if (parts.Length < 2) { output.WriteLine("usage: type PATH TEXT"); break; }
-                    Report(output, parts[1], UICamera.Submit(Find(line, 1), parts.Length > 2 ? parts[2] : ""));
+                    Report(output, parts[1], UICamera.Submit(GameObject.Find(parts[1]), parts.Length > 2 ? parts[2] : ""));
                     break;
                 case "quit":
                     return false;
@@ -68,10 +76,43 @@ namespace Launcher
             return !EngineLoop.QuitRequested;
         }
 
-        static GameObject Find(string line, int index)
+        // Wall-clock milliseconds a frame lasts at least (the engine runs at 30 frames a second);
+        // the network and the game's own threads run in real time beside the frames.
+        public static int FrameMilliseconds = 33;
+
+        static void RunFrames(int count)
         {
-            string path = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries)[index];
-            return GameObject.Find(path);
+            Stopwatch clock = Stopwatch.StartNew();
+            for (int i = 1; i <= count; i++)
+            {
+                EngineLoop.Step();
+                long wait = (long)i * FrameMilliseconds - clock.ElapsedMilliseconds;
+                if (wait > 0) Thread.Sleep((int)wait);
+            }
+        }
+
+        // The command, its PATH, and the rest of the line as the TEXT.
+        static string[] Split(string line)
+        {
+            if (line.Length == 0) return new string[0];
+            int space = line.IndexOf(' ');
+            if (space < 0) return new[] { line };
+            string rest = line.Substring(space + 1).TrimStart();
+            string path;
+            if (rest.StartsWith("\""))
+            {
+                int close = rest.IndexOf('"', 1);
+                if (close < 0) close = rest.Length;
+                path = rest.Substring(1, close - 1);
+                rest = close + 1 < rest.Length ? rest.Substring(close + 1).TrimStart() : "";
+            }
+            else
+            {
+                int end = rest.IndexOf(' ');
+                path = end < 0 ? rest : rest.Substring(0, end);
+                rest = end < 0 ? "" : rest.Substring(end + 1);
+            }
+            return rest.Length > 0 ? new[] { line.Substring(0, space), path, rest } : new[] { line.Substring(0, space), path };
         }
 
         static void Report(TextWriter output, string path, bool delivered)
@@ -106,7 +147,7 @@ namespace Launcher
             UIProgressBar bar = node.GetComponent<UIProgressBar>();
             if (bar != null) values.Append(" value=").Append(bar.value.ToString("0.##"));
             if (node.GetComponent<UIButton>() != null || node.GetComponent<UIEventListener>() != null) values.Append(" [button]");
-            if (values.Length > 0) output.WriteLine(path + values);
+            if (values.Length > 0) output.WriteLine((path.Contains(" ") ? "\"" + path + "\"" : path) + values);
             for (int i = 0; i < node.childCount; i++)
             {
                 Transform child = node.GetChild(i);

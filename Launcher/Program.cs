@@ -2,7 +2,7 @@
 // from standard input, one a line. Options: --data DIR (where persistent data and PlayerPrefs
 // go), --resources DIR (the Resources folder, found by walking up from here when not given),
 // --overlay DIR (text assets read before the Resources folder's, such as a GameData/game.txt
-// pointing at another port).
+// pointing at another port), --frame-ms N (wall-clock milliseconds a frame lasts at least; 33).
 using System;
 using UnityEngine;
 
@@ -17,6 +17,7 @@ namespace Launcher
                 if (args[i] == "--data") Application.DataRoot = args[i + 1];
                 else if (args[i] == "--resources") Resources.Root = args[i + 1];
                 else if (args[i] == "--overlay") Resources.Overlay = args[i + 1];
+                else if (args[i] == "--frame-ms") Host.FrameMilliseconds = int.Parse(args[i + 1]);
             }
             Host.BuildBootScene();
             string line;

@@ -106,9 +106,10 @@ namespace UnityEngine
 
         public Shader shader { get; set; }
 
+        // Missing art: a material made without a shader (a placeholder) gets a blank one.
         public Material(Shader shader)
         {
-            this.shader = shader;
+            this.shader = shader ?? Shader.Find("");
             name = shader != null ? shader.name : "";
         }
 
@@ -186,8 +187,9 @@ namespace UnityEngine
     public class Renderer : Component
     {
         // Serialized, so an instantiated copy keeps it.
+        // A renderer of a view stands for one of a prefab, which has its material: a blank one.
         [SerializeField]
-        Material mSharedMaterial;
+        Material mSharedMaterial = new Material((Shader)null);
         bool mOwnsMaterial;
         Dictionary<string, Color> mBlockColors = new Dictionary<string, Color>();
 

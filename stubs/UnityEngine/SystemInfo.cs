@@ -13,7 +13,8 @@ namespace UnityEngine
 
         public static int systemMemorySize { get { return 8192; } }
 
-        public static bool supportsImageEffects { get { return true; } }
+        // Nothing is rendered here, so no image effect runs.
+        public static bool supportsImageEffects { get { return false; } }
 
         public static bool SupportsRenderTextureFormat(RenderTextureFormat format) { return true; }
     }
