@@ -41,7 +41,7 @@ namespace Game.Tests
                 WorkingDirectory = mDir,
             };
             foreach (string arg in new[] { LauncherDll(root), "--resources", Path.Combine(root, "Resources"),
-                "--data", Path.Combine(mDir, "data"), "--overlay", Path.Combine(mDir, "overlay") })
+                "--data", Path.Combine(mDir, "data"), "--overlay", Path.Combine(mDir, "overlay"), "--frame-ms", "5" })
                 start.ArgumentList.Add(arg);
             mLauncher = Process.Start(start);
             mLauncher.ErrorDataReceived += (sender, e) => { lock (mLog) mLog.AppendLine(e.Data); };

@@ -1,5 +1,6 @@
 using System.IO;
 using NetProto;
+using PridaTec;
 using ProtoBuf;
 using Xunit;
 
@@ -7,16 +8,16 @@ namespace Game.Tests
 {
     // The login request and the player-data reply (CCMsgMainPlayer, which the client registers for
     // NET_CSMsgQuestFirstEnterRegionRet) must come back from the wire with the values they went out with.
-    // They go through protobuf-net's Serializer until the project's ProtoBufConnector builds.
+    // They go through the project's own ProtoBufConnector.
     public class ProtocolTests
     {
-        static T RoundTrip<T>(T msg)
+        // As NetworkManager writes a body and the session reads it back.
+        static T RoundTrip<T>(T msg) where T : IExtensible
         {
-            using (var stream = new MemoryStream())
+            using (MemoryStream stream = ProtoBufConnector.Serialize(msg))
             {
-                Serializer.Serialize(stream, msg);
                 stream.Position = 0;
-                return Serializer.Deserialize<T>(stream);
+                return (T)ProtoBufConnector.Deserialize(stream, typeof(T));
             }
         }
 
