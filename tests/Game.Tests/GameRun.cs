@@ -75,6 +75,18 @@ namespace Game.Tests
             return ui;
         }
 
+        public const string LoginWindow = "\"UI Root (2D)(Clone)/G|u|i|d|e|E|x|c|l|u|d|eLoginWindow/denglujiemian/1_3/";
+
+        // Logs in with a typed account and password, as a user does, and waits for the main city.
+        public string LogIn(string account = "tester", string password = "secret")
+        {
+            Until("LoginWindow/denglujiemian/1_3/Submit");
+            Do("type " + LoginWindow + "Name\" " + account);
+            Do("type " + LoginWindow + "Password\" " + password);
+            Do("click " + LoginWindow + "Submit\"");
+            return Until("WanJiaMianBan/NameLabel");
+        }
+
         string ReadToPrompt()
         {
             StringBuilder output = new StringBuilder();
