@@ -29,7 +29,14 @@ namespace UnityEngine
 
         public static void Assert(bool condition) { if (!condition) Write(LogType.Assert, "Assertion failed", null); }
 
-        public static void LogException(Exception exception) { Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, exception.StackTrace); }
+        public static void LogException(Exception exception)
+        {
+            // The causes follow the trace, as the editor's console shows them.
+            string stackTrace = exception.StackTrace;
+            for (Exception inner = exception.InnerException; inner != null; inner = inner.InnerException)
+                stackTrace += "\n---> " + inner.GetType().Name + ": " + inner.Message + "\n" + inner.StackTrace;
+            Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, stackTrace);
+        }
 
         public static void LogException(Exception exception, Object context) { LogException(exception); }
 
