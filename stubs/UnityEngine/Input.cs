@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine.Input, Touch, TouchPhase, KeyCode). Nothing is pressed
-// and there are no touches unless the host sets them (SetMouseButton, SetTouches, SetKey); the mouse
-// is present. A button set down reads as "down" in the next frame only, likewise a release as "up".
+// and there are no touches unless the host sets them (SetMouseButton, SetTouches, SetKey, Tap); the
+// mouse is present. A button set down reads as "down" in the next frame only, likewise a release as
+// "up".
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -42,6 +43,7 @@ namespace UnityEngine
     {
         static readonly bool[] sButtons = new bool[3];
         static readonly int[] sButtonChangedFrame = { -1, -1, -1 };
+        static readonly int[] sTapFrame = { -1, -1, -1 };
         static readonly Dictionary<KeyCode, int> sKeyDownFrame = new Dictionary<KeyCode, int>();
         static Touch[] sTouches = new Touch[0];
 
@@ -55,13 +57,20 @@ namespace UnityEngine
 
         public static Touch GetTouch(int index) { return sTouches[index]; }
 
-        public static bool GetMouseButton(int button) { return button >= 0 && button < 3 && sButtons[button]; }
+        public static bool GetMouseButton(int button)
+        {
+            return button >= 0 && button < 3 && (sButtons[button] || sTapFrame[button] == Time.frameCount);
+        }
 
-        public static bool GetMouseButtonDown(int button) { return GetMouseButton(button) && sButtonChangedFrame[button] == Time.frameCount; }
+        public static bool GetMouseButtonDown(int button)
+        {
+            return button >= 0 && button < 3 && (sButtons[button] && sButtonChangedFrame[button] == Time.frameCount || sTapFrame[button] == Time.frameCount);
+        }
 
         public static bool GetMouseButtonUp(int button)
         {
-            return button >= 0 && button < 3 && !sButtons[button] && sButtonChangedFrame[button] == Time.frameCount;
+            return button >= 0 && button < 3 && (!sButtons[button] && sButtonChangedFrame[button] == Time.frameCount
+                || sTapFrame[button] >= 0 && sTapFrame[button] + 1 == Time.frameCount);
         }
 
         public static bool GetKeyDown(KeyCode key)
@@ -83,5 +92,8 @@ namespace UnityEngine
         public static void SetKeyDown(KeyCode key) { sKeyDownFrame[key] = Time.frameCount + 1; }
 
         public static void SetTouches(params Touch[] touches) { sTouches = touches ?? new Touch[0]; }
+
+        // A tap of the button, as a click on the UI is: down in the next frame, up in the one after.
+        public static void Tap(int button) { sTapFrame[button] = Time.frameCount + 1; }
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine (UnityEngine.Time). The clock advances by EngineLoop.FrameTime each
 // frame, so runs are deterministic. The engine was customised so that a cutscene can take over the
-// frame deltas: while ControlTimeType has a Type's bit and GetTimeHandle is set, that delta is
-// answered by the handle.
+// frame delta: while ControlTimeType has DELTATIME and GetTimeHandle is set, deltaTime is answered
+// by the handle. unscaledDeltaTime stays the engine's own: the cutscene's handle works out its
+// delta from it (MovieTimeManager.Update), so answering it by the handle would freeze the clock.
 using System;
 
 namespace UnityEngine
@@ -48,7 +49,7 @@ namespace UnityEngine
             get { return sInFixedStep ? sFixedDeltaTime : Handled(Type.DELTATIME, sDeltaTime); }
         }
 
-        public static float unscaledDeltaTime { get { return Handled(Type.UNSCALEDDELTATIME, sUnscaledDeltaTime); } }
+        public static float unscaledDeltaTime { get { return sUnscaledDeltaTime; } }
 
         public static float time { get { return (float)(sInFixedStep ? sFixedTime : sTime); } }
 

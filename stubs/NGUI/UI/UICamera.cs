@@ -142,14 +142,15 @@ public class UICamera : MonoBehaviour
         activeTouches.Remove(touch);
     }
 
-    // Touches go and lifts the finger again: OnPress(true), OnPress(false), OnClick. Returns false
-    // when go cannot be touched.
+    // Touches go and lifts the finger again: OnPress(true), OnPress(false), OnClick; the engine's
+    // Input sees the tap too. Returns false when go cannot be touched.
     public static bool Click(GameObject go)
     {
         if (!CanTouch(go))
         {
             return false;
         }
+        Input.Tap(0);
         MouseOrTouch touch = Press(go);
         Release(touch);
         Notify(go, "OnClick", null);
