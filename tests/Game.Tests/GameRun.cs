@@ -18,13 +18,15 @@ namespace Game.Tests
         readonly string mDir;
         readonly StringBuilder mLog = new StringBuilder();
 
-        public GameRun()
+        // playerFile: the player the server starts from, a file that ships beside the server
+        // (Player.xml when not given; NewPlayer.xml a new player).
+        public GameRun(string playerFile = null)
         {
             mDir = Path.Combine(Path.GetTempPath(), "gamerun-" + Guid.NewGuid().ToString("N"));
             string overlay = Path.Combine(mDir, "overlay", "GameData");
             Directory.CreateDirectory(overlay);
             string player = Path.Combine(mDir, "Player.xml");
-            File.Copy(StandInServer.DefaultPlayerFile, player);
+            File.Copy(playerFile == null ? StandInServer.DefaultPlayerFile : Path.Combine(AppContext.BaseDirectory, playerFile), player);
             Server = new StandInServer(player, 0);
             Server.Start();
 
