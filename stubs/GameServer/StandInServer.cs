@@ -82,10 +82,16 @@ namespace GameServer
         /// <summary>The port it listens on, once started.</summary>
         public int Port { get; private set; }
 
+        /// <summary>
+        /// After a Stop, starts again on the same port (where the client reconnects), with the
+        /// player and the session it had.
+        /// </summary>
         public void Start()
         {
             mListener = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-            mListener.Bind(new IPEndPoint(IPAddress.Loopback, mRequestedPort));
+            // The dropped connections of a Stop wait out their close on this port.
+            mListener.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+            mListener.Bind(new IPEndPoint(IPAddress.Loopback, Port != 0 ? Port : mRequestedPort));
             mListener.Listen(4);
             Port = ((IPEndPoint)mListener.LocalEndPoint).Port;
             mAcceptThread = new Thread(AcceptLoop);
