@@ -33,7 +33,29 @@ namespace Launcher
             mainCamera.tag = "MainCamera";
             mainCamera.AddComponent<Camera>();
 
+            // The native launcher handed the game its own strings (the start-up tips); ours reads
+            // them from its string table, before the game's resources are up.
+            PublicInfo.GetLauncherStrHandle = LauncherString;
             new GameObject("GameManager").AddComponent<GameManager>();
+        }
+
+        static Dictionary<uint, string> sLauncherStrings;
+
+        static string LauncherString(uint id)
+        {
+            if (sLauncherStrings == null)
+            {
+                sLauncherStrings = new Dictionary<uint, string>();
+                TextAsset table = Resources.Load("GameData/StringTable/Temp/" + StrTable.mLanguage + "/Launcher.txt") as TextAsset;
+                foreach (string line in table != null ? table.text.Split('\n') : new string[0])
+                {
+                    string[] pair = line.TrimEnd('\r').Split(new[] { '\t' }, 2);
+                    uint key;
+                    if (pair.Length == 2 && uint.TryParse(pair[0], out key)) sLauncherStrings[key] = pair[1];
+                }
+            }
+            string text;
+            return sLauncherStrings.TryGetValue(id, out text) ? text : "";
         }
 
         static GameObject Child(GameObject parent, string name)
