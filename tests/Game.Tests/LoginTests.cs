@@ -1,0 +1,45 @@
+using Xunit;
+
+namespace Game.Tests
+{
+    // J03: the login screen's own parts.
+    public class LoginTests
+    {
+        const string Window = "\"UI Root (2D)(Clone)/G|u|i|d|e|E|x|c|l|u|d|eLoginWindow/";
+
+        // The screen's own check: without an account it says so and connects nowhere.
+        [Fact]
+        public void RefusesAnEmptyAccount()
+        {
+            using (GameRun game = new GameRun())
+            {
+                game.Until("LoginWindow/denglujiemian/1_3/Submit");
+                game.Do("type " + GameRun.LoginWindow + "Password\" secret");
+                game.Do("click " + GameRun.LoginWindow + "Submit\"");
+                game.Do("frames 30");
+
+                Assert.Contains("1_3/Error\" label=\"name is nil\"", game.Do("ui"));
+                Assert.DoesNotContain("CreateOneClient", game.Log);
+            }
+        }
+
+        // The language list opens from its button and closes on the choice, which the key shows.
+        [Fact]
+        public void ChoosesTheLanguageFromItsList()
+        {
+            using (GameRun game = new GameRun())
+            {
+                game.Until("LoginWindow/denglujiemian/1_3/Submit");
+                game.Do("click " + Window + "Language\"");
+                string ui = game.Do("ui");
+                Assert.Contains("Table/Simple/Label\" label=\"简体中文\"", ui);
+                Assert.Contains("Table/Tradition/Label\" label=\"繁體中文\"", ui);
+
+                game.Do("click " + Window + "LanguagePanel/BackGround/Scroll View/Table/Simple\"");
+                ui = game.Do("ui");
+                Assert.DoesNotContain("LanguagePanel", ui);
+                Assert.Contains("Language/LanguageKey\" label=\"简体中文\"", ui);
+            }
+        }
+    }
+}
