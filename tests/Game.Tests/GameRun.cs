@@ -18,13 +18,20 @@ namespace Game.Tests
         readonly string mDir;
         readonly StringBuilder mLog = new StringBuilder();
 
-        public GameRun()
+        // changePlayer: what this run's player file differs in from the shipped one.
+        public GameRun(Action<PlayerData> changePlayer = null)
         {
             mDir = Path.Combine(Path.GetTempPath(), "gamerun-" + Guid.NewGuid().ToString("N"));
             string overlay = Path.Combine(mDir, "overlay", "GameData");
             Directory.CreateDirectory(overlay);
             string player = Path.Combine(mDir, "Player.xml");
             File.Copy(StandInServer.DefaultPlayerFile, player);
+            if (changePlayer != null)
+            {
+                PlayerData data = PlayerData.Load(player);
+                changePlayer(data);
+                data.Save(player);
+            }
             Server = new StandInServer(player, 0);
             Server.Start();
 
