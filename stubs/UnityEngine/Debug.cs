@@ -29,7 +29,14 @@ namespace UnityEngine
 
         public static void Assert(bool condition) { if (!condition) Write(LogType.Assert, "Assertion failed", null); }
 
-        public static void LogException(Exception exception) { Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, exception.StackTrace); }
+        // An exception with an inner one (a constructor's, through reflection) reports the inner one first.
+        public static void LogException(Exception exception)
+        {
+            string trace = exception.StackTrace;
+            for (Exception inner = exception.InnerException; inner != null; inner = inner.InnerException)
+                trace = inner.GetType().Name + ": " + inner.Message + "\n" + inner.StackTrace + "\nRethrow as " + trace;
+            Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, trace);
+        }
 
         public static void LogException(Exception exception, Object context) { LogException(exception); }
 
