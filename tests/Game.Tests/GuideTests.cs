@@ -12,7 +12,7 @@ namespace Game.Tests
         [Fact]
         public void GuidePointsAtTheHeroButtonAndItsClickFinishesTheLine()
         {
-            using (GameRun game = new GameRun("NewPlayer.xml"))
+            using (GameRun game = new GameRun(LuaTests.NewPlayer))
             {
                 game.LogIn();
                 string ui = game.Until("GuideUI/EffectNode/MiaoShuUp/Label\" label=\"点这里查看你的武将\"");
@@ -31,7 +31,7 @@ namespace Game.Tests
         [Fact]
         public void TapsBesideTheButtonLeadToTheSkipPromptAndSkipEndsTheLine()
         {
-            using (GameRun game = new GameRun("NewPlayer.xml"))
+            using (GameRun game = new GameRun(LuaTests.NewPlayer))
             {
                 game.LogIn();
                 game.Until("GuideUI/PaiKu(Clone)");

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using GameServer;
+using NetProto;
 using PridaTec;
 using UnityEngine;
 using Xunit;
@@ -10,6 +12,15 @@ namespace Game.Tests
     public class LuaTests
     {
         const string Talk = "\"UI Root (2D)_Movie(Clone)/JiaoHuJuQing/";
+
+        // The shipped player made new to the game, as NewPlayer.xml is: the guides on with the main
+        // city's first guide still to do, the opening story not seen yet.
+        internal static void NewPlayer(PlayerData player)
+        {
+            player.Info.yindaoopen = true;
+            player.Info.guideExecuteScript.Add(new MsgGuideExecuteScript { Weight = 1, ScriptName = "GuideMainCity" });
+            player.Info.Varis.RemoveAll(v => v.VariName == "JQ_KaiChang");
+        }
 
         // LuaManager registers the API_ libraries into LuaInitHelper's state and runs main.txt
         // (read through ResourceManager); the guide script main.txt exports then answers through
@@ -37,7 +48,7 @@ namespace Game.Tests
         [Fact]
         public void NewPlayerTapsThroughTheOpeningTalkAndSkipsTheStory()
         {
-            using (GameRun game = new GameRun("NewPlayer.xml"))
+            using (GameRun game = new GameRun(NewPlayer))
             {
                 game.LogIn();
                 game.Until("JuQingWenZiLeft/Panel/Anchor/XingMingMianBan/Label\" label=\"赵云\"");
