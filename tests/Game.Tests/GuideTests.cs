@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 namespace Game.Tests
@@ -37,10 +38,11 @@ namespace Game.Tests
                 game.Until("GuideUI/PaiKu(Clone)");
 
                 game.Do("click " + Guide + "KillEvent\"");
-                string ui = game.Until("MsgBox_1/Button2/Background/Label\" label=\"跳过引导\"", 600);
-                Assert.Contains("MsgBox_1/Msg\" label=\"[FDF5C4]是否跳过当前的引导？[-]\"", ui);
+                string ui = game.Until("/Button2/Background/Label\" label=\"跳过引导\"", 600);
+                Assert.Contains("/Msg\" label=\"[FDF5C4]是否跳过当前的引导？[-]\"", ui);
 
-                game.Do("click \"UI Root (2D)(Clone)/MsgBox_1/Button2/Background\"");
+                string skip = ui.Split('\n').First(line => line.Contains("跳过引导"));
+                game.Do("click " + skip.Substring(0, skip.IndexOf("/Label\"")) + "\"");
                 game.Do("frames 10");
 
                 Assert.DoesNotContain("GuideUI", game.Do("ui"));
