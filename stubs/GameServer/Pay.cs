@@ -1,7 +1,8 @@
-// Stand-in for the game's server: payments. Every order stays unpaid; only a test, through
-// MarkPaid, can pay one (the client has no message that does).
+// Stand-in for the game's server: payments (job J55). Every order stays unpaid; only a test,
+// through MarkPaid, can pay one (the client has no message that does).
 using System.Collections.Generic;
 using NetProto;
+using PublicEnum;
 
 namespace GameServer
 {
@@ -37,8 +38,11 @@ namespace GameServer
 
         /// <summary>
         /// For tests only: pays an open order. The goods (the order's type) count one more
-        /// purchase, and the client is told as the pay service's confirmation would tell it. What
-        /// the goods give lies in the client's tables, so nothing else is credited.
+        /// purchase and give what their row of the client's UserPayGoods_1st.txt (or
+        /// UserPayGoods.txt) says: the diamonds bought (red), the bonus (blue; the first-buy bonus
+        /// while the row's first buys last) and as many diamonds charged towards VIP; the
+        /// first-charge events count the charge. The client is told as the pay service's
+        /// confirmation would tell it.
         /// </summary>
         public void MarkPaid(string orderId)
         {
@@ -53,6 +57,21 @@ namespace GameServer
                     item.GoodsID = ask.orderType;
                     Data.Info.UserPayInfo.Add(item);
                 }
+                string[] row = PayRow(ask.orderType);
+                if (row != null)
+                {
+                    // Fields: id, type, text, price (hundredths), icon, diamonds, bonus, first-buy
+                    // bonus, first buys, recommended, small icon.
+                    int diamonds = int.Parse(row[5]);
+                    int bonus = item.buyCount < int.Parse(row[8]) && int.Parse(row[7]) > 0 ? int.Parse(row[7]) : int.Parse(row[6]);
+                    ChangeMoney(MoneyType.MT_RedDiamond, diamonds);
+                    ChangeMoney(MoneyType.MT_BlueDiamond, bonus);
+                    Data.Info.zuanShi_charged += diamonds;
+                    Data.Info.rmb_chongZhi += int.Parse(row[3]);
+                    PushAttri(EAttriType.EAT_ZUAN_SHI_CHARGE, Data.Info.zuanShi_charged);
+                    PushAttri(EAttriType.EAT_RMB_BUY, Data.Info.rmb_chongZhi);
+                    CountFirstCharge(diamonds);
+                }
                 item.buyCount++;
                 Save();
 
@@ -63,6 +82,21 @@ namespace GameServer
                 paid.GoodsID = ask.orderType;
                 Push(NET_MSG_S2C.NET_CCMsgBuyRMBGoodsPaySuc, paid);
             }
+        }
+
+        /// <summary>The goods' row (fields after "#"), first-charge goods before the others.</summary>
+        private static string[] PayRow(int goodsId)
+        {
+            string id = goodsId.ToString();
+            return TableRows("UserPayGoods_1st.txt").Find(r => r[0] == id) ?? TableRows("UserPayGoods.txt").Find(r => r[0] == id);
+        }
+
+        private void PushAttri(EAttriType type, int value)
+        {
+            CCSMsgAttriUpdate update = new CCSMsgAttriUpdate();
+            update.type = type;
+            update.iValue = value;
+            Push(NET_MSG_S2C.NET_CSMsgAttriUpdate, update);
         }
     }
 }

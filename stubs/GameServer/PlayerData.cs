@@ -78,6 +78,14 @@ namespace GameServer
             Fill(message, new HashSet<Type>());
         }
 
+        // Messages whose absent parts say what they are: an activity's config and the player's data
+        // of it carry only the part of their kind, and the client picks the kind by the part that
+        // is there.
+        private static readonly HashSet<Type> sKeepAbsent = new HashSet<Type>
+        {
+            typeof(MsgYYActCfg), typeof(MsgPlayerOneYYActData),
+        };
+
         // creating: the types being created further up, so a message that holds its own type
         // does not make empties forever.
         private static void Fill(object message, HashSet<Type> creating)
@@ -108,7 +116,7 @@ namespace GameServer
                 {
                     if (value == null)
                     {
-                        if (creating.Contains(memberType) || (property != null && !property.CanWrite))
+                        if (creating.Contains(memberType) || (property != null && !property.CanWrite) || sKeepAbsent.Contains(type))
                         {
                             continue;
                         }

@@ -1,0 +1,172 @@
+// Stand-in for the game's server: the operations activities (jobs J52, J53): claiming a goal's
+// rewards (seven-day, first-charge and goal events), buying a limited-discount pack, and the hub's
+// daily stamina. The activities and the player's progress in them are the player file's ActCfg
+// and yyactdata; a goal is claimable when the player's data lists it finished.
+using NetProto;
+using PublicEnum;
+
+namespace GameServer
+{
+    public partial class StandInServer
+    {
+        /// <summary>One operation on an activity: a claim or a purchase, by the activity's kind.</summary>
+        [Answers(NET_MSG_C2S.NET_C2SMSG_YY_ACT)]
+        private void OnYYAct(MsgYYActProto request)
+        {
+            MsgYYActCfg cfg = Data.Info.ActCfg.Find(c => c.actid == request.id);
+            MsgPlayerOneYYActData data = Data.Info.yyactdata.data.Find(d => d.actid == request.id);
+            if (cfg == null || data == null)
+            {
+                return;
+            }
+            MsgYYActProto ret = new MsgYYActProto();
+            ret.id = request.id;
+            if (request.yy_act_7_days != null)
+            {
+                ret.yy_act_7_days = ClaimGoal(cfg.yy_act_7_days_cfg.cfg, data.yy_act_7_days_player_data, request.yy_act_7_days.id);
+            }
+            else if (request.yy_act_first_charge != null)
+            {
+                ret.yy_act_first_charge = ClaimGoal(cfg.yy_act_first_charge.cfg, data.yy_act_first_charge_player_data.player_data, request.yy_act_first_charge.id);
+            }
+            else if (request.yy_act_special_cond != null)
+            {
+                ret.yy_act_special_cond = ClaimGoal(cfg.yy_act_special_cond_cfg.cfg, data.yy_act_special_cond_player_data, request.yy_act_special_cond.id);
+            }
+            else if (request.yy_act_timeoffshop_player_data != null)
+            {
+                if (!BuyTimeOff(cfg.yy_act_timeoffshop, data.yy_act_timeoffshop_data, request.yy_act_timeoffshop_player_data))
+                {
+                    return;
+                }
+                ret.yy_act_timeoffshop_player_data = data.yy_act_timeoffshop_data;
+            }
+            else
+            {
+                return;
+            }
+            Save();
+            Reply(NET_MSG_S2C.NET_S2CMSG_YY_ACT, ret);
+        }
+
+        /// <summary>
+        /// A finished, unclaimed goal is marked claimed and its rewards given; any other id changes
+        /// nothing and says why.
+        /// </summary>
+        private MsgYYCondActOnProto ClaimGoal(MsgYYActCondCfg cfg, MsgYYActCondPlayerData player, int id)
+        {
+            MsgYYCondActOnProto ret = new MsgYYCondActOnProto();
+            ret.id = id;
+            ret.player_data = player;
+            MsgYYActCondCfgItem item = cfg.cfg_item_list.Find(i => i.id == id);
+            MsgYYActCondPlayerData.FinishData finish = player.finish_data_list.Find(f => f.id == id);
+            if (item == null)
+            {
+                ret.error_type = E_YYAct_OnProto_ErrorType.E_YY_OP_ET_ID_ERROR;
+            }
+            else if (finish == null)
+            {
+                ret.error_type = E_YYAct_OnProto_ErrorType.E_YY_OP_ET_NOT_FINISH;
+            }
+            else if (finish.is_get)
+            {
+                ret.error_type = E_YYAct_OnProto_ErrorType.E_YY_OP_ET_ALREADY_GET;
+            }
+            else
+            {
+                finish.is_get = true;
+                item.award_list.ForEach(GiveReward);
+                ret.error_type = E_YYAct_OnProto_ErrorType.E_YY_OP_ET_SUCCESS;
+            }
+            return ret;
+        }
+
+        /// <summary>
+        /// A number of one discounted pack (goods_res_name "type*name*count") at its price, within
+        /// the player's and the server-wide limits (0: none); the packs' goods are given.
+        /// </summary>
+        private bool BuyTimeOff(MsgYYActTimeOffShopCfg cfg, MsgYYActTimeOffShopPlayerData player, MsgYYActTimeOffShopPlayerData buy)
+        {
+            MsgTimeOffShopCell cell = cfg.item.Find(c => c.goodid == buy.goods_res_name);
+            MsgYYActTimeOffShopData bought = player.yy_act_timeoffshop.Find(b => b.item == buy.goods_res_name);
+            if (cell == null || bought == null || buy.goods_count <= 0
+                || (cell.playerLimit > 0 && bought.player_cnt + buy.goods_count > cell.playerLimit)
+                || (cell.globalLimit > 0 && bought.global_cnt + buy.goods_count > cell.globalLimit)
+                || !SpendDiamonds(cell.price * buy.goods_count))
+            {
+                return false;
+            }
+            bought.player_cnt += buy.goods_count;
+            bought.global_cnt += buy.goods_count;
+            string[] goods = cell.goodid.Split('*');
+            GiveReward(ActGoods(int.Parse(goods[0]), goods[1], int.Parse(goods[2]) * buy.goods_count));
+            return true;
+        }
+
+        /// <summary>
+        /// A stamina window of GetTiLi.txt (id): taken once a day; opt 1 buys a missed one at its
+        /// diamond price. Whether the window is open is the client's to show.
+        /// </summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgRequestGetTiLi)]
+        private void OnGetTiLi(CCMsgGetTiLi get)
+        {
+            string[] row = TableRows("GetTiLi.txt").Find(r => int.Parse(r[0]) == get.id);
+            if (row == null || Data.Info.gettiid.Contains(get.id) || (get.opt == 1 && !SpendDiamonds(int.Parse(row[4]))))
+            {
+                return;
+            }
+            Data.Info.gettiid.Add(get.id);
+            ChangeMoney(MoneyType.MT_TILI, int.Parse(row[3]));
+            Save();
+            CCMsgeGetTiLiRet ret = new CCMsgeGetTiLiRet();
+            ret.tili = int.Parse(row[3]);
+            ret.gettiid.AddRange(Data.Info.gettiid);
+            Reply(NET_MSG_S2C.NET_CCMsgRequestGetTiLi_Ret, ret);
+        }
+
+        /// <summary>
+        /// After a charge of some diamonds: the first-charge events count the charge and the
+        /// diamonds, their goals reached (32: first charge, 33: second, 20: diamonds charged) are
+        /// finished, and the client is told.
+        /// </summary>
+        private void CountFirstCharge(int diamonds)
+        {
+            foreach (MsgYYActCfg cfg in Data.Info.ActCfg)
+            {
+                MsgPlayerOneYYActData data = Data.Info.yyactdata.data.Find(d => d.actid == cfg.actid);
+                if (cfg.yy_act_first_charge == null || data == null || data.yy_act_first_charge_player_data == null)
+                {
+                    continue;
+                }
+                MsgYYActFirstChargePlayerData charge = data.yy_act_first_charge_player_data;
+                charge.charge_times++;
+                MsgYYActCondCnt total = charge.player_data.total_cnt_list.Find(c => c.target_type == 20);
+                if (total == null)
+                {
+                    total = new MsgYYActCondCnt();
+                    total.target_type = 20;
+                    charge.player_data.total_cnt_list.Add(total);
+                }
+                total.target_param += diamonds;
+                foreach (MsgYYActCondCfgItem item in cfg.yy_act_first_charge.cfg.cfg_item_list)
+                {
+                    bool reached = item.target_type == 32 ? charge.charge_times >= 1
+                        : item.target_type == 33 ? charge.charge_times >= 2
+                        : item.target_type == 20 && total.target_param >= item.target_param;
+                    if (reached && !charge.player_data.finish_data_list.Exists(f => f.id == item.id))
+                    {
+                        MsgYYActCondPlayerData.FinishData finish = new MsgYYActCondPlayerData.FinishData();
+                        finish.id = item.id;
+                        charge.player_data.finish_data_list.Add(finish);
+                    }
+                }
+                MsgYYActProto update = new MsgYYActProto();
+                update.id = cfg.actid;
+                update.yy_act_cond_cnt = total;
+                update.yy_act_first_charge = new MsgYYCondActOnProto();
+                update.yy_act_first_charge.player_data = charge.player_data;
+                Push(NET_MSG_S2C.NET_S2CMSG_YY_ACT, update);
+            }
+        }
+    }
+}
