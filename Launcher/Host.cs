@@ -83,11 +83,11 @@ namespace Launcher
                     break;
                 case "click":
                     if (parts.Length < 2) output.WriteLine("usage: click PATH");
-                    else Report(output, parts[1], UICamera.Click(GameObject.Find(parts[1])));
+                    else Report(output, parts[1], UICamera.Click(FindNode(parts[1])));
                     break;
                 case "type":
                     if (parts.Length < 2) { output.WriteLine("usage: type PATH TEXT"); break; }
-                    Report(output, parts[1], UICamera.Submit(GameObject.Find(parts[1]), parts.Length > 2 ? parts[2] : ""));
+                    Report(output, parts[1], UICamera.Submit(FindNode(parts[1]), parts.Length > 2 ? parts[2] : ""));
                     break;
                 case "quit":
                     return false;
@@ -175,6 +175,31 @@ namespace Launcher
                 Transform child = node.GetChild(i);
                 PrintNode(child, path + "/" + child.name, output);
             }
+        }
+
+        // The node at PATH, as GameObject.Find finds it. Where a list's rows share one name, NAME#n
+        // is the n-th shown child of that name, counted in the order `ui` prints them.
+        static GameObject FindNode(string path)
+        {
+            if (!path.Contains("#")) return GameObject.Find(path);
+            string[] names = path.Split('/');
+            GameObject node = GameObject.Find(names[0]);
+            for (int i = 1; node != null && i < names.Length; i++)
+            {
+                string name = names[i];
+                int n;
+                int hash = name.LastIndexOf('#');
+                if (hash > 0 && int.TryParse(name.Substring(hash + 1), out n)) name = name.Substring(0, hash);
+                else n = 1;
+                GameObject next = null;
+                for (int c = 0; c < node.transform.childCount && next == null; c++)
+                {
+                    Transform child = node.transform.GetChild(c);
+                    if (child.gameObject.activeSelf && child.name == name && --n == 0) next = child.gameObject;
+                }
+                node = next;
+            }
+            return node;
         }
 
         static string Escape(string text)
