@@ -1,0 +1,119 @@
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Game.Tests
+{
+    // J52, J53: the activity hub and the featured events of the hall, with the player's activities
+    // from Player.xml (seven-day, first charge, level goals, limited discount).
+    public class ActivityTests
+    {
+        const string Root = "UI Root (2D)(Clone)/";
+        const string Hall = Root + "DaTingUINew/";
+        const string Hub = Root + "NewActListUI/";
+        const string Goals = Hub + "Node/SpecialActUIScrollItem/Wrap/SpecialActUIItem(Clone)/";
+        const string FirstCharge = Root + "NewActShouChong/";
+
+        // Clicks a button once it takes clicks (the game binds its buttons a few frames after
+        // showing them).
+        internal static void Click(GameRun game, string path)
+        {
+            game.Until("\"" + path + "\" [button]");
+            game.Do("click \"" + path + "\"");
+        }
+
+        // Runs frames until the screen no longer shows the text.
+        static string UntilGone(GameRun game, string text)
+        {
+            string ui = game.Do("ui");
+            for (int i = 0; i < 60 && ui.Contains(text); i++)
+            {
+                game.Do("frames 10");
+                ui = game.Do("ui");
+            }
+            return ui;
+        }
+
+        // J52: the hub lists the running events; the level-20 goal is claimed (1510 -> 6360) and
+        // goes below the unfinished one; two discounted packs are bought for their price.
+        [Fact]
+        public void ClaimsALevelGoalAndBuysDiscountedPacks()
+        {
+            using (GameRun game = new GameRun())
+            {
+                game.LogIn();
+                Click(game, Hall + "Right/HuoDong");
+                string ui = game.Until("ActName\" label=\"限时折扣\"");
+                Assert.Contains("ActName\" label=\"冲级有礼\"", ui);
+
+                // The rows share one name; the fourth is the goal event (NAME#n).
+                game.Do("click \"" + Hub + "ScrollList/Wrap/NewActListActItem(Clone)#4\"");
+                ui = game.Until(Goals + "Btn\" [button]");
+                Assert.Contains(Goals + "TypeLabel\" label=\"[ffd700]等级达到20级[-]   [ffffff]( 20/20 )[-]\"", ui);
+                game.Do("click \"" + Goals + "Btn\"");
+                ui = UntilGone(game, Goals + "Btn");
+                Assert.StartsWith("[ffd700]等级达到30级", Regex.Match(ui, "SpecialActUIItem\\(Clone\\)/TypeLabel\" label=\"([^\"]*)").Groups[1].Value);
+                Assert.Contains("HongZuan/Value\" label=\"20\"", ui);
+
+                game.Do("click \"" + Hub + "ScrollList/Wrap/NewActListActItem(Clone)#5\"");
+                Click(game, Hub + "Node/ScrollView/Table/2*10001*10/Down/GouMai");
+                Click(game, Root + "XianShiZheKou_GouMai/AddButton");
+                Click(game, Root + "XianShiZheKou_GouMai/UseOrSaleOnClick");
+                ui = game.Until("2*10001*10/Down/GeRen/Label\" label=\"1[-]/3[-]\"");
+                Assert.Contains("LanZuan/Value\" label=\"380\"", ui);
+                Assert.Equal(5 + 5 + 20, game.Server.Data.Info.mGoods.Find(g => g.oriName == "10001").count);
+            }
+        }
+
+        // J53: the first-charge entry of the hall; its charge button leads to the recharge screen,
+        // whose order stays unpaid until the test pays it; then the first charge and the 60
+        // diamonds charged are claimable, the first charge's rewards are claimed and the second
+        // charge's are on show.
+        [Fact]
+        public void ClaimsTheFirstChargeRewardsOnceAChargeIsPaid()
+        {
+            using (GameRun game = new GameRun())
+            {
+                game.LogIn();
+                Click(game, Hall + "Right/Two");
+                string ui = game.Until(FirstCharge + "ShouChongItem/ChongZhiButton\" [button]");
+                Assert.Contains("ChongZhiButton/ChargePrice\" label=\"0/60\"", ui);
+
+                game.Do("click \"" + FirstCharge + "ShouChongItem/ChongZhiButton\"");
+                Click(game, Root + "VIPRechargeUI/ShowView/ShowTable/1");
+                PaymentTests.WaitForOrder(game);
+                game.Do("frames 30");
+                Assert.Single(game.Server.OpenOrders);
+                Assert.Empty(game.Server.Data.Info.yyactdata.data.Find(d => d.actid == 2).yy_act_first_charge_player_data.player_data.finish_data_list);
+
+                game.Server.MarkPaid(game.Server.OpenOrders[0]);
+                game.Until("VIPRechargeUI/VipLevel\" label=\"1\"");
+                Click(game, Root + "Top/Left/Back");
+                ui = game.Until(FirstCharge + "ShouChongItem/LingQuButton\" [button]");
+                Assert.Contains(FirstCharge + "LeiChongItem/LingQuButton\" [button]", ui);
+
+                game.Do("click \"" + FirstCharge + "ShouChongItem/LingQuButton\"");
+                ui = game.Until(FirstCharge + "ShouChongItem/Table/0/Icon\" sprite=JinJieShi");
+                Assert.Contains(FirstCharge + "ShouChongItem/ChongZhiButton", ui);
+                Assert.Equal(5 + 10, game.Server.Data.Info.mGoods.Find(g => g.oriName == "10001").count);
+            }
+        }
+
+        // J53: the seven-day event from the hall; the first day's login goal is claimed and its
+        // gold given.
+        [Fact]
+        public void ClaimsASevenDayGoal()
+        {
+            using (GameRun game = new GameRun())
+            {
+                game.LogIn();
+                Click(game, Hall + "Right/HuiKui/LinShiHuoDong/Table1/One");
+                string ui = game.Until("SevenDaysItem(Clone)/Btn\" [button]");
+                Assert.Contains("SevenDaysParty/JinDuValue\" label=\"1/7\"", ui);
+                game.Do("click \"" + Root + "SevenDaysParty/SevenDaysScroll/Wrap/SevenDaysItem(Clone)/Btn\"");
+                ui = game.Until("JinBi/Value\" label=\"21K\"");
+                Assert.DoesNotContain("SevenDaysItem(Clone)/Btn", ui);
+                Assert.True(game.Server.Data.Info.yyactdata.data.Find(d => d.actid == 1).yy_act_7_days_player_data.finish_data_list[0].is_get);
+            }
+        }
+    }
+}

@@ -1,0 +1,97 @@
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Game.Tests
+{
+    // J55, J56: the recharge screen, VIP, and the platform's services, which stay off here.
+    public class PaymentTests
+    {
+        const string Root = "UI Root (2D)(Clone)/";
+        const string Recharge = Root + "VIPRechargeUI/";
+        const string Perks = Root + "NewVipTeQuanUI/";
+
+        // Runs frames until the server holds an open order (the pay request reached it).
+        internal static void WaitForOrder(GameRun game)
+        {
+            for (int i = 0; i < 60 && game.Server.OpenOrders.Count == 0; i++) game.Do("frames 10");
+        }
+
+        // J55: a package bought on the recharge screen stays unpaid (no diamonds, no VIP) until
+        // the test pays the order; then the screen shows VIP 2 with the diamonds bought and the
+        // first-buy bonus.
+        [Fact]
+        public void APurchaseChangesNothingUntilItsOrderIsPaid()
+        {
+            using (GameRun game = new GameRun())
+            {
+                game.LogIn();
+                ActivityTests.Click(game, Root + "DaTingUINew/Right/ChongZhi");
+                game.Until("\"" + Recharge + "ShowView/ShowTable/2\" [button]");
+                string ui = game.Do("ui");
+                Assert.Contains(Recharge + "ShowView/ShowTable/2/RechargeNum\" label=\"300钻石\"", ui);
+                Assert.Contains(Recharge + "LeiJiChongZhiNum\" label=\"0 / 60\"", ui);
+
+                game.Do("click \"" + Recharge + "ShowView/ShowTable/2\"");
+                WaitForOrder(game);
+                ui = game.Do("frames 60") + game.Do("ui");
+                Assert.Single(game.Server.OpenOrders);
+                Assert.Contains(Recharge + "VipLevel\" label=\"0\"", ui);
+                Assert.Contains("HongZuan/Value\" label=\"0\"", ui);
+                Assert.Contains("LanZuan/Value\" label=\"500\"", ui);
+
+                game.Server.MarkPaid(game.Server.OpenOrders[0]);
+                ui = game.Until(Recharge + "VipLevel\" label=\"2\"");
+                Assert.Contains(Recharge + "LeiJiChongZhiNum\" label=\"300 / 1000\"", ui);
+                Assert.Contains("HongZuan/Value\" label=\"300\"", ui);
+                Assert.Contains("LanZuan/Value\" label=\"800\"", ui);
+                Assert.Empty(game.Server.OpenOrders);
+            }
+        }
+
+        // J55: a VIP level's pack is bought with diamonds from the player's data, once.
+        [Fact]
+        public void BuysTheVipPackOfTheLevelWithDiamonds()
+        {
+            using (GameRun game = new GameRun())
+            {
+                game.LogIn();
+                ActivityTests.Click(game, Root + "DaTingUINew/Right/ChongZhi");
+                ActivityTests.Click(game, Recharge + "CheckVIP");
+                string ui = game.Until("\"" + Perks + "TeQuanGift/BuyBtn\" [button]");
+                Assert.Contains(Perks + "TeQuanGift/NowPrice\" label=\"60\"", ui);
+                game.Do("click \"" + Perks + "TeQuanGift/BuyBtn\"");
+                ui = game.Until("/Button2/Background/Label\" label=\"确定\"");
+                game.Do("click \"" + Regex.Match(ui, @"UI Root \(2D\)\(Clone\)/MsgBox_\d+/Button2/Background").Value + "\"");
+                ui = game.Until("LanZuan/Value\" label=\"440\"");
+                Assert.DoesNotContain(Perks + "TeQuanGift/BuyBtn", ui);
+                Assert.Contains(0, game.Server.Data.Info.vipgift);
+            }
+        }
+
+        // J56: the platform's services are joined as on a desktop, where they stay off: the hub's
+        // invite goes to the social connector, which does nothing; a purchase goes to the pay
+        // connector and no payment follows, so the order stays open and nothing is credited.
+        [Fact]
+        public void ThePlatformServicesStayOff()
+        {
+            using (GameRun game = new GameRun())
+            {
+                game.LogIn();
+                ActivityTests.Click(game, Root + "DaTingUINew/Right/HuoDong");
+                game.Until("ActName\" label=\"好评邀请\"");
+                game.Do("click \"" + Root + "NewActListUI/ScrollList/Wrap/NewActListActItem(Clone)#3\"");
+                game.Until("\"" + Root + "NewActListUI/Node/SharBtn\" [button]");
+                Assert.DoesNotContain("not delivered", game.Do("click \"" + Root + "NewActListUI/Node/SharBtn\""));
+                ActivityTests.Click(game, Root + "Top/Left/Back");
+
+                ActivityTests.Click(game, Root + "DaTingUINew/Right/ChongZhi");
+                ActivityTests.Click(game, Recharge + "ShowView/ShowTable/1");
+                WaitForOrder(game);
+                game.Do("frames 150");
+                Assert.Single(game.Server.OpenOrders);
+                Assert.Equal(0, game.Server.Data.Info.curRealRMB);
+                Assert.Equal(0, game.Server.Data.Info.zuanShi_charged);
+            }
+        }
+    }
+}
