@@ -1,6 +1,6 @@
 // Stand-in for the game's server: the operations activities (jobs J52, J53): claiming a goal's
-// rewards (seven-day, first-charge and goal events), buying a limited-discount pack, and the hub's
-// daily stamina. The activities and the player's progress in them are the player file's ActCfg
+// rewards (seven-day, first-charge and goal events), buying a limited-discount pack, the hub's
+// daily stamina and a pushed offer. The activities and the player's progress in them are the player file's ActCfg
 // and yyactdata; a goal is claimable when the player's data lists it finished.
 using NetProto;
 using PublicEnum;
@@ -122,6 +122,42 @@ namespace GameServer
             ret.tili = int.Parse(row[3]);
             ret.gettiid.AddRange(Data.Info.gettiid);
             Reply(NET_MSG_S2C.NET_CCMsgRequestGetTiLi_Ret, ret);
+        }
+
+        // The connection the waiting offer was last pushed to: once a session.
+        private object mOfferPushedTo;
+
+        /// <summary>
+        /// The hall asks for the activities' updates when it opens; the activities stay as the
+        /// player file has them, and a waiting offer is pushed (once a session).
+        /// </summary>
+        [Answers(NET_MSG_C2S.NET_C2SMsgRequestUpdateActCfg)]
+        private void OnRequestUpdateActCfg()
+        {
+            if (Data.TuiSong == null || Data.TuiSong.ID == 0 || mOfferPushedTo == mReplyTo)
+            {
+                return;
+            }
+            mOfferPushedTo = mReplyTo;
+            Reply(NET_MSG_S2C.NET_CCMsgUpdateTuiSongInfo, Data.TuiSong);
+        }
+
+        /// <summary>
+        /// The waiting offer, for its price in red diamonds; its goods are given and it is gone.
+        /// An offer sold for money goes through the pay request instead.
+        /// </summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgRequestTuiSongBuy)]
+        private void OnTuiSongBuy(CMsgTuiSongBuy buy)
+        {
+            CCMsgTuiSongInfo offer = Data.TuiSong;
+            if (offer == null || offer.ID != buy.buyid || offer.RMBGoodsID != 0 || !ChangeMoney(MoneyType.MT_RedDiamond, -offer.newPrice))
+            {
+                return;
+            }
+            offer.GoodsInfo.ForEach(g => ChangeGoods(g.oriName, g.count));
+            Data.TuiSong = null;
+            Save();
+            Reply(NET_MSG_S2C.NET_CCMsgRequestTuisSongBuy_Ret, null);
         }
 
         /// <summary>

@@ -33,6 +33,9 @@ namespace GameServer
         /// <summary>What QuestFirstEnterRegion and a reconnect send.</summary>
         public CMsgDetailPlayerInfo Info;
 
+        /// <summary>An offer waiting for the player (pushed when the hall opens), until bought.</summary>
+        public CCMsgTuiSongInfo TuiSong;
+
         private static XmlSerializer sSerializer;
 
         private static XmlSerializer Serializer

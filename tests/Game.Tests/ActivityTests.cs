@@ -115,5 +115,23 @@ namespace Game.Tests
                 Assert.True(game.Server.Data.Info.yyactdata.data.Find(d => d.actid == 1).yy_act_7_days_player_data.finish_data_list[0].is_get);
             }
         }
+
+        // J53: the offer waiting for the player shows when the hall opens and is bought with red
+        // diamonds; its goods are given and it is gone.
+        [Fact]
+        public void BuysTheOfferPushedToTheHall()
+        {
+            using (GameRun game = new GameRun(player => player.Info.curRealRMB = 30))
+            {
+                game.LogIn();
+                string ui = game.Until("\"" + Root + "NewActLiBaoTuiSong/GoToBtn\" [button]");
+                Assert.Contains(Root + "NewActLiBaoTuiSong/Price/NowPrice\" label=\"20钻石\"", ui);
+                game.Do("click \"" + Root + "NewActLiBaoTuiSong/GoToBtn\"");
+                ui = UntilGone(game, "NewActLiBaoTuiSong");
+                Assert.Contains("HongZuan/Value\" label=\"10\"", ui);
+                Assert.Equal(5 + 10, game.Server.Data.Info.mGoods.Find(g => g.oriName == "10001").count);
+                Assert.Null(game.Server.Data.TuiSong);
+            }
+        }
     }
 }
