@@ -93,5 +93,29 @@ namespace Game.Tests
                 Assert.Equal(0, game.Server.Data.Info.zuanShi_charged);
             }
         }
+        // J55: the hall's privilege shop sells the month card for red diamonds; once held, its
+        // days left show and its daily diamonds are taken.
+        [Fact]
+        public void BuysAMonthCardAndTakesItsDailyDiamonds()
+        {
+            const string Card = Root + "HongZuanShopUI/TeQuanKa/ScrollView/Table/099/";
+            using (GameRun game = new GameRun(player => player.Info.curRealRMB = 300))
+            {
+                game.LogIn();
+                ActivityTests.Click(game, Root + "DaTingUINew/Right/HuiKui/LinShiHuoDong/Table1/TQK");
+                string ui = game.Until("\"" + Card + "GouMai\" [button]");
+                Assert.Contains(Card + "GouMai/Count\" label=\"300\"", ui);
+                Assert.DoesNotContain(Card + "LingQu", ui);
+                game.Do("click \"" + Card + "GouMai\"");
+                ActivityTests.Click(game, Root + "YKGouMai/GouMai");
+                ui = game.Until(Card + "LingQu/Day\" label=\"剩余30天\"");
+                Assert.Contains("HongZuan/Value\" label=\"0\"", ui);
+
+                ActivityTests.Click(game, Root + "YKGouMai/Close");
+                game.Do("click \"" + Card + "LingQu\"");
+                game.Until("LanZuan/Value\" label=\"600\"");
+                Assert.True(game.Server.Data.Info.TeQuanKa[0].todayHasAward);
+            }
+        }
     }
 }
