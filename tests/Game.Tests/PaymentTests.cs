@@ -93,6 +93,7 @@ namespace Game.Tests
                 Assert.Equal(0, game.Server.Data.Info.zuanShi_charged);
             }
         }
+
         // J55: the hall's privilege shop sells the month card for red diamonds; once held, its
         // days left show and its daily diamonds are taken.
         [Fact]
