@@ -154,7 +154,7 @@ namespace PridaTec
             // nothing to read.
             msg.id = Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<LimitShenJiangActivityUI>().mNonPersistenLogicMember.mXianShiShenJiangCfg.ActCfg.actid;
             msg.yy_xssj = new NetProto.MsgYYXSSJ();
-            msg.yy_xssj.opt = 3;
+            msg.yy_xssj.opt = (int)NetProto.MsgYYXSSJ.XSSJOpt.XSSJOPT_PRIZE;
             // The claim is identified by its points threshold, taken from the prize passed to
             // Open.
             msg.yy_xssj.param = mNonPersistenLogicMember.mNeedJiFen;

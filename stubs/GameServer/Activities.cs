@@ -1,7 +1,9 @@
 // Stand-in for the game's server: the operations activities (jobs J52, J53): claiming a goal's
-// rewards (seven-day, first-charge and goal events), buying a limited-discount pack, the hub's
-// daily stamina and a pushed offer. The activities and the player's progress in them are the player file's ActCfg
+// rewards (seven-day, first-charge and goal events), buying a limited-discount pack, drawing the
+// limited hero, the hub's daily stamina and a pushed offer. The activities and the player's progress in them are the player file's ActCfg
 // and yyactdata; a goal is claimable when the player's data lists it finished.
+using System;
+using System.Globalization;
 using NetProto;
 using PublicEnum;
 
@@ -32,6 +34,14 @@ namespace GameServer
             else if (request.yy_act_special_cond != null)
             {
                 ret.yy_act_special_cond = ClaimGoal(cfg.yy_act_special_cond_cfg.cfg, data.yy_act_special_cond_player_data, request.yy_act_special_cond.id);
+            }
+            else if (request.yy_xssj != null)
+            {
+                ret.yy_xssj = LimitHero(cfg.yy_act_xssj, data.yy_xssj, request.yy_xssj);
+                if (ret.yy_xssj == null)
+                {
+                    return;
+                }
             }
             else if (request.yy_act_timeoffshop_player_data != null)
             {
@@ -101,6 +111,101 @@ namespace GameServer
             string[] goods = cell.goodid.Split('*');
             GiveReward(ActGoods(int.Parse(goods[0]), goods[1], int.Parse(goods[2]) * buy.goods_count));
             return true;
+        }
+
+        // Points a draw of the limited hero gives, and the ranking's version (the client asks
+        // again when it changes).
+        private const int LimitHeroPoints = 10;
+        private int mRankingVersion;
+
+        /// <summary>
+        /// The limited hero (its hero in strPicOrModel): the ranking (the one player), a draw
+        /// (free once its cool-down has passed, else for its price) or ten, each a card of the
+        /// hero and some points, or a point chest once its points are reached.
+        /// </summary>
+        private MsgYYXSSJ LimitHero(MsgXSSJCfg cfg, MsgYYXSSJ player, MsgYYXSSJ request)
+        {
+            MsgYYXSSJ ret = new MsgYYXSSJ();
+            ret.opt = request.opt;
+            int draws = 0;
+            switch ((MsgYYXSSJ.XSSJOpt)request.opt)
+            {
+                case MsgYYXSSJ.XSSJOpt.XSSJOPT_QUERY:
+                    if (player.jifen > 0)
+                    {
+                        MsgXSSJRankItem me = new MsgXSSJRankItem();
+                        me.guid = Data.DynId;
+                        me.player_name = Data.Name;
+                        me.jifen = player.jifen;
+                        me.rankid = 1;
+                        ret.rank_list.Add(me);
+                    }
+                    ret.param = ++mRankingVersion;
+                    return ret;
+                case MsgYYXSSJ.XSSJOpt.XSSJOPT_ONCE:
+                    DateTime now = DateTime.Now;
+                    if (string.IsNullOrEmpty(player.lastfreetime)
+                        || DateTime.Parse(player.lastfreetime, CultureInfo.InvariantCulture).AddSeconds(cfg.freecostcd) <= now)
+                    {
+                        player.lastfreetime = now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+                    }
+                    else if (!SpendDiamonds(cfg.oncecost))
+                    {
+                        return null;
+                    }
+                    draws = 1;
+                    break;
+                case MsgYYXSSJ.XSSJOpt.XSSJOPT_TEN:
+                    if (!SpendDiamonds(cfg.tencost))
+                    {
+                        return null;
+                    }
+                    draws = 10;
+                    break;
+                case MsgYYXSSJ.XSSJOpt.XSSJOPT_PRIZE:
+                    MsgXSSJPrize chest = cfg.prize.Find(p => p.needjifen == request.param);
+                    if (chest == null || player.jifen < chest.needjifen || player.getprize.Contains(chest.needjifen))
+                    {
+                        return null;
+                    }
+                    player.getprize.Add(chest.needjifen);
+                    chest.award_list.ForEach(GiveReward);
+                    ret.param = chest.needjifen;
+                    return ret;
+                default:
+                    return null;
+            }
+            int hero = int.Parse(cfg.strPicOrModel);
+            CCMsgOpenBaoXiangToClint drawn = new CCMsgOpenBaoXiangToClint();
+            for (int i = 0; i < draws; i++)
+            {
+                GiveHeroCard(hero);
+                CCMsgOpenBaoXiang_Ret card = new CCMsgOpenBaoXiang_Ret();
+                card.award_list.Add(ActGoods(1, cfg.strPicOrModel, 1));
+                drawn.prize.Add(card);
+            }
+            player.jifen += draws * LimitHeroPoints;
+            ret.jifen = player.jifen;
+            ret.lastfreetime = player.lastfreetime;
+            ret.param = -1;
+            Push(NET_MSG_S2C.NET_CCMsgRequestXSSJBaoXiangRet, drawn);
+            return ret;
+        }
+
+        /// <summary>One card of a hero the player holds.</summary>
+        private void GiveHeroCard(int index)
+        {
+            CMsgWuJiang hero = Data.Info.vWuJiangs.Find(w => w.index == index);
+            if (hero == null)
+            {
+                return;
+            }
+            hero.cardnum++;
+            CCSMsgWuJiangAttriUpdate update = new CCSMsgWuJiangAttriUpdate();
+            update.Index = index;
+            update.Type = EWuJiangAttriType.EWJAT_CARDNUM;
+            update.iValue = hero.cardnum;
+            Push(NET_MSG_S2C.NET_CSMsgWuJiangAttriUpdate, update);
         }
 
         /// <summary>
