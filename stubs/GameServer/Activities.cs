@@ -4,6 +4,7 @@
 // and yyactdata; a goal is claimable when the player's data lists it finished.
 using System;
 using System.Globalization;
+using System.IO;
 using NetProto;
 using PublicEnum;
 
@@ -190,6 +191,24 @@ namespace GameServer
             ret.param = -1;
             Push(NET_MSG_S2C.NET_CCMsgRequestXSSJBaoXiangRet, drawn);
             return ret;
+        }
+
+        /// <summary>
+        /// The next-day hero (SecondLoginDayPrize.txt's hero), once: a card of him when he is held.
+        /// </summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgPrizeSecondLoginDayWJ)]
+        private void OnPrizeSecondLoginDay()
+        {
+            if (!Data.Info.DrawSecondDayLoginEnable || Data.Info.isDrawSecondDayLoginPrized)
+            {
+                return;
+            }
+            Data.Info.isDrawSecondDayLoginPrized = true;
+            // The table's lines are "ISOpen <value>" and "HeroID <value>".
+            string hero = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "GameData", "SecondLoginDayPrize.txt"))[1].Split('\t')[1];
+            GiveHeroCard(int.Parse(hero));
+            Save();
+            Reply(NET_MSG_S2C.NET_CCMsgPrizeSecondLoginDayWJ_Ret, new CCMsgPrizeSecondLoginDayWJ_Ret());
         }
 
         /// <summary>One card of a hero the player holds.</summary>
