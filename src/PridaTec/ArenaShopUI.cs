@@ -903,7 +903,7 @@ namespace PridaTec
             DateTime time = new DateTime();
             if (CommonUtils.TimeNow.Hour > mNonPersistenLogicMember.mArenaShopCfg.GetNextGoodsRefreshTime())
             {
-                time = Convert.ToDateTime(string.Format("{0}-{1}-{2}T{3}:{4}:{5}", CommonUtils.TimeNow.Year,
+                time = Convert.ToDateTime(string.Format("{0}-{1}-{2}T{3:D2}:{4:D2}:{5:D2}", CommonUtils.TimeNow.Year,
                                                                            CommonUtils.TimeNow.Month,
                                                                            CommonUtils.TimeNow.Day,
                                                                            mNonPersistenLogicMember.mArenaShopCfg.GetNextGoodsRefreshTime(),
@@ -914,7 +914,7 @@ namespace PridaTec
             }
             else
             {
-                time = Convert.ToDateTime(string.Format("{0}-{1}-{2}T{3}:{4}:{5}", CommonUtils.TimeNow.Year,
+                time = Convert.ToDateTime(string.Format("{0}-{1}-{2}T{3:D2}:{4:D2}:{5:D2}", CommonUtils.TimeNow.Year,
                                                                           CommonUtils.TimeNow.Month,
                                                                           CommonUtils.TimeNow.Day,
                                                                           mNonPersistenLogicMember.mArenaShopCfg.GetNextGoodsRefreshTime(),

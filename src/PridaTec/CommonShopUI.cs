@@ -726,12 +726,12 @@ namespace PridaTec
             // 21:00, while at 21:30 it gives today 21:00.
             if (CommonUtils.TimeNow.Hour > mConfig.GetNextGoodsRefreshTime())
             {
-                theLastfreshTime = Convert.ToDateTime(string.Format("{0}-{1}-{2}T{3}:{4}:{5}", CommonUtils.TimeNow.Year, CommonUtils.TimeNow.Month, CommonUtils.TimeNow.Day, mConfig.GetNextGoodsRefreshTime(), 0, 0));
+                theLastfreshTime = Convert.ToDateTime(string.Format("{0}-{1}-{2}T{3:D2}:{4:D2}:{5:D2}", CommonUtils.TimeNow.Year, CommonUtils.TimeNow.Month, CommonUtils.TimeNow.Day, mConfig.GetNextGoodsRefreshTime(), 0, 0));
                 theLastfreshTime = theLastfreshTime.AddDays(1);
             }
             else
             {
-                theLastfreshTime = Convert.ToDateTime(string.Format("{0}-{1}-{2}T{3}:{4}:{5}", CommonUtils.TimeNow.Year, CommonUtils.TimeNow.Month, CommonUtils.TimeNow.Day, mConfig.GetNextGoodsRefreshTime(), 0, 0));
+                theLastfreshTime = Convert.ToDateTime(string.Format("{0}-{1}-{2}T{3:D2}:{4:D2}:{5:D2}", CommonUtils.TimeNow.Year, CommonUtils.TimeNow.Month, CommonUtils.TimeNow.Day, mConfig.GetNextGoodsRefreshTime(), 0, 0));
             }
             if(mNonPersistenLogicMember.mShopType == NetProto.EShopType.EST_PLAYER)
             {

@@ -608,7 +608,7 @@ namespace PridaTec
                  mTimeShop = System.DateTime.MinValue;
                  // Builds today's date at the next refresh hour from config, with minutes and
                  // seconds at zero.
-                 mNow = System.Convert.ToDateTime(string.Format("{0}-{1}-{2}T{3}:{4}:{5}", CommonUtils.TimeNow.Year, CommonUtils.TimeNow.Month, CommonUtils.TimeNow.Day, mShopPropertyCfg.GetNextGoodsRefreshTime(), 0, 0));
+                 mNow = System.Convert.ToDateTime(string.Format("{0}-{1}-{2}T{3:D2}:{4:D2}:{5:D2}", CommonUtils.TimeNow.Year, CommonUtils.TimeNow.Month, CommonUtils.TimeNow.Day, mShopPropertyCfg.GetNextGoodsRefreshTime(), 0, 0));
                  string[] mSplite = null;
                  // The stored time is expected as six '_'-separated parts
                  // (year_month_day_hour_minute_second); otherwise it stays MinValue, so any real
@@ -619,7 +619,7 @@ namespace PridaTec
                  }
                  if (mSplite != null)
                  {
-                     mTimeShop = System.Convert.ToDateTime(string.Format("{0}-{1}-{2}T{3}:{4}:{5}", mSplite[0], mSplite[1], mSplite[2], mSplite[3], mSplite[4], mSplite[5]));
+                     mTimeShop = System.Convert.ToDateTime(string.Format("{0}-{1}-{2}T{3:D2}:{4:D2}:{5:D2}", mSplite[0], mSplite[1], mSplite[2], mSplite[3], mSplite[4], mSplite[5]));
                  }
                  if (mNow > mTimeShop)
                  {

@@ -22,6 +22,8 @@ namespace GameServer
                 case MoneyType.MT_BlueDiamond: value = info.curRMB += amount; attri = EAttriType.EAT_RMB; break;
                 case MoneyType.MT_RedDiamond: value = info.curRealRMB += amount; attri = EAttriType.EAT_REALRMB; break;
                 case MoneyType.MT_TILI: value = info.curtili += amount; attri = EAttriType.EAT_CURTILI; break;
+                case MoneyType.MT_UNIONBI: value = info.union_bi += amount; attri = EAttriType.EAT_UNION_BI; break;
+                case MoneyType.MT_BattlePrize: value = info.GetBattlePrizeNum += amount; attri = EAttriType.EAT_BATTLEPRIZE; break;
                 default: return false;
             }
             if (value < 0)
