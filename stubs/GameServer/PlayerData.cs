@@ -33,6 +33,12 @@ namespace GameServer
         /// <summary>What QuestFirstEnterRegion and a reconnect send.</summary>
         public CMsgDetailPlayerInfo Info;
 
+        /// <summary>
+        /// Every listing of the auction house (PaiMaiHangUIcs), other players' and the player's
+        /// own (owner_guid the player's guid).
+        /// </summary>
+        public List<MsgAHItem> AuctionHouse = new List<MsgAHItem>();
+
         private static XmlSerializer sSerializer;
 
         private static XmlSerializer Serializer
