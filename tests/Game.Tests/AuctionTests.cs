@@ -34,7 +34,7 @@ namespace Game.Tests
                 Assert.Contains("AddPrcie/jiajiaNum\" label=\"60\"", ui);
                 game.Do("click \"UI Root (2D)(Clone)/PaimaiJingjiaUI/AddPriceBtn\"");
                 ui = game.Until("Top/Right/HongZuan/Value\" label=\"240\"");
-                Assert.Equal(60u, game.Server.Data.AuctionHouse[0].high_price);
+                Assert.Equal(10001u, game.Server.Data.AuctionHouse[0].high_price_pl);
 
                 // The player's own bid counts toward the buy-out: 90 - 60 more.
                 game.Do("frames 5");
