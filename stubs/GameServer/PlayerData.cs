@@ -39,6 +39,16 @@ namespace GameServer
         /// </summary>
         public List<MsgAHItem> AuctionHouse = new List<MsgAHItem>();
 
+        /// <summary>The leaderboards as the server last ranked them (RankListMainUI), by type.</summary>
+        public List<MsgRankList> RankLists = new List<MsgRankList>();
+
+        /// <summary>
+        /// Other players as the server knows them: what their details show (FindPlayerDetileInfo),
+        /// lineup included. Friends, strangers, ranked players and duel partners are found here by
+        /// guid.
+        /// </summary>
+        public List<MsgGetPlayerInfo> Players = new List<MsgGetPlayerInfo>();
+
         private static XmlSerializer sSerializer;
 
         private static XmlSerializer Serializer
