@@ -1,0 +1,37 @@
+using Xunit;
+
+namespace Game.Tests
+{
+    // J40: the hall's leaderboard button shows the level board, the fight-power tab its board,
+    // and a row the ranked player's details and lineup.
+    public class RankTests
+    {
+        const string Rank = "\"UI Root (2D)(Clone)/RankListMainUI/";
+
+        [Fact]
+        public void ShowsTheBoardsAndARankedPlayersLineup()
+        {
+            using (GameRun game = new GameRun())
+            {
+                game.LogIn();
+                game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/Left/PaiHang\"");
+                string ui = game.Until("LevelRankListRoot/ScrollView/Wrap/3/TouXiang/Name\" label=\"Friend\"");
+                Assert.Contains("LevelRankListRoot/MyRank\" label=\"2\"", ui);
+                Assert.Contains("LevelRankListRoot/ScrollView/Wrap/1/FightPower\" label=\"Lv.45\"", ui);
+                Assert.Contains("LevelRankListRoot/ScrollView/Wrap/2\" sprite=PHB_liebiao02", ui);
+
+                game.Do("click " + Rank + "ScrollViewBack/ScrollView/Table/FightValueRank\"");
+                ui = game.Until("FightRankListRoot/ScrollView/Wrap/1/TouXiang/Name\" label=\"Ranker\"");
+                Assert.DoesNotContain("LevelRankListRoot", ui);
+
+                game.Do("frames 5");
+                game.Do("click " + Rank + "FightRankListRoot/ScrollView/Wrap/1\"");
+                ui = game.Until("FriendXiangXiInfo/FightValue\" label=\"9000\"");
+                Assert.Contains("FriendXiangXiInfo/Name\" label=\"Ranker\"", ui);
+                Assert.Contains("ZhenRongInfo/1/XunJi\" label=\"5\"", ui);
+                Assert.Contains("ZhenRongInfo/2/XunJi\" label=\"4\"", ui);
+                Assert.DoesNotContain("ZhenRongInfo/3/XunJi", ui);
+            }
+        }
+    }
+}
