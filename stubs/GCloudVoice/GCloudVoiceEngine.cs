@@ -1,5 +1,5 @@
-// Stands in for the GCloud voice SDK's engine. There is no voice service here: nothing is recorded,
-// played or sent. Requests answer at once and their completions come from the next Poll, as the
+// Stands in for the GCloud voice SDK's engine. There is no voice service here: a recording is a
+// silent file as long as it was held, and nothing is played or sent. Requests answer at once and their completions come from the next Poll, as the
 // SDK delivers them; an uploaded file is known by its id within this run only.
 using System;
 using System.Collections.Generic;
@@ -25,6 +25,10 @@ namespace gcloud_voice
 
         List<Action> mCompletions = new List<Action>();
         Dictionary<string, string> mUploaded = new Dictionary<string, string>();
+        // Recorded files and how long each was held, in seconds.
+        Dictionary<string, float> mRecorded = new Dictionary<string, float>();
+        string mRecording;
+        float mRecordingStart;
         HashSet<string> mRooms = new HashSet<string>();
         int mMode;
         int mMaxMessageLength;
@@ -61,19 +65,28 @@ namespace gcloud_voice
 
         public int StartRecording(string filePath)
         {
+            File.WriteAllBytes(filePath, new byte[0]);
+            mRecording = filePath;
+            mRecordingStart = UnityEngine.Time.realtimeSinceStartup;
             return GCLOUD_VOICE_SUCC;
         }
 
         public int StopRecording()
         {
+            if (mRecording != null)
+            {
+                mRecorded[mRecording] = UnityEngine.Time.realtimeSinceStartup - mRecordingStart;
+                mRecording = null;
+            }
             return GCLOUD_VOICE_SUCC;
         }
 
-        // A recording holds no sound, so it lasts 0 seconds.
+        // A recording lasts as long as it was held.
         public int GetFileParam(string filePath, int[] bytes, float[] seconds)
         {
             bytes[0] = File.Exists(filePath) ? (int)new FileInfo(filePath).Length : 0;
-            seconds[0] = 0;
+            float held;
+            seconds[0] = mRecorded.TryGetValue(filePath, out held) ? held : 0;
             return File.Exists(filePath) ? GCLOUD_VOICE_SUCC : GCLOUD_VOICE_OPENFILE_ERR;
         }
 

@@ -15,6 +15,7 @@ namespace GameServer
             mails.sysMail.AddRange(Data.Info.sysMail);
             mails.personal_mail = Data.Info.personal_mail;
             Reply(NET_MSG_S2C.NET_CCMsgRequestMail_Ret, mails);
+            AnnounceOnce();
         }
 
         /// <summary>

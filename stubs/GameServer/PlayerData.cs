@@ -49,6 +49,9 @@ namespace GameServer
         /// </summary>
         public List<MsgGetPlayerInfo> Players = new List<MsgGetPlayerInfo>();
 
+        /// <summary>The system notices the server scrolls to the player (SystemAnnouncement) once a session.</summary>
+        public List<CCMsg_SysAnnouncement> Announcements = new List<CCMsg_SysAnnouncement>();
+
         private static XmlSerializer sSerializer;
 
         private static XmlSerializer Serializer
