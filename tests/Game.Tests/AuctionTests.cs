@@ -13,6 +13,7 @@ namespace Game.Tests
         static void OpenAuction(GameRun game)
         {
             game.LogIn();
+            game.Do("frames 5");
             game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/ZuDangPanel/Down/JiaoYi\"");
             game.Do("frames 10");
             game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/ZuDangPanel/Down/JiaoYi/PaiMai\"");
@@ -36,8 +37,9 @@ namespace Game.Tests
                 ui = game.Until("Top/Right/HongZuan/Value\" label=\"240\"");
                 Assert.Equal(10001u, game.Server.Data.AuctionHouse[0].high_price_pl);
 
-                // The player's own bid counts toward the buy-out: 90 - 60 more.
-                game.Do("frames 5");
+                // The player's own bid counts toward the buy-out: 90 - 60 more. The list comes
+                // back after the bid first.
+                game.Do("frames 20");
                 game.Do("click " + Hang + Row + "\"");
                 ui = game.Until("PaimaiJingjiaUI/YikoyjiaBtn\" [button]");
                 Assert.Contains("Yikoujia/jiajiaNum\" label=\"30\"", ui);

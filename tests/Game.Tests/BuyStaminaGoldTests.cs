@@ -16,6 +16,7 @@ namespace Game.Tests
             using (GameRun game = new GameRun())
             {
                 game.LogIn();
+                game.Do("frames 5");
                 game.Do("click " + Top + "TiLi/Add\"");
                 string ui = game.Until("DiBan/DaliyBuyCount\" label=\"今日剩余次数:2/2\"");
                 Assert.Contains("DiBan/ZuanShi/Count\" label=\"50\"", ui);
@@ -23,16 +24,16 @@ namespace Game.Tests
 
                 game.Do("frames 5");
                 game.Do(BuyTiLi);
-                ui = game.Until("Top/Right/TiLi/Value\" label=\"[FFFFFF]200[FFFFFF]/200\"");
-                Assert.Contains("MsgBox_1/Msg\" label=\"[FDF5C4]购买成功，获得120点体力[-]\"", ui);
+                ui = game.Until("MsgBox_1/Msg\" label=\"[FDF5C4]购买成功，获得120点体力[-]\"");
+                Assert.Contains("Top/Right/TiLi/Value\" label=\"[FFFFFF]200[FFFFFF]/200\"", ui);
                 Assert.Contains("Top/Right/LanZuan/Value\" label=\"450\"", ui);
                 Assert.Contains("DiBan/ZuanShi/Count\" label=\"100\"", ui);
                 game.Do("frames 5");
                 game.Do(MsgBoxOk);
 
                 game.Do(BuyTiLi);
-                ui = game.Until("Top/Right/LanZuan/Value\" label=\"350\"");
-                Assert.Contains("DiBan/DaliyBuyCount\" label=\"今日剩余次数:0/2\"", ui);
+                ui = game.Until("DiBan/DaliyBuyCount\" label=\"今日剩余次数:0/2\"");
+                Assert.Contains("Top/Right/LanZuan/Value\" label=\"350\"", ui);
                 game.Do("frames 5");
                 game.Do(MsgBoxOk);
 
@@ -50,14 +51,15 @@ namespace Game.Tests
             using (GameRun game = new GameRun())
             {
                 game.LogIn();
+                game.Do("frames 5");
                 game.Do("click " + Top + "JinBi/Add\"");
                 string ui = game.Until("Diban/TenTimeBtn/Label\" label=\"点金2次\"");
                 Assert.Contains("Diban/ZuanShi/Count\" label=\"10\"", ui);
 
                 game.Do("frames 5");
                 game.Do("click \"UI Root (2D)(Clone)/DianJinShou/Diban/TenTimeBtn\"");
-                ui = game.Until("Top/Right/LanZuan/Value\" label=\"470\"");
-                Assert.Contains("Diban/ShengYuDesc\" label=\"今日剩余次数:0/2\"", ui);
+                ui = game.Until("Diban/ShengYuDesc\" label=\"今日剩余次数:0/2\"");
+                Assert.Contains("Top/Right/LanZuan/Value\" label=\"470\"", ui);
                 Assert.Contains("GetJinBiReward(Clone)/ZuanShiCount\" label=\"20\"", ui);
                 Assert.Equal(20020, game.Server.Data.Info.jinbi);
             }

@@ -14,6 +14,7 @@ namespace Game.Tests
             using (GameRun game = new GameRun())
             {
                 game.LogIn();
+                game.Do("frames 5");
                 const string Notice = "XiTongGongGao/beiJing/clip/rongQi/content\" label=\"欢迎来到游戏世界，祝您游戏愉快！\"";
                 Assert.Contains(Notice, game.Until(Notice));
 

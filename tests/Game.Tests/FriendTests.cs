@@ -15,6 +15,7 @@ namespace Game.Tests
             using (GameRun game = new GameRun())
             {
                 game.LogIn();
+                game.Do("frames 5");
                 game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/Left/KuoChong/Container/HaoYou\"");
                 string ui = game.Until("AgreeTable/AddFriendItem(Clone)/Add\" [button]");
                 Assert.Contains("FriendList/PlayerCount\" label=\"1 / 1\"", ui);

@@ -15,6 +15,7 @@ namespace Game.Tests
             using (GameRun game = new GameRun())
             {
                 game.LogIn();
+                game.Do("frames 5");
                 game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/Left/KuoChong/Container/YouXiang\"");
                 string ui = game.Until("MailBoxTable/2/mailItemTitle\" label=\"Welcome\"");
                 Assert.Contains("MailBoxTable/1/mailItemTitle\" label=\"开服礼包\"", ui);

@@ -14,6 +14,7 @@ namespace Game.Tests
             using (GameRun game = new GameRun())
             {
                 game.LogIn();
+                game.Do("frames 5");
                 game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/Left/PaiHang\"");
                 string ui = game.Until("LevelRankListRoot/ScrollView/Wrap/3/TouXiang/Name\" label=\"Friend\"");
                 Assert.Contains("LevelRankListRoot/MyRank\" label=\"2\"", ui);

@@ -15,6 +15,7 @@ namespace Game.Tests
             using (GameRun game = new GameRun())
             {
                 game.LogIn();
+                game.Do("frames 5");
                 game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/ZuDangPanel/Down/RenWu\"");
                 string ui = game.Until(Row + "LingQuBiaoZhi\" [button]");
                 Assert.Contains(Row + "RenWuMingCheng\" label=\"点石成金\"", ui);
@@ -44,6 +45,7 @@ namespace Game.Tests
             using (GameRun game = new GameRun())
             {
                 game.LogIn();
+                game.Do("frames 5");
                 const string Back = "JieDuanMuBiaoRoot/Root/Panel/Back/";
                 Assert.Contains(Back + "JiangLi/Item2/Count\" label=\"2000\"", game.Until(Back + "LingQu\" [button]"));
 
