@@ -84,14 +84,18 @@ namespace Game.Tests
 
         public const string LoginWindow = "\"UI Root (2D)(Clone)/G|u|i|d|e|E|x|c|l|u|d|eLoginWindow/denglujiemian/1_3/";
 
-        // Logs in with a typed account and password, as a user does, and waits for the main city.
+        // Logs in with a typed account and password, as a user does, and waits for the main city
+        // to take clicks.
         public string LogIn(string account = "tester", string password = "secret")
         {
             Until("LoginWindow/denglujiemian/1_3/Submit");
             Do("type " + LoginWindow + "Name\" " + account);
             Do("type " + LoginWindow + "Password\" " + password);
             Do("click " + LoginWindow + "Submit\"");
-            return Until("WanJiaMianBan/NameLabel");
+            Until("WanJiaMianBan/NameLabel");
+            // The hall binds its buttons a couple of frames after it shows.
+            Do("frames 5");
+            return Do("ui");
         }
 
         string ReadToPrompt()
