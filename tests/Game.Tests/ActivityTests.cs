@@ -40,6 +40,7 @@ namespace Game.Tests
         {
             using (GameRun game = new GameRun())
             {
+                int red = game.Server.Data.Info.curRealRMB;
                 game.LogIn();
                 Click(game, Hall + "Right/HuoDong");
                 string ui = game.Until("ActName\" label=\"限时折扣\"");
@@ -52,7 +53,7 @@ namespace Game.Tests
                 game.Do("click \"" + Goals + "Btn\"");
                 ui = UntilGone(game, Goals + "Btn");
                 Assert.StartsWith("[ffd700]等级达到30级", Regex.Match(ui, "SpecialActUIItem\\(Clone\\)/TypeLabel\" label=\"([^\"]*)").Groups[1].Value);
-                Assert.Contains("HongZuan/Value\" label=\"20\"", ui);
+                Assert.Contains("HongZuan/Value\" label=\"" + (red + 20) + "\"", ui);
 
                 game.Do("click \"" + Hub + "ScrollList/Wrap/NewActListActItem(Clone)#5\"");
                 Click(game, Hub + "Node/ScrollView/Table/2*10001*10/Down/GouMai");

@@ -24,6 +24,7 @@ namespace Game.Tests
         {
             using (GameRun game = new GameRun())
             {
+                int red = game.Server.Data.Info.curRealRMB;
                 game.LogIn();
                 ActivityTests.Click(game, Root + "DaTingUINew/Right/ChongZhi");
                 game.Until("\"" + Recharge + "ShowView/ShowTable/2\" [button]");
@@ -36,13 +37,13 @@ namespace Game.Tests
                 ui = game.Do("frames 60") + game.Do("ui");
                 Assert.Single(game.Server.OpenOrders);
                 Assert.Contains(Recharge + "VipLevel\" label=\"0\"", ui);
-                Assert.Contains("HongZuan/Value\" label=\"0\"", ui);
+                Assert.Contains("HongZuan/Value\" label=\"" + red + "\"", ui);
                 Assert.Contains("LanZuan/Value\" label=\"500\"", ui);
 
                 game.Server.MarkPaid(game.Server.OpenOrders[0]);
                 ui = game.Until(Recharge + "VipLevel\" label=\"2\"");
                 Assert.Contains(Recharge + "LeiJiChongZhiNum\" label=\"300 / 1000\"", ui);
-                Assert.Contains("HongZuan/Value\" label=\"300\"", ui);
+                Assert.Contains("HongZuan/Value\" label=\"" + (red + 300) + "\"", ui);
                 Assert.Contains("LanZuan/Value\" label=\"800\"", ui);
                 Assert.Empty(game.Server.OpenOrders);
             }
@@ -76,6 +77,7 @@ namespace Game.Tests
         {
             using (GameRun game = new GameRun())
             {
+                int red = game.Server.Data.Info.curRealRMB;
                 game.LogIn();
                 ActivityTests.Click(game, Root + "DaTingUINew/Right/HuoDong");
                 game.Until("ActName\" label=\"好评邀请\"");
@@ -89,7 +91,7 @@ namespace Game.Tests
                 WaitForOrder(game);
                 game.Do("frames 150");
                 Assert.Single(game.Server.OpenOrders);
-                Assert.Equal(0, game.Server.Data.Info.curRealRMB);
+                Assert.Equal(red, game.Server.Data.Info.curRealRMB);
                 Assert.Equal(0, game.Server.Data.Info.zuanShi_charged);
             }
         }
