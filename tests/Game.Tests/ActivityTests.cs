@@ -134,5 +134,34 @@ namespace Game.Tests
                 Assert.Null(game.Server.Data.TuiSong);
             }
         }
+
+        // J53: the limited hero from the hall: the day's free draw gives a card of the hero and its
+        // points, opening the first point chest, whose rewards are claimed.
+        [Fact]
+        public void DrawsTheLimitedHeroAndOpensAPointChest()
+        {
+            const string Event = Root + "NewActLimitShenJiang/";
+            using (GameRun game = new GameRun())
+            {
+                game.LogIn();
+                int cards = game.Server.Data.Info.vWuJiangs.Find(w => w.index == 103).cardnum;
+                Click(game, Hall + "Right/HuiKui/LinShiHuoDong/Table1/Four");
+                string ui = game.Until("\"" + Event + "DanChou/BuyButton\" [button]");
+                Assert.Contains(Event + "Hero/Name\" label=\"张飞\"", ui);
+                Assert.Contains(Event + "DanChou/BuyButton/Label\" label=\"免费招募\"", ui);
+
+                game.Do("click \"" + Event + "DanChou/BuyButton\"");
+                ui = game.Until(Event + "JiFen/MyJifen\" label=\"10\"");
+                Assert.Contains(Event + "DanChou/BuyButton/Label\" label=\"招募一次\"", ui);
+                Assert.Equal(cards + 1, game.Server.Data.Info.vWuJiangs.Find(w => w.index == 103).cardnum);
+
+                game.Do("click \"" + Event + "JiFen/Table/LimitJifenBaoXiang(Clone)/CanGet\"");
+                Click(game, Root + "NewActLimitShenJiangReward/Btn");
+                // The chest's rewards come back in the reward dialog.
+                game.Until("PrizeDialog/XianShi/Table/0/Icon\" sprite=QiangHuaShi");
+                Assert.Contains(10, game.Server.Data.Info.yyactdata.data.Find(d => d.actid == 5).yy_xssj.getprize);
+                Assert.Equal(5 + 5, game.Server.Data.Info.mGoods.Find(g => g.oriName == "10001").count);
+            }
+        }
     }
 }
