@@ -237,7 +237,7 @@ namespace PridaTec
             }
             catch (Exception e)
             {
-                Debug.LogException(e);
+                UnityEngine.Debug.LogException(e);
             }
         }
     }

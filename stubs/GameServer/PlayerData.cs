@@ -33,6 +33,15 @@ namespace GameServer
         /// <summary>What QuestFirstEnterRegion and a reconnect send.</summary>
         public CMsgDetailPlayerInfo Info;
 
+        /// <summary>
+        /// The guilds on the server (Union.cs); the player's is the one Info.UnionGuid names while
+        /// Info.UnionName is set.
+        /// </summary>
+        public List<UnionData> Unions = new List<UnionData>();
+
+        /// <summary>Guild members whose rune power the player may help speed up.</summary>
+        public MsgBeHelperList UnionHelpers;
+
         private static XmlSerializer sSerializer;
 
         private static XmlSerializer Serializer

@@ -16,7 +16,8 @@
 // Components are named by class: the simple name ("UILabel") or the full name with namespace, and
 // looked up in every loaded assembly (the engine's, the UI library's, the game's). A member is a
 // field or a settable property; values are text, numbers, true/false, enum names, "x,y[,z[,w]]"
-// vectors and "r,g,b[,a]" or "#RRGGBB[AA]" colours; "\n" in text is a line break.
+// vectors and "r,g,b[,a]" or "#RRGGBB[AA]" colours; "\n" in text is a line break; a list takes
+// its items comma-separated ("a, b, c"; an item of a class, as an atlas's sprites, by its name).
 // The result is a template outside the scene; Instantiate makes the live copies.
 using System;
 using System.Collections.Generic;
@@ -178,6 +179,23 @@ namespace UnityEngine
             {
                 float[] v = Floats(value);
                 return new Vector4(v[0], v[1], v[2], v.Length > 3 ? v[3] : 0f);
+            }
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                // Items comma-separated; an item of a class is made with the text as its name.
+                Type itemType = type.GetGenericArguments()[0];
+                System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(type);
+                foreach (string part in value.Split(','))
+                {
+                    if (itemType.IsClass && itemType != typeof(string))
+                    {
+                        object item = Activator.CreateInstance(itemType);
+                        itemType.GetField("name").SetValue(item, part.Trim());
+                        list.Add(item);
+                    }
+                    else list.Add(Parse(root, part.Trim(), itemType));
+                }
+                return list;
             }
             return Convert.ChangeType(value, type, inv);
         }
