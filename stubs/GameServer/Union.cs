@@ -145,6 +145,8 @@ namespace GameServer
             UnionData union = MyUnion();
             if (union != null)
             {
+                FinishUpgrades(union);
+                Save();
                 Reply(NET_MSG_S2C.NET_SCMsgGetUnionBuildingList_Ret, union.Buildings);
             }
         }
@@ -285,6 +287,330 @@ namespace GameServer
                 Save();
             }
             Reply(NET_MSG_S2C.NET_CCMsgNotifyPlayerJoinInUnion_Ret, ret);
+        }
+
+        /// <summary>A building's row of the client's UnionBuildingUpgrade.txt: exp to the next level and upgrade minutes.</summary>
+        private static int[] BuildingRow(EUnionBuildingType type, int level)
+        {
+            foreach (string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "GameData", "UnionBuildingUpgrade.txt")))
+            {
+                string[] items = line.Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                if (items.Length >= 5 && items[0] == "#" && items[1] == ((int)type).ToString() && items[2] == level.ToString())
+                {
+                    return new int[] { int.Parse(items[3]), int.Parse(items[4]) };
+                }
+            }
+            return new int[] { 0, 0 };
+        }
+
+        /// <summary>Levels up the buildings whose upgrade time has passed, and tells the client.</summary>
+        private void FinishUpgrades(UnionData union)
+        {
+            foreach (MsgUnionBuildingInfo building in union.Buildings.building_list)
+            {
+                if (building.upgrade_time != 0 && (ulong)building.upgrade_time <= UnixNow())
+                {
+                    building.upgrade_time = 0;
+                    building.curExp = 0;
+                    building.level++;
+                    if (building.type == EUnionBuildingType.E_UBT_HALL)
+                    {
+                        union.Detail.Level = building.level;
+                    }
+                    MsgUnionBuildingLevelUp levelUp = new MsgUnionBuildingLevelUp();
+                    levelUp.building_index = building.type;
+                    levelUp.cur_level = building.level;
+                    Push(NET_MSG_S2C.NET_SCMsgUnionBuildingLevelUp, levelUp);
+                }
+            }
+        }
+
+        private void AddLog(UnionData union, MsgUnionLog log)
+        {
+            log.log_time_stamp = UnixNow();
+            union.Log.union_log_list.Add(log);
+            int max = UnionSetting("UnionLogMaxCount");
+            if (union.Log.union_log_list.Count > max)
+            {
+                union.Log.union_log_list.RemoveRange(0, union.Log.union_log_list.Count - max);
+            }
+            Push(NET_MSG_S2C.NET_SCMsgUnionLog, log);
+        }
+
+        /// <summary>
+        /// A donation of gold or diamonds (Union.txt's JBTZ / ZSTZ amounts): the building gains
+        /// experience, the player guild coin and contribution. A building whose experience reaches
+        /// its level's need starts upgrading for the row's minutes.
+        /// </summary>
+        [Answers(NET_MSG_C2S.NET_CSMsgUnionBuildingInvest)]
+        private void OnUnionBuildingInvest(MsgUnionBuildingInvest invest)
+        {
+            UnionData union = MyUnion();
+            MsgUnionBuildingInfo building = union == null ? null : union.Buildings.building_list.Find(b => b.type == invest.building_index);
+            if (building == null)
+            {
+                return;
+            }
+            string kind = invest.is_jinbi ? "JBTZ" : "ZSTZ";
+            if (invest.is_jinbi)
+            {
+                int cost = UnionSetting("JBTZXiaoHaoJB");
+                if (Data.Info.jinbi < cost)
+                {
+                    return;
+                }
+                Data.Info.jinbi -= cost;
+                PushAttri(EAttriType.EAT_JINBI, Data.Info.jinbi);
+            }
+            else if (!SpendDiamonds(UnionSetting("ZSTZXiaoHaoZS")))
+            {
+                return;
+            }
+            Data.Info.union_bi += UnionSetting(kind + "AddGongHuiBi");
+            PushAttri(EAttriType.EAT_UNION_BI, Data.Info.union_bi);
+            CUnionMemberInfo me = Me(union);
+            me.Contri += UnionSetting(kind + "GetGongXian");
+            me.ContriToDay += UnionSetting(kind + "GetGongXian");
+            me.invest_cnt_today++;
+            if (building.upgrade_time == 0)
+            {
+                building.curExp += UnionSetting(kind + "AddJingyan");
+                int[] row = BuildingRow(building.type, building.level);
+                if (row[0] != 0 && building.curExp >= row[0])
+                {
+                    building.upgrade_time = (int)UnixNow() + row[1] * 60;
+                }
+            }
+
+            MsgUnionLog log = new MsgUnionLog();
+            log.build_invest = new MsgUnionBuildingInvest();
+            log.build_invest.building_index = building.type;
+            log.build_invest.is_jinbi = invest.is_jinbi;
+            log.build_invest.building_cur_exp = building.curExp;
+            log.build_invest.invest_cnt_today = me.invest_cnt_today;
+            log.build_invest.player_guid = Data.Info.guid;
+            log.common_msg = Data.Name;
+            AddLog(union, log);
+            Save();
+        }
+
+        /// <summary>Diamonds (Union.txt JSJZxiaohao) take JSJZjieshengTime minutes off an upgrade.</summary>
+        [Answers(NET_MSG_C2S.NET_CSMsgUnionBuildingSpeedUp)]
+        private void OnUnionBuildingSpeedUp(MsgUnionBuildingSpeedUp speedUp)
+        {
+            UnionData union = MyUnion();
+            MsgUnionBuildingInfo building = union == null ? null : union.Buildings.building_list.Find(b => b.type == speedUp.building_index);
+            if (building == null || building.upgrade_time == 0 || !SpendDiamonds(UnionSetting("JSJZxiaohao")))
+            {
+                return;
+            }
+            building.upgrade_time -= UnionSetting("JSJZjieshengTime") * 60;
+            MsgUnionLog log = new MsgUnionLog();
+            log.build_speed_up = new MsgUnionBuildingSpeedUp();
+            log.build_speed_up.building_index = building.type;
+            log.build_speed_up.last_time = (ulong)Math.Max(building.upgrade_time, 0);
+            log.common_msg = Data.Name;
+            AddLog(union, log);
+            FinishUpgrades(union);
+            Save();
+        }
+
+        [Answers(NET_MSG_C2S.NET_CSMsgRequestUnionLog)]
+        private void OnRequestUnionLog()
+        {
+            UnionData union = MyUnion();
+            Reply(NET_MSG_S2C.NET_SCMsgRequestUnionLog_Ret, union != null ? union.Log : new MsgUnionLogList());
+        }
+
+        /// <summary>The notice is stored as sent.</summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgModifyUnionNotice)]
+        private void OnModifyUnionNotice(CCMsgModifyUnionNotice notice)
+        {
+            UnionData union = MyUnion();
+            if (union == null)
+            {
+                return;
+            }
+            union.Detail.Notice = notice.NewNotice;
+            Save();
+            CCMsgModifyUnionNotice ret = new CCMsgModifyUnionNotice();
+            ret.NewNotice = notice.NewNotice;
+            Reply(NET_MSG_S2C.NET_SCMsgModifyUnionNotice_Ret, ret);
+        }
+
+        [Answers(NET_MSG_C2S.NET_CCMsgQuitUnion)]
+        private void OnQuitUnion()
+        {
+            Leave();
+            Save();
+            MsgPlayerGuid ret = new MsgPlayerGuid();
+            ret.player_guid = (uint)Data.Info.guid;
+            Reply(NET_MSG_S2C.NET_CCMsgQuitUnion_Ret, ret);
+        }
+
+        /// <summary>The guild is gone from the server with all its members.</summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgDestroyUnion)]
+        private void OnDestroyUnion()
+        {
+            UnionData union = MyUnion();
+            if (union == null)
+            {
+                return;
+            }
+            Leave();
+            Data.Unions.Remove(union);
+            Save();
+            Reply(NET_MSG_S2C.NET_SCMsgNodifyDestroyUnion, null);
+        }
+
+        [Answers(NET_MSG_C2S.NET_CCMsgKickMemberOutUnion)]
+        private void OnKickMemberOutUnion(CCMsgPlayerGuid kick)
+        {
+            UnionData union = MyUnion();
+            if (union == null || union.Detail.MemberInfo.MemberInfo.RemoveAll(m => m.Guid == kick.PlayerGuid) == 0)
+            {
+                return;
+            }
+            union.Detail.MemberCount = union.Detail.MemberInfo.MemberInfo.Count;
+            Save();
+            CMsgUnionGuid ret = new CMsgUnionGuid();
+            ret.UnionGuid = (uint)kick.PlayerGuid;
+            Reply(NET_MSG_S2C.NET_SCMsgUnionKickOut_Ret, ret);
+        }
+
+        /// <summary>A member gets the post sent; handing on the leadership makes the player a member.</summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgUnionChangeMemberJob)]
+        private void OnUnionChangeMemberJob(MsgChangeUnionJob change)
+        {
+            UnionData union = MyUnion();
+            CUnionMemberInfo member = union == null ? null : union.Detail.MemberInfo.MemberInfo.Find(m => m.Guid == (int)change.member_guid);
+            if (member == null)
+            {
+                return;
+            }
+            MsgUnionJobList ret = new MsgUnionJobList();
+            member.Job = change.new_job;
+            ret.job_list.Add(new CMsgUnionJob { player_guid = change.member_guid, newJob = change.new_job });
+            if (change.new_job == EUnionJob.EUJ_Leader)
+            {
+                Me(union).Job = EUnionJob.EUJ_Member;
+                Data.Info.UnionJob = (int)EUnionJob.EUJ_Member;
+                union.Detail.owner_name = member.Name;
+                ret.job_list.Add(new CMsgUnionJob { player_guid = (uint)Data.Info.guid, newJob = EUnionJob.EUJ_Member });
+            }
+            Save();
+            Reply(NET_MSG_S2C.NET_CCMsgUnionJobUpdate, ret);
+        }
+
+        /// <summary>Stored as sent; the client shows the change itself.</summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgModifyUnionJoinLimit)]
+        private void OnModifyUnionJoinLimit(CCMsgModifyUnionJoinLimit limit)
+        {
+            UnionData union = MyUnion();
+            if (union != null)
+            {
+                union.Detail.JoinType = limit.JoinType;
+                union.Detail.JoinLevelLimit = limit.JoinLevel;
+                Save();
+            }
+        }
+
+        /// <summary>A requester let in becomes a member; one turned away is only dropped.</summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgHandleUnionRequester)]
+        private void OnHandleUnionRequester(CCMsgHandleUnionRequester handle)
+        {
+            UnionData union = MyUnion();
+            CMsgUnionRequester requester = union == null ? null : union.Requests.Requesters.Find(r => r.Guid == handle.RequesterGuid);
+            if (requester == null)
+            {
+                return;
+            }
+            union.Requests.Requesters.Remove(requester);
+            if (handle.Agree)
+            {
+                ReplyLetIn(union, requester);
+            }
+            Save();
+        }
+
+        [Answers(NET_MSG_C2S.NET_CCMsgHandleUnionRequesterOneKey)]
+        private void OnHandleUnionRequesterOneKey()
+        {
+            UnionData union = MyUnion();
+            if (union == null)
+            {
+                return;
+            }
+            foreach (CMsgUnionRequester requester in union.Requests.Requesters)
+            {
+                ReplyLetIn(union, requester);
+            }
+            union.Requests.Requesters.Clear();
+            Save();
+        }
+
+        private void ReplyLetIn(UnionData union, CMsgUnionRequester requester)
+        {
+            CUnionMemberInfo member = new CUnionMemberInfo();
+            member.Guid = requester.Guid;
+            member.Name = requester.Name;
+            member.Level = requester.Level;
+            member.vip = requester.vip;
+            member.fight_power = requester.FightPower;
+            member.Job = EUnionJob.EUJ_Member;
+            member.OfflineTime = "";
+            union.Detail.MemberInfo.MemberInfo.Add(member);
+            union.Detail.MemberCount = union.Detail.MemberInfo.MemberInfo.Count;
+            CCMsgNotifyUnionManagerRequesterJoinInUnion_Ret ret = new CCMsgNotifyUnionManagerRequesterJoinInUnion_Ret();
+            ret.Success = true;
+            ret.newMember = member;
+            Reply(NET_MSG_S2C.NET_CCMsgNotifyUnionManagerRequesterJoinInUnion_Ret, ret);
+        }
+
+        /// <summary>The recruiting message goes out; there are no other players to read it.</summary>
+        [Answers(NET_MSG_C2S.NET_CSMsgUnionRecruitMember)]
+        private void OnUnionRecruitMember()
+        {
+            Reply(NET_MSG_S2C.NET_SCMsgUnionRecruitMember_Ret, new MsgUnionRecruitMemberInfo());
+        }
+
+        /// <summary>A new emblem or name (whichever is sent), for Union.txt's diamonds; ret 1 is success.</summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgModifyUnionIcon)]
+        private void OnModifyUnionIcon(CCMsgModifyUnionIconAndName modify)
+        {
+            UnionData union = MyUnion();
+            MsgCommonRet ret = new MsgCommonRet();
+            bool rename = !string.IsNullOrEmpty(modify.union_name);
+            if (union != null && SpendDiamonds(UnionSetting(rename ? "changenameRMB" : "changeiconRMB")))
+            {
+                if (rename)
+                {
+                    union.Detail.Name = modify.union_name;
+                    Data.Info.UnionName = modify.union_name;
+                }
+                if (!string.IsNullOrEmpty(modify.UnionIcon))
+                {
+                    union.Detail.Icon = modify.UnionIcon;
+                }
+                ret.ret = 1;
+                Save();
+            }
+            Reply(NET_MSG_S2C.NET_CCMsgModifyUnionIcon_Ret, ret);
+        }
+
+        /// <summary>A guild mail counts against the day's mails; there is no one else to receive it.</summary>
+        [Answers(NET_MSG_C2S.NET_CSMsgUnionMail)]
+        private void OnUnionMail(MsgPersonalMailInfo mail)
+        {
+            UnionData union = MyUnion();
+            MsgPersonalMailRet ret = new MsgPersonalMailRet();
+            if (union != null)
+            {
+                union.Detail.cur_mail_cnt++;
+                Save();
+                ret.error_type = E_PersonalMail_ErrorType.E_PM_ET_SUCCESS;
+            }
+            Reply(NET_MSG_S2C.NET_CCMsgPersonalMailRet, ret);
         }
     }
 }
