@@ -554,11 +554,12 @@ namespace GameServer
             CUnionMemberInfo member = new CUnionMemberInfo();
             member.Guid = requester.Guid;
             member.Name = requester.Name;
+            member.ResId = (int)requester.icon;
             member.Level = requester.Level;
             member.vip = requester.vip;
             member.fight_power = requester.FightPower;
             member.Job = EUnionJob.EUJ_Member;
-            member.OfflineTime = "";
+            member.OfflineTime = Now();
             union.Detail.MemberInfo.MemberInfo.Add(member);
             union.Detail.MemberCount = union.Detail.MemberInfo.MemberInfo.Count;
             CCMsgNotifyUnionManagerRequesterJoinInUnion_Ret ret = new CCMsgNotifyUnionManagerRequesterJoinInUnion_Ret();
