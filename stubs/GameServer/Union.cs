@@ -92,7 +92,7 @@ namespace GameServer
         }
 
         /// <summary>Spends diamonds, the given ones first; false when the player has too few.</summary>
-        private bool SpendDiamonds(int cost)
+        private bool PayDiamonds(int cost)
         {
             if (Data.Info.curRMB + Data.Info.curRealRMB < cost)
             {
@@ -103,6 +103,18 @@ namespace GameServer
             Data.Info.curRealRMB -= cost - fromGiven;
             PushAttri(EAttriType.EAT_RMB, Data.Info.curRMB);
             PushAttri(EAttriType.EAT_REALRMB, Data.Info.curRealRMB);
+            return true;
+        }
+
+        /// <summary>Adds (or, negative, takes) gold; false, changing nothing, when too little is left.</summary>
+        private bool PayGold(int amount)
+        {
+            if (Data.Info.jinbi + amount < 0)
+            {
+                return false;
+            }
+            Data.Info.jinbi += amount;
+            PushAttri(EAttriType.EAT_JINBI, Data.Info.jinbi);
             return true;
         }
 
@@ -213,7 +225,7 @@ namespace GameServer
             {
                 ret.status = CCMsgRequestCreateUnion_Ret.E_CREATE_UNION_STATUS.E_CUS_UNION_NAME_EXIST;
             }
-            else if (!SpendDiamonds(UnionSetting("CreatUnionRMB")))
+            else if (!PayDiamonds(UnionSetting("CreatUnionRMB")))
             {
                 ret.status = CCMsgRequestCreateUnion_Ret.E_CREATE_UNION_STATUS.E_CUS_LESS_MONRY;
             }
@@ -292,15 +304,8 @@ namespace GameServer
         /// <summary>A building's row of the client's UnionBuildingUpgrade.txt: exp to the next level and upgrade minutes.</summary>
         private static int[] BuildingRow(EUnionBuildingType type, int level)
         {
-            foreach (string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "GameData", "UnionBuildingUpgrade.txt")))
-            {
-                string[] items = line.Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-                if (items.Length >= 5 && items[0] == "#" && items[1] == ((int)type).ToString() && items[2] == level.ToString())
-                {
-                    return new int[] { int.Parse(items[3]), int.Parse(items[4]) };
-                }
-            }
-            return new int[] { 0, 0 };
+            string[] row = TableRows("UnionBuildingUpgrade.txt").Find(r => r[0] == ((int)type).ToString() && r[1] == level.ToString());
+            return row == null ? new int[] { 0, 0 } : new int[] { int.Parse(row[2]), int.Parse(row[3]) };
         }
 
         /// <summary>Levels up the buildings whose upgrade time has passed, and tells the client.</summary>
@@ -354,15 +359,12 @@ namespace GameServer
             string kind = invest.is_jinbi ? "JBTZ" : "ZSTZ";
             if (invest.is_jinbi)
             {
-                int cost = UnionSetting("JBTZXiaoHaoJB");
-                if (Data.Info.jinbi < cost)
+                if (!PayGold(-UnionSetting("JBTZXiaoHaoJB")))
                 {
                     return;
                 }
-                Data.Info.jinbi -= cost;
-                PushAttri(EAttriType.EAT_JINBI, Data.Info.jinbi);
             }
-            else if (!SpendDiamonds(UnionSetting("ZSTZXiaoHaoZS")))
+            else if (!PayDiamonds(UnionSetting("ZSTZXiaoHaoZS")))
             {
                 return;
             }
@@ -400,7 +402,7 @@ namespace GameServer
         {
             UnionData union = MyUnion();
             MsgUnionBuildingInfo building = union == null ? null : union.Buildings.building_list.Find(b => b.type == speedUp.building_index);
-            if (building == null || building.upgrade_time == 0 || !SpendDiamonds(UnionSetting("JSJZxiaohao")))
+            if (building == null || building.upgrade_time == 0 || !PayDiamonds(UnionSetting("JSJZxiaohao")))
             {
                 return;
             }
@@ -582,7 +584,7 @@ namespace GameServer
             UnionData union = MyUnion();
             MsgCommonRet ret = new MsgCommonRet();
             bool rename = !string.IsNullOrEmpty(modify.union_name);
-            if (union != null && SpendDiamonds(UnionSetting(rename ? "changenameRMB" : "changeiconRMB")))
+            if (union != null && PayDiamonds(UnionSetting(rename ? "changenameRMB" : "changeiconRMB")))
             {
                 if (rename)
                 {
