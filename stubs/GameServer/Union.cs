@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using NetProto;
+using PublicEnum;
 
 namespace GameServer
 {
@@ -89,33 +90,6 @@ namespace GameServer
             update.type = type;
             update.iValue = value;
             Push(NET_MSG_S2C.NET_CSMsgAttriUpdate, update);
-        }
-
-        /// <summary>Spends diamonds, the given ones first; false when the player has too few.</summary>
-        private bool PayDiamonds(int cost)
-        {
-            if (Data.Info.curRMB + Data.Info.curRealRMB < cost)
-            {
-                return false;
-            }
-            int fromGiven = Math.Min(cost, Data.Info.curRMB);
-            Data.Info.curRMB -= fromGiven;
-            Data.Info.curRealRMB -= cost - fromGiven;
-            PushAttri(EAttriType.EAT_RMB, Data.Info.curRMB);
-            PushAttri(EAttriType.EAT_REALRMB, Data.Info.curRealRMB);
-            return true;
-        }
-
-        /// <summary>Adds (or, negative, takes) gold; false, changing nothing, when too little is left.</summary>
-        private bool PayGold(int amount)
-        {
-            if (Data.Info.jinbi + amount < 0)
-            {
-                return false;
-            }
-            Data.Info.jinbi += amount;
-            PushAttri(EAttriType.EAT_JINBI, Data.Info.jinbi);
-            return true;
         }
 
         /// <summary>
@@ -225,7 +199,7 @@ namespace GameServer
             {
                 ret.status = CCMsgRequestCreateUnion_Ret.E_CREATE_UNION_STATUS.E_CUS_UNION_NAME_EXIST;
             }
-            else if (!PayDiamonds(UnionSetting("CreatUnionRMB")))
+            else if (!SpendDiamonds(UnionSetting("CreatUnionRMB")))
             {
                 ret.status = CCMsgRequestCreateUnion_Ret.E_CREATE_UNION_STATUS.E_CUS_LESS_MONRY;
             }
@@ -359,12 +333,12 @@ namespace GameServer
             string kind = invest.is_jinbi ? "JBTZ" : "ZSTZ";
             if (invest.is_jinbi)
             {
-                if (!PayGold(-UnionSetting("JBTZXiaoHaoJB")))
+                if (!ChangeMoney(MoneyType.MT_JinBi, -UnionSetting("JBTZXiaoHaoJB")))
                 {
                     return;
                 }
             }
-            else if (!PayDiamonds(UnionSetting("ZSTZXiaoHaoZS")))
+            else if (!SpendDiamonds(UnionSetting("ZSTZXiaoHaoZS")))
             {
                 return;
             }
@@ -402,7 +376,7 @@ namespace GameServer
         {
             UnionData union = MyUnion();
             MsgUnionBuildingInfo building = union == null ? null : union.Buildings.building_list.Find(b => b.type == speedUp.building_index);
-            if (building == null || building.upgrade_time == 0 || !PayDiamonds(UnionSetting("JSJZxiaohao")))
+            if (building == null || building.upgrade_time == 0 || !SpendDiamonds(UnionSetting("JSJZxiaohao")))
             {
                 return;
             }
@@ -584,7 +558,7 @@ namespace GameServer
             UnionData union = MyUnion();
             MsgCommonRet ret = new MsgCommonRet();
             bool rename = !string.IsNullOrEmpty(modify.union_name);
-            if (union != null && PayDiamonds(UnionSetting(rename ? "changenameRMB" : "changeiconRMB")))
+            if (union != null && SpendDiamonds(UnionSetting(rename ? "changenameRMB" : "changeiconRMB")))
             {
                 if (rename)
                 {

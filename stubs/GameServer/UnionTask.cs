@@ -35,7 +35,7 @@ namespace GameServer
                 Data.Info.CurRandomStarFreeTime++;
                 PushAttri(EAttriType.EAT_UNIONTASK_RANDOMFREETIME, Data.Info.CurRandomStarFreeTime);
             }
-            else if (!PayDiamonds(int.Parse(TableRows("UnionTask.txt")[0][1])))
+            else if (!SpendDiamonds(int.Parse(TableRows("UnionTask.txt")[0][1])))
             {
                 return;
             }
@@ -77,10 +77,7 @@ namespace GameServer
             Reply(NET_MSG_S2C.NET_CCMsgRequestUnionTaskPrize_Ret, ret);
         }
 
-        /// <summary>
-        /// Gives a RewardLibrary.txt reward (goods, and gold of the currencies), each amount times
-        /// ratio/10000, and lists it.
-        /// </summary>
+        /// <summary>Gives a RewardLibrary.txt reward, each amount times ratio/10000, and lists it.</summary>
         private void GiveTaskReward(string id, int ratio, CCMsgOpenBaoXiang_Ret prize)
         {
             string[] row = TableRows("RewardLibrary.txt").Find(r => r[0] == id);
@@ -97,30 +94,10 @@ namespace GameServer
                     reward.type = int.Parse(parts[0]);
                     reward.name = parts[1];
                     reward.count = (int)(int.Parse(parts[2]) * (ratio / 10000f));
-                    if (reward.type == 2)
-                    {
-                        GiveGoods(reward.name, reward.count);
-                    }
-                    else if (reward.type == 3 && reward.name == "1")
-                    {
-                        PayGold(reward.count);
-                    }
+                    GiveReward(reward);
                     prize.award_list.Add(reward);
                 }
             }
-        }
-
-        private void GiveGoods(string oriName, int count)
-        {
-            CMsgGoods goods = Data.Info.mGoods.Find(g => g.oriName == oriName);
-            if (goods == null)
-            {
-                goods = new CMsgGoods();
-                goods.oriName = oriName;
-                Data.Info.mGoods.Add(goods);
-            }
-            goods.count += count;
-            Push(NET_MSG_S2C.NET_CSMsgUpdateGoodsCountByOriName, goods);
         }
     }
 }
