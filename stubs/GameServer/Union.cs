@@ -589,5 +589,30 @@ namespace GameServer
             }
             Reply(NET_MSG_S2C.NET_CCMsgPersonalMailRet, ret);
         }
+
+        /// <summary>
+        /// Helping a guild member's rune power: one of the day's helps (FuWen.txt HuZhuCiShu) is
+        /// used, the member leaves the list and the help is logged; the time taken off is the
+        /// client's.
+        /// </summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgrequestFuWenPowSpeedUp)]
+        private void OnRequestFuWenPowSpeedUp(MsgFuWenPowSpeedUp help)
+        {
+            MsgFuWenPowSpeedUp ret = new MsgFuWenPowSpeedUp();
+            ret.playerid = help.playerid;
+            ret.ReduceTime = help.ReduceTime;
+            UnionData union = MyUnion();
+            string[] limit = TableRows("FuWen.txt").Find(r => r[0] == "HuZhuCiShu");
+            if (union != null && Data.UnionHelpers.playersid.Remove(help.playerid) && Data.Info.FWHelpCount < int.Parse(limit[1]))
+            {
+                Data.Info.FWHelpCount++;
+                CUnionMemberInfo member = union.Detail.MemberInfo.MemberInfo.Find(m => m.Guid == help.playerid);
+                Data.UnionHelpers.HelpLog.Insert(0, Data.Name + "帮助了" + (member != null ? member.Name : help.playerid.ToString()));
+                ret.optRet = 1;
+                Save();
+            }
+            ret.fwhelpcount = Data.Info.FWHelpCount;
+            Reply(NET_MSG_S2C.NET_CCMsgrequestFuWenPowSpeedUp_Ret, ret);
+        }
     }
 }
