@@ -42,6 +42,9 @@ namespace GameServer
         /// <summary>Guild members whose rune power the player may help speed up.</summary>
         public MsgBeHelperList UnionHelpers;
 
+        /// <summary>The player's raids of the ore war: today's count and the raid under way (Ore.cs).</summary>
+        public MsgWOOPlayerData WarOfOre;
+
         /// <summary>
         /// Every listing of the auction house (PaiMaiHangUIcs), other players' and the player's
         /// own (owner_guid the player's guid).

@@ -18,6 +18,9 @@ namespace GameServer
         public MsgUnionLogList Log;
         /// <summary>Players asking to join, for the leader to let in or turn away.</summary>
         public CCMsgGetUnionRequestPlayers_Ret Requests;
+        /// <summary>The guild's ore mine and its members' ore ranking (Ore.cs).</summary>
+        public MsgOreUnion Ore;
+        public MsgRankList OreRank;
     }
 
     public partial class StandInServer
