@@ -125,5 +125,32 @@ namespace Game.Tests
                 Assert.Equal(2, game.Server.Data.Info.union_task.tasklist[1].star);
             }
         }
+
+        // J51: the guild's mine shows its ore and the raids left; a raid on the other guild opens
+        // its mine with the raid's ores and free digs.
+        [Fact]
+        public void RaidsAnotherGuildsMine()
+        {
+            using (GameRun game = new GameRun(InLongTeng))
+            {
+                EnterGuildScene(game);
+                game.Do("click " + Scene + "KuangChang\"");
+                string ui = game.Until("TuXi/Enter/Label\" label=\"6 /6\"", Wait);
+                Assert.Contains("CaiJi/JinRiCaiJi\" label=\"150\"", ui);
+                Assert.Contains("JiangLi/JinDuDi/Num\" label=\"矿石总量：180\"", ui);
+
+                game.Do("frames 5");
+                game.Do("click \"UI Root (2D)(Clone)/GongHuiKuangChang/TuXi/Enter\"");
+                Assert.Contains("Wrap/1/Name\" label=\"虎啸\"", game.Until("Wrap/1/Name", Wait));
+                game.Do("frames 5");
+                game.Do("click \"UI Root (2D)(Clone)/GongHuiTuXi/Back/ScrollView/Wrap/1/TuXi\"");
+                ui = game.Until("label=\"金矿×1\"", Wait);
+
+                Assert.Contains("GongHuiTuXiChangJingUI/JinDu\" label=\"0/10\"", ui);
+                Assert.Contains("GongHuiTuXiChangJingUI/MianFei\" label=\"3\"", ui);
+                Assert.Contains("GongHuiTuXiChangJingUI/Number\" label=\"金矿×1\"", ui);
+                Assert.Equal(1, game.Server.Data.WarOfOre.tx_info.count);
+            }
+        }
     }
 }
