@@ -368,7 +368,7 @@ namespace GameServer
             log.build_invest.building_cur_exp = building.curExp;
             log.build_invest.invest_cnt_today = me.invest_cnt_today;
             log.build_invest.player_guid = Data.Info.guid;
-            log.common_msg = Data.Name;
+            log.common_msg = Data.Name + (invest.is_jinbi ? "捐献了金币" : "捐献了钻石");
             AddLog(union, log);
             Save();
         }
@@ -388,7 +388,7 @@ namespace GameServer
             log.build_speed_up = new MsgUnionBuildingSpeedUp();
             log.build_speed_up.building_index = building.type;
             log.build_speed_up.last_time = (ulong)Math.Max(building.upgrade_time, 0);
-            log.common_msg = Data.Name;
+            log.common_msg = Data.Name + "加速了建筑升级";
             AddLog(union, log);
             FinishUpgrades(union);
             Save();
