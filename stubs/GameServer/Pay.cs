@@ -90,13 +90,5 @@ namespace GameServer
             string id = goodsId.ToString();
             return TableRows("UserPayGoods_1st.txt").Find(r => r[0] == id) ?? TableRows("UserPayGoods.txt").Find(r => r[0] == id);
         }
-
-        private void PushAttri(EAttriType type, int value)
-        {
-            CCSMsgAttriUpdate update = new CCSMsgAttriUpdate();
-            update.type = type;
-            update.iValue = value;
-            Push(NET_MSG_S2C.NET_CSMsgAttriUpdate, update);
-        }
     }
 }
