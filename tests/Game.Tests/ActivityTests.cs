@@ -21,6 +21,12 @@ namespace Game.Tests
             game.Do("click \"" + path + "\"");
         }
 
+        // The text of the goal event's first row.
+        static string FirstGoal(string ui)
+        {
+            return Regex.Match(ui, "SpecialActUIItem\\(Clone\\)/TypeLabel\" label=\"([^\"]*)").Groups[1].Value;
+        }
+
         // Runs frames until the screen no longer shows the text.
         static string UntilGone(GameRun game, string text)
         {
@@ -51,8 +57,10 @@ namespace Game.Tests
                 ui = game.Until(Goals + "Btn\" [button]");
                 Assert.Contains(Goals + "TypeLabel\" label=\"[ffd700]等级达到20级[-]   [ffffff]( 20/20 )[-]\"", ui);
                 game.Do("click \"" + Goals + "Btn\"");
-                ui = UntilGone(game, Goals + "Btn");
-                Assert.StartsWith("[ffd700]等级达到30级", Regex.Match(ui, "SpecialActUIItem\\(Clone\\)/TypeLabel\" label=\"([^\"]*)").Groups[1].Value);
+                // The goals are listed again, the unfinished one first, the claimed ones below it.
+                for (int i = 0; i < 60 && !FirstGoal(ui).StartsWith("[ffd700]等级达到30级"); i++) ui = game.Do("frames 10") + game.Do("ui");
+                Assert.StartsWith("[ffd700]等级达到30级", FirstGoal(ui));
+                Assert.DoesNotContain(Goals + "Btn", ui);
                 Assert.Contains("HongZuan/Value\" label=\"" + (red + 20) + "\"", ui);
 
                 game.Do("click \"" + Hub + "ScrollList/Wrap/NewActListActItem(Clone)#5\"");
