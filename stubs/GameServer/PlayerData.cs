@@ -16,7 +16,7 @@ namespace GameServer
     /// here (a message type, or a list of them).
     /// </summary>
     [XmlRoot("Player")]
-    public class PlayerData
+    public partial class PlayerData
     {
         /// <summary>The main player's unit id (CCMsgMainPlayer.dynID).</summary>
         public int DynId;

@@ -43,7 +43,7 @@ namespace GameServer
         }
 
         /// <summary>Walks up from the working directory, then from the program's directory.</summary>
-        private static string FindGameTxt()
+        internal static string FindGameTxt()
         {
             foreach (string start in new string[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
             {

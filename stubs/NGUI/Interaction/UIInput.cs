@@ -1,5 +1,5 @@
 // Stand-in for NGUI: UIInput, a text field. It keeps its value (cut to characterLimit when that is
-// above 0); a change runs onChange, and OnSubmit (the Enter key) runs onSubmit, with current set to
+// above 0) and shows it in its label; a change runs onChange, and OnSubmit (the Enter key) runs onSubmit, with current set to
 // the input.
 using System.Collections.Generic;
 using UnityEngine;
@@ -9,6 +9,7 @@ public class UIInput : MonoBehaviour
     public static UIInput current;
 
     public int characterLimit;
+    public UILabel label;
     public List<EventDelegate> onSubmit = new List<EventDelegate>();
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
@@ -29,6 +30,10 @@ public class UIInput : MonoBehaviour
                 return;
             }
             mValue = v;
+            if (label != null)
+            {
+                label.text = v;
+            }
             Run(onChange);
         }
     }

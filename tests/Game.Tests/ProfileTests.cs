@@ -1,0 +1,78 @@
+using Xunit;
+
+namespace Game.Tests
+{
+    // J07: the player panel, opened from the hall's head: rename, look, gift code (a head frame).
+    public class ProfileTests
+    {
+        const string Hall = "\"UI Root (2D)(Clone)/DaTingUINew/";
+        const string Panel = "\"UI Root (2D)(Clone)/YingXiongTuan/";
+
+        static string OpenPanel(GameRun game)
+        {
+            game.LogIn();
+            game.Until("WanJiaMianBan/IconDiBan\" [button]");
+            game.Do("click " + Hall + "WanJiaMianBan/IconDiBan\"");
+            return game.Until("YingXiongTuan/DiBan/ModifyNameBtn\" [button]");
+        }
+
+        [Fact]
+        public void RenamesChangesLookAndRedeemsAGiftCodeFromThePlayerPanel()
+        {
+            using (GameRun game = new GameRun())
+            {
+                string ui = OpenPanel(game);
+                Assert.Contains("YingXiongTuan/DiBan/Name\" label=\"Hero\"", ui);
+                Assert.Contains("YingXiongTuan/DiBan/GongHuiName\" label=\"暂无公会\"", ui);
+                Assert.Contains("YingXiongTuan/JingYanTiao/Value\" label=\"150 / 10000\"", ui);
+
+                game.Do("click " + Panel + "DiBan/ModifyNameBtn\"");
+                game.Do("type " + Panel + "ChangeNickName/DiBan/NickNameInput\" Hero2");
+                game.Do("click " + Panel + "ChangeNickName/DiBan/Confirm\"");
+                ui = game.Until("WanJiaMianBan/NameLabel\" label=\"Hero2\"");
+                Assert.Contains("YingXiongTuan/DiBan/Name\" label=\"Hero2\"", ui);
+                Assert.Contains("Top/Right/LanZuan/Value\" label=\"400\"", ui);
+                Assert.Equal("Hero2", game.Server.Data.Name);
+
+                game.Do("type " + Panel + "DuiHuanMa/Label\" WELCOME2026");
+                game.Do("click " + Panel + "DuiHuanMa/QueDing\"");
+                Assert.Contains("label=\"兑换成功\"", game.Until("兑换成功"));
+                Assert.Contains("WanJiaMianBan/VipIcon\" sprite=TX_kuang_xinshou", game.Until("TX_kuang_xinshou"));
+                // The client puts the new frame on before it tells the server.
+                game.Do("frames 30");
+                Assert.Equal(2, game.Server.Data.Info.curtouxiangkuangid);
+
+                game.Do("click " + Panel + "DiBan/GeXingHua\"");
+                game.Until("Table/102\" sprite=TX_HuangZhong [button]");
+                game.Do("click " + Panel + "GeXingHua/DiBan/Scroll View/Table/102\"");
+                ui = game.Until("WanJiaMianBan/IconDiBan/Icon\" sprite=TX_HuangZhong");
+                Assert.DoesNotContain("YingXiongTuan/", ui);
+                Assert.Equal(102, game.Server.Data.ResId);
+            }
+        }
+
+        // The panel's own checks stop a rename before it is sent; a used code is refused.
+        [Fact]
+        public void RefusesARenameThePanelRejectsAndAUsedGiftCode()
+        {
+            using (GameRun game = new GameRun())
+            {
+                game.Server.Data.GiftCodes[0].Used = true;
+                OpenPanel(game);
+                game.Do("click " + Panel + "DiBan/ModifyNameBtn\"");
+                game.Do("type " + Panel + "ChangeNickName/DiBan/NickNameInput\" Hero");
+                game.Do("click " + Panel + "ChangeNickName/DiBan/Confirm\"");
+                Assert.Contains("label=\"新名字与当前名字相同\"", game.Until("新名字与当前名字相同"));
+                game.Do("type " + Panel + "ChangeNickName/DiBan/NickNameInput\" ABCDEFGHIJKLMNOP");
+                game.Do("click " + Panel + "ChangeNickName/DiBan/Confirm\"");
+                Assert.Contains("label=\"名字不能超过15个字\"", game.Until("名字不能超过15个字"));
+
+                game.Do("type " + Panel + "DuiHuanMa/Label\" WELCOME2026");
+                game.Do("click " + Panel + "DuiHuanMa/QueDing\"");
+                Assert.Contains("label=\"兑换码已被使用\"", game.Until("兑换码已被使用"));
+                Assert.Equal("Hero", game.Server.Data.Name);
+                Assert.Equal(0, game.Server.Data.Info.curtouxiangkuangid);
+            }
+        }
+    }
+}
