@@ -29,13 +29,13 @@ namespace UnityEngine
 
         public static void Assert(bool condition) { if (!condition) Write(LogType.Assert, "Assertion failed", null); }
 
-        // An exception with an inner one (a constructor's, through reflection) reports the inner one first.
         public static void LogException(Exception exception)
         {
-            string trace = exception.StackTrace;
+            // The causes follow the trace, as the editor's console shows them.
+            string stackTrace = exception.StackTrace;
             for (Exception inner = exception.InnerException; inner != null; inner = inner.InnerException)
-                trace = inner.GetType().Name + ": " + inner.Message + "\n" + inner.StackTrace + "\nRethrow as " + trace;
-            Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, trace);
+                stackTrace += "\n---> " + inner.GetType().Name + ": " + inner.Message + "\n" + inner.StackTrace;
+            Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, stackTrace);
         }
 
         public static void LogException(Exception exception, Object context) { LogException(exception); }
