@@ -608,7 +608,8 @@ namespace PridaTec
                  mTimeShop = System.DateTime.MinValue;
                  // Builds today's date at the next refresh hour from config, with minutes and
                  // seconds at zero.
-                 mNow = System.Convert.ToDateTime(string.Format("{0}-{1}-{2}T{3}:{4}:{5}", CommonUtils.TimeNow.Year, CommonUtils.TimeNow.Month, CommonUtils.TimeNow.Day, mShopPropertyCfg.GetNextGoodsRefreshTime(), 0, 0));
+                 // Two-digit hours, minutes and seconds: .NET reads no single-digit ones after the T.
+                 mNow = System.Convert.ToDateTime(string.Format("{0}-{1}-{2}T{3:00}:{4:00}:{5:00}", CommonUtils.TimeNow.Year, CommonUtils.TimeNow.Month, CommonUtils.TimeNow.Day, mShopPropertyCfg.GetNextGoodsRefreshTime(), 0, 0));
                  string[] mSplite = null;
                  // The stored time is expected as six '_'-separated parts
                  // (year_month_day_hour_minute_second); otherwise it stays MinValue, so any real
