@@ -157,7 +157,16 @@ namespace Launcher
         static void PrintNode(Transform node, string path, TextWriter output)
         {
             if (!node.gameObject.activeSelf) return;
+            // The game also hides a flat UI node by turning it edge-on (CommonUtils.VisableByRot).
+            if (Mathf.Abs((node.localRotation * Vector3.forward).z) < 0.01f) return;
             StringBuilder values = new StringBuilder();
+            // ... and a widget by its alpha (CommonUtils.VisableIconByAlpha): its values do not show.
+            UIWidget widget = node.GetComponent<UIWidget>();
+            if (widget != null && widget.alpha < 0.01f)
+            {
+                PrintChildren(node, path, output);
+                return;
+            }
             UILabel label = node.GetComponent<UILabel>();
             if (label != null && label.enabled) values.Append(" label=\"").Append(Escape(label.text)).Append('"');
             UIInput input = node.GetComponent<UIInput>();
@@ -170,6 +179,11 @@ namespace Launcher
             if (bar != null) values.Append(" value=").Append(bar.value.ToString("0.##"));
             if (node.GetComponent<UIButton>() != null || node.GetComponent<UIEventListener>() != null) values.Append(" [button]");
             if (values.Length > 0) output.WriteLine((path.Contains(" ") ? "\"" + path + "\"" : path) + values);
+            PrintChildren(node, path, output);
+        }
+
+        static void PrintChildren(Transform node, string path, TextWriter output)
+        {
             for (int i = 0; i < node.childCount; i++)
             {
                 Transform child = node.GetChild(i);
