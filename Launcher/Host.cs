@@ -1,6 +1,6 @@
 // The host's part of the engine: what Unity's first scene and player loop gave the game. Builds the
 // boot scene, runs frames and carries out the typed commands (frames N, ui, click PATH,
-// type PATH TEXT, quit).
+// press PATH, release, type PATH TEXT, quit).
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -85,6 +85,13 @@ namespace Launcher
                     if (parts.Length < 2) output.WriteLine("usage: click PATH");
                     else Report(output, parts[1], UICamera.Click(GameObject.Find(parts[1])));
                     break;
+                case "press":
+                    if (parts.Length < 2) output.WriteLine("usage: press PATH");
+                    else Report(output, parts[1], UICamera.Hold(GameObject.Find(parts[1])));
+                    break;
+                case "release":
+                    if (!UICamera.Lift()) output.WriteLine("nothing pressed");
+                    break;
                 case "type":
                     if (parts.Length < 2) { output.WriteLine("usage: type PATH TEXT"); break; }
                     Report(output, parts[1], UICamera.Submit(GameObject.Find(parts[1]), parts.Length > 2 ? parts[2] : ""));
@@ -160,13 +167,10 @@ namespace Launcher
             // The game also hides a flat UI node by turning it edge-on (CommonUtils.VisableByRot).
             if (Mathf.Abs((node.localRotation * Vector3.forward).z) < 0.01f) return;
             StringBuilder values = new StringBuilder();
-            // ... and a widget by its alpha (CommonUtils.VisableIconByAlpha): its values do not show.
-            UIWidget widget = node.GetComponent<UIWidget>();
-            if (widget != null && widget.alpha < 0.01f)
-            {
-                PrintChildren(node, path, output);
-                return;
-            }
+            // ... and a widget or a panel by its alpha (CommonUtils.VisableIconByAlpha, the tips
+            // while placed): it shows nothing, nor what is under it.
+            UIRect rect = node.GetComponent<UIRect>();
+            if (rect != null && rect.alpha < 0.01f) return;
             UILabel label = node.GetComponent<UILabel>();
             if (label != null && label.enabled) values.Append(" label=\"").Append(Escape(label.text)).Append('"');
             UIInput input = node.GetComponent<UIInput>();

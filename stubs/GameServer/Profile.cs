@@ -5,11 +5,12 @@ using NetProto;
 
 namespace GameServer
 {
-    /// <summary>A gift code the server accepts once, and the head frame it gives (0: none).</summary>
+    /// <summary>A gift code the server accepts once, and the head frame and experience it gives (0: none).</summary>
     public class GiftCode
     {
         public string Key;
         public int HeadFrame;
+        public int Exp;
         public bool Used;
     }
 
@@ -81,7 +82,8 @@ namespace GameServer
 
         /// <summary>
         /// A known code is taken once; a used one answers KeyUsed and an unknown one
-        /// GIFT_PACK_RET_Count. A code with a head frame gives it (the client then puts it on).
+        /// GIFT_PACK_RET_Count. A code with a head frame gives it (the client then puts it on), one
+        /// with experience gives that.
         /// </summary>
         [Answers(NET_MSG_C2S.NET_CCMsg_RequestGiftPack)]
         private void OnRequestGiftPack(CMsgRequestGiftPack request)
@@ -111,12 +113,52 @@ namespace GameServer
             {
                 PushProfileAttribute(EAttriType.EAT_TOUXIANGKUANGID, code.HeadFrame);
             }
+            if (ret.ret == GIFT_PACK_RET.GIFT_PACK_RET_OK && code.Exp != 0)
+            {
+                GainExp(code.Exp);
+            }
         }
 
-        /// <summary>A `key<tab>value` line of a client table in Resources/GameData.</summary>
+        /// <summary>
+        /// Adds experience; each level's experience in the client's RoleLevelUpgrade.txt that it
+        /// fills is spent on one level more (up to the table's last level).
+        /// </summary>
+        private void GainExp(int exp)
+        {
+            Dictionary<int, int> levelExp = new Dictionary<int, int>();
+            foreach (string line in File.ReadAllLines(ClientTable("RoleLevelUpgrade.txt")))
+            {
+                string[] items = line.Split(new char[] { ' ', '\t' }, System.StringSplitOptions.RemoveEmptyEntries);
+                if (items.Length >= 3 && items[0] == "#")
+                {
+                    levelExp[int.Parse(items[1])] = int.Parse(items[2]);
+                }
+            }
+            int level = Data.Info.level;
+            Data.Info.cur_exp += exp;
+            while (levelExp.ContainsKey(Data.Info.level + 1) && Data.Info.cur_exp >= levelExp[Data.Info.level])
+            {
+                Data.Info.cur_exp -= levelExp[Data.Info.level];
+                Data.Info.level++;
+            }
+            Save();
+            PushProfileAttribute(EAttriType.EAT_CUR_EXP, Data.Info.cur_exp);
+            if (Data.Info.level != level)
+            {
+                PushProfileAttribute(EAttriType.EAT_LEVEL, Data.Info.level);
+            }
+        }
+
+        /// <summary>A client table in Resources/GameData.</summary>
+        private static string ClientTable(string table)
+        {
+            return Path.Combine(Path.GetDirectoryName(Program.FindGameTxt()), table);
+        }
+
+        /// <summary>A `key<tab>value` line of a client table.</summary>
         private static string ClientSetting(string table, string key)
         {
-            string path = Path.Combine(Path.GetDirectoryName(Program.FindGameTxt()), table);
+            string path = ClientTable(table);
             foreach (string line in File.ReadAllLines(path))
             {
                 string[] pair = line.Split('\t');

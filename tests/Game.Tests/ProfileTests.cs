@@ -74,5 +74,31 @@ namespace Game.Tests
                 Assert.Equal(0, game.Server.Data.Info.curtouxiangkuangid);
             }
         }
+
+        // A code worth three levels: the level-up popup, then (the guild opens at 23) the new
+        // feature, one after the other.
+        [Fact]
+        public void LevelsUpFromAGiftCodeAndShowsTheOpenedFeatureAfterIt()
+        {
+            using (GameRun game = new GameRun())
+            {
+                OpenPanel(game);
+                game.Do("type " + Panel + "DuiHuanMa/Label\" LEVELUP2026");
+                game.Do("click " + Panel + "DuiHuanMa/QueDing\"");
+                string ui = game.Until("NewLevelUp/Btn_Ok\" sprite=TY_anniu [button]");
+                Assert.Contains("NewLevelUp/Tween/LevelBefore\" label=\"20\"", ui);
+                Assert.Contains("NewLevelUp/Tween/LevelNow\" label=\"23\"", ui);
+                Assert.Contains("WanJiaMianBan/DengJi/Label\" label=\"23\"", ui);
+                Assert.DoesNotContain("OpenGamePlayUI", ui);
+                Assert.Equal(350, game.Server.Data.Info.cur_exp);
+
+                game.Do("click \"UI Root (2D)(Clone)/NewLevelUp/Btn_Ok\"");
+                ui = game.Until("OpenGamePlayUI/LookBtn\" [button]");
+                Assert.DoesNotContain("NewLevelUp", ui);
+                Assert.Contains("OpenGamePlayUI/Name\" label=\"公会\"", ui);
+                game.Do("click \"UI Root (2D)(Clone)/OpenGamePlayUI/LookBtn\"");
+                Assert.DoesNotContain("OpenGamePlayUI", game.Do("ui"));
+            }
+        }
     }
 }

@@ -157,6 +157,40 @@ public class UICamera : MonoBehaviour
         return true;
     }
 
+    static MouseOrTouch mHeld;
+
+    // Touches go and keeps the finger on it (OnPress(true)) until Lift. Returns false when go cannot
+    // be touched.
+    public static bool Hold(GameObject go)
+    {
+        if (!CanTouch(go))
+        {
+            return false;
+        }
+        Lift();
+        mHeld = Press(go);
+        return true;
+    }
+
+    // Lifts the finger Hold put down: OnPress(false) and, as it is still on the same object,
+    // OnClick. Returns false when no finger is down.
+    public static bool Lift()
+    {
+        MouseOrTouch touch = mHeld;
+        if (touch == null)
+        {
+            return false;
+        }
+        mHeld = null;
+        Release(touch);
+        if (touch.pressed != null)
+        {
+            Notify(touch.pressed, "OnClick", null);
+        }
+        currentTouch = null;
+        return true;
+    }
+
     // Touches go, drags it by delta and lets go: OnPress(true), OnDragStart, OnDrag(delta), OnDragEnd,
     // OnPress(false); no click.
     public static bool Drag(GameObject go, Vector2 delta)
