@@ -142,14 +142,15 @@ public class UICamera : MonoBehaviour
         activeTouches.Remove(touch);
     }
 
-    // Touches go and lifts the finger again: OnPress(true), OnPress(false), OnClick. Returns false
-    // when go cannot be touched.
+    // Touches go and lifts the finger again: OnPress(true), OnPress(false), OnClick; the engine's
+    // Input sees the tap too. Returns false when go cannot be touched.
     public static bool Click(GameObject go)
     {
         if (!CanTouch(go))
         {
             return false;
         }
+        Input.Tap(0);
         MouseOrTouch touch = Press(go);
         Release(touch);
         Notify(go, "OnClick", null);
@@ -173,7 +174,7 @@ public class UICamera : MonoBehaviour
     }
 
     // Lifts the finger Hold put down: OnPress(false) and, as it is still on the same object,
-    // OnClick. Returns false when no finger is down.
+    // OnClick; the engine's Input sees the tap, as with Click. Returns false when no finger is down.
     public static bool Lift()
     {
         MouseOrTouch touch = mHeld;
@@ -182,6 +183,7 @@ public class UICamera : MonoBehaviour
             return false;
         }
         mHeld = null;
+        Input.Tap(0);
         Release(touch);
         if (touch.pressed != null)
         {
