@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // J06: the hall's buttons, red dots and next-feature hint; the daily activities behind its RiChang button.
+    // J06: the hall's buttons, red dots and next-feature hint (and its card); the daily activities behind its RiChang button.
     public class CityTests
     {
         const string Hall = "\"UI Root (2D)(Clone)/DaTingUINew/";
@@ -35,6 +35,14 @@ namespace Game.Tests
                 Assert.Contains("SysOpenTishi/OpenLvel\" label=\"46级开启\"", ui);
                 game.Do("frames 30");
                 Assert.Contains(game.Server.Data.Info.Varis, v => v.VariName == "10" && v.VariValue == "true");
+
+                game.Until("DaTingUINew/SysOpenTishi\" [button]");
+                game.Do("click " + Hall + "SysOpenTishi\"");
+                ui = game.Until("OpenGamePlayNewUI/CloseBtn\" [button]");
+                Assert.Contains("SysString/SysName\" label=\"跨服战场\"", ui);
+                Assert.Contains("SysString/SysDis\" label=\"与其他服务器的玩家一较高下\"", ui);
+                game.Do("click \"UI Root (2D)(Clone)/OpenGamePlayNewUI/CloseBtn\"");
+                Assert.DoesNotContain("OpenGamePlayNewUI", game.Do("ui"));
             }
         }
     }
