@@ -17,6 +17,8 @@ namespace Game.Tests
                 Assert.Contains("Right/RiChang/TiShi\" sprite=TY_hongdian", ui);
                 Assert.DoesNotContain("Left/BeiBao/TiShi", ui);
                 Assert.DoesNotContain("SysOpenTishi", ui);
+                // Another player walks in the hall, with his name over his head.
+                Assert.Contains("Root/VIP/Name label=\"云游侠客\"", game.Until("云游侠客"));
 
                 game.Do("click " + Hall + "Right/RiChang\"");
                 ui = game.Until("DailyActivitys/EnterBt\" [button]");

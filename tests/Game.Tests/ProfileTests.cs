@@ -76,13 +76,13 @@ namespace Game.Tests
         }
 
         // A code worth three levels: the level-up popup, then (the guild opens at 23) the new
-        // feature, one after the other.
+        // feature, one after the other, and the guild's button in the hall.
         [Fact]
         public void LevelsUpFromAGiftCodeAndShowsTheOpenedFeatureAfterIt()
         {
             using (GameRun game = new GameRun())
             {
-                OpenPanel(game);
+                Assert.DoesNotContain("ZuDangPanel/Down/GongHui\"", OpenPanel(game));
                 game.Do("type " + Panel + "DuiHuanMa/Label\" LEVELUP2026");
                 game.Do("click " + Panel + "DuiHuanMa/QueDing\"");
                 string ui = game.Until("NewLevelUp/Btn_Ok\" sprite=TY_anniu [button]");
@@ -97,7 +97,10 @@ namespace Game.Tests
                 Assert.DoesNotContain("NewLevelUp", ui);
                 Assert.Contains("OpenGamePlayUI/Name\" label=\"公会\"", ui);
                 game.Do("click \"UI Root (2D)(Clone)/OpenGamePlayUI/LookBtn\"");
-                Assert.DoesNotContain("OpenGamePlayUI", game.Do("ui"));
+                ui = game.Do("ui");
+                Assert.DoesNotContain("OpenGamePlayUI", ui);
+                // The hall shows the guild's button now.
+                Assert.Contains("ZuDangPanel/Down/GongHui\" [button]", ui);
             }
         }
     }
