@@ -45,6 +45,10 @@ namespace GameServer
             Data.Name = name.PlayerName;
             Save();
             PushProfileAttribute(EAttriType.EAT_RMB, Data.Info.curRMB);
+            if (cost > fromGiven)
+            {
+                PushProfileAttribute(EAttriType.EAT_REALRMB, Data.Info.curRealRMB);
+            }
 
             CCMsgModifyRoleName_Ret ret = new CCMsgModifyRoleName_Ret();
             ret.retCode = 0;

@@ -103,5 +103,28 @@ namespace Game.Tests
                 Assert.Contains("ZuDangPanel/Down/GongHui\" [button]", ui);
             }
         }
+
+        // Short of blue diamonds but not of both: the panel asks first, the rename then spends the
+        // blue ones and the red ones for the rest.
+        [Fact]
+        public void AsksBeforeRedDiamondsMakeUpARenamesPrice()
+        {
+            using (GameRun game = new GameRun(p => { p.Info.curRMB = 50; p.Info.curRealRMB = 100; }))
+            {
+                OpenPanel(game);
+                game.Do("click " + Panel + "DiBan/ModifyNameBtn\"");
+                game.Do("type " + Panel + "ChangeNickName/DiBan/NickNameInput\" Hero2");
+                game.Do("click " + Panel + "ChangeNickName/DiBan/Confirm\"");
+                string ui = game.Until("MsgBox_1/RdMsg2\"");
+                Assert.Contains("MsgBox_1/BdMsg1\" label=\"需要花费100钻石\"", ui);
+                Assert.Contains("MsgBox_1/RdMsg2\" label=\"蓝钻不足，其中50将使用红钻\"", ui);
+                Assert.Equal("Hero", game.Server.Data.Name);
+
+                game.Do("click \"UI Root (2D)(Clone)/MsgBox_1/Button2/Background\"");
+                ui = game.Until("WanJiaMianBan/NameLabel\" label=\"Hero2\"");
+                Assert.Contains("Top/Right/LanZuan/Value\" label=\"0\"", ui);
+                Assert.Contains("Top/Right/HongZuan/Value\" label=\"50\"", ui);
+            }
+        }
     }
 }
