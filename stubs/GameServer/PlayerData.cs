@@ -33,6 +33,25 @@ namespace GameServer
         /// <summary>What QuestFirstEnterRegion and a reconnect send.</summary>
         public CMsgDetailPlayerInfo Info;
 
+        /// <summary>
+        /// Every listing of the auction house (PaiMaiHangUIcs), other players' and the player's
+        /// own (owner_guid the player's guid).
+        /// </summary>
+        public List<MsgAHItem> AuctionHouse = new List<MsgAHItem>();
+
+        /// <summary>The leaderboards as the server last ranked them (RankListMainUI), by type.</summary>
+        public List<MsgRankList> RankLists = new List<MsgRankList>();
+
+        /// <summary>
+        /// Other players as the server knows them: what their details show (FindPlayerDetileInfo),
+        /// lineup included. Friends, strangers, ranked players and duel partners are found here by
+        /// guid.
+        /// </summary>
+        public List<MsgGetPlayerInfo> Players = new List<MsgGetPlayerInfo>();
+
+        /// <summary>The system notices the server scrolls to the player (SystemAnnouncement) once a session.</summary>
+        public List<CCMsg_SysAnnouncement> Announcements = new List<CCMsg_SysAnnouncement>();
+
         private static XmlSerializer sSerializer;
 
         private static XmlSerializer Serializer

@@ -1,6 +1,6 @@
 // Stand-in for NGUI: UIInput, a text field. It keeps its value (cut to characterLimit when that is
-// above 0) and shows it in its label; a change runs onChange, and OnSubmit (the Enter key) runs onSubmit, with current set to
-// the input.
+// above 0) and shows it on its label, where some screens read it; a change runs onChange, and
+// OnSubmit (the Enter key) runs onSubmit, with current set to the input.
 using System.Collections.Generic;
 using UnityEngine;
 
