@@ -167,10 +167,6 @@ namespace Launcher
             // The game also hides a flat UI node by turning it edge-on (CommonUtils.VisableByRot).
             if (Mathf.Abs((node.localRotation * Vector3.forward).z) < 0.01f) return;
             StringBuilder values = new StringBuilder();
-            // ... and a widget or a panel by its alpha (CommonUtils.VisableIconByAlpha, the tips
-            // while placed): it shows nothing, nor what is under it.
-            UIRect rect = node.GetComponent<UIRect>();
-            if (rect != null && rect.alpha < 0.01f) return;
             UILabel label = node.GetComponent<UILabel>();
             if (label != null && label.enabled) values.Append(" label=\"").Append(Escape(label.text)).Append('"');
             UIInput input = node.GetComponent<UIInput>();

@@ -1,7 +1,9 @@
 // Stand-in for the game's server: the player panel (rename, look, head frame, gift codes, guild id).
+using System;
 using System.Collections.Generic;
 using System.IO;
 using NetProto;
+using PublicEnum;
 
 namespace GameServer
 {
@@ -33,22 +35,20 @@ namespace GameServer
 
         /// <summary>
         /// Any name is free (there is no other player). The diamonds it costs are the client's
-        /// table's (GlobalSetup mMainPlayerChangeNameCostRMB), spent from the given ones first.
+        /// table's (GlobalSetup mMainPlayerChangeNameCostRMB), spent from the blue ones first.
         /// </summary>
         [Answers(NET_MSG_C2S.NET_CCMsgModifyRoleName)]
         private void OnModifyRoleName(CCMsgPlayerName name)
         {
             int cost = int.Parse(ClientSetting("GlobalSetup_CH.txt", "mMainPlayerChangeNameCostRMB"));
-            int fromGiven = System.Math.Min(cost, Data.Info.curRMB);
-            Data.Info.curRMB -= fromGiven;
-            Data.Info.curRealRMB -= cost - fromGiven;
+            int blue = Math.Min(cost, Data.Info.curRMB);
+            ChangeMoney(MoneyType.MT_BlueDiamond, -blue);
+            if (cost > blue)
+            {
+                ChangeMoney(MoneyType.MT_RedDiamond, blue - cost);
+            }
             Data.Name = name.PlayerName;
             Save();
-            PushProfileAttribute(EAttriType.EAT_RMB, Data.Info.curRMB);
-            if (cost > fromGiven)
-            {
-                PushProfileAttribute(EAttriType.EAT_REALRMB, Data.Info.curRealRMB);
-            }
 
             CCMsgModifyRoleName_Ret ret = new CCMsgModifyRoleName_Ret();
             ret.retCode = 0;
@@ -130,13 +130,9 @@ namespace GameServer
         private void GainExp(int exp)
         {
             Dictionary<int, int> levelExp = new Dictionary<int, int>();
-            foreach (string line in File.ReadAllLines(ClientTable("RoleLevelUpgrade.txt")))
+            foreach (string[] row in TableRows("RoleLevelUpgrade.txt"))
             {
-                string[] items = line.Split(new char[] { ' ', '\t' }, System.StringSplitOptions.RemoveEmptyEntries);
-                if (items.Length >= 3 && items[0] == "#")
-                {
-                    levelExp[int.Parse(items[1])] = int.Parse(items[2]);
-                }
+                levelExp[int.Parse(row[0])] = int.Parse(row[1]);
             }
             int level = Data.Info.level;
             Data.Info.cur_exp += exp;
@@ -153,16 +149,10 @@ namespace GameServer
             }
         }
 
-        /// <summary>A client table in Resources/GameData.</summary>
-        private static string ClientTable(string table)
-        {
-            return Path.Combine(Path.GetDirectoryName(Program.FindGameTxt()), table);
-        }
-
-        /// <summary>A `key<tab>value` line of a client table.</summary>
+        /// <summary>A `key<tab>value` line of a client table (copied beside the program).</summary>
         private static string ClientSetting(string table, string key)
         {
-            string path = ClientTable(table);
+            string path = Path.Combine(AppContext.BaseDirectory, "GameData", table);
             foreach (string line in File.ReadAllLines(path))
             {
                 string[] pair = line.Split('\t');

@@ -43,7 +43,7 @@ namespace GameServer
         }
 
         /// <summary>Walks up from the working directory, then from the program's directory.</summary>
-        internal static string FindGameTxt()
+        private static string FindGameTxt()
         {
             foreach (string start in new string[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
             {

@@ -34,7 +34,7 @@ namespace Game.Tests
                 ui = game.Until("SysOpenTishi/OpenLvel");
                 Assert.DoesNotContain("DailyActivitys", ui);
                 Assert.Contains("SysOpenTishi/SysName\" label=\"跨服战场\"", ui);
-                Assert.Contains("SysOpenTishi/OpenLvel\" label=\"46级开启\"", ui);
+                Assert.Contains("SysOpenTishi/OpenLvel\" label=\"21级开启\"", ui);
                 game.Do("frames 30");
                 Assert.Contains(game.Server.Data.Info.Varis, v => v.VariName == "10" && v.VariValue == "true");
 

@@ -36,7 +36,7 @@ namespace Game.Tests
         [Fact]
         public void AsksToPayWhenTheDiamondsFallShortAndCancels()
         {
-            using (GameRun game = new GameRun(p => p.Info.curRMB = 50))
+            using (GameRun game = new GameRun(p => { p.Info.curRMB = 50; p.Info.curRealRMB = 0; }))
             {
                 game.LogIn();
                 game.Until("WanJiaMianBan/IconDiBan\" [button]");

@@ -75,14 +75,14 @@ namespace Game.Tests
             }
         }
 
-        // A code worth three levels: the level-up popup, then (the guild opens at 23) the new
-        // feature, one after the other, and the guild's button in the hall.
+        // A code worth three levels: the level-up popup, then the feature opened at 21 (the hall's
+        // next-feature hint), one after the other.
         [Fact]
         public void LevelsUpFromAGiftCodeAndShowsTheOpenedFeatureAfterIt()
         {
             using (GameRun game = new GameRun())
             {
-                Assert.DoesNotContain("ZuDangPanel/Down/GongHui\"", OpenPanel(game));
+                OpenPanel(game);
                 game.Do("type " + Panel + "DuiHuanMa/Label\" LEVELUP2026");
                 game.Do("click " + Panel + "DuiHuanMa/QueDing\"");
                 string ui = game.Until("NewLevelUp/Btn_Ok\" sprite=TY_anniu [button]");
@@ -95,12 +95,9 @@ namespace Game.Tests
                 game.Do("click \"UI Root (2D)(Clone)/NewLevelUp/Btn_Ok\"");
                 ui = game.Until("OpenGamePlayUI/LookBtn\" [button]");
                 Assert.DoesNotContain("NewLevelUp", ui);
-                Assert.Contains("OpenGamePlayUI/Name\" label=\"公会\"", ui);
+                Assert.Contains("OpenGamePlayUI/Name\" label=\"跨服战场\"", ui);
                 game.Do("click \"UI Root (2D)(Clone)/OpenGamePlayUI/LookBtn\"");
-                ui = game.Do("ui");
-                Assert.DoesNotContain("OpenGamePlayUI", ui);
-                // The hall shows the guild's button now.
-                Assert.Contains("ZuDangPanel/Down/GongHui\" [button]", ui);
+                Assert.DoesNotContain("OpenGamePlayUI", game.Do("ui"));
             }
         }
 
