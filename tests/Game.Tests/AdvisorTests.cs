@@ -33,6 +33,7 @@ namespace Game.Tests
                 game.Do("click " + Advisor + "BeStrongScrollItem/Wrap/BeStrongItem(Clone)/GoBtn\"");
                 ui = game.Until("AutoNaviUI/");
                 Assert.DoesNotContain("BeStrongerUI", ui);
+                Assert.DoesNotContain("Exception", game.Log);
             }
         }
 

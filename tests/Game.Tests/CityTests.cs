@@ -45,6 +45,7 @@ namespace Game.Tests
                 Assert.Contains("SysString/SysDis\" label=\"与其他服务器的玩家一较高下\"", ui);
                 game.Do("click \"UI Root (2D)(Clone)/OpenGamePlayNewUI/CloseBtn\"");
                 Assert.DoesNotContain("OpenGamePlayNewUI", game.Do("ui"));
+                Assert.DoesNotContain("Exception", game.Log);
             }
         }
     }

@@ -48,6 +48,7 @@ namespace Game.Tests
                 ui = game.Until("WanJiaMianBan/IconDiBan/Icon\" sprite=TX_HuangZhong");
                 Assert.DoesNotContain("YingXiongTuan/", ui);
                 Assert.Equal(102, game.Server.Data.ResId);
+                Assert.DoesNotContain("Exception", game.Log);
             }
         }
 
