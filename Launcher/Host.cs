@@ -1,6 +1,6 @@
 // The host's part of the engine: what Unity's first scene and player loop gave the game. Builds the
 // boot scene, runs frames and carries out the typed commands (frames N, ui, click PATH,
-// press PATH, release, type PATH TEXT, quit).
+// type PATH TEXT, quit).
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -84,13 +84,6 @@ namespace Launcher
                 case "click":
                     if (parts.Length < 2) output.WriteLine("usage: click PATH");
                     else Report(output, parts[1], UICamera.Click(GameObject.Find(parts[1])));
-                    break;
-                case "press":
-                    if (parts.Length < 2) output.WriteLine("usage: press PATH");
-                    else Report(output, parts[1], UICamera.Hold(GameObject.Find(parts[1])));
-                    break;
-                case "release":
-                    if (!UICamera.Lift()) output.WriteLine("nothing pressed");
                     break;
                 case "type":
                     if (parts.Length < 2) { output.WriteLine("usage: type PATH TEXT"); break; }

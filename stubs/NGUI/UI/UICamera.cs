@@ -158,61 +158,6 @@ public class UICamera : MonoBehaviour
         return true;
     }
 
-    static MouseOrTouch mHeld;
-
-    // Touches go and keeps the finger on it (OnPress(true)) until Lift. Returns false when go cannot
-    // be touched.
-    public static bool Hold(GameObject go)
-    {
-        if (!CanTouch(go))
-        {
-            return false;
-        }
-        Lift();
-        mHeld = Press(go);
-        return true;
-    }
-
-    // Lifts the finger Hold put down: OnPress(false) and, as it is still on the same object,
-    // OnClick; the engine's Input sees the tap, as with Click. Returns false when no finger is down.
-    public static bool Lift()
-    {
-        MouseOrTouch touch = mHeld;
-        if (touch == null)
-        {
-            return false;
-        }
-        mHeld = null;
-        Input.Tap(0);
-        Release(touch);
-        if (touch.pressed != null)
-        {
-            Notify(touch.pressed, "OnClick", null);
-        }
-        currentTouch = null;
-        return true;
-    }
-
-    // Touches go, drags it by delta and lets go: OnPress(true), OnDragStart, OnDrag(delta), OnDragEnd,
-    // OnPress(false); no click.
-    public static bool Drag(GameObject go, Vector2 delta)
-    {
-        if (!CanTouch(go))
-        {
-            return false;
-        }
-        MouseOrTouch touch = Press(go);
-        if (!KillDrag)
-        {
-            Notify(go, "OnDragStart", null);
-            Notify(go, "OnDrag", delta);
-            Notify(go, "OnDragEnd", null);
-        }
-        Release(touch);
-        currentTouch = null;
-        return true;
-    }
-
     // Types text into the input on go (its value, as a player's typing sets it) and submits it with
     // OnSubmit, as the Enter key does.
     public static bool Submit(GameObject go, string text)
