@@ -70,6 +70,7 @@ namespace Game.Tests
                 ui = game.Until("2*10001*10/Down/GeRen/Label\" label=\"1[-]/3[-]\"");
                 Assert.Contains("LanZuan/Value\" label=\"380\"", ui);
                 Assert.Equal(5 + 5 + 20, game.Server.Data.Info.mGoods.Find(g => g.oriName == "10001").count);
+                Assert.DoesNotContain("Exception", game.Log);
             }
         }
 
@@ -104,6 +105,7 @@ namespace Game.Tests
                 ui = game.Until(FirstCharge + "ShouChongItem/Table/0/Icon\" sprite=JinJieShi");
                 Assert.Contains(FirstCharge + "ShouChongItem/ChongZhiButton", ui);
                 Assert.Equal(5 + 10, game.Server.Data.Info.mGoods.Find(g => g.oriName == "10001").count);
+                Assert.DoesNotContain("Exception", game.Log);
             }
         }
 
@@ -122,6 +124,7 @@ namespace Game.Tests
                 ui = game.Until("JinBi/Value\" label=\"21K\"");
                 Assert.DoesNotContain("SevenDaysItem(Clone)/Btn", ui);
                 Assert.True(game.Server.Data.Info.yyactdata.data.Find(d => d.actid == 1).yy_act_7_days_player_data.finish_data_list[0].is_get);
+                Assert.DoesNotContain("Exception", game.Log);
             }
         }
 
@@ -140,6 +143,7 @@ namespace Game.Tests
                 Assert.Contains("HongZuan/Value\" label=\"10\"", ui);
                 Assert.Equal(5 + 10, game.Server.Data.Info.mGoods.Find(g => g.oriName == "10001").count);
                 Assert.Null(game.Server.Data.TuiSong);
+                Assert.DoesNotContain("Exception", game.Log);
             }
         }
 

@@ -46,6 +46,7 @@ namespace Game.Tests
                 Assert.Contains("HongZuan/Value\" label=\"" + (red + 300) + "\"", ui);
                 Assert.Contains("LanZuan/Value\" label=\"800\"", ui);
                 Assert.Empty(game.Server.OpenOrders);
+                Assert.DoesNotContain("Exception", game.Log);
             }
         }
 
@@ -66,6 +67,7 @@ namespace Game.Tests
                 ui = game.Until("LanZuan/Value\" label=\"440\"");
                 Assert.DoesNotContain(Perks + "TeQuanGift/BuyBtn", ui);
                 Assert.Contains(0, game.Server.Data.Info.vipgift);
+                Assert.DoesNotContain("Exception", game.Log);
             }
         }
 
@@ -93,6 +95,7 @@ namespace Game.Tests
                 Assert.Single(game.Server.OpenOrders);
                 Assert.Equal(red, game.Server.Data.Info.curRealRMB);
                 Assert.Equal(0, game.Server.Data.Info.zuanShi_charged);
+                Assert.DoesNotContain("Exception", game.Log);
             }
         }
 
@@ -118,6 +121,7 @@ namespace Game.Tests
                 game.Do("click \"" + Card + "LingQu\"");
                 game.Until("LanZuan/Value\" label=\"600\"");
                 Assert.True(game.Server.Data.Info.TeQuanKa[0].todayHasAward);
+                Assert.DoesNotContain("Exception", game.Log);
             }
         }
     }
