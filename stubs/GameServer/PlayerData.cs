@@ -33,6 +33,9 @@ namespace GameServer
         /// <summary>What QuestFirstEnterRegion and a reconnect send.</summary>
         public CMsgDetailPlayerInfo Info;
 
+        /// <summary>The rankings the activities show, one a type, with the player's own row among them.</summary>
+        public List<MsgRankList> RankLists = new List<MsgRankList>();
+
         private static XmlSerializer sSerializer;
 
         private static XmlSerializer Serializer
