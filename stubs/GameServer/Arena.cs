@@ -1,12 +1,57 @@
-// Stand-in for the game's server: the arenas on the activity channel. The ranked offline arena
-// (AT_OFFLINE_ARENA) answers from the player's act_data.offline_arena and the RT_OFFLINE_ARENA
-// ranking of the player file.
+// Stand-in for the game's server: the arenas on the activity channel. The live ranked arena
+// (AT_ARENA) answers from the player's act_data.arena, the ranked offline arena (AT_OFFLINE_ARENA)
+// from act_data.offline_arena; the rankings are those of the player file.
 using NetProto;
+using ProtoBuf;
 
 namespace GameServer
 {
     public partial class StandInServer
     {
+        [AnswersAct(NET_MSG_C2S.NET_C2SMsgActProto, eActType.AT_ARENA)]
+        private void OnArena(MsgActProtos request)
+        {
+            MsgActProtos reply = new MsgActProtos();
+            reply.act_type = eActType.AT_ARENA;
+            reply.arena = new MsgArenaProto();
+            reply.arena.sub_proto = request.arena.sub_proto;
+            switch (request.arena.sub_proto)
+            {
+                case MsgArenaProto.eSubProtoID.ARENA_PLAYER_DATA_UPDATE:
+                    reply.arena.pl_act_data = Serializer.DeepClone(Data.Info.act_data.arena);
+                    // What the client asked to do with the data comes back with it.
+                    if (request.arena.pl_act_data != null)
+                    {
+                        reply.arena.pl_act_data.client_user_data = request.arena.pl_act_data.client_user_data;
+                    }
+                    break;
+                case MsgArenaProto.eSubProtoID.RANK_LIST:
+                    reply.arena.rank_list_ret = RankList((eRankType)request.arena.rank_list_req.type);
+                    break;
+                case MsgArenaProto.eSubProtoID.CANCLE_MATCH:
+                    // Nobody is being matched: the client closes its waiting screen itself.
+                    return;
+                default:
+                    Log("no answer for arena " + request.arena.sub_proto);
+                    return;
+            }
+            ReplyAct(reply);
+        }
+
+        /// <summary>Queuing for a live match: the matching starts at once (no guide stage).</summary>
+        [AnswersAct(NET_MSG_C2S.NET_C2RMsgReqEnterAct, eActType.AT_ARENA)]
+        private void OnArenaEnter(MsgReqEnterAct enter)
+        {
+            MsgActProtos reply = new MsgActProtos();
+            reply.act_type = eActType.AT_ARENA;
+            reply.arena = new MsgArenaProto();
+            reply.arena.sub_proto = MsgArenaProto.eSubProtoID.START_MATCH;
+            reply.arena.start_match = new MsgArenaProto.MsgArenaStartMatch();
+            reply.arena.start_match.cost_time = 10;
+            reply.arena.start_match.pl_guid = (uint)Data.Info.guid;
+            ReplyAct(reply);
+        }
+
         [AnswersAct(NET_MSG_C2S.NET_C2SMsgActProto, eActType.AT_OFFLINE_ARENA)]
         private void OnOfflineArena(MsgActProtos request)
         {
