@@ -5,5 +5,16 @@ public class UITexture : UIBasicSprite
 {
     public Texture mainTexture { get; set; }
 
-    public Shader shader { get; set; }
+    Shader mShader;
+
+    // Without a shader of its own it draws with the UI's default (transparent colored) shader.
+    public Shader shader
+    {
+        get
+        {
+            if (mShader == null) mShader = Shader.Find("Unlit/Transparent Colored");
+            return mShader;
+        }
+        set { mShader = value; }
+    }
 }
