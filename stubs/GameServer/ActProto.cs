@@ -3,6 +3,7 @@
 // the answer of its activity type, marked [AnswersAct(type)] in the activity's own file.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
 using NetProto;
 
@@ -78,6 +79,49 @@ namespace GameServer
             MsgRankItem self = list.items.Find(i => i.guid == (uint)Data.Info.guid);
             list.self_rank = self == null ? -1 : self.rank;
             return list;
+        }
+
+        /// <summary>
+        /// Gives the first column of a reward of the client's RewardLibrary.txt (entries
+        /// "type_id_num_rate"; goods and currencies, whatever the rate).
+        /// </summary>
+        private void GiveRewardLibrary(int id)
+        {
+            string[] row = TableRows("RewardLibrary.txt").Find(r => r[0] == id.ToString());
+            if (row == null)
+            {
+                return;
+            }
+            foreach (string entry in row[1].Split(';'))
+            {
+                string[] parts = entry.Split('_');
+                if (parts.Length >= 3)
+                {
+                    MsgActGoodsCfg reward = new MsgActGoodsCfg();
+                    reward.type = int.Parse(parts[0]);
+                    reward.name = parts[1];
+                    reward.count = int.Parse(parts[2]);
+                    GiveReward(reward);
+                }
+            }
+        }
+
+        /// <summary>The value of a line "name&lt;tab&gt;value" of a client table read by position.</summary>
+        private static string TableValue(string file, string name)
+        {
+            foreach (string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "GameData", file)))
+            {
+                string[] items = line.Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                if (items.Length >= 2 && items[0] == name)
+                {
+                    return items[1];
+                }
+                if (items.Length >= 3 && items[0] == "#" && items[1] == name)
+                {
+                    return items[2];
+                }
+            }
+            return null;
         }
 
         private static Dictionary<KeyValuePair<NET_MSG_C2S, eActType>, MethodInfo> FindActAnswers()

@@ -28,6 +28,38 @@ namespace GameServer
                 case MsgArenaProto.eSubProtoID.RANK_LIST:
                     reply.arena.rank_list_ret = RankList((eRankType)request.arena.rank_list_req.type);
                     break;
+                case MsgArenaProto.eSubProtoID.TEAM_PRIZE:
+                    // A stage's reward (ArenaTeamCfg.txt) is claimed: marked taken and given.
+                    MsgKeyValue stage = Data.Info.act_data.arena.team_prize.Find(p => p.key == request.arena.team_prize_req);
+                    if (stage == null || stage.value != 2)
+                    {
+                        return;
+                    }
+                    stage.value = 3;
+                    GiveRewardLibrary(int.Parse(TableRows("ArenaTeamCfg.txt").Find(r => r[0] == stage.key.ToString())[10]));
+                    Save();
+                    reply.arena.sub_proto = MsgArenaProto.eSubProtoID.ARENA_PLAYER_DATA_UPDATE;
+                    reply.arena.pl_act_data = Serializer.DeepClone(Data.Info.act_data.arena);
+                    break;
+                case MsgArenaProto.eSubProtoID.WIN_PRIZE:
+                    // A day's win chest (ArenaCfg.txt's DayPrizes, wins_reward) is claimed.
+                    MsgKeyValue chest = Data.Info.act_data.arena.arena_prize.Find(p => p.key == request.arena.prize_req);
+                    if (chest == null || chest.value != 2)
+                    {
+                        return;
+                    }
+                    chest.value = 3;
+                    foreach (string prize in TableValue("ArenaCfg.txt", "DayPrizes").Split('|'))
+                    {
+                        if (prize.Split('_')[0] == chest.key.ToString())
+                        {
+                            GiveRewardLibrary(int.Parse(prize.Split('_')[1]));
+                        }
+                    }
+                    Save();
+                    reply.arena.pl_act_data = Serializer.DeepClone(Data.Info.act_data.arena);
+                    reply.arena.arena_prize = chest;
+                    break;
                 case MsgArenaProto.eSubProtoID.CANCLE_MATCH:
                     // Nobody is being matched: the client closes its waiting screen itself.
                     return;
@@ -76,6 +108,21 @@ namespace GameServer
                             reply.offline_arena.targets.Add(item);
                         }
                     }
+                    break;
+                case MsgOfflineArena.eSubProtoID.BUY_TICKET:
+                    // Tickets at ArenaOffline.txt's price, within its daily purchases.
+                    MsgOfflineArenaPlayerData data = Data.Info.act_data.offline_arena;
+                    int count = request.offline_arena.cnt.value;
+                    if (count <= 0 || data.buy_cnt + count > int.Parse(TableValue("ArenaOffline.txt", "MenPiaoGouMai"))
+                        || !SpendDiamonds(count * int.Parse(TableValue("ArenaOffline.txt", "MenPiaoJiaGe"))))
+                    {
+                        return;
+                    }
+                    data.buy_cnt += (uint)count;
+                    ChangeGoods(TableValue("ArenaOffline.txt", "MenPiaoDaoJu"), count);
+                    Save();
+                    reply.offline_arena.sub_proto = MsgOfflineArena.eSubProtoID.ACT_DATA;
+                    reply.offline_arena.data = data;
                     break;
                 default:
                     Log("no answer for offline arena " + request.offline_arena.sub_proto);

@@ -1,0 +1,90 @@
+// Stand-in for the game's server: the daily challenges (NELY): drawing the mode, the ranking,
+// entering a mode's region at the difficulty the client's NierDifficulty.txt names, buying
+// tickets at the price of its NierShop.txt.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using NetProto;
+
+namespace GameServer
+{
+    public partial class StandInServer
+    {
+        /// <summary>
+        /// A draw gives the next mode after the last one (parkour, boss damage,
+        /// spot-the-difference, then parkour again); a redraw (optType 1) costs the diamonds of
+        /// NierShop.txt's redraw line.
+        /// </summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgRequestDailyActType)]
+        private void OnRequestDailyActType(MsgRequestDailyActType request)
+        {
+            if (request.optType == 1 && !SpendDiamonds(int.Parse(NierShopValue(13))))
+            {
+                return;
+            }
+            Data.Info.CurDailyActType = Data.Info.CurDailyActType % 3 + 1;
+            Save();
+            CMsgDailyuActType ret = new CMsgDailyuActType();
+            ret.type = (DailyActivityType)Data.Info.CurDailyActType;
+            ret.MostScore.AddRange(Data.Info.MostScore);
+            Reply(NET_MSG_S2C.NET_CCMsgRequestDAilyActType_Ret, ret);
+        }
+
+        [Answers(NET_MSG_C2S.NET_CCMsgRequestDailyActRankList)]
+        private void OnRequestDailyActRankList(MsgRequestDailyActRankLsit request)
+        {
+            MsgDailyActRankData ret = new MsgDailyActRankData();
+            ret.type = request.type;
+            ret.rank_list = RankList(eRankType.RT_DAILYACT);
+            Reply(NET_MSG_S2C.NET_CCMsgRequestDailyActRankList_Ret, ret);
+        }
+
+        /// <summary>A challenge takes a ticket and changes to the region of its mode and difficulty.</summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgRequestEnterDailyActRegion)]
+        private void OnRequestEnterDailyActRegion(MsgRequestEnterDailyActRegion request)
+        {
+            string[] row = TableRows("NierDifficulty.txt").Find(r => r[0] == ((int)request.Type).ToString() && r[1] == ((int)request.Level).ToString());
+            if (row == null || Data.Info.DailyActTicket <= 0)
+            {
+                return;
+            }
+            Data.Info.DailyActTicket--;
+            Data.Info.CurDailyActType = 0;
+            Save();
+            PushAttri(EAttriType.EAT_DailyActTicket, Data.Info.DailyActTicket);
+            CCMsgChangeRegion ret = new CCMsgChangeRegion();
+            ret.region_res_id = int.Parse(row[3]);
+            Reply(NET_MSG_S2C.NET_CSMsgChangeRegionRet, ret);
+        }
+
+        /// <summary>Tickets cost the diamonds of NierShop.txt's ticket price line each.</summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgBuyDailyActTicket)]
+        private void OnBuyDailyActTicket(MsgBuyDailyActTicket request)
+        {
+            if (request.TicketNum <= 0 || !SpendDiamonds(request.TicketNum * int.Parse(NierShopValue(17))))
+            {
+                return;
+            }
+            Data.Info.DailyActTicket += request.TicketNum;
+            Data.Info.BuyDailyaActTicketCount += request.TicketNum;
+            Save();
+            PushAttri(EAttriType.EAT_DailyActTicket, Data.Info.DailyActTicket);
+            PushAttri(EAttriType.EAT_BuyDailyActTicketCount, Data.Info.BuyDailyaActTicketCount);
+        }
+
+        private void PushAttri(EAttriType type, int value)
+        {
+            CCSMsgAttriUpdate update = new CCSMsgAttriUpdate();
+            update.type = type;
+            update.iValue = value;
+            Push(NET_MSG_S2C.NET_CSMsgAttriUpdate, update);
+        }
+
+        /// <summary>The value of a line of NierShop.txt's head, counted from 0 (the client reads them by position).</summary>
+        private static string NierShopValue(int line)
+        {
+            string[] lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "GameData", "NierShop.txt"));
+            return lines[line].Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries)[1];
+        }
+    }
+}
