@@ -1,10 +1,11 @@
 // Stand-in for the game's server: the story campaign (jobs J08, J09): entering a stage, chapter
-// chests, bought attempts and sweeps. Costs, attempt limits and drops are the client's own tables
-// (Resources/GameData), read as the client reads them.
+// chests, bought attempts and sweeps. Costs, attempt limits, rewards and drops are the client's
+// own tables (ClientTables.cs).
 using System;
 using System.Collections.Generic;
 using System.IO;
 using NetProto;
+using PublicEnum;
 
 namespace GameServer
 {
@@ -19,7 +20,11 @@ namespace GameServer
             Reply(NET_MSG_S2C.NET_CSMsgChangeRegionRet, ret);
         }
 
-        /// <summary>A chapter's star chest (a bit of baoxiangid) is marked as taken.</summary>
+        /// <summary>
+        /// A chapter's star chest (a bit of baoxiangid) is marked as taken and its reward given:
+        /// ChapterConfig.txt names a reward (RewardLibrary.txt) for each chest, three for the normal
+        /// stages, then three for the elite ones.
+        /// </summary>
         [Answers(NET_MSG_C2S.NET_CCMsgPrizeFBCapterBaoXiang)]
         private void OnPrizeFBCapterBaoXiang(CMsgPrizeCapterBaoXiang prize)
         {
@@ -27,17 +32,25 @@ namespace GameServer
             if (i < 0)
             {
                 Data.Info.FBCapterBaoXiangPrizeCapterID.Add(prize.capterid);
-                Data.Info.FBCapterBaoXiangPrizeStatus.Add((int)prize.baoxiangid);
+                Data.Info.FBCapterBaoXiangPrizeStatus.Add(0);
+                i = Data.Info.FBCapterBaoXiangPrizeStatus.Count - 1;
             }
-            else
+            if ((Data.Info.FBCapterBaoXiangPrizeStatus[i] & (int)prize.baoxiangid) != 0)
             {
-                Data.Info.FBCapterBaoXiangPrizeStatus[i] |= (int)prize.baoxiangid;
+                return;
             }
+            Data.Info.FBCapterBaoXiangPrizeStatus[i] |= (int)prize.baoxiangid;
+            int chest = 0;
+            while ((1 << chest) != (int)prize.baoxiangid)
+            {
+                chest++;
+            }
+            CampaignReward(CampaignChapter(prize.capterid)[10].Split('|')[chest]);
             Save();
             Reply(NET_MSG_S2C.NET_CCMsgPrizeFBCapterBaoXiang_Ret, prize);
         }
 
-        /// <summary>A chapter's clear chest is marked as taken (state 2).</summary>
+        /// <summary>A chapter's clear chest is marked as taken (state 2) and its reward (ChapterConfig.txt) given.</summary>
         [Answers(NET_MSG_C2S.NET_CCMsgRequestOneChapterBaoXiang)]
         private void OnRequestOneChapterBaoXiang(MsgRequestChapterBaoXiang request)
         {
@@ -48,7 +61,12 @@ namespace GameServer
                 state.ChapterID = request.ChapterID;
                 Data.Info.ChapterBaoXiangState.Add(state);
             }
+            if (state.BaoXiangState == 2)
+            {
+                return;
+            }
             state.BaoXiangState = 2;
+            CampaignReward(CampaignChapter(request.ChapterID)[16]);
             Save();
             Reply(NET_MSG_S2C.NET_CCMsgUpdateOneChapterBaoXiangState, state);
         }
@@ -62,17 +80,14 @@ namespace GameServer
         private void OnBuyFBPlayTime(CCMsgFBPlayTimeInfo buy)
         {
             CMsgFBStar star = CampaignStar(buy.fbID);
-            bool elite = buy.fbID % 10 == 2;
-            int cost = CampaignPrice(elite ? "BuyJYFBPlayTime.txt" : "BuyFBPlayTime.txt", star.curDayBuyTime + 1);
-            if (Data.Info.curRMB < cost)
+            string table = buy.fbID % 10 == 2 ? "BuyJYFBPlayTime.txt" : "BuyFBPlayTime.txt";
+            if (!ChangeMoney(MoneyType.MT_BlueDiamond, -int.Parse(PriceRow(table, star.curDayBuyTime + 1)[1])))
             {
                 return;
             }
-            Data.Info.curRMB -= cost;
             star.curDayBuyTime++;
             star.FBPlayTime = CampaignMaxPlayTime(buy.fbID);
             Save();
-            CampaignAttri(EAttriType.EAT_RMB, Data.Info.curRMB);
             CampaignPlayTimes(star);
         }
 
@@ -88,7 +103,7 @@ namespace GameServer
             int fbID = request.region_res_id * 10 + (int)request.level;
             CMsgFBStar star = CampaignStar(fbID);
             int limit = CampaignMaxPlayTime(fbID);
-            int runs = request.isOnce ? 1 : (limit > 0 ? star.FBPlayTime : 10);
+            int runs = request.isOnce ? 1 : 10;
             if (limit > 0)
             {
                 runs = Math.Min(runs, star.FBPlayTime);
@@ -102,10 +117,9 @@ namespace GameServer
             bool wanted = !string.IsNullOrEmpty(request.targetGoodsName);
 
             CCMsgSaoDangResult result = new CCMsgSaoDangResult();
-            HashSet<string> changed = new HashSet<string>();
             for (int run = 0; run < runs; run++)
             {
-                if (wanted && CampaignGoods(request.targetGoodsName).count >= request.targetGoodsCount)
+                if (wanted && CampaignGoodsCount(request.targetGoodsName) >= request.targetGoodsCount)
                 {
                     break;
                 }
@@ -116,23 +130,16 @@ namespace GameServer
                     goods.oriName = drop;
                     goods.count = 1;
                     award.goodsAward.Add(goods);
-                    CampaignGoods(drop).count++;
-                    changed.Add(drop);
+                    ChangeGoods(drop, 1);
                 }
                 result.baseAwards.Add(award);
-                Data.Info.curtili -= cost;
+                ChangeMoney(MoneyType.MT_TILI, -cost);
                 if (limit > 0)
                 {
                     star.FBPlayTime--;
                 }
             }
             Save();
-
-            CampaignAttri(EAttriType.EAT_CURTILI, Data.Info.curtili);
-            foreach (string name in changed)
-            {
-                Reply(NET_MSG_S2C.NET_CSMsgUpdateGoodsCountByOriName, CampaignGoods(name));
-            }
             if (limit > 0)
             {
                 CampaignPlayTimes(star);
@@ -154,24 +161,10 @@ namespace GameServer
             return star;
         }
 
-        private CMsgGoods CampaignGoods(string oriName)
+        private int CampaignGoodsCount(string oriName)
         {
             CMsgGoods goods = Data.Info.mGoods.Find(g => g.oriName == oriName);
-            if (goods == null)
-            {
-                goods = new CMsgGoods();
-                goods.oriName = oriName;
-                Data.Info.mGoods.Add(goods);
-            }
-            return goods;
-        }
-
-        private void CampaignAttri(EAttriType type, int value)
-        {
-            CCSMsgAttriUpdate update = new CCSMsgAttriUpdate();
-            update.type = type;
-            update.iValue = value;
-            Reply(NET_MSG_S2C.NET_CSMsgAttriUpdate, update);
+            return goods == null ? 0 : goods.count;
         }
 
         private void CampaignPlayTimes(CMsgFBStar star)
@@ -186,6 +179,44 @@ namespace GameServer
         }
 
         /// <summary>
+        /// Gives a RewardLibrary.txt reward: each entry "type_name_count_rate" of its ten columns,
+        /// type 2 goods and type 3 currency (a MoneyType number).
+        /// </summary>
+        private void CampaignReward(string id)
+        {
+            string[] row = TableRows("RewardLibrary.txt").Find(r => r[0] == id);
+            if (row == null)
+            {
+                return;
+            }
+            for (int column = 1; column < row.Length; column++)
+            {
+                foreach (string entry in row[column].Split(';'))
+                {
+                    string[] parts = entry.Split('_');
+                    if (parts.Length < 3)
+                    {
+                        continue;
+                    }
+                    if (parts[0] == "2")
+                    {
+                        ChangeGoods(parts[1], int.Parse(parts[2]));
+                    }
+                    else if (parts[0] == "3")
+                    {
+                        ChangeMoney((MoneyType)int.Parse(parts[1]), int.Parse(parts[2]));
+                    }
+                }
+            }
+        }
+
+        /// <summary>A chapter's row of ChapterConfig.txt (its fields after the "#").</summary>
+        private static string[] CampaignChapter(int chapter)
+        {
+            return TableRows("ChapterConfig.txt").Find(r => r[0] == chapter.ToString());
+        }
+
+        /// <summary>
         /// Attempts a day: elite stages have ChapterConfig.txt's daily limit (the second number of
         /// FBPlayTimeLimitPerDay), normal stages none (0).
         /// </summary>
@@ -195,34 +226,14 @@ namespace GameServer
             {
                 return 0;
             }
-            foreach (string[] row in CampaignTable("ChapterConfig.txt", '\t'))
-            {
-                if (row.Length > 2 && row[1] == "FBPlayTimeLimitPerDay")
-                {
-                    return int.Parse(row[2].Split(',')[1]);
-                }
-            }
-            return 0;
+            string[] row = TableRows("ChapterConfig.txt").Find(r => r[0] == "FBPlayTimeLimitPerDay");
+            return int.Parse(row[1].Split(',')[1]);
         }
 
-        /// <summary>The price of the n-th purchase today; past the table's end, its last price.</summary>
-        private static int CampaignPrice(string table, int times)
-        {
-            int price = 0;
-            foreach (string[] row in CampaignTable(table, ' ', '\t'))
-            {
-                price = int.Parse(row[2]);
-                if (int.Parse(row[1]) == times)
-                {
-                    break;
-                }
-            }
-            return price;
-        }
-
+        /// <summary>A value of GlobalSetup_CH.txt (lines "key, tab, value").</summary>
         private static string CampaignSetup(string key)
         {
-            foreach (string line in File.ReadAllLines(CampaignTablePath("GlobalSetup_CH.txt")))
+            foreach (string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "GameData", "GlobalSetup_CH.txt")))
             {
                 string[] pair = line.Split('\t');
                 if (pair.Length >= 2 && pair[0] == key)
@@ -237,11 +248,11 @@ namespace GameServer
         private static List<string> CampaignDrops(int fbID)
         {
             List<string> drops = new List<string>();
-            foreach (string[] row in CampaignTable("RegionDropList.txt", ' ', '\t'))
+            foreach (string[] row in TableRows("RegionDropList.txt"))
             {
-                if (int.Parse(row[1]) * 10 + int.Parse(row[2]) == fbID)
+                if (int.Parse(row[0]) * 10 + int.Parse(row[1]) == fbID)
                 {
-                    for (int i = 9; i <= 13; i++)
+                    for (int i = 8; i <= 12; i++)
                     {
                         if (row[i] != "0")
                         {
@@ -251,33 +262,6 @@ namespace GameServer
                 }
             }
             return drops;
-        }
-
-        /// <summary>The "#" rows of a client table, split into fields as its loader splits them.</summary>
-        private static IEnumerable<string[]> CampaignTable(string name, params char[] separators)
-        {
-            foreach (string line in File.ReadAllLines(CampaignTablePath(name)))
-            {
-                string[] row = line.Split(separators, StringSplitOptions.RemoveEmptyEntries);
-                if (row.Length > 1 && row[0] == "#")
-                {
-                    yield return row;
-                }
-            }
-        }
-
-        /// <summary>Resources/GameData/NAME, looked for upwards from the program's directory.</summary>
-        private static string CampaignTablePath(string name)
-        {
-            for (DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
-            {
-                string path = Path.Combine(dir.FullName, "Resources", "GameData", name);
-                if (File.Exists(path))
-                {
-                    return path;
-                }
-            }
-            throw new FileNotFoundException("Resources/GameData/" + name);
         }
     }
 }
