@@ -1,9 +1,9 @@
 // Stand-in for the Unity engine: the frame loop, which the host (Launcher, tests) drives by hand.
 // Not part of the engine's API. One Step() is one frame, in the engine's order:
-//   time advances by FrameTime (deterministic); pending Start calls; FixedUpdate as many times as
-//   fixed steps fit; Update; Invoke calls that are due; coroutines that are due; LateUpdate;
-//   the frame's Destroy calls; WaitForEndOfFrame coroutines; a requested scene load; after
-//   Application.Quit, OnApplicationQuit once.
+//   time advances by FrameTime (deterministic); pending Start calls; FixedUpdate and the trigger
+//   contacts as many times as fixed steps fit; Update; Invoke calls that are due; coroutines that
+//   are due; LateUpdate; the frame's Destroy calls; WaitForEndOfFrame coroutines; a requested scene
+//   load; after Application.Quit, OnApplicationQuit once.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -43,6 +43,7 @@ namespace UnityEngine
                     try
                     {
                         CallAll(lc => lc.FixedUpdate);
+                        Triggers.Step();
                     }
                     finally
                     {

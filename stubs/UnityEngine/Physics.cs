@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: colliders, rigidbodies, the character controller and raycasts.
 // There is no physics: colliders keep their settings, raycasts hit nothing, and a character
-// controller moves its transform by the whole motion asked, in a straight line.
+// controller moves its transform by the whole motion asked, in a straight line. Only trigger
+// contacts are reported (Triggers).
 
 namespace UnityEngine
 {
@@ -82,8 +83,12 @@ namespace UnityEngine
             return new RaycastHit[0];
         }
 
+        // Kept for trigger contacts (Triggers).
         public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore = true)
         {
+            if (collider1 == null || collider2 == null) return;
+            if (ignore) Triggers.sIgnored.Add(Triggers.Pair(collider1, collider2));
+            else Triggers.sIgnored.Remove(Triggers.Pair(collider1, collider2));
         }
     }
 }
