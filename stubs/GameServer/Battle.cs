@@ -2,6 +2,7 @@
 // client reports and the way back to the city.
 using System.Collections.Generic;
 using NetProto;
+using PublicEnum;
 
 namespace GameServer
 {
@@ -28,9 +29,11 @@ namespace GameServer
         private int mFBRegion;
         private EFBRegionLevel mFBLevel;
 
-        /// <summary>What the stage drops goes out before the region change (the win screen shows it).</summary>
-        [Answers(NET_MSG_C2S.NET_CCMsgRequestEnterFB)]
-        private void OnRequestEnterFB(CCMsgRequestEnterFB enter)
+        /// <summary>
+        /// Entering a stage (Campaign's answer to 301): what it drops goes out before the region
+        /// change (the win screen shows it).
+        /// </summary>
+        private void EnterStage(CCMsgRequestEnterFB enter)
         {
             mFBRegion = enter.region_res_id;
             mFBLevel = enter.level;
@@ -41,9 +44,6 @@ namespace GameServer
                 drops.region_res_id = enter.region_res_id;
             }
             Reply(NET_MSG_S2C.NET_CSMsgFBInfo, drops);
-            CCMsgChangeRegion ret = new CCMsgChangeRegion();
-            ret.region_res_id = enter.region_res_id;
-            Reply(NET_MSG_S2C.NET_CSMsgChangeRegionRet, ret);
         }
 
         /// <summary>
@@ -70,14 +70,16 @@ namespace GameServer
                 CCSMsgFBInfo drops;
                 if (sStageDrops.TryGetValue(mFBRegion, out drops))
                 {
-                    Data.Info.jinbi += drops.JinBi;
+                    ChangeMoney(MoneyType.MT_JinBi, drops.JinBi);
                     Data.Info.cur_exp += drops.Exp;
+                    CCSMsgAttriUpdate exp = new CCSMsgAttriUpdate();
+                    exp.type = EAttriType.EAT_CUR_EXP;
+                    exp.iValue = Data.Info.cur_exp;
+                    Push(NET_MSG_S2C.NET_CSMsgAttriUpdate, exp);
                     foreach (CMsgDropGoods dropped in drops.dropGoods)
                     {
-                        AddGoods(dropped.oriName, dropped.count);
+                        ChangeGoods(dropped.oriName, dropped.count);
                     }
-                    PushAttri(EAttriType.EAT_JINBI, Data.Info.jinbi);
-                    PushAttri(EAttriType.EAT_CUR_EXP, Data.Info.cur_exp);
                 }
                 Save();
             }
@@ -95,27 +97,6 @@ namespace GameServer
             CCMsgChangeRegion ret = new CCMsgChangeRegion();
             ret.region_res_id = 1;
             Reply(NET_MSG_S2C.NET_CSMsgChangeRegionRet, ret);
-        }
-
-        private void AddGoods(string oriName, int count)
-        {
-            CMsgGoods goods = Data.Info.mGoods.Find(g => g.oriName == oriName);
-            if (goods == null)
-            {
-                goods = new CMsgGoods();
-                goods.oriName = oriName;
-                Data.Info.mGoods.Add(goods);
-            }
-            goods.count += count;
-            Reply(NET_MSG_S2C.NET_CSMsgUpdateGoodsCountByOriName, goods);
-        }
-
-        private void PushAttri(EAttriType type, int value)
-        {
-            CCSMsgAttriUpdate update = new CCSMsgAttriUpdate();
-            update.type = type;
-            update.iValue = value;
-            Reply(NET_MSG_S2C.NET_CSMsgAttriUpdate, update);
         }
     }
 }

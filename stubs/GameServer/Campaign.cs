@@ -10,6 +10,7 @@ namespace GameServer
         [Answers(NET_MSG_C2S.NET_CCMsgRequestEnterFB)]
         private void OnRequestEnterFB(CCMsgRequestEnterFB enter)
         {
+            EnterStage(enter);
             CCMsgChangeRegion ret = new CCMsgChangeRegion();
             ret.region_res_id = enter.region_res_id;
             Reply(NET_MSG_S2C.NET_CSMsgChangeRegionRet, ret);
