@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine: colliders, rigidbodies, the character controller and raycasts.
 // There is no physics: colliders keep their settings, raycasts hit nothing, and a character
-// controller moves its transform by the whole motion asked, in a straight line. Only trigger
-// contacts are reported (Triggers).
+// controller moves its transform by the whole motion asked, in a straight line, except that it
+// stands on the ground: with no scene geometry, the plane y = 0. Only trigger contacts are
+// reported (Triggers).
 
 namespace UnityEngine
 {
@@ -46,7 +47,14 @@ namespace UnityEngine
 
         public CollisionFlags Move(Vector3 motion)
         {
-            transform.position = transform.position + motion;
+            Vector3 to = transform.position + motion;
+            if (to.y < 0f && motion.y < 0f)
+            {
+                to.y = 0f;
+                transform.position = to;
+                return CollisionFlags.Below;
+            }
+            transform.position = to;
             return CollisionFlags.None;
         }
     }
