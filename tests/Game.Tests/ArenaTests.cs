@@ -1,0 +1,81 @@
+using System.Linq;
+using Xunit;
+
+namespace Game.Tests
+{
+    // J41, J42: the arenas from the hall's arena button (the player walks to the arena point).
+    public class ArenaTests
+    {
+        const string Root = "\"UI Root (2D)(Clone)/";
+
+        static string EnterArena(GameRun game, string mode)
+        {
+            game.LogIn();
+            game.Do("click " + Root + "DaTingUINew/Right/JingJi\"");
+            game.Until("ArenaEnter/Info", 900);
+            game.Do("frames 5");
+            return game.Do("click " + Root + "ArenaEnter/" + mode + "\"");
+        }
+
+        // J42: the ranked offline arena shows the player's rank among the server's ranking, the
+        // opponents it offers, and sells tickets for diamonds.
+        [Fact]
+        public void OfflineArenaRanksOffersOpponentsAndSellsTickets()
+        {
+            using (GameRun game = new GameRun())
+            {
+                EnterArena(game, "0");
+                string ui = game.Until("JJCPaiMingPVP/Right/PaiMing\" label=\"4\"");
+                Assert.Contains("JJCPaiMingPVP/Right/JiFen\" label=\"1200\"", ui);
+                Assert.Contains("ScrollView/Wrap/1/Name\" label=\"Champion\"", ui);
+                Assert.Contains("ScrollView/Wrap/4/Name\" label=\"Hero\"", ui);
+
+                game.Do("frames 5");
+                game.Do("click " + Root + "JJCPaiMingPVP/Right/ZhanDou\"");
+                ui = game.Until("JJCPaiMingDuiShou/Bottom/0/Name");
+                Assert.Contains("Bottom/0/Name\" label=\"Champion\"", ui);
+                Assert.Contains("Bottom/2/JigFen\" label=\"1300\"", ui);
+                game.Do("click " + Root + "JJCPaiMingDuiShou/CloseButton\"");
+
+                game.Do("frames 5");
+                game.Do("click " + Root + "JJCPaiMingPVP/Right/MenPiao/Add\"");
+                game.Until("JJCPaiMing_GouMai/GouMai");
+                game.Do("frames 5");
+                game.Do("click " + Root + "JJCPaiMing_GouMai/GouMai\"");
+                ui = game.Until("JJCPaiMingPVP/Right/MenPiao/Count\" label=\"1\"");
+                Assert.Contains("Top/Right/LanZuan/Value\" label=\"480\"", ui);
+                Assert.Equal(1u, game.Server.Data.Info.act_data.offline_arena.buy_cnt);
+            }
+        }
+
+        // J41: the live arena's lobby shows the stage and record the server holds, claims the
+        // reached stage's reward and queues for a match.
+        [Fact]
+        public void LiveArenaShowsStageClaimsItsRewardAndQueues()
+        {
+            using (GameRun game = new GameRun())
+            {
+                EnterArena(game, "1");
+                string ui = game.Until("ArenaMainUI/ArenaStage/Title\" label=\"白银\"");
+                Assert.Contains("ArenaStage/ShengLv\" label=\"胜率60%  6胜4负\"", ui);
+                Assert.Contains("JiangBei/NextStage/Label\" label=\"黄金:\"", ui);
+
+                game.Do("frames 5");
+                game.Do("click " + Root + "ArenaMainUI/ButtomButton/AwardBtn\"");
+                game.Until("ArenaPrizeUI/BaoXiang");
+                game.Do("frames 5");
+                game.Do("click " + Root + "ArenaPrizeUI/BaoXiang\"");
+                ui = game.Until("PrizeDialog/XianShi/Table/0/Num\" label=\"100\"");
+                Assert.Contains("ArenaPrizeUI/Label\" label=\"达到黄金可领取\"", ui);
+                Assert.Equal(3, game.Server.Data.Info.act_data.arena.team_prize.Single(p => p.key == 2).value);
+
+                game.Do("frames 30");
+                game.Do("click " + Root + "PrizeDialog/XianShi/OK\"");
+                game.Do("click " + Root + "ArenaPrizeUI/Close\"");
+                game.Do("frames 5");
+                game.Do("click " + Root + "ArenaMainUI/FindMatchPlayerBtn\"");
+                Assert.Contains("ArenaFindPlayerUI/FindRoot/CancelBtn", game.Until("ArenaFindPlayerUI/FindRoot"));
+            }
+        }
+    }
+}
