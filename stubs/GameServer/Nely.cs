@@ -72,6 +72,32 @@ namespace GameServer
             PushAttri(EAttriType.EAT_BuyDailyActTicketCount, Data.Info.BuyDailyaActTicketCount);
         }
 
+        /// <summary>
+        /// Goods of the points shop (shop_type 0 the old goods, 1 the new) for points: the
+        /// stock goes down, the points are spent and the goods given.
+        /// </summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgRequestBuyDailyActShopGoods)]
+        private void OnBuyDailyActShopGoods(MsgBuyDailyActShopGoods request)
+        {
+            List<MsgDailyActShopGoods> shop = request.shop_type == 0 ? Data.Info.oldShopGoods : Data.Info.newShopGoods;
+            MsgDailyActShopGoods goods = shop.Find(g => g.goodsName == request.goods_ori_name);
+            if (goods == null || request.goods_num <= 0 || request.goods_num > goods.StockNum
+                || Data.Info.DailyActScore < goods.cost * request.goods_num)
+            {
+                return;
+            }
+            goods.StockNum -= request.goods_num;
+            Data.Info.DailyActScore -= goods.cost * request.goods_num;
+            PushAttri(EAttriType.EAT_DailyActScore, Data.Info.DailyActScore);
+            ChangeGoods(goods.goodsName, request.goods_num);
+            Save();
+            MsgBuyDailyActShopGoods ret = new MsgBuyDailyActShopGoods();
+            ret.shop_type = request.shop_type;
+            ret.goods_ori_name = goods.goodsName;
+            ret.goods_num = goods.StockNum;
+            Reply(NET_MSG_S2C.NET_CCMsgUpdateDailyActShopGoods, ret);
+        }
+
         private void PushAttri(EAttriType type, int value)
         {
             CCSMsgAttriUpdate update = new CCSMsgAttriUpdate();
