@@ -36,6 +36,9 @@ namespace GameServer
         /// <summary>The rankings the activities show, one a type, with the player's own row among them.</summary>
         public List<MsgRankList> RankLists = new List<MsgRankList>();
 
+        /// <summary>Other players' open rooms (team dungeons: targetid the dungeon's relic id).</summary>
+        public List<MsgOneTeamBaseInfo> Teams = new List<MsgOneTeamBaseInfo>();
+
         private static XmlSerializer sSerializer;
 
         private static XmlSerializer Serializer

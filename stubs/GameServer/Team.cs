@@ -1,0 +1,101 @@
+// Stand-in for the game's server: teams (team dungeons and the battlefields). Other players' open
+// rooms are the player file's Teams; the player's own team lives while the server runs. No
+// matching: a team changes only as its requests ask.
+using System.Collections.Generic;
+using NetProto;
+using PublicEnum;
+
+namespace GameServer
+{
+    public partial class StandInServer
+    {
+        // The team the player leads or joined, null when none.
+        private MsgOneTeamInfo mTeam;
+        private int mLastTeamId = 100;
+
+        [Answers(NET_MSG_C2S.NET_CCMsgRequestTeamList)]
+        private void OnRequestTeamList(MsgRequestTeamList request)
+        {
+            MsgTeamList list = new MsgTeamList();
+            list.targetid = request.targetid;
+            list.oneTeam.AddRange(Data.Teams.FindAll(t => t.targetid == request.targetid));
+            Reply(NET_MSG_S2C.NET_CCMsgUpdateTeamList, list);
+        }
+
+        [Answers(NET_MSG_C2S.NET_CCMsgRequestTeamOpt)]
+        private void OnRequestTeamOpt(MsgTeamOpt request)
+        {
+            switch ((TeamOpt)request.opt)
+            {
+                case TeamOpt.TO_CREATE:
+                    mTeam = new MsgOneTeamInfo();
+                    mTeam.teamid = ++mLastTeamId;
+                    mTeam.leaderid = Data.Info.guid;
+                    mTeam.leadername = Data.Name;
+                    mTeam.targetid = request.targetid;
+                    mTeam.teamtype = request.teamtype;
+                    mTeam.TeamPlayer.Add(TeamMember(1));
+                    break;
+                case TeamOpt.TO_ADD:
+                    // Joining an open room: its members as the list shows them, and the player.
+                    MsgOneTeamBaseInfo room = Data.Teams.Find(t => t.teamid == request.teamid);
+                    if (room == null || room.playerinfo.Count >= 3)
+                    {
+                        return;
+                    }
+                    mTeam = new MsgOneTeamInfo();
+                    mTeam.teamid = room.teamid;
+                    mTeam.leaderid = room.leaderid;
+                    mTeam.leadername = room.leadername;
+                    mTeam.targetid = room.targetid;
+                    mTeam.teamtype = request.teamtype;
+                    foreach (MsgTeamPlayerBaseInfo member in room.playerinfo)
+                    {
+                        MsgTeamPlayerInfo player = new MsgTeamPlayerInfo();
+                        player.playerid = member.pos == 1 ? room.leaderid : room.leaderid + member.pos;
+                        player.playername = member.pos == 1 ? room.leadername : room.leadername + member.pos;
+                        player.level = member.level;
+                        player.resid = member.resid;
+                        player.star = member.star;
+                        player.pos = member.pos;
+                        mTeam.TeamPlayer.Add(player);
+                    }
+                    mTeam.TeamPlayer.Add(TeamMember(room.playerinfo.Count + 1));
+                    break;
+                case TeamOpt.TO_EXIT:
+                    if (mTeam == null)
+                    {
+                        return;
+                    }
+                    mTeam.TeamPlayer.RemoveAll(p => p.playerid == Data.Info.guid);
+                    mTeam.Opt = (int)TeamOpt.TO_CLEAR;
+                    mTeam.optplayerid = Data.Info.guid;
+                    Reply(NET_MSG_S2C.NET_CCMsgRequestTeamOpt_Ret, mTeam);
+                    mTeam = null;
+                    return;
+                case TeamOpt.TO_RequestTeamList_Close:
+                    return;
+                default:
+                    Log("no answer for team operation " + (TeamOpt)request.opt);
+                    return;
+            }
+            mTeam.Opt = request.opt;
+            mTeam.optplayerid = Data.Info.guid;
+            Reply(NET_MSG_S2C.NET_CCMsgRequestTeamOpt_Ret, mTeam);
+        }
+
+        /// <summary>The player as a team member at a place (1-3), with the first hero of the player file.</summary>
+        private MsgTeamPlayerInfo TeamMember(int pos)
+        {
+            MsgTeamPlayerInfo player = new MsgTeamPlayerInfo();
+            player.playerid = Data.Info.guid;
+            player.playername = Data.Name;
+            player.level = Data.Info.level;
+            player.resid = Data.Info.vWuJiangs.Count > 0 ? Data.Info.vWuJiangs[0].index : Data.ResId;
+            player.star = Data.Info.vWuJiangs.Count > 0 ? Data.Info.vWuJiangs[0].stars : 1;
+            player.fightpow = Data.Info.vWuJiangs.Count > 0 ? Data.Info.vWuJiangs[0].fightpower : 0;
+            player.pos = pos;
+            return player;
+        }
+    }
+}
