@@ -39,6 +39,9 @@ namespace GameServer
         /// <summary>Other players' open rooms (team dungeons: targetid the dungeon's relic id).</summary>
         public List<MsgOneTeamBaseInfo> Teams = new List<MsgOneTeamBaseInfo>();
 
+        /// <summary>The wild maps' rooms (roomtype: the scene of OutDoorRoom.txt).</summary>
+        public List<MsgOneRoomInfo> OutDoorRooms = new List<MsgOneRoomInfo>();
+
         private static XmlSerializer sSerializer;
 
         private static XmlSerializer Serializer
