@@ -11,6 +11,7 @@ namespace Game.Tests
         static string EnterArena(GameRun game, string mode)
         {
             game.LogIn();
+            game.Do("frames 10");
             game.Do("click " + Root + "DaTingUINew/Right/JingJi\"");
             game.Until("ArenaEnter/Info", 900);
             game.Do("frames 5");
@@ -25,16 +26,16 @@ namespace Game.Tests
             using (GameRun game = new GameRun())
             {
                 EnterArena(game, "0");
-                string ui = game.Until("JJCPaiMingPVP/Right/PaiMing\" label=\"4\"");
-                Assert.Contains("JJCPaiMingPVP/Right/JiFen\" label=\"1200\"", ui);
-                Assert.Contains("ScrollView/Wrap/1/Name\" label=\"Champion\"", ui);
-                Assert.Contains("ScrollView/Wrap/4/Name\" label=\"Hero\"", ui);
+                game.Until("JJCPaiMingPVP/Right/PaiMing\" label=\"4\"");
+                Assert.Contains("JJCPaiMingPVP/Right/JiFen\" label=\"1200\"", game.Until("JJCPaiMingPVP/Right/JiFen\" label=\"1200\""));
+                Assert.Contains("ScrollView/Wrap/1/Name\" label=\"Champion\"", game.Until("ScrollView/Wrap/1/Name\" label=\"Champion\""));
+                Assert.Contains("ScrollView/Wrap/4/Name\" label=\"Hero\"", game.Until("ScrollView/Wrap/4/Name\" label=\"Hero\""));
 
                 game.Do("frames 5");
                 game.Do("click " + Root + "JJCPaiMingPVP/Right/ZhanDou\"");
-                ui = game.Until("JJCPaiMingDuiShou/Bottom/0/Name");
-                Assert.Contains("Bottom/0/Name\" label=\"Champion\"", ui);
-                Assert.Contains("Bottom/2/JigFen\" label=\"1300\"", ui);
+                game.Until("JJCPaiMingDuiShou/Bottom/0/Name");
+                Assert.Contains("Bottom/0/Name\" label=\"Champion\"", game.Until("Bottom/0/Name\" label=\"Champion\""));
+                Assert.Contains("Bottom/2/JigFen\" label=\"1300\"", game.Until("Bottom/2/JigFen\" label=\"1300\""));
                 game.Do("click " + Root + "JJCPaiMingDuiShou/CloseButton\"");
 
                 game.Do("frames 5");
@@ -42,8 +43,8 @@ namespace Game.Tests
                 game.Until("JJCPaiMing_GouMai/GouMai");
                 game.Do("frames 5");
                 game.Do("click " + Root + "JJCPaiMing_GouMai/GouMai\"");
-                ui = game.Until("JJCPaiMingPVP/Right/MenPiao/Count\" label=\"1\"");
-                Assert.Contains("Top/Right/LanZuan/Value\" label=\"480\"", ui);
+                game.Until("JJCPaiMingPVP/Right/MenPiao/Count\" label=\"1\"");
+                Assert.Contains("Top/Right/LanZuan/Value\" label=\"480\"", game.Until("Top/Right/LanZuan/Value\" label=\"480\""));
                 Assert.Equal(1u, game.Server.Data.Info.act_data.offline_arena.buy_cnt);
             }
         }
@@ -56,17 +57,17 @@ namespace Game.Tests
             using (GameRun game = new GameRun())
             {
                 EnterArena(game, "1");
-                string ui = game.Until("ArenaMainUI/ArenaStage/Title\" label=\"白银\"");
-                Assert.Contains("ArenaStage/ShengLv\" label=\"胜率60%  6胜4负\"", ui);
-                Assert.Contains("JiangBei/NextStage/Label\" label=\"黄金:\"", ui);
+                game.Until("ArenaMainUI/ArenaStage/Title\" label=\"白银\"");
+                Assert.Contains("ArenaStage/ShengLv\" label=\"胜率60%  6胜4负\"", game.Until("ArenaStage/ShengLv\" label=\"胜率60%  6胜4负\""));
+                Assert.Contains("JiangBei/NextStage/Label\" label=\"黄金:\"", game.Until("JiangBei/NextStage/Label\" label=\"黄金:\""));
 
                 game.Do("frames 5");
                 game.Do("click " + Root + "ArenaMainUI/ButtomButton/AwardBtn\"");
                 game.Until("ArenaPrizeUI/BaoXiang");
                 game.Do("frames 5");
                 game.Do("click " + Root + "ArenaPrizeUI/BaoXiang\"");
-                ui = game.Until("PrizeDialog/XianShi/Table/0/Num\" label=\"100\"");
-                Assert.Contains("ArenaPrizeUI/Label\" label=\"达到黄金可领取\"", ui);
+                game.Until("PrizeDialog/XianShi/Table/0/Num\" label=\"100\"");
+                Assert.Contains("ArenaPrizeUI/Label\" label=\"达到黄金可领取\"", game.Until("ArenaPrizeUI/Label\" label=\"达到黄金可领取\""));
                 Assert.Equal(3, game.Server.Data.Info.act_data.arena.team_prize.Single(p => p.key == 2).value);
 
                 game.Do("frames 30");

@@ -1,0 +1,138 @@
+using System.Linq;
+using NetProto;
+using Xunit;
+
+namespace Game.Tests
+{
+    // J43-J48: the modes of the hall's daily activities button (RiChangActivityUI), each entered
+    // through its tab (Wanfa1 challenges, Wanfa2 tower, Wanfa3 team dungeons, Wanfa4 wild maps,
+    // Wanfa5 battlefields) and the enter button.
+    public class DailyModesTests
+    {
+        const string Root = "\"UI Root (2D)(Clone)/";
+
+        static string EnterMode(GameRun game, int tab)
+        {
+            game.LogIn();
+            game.Do("frames 10");
+            game.Do("click " + Root + "DaTingUINew/Right/RiChang\"");
+            game.Until("DailyActivitys/EnterBt");
+            game.Do("frames 5");
+            game.Do("click " + Root + "DailyActivitys/ScrollViewBack/ScrollView/Table/Wanfa" + tab + "\"");
+            game.Do("frames 5");
+            return game.Do("click " + Root + "DailyActivitys/EnterBt\"");
+        }
+
+        // J43: the daily challenges show the player's tickets and points, draw a mode from the
+        // server, rank the player and sell shop goods for points.
+        [Fact]
+        public void DailyChallengesDrawAModeRankAndSellForPoints()
+        {
+            using (GameRun game = new GameRun())
+            {
+                EnterMode(game, 1);
+                game.Until("NELYRuKou/Enter/Label\" label=\"抽取玩法\"");
+                Assert.Contains("NELYRuKou/ShengYuCiShu/CiShuLabel\" label=\"3\"", game.Until("NELYRuKou/ShengYuCiShu/CiShuLabel\" label=\"3\""));
+                Assert.Contains("NELYRuKou/JiFen/Label\" label=\"350\"", game.Until("NELYRuKou/JiFen/Label\" label=\"350\""));
+
+                game.Do("frames 5");
+                game.Do("click " + Root + "NELYRuKou/Enter\"");
+                game.Until("NELYRuKou/Enter/Label\" label=\"开始挑战\"");
+                Assert.Contains("TiaoJian/MuBiaoLabel\" label=\"跑到终点\"", game.Until("TiaoJian/MuBiaoLabel\" label=\"跑到终点\""));
+                Assert.Equal((int)DailyActivityType.E_DAT_PAOKU, game.Server.Data.Info.CurDailyActType);
+
+                game.Do("click " + Root + "NELYRuKou/PaiHangBang\"");
+                game.Until("RankListRoot/MyRank\" label=\"2\"");
+                Assert.Contains("Wrap/1/TouXiang/Name\" label=\"Runner\"", game.Until("Wrap/1/TouXiang/Name\" label=\"Runner\""));
+                game.Do("click " + Root + "Top/Left/Back\"");
+
+                game.Do("frames 5");
+                game.Do("click " + Root + "NELYRuKou/JiangLiDuiHuan\"");
+                game.Until("NELYShangDian/ScrollView/Wrap/1/DuiHuan");
+                game.Do("frames 5");
+                game.Do("click " + Root + "NELYShangDian/ScrollView/Wrap/1/DuiHuan\"");
+                game.Until("NELYGoodsDetailInfo/BuyBtn");
+                game.Do("frames 5");
+                game.Do("click " + Root + "NELYGoodsDetailInfo/BuyBtn\"");
+                Assert.Contains("NELYShangDian/JiFen/Label\" label=\"250\"", game.Until("NELYShangDian/JiFen/Label\" label=\"250\""));
+                Assert.Equal(4, game.Server.Data.Info.newShopGoods.Single(g => g.goodsName == "10001").StockNum);
+            }
+        }
+
+        // J48: the trial tower shows the floors with the tower's records and the next floor to
+        // climb.
+        [Fact]
+        public void TrialTowerShowsFloorsRecordsAndTheNextFloor()
+        {
+            using (GameRun game = new GameRun())
+            {
+                EnterMode(game, 2);
+                game.Until("UnLock/KaiTuoZhe\" label=\"开拓者：[4a0f01]Champion[-]\"");
+                Assert.Contains("ShiLianMainUI/XiangXi/Name\" label=\"第2层 试炼二层\"", game.Until("ShiLianMainUI/XiangXi/Name\" label=\"第2层 试炼二层\""));
+                Assert.Contains("UnLock/Time\" label=\"[f30000](35.200s)[-]\"", game.Until("UnLock/Time\" label=\"[f30000](35.200s)[-]\""));
+                Assert.Contains("XiangXi/CiShu\" label=\"剩余免费次数：[02eb1e]3[-]/3\"", game.Until("XiangXi/CiShu\" label=\"剩余免费次数：[02eb1e]3[-]/3\""));
+            }
+        }
+
+        // J44: a team dungeon's hall lists the open rooms the server holds; creating a room puts
+        // the player in it as its leader.
+        [Fact]
+        public void TeamDungeonListsRoomsAndCreatesOne()
+        {
+            using (GameRun game = new GameRun())
+            {
+                EnterMode(game, 3);
+                game.Until("ZDFBListItem(Clone)/1/Enter");
+                game.Do("frames 5");
+                game.Do("click " + Root + "ZuDuiList/ScrollViewList/Wrap/ZDFBListItem(Clone)/1/Enter\"");
+                game.Until("FangJianItem(Clone)/ShuLiang\" label=\"[ffffff]1/3[-]\"");
+                Assert.Contains("FangJianItem(Clone)/Name\" label=\"Runner的房间\"", game.Until("FangJianItem(Clone)/Name\" label=\"Runner的房间\""));
+
+                game.Do("frames 5");
+                game.Do("click " + Root + "TuiDuiFBDaTing/RightCenter/LeiRong/CJFJ\"");
+                game.Until("ZDFBFangJian/Player2/DianJiYaoQing");
+                Assert.Contains("ZDFBFangJian/Player1/View/Name\" label=\"Hero\"", game.Until("ZDFBFangJian/Player1/View/Name\" label=\"Hero\""));
+                Assert.Contains("ZDFBFangJian/RightDown/kaiShi/Label\" label=\"开始\"", game.Until("ZDFBFangJian/RightDown/kaiShi/Label\" label=\"开始\""));
+            }
+        }
+
+        // J47: the wild maps list the scenes of the client's table and the server's rooms of the
+        // chosen scene.
+        [Fact]
+        public void WildMapsListScenesAndRooms()
+        {
+            using (GameRun game = new GameRun())
+            {
+                EnterMode(game, 4);
+                game.Until("YWFJListItem(Clone)/2/Number/Label");
+                Assert.Contains("ScrollViewList/Wrap/1/Name\" label=\"青龙山\"", game.Until("ScrollViewList/Wrap/1/Name\" label=\"青龙山\""));
+                Assert.Contains("YWFJListItem(Clone)/1/Number/Label\" label=\"[FFFFFFFF]12/20[-]\"", game.Until("YWFJListItem(Clone)/1/Number/Label\" label=\"[FFFFFFFF]12/20[-]\""));
+                Assert.Contains("YWFJListItem(Clone)/2/Number/Label\" label=\"[FF0000FF]20/20[-]\"", game.Until("YWFJListItem(Clone)/2/Number/Label\" label=\"[FF0000FF]20/20[-]\""));
+            }
+        }
+
+        // J45, J46: the battlefields show today's attempts; the flag battle and the canyon each
+        // open their team screen with the player in the first place.
+        [Fact]
+        public void BattlefieldsOpenTheFlagBattleAndCanyonTeams()
+        {
+            using (GameRun game = new GameRun())
+            {
+                EnterMode(game, 5);
+                Assert.Contains("BattlefieldEnter/SurplusTime\" label=\"[7dff01]3/3\"", game.Until("BattlefieldEnter/SurplusTime"));
+                game.Do("frames 5");
+                game.Do("click " + Root + "BattlefieldEnter/5V5Enter\"");
+                game.Until("BattlefieldMatch/RightPanle/Player/1/Name\" label=\"Hero\"");
+                Assert.Contains("BattlefieldMatch/Panel/HeroName\" label=\"赵云\"", game.Until("BattlefieldMatch/Panel/HeroName\" label=\"赵云\""));
+
+                game.Do("click " + Root + "Top/Left/Back\"");
+                game.Do("frames 30");
+                game.Do("click " + Root + "DailyActivitys/EnterBt\"");
+                game.Until("BattlefieldEnter/3V3Enter");
+                game.Do("frames 5");
+                game.Do("click " + Root + "BattlefieldEnter/3V3Enter\"");
+                Assert.Contains("BattlefieldMatch/RightPanle/Player/1/Name\" label=\"Hero\"", game.Until("BattlefieldMatch/RightPanle/Player/1/Name"));
+            }
+        }
+    }
+}
