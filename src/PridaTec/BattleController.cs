@@ -1073,6 +1073,10 @@ namespace PridaTec
         /// </summary>
         public void EndBeingFight()
         {
+            // The stage's areas (and their triggers) start with the fight, as in the other
+            // controllers' battle begin.
+            un.enter();
+
             GetMyWuJiang(eFormationJob.EFJ_MainCommander).GetAI().Enable = PlayState.mainPlayer.mCompleteMember.AutoBattleEnable || (!IsTeam && Region.UseJJCCamera);
 
             for (int i = 1; i < 3; i++)

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine: colliders, rigidbodies, the character controller and raycasts.
 // There is no physics: colliders keep their settings, raycasts hit nothing, and a character
-// controller moves its transform by the whole motion asked, in a straight line. Only trigger
-// contacts are reported (Triggers).
+// controller moves its transform by the whole motion asked, in a straight line, down to the
+// ground plane y = 0. Only trigger contacts are reported (Triggers).
 
 namespace UnityEngine
 {
@@ -44,9 +44,20 @@ namespace UnityEngine
         public float radius { get; set; } = 0.5f;
         public float stepOffset { get; set; } = 0.3f;
 
+        // Scenes have no content, so the ground is the plane y = 0: a move down stops on it (or at
+        // the controller's own height when it starts lower).
         public CollisionFlags Move(Vector3 motion)
         {
-            transform.position = transform.position + motion;
+            Vector3 from = transform.position;
+            Vector3 to = from + motion;
+            float ground = Mathf.Min(0f, from.y);
+            if (motion.y < 0f && to.y < ground)
+            {
+                to.y = ground;
+                transform.position = to;
+                return CollisionFlags.Below;
+            }
+            transform.position = to;
             return CollisionFlags.None;
         }
     }
