@@ -81,31 +81,6 @@ namespace GameServer
             return list;
         }
 
-        /// <summary>
-        /// Gives the first column of a reward of the client's RewardLibrary.txt (entries
-        /// "type_id_num_rate"; goods and currencies, whatever the rate).
-        /// </summary>
-        private void GiveRewardLibrary(int id)
-        {
-            string[] row = TableRows("RewardLibrary.txt").Find(r => r[0] == id.ToString());
-            if (row == null)
-            {
-                return;
-            }
-            foreach (string entry in row[1].Split(';'))
-            {
-                string[] parts = entry.Split('_');
-                if (parts.Length >= 3)
-                {
-                    MsgActGoodsCfg reward = new MsgActGoodsCfg();
-                    reward.type = int.Parse(parts[0]);
-                    reward.name = parts[1];
-                    reward.count = int.Parse(parts[2]);
-                    GiveReward(reward);
-                }
-            }
-        }
-
         /// <summary>The value of a line "name&lt;tab&gt;value" of a client table read by position.</summary>
         private static string TableValue(string file, string name)
         {
