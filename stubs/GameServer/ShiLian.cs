@@ -40,10 +40,22 @@ namespace GameServer
                 {
                     return;
                 }
+                SendFighters(int.Parse(floor[1]), (int)PublicEnum.ERegionType.ETR_SHI_LIAN, eFormationType.FORMATION_TYPE_SHI_LIAN);
                 CCMsgChangeRegion change = new CCMsgChangeRegion();
                 change.region_res_id = int.Parse(floor[1]);
                 Reply(NET_MSG_S2C.NET_CSMsgChangeRegionRet, change);
                 return;
+            }
+            else if (asked.shi_lian_result != null)
+            {
+                // The fight's end as the client saw it: one attempt of the floor more.
+                MsgShiLianLevelPlayerData floor = player.level_data.Find(l => l.id == asked.level_id) ?? player.new_level;
+                reply.shi_lian.shi_lian_result = asked.shi_lian_result;
+                reply.shi_lian.shi_lian_result.use_cnt = (floor != null ? floor.already_change_cnt : 0) + 1;
+                if (floor != null)
+                {
+                    floor.already_change_cnt = reply.shi_lian.shi_lian_result.use_cnt;
+                }
             }
             else
             {
