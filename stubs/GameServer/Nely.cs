@@ -52,9 +52,39 @@ namespace GameServer
             Data.Info.CurDailyActType = 0;
             Save();
             PushAttri(EAttriType.EAT_DailyActTicket, Data.Info.DailyActTicket);
+            // The modes' regions and lineups: parkour 23, boss damage 24, spot the difference 25.
+            switch (request.Type)
+            {
+                case DailyActivityType.E_DAT_PAOKU:
+                    SendFighters(int.Parse(row[3]), 23, eFormationType.FORMATION_TYPE_PAOKU);
+                    break;
+                case DailyActivityType.E_DAT_DAZHUANG:
+                    SendFighters(int.Parse(row[3]), 24, eFormationType.FORMATION_TYPE_DAZHUANG);
+                    break;
+                default:
+                    SendFighters(int.Parse(row[3]), 25, eFormationType.FORMATION_TYPE_ZHAOCHA);
+                    break;
+            }
             CCMsgChangeRegion ret = new CCMsgChangeRegion();
             ret.region_res_id = int.Parse(row[3]);
             Reply(NET_MSG_S2C.NET_CSMsgChangeRegionRet, ret);
+        }
+
+        /// <summary>
+        /// A challenge's end as the client saw it (a run out of time, a fall too many, ...): the
+        /// result as sent, with no score of the server's own, and the time of the play (the next
+        /// waits NierShop's WanFaCD from it).
+        /// </summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgResultDailyActRegion)]
+        private void OnResultDailyActRegion(CCMsgResultDailyAct result)
+        {
+            CCMsgResultDailyActToclinet ret = new CCMsgResultDailyActToclinet();
+            ret.type = 0;
+            ret.result = (int)result.result;
+            ret.lastplaytime = Now();
+            Data.Info.LastDailyPlayTime = ret.lastplaytime;
+            Save();
+            Reply(NET_MSG_S2C.NET_CCMsgResultDailyActRegion_Ret, ret);
         }
 
         /// <summary>Tickets cost the diamonds of NierShop.txt's ticket price line each.</summary>
