@@ -59,8 +59,32 @@ namespace Game.Tests
             }
         }
 
+        // J43: a challenge's region: the parkour runs until its time is out, the server answers the
+        // result and the fail screen leads back to the challenges, now cooling down.
+        [Fact]
+        public void DailyParkourRunsOutOfTimeToTheFailScreen()
+        {
+            using (GameRun game = new GameRun())
+            {
+                EnterMode(game, 1);
+                game.Until("NELYRuKou/Enter/Label\" label=\"抽取玩法\"");
+                game.Do("frames 5");
+                game.Do("click " + Root + "NELYRuKou/Enter\"");
+                game.Until("NELYRuKou/Enter/Label\" label=\"开始挑战\"");
+                game.Do("frames 5");
+                game.Do("click " + Root + "NELYRuKou/Enter\"");
+                Assert.Contains("ParkourBattleUI/CountDown/Value\" label=\"00:5", game.Until("ParkourBattleUI/CountDown/Value\" label=\"00:5", 900));
+                Assert.Contains("NELYFail/CenTer/NanDu/Label\" label=\"普通\"", game.Until("NELYFail/CenTer/NanDu/Label\" label=\"普通\"", 2400));
+                Assert.Equal(2, game.Server.Data.Info.DailyActTicket);
+
+                game.Do("frames 5");
+                game.Do("click " + Root + "NELYFail/CenTer/ConTinue\"");
+                Assert.Contains("NELYRuKou/CD\" label=\"冷却中：00:5", game.Until("NELYRuKou/CD\" label=\"冷却中：00:5", 900));
+            }
+        }
+
         // J48: the trial tower shows the floors with the tower's records and the next floor to
-        // climb.
+        // climb; its fight enters the floor with its guards.
         [Fact]
         public void TrialTowerShowsFloorsRecordsAndTheNextFloor()
         {
@@ -71,6 +95,10 @@ namespace Game.Tests
                 Assert.Contains("ShiLianMainUI/XiangXi/Name\" label=\"第2层 试炼二层\"", game.Until("ShiLianMainUI/XiangXi/Name\" label=\"第2层 试炼二层\""));
                 Assert.Contains("UnLock/Time\" label=\"[f30000](35.200s)[-]\"", game.Until("UnLock/Time\" label=\"[f30000](35.200s)[-]\""));
                 Assert.Contains("XiangXi/CiShu\" label=\"剩余免费次数：[02eb1e]3[-]/3\"", game.Until("XiangXi/CiShu\" label=\"剩余免费次数：[02eb1e]3[-]/3\""));
+
+                game.Do("frames 5");
+                game.Do("click " + Root + "ShiLianMainUI/XiangXi/Fight\"");
+                Assert.Contains("PVEBattle/GoodHP(Clone)/Back/Name\" label=\"山贼\"", game.Until("PVEBattle/GoodHP(Clone)/Back/Name\" label=\"山贼\"", 900));
             }
         }
 
