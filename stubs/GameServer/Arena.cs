@@ -1,6 +1,7 @@
 // Stand-in for the game's server: the arenas on the activity channel. The live ranked arena
 // (AT_ARENA) answers from the player's act_data.arena, the ranked offline arena (AT_OFFLINE_ARENA)
 // from act_data.offline_arena; the rankings are those of the player file.
+using System.Collections.Generic;
 using NetProto;
 using ProtoBuf;
 
@@ -84,6 +85,47 @@ namespace GameServer
             ReplyAct(reply);
         }
 
+        /// <summary>
+        /// Challenging a ranked player (param: the guid): a free attempt is used; the fighters are
+        /// the player's attack lineup and the opponent's leader hero (the ranking's res_id), on
+        /// the other team; then the offline arena's region.
+        /// </summary>
+        [AnswersAct(NET_MSG_C2S.NET_C2RMsgReqEnterAct, eActType.AT_OFFLINE_ARENA)]
+        private void OnOfflineArenaEnter(MsgReqEnterAct enter)
+        {
+            MsgRankItem target = RankList(eRankType.RT_OFFLINE_ARENA).items.Find(i => i.guid == (uint)enter.param);
+            if (target == null)
+            {
+                return;
+            }
+            if (Data.Info.act_data.offline_arena.free > 0)
+            {
+                Data.Info.act_data.offline_arena.free--;
+                Save();
+            }
+            MsgWuJiangDetailInfo opponent = new MsgWuJiangDetailInfo();
+            opponent.guid = target.guid;
+            opponent.team_id = 1;
+            opponent.level = (uint)target.level;
+            opponent.ownername = target.name;
+            CCMsgWuJiangAllInfoAndJob leader = new CCMsgWuJiangAllInfoAndJob();
+            leader.job = eFormationJob.EFJ_MainCommander;
+            leader.index = target.res_id;
+            leader.fighter_guid = 201;
+            opponent.wj.Add(leader);
+            SendFighters(403, (int)PublicEnum.ERegionType.ETR_OFFLINE_ARENA, eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK, new List<MsgWuJiangDetailInfo> { opponent });
+            CCMsgChangeRegion change = new CCMsgChangeRegion();
+            change.region_res_id = 403;
+            Reply(NET_MSG_S2C.NET_CSMsgChangeRegionRet, change);
+        }
+
+        /// <summary>A challenge's end as the client saw it: the result as sent, no score change.</summary>
+        [AnswersAct(NET_MSG_C2S.NET_MSG_RESULT, eActType.AT_OFFLINE_ARENA)]
+        private void OnOfflineArenaResult(MsgActResult result)
+        {
+            Reply(NET_MSG_S2C.NET_S2CMsgActResult, result);
+        }
+
         [AnswersAct(NET_MSG_C2S.NET_C2SMsgActProto, eActType.AT_OFFLINE_ARENA)]
         private void OnOfflineArena(MsgActProtos request)
         {
@@ -108,6 +150,16 @@ namespace GameServer
                             reply.offline_arena.targets.Add(item);
                         }
                     }
+                    break;
+                case MsgOfflineArena.eSubProtoID.WIN_PRIZE:
+                    // The card pick after a fight: the three cards are ArenaOffline.txt's SuiJiKu
+                    // rewards in order; the picked one (cnt) is given.
+                    foreach (string prize in TableValue("ArenaOffline.txt", "SuiJiKu").Split('|'))
+                    {
+                        reply.offline_arena.prizes.Add(int.Parse(prize));
+                    }
+                    GiveRewardLibrary(reply.offline_arena.prizes[request.offline_arena.cnt.value]);
+                    Save();
                     break;
                 case MsgOfflineArena.eSubProtoID.BUY_TICKET:
                     // Tickets at ArenaOffline.txt's price, within its daily purchases.

@@ -12,6 +12,9 @@ namespace GameServer
 {
     public partial class StandInServer
     {
+        // The fighters of the region last entered (statistics are given for them).
+        private MsgRegionWujiang mFighters;
+
         /// <summary>
         /// Sends the fighters of a region (its type is the client's region type number): the
         /// player's lineup of that formation, places 1.. as the formation lists them, fighter guid
@@ -49,6 +52,7 @@ namespace GameServer
                     }
                 }
             }
+            mFighters = fighters;
             Push(NET_MSG_S2C.NET_MsgWJDetailInfo, fighters);
         }
 
@@ -67,6 +71,31 @@ namespace GameServer
                 player.wj.Add(wj);
             }
             return player;
+        }
+
+        /// <summary>
+        /// A fight's statistics: every hero of the last region's players, with nothing dealt,
+        /// taken or healed (hits are not played here).
+        /// </summary>
+        [Answers(NET_MSG_C2S.NET_CSMsgRequestCombatStatisticsInfo)]
+        private void OnRequestCombatStatisticsInfo()
+        {
+            MsgCombatStatisticsList list = new MsgCombatStatisticsList();
+            foreach (MsgWuJiangDetailInfo player in mFighters != null ? mFighters.region_player : new List<MsgWuJiangDetailInfo>())
+            {
+                foreach (CCMsgWuJiangAllInfoAndJob wj in player.wj)
+                {
+                    MsgCombatStatisticsInfo hero = new MsgCombatStatisticsInfo();
+                    hero.player_guid = player.guid;
+                    hero.player_name = player.guid == (uint)Data.Info.guid ? Data.Name : player.ownername;
+                    hero.wj_index = wj.index;
+                    hero.team = (int)player.team_id;
+                    hero.is_wj = true;
+                    hero.wj_star = 1;
+                    list.list.Add(hero);
+                }
+            }
+            Reply(NET_MSG_S2C.NET_SCMsgRequestCombatStatisticsInfo_Ret, list);
         }
 
         /// <summary>Every fighter is in place at once: the fight may begin.</summary>
