@@ -44,9 +44,20 @@ namespace UnityEngine
         public float radius { get; set; } = 0.5f;
         public float stepOffset { get; set; } = 0.3f;
 
+        // Scenes have no content here, so their ground is the plane y = 0: a controller standing
+        // on or above it stops there when it moves down (the game presses its units down every
+        // move to keep them on the ground).
         public CollisionFlags Move(Vector3 motion)
         {
-            transform.position = transform.position + motion;
+            Vector3 from = transform.position;
+            Vector3 to = from + motion;
+            if (motion.y < 0f && from.y >= 0f && to.y < 0f)
+            {
+                to.y = 0f;
+                transform.position = to;
+                return CollisionFlags.Below;
+            }
+            transform.position = to;
             return CollisionFlags.None;
         }
     }
