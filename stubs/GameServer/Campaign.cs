@@ -74,15 +74,15 @@ namespace GameServer
 
         /// <summary>
         /// One more purchase today: the stage's attempts are full again and the diamonds that
-        /// purchase costs (BuyFBPlayTime.txt / BuyJYFBPlayTime.txt) are spent. Too few diamonds
-        /// leave everything as it was.
+        /// purchase costs (BuyFBPlayTime.txt / BuyJYFBPlayTime.txt) are spent, blue before red.
+        /// Too few diamonds leave everything as it was.
         /// </summary>
         [Answers(NET_MSG_C2S.NET_CCMsgBuyFBPlayTime)]
         private void OnBuyFBPlayTime(CCMsgFBPlayTimeInfo buy)
         {
             CMsgFBStar star = CampaignStar(buy.fbID);
             string table = buy.fbID % 10 == 2 ? "BuyJYFBPlayTime.txt" : "BuyFBPlayTime.txt";
-            if (!ChangeMoney(MoneyType.MT_BlueDiamond, -int.Parse(PriceRow(table, star.curDayBuyTime + 1)[1])))
+            if (!SpendDiamonds(int.Parse(PriceRow(table, star.curDayBuyTime + 1)[1])))
             {
                 return;
             }

@@ -1,9 +1,9 @@
 // Stand-in for NGUI: UIWrapContent, a scroll list made of a few reused rows. Its children are set out
 // itemSize apart along the scroll view's direction (down: y = -i * itemSize; across:
-// x = i * itemSize), and each row in range is handed to onInitializeItem with its place among the
-// children and its index in the list (down: 0, -1, -2 ...; across: 0, 1, 2 ...). The range is
-// minIndex..maxIndex, or unlimited when the two are equal. Nothing scrolls by itself, so rows are
-// not recycled later.
+// x = i * itemSize), and each row is handed to onInitializeItem with its place among the children
+// and its index in the list (down: 0, -1, -2 ...; across: 0, 1, 2 ...). This first placing fills
+// every row; the range minIndex..maxIndex (unlimited when the two are equal) only bounds the
+// recycling of rows while scrolling, and nothing scrolls by itself here.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -73,7 +73,7 @@ public class UIWrapContent : MonoBehaviour
         for (int i = 0; i < list.Count; ++i)
         {
             int realIndex = across ? i : -i;
-            if (onInitializeItem != null && (minIndex == maxIndex || (minIndex <= realIndex && realIndex <= maxIndex)))
+            if (onInitializeItem != null)
             {
                 onInitializeItem(list[i].gameObject, i, realIndex);
             }

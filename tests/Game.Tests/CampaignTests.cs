@@ -1,0 +1,72 @@
+using System.Linq;
+using Xunit;
+
+namespace Game.Tests
+{
+    // J08, J09: the story campaign from the hall's story button (the hero walks to the story point).
+    public class CampaignTests
+    {
+        const string Campaign = "\"UI Root (2D)(Clone)/NewZhangJieUI/";
+        const string Detail = Campaign + "Right/GuanKaXiangXi/";
+
+        static string OpenCampaign(GameRun game)
+        {
+            game.LogIn();
+            game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/Right/JuQing\"");
+            return game.Until("NewZhangJieUI/Right/BaoXiang/NumTotal");
+        }
+
+        [Fact]
+        public void ChoosesAStageClaimsAStarChestAndBuysEliteAttempts()
+        {
+            using (GameRun game = new GameRun())
+            {
+                string ui = OpenCampaign(game);
+                // Chapter 1: stage 1 passed with 3 stars, stage 2 the next one (selected), chapter 2 locked.
+                Assert.Contains("Wrap/ZhangJieItem(Clone)/Root/Star/Label\" label=\"[ff0000]3[-]/9\"", ui);
+                Assert.Contains("Root/Lock/Label\" label=\"通关第一章后开启\"", ui);
+                Assert.Contains("NewGuanKaItem(Clone)/Name\" label=\"2.第二关\"", ui);
+                Assert.Contains("GuanKaXiangXi/Fight/TiLi\" label=\"6\"", ui);
+                Assert.Contains("WuPing/NewGuanKaWuPingItem(Clone)/Icon\" sprite=WP_tiekuangshi", ui);
+
+                // 3 of 9 stars reach the first chest: its reward comes and is kept.
+                game.Do("frames 5");
+                game.Do("click " + Campaign + "Right/BaoXiang/Box1\"");
+                ui = game.Until("Top/Right/JinBi/Value\" label=\"21K\"");
+                Assert.Contains("PrizeDialog/XianShi/Table/0/Name\" label=\"[ffffff]金币[-]\"", ui);
+                Assert.Equal(1, game.Server.Data.Info.FBCapterBaoXiangPrizeStatus.Single());
+                game.Do("frames 30");
+                game.Do("click \"UI Root (2D)(Clone)/PrizeDialog/XianShi/OK\"");
+
+                // Elite: no attempts left today, so the fight button offers to buy them.
+                game.Do("click " + Campaign + "Left/NanDu/JinYing\"");
+                ui = game.Until("SaoDang/TiaoZhanCiShu\" label=\"[ff0000]0/3[-]\"");
+                Assert.Contains("GuanKaXiangXi/Fight/TiLi\" label=\"12\"", ui);
+                game.Do("frames 5");
+                game.Do("click " + Detail + "Fight\"");
+                ui = game.Until("BuyPlayTimes/Msg\"");
+                Assert.Contains("BuyPlayTimes/Msg\" label=\"是否花费20钻石重置本关的挑战次数？\"", ui);
+                game.Do("frames 5");
+                game.Do("click \"UI Root (2D)(Clone)/BuyPlayTimes/Confirm\"");
+                ui = game.Until("SaoDang/TiaoZhanCiShu\" label=\"[ffffff]3/3[-]\"");
+                Assert.Contains("Top/Right/LanZuan/Value\" label=\"480\"", ui);
+            }
+        }
+
+        [Fact]
+        public void StartsTheChosenStage()
+        {
+            using (GameRun game = new GameRun())
+            {
+                OpenCampaign(game);
+                game.Do("frames 5");
+                game.Do("click " + Campaign + "Right/GuanKa/NewGuanKaList/Wrap/NewGuanKaItem(Clone)\"");
+                // Stage 1's drops show once it is selected.
+                game.Until("NewGuanKaWuPingItem(Clone)/Icon\" sprite=WP_jingtie");
+                game.Do("frames 5");
+                game.Do("click " + Detail + "Fight\"");
+                Assert.Contains("LoadingUI/ChapterDes\" label=\"第一关\"", game.Until("LoadingUI/ChapterDes"));
+            }
+        }
+    }
+}
