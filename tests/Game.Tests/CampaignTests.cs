@@ -68,5 +68,32 @@ namespace Game.Tests
                 Assert.Contains("LoadingUI/ChapterDes\" label=\"第一关\"", game.Until("LoadingUI/ChapterDes"));
             }
         }
+        [Fact]
+        public void SweepsAThreeStarStageOnceThenTenTimes()
+        {
+            using (GameRun game = new GameRun())
+            {
+                OpenCampaign(game);
+                game.Do("frames 5");
+                game.Do("click " + Campaign + "Right/GuanKa/NewGuanKaList/Wrap/NewGuanKaItem(Clone)\"");
+                string ui = game.Until("SaoDang/Mulity/Label\" label=\"扫荡10次\"");
+
+                game.Do("frames 5");
+                game.Do("click " + Detail + "SaoDang/Btn\"");
+                ui = game.Until("SaoDangOnceDialog/Table/1/Icon\" sprite=WP_jingtie");
+                Assert.Contains("SaoDangOnceDialog/Table/0/Icon\" sprite=WP_tiekuangshi", ui);
+                Assert.Contains("Top/Right/TiLi/Value\" label=\"[FFFFFF]74[FFFFFF]/200\"", ui);
+                Assert.Equal(1, game.Server.Data.Info.mGoods.Single(g => g.oriName == "31002").count);
+
+                game.Do("frames 30");
+                game.Do("click \"UI Root (2D)(Clone)/SaoDangOnceDialog/Ok\"");
+                game.Do("click " + Detail + "SaoDang/Mulity\"");
+                game.Do("frames 5");
+                game.Do("click " + Detail + "SaoDang/Btn\"");
+                ui = game.Until("SaoDangContent/Table/9/Base/Name\" label=\"第10次扫荡\"");
+                Assert.Contains("Top/Right/TiLi/Value\" label=\"[FFFFFF]14[FFFFFF]/200\"", ui);
+                Assert.Equal(11, game.Server.Data.Info.mGoods.Single(g => g.oriName == "31002").count);
+            }
+        }
     }
 }
