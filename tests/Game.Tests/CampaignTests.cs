@@ -32,8 +32,8 @@ namespace Game.Tests
                 // 3 of 9 stars reach the first chest: its reward comes and is kept.
                 game.Do("frames 5");
                 game.Do("click " + Campaign + "Right/BaoXiang/Box1\"");
-                ui = game.Until("Top/Right/JinBi/Value\" label=\"21K\"");
-                Assert.Contains("PrizeDialog/XianShi/Table/0/Name\" label=\"[ffffff]金币[-]\"", ui);
+                ui = game.Until("PrizeDialog/XianShi/Table/0/Name\" label=\"[ffffff]金币[-]\"");
+                Assert.Contains("Top/Right/JinBi/Value\" label=\"21K\"", ui);
                 Assert.Equal(1, game.Server.Data.Info.FBCapterBaoXiangPrizeStatus.Single());
                 game.Do("frames 30");
                 game.Do("click \"UI Root (2D)(Clone)/PrizeDialog/XianShi/OK\"");
@@ -80,8 +80,8 @@ namespace Game.Tests
 
                 game.Do("frames 5");
                 game.Do("click " + Detail + "SaoDang/Btn\"");
+                game.Until("SaoDangOnceDialog/Table/0/Icon\" sprite=WP_tiekuangshi");
                 ui = game.Until("SaoDangOnceDialog/Table/1/Icon\" sprite=WP_jingtie");
-                Assert.Contains("SaoDangOnceDialog/Table/0/Icon\" sprite=WP_tiekuangshi", ui);
                 Assert.Contains("Top/Right/TiLi/Value\" label=\"[FFFFFF]74[FFFFFF]/200\"", ui);
                 Assert.Equal(1, game.Server.Data.Info.mGoods.Single(g => g.oriName == "31002").count);
 
