@@ -1,0 +1,48 @@
+using System.Linq;
+using NetProto;
+using Xunit;
+
+namespace Game.Tests
+{
+    // J10-J16: a story stage from the campaign's start button, fought in auto mode to the win screen.
+    public class BattleTests
+    {
+        const string Campaign = "\"UI Root (2D)(Clone)/NewZhangJieUI/Right/";
+        const string Win = "UI Root (2D)(Clone)/Win/Right/BeiJing/";
+
+        [Fact]
+        public void WinsTheFirstStageInAutoMode()
+        {
+            // The first stage not yet won, so the server has its stars to record.
+            using (GameRun game = new GameRun(p => p.Info.FBStar.RemoveAll(s => s.res_id_and_level == 10011)))
+            {
+                game.LogIn();
+                game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/Right/JuQing\"");
+                game.Until("NewGuanKaList/Wrap/NewGuanKaItem(Clone)");
+                game.Do("frames 5");
+                game.Do("click " + Campaign + "GuanKa/NewGuanKaList/Wrap/NewGuanKaItem(Clone)\"");
+                game.Until("NewGuanKaWuPingItem(Clone)/Icon");
+                game.Do("frames 5");
+                game.Do("click " + Campaign + "GuanKaXiangXi/Fight\"");
+
+                // The battle screen once loaded: the heroes' heads and the full energy bar.
+                string ui = game.Until("FeiContainer/Total/Value\" label=\"10/10\"", 1500);
+                Assert.Contains("WuJiang/0/TouXiang\" sprite=TX_ZhaoYun", ui);
+                game.Do("click \"UI Root (2D)(Clone)/PVEBattle/LeftUp/LeftUp/SwitchBattleModel\"");
+                Assert.Contains("SwitchBattleModel/Label\" label=\"自动\"", game.Do("ui"));
+
+                // The bandits' wave, the heroes' skills and the win; the screen counts up last.
+                ui = game.Until(Win + "Continue", 3000);
+                Assert.Contains(Win + "XinJi/3\" sprite=JS_xing", ui);
+                Assert.Contains(Win + "JinBi/Value\" label=\"120\"", ui);
+                Assert.Contains(Win + "Exp/Value\" label=\"30\"", ui);
+                Assert.Contains(Win + "Win_HuoDe(Clone)/Num\" label=\"2\"", ui);
+
+                CMsgDetailPlayerInfo info = game.Server.Data.Info;
+                Assert.Equal(3, info.FBStar.Single(s => s.res_id_and_level == 10011).star);
+                Assert.Equal(20120, info.jinbi);
+                Assert.Equal(7, info.mGoods.Single(g => g.oriName == "10001").count);
+            }
+        }
+    }
+}
