@@ -45,5 +45,36 @@ namespace Game.Tests
                 Assert.Equal(7, info.mGoods.Single(g => g.oriName == "10001").count);
             }
         }
+
+        [Fact]
+        public void LeavingFromThePauseMenuLosesWithoutReward()
+        {
+            using (GameRun game = new GameRun(p => p.Info.FBStar.RemoveAll(s => s.res_id_and_level == 10011)))
+            {
+                game.LogIn();
+                game.Do("frames 30");
+                game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/Right/JuQing\"");
+                game.Until("NewGuanKaList/Wrap/NewGuanKaItem(Clone)");
+                game.Do("frames 5");
+                game.Do("click " + Campaign + "GuanKa/NewGuanKaList/Wrap/NewGuanKaItem(Clone)\"");
+                game.Until("NewGuanKaWuPingItem(Clone)/Icon");
+                game.Do("frames 5");
+                game.Do("click " + Campaign + "GuanKaXiangXi/Fight\"");
+                game.Until("WuJiang/0/TouXiang\" sprite=TX_ZhaoYun", 1500);
+
+                game.Do("click \"UI Root (2D)(Clone)/PVEBattle/LeftUp/LeftUp/PauseBtn\"");
+                game.Do("frames 5");
+                game.Do("click \"UI Root (2D)(Clone)/Pause/Return\"");
+                string ui = game.Until("MsgBox_1/Button2/Background");
+                Assert.Contains("MsgBox_1/Msg\" label=\"[FDF5C4]现在退出战斗将判定为失败，确定退出吗？[-]\"", ui);
+                game.Do("click \"UI Root (2D)(Clone)/MsgBox_1/Button2/Background\"");
+
+                // The loss goes to the server (result 0), which answers it and keeps no stars or drops.
+                game.Until("NewZhangJieUI/Right/GuanKaXiangXi/Fight", 900);
+                CMsgDetailPlayerInfo info = game.Server.Data.Info;
+                Assert.DoesNotContain(info.FBStar, s => s.res_id_and_level == 10011);
+                Assert.Equal(20000, info.jinbi);
+            }
+        }
     }
 }
