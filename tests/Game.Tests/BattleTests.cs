@@ -17,7 +17,6 @@ namespace Game.Tests
             using (GameRun game = new GameRun(p => p.Info.FBStar.RemoveAll(s => s.res_id_and_level == 10011)))
             {
                 game.LogIn();
-                game.Do("frames 30");
                 game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/Right/JuQing\"");
                 game.Until("NewGuanKaList/Wrap/NewGuanKaItem(Clone)");
                 game.Do("frames 5");
@@ -52,7 +51,6 @@ namespace Game.Tests
             using (GameRun game = new GameRun(p => p.Info.FBStar.RemoveAll(s => s.res_id_and_level == 10011)))
             {
                 game.LogIn();
-                game.Do("frames 30");
                 game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/Right/JuQing\"");
                 game.Until("NewGuanKaList/Wrap/NewGuanKaItem(Clone)");
                 game.Do("frames 5");
