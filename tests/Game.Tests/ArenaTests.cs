@@ -78,5 +78,39 @@ namespace Game.Tests
                 Assert.Contains("ArenaFindPlayerUI/FindRoot/CancelBtn", game.Until("ArenaFindPlayerUI/FindRoot"));
             }
         }
+
+        // J42: challenging a ranked player fights in the offline arena until its time is out (the
+        // fight server's hits are not played), then the result, the card pick and the statistics
+        // lead back to the arena with one free attempt fewer.
+        [Fact]
+        public void OfflineArenaChallengeFightsToTheCardPickAndBack()
+        {
+            using (GameRun game = new GameRun())
+            {
+                EnterArena(game, "0");
+                game.Until("JJCPaiMingPVP/Right/ZhanDou");
+                game.Do("frames 5");
+                game.Do("click " + Root + "JJCPaiMingPVP/Right/ZhanDou\"");
+                game.Until("JJCPaiMingDuiShou/Bottom/0/TiaoZhan");
+                game.Do("frames 5");
+                game.Do("click " + Root + "JJCPaiMingDuiShou/Bottom/0/TiaoZhan\"");
+                Assert.Contains("LoadingUI/RightViewWinState/Label\" label=\"Champion\"", game.Until("LoadingUI/RightViewWinState/Label\" label=\"Champion\""));
+                Assert.Contains("ArenaOBattleUI/CountDown/Value\" label=\"01:", game.Until("ArenaOBattleUI/CountDown/Value\" label=\"01:", 1200));
+                Assert.Contains("PVPResult/1/JiFen\" label=\"[FF3800]+0\"", game.Until("PVPResult/Continue", 4800));
+
+                game.Do("frames 5");
+                game.Do("click " + Root + "PVPResult/Continue\"");
+                game.Until("JJCPaiMingFanPaiUI/1/Trans/diban");
+                game.Do("frames 5");
+                game.Do("click " + Root + "JJCPaiMingFanPaiUI/1/Trans/diban\"");
+                Assert.Contains("JJCPaiMingFanPaiUI/TiShi\" label=\"获得[bf2aff]钻石[-]×50\"", game.Until("JJCPaiMingFanPaiUI/Btn\" [button]"));
+                game.Do("frames 5");
+                game.Do("click " + Root + "JJCPaiMingFanPaiUI/Btn\"");
+                Assert.Contains("ZhanDouTongJiItem(Clone)/Name\" label=\"[1eb5fc]赵云[-]\"", game.Until("ZhanDouTongJi/Continue"));
+                game.Do("frames 5");
+                game.Do("click " + Root + "ZhanDouTongJi/Continue\"");
+                Assert.Contains("JJCPaiMingPVP/Right/MenPiao/MianFei/Count\" label=\"4\"", game.Until("JJCPaiMingPVP/Right/MenPiao/MianFei/Count\" label=\"4\"", 900));
+            }
+        }
     }
 }
