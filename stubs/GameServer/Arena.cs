@@ -71,7 +71,11 @@ namespace GameServer
             ReplyAct(reply);
         }
 
-        /// <summary>Queuing for a live match: the matching starts at once (no guide stage).</summary>
+        /// <summary>
+        /// Queuing for a live match: the matching starts (no guide stage) and finds at once the
+        /// first other player of the arena's ranking, who comes with the leader hero (res_id) on
+        /// the other team; then the arena's region.
+        /// </summary>
         [AnswersAct(NET_MSG_C2S.NET_C2RMsgReqEnterAct, eActType.AT_ARENA)]
         private void OnArenaEnter(MsgReqEnterAct enter)
         {
@@ -83,12 +87,54 @@ namespace GameServer
             reply.arena.start_match.cost_time = 10;
             reply.arena.start_match.pl_guid = (uint)Data.Info.guid;
             ReplyAct(reply);
+
+            MsgRankItem match = RankList(eRankType.RT_ARENA_LOCAL).items.Find(i => i.guid != (uint)Data.Info.guid);
+            if (match == null)
+            {
+                return;
+            }
+            EnterArenaRegion(401, PublicEnum.ERegionType.ERT_ARENA, eFormationType.FORMATION_TYPE_ARENA_1, match);
         }
 
         /// <summary>
-        /// Challenging a ranked player (param: the guid): a free attempt is used; the fighters are
-        /// the player's attack lineup and the opponent's leader hero (the ranking's res_id), on
-        /// the other team; then the offline arena's region.
+        /// A live fight's end as the client saw it: the result as sent, the player's trophies,
+        /// stage and wins of the day as they are (no change).
+        /// </summary>
+        [AnswersAct(NET_MSG_C2S.NET_MSG_RESULT, eActType.AT_ARENA)]
+        private void OnArenaResult(MsgActResult result)
+        {
+            MsgArenaResultPlayerInfo self = result.arena.pla.act_data.guid == (uint)Data.Info.guid ? result.arena.pla : result.arena.plb;
+            self.new_score = (uint)Data.Info.act_data.arena.score_and_team.score;
+            self.arena_team = (int)Data.Info.act_data.arena.score_and_team.team;
+            self.day_win_count = (int)Data.Info.act_data.arena.fight_socre.day_win_count;
+            Reply(NET_MSG_S2C.NET_S2CMsgActResult, result);
+        }
+
+        /// <summary>
+        /// An arena fight's fighters, the player's lineup against a ranked player's leader hero
+        /// (the ranking's res_id) on the other team, and the arena's region.
+        /// </summary>
+        private void EnterArenaRegion(int region, PublicEnum.ERegionType type, eFormationType formation, MsgRankItem target)
+        {
+            MsgWuJiangDetailInfo opponent = new MsgWuJiangDetailInfo();
+            opponent.guid = target.guid;
+            opponent.team_id = 1;
+            opponent.level = (uint)target.level;
+            opponent.ownername = target.name;
+            CCMsgWuJiangAllInfoAndJob leader = new CCMsgWuJiangAllInfoAndJob();
+            leader.job = eFormationJob.EFJ_MainCommander;
+            leader.index = target.res_id;
+            leader.fighter_guid = 201;
+            opponent.wj.Add(leader);
+            SendFighters(region, (int)type, formation, new List<MsgWuJiangDetailInfo> { opponent });
+            CCMsgChangeRegion change = new CCMsgChangeRegion();
+            change.region_res_id = region;
+            Reply(NET_MSG_S2C.NET_CSMsgChangeRegionRet, change);
+        }
+
+        /// <summary>
+        /// Challenging a ranked player (param: the guid): a free attempt is used, then the fight
+        /// against the player's attack lineup in the offline arena's region.
         /// </summary>
         [AnswersAct(NET_MSG_C2S.NET_C2RMsgReqEnterAct, eActType.AT_OFFLINE_ARENA)]
         private void OnOfflineArenaEnter(MsgReqEnterAct enter)
@@ -103,20 +149,7 @@ namespace GameServer
                 Data.Info.act_data.offline_arena.free--;
                 Save();
             }
-            MsgWuJiangDetailInfo opponent = new MsgWuJiangDetailInfo();
-            opponent.guid = target.guid;
-            opponent.team_id = 1;
-            opponent.level = (uint)target.level;
-            opponent.ownername = target.name;
-            CCMsgWuJiangAllInfoAndJob leader = new CCMsgWuJiangAllInfoAndJob();
-            leader.job = eFormationJob.EFJ_MainCommander;
-            leader.index = target.res_id;
-            leader.fighter_guid = 201;
-            opponent.wj.Add(leader);
-            SendFighters(403, (int)PublicEnum.ERegionType.ETR_OFFLINE_ARENA, eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK, new List<MsgWuJiangDetailInfo> { opponent });
-            CCMsgChangeRegion change = new CCMsgChangeRegion();
-            change.region_res_id = 403;
-            Reply(NET_MSG_S2C.NET_CSMsgChangeRegionRet, change);
+            EnterArenaRegion(403, PublicEnum.ERegionType.ETR_OFFLINE_ARENA, eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK, target);
         }
 
         /// <summary>A challenge's end as the client saw it: the result as sent, no score change.</summary>
