@@ -50,9 +50,10 @@ namespace Game.Tests
         }
 
         // J41: the live arena's lobby shows the stage and record the server holds, claims the
-        // reached stage's reward and queues for a match.
+        // reached stage's reward and queues; the match found fights until its time is out (the
+        // fight server's hits are not played), and the result and statistics lead back.
         [Fact]
-        public void LiveArenaShowsStageClaimsItsRewardAndQueues()
+        public void LiveArenaShowsStageClaimsItsRewardAndFightsAMatch()
         {
             using (GameRun game = new GameRun())
             {
@@ -75,7 +76,14 @@ namespace Game.Tests
                 game.Do("click " + Root + "ArenaPrizeUI/Close\"");
                 game.Do("frames 5");
                 game.Do("click " + Root + "ArenaMainUI/FindMatchPlayerBtn\"");
-                Assert.Contains("ArenaFindPlayerUI/FindRoot/CancelBtn", game.Until("ArenaFindPlayerUI/FindRoot"));
+                Assert.Contains("LoadingUI/RightViewWinState/Label\" label=\"Champion\"", game.Until("LoadingUI/RightViewWinState/Label\" label=\"Champion\""));
+                Assert.Contains("PVPResult/1/JiangBei/JiangBeiLabel\" label=\"+0\"", game.Until("PVPResult/Continue", 6000));
+                game.Do("frames 5");
+                game.Do("click " + Root + "PVPResult/Continue\"");
+                Assert.Contains("ZhanDouTongJi/RightCenter/Label\" label=\"Champion：\"", game.Until("ZhanDouTongJi/Continue"));
+                game.Do("frames 5");
+                game.Do("click " + Root + "ZhanDouTongJi/Continue\"");
+                game.Until("ArenaMainUI/ArenaStage/Title\" label=\"白银\"", 900);
             }
         }
 
