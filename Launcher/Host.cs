@@ -157,6 +157,8 @@ namespace Launcher
         static void PrintNode(Transform node, string path, TextWriter output)
         {
             if (!node.gameObject.activeSelf) return;
+            // The game also hides a flat UI node by turning it edge-on (CommonUtils.VisableByRot).
+            if (Mathf.Abs((node.localRotation * Vector3.forward).z) < 0.01f) return;
             StringBuilder values = new StringBuilder();
             UILabel label = node.GetComponent<UILabel>();
             if (label != null && label.enabled) values.Append(" label=\"").Append(Escape(label.text)).Append('"');
@@ -170,6 +172,11 @@ namespace Launcher
             if (bar != null) values.Append(" value=").Append(bar.value.ToString("0.##"));
             if (node.GetComponent<UIButton>() != null || node.GetComponent<UIEventListener>() != null) values.Append(" [button]");
             if (values.Length > 0) output.WriteLine((path.Contains(" ") ? "\"" + path + "\"" : path) + values);
+            PrintChildren(node, path, output);
+        }
+
+        static void PrintChildren(Transform node, string path, TextWriter output)
+        {
             for (int i = 0; i < node.childCount; i++)
             {
                 Transform child = node.GetChild(i);

@@ -158,26 +158,6 @@ public class UICamera : MonoBehaviour
         return true;
     }
 
-    // Touches go, drags it by delta and lets go: OnPress(true), OnDragStart, OnDrag(delta), OnDragEnd,
-    // OnPress(false); no click.
-    public static bool Drag(GameObject go, Vector2 delta)
-    {
-        if (!CanTouch(go))
-        {
-            return false;
-        }
-        MouseOrTouch touch = Press(go);
-        if (!KillDrag)
-        {
-            Notify(go, "OnDragStart", null);
-            Notify(go, "OnDrag", delta);
-            Notify(go, "OnDragEnd", null);
-        }
-        Release(touch);
-        currentTouch = null;
-        return true;
-    }
-
     // Types text into the input on go (its value, as a player's typing sets it) and submits it with
     // OnSubmit, as the Enter key does.
     public static bool Submit(GameObject go, string text)
