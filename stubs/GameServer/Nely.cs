@@ -128,14 +128,6 @@ namespace GameServer
             Reply(NET_MSG_S2C.NET_CCMsgUpdateDailyActShopGoods, ret);
         }
 
-        private void PushAttri(EAttriType type, int value)
-        {
-            CCSMsgAttriUpdate update = new CCSMsgAttriUpdate();
-            update.type = type;
-            update.iValue = value;
-            Push(NET_MSG_S2C.NET_CSMsgAttriUpdate, update);
-        }
-
         /// <summary>The value of a line of NierShop.txt's head, counted from 0 (the client reads them by position).</summary>
         private static string NierShopValue(int line)
         {
