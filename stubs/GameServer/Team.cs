@@ -37,7 +37,8 @@ namespace GameServer
                     mTeam.TeamPlayer.Add(TeamMember(1));
                     break;
                 case TeamOpt.TO_ADD:
-                    // Joining an open room: its members as the list shows them, and the player.
+                    // Joining an open room (TO_ENTER and TO_JOIN are this number): its members as
+                    // the list shows them, and the player; the room comes back as an update.
                     MsgOneTeamBaseInfo room = Data.Teams.Find(t => t.teamid == request.teamid);
                     if (room == null || room.playerinfo.Count >= 3)
                     {
@@ -61,7 +62,10 @@ namespace GameServer
                         mTeam.TeamPlayer.Add(player);
                     }
                     mTeam.TeamPlayer.Add(TeamMember(room.playerinfo.Count + 1));
-                    break;
+                    mTeam.Opt = (int)TeamOpt.TO_UPDATE;
+                    mTeam.optplayerid = Data.Info.guid;
+                    Reply(NET_MSG_S2C.NET_CCMsgRequestTeamOpt_Ret, mTeam);
+                    return;
                 case TeamOpt.TO_EXIT:
                     if (mTeam == null)
                     {
@@ -82,6 +86,44 @@ namespace GameServer
             mTeam.Opt = request.opt;
             mTeam.optplayerid = Data.Info.guid;
             Reply(NET_MSG_S2C.NET_CCMsgRequestTeamOpt_Ret, mTeam);
+        }
+
+        /// <summary>A member's change (ready or not, ...): stored for the member and sent back as sent.</summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgRequestChangeOneTeamPlayerInfo)]
+        private void OnRequestChangeOneTeamPlayerInfo(MsgChangeTeamPlayerInfo request)
+        {
+            MsgTeamPlayerInfo member = mTeam != null ? mTeam.TeamPlayer.Find(p => p.playerid == request.optplayerid) : null;
+            if (member == null)
+            {
+                return;
+            }
+            foreach (MsgTeamPlayerChangeInfo change in request.info)
+            {
+                if (change.valuetype == ChangeTeamPlayerInfoType.CTPIT_State)
+                {
+                    member.state = change.value;
+                }
+            }
+            Reply(NET_MSG_S2C.NET_CCMsgChangeOneTeamPlayerInfoToClient, request);
+        }
+
+        /// <summary>
+        /// The leader starts the team's dungeon: the fighters (the player's team dungeon lineup)
+        /// and the region of the team's relic (RelicList.txt's Param).
+        /// </summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgRequestEnterTeamFB)]
+        private void OnRequestEnterTeamFB(MsgEnterTeamFB request)
+        {
+            string[] relic = mTeam != null ? TableRows("RelicList.txt").Find(r => r[0] == mTeam.targetid.ToString()) : null;
+            if (relic == null)
+            {
+                return;
+            }
+            int region = int.Parse(relic[2]);
+            SendFighters(region, (int)PublicEnum.ERegionType.ERT_TeamFB, eFormationType.FORMATION_TYPE_TEAM_FB);
+            CCMsgChangeRegion change = new CCMsgChangeRegion();
+            change.region_res_id = region;
+            Reply(NET_MSG_S2C.NET_CSMsgChangeRegionRet, change);
         }
 
         /// <summary>The player as a team member at a place (1-3), with the first hero of the player file.</summary>
