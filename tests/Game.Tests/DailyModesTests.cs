@@ -124,6 +124,28 @@ namespace Game.Tests
             }
         }
 
+        // J44: entering another player's open room shows it with the player in the next place;
+        // a member's start button makes the player ready (only the leader starts).
+        [Fact]
+        public void TeamDungeonRoomIsJoinedAndTheMemberGetsReady()
+        {
+            using (GameRun game = new GameRun())
+            {
+                EnterMode(game, 3);
+                game.Until("ZDFBListItem(Clone)/1/Enter");
+                game.Do("frames 5");
+                game.Do("click " + Root + "ZuDuiList/ScrollViewList/Wrap/ZDFBListItem(Clone)/1/Enter\"");
+                game.Until("FangJianItem(Clone)/JianRuFJ");
+                game.Do("frames 5");
+                game.Do("click " + Root + "TuiDuiFBDaTing/LeftCenter/Wrap/FangJianItem(Clone)/JianRuFJ\"");
+                Assert.Contains("ZDFBFangJian/Player1/View/Name\" label=\"Runner\"", game.Until("ZDFBFangJian/Player2/View/Name\" label=\"Hero\""));
+
+                game.Do("frames 5");
+                game.Do("click " + Root + "ZDFBFangJian/RightDown/kaiShi\"");
+                Assert.Contains("ZDFBFangJian/RightDown/kaiShi/Label\" label=\"取消准备\"", game.Until("ZDFBFangJian/RightDown/kaiShi/Label\" label=\"取消准备\""));
+            }
+        }
+
         // J47: the wild maps list the scenes of the client's table and the server's rooms of the
         // chosen scene.
         [Fact]
