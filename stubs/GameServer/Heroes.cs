@@ -1,0 +1,76 @@
+// Stand-in for the game's server: the player's heroes (jobs J22, J23): star-up for cards and gold,
+// universal-card exchange, and the heroes' comment boards. Costs are the client's HeroStarUp.txt
+// (by the hero's quality in HeroAttri.txt).
+using System.Collections.Generic;
+using NetProto;
+using PublicEnum;
+
+namespace GameServer
+{
+    public partial class StandInServer
+    {
+        /// <summary>
+        /// One star more, for the cards and gold HeroStarUp.txt asks at the hero's quality and
+        /// present star; too few of either changes nothing.
+        /// </summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgRequestWuJiangStarLevelUp)]
+        private void OnWuJiangStarLevelUp(MsgWuJiangStarLevelUp request)
+        {
+            CMsgWuJiang hero = Data.Info.vWuJiangs.Find(w => w.index == request.wujiangid);
+            if (hero == null)
+            {
+                return;
+            }
+            string quality = TableRows("HeroAttri.txt").Find(r => r[0] == hero.index.ToString())[7];
+            string[] cost = TableRows("HeroStarUp.txt").Find(r => r.Length > 3 && r[0] == quality && r[1] == hero.stars.ToString());
+            if (cost == null || hero.cardnum < int.Parse(cost[2]) || !ChangeMoney(MoneyType.MT_JinBi, -int.Parse(cost[3])))
+            {
+                return;
+            }
+            hero.cardnum -= int.Parse(cost[2]);
+            hero.stars++;
+            Save();
+            HeroAttri(hero.index, EWuJiangAttriType.EWJAT_CARDNUM, hero.cardnum);
+            HeroAttri(hero.index, EWuJiangAttriType.EWJAT_CURSTAR, hero.stars);
+        }
+
+        /// <summary>
+        /// Universal fragments become a hero's cards: Count cards, each worth the fragments that
+        /// HeroStarUp.txt's exchange rows name for the hero's quality (green, blue, purple, gold).
+        /// </summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgRequestChangeCardNum)]
+        private void OnRequestChangeCardNum(CCMsgCardInfo request)
+        {
+            CMsgWuJiang hero = Data.Info.vWuJiangs.Find(w => w.index == request.WuJiangID);
+            if (hero == null || request.Count <= 0)
+            {
+                return;
+            }
+            int quality = int.Parse(TableRows("HeroAttri.txt").Find(r => r[0] == hero.index.ToString())[7]);
+            List<string[]> exchange = TableRows("HeroStarUp.txt").FindAll(r => r.Length == 2);
+            int rate = quality >= 2 && quality <= 5 ? int.Parse(exchange[quality - 1][1]) : 0;
+            int fragments = rate * request.Count;
+            if (rate == 0 || Data.Info.wannengsuipian < fragments)
+            {
+                return;
+            }
+            Data.Info.wannengsuipian -= fragments;
+            hero.cardnum += request.Count;
+            Save();
+            CCSMsgAttriUpdate update = new CCSMsgAttriUpdate();
+            update.type = EAttriType.EAT_WNSP;
+            update.iValue = Data.Info.wannengsuipian;
+            Reply(NET_MSG_S2C.NET_CSMsgAttriUpdate, update);
+            HeroAttri(hero.index, EWuJiangAttriType.EWJAT_CARDNUM, hero.cardnum);
+        }
+
+        private void HeroAttri(int index, EWuJiangAttriType type, int value)
+        {
+            CCSMsgWuJiangAttriUpdate update = new CCSMsgWuJiangAttriUpdate();
+            update.Index = index;
+            update.Type = type;
+            update.iValue = value;
+            Reply(NET_MSG_S2C.NET_CSMsgWuJiangAttriUpdate, update);
+        }
+    }
+}
