@@ -64,6 +64,62 @@ namespace GameServer
             HeroAttri(hero.index, EWuJiangAttriType.EWJAT_CARDNUM, hero.cardnum);
         }
 
+        /// <summary>A hero's comment board: each comment's count, and the player's own picks.</summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgRequestHeroComment)]
+        private void OnRequestHeroComment(MsgHeroComment request)
+        {
+            MsgHeroCommentList board = new MsgHeroCommentList();
+            board.comment.AddRange(Data.HeroComments.comment.FindAll(c => c.wujiangid == request.wujiangid));
+            board.playercomment.Add(HeroPicks(request.wujiangid));
+            Reply(NET_MSG_S2C.NET_CCMsgRequestHeroComment_Ret, board);
+        }
+
+        /// <summary>The player's picks on a hero's board, as sent; each count follows by one.</summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgHeroComment)]
+        private void OnHeroComment(MsgHeroCommentList post)
+        {
+            foreach (MsgHeroCommentInfo sent in post.playercomment)
+            {
+                MsgHeroCommentInfo picks = HeroPicks(sent.wujiangid);
+                foreach (int id in picks.commentid.FindAll(id => !sent.commentid.Contains(id)))
+                {
+                    HeroCommentCount(sent.wujiangid, id).count--;
+                }
+                foreach (int id in sent.commentid.FindAll(id => !picks.commentid.Contains(id)))
+                {
+                    HeroCommentCount(sent.wujiangid, id).count++;
+                }
+                picks.commentid.Clear();
+                picks.commentid.AddRange(sent.commentid);
+            }
+            Save();
+        }
+
+        private MsgHeroCommentInfo HeroPicks(int hero)
+        {
+            MsgHeroCommentInfo picks = Data.HeroComments.playercomment.Find(p => p.wujiangid == hero);
+            if (picks == null)
+            {
+                picks = new MsgHeroCommentInfo();
+                picks.wujiangid = hero;
+                Data.HeroComments.playercomment.Add(picks);
+            }
+            return picks;
+        }
+
+        private MsgHeroCommentList.CommentCount HeroCommentCount(int hero, int comment)
+        {
+            MsgHeroCommentList.CommentCount count = Data.HeroComments.comment.Find(c => c.wujiangid == hero && c.commentid == comment);
+            if (count == null)
+            {
+                count = new MsgHeroCommentList.CommentCount();
+                count.wujiangid = hero;
+                count.commentid = comment;
+                Data.HeroComments.comment.Add(count);
+            }
+            return count;
+        }
+
         private void HeroAttri(int index, EWuJiangAttriType type, int value)
         {
             CCSMsgWuJiangAttriUpdate update = new CCSMsgWuJiangAttriUpdate();

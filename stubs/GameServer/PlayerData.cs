@@ -33,6 +33,9 @@ namespace GameServer
         /// <summary>What QuestFirstEnterRegion and a reconnect send.</summary>
         public CMsgDetailPlayerInfo Info;
 
+        /// <summary>The heroes' comment boards: every comment's count, and the player's own picks.</summary>
+        public MsgHeroCommentList HeroComments;
+
         private static XmlSerializer sSerializer;
 
         private static XmlSerializer Serializer

@@ -1,0 +1,72 @@
+using System.Linq;
+using Xunit;
+
+namespace Game.Tests
+{
+    // J22, J23: the heroes from the hall's hero button: the collection, a hero's details and
+    // comments, and star-up.
+    public class HeroTests
+    {
+        const string List = "\"UI Root (2D)(Clone)/WuJiangRongQi/ScrollViewYinXiongList/Wrap/NewHreoListItem(Clone)/";
+        const string Detail = "\"UI Root (2D)(Clone)/HeroXiangXi/";
+
+        // Zhang Fei (103) leads the collection: in the line-up, 1 star, 15 of the 10 cards the
+        // next star takes.
+        static string OpenZhangFei(GameRun game)
+        {
+            game.LogIn();
+            game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/ZuDangPanel/Down/PaiKu\"");
+            string ui = game.Until("NewHreoListItem(Clone)/4/Name\" label=\"圆神宁\"");
+            Assert.Contains("NewHreoListItem(Clone)/0/Name\" label=\"张飞\"", ui);
+            Assert.Contains("NewHreoListItem(Clone)/0/CardNum\" label=\"15/10\"", ui);
+            Assert.Contains("NewHreoListItem(Clone)/2/StarNum\" label=\"3\"", ui);
+            game.Do("frames 5");
+            game.Do("click " + List + "0\"");
+            return game.Until("HeroXiangXi/RightUp/UpStarGoldNeed\" label=\"1000\"");
+        }
+
+        [Fact]
+        public void BrowsesHeroesAndPicksAComment()
+        {
+            using (GameRun game = new GameRun())
+            {
+                string ui = OpenZhangFei(game);
+                Assert.Contains("LeftButtom/WuJiangName\" label=\"[1eb5fc]张飞[-]\"", ui);
+                Assert.Contains("RightUp/DingWei/Value\" label=\"防御型\"", ui);
+                Assert.Contains("RightUp/ManLi/Value\" label=\"10[00ff00]+1[-]\"", ui);
+
+                game.Do("frames 5");
+                game.Do("click " + Detail + "XuanXiang/HeroDiscuss\"");
+                ui = game.Until("HeroDiscussUI/Node/8/Num");
+                Assert.Contains("HeroDiscussUI/Words/Label\" label=\"燕人张翼德在此！\"", ui);
+                Assert.Contains("Node/1/Discuss\" label=\"最强前排\"", ui);
+                Assert.Contains("Node/1/Num\" label=\"(12)\"", ui);
+
+                game.Do("click \"UI Root (2D)(Clone)/HeroDiscussUI/Node/2\"");
+                Assert.Contains("Node/2/Num\" label=\"(1)\"", game.Do("ui"));
+                game.Do("click \"UI Root (2D)(Clone)/HeroDiscussUI/CloseBtn\"");
+                game.Do("frames 5");
+                Assert.Equal(1, game.Server.Data.HeroComments.comment.Single(c => c.wujiangid == 103 && c.commentid == 2).count);
+            }
+        }
+
+        [Fact]
+        public void RaisesAStarWithCardsAndGold()
+        {
+            using (GameRun game = new GameRun())
+            {
+                OpenZhangFei(game);
+                game.Do("frames 5");
+                game.Do("click " + Detail + "RightUp/UpStarButton\"");
+                string ui = game.Until("StarUpSuccess/ShuxingMianban/MinRui/ShuXing");
+                Assert.Contains("StarUpSuccess/ShuxingMianban/ManLi\" label=\"蛮力：10\"", ui);
+                Assert.Contains("StarUpSuccess/ShuxingMianban/ManLi/ShuXing\" label=\"[00ff00]11\"", ui);
+                Assert.Contains("HeroXiangXi/RightUp/CardNum\" label=\"5/20\"", ui);
+                NetProto.CMsgWuJiang hero = game.Server.Data.Info.vWuJiangs.Single(w => w.index == 103);
+                Assert.Equal(2, hero.stars);
+                Assert.Equal(5, hero.cardnum);
+                Assert.Equal(19000, game.Server.Data.Info.jinbi);
+            }
+        }
+    }
+}
