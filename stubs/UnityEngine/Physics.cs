@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine: colliders, rigidbodies, the character controller and raycasts.
 // There is no physics: colliders keep their settings, raycasts hit nothing, and a character
-// controller moves its transform by the whole motion asked, in a straight line. Only trigger
-// contacts are reported (Triggers).
+// controller moves its transform by the whole motion asked, in a straight line, down to the
+// ground plane y = 0. Only trigger contacts are reported (Triggers).
 
 namespace UnityEngine
 {
