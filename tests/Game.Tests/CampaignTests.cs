@@ -12,6 +12,7 @@ namespace Game.Tests
         static string OpenCampaign(GameRun game)
         {
             game.LogIn();
+            game.Until("Right/JuQing\" [button]");
             game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/Right/JuQing\"");
             return game.Until("NewZhangJieUI/Right/BaoXiang/NumTotal");
         }
@@ -65,7 +66,14 @@ namespace Game.Tests
                 game.Until("NewGuanKaWuPingItem(Clone)/Icon\" sprite=WP_jingtie");
                 game.Do("frames 5");
                 game.Do("click " + Detail + "Fight\"");
-                Assert.Contains("LoadingUI/ChapterDes\" label=\"第一关\"", game.Until("LoadingUI/ChapterDes"));
+                // The loading screen names the stage while the battle loads (a few frames).
+                string ui = game.Do("ui");
+                for (int i = 0; i < 100 && !ui.Contains("LoadingUI/ChapterDes"); i++)
+                {
+                    game.Do("frames 1");
+                    ui = game.Do("ui");
+                }
+                Assert.Contains("LoadingUI/ChapterDes\" label=\"第一关\"", ui);
             }
         }
         [Fact]

@@ -15,6 +15,7 @@ namespace Game.Tests
         static string OpenZhangFei(GameRun game)
         {
             game.LogIn();
+            game.Until("ZuDangPanel/Down/PaiKu\" [button]");
             game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/ZuDangPanel/Down/PaiKu\"");
             string ui = game.Until("NewHreoListItem(Clone)/4/Name\" label=\"圆神宁\"");
             Assert.Contains("NewHreoListItem(Clone)/0/Name\" label=\"张飞\"", ui);
@@ -45,7 +46,8 @@ namespace Game.Tests
                 game.Do("click \"UI Root (2D)(Clone)/HeroDiscussUI/Node/2\"");
                 Assert.Contains("Node/2/Num\" label=\"(1)\"", game.Do("ui"));
                 game.Do("click \"UI Root (2D)(Clone)/HeroDiscussUI/CloseBtn\"");
-                game.Do("frames 5");
+                for (int i = 0; i < 50 && !game.Server.Data.HeroComments.comment.Any(c => c.commentid == 2); i++)
+                    game.Do("frames 5");
                 Assert.Equal(1, game.Server.Data.HeroComments.comment.Single(c => c.wujiangid == 103 && c.commentid == 2).count);
             }
         }
