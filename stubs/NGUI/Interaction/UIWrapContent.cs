@@ -1,9 +1,9 @@
 // Stand-in for NGUI: UIWrapContent, a scroll list made of a few reused rows. Its children are set out
 // itemSize apart along the scroll view's direction (down: y = -i * itemSize; across:
-// x = i * itemSize), and each row is handed to onInitializeItem with its place among the children
-// and its index in the list (down: 0, -1, -2 ...; across: 0, 1, 2 ...). This first placing fills
-// every row; the range minIndex..maxIndex (unlimited when the two are equal) only bounds the
-// recycling of rows while scrolling, and nothing scrolls by itself here.
+// x = i * itemSize), and each row is handed to onInitializeItem with its place among the
+// children and its index in the list (down: 0, -1, -2 ...; across: 0, 1, 2 ...), as NGUI does on
+// the first placing whatever the range. The range (minIndex..maxIndex, or unlimited when the two
+// are equal) only bounds the recycling while scrolling, and nothing scrolls by itself here.
 using System.Collections.Generic;
 using UnityEngine;
 
