@@ -33,6 +33,9 @@ namespace GameServer
         /// <summary>What QuestFirstEnterRegion and a reconnect send.</summary>
         public CMsgDetailPlayerInfo Info;
 
+        /// <summary>What each chest in the bag gives (Bag.cs).</summary>
+        public List<ChestContent> Chests = new List<ChestContent>();
+
         private static XmlSerializer sSerializer;
 
         private static XmlSerializer Serializer

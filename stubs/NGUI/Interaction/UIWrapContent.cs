@@ -2,7 +2,8 @@
 // itemSize apart along the scroll view's direction (down: y = -i * itemSize; across:
 // x = i * itemSize), and each row in range is handed to onInitializeItem with its place among the
 // children and its index in the list (down: 0, -1, -2 ...; across: 0, 1, 2 ...). The range is
-// minIndex..maxIndex, or unlimited when the two are equal. Nothing scrolls by itself, so rows are
+// minIndex..maxIndex, or unlimited when minIndex is not below maxIndex (the game's lists of one row
+// set minIndex 1, maxIndex 0 and expect that row filled). Nothing scrolls by itself, so rows are
 // not recycled later.
 using System.Collections.Generic;
 using UnityEngine;
@@ -73,7 +74,7 @@ public class UIWrapContent : MonoBehaviour
         for (int i = 0; i < list.Count; ++i)
         {
             int realIndex = across ? i : -i;
-            if (onInitializeItem != null && (minIndex == maxIndex || (minIndex <= realIndex && realIndex <= maxIndex)))
+            if (onInitializeItem != null && (minIndex >= maxIndex || (minIndex <= realIndex && realIndex <= maxIndex)))
             {
                 onInitializeItem(list[i].gameObject, i, realIndex);
             }

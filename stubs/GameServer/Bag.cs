@@ -1,0 +1,93 @@
+// Stand-in for the game's server: the bag (job J32): selling goods, opening chests and
+// combining fragments.
+using System.Collections.Generic;
+using NetProto;
+
+namespace GameServer
+{
+    /// <summary>What a chest in the bag gives when opened (the server's own store of chests).</summary>
+    public class ChestContent
+    {
+        public string Name;
+        public List<MsgActGoodsCfg> Items = new List<MsgActGoodsCfg>();
+    }
+
+    public partial class StandInServer
+    {
+        /// <summary>Each sold item goes for its GoodsList.txt price in gold.</summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgSellGoods)]
+        private void OnSellGoods(CCMsgSellGoods sell)
+        {
+            int gold = 0;
+            foreach (CSellGoods goods in sell.sellGoods)
+            {
+                if (AddGoods(goods.oriName, -goods.count))
+                {
+                    gold += int.Parse(GoodsRow(goods.oriName)[6]) * goods.count;
+                }
+            }
+            AddAttri(EAttriType.EAT_JINBI, gold);
+            Save();
+            CCMsgSellGoodsRet ret = new CCMsgSellGoodsRet();
+            ret.jinbi = gold;
+            Reply(NET_MSG_S2C.NET_CCMsgSellGoods_Ret, ret);
+        }
+
+        /// <summary>
+        /// Opens count chests: each gives what the server's chest store lists for it (reward type 2
+        /// goods, 3 currency as MoneyType).
+        /// </summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgOpenBaoXiang)]
+        private void OnOpenBaoXiang(CCMsgOpenBaoXiang open)
+        {
+            ChestContent chest = Data.Chests.Find(c => c.Name == open.oriName);
+            if (chest == null || !AddGoods(open.oriName, -open.count))
+            {
+                return;
+            }
+            CCMsgOpenBaoXiang_Ret ret = new CCMsgOpenBaoXiang_Ret();
+            foreach (MsgActGoodsCfg item in chest.Items)
+            {
+                MsgActGoodsCfg given = new MsgActGoodsCfg();
+                given.type = item.type;
+                given.name = item.name;
+                given.count = item.count * open.count;
+                if (given.type == 2)
+                {
+                    AddGoods(given.name, given.count);
+                }
+                else if (given.type == 3 && given.name == "1")
+                {
+                    AddAttri(EAttriType.EAT_JINBI, given.count);
+                }
+                ret.award_list.Add(given);
+            }
+            Save();
+            Reply(NET_MSG_S2C.NET_CCMsgOpenBaoXiang_Ret, ret);
+        }
+
+        /// <summary>
+        /// Combines Count heroes (or goods) from fragments: GoodsList.txt's param1 of the fragment
+        /// is "what_pieces".
+        /// </summary>
+        [Answers(NET_MSG_C2S.NET_C2SMsgComposeSuiPian)]
+        private void OnComposeSuiPian(CMsgComposeSuiPian compose)
+        {
+            string[] param = GoodsRow(compose.OrgiName)[10].Split('_');
+            if (compose.Count <= 0 || !AddGoods(compose.OrgiName, -int.Parse(param[1]) * compose.Count))
+            {
+                return;
+            }
+            if (GoodsRow(compose.OrgiName)[9] == "2")
+            {
+                AddHero(int.Parse(param[0]));
+            }
+            else
+            {
+                AddGoods(param[0], compose.Count);
+            }
+            Save();
+            Reply(NET_MSG_S2C.NET_S2CMsgComposeSuiPian_Ret, compose);
+        }
+    }
+}
