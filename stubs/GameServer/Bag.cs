@@ -2,6 +2,7 @@
 // combining fragments.
 using System.Collections.Generic;
 using NetProto;
+using PublicEnum;
 
 namespace GameServer
 {
@@ -21,12 +22,12 @@ namespace GameServer
             int gold = 0;
             foreach (CSellGoods goods in sell.sellGoods)
             {
-                if (AddGoods(goods.oriName, -goods.count))
+                if (TakeGoods(goods.oriName, goods.count))
                 {
                     gold += int.Parse(GoodsRow(goods.oriName)[6]) * goods.count;
                 }
             }
-            AddAttri(EAttriType.EAT_JINBI, gold);
+            ChangeMoney(MoneyType.MT_JinBi, gold);
             Save();
             CCMsgSellGoodsRet ret = new CCMsgSellGoodsRet();
             ret.jinbi = gold;
@@ -34,14 +35,13 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Opens count chests: each gives what the server's chest store lists for it (reward type 2
-        /// goods, 3 currency as MoneyType).
+        /// Opens count chests: each gives what the server's chest store lists for it.
         /// </summary>
         [Answers(NET_MSG_C2S.NET_CCMsgOpenBaoXiang)]
         private void OnOpenBaoXiang(CCMsgOpenBaoXiang open)
         {
             ChestContent chest = Data.Chests.Find(c => c.Name == open.oriName);
-            if (chest == null || !AddGoods(open.oriName, -open.count))
+            if (chest == null || !TakeGoods(open.oriName, open.count))
             {
                 return;
             }
@@ -52,14 +52,7 @@ namespace GameServer
                 given.type = item.type;
                 given.name = item.name;
                 given.count = item.count * open.count;
-                if (given.type == 2)
-                {
-                    AddGoods(given.name, given.count);
-                }
-                else if (given.type == 3 && given.name == "1")
-                {
-                    AddAttri(EAttriType.EAT_JINBI, given.count);
-                }
+                GiveReward(given);
                 ret.award_list.Add(given);
             }
             Save();
@@ -74,7 +67,7 @@ namespace GameServer
         private void OnComposeSuiPian(CMsgComposeSuiPian compose)
         {
             string[] param = GoodsRow(compose.OrgiName)[10].Split('_');
-            if (compose.Count <= 0 || !AddGoods(compose.OrgiName, -int.Parse(param[1]) * compose.Count))
+            if (compose.Count <= 0 || !TakeGoods(compose.OrgiName, int.Parse(param[1]) * compose.Count))
             {
                 return;
             }
@@ -84,7 +77,7 @@ namespace GameServer
             }
             else
             {
-                AddGoods(param[0], compose.Count);
+                ChangeGoods(param[0], compose.Count);
             }
             Save();
             Reply(NET_MSG_S2C.NET_S2CMsgComposeSuiPian_Ret, compose);

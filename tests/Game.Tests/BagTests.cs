@@ -23,7 +23,7 @@ namespace Game.Tests
                 game.Do("click " + Bag + "UseButton\"");
                 ui = game.Until("CallNewHeroUI/WuJiangName");
                 Assert.Contains("PrizeDialog/XianShi/Table/0/Name\" label=\"[bf2aff]关羽[-]\"", ui);
-                Assert.Equal(2, game.Server.Data.Info.mGoods.Find(g => g.oriName == "10002").count);
+                Assert.Equal(2, game.Server.Data.Info.mGoods.Find(g => g.oriName == "32104").count);
                 Assert.Contains(game.Server.Data.Info.vWuJiangs, w => w.index == 104);
             }
         }
@@ -37,14 +37,15 @@ namespace Game.Tests
                 game.Until("Left/BeiBao\" [button]");
                 game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/Left/BeiBao\"");
                 game.Until("NewBagUI/UseButton\" [button]");
+                // The first row: Guan Yu's fragments, the chest, advance stones (200 gold each), ...
                 game.Do("click " + Bag + "BagScroll/Wrap/NewGoodsListItem(Clone)/2\"");
                 game.Do("click " + Bag + "OtherButton\"");
                 game.Until("NewBagForSaleOrUseUI/AddButton\" [button]");
                 game.Do("click \"UI Root (2D)(Clone)/NewBagForSaleOrUseUI/AddButton\"");
-                Assert.Contains("SalePrize/Prize\" label=\"20\"", game.Do("ui"));
+                Assert.Contains("SalePrize/Prize\" label=\"400\"", game.Do("ui"));
                 game.Do("click \"UI Root (2D)(Clone)/NewBagForSaleOrUseUI/UseOrSaleOnClick\"");
-                Assert.Contains("NewBagUI/GoodsNum\" label=\"3\"", game.Until("NewBagUI/GoodsNum\" label=\"3\""));
-                Assert.Equal(20020, game.Server.Data.Info.jinbi);
+                Assert.Contains("NewBagUI/GoodsNum\" label=\"10\"", game.Until("NewBagUI/GoodsNum\" label=\"10\""));
+                Assert.Equal(20400, game.Server.Data.Info.jinbi);
 
                 game.Do("click " + Bag + "BagScroll/Wrap/NewGoodsListItem(Clone)/1\"");
                 game.Do("click " + Bag + "UseButton\"");
@@ -53,7 +54,7 @@ namespace Game.Tests
                 string ui = game.Until("PrizeDialog/XianShi/Table/1/Name");
                 Assert.Contains("PrizeDialog/XianShi/Table/0/Num\" label=\"1K\"", ui);
                 Assert.Contains("PrizeDialog/XianShi/Table/1/Name\" label=\"[7dff01]强化石[-]\"", ui);
-                Assert.Equal(21020, game.Server.Data.Info.jinbi);
+                Assert.Equal(21400, game.Server.Data.Info.jinbi);
             }
         }
     }
