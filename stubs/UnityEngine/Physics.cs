@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: colliders, rigidbodies, the character controller and raycasts.
 // There is no physics: colliders keep their settings, raycasts hit nothing, and a character
-// controller moves its transform by the whole motion asked, in a straight line.
+// controller moves its transform by the whole motion asked, in a straight line. Only trigger
+// contacts are reported (Triggers).
 
 namespace UnityEngine
 {
@@ -43,9 +44,20 @@ namespace UnityEngine
         public float radius { get; set; } = 0.5f;
         public float stepOffset { get; set; } = 0.3f;
 
+        // Scenes have no content here, so their ground is the plane y = 0: a controller standing
+        // on or above it stops there when it moves down (the game presses its units down every
+        // move to keep them on the ground).
         public CollisionFlags Move(Vector3 motion)
         {
-            transform.position = transform.position + motion;
+            Vector3 from = transform.position;
+            Vector3 to = from + motion;
+            if (motion.y < 0f && from.y >= 0f && to.y < 0f)
+            {
+                to.y = 0f;
+                transform.position = to;
+                return CollisionFlags.Below;
+            }
+            transform.position = to;
             return CollisionFlags.None;
         }
     }
@@ -82,8 +94,12 @@ namespace UnityEngine
             return new RaycastHit[0];
         }
 
+        // Kept for trigger contacts (Triggers).
         public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore = true)
         {
+            if (collider1 == null || collider2 == null) return;
+            if (ignore) Triggers.sIgnored.Add(Triggers.Pair(collider1, collider2));
+            else Triggers.sIgnored.Remove(Triggers.Pair(collider1, collider2));
         }
     }
 }
