@@ -1,0 +1,107 @@
+// Stand-in for the game's server: runes (job J27): collecting the rune energy, its diamond
+// speed-up, levelling a rune, and which rune bonus each formation slot uses. Amounts and prices are
+// FuWen.txt's (its sections end with "# end": 1 settings, 2 energy by player level and speed-up
+// prices by count, 4 the levels' player level, energy and essence).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using NetProto;
+using PublicEnum;
+
+namespace GameServer
+{
+    public partial class StandInServer
+    {
+        private const string RuneTime = "yyyy-MM-dd HH:mm:ss";
+        // The energy vessel fills in 12 hours (FuWenUI's timer).
+        private static readonly TimeSpan RuneFill = TimeSpan.FromHours(12);
+
+        /// <summary>
+        /// opt 4 collects the filled vessel; opt 1 pays diamonds for the time left (the count's
+        /// price per ZuanShiFenZhong minutes) and collects at once. Either gives the player level's
+        /// energy, counts a collection and starts the vessel again.
+        /// </summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgrequestFuWenPowOpt)]
+        private void OnFuWenPowOpt(MsgFuWenPowOpt opt)
+        {
+            CMsgDetailPlayerInfo info = Data.Info;
+            TimeSpan left = DateTime.ParseExact(info.FuWenPowStartTime, RuneTime, CultureInfo.InvariantCulture) + RuneFill - DateTime.Now;
+            if (opt.opt == 1)
+            {
+                string[] price = RuneSection(2).Find(r => r[0] == (info.UseZuanShiChongNengCount + 1).ToString());
+                int minutes = Math.Max(0, left.Hours * 60 + left.Minutes);
+                int cost = (int)Math.Ceiling(int.Parse(price[1]) * minutes / double.Parse(RuneSetting("ZuanShiFenZhong")));
+                if (!ChangeMoney(MoneyType.MT_BlueDiamond, -cost))
+                {
+                    return;
+                }
+                info.UseZuanShiChongNengCount++;
+            }
+            else if (opt.opt != 4 || left > TimeSpan.Zero)
+            {
+                return;
+            }
+            string[] energy = RuneSection(2).Find(r => r[0] == info.level.ToString());
+            AddAttri(EAttriType.EAT_FuWenPow, energy == null ? 0 : int.Parse(energy[1]));
+            info.GetFuWenPowCount++;
+            info.FuWenPowStartTime = DateTime.Now.ToString(RuneTime, CultureInfo.InvariantCulture);
+            Save();
+            MsgUpdataFuWenPowData ret = new MsgUpdataFuWenPowData();
+            ret.startTime = info.FuWenPowStartTime;
+            ret.UseZuanShiChongNengCount = info.UseZuanShiChongNengCount;
+            ret.GetFuWenPowCount = info.GetFuWenPowCount;
+            ret.fwhelpedcount = info.FWHelpedCount;
+            Reply(NET_MSG_S2C.NET_CCMsgrequestFuWenPowOpt_Ret, ret);
+        }
+
+        /// <summary>One level more for the rune at Pos, for its level row's energy and essence.</summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgrequestFuWenLevelup)]
+        private void OnFuWenLevelup(MsgFuWenLevelUp levelUp)
+        {
+            List<int> levels = Data.Info.FuWenLevel;
+            int pos = (int)levelUp.Pos;
+            if (pos < 1 || pos > levels.Count)
+            {
+                return;
+            }
+            string[] row = RuneSection(4).Find(r => r[0] == levels[pos - 1].ToString());
+            if (row == null || RuneSection(4).Find(r => r[0] == (levels[pos - 1] + 1).ToString()) == null
+                || Data.Info.FuWenPow < int.Parse(row[2]) || Data.Info.FuWenJingHua < int.Parse(row[3]))
+            {
+                return;
+            }
+            AddAttri(EAttriType.EAT_FuWenPow, -int.Parse(row[2]));
+            AddAttri(EAttriType.EAT_FuWenJingHua, -int.Parse(row[3]));
+            levels[pos - 1]++;
+            Save();
+            MsgFuWenLevelUp ret = new MsgFuWenLevelUp();
+            ret.Pos = levelUp.Pos;
+            ret.level = levels[pos - 1];
+            Reply(NET_MSG_S2C.NET_CCMsgrequestFuWenLevelup_Ret, ret);
+        }
+
+        /// <summary>The rows of one "# end"-ended section of FuWen.txt (1-based).</summary>
+        private static List<string[]> RuneSection(int section)
+        {
+            List<string[]> rows = new List<string[]>();
+            int current = 1;
+            foreach (string[] row in TableRows("FuWen.txt"))
+            {
+                if (row[0] == "end")
+                {
+                    current++;
+                }
+                else if (current == section)
+                {
+                    rows.Add(row);
+                }
+            }
+            return rows;
+        }
+
+        private static string RuneSetting(string name)
+        {
+            return RuneSection(1).Find(r => r[0] == name)[1];
+        }
+    }
+}
