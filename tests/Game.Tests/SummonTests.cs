@@ -1,0 +1,34 @@
+using Xunit;
+
+namespace Game.Tests
+{
+    // J30: recruitment from the main city: a sun-pool draw paid in diamonds opens the chest, shows
+    // the drawn card and the new hero.
+    public class SummonTests
+    {
+        [Fact]
+        public void ADiamondDrawGivesThePoolsFirstHero()
+        {
+            using (GameRun game = new GameRun())
+            {
+                game.LogIn();
+                game.Until("Down/PaiDian\" [button]");
+                game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/ZuDangPanel/Down/PaiDian\"");
+                string ui = game.Until("Sun/CallButton\" [button]");
+                Assert.Contains("Sun/CallButton/ReddiamondZheKou\" label=\"150\"", ui);
+                Assert.Contains("Moon/CallButton/BulediamondNum\" label=\"10/1\"", ui);
+
+                game.Do("click \"UI Root (2D)(Clone)/CalledTemple/Sun/CallButton\"");
+                ui = game.Until("CallNewHeroUI/WuJiangName");
+                Assert.Contains("CallNewHeroUI/WuJiangName\" label=\"[bf2aff]关羽[-]\"", ui);
+                game.Until("CallNewHeroUI/KillEvent\" [button]");
+                game.Do("click \"UI Root (2D)(Clone)/CallNewHeroUI/KillEvent\"");
+                ui = game.Until("CallSuccessUI/RightUp/Name");
+                Assert.Contains("CallSuccessUI/RightUp/Name\" label=\"[bf2aff]关羽[-]\"", ui);
+                Assert.Contains("CallSuccessUI/RightUp/StarLevel\" label=\"1\"", ui);
+                Assert.Contains(game.Server.Data.Info.vWuJiangs, w => w.index == 104);
+                Assert.Equal(350, game.Server.Data.Info.curRMB);
+            }
+        }
+    }
+}
