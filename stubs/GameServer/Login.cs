@@ -87,8 +87,10 @@ namespace GameServer
             player.name = Data.Name;
             player.player = Data.Info;
             Reply(NET_MSG_S2C.NET_CSMsgQuestFirstEnterRegionRet, player);
-            // The card pools' state, which the detail info does not carry (Summon.cs).
+            // The card pools' and the lottery's state, which the detail info does not carry
+            // (Summon.cs, BlackMarket.cs).
             PushCardPool();
+            PushLottery();
         }
 
         [Answers(NET_MSG_C2S.NET_CCMsgLevelLoadFinish)]

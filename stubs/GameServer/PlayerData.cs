@@ -36,6 +36,11 @@ namespace GameServer
         /// <summary>What each chest in the bag gives (Bag.cs).</summary>
         public List<ChestContent> Chests = new List<ChestContent>();
 
+        /// <summary>The black market's lottery: the player's tickets, the prize pool, yesterday's winners (BlackMarket.cs).</summary>
+        public List<int> LotteryTickets = new List<int>();
+        public int LotteryPool;
+        public List<MsgDrawRewardRankPlayer> LotteryWinners = new List<MsgDrawRewardRankPlayer>();
+
         private static XmlSerializer sSerializer;
 
         private static XmlSerializer Serializer
