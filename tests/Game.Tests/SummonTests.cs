@@ -30,5 +30,27 @@ namespace Game.Tests
                 Assert.Equal(350, game.Server.Data.Info.curRMB);
             }
         }
+    
+        [Fact]
+        public void ATicketDrawGivesAHeldHeroACardAndThePoolExperience()
+        {
+            using (GameRun game = new GameRun())
+            {
+                game.LogIn();
+                game.Until("Down/PaiDian\" [button]");
+                game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/ZuDangPanel/Down/PaiDian\"");
+                game.Until("Moon/CallButton\" [button]");
+                game.Do("click \"UI Root (2D)(Clone)/CalledTemple/Moon/CallButton\"");
+                string ui = game.Until("CallSuccessUI/RightUp/Name");
+                Assert.Contains("CallSuccessUI/RightUp/Name\" label=\"[1eb5fc]赵云[-]\"", ui);
+                game.Until("CallSuccessUI/GoOnButton\" [button]");
+                game.Do("click \"UI Root (2D)(Clone)/CallSuccessUI/GoOnButton\"");
+                ui = game.Until("Moon/jingyantiao\" label=\"10/100\"");
+                Assert.Contains("Moon/CallButton/BulediamondNum\" label=\"9/1\"", ui);
+                Assert.Contains("Moon/jingyantiao\" label=\"10/100\"", ui);
+                Assert.Equal(1, game.Server.Data.Info.vWuJiangs.Find(w => w.index == 101).cardnum);
+                Assert.Equal(500, game.Server.Data.Info.curRMB);
+            }
+        }
     }
 }
