@@ -80,11 +80,5 @@ namespace GameServer
             add.isClientShow = true;
             Push(NET_MSG_S2C.NET_CCMsgAddWuJiang, add);
         }
-
-        /// <summary>The GoodsList.txt row of goods by name (fields after "#": 0 name, 6 price, 9 attribute, 10 param1).</summary>
-        private static string[] GoodsRow(string oriName)
-        {
-            return TableRows("GoodsList.txt").Find(r => r[0] == oriName);
-        }
     }
 }
