@@ -1,0 +1,84 @@
+// Stand-in for the game's server: the five team positions' training (job J25): unlocking a seal of
+// a position's advancement level and advancing it once all are open, at the client's
+// KengWeiUnlock.txt costs (KengWeiJinJie.txt's levels).
+using System.Collections.Generic;
+using NetProto;
+using PublicEnum;
+
+namespace GameServer
+{
+    public partial class StandInServer
+    {
+        /// <summary>
+        /// Opens a seal for its row's gold and goods; too low a level, or too little gold or goods,
+        /// changes nothing.
+        /// </summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgKengWeiJinJieUnlock)]
+        private void OnKengWeiJinJieUnlock(MsgKengWeiUnlock unlock)
+        {
+            MsgKengWeiInfo position = Data.Info.keng_wei_list.Find(k => k.kw_type == unlock.kw_index);
+            string[] row = position == null ? null : TableRows("KengWeiUnlock.txt").Find(r => r[0] == position.kw_jin_jie_level.ToString() && r[1] == unlock.unlock_pos.ToString());
+            if (row == null || position.kw_unlock_pos.Contains(unlock.unlock_pos) || Data.Info.level < int.Parse(row[3]))
+            {
+                return;
+            }
+            List<KeyValuePair<string, int>> goods = new List<KeyValuePair<string, int>>();
+            for (int i = 5; i + 1 < 13; i += 2)
+            {
+                if (row[i] != "0")
+                {
+                    goods.Add(new KeyValuePair<string, int>(row[i], int.Parse(row[i + 1])));
+                }
+            }
+            if (goods.Exists(g => KengWeiGoodsCount(g.Key) < g.Value) || !ChangeMoney(MoneyType.MT_JinBi, -int.Parse(row[4])))
+            {
+                return;
+            }
+            foreach (KeyValuePair<string, int> g in goods)
+            {
+                ChangeGoods(g.Key, -g.Value);
+            }
+            position.kw_unlock_pos.Add(unlock.unlock_pos);
+            Save();
+            unlock.error_type = EKengWeiErrorType.E_KWET_SUCCESS;
+            Reply(NET_MSG_S2C.NET_CSMsgKengWeiJinJieUnlockRet, unlock);
+        }
+
+        /// <summary>The next advancement level, once every seal of the present one is open; its seals start closed.</summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgKengWeiJinJie)]
+        private void OnKengWeiJinJie(MsgKengWeiJinJie advance)
+        {
+            MsgKengWeiInfo position = Data.Info.keng_wei_list.Find(k => k.kw_type == advance.kw_index);
+            MsgCommonRet ret = new MsgCommonRet();
+            int seals = position == null ? 0 : TableRows("KengWeiUnlock.txt").FindAll(r => r[0] == position.kw_jin_jie_level.ToString()).Count;
+            if (position == null || seals == 0 || position.kw_unlock_pos.Count < seals
+                || TableRows("KengWeiJinJie.txt").Find(r => r[0] == (position.kw_jin_jie_level + 1).ToString()) == null)
+            {
+                ret.ret = 1;
+                Reply(NET_MSG_S2C.NET_CSMsgKengWeiJinJieRet, ret);
+                return;
+            }
+            position.kw_jin_jie_level++;
+            position.kw_unlock_pos.Clear();
+            Save();
+            KengWeiAttri(position.kw_type, EKengWeiAttriType.E_KWAT_LOCK_POS_RESET, 0);
+            KengWeiAttri(position.kw_type, EKengWeiAttriType.E_KWAT_JIN_JIE_LEVEL, position.kw_jin_jie_level);
+            Reply(NET_MSG_S2C.NET_CSMsgKengWeiJinJieRet, ret);
+        }
+
+        private int KengWeiGoodsCount(string oriName)
+        {
+            CMsgGoods goods = Data.Info.mGoods.Find(g => g.oriName == oriName);
+            return goods == null ? 0 : goods.count;
+        }
+
+        private void KengWeiAttri(eFormationJob position, EKengWeiAttriType type, int value)
+        {
+            MsgKengWeiAttriUpdate update = new MsgKengWeiAttriUpdate();
+            update.index = position;
+            update.type = type;
+            update.i_value = value;
+            Reply(NET_MSG_S2C.NET_CSMsgKengWeiAttriUpdate, update);
+        }
+    }
+}

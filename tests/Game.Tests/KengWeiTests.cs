@@ -1,0 +1,34 @@
+using System.Linq;
+using NetProto;
+using Xunit;
+
+namespace Game.Tests
+{
+    // J25: formation-place (KengWei) training from the hall's growth button: a seal unlocked.
+    public class KengWeiTests
+    {
+        const string Jieyin = "\"UI Root (2D)(Clone)/JieyinUI/";
+
+        [Fact]
+        public void UnlocksTheSecondSealOfTheMainPlace()
+        {
+            using (GameRun game = new GameRun())
+            {
+                game.LogIn();
+                game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/ZuDangPanel/Down/TiSheng\"");
+                game.Until("TiShengUI/ScrollView/Table/JinJie/AnNiu\" [button]");
+                game.Do("click \"UI Root (2D)(Clone)/TiShengUI/ScrollView/Table/JinJie/AnNiu\"");
+                string ui = game.Until("JieyinUI/Fuyin/fuyin_2\" sprite=HSJY_bai_weijihuo [button]");
+                Assert.Contains("JieyinUI/Attribute/Attack/value\" label=\"+5\"", ui);
+
+                game.Do("click " + Jieyin + "Fuyin/fuyin_2\"");
+                game.Do("frames 10");
+                game.Do("click " + Jieyin + "GoodsXiangguan/JihuoBtn\"");
+                ui = game.Until("JieyinUI/Attribute/Attack/value\" label=\"+10\"");
+                Assert.Contains("JieyinUI/Fuyin/fuyin_2\" sprite=HSJY_bai_jihuo [button]", ui);
+                MsgKengWeiInfo main = game.Server.Data.Info.keng_wei_list.Single(k => k.kw_type == eFormationJob.EFJ_MainCommander);
+                Assert.Equal(new[] { 1, 2 }, main.kw_unlock_pos.OrderBy(p => p).ToArray());
+            }
+        }
+    }
+}
