@@ -39,6 +39,8 @@ namespace Game.Tests
                 game.Do("frames 5");
                 game.Do("click " + Detail + "XuanXiang/HeroDiscuss\"");
                 ui = game.Until("HeroDiscussUI/Node/8/Num");
+                // Its close button is bound two frames after it shows.
+                game.Do("frames 5");
                 Assert.Contains("HeroDiscussUI/Words/Label\" label=\"燕人张翼德在此！\"", ui);
                 Assert.Contains("Node/1/Discuss\" label=\"最强前排\"", ui);
                 Assert.Contains("Node/1/Num\" label=\"(12)\"", ui);
@@ -46,9 +48,14 @@ namespace Game.Tests
                 game.Do("click \"UI Root (2D)(Clone)/HeroDiscussUI/Node/2\"");
                 Assert.Contains("Node/2/Num\" label=\"(1)\"", game.Do("ui"));
                 game.Do("click \"UI Root (2D)(Clone)/HeroDiscussUI/CloseBtn\"");
-                for (int i = 0; i < 50 && !game.Server.Data.HeroComments.comment.Any(c => c.commentid == 2); i++)
+                // The server adds the count and raises it on its own thread: wait for both.
+                bool counted = false;
+                for (int i = 0; i < 200 && !counted; i++)
+                {
                     game.Do("frames 5");
-                Assert.Equal(1, game.Server.Data.HeroComments.comment.Single(c => c.wujiangid == 103 && c.commentid == 2).count);
+                    counted = game.Server.Data.HeroComments.comment.ToArray().Any(c => c.wujiangid == 103 && c.commentid == 2 && c.count == 1);
+                }
+                Assert.True(counted);
             }
         }
 

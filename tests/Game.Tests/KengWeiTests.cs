@@ -17,8 +17,10 @@ namespace Game.Tests
                 game.LogIn();
                 game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/ZuDangPanel/Down/TiSheng\"");
                 game.Until("TiShengUI/ScrollView/Table/JinJie/AnNiu\" [button]");
+                game.Do("frames 5");
                 game.Do("click \"UI Root (2D)(Clone)/TiShengUI/ScrollView/Table/JinJie/AnNiu\"");
                 string ui = game.Until("JieyinUI/Fuyin/fuyin_2\" sprite=HSJY_bai_weijihuo [button]");
+                game.Do("frames 5");
                 Assert.Contains("JieyinUI/Attribute/Attack/value\" label=\"+5\"", ui);
 
                 game.Do("click " + Jieyin + "Fuyin/fuyin_2\"");
