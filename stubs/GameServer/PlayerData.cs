@@ -16,7 +16,7 @@ namespace GameServer
     /// here (a message type, or a list of them).
     /// </summary>
     [XmlRoot("Player")]
-    public class PlayerData
+    public partial class PlayerData
     {
         /// <summary>The main player's unit id (CCMsgMainPlayer.dynID).</summary>
         public int DynId;
@@ -35,6 +35,18 @@ namespace GameServer
 
         /// <summary>The heroes' comment boards: every comment's count, and the player's own picks.</summary>
         public MsgHeroCommentList HeroComments;
+
+        /// <summary>
+        /// The guilds on the server (Union.cs); the player's is the one Info.UnionGuid names while
+        /// Info.UnionName is set.
+        /// </summary>
+        public List<UnionData> Unions = new List<UnionData>();
+
+        /// <summary>Guild members whose rune power the player may help speed up.</summary>
+        public MsgBeHelperList UnionHelpers;
+
+        /// <summary>The player's raids of the ore war: today's count and the raid under way (Ore.cs).</summary>
+        public MsgWOOPlayerData WarOfOre;
 
         /// <summary>
         /// Every listing of the auction house (PaiMaiHangUIcs), other players' and the player's

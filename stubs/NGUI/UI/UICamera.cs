@@ -158,26 +158,6 @@ public class UICamera : MonoBehaviour
         return true;
     }
 
-    // Touches go, drags it by delta and lets go: OnPress(true), OnDragStart, OnDrag(delta), OnDragEnd,
-    // OnPress(false); no click.
-    public static bool Drag(GameObject go, Vector2 delta)
-    {
-        if (!CanTouch(go))
-        {
-            return false;
-        }
-        MouseOrTouch touch = Press(go);
-        if (!KillDrag)
-        {
-            Notify(go, "OnDragStart", null);
-            Notify(go, "OnDrag", delta);
-            Notify(go, "OnDragEnd", null);
-        }
-        Release(touch);
-        currentTouch = null;
-        return true;
-    }
-
     // Touches go, drags it over onto and lets go there: OnPress(true), OnDragStart, OnDrag(the
     // distance on screen), the finger now over onto (hoveredObject), OnDragEnd, OnDrop(go) on onto,
     // OnPress(false); no click.
