@@ -34,6 +34,18 @@ namespace GameServer
         public CMsgDetailPlayerInfo Info;
 
         /// <summary>
+        /// The guilds on the server (Union.cs); the player's is the one Info.UnionGuid names while
+        /// Info.UnionName is set.
+        /// </summary>
+        public List<UnionData> Unions = new List<UnionData>();
+
+        /// <summary>Guild members whose rune power the player may help speed up.</summary>
+        public MsgBeHelperList UnionHelpers;
+
+        /// <summary>The player's raids of the ore war: today's count and the raid under way (Ore.cs).</summary>
+        public MsgWOOPlayerData WarOfOre;
+
+        /// <summary>
         /// Every listing of the auction house (PaiMaiHangUIcs), other players' and the player's
         /// own (owner_guid the player's guid).
         /// </summary>
