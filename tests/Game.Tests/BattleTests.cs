@@ -30,11 +30,14 @@ namespace Game.Tests
                 Assert.Contains("WuJiang/0/TouXiang\" sprite=TX_ZhaoYun", ui);
                 game.Do("click \"UI Root (2D)(Clone)/PVEBattle/LeftUp/LeftUp/SwitchBattleModel\"");
                 Assert.Contains("SwitchBattleModel/Label\" label=\"自动\"", game.Do("ui"));
-                // A tap on the commander's head casts his ultimate, which costs 3 of the 10 energy.
+                // A tap on the commander's head casts his ultimate, which costs 3 of the 10 energy
+                // and slides in its banner.
                 game.Do("frames 30");
                 game.Do("click \"UI Root (2D)(Clone)/PVEBattle/RightCenter/RightCenter/WuJiang/0\"");
                 game.Do("frames 5");
-                Assert.Contains("FeiContainer/Total/Value\" label=\"7/10\"", game.Do("ui"));
+                ui = game.Do("ui");
+                Assert.Contains("FeiContainer/Total/Value\" label=\"7/10\"", ui);
+                Assert.Contains("MingJiangXiaoGuo/XianShi_3_20/MJ_13(Clone)/Label\" label=\"七探蛇盘!\"", ui);
 
                 // The bandits' wave, the heroes' skills and the win; the screen counts up last.
                 ui = game.Until(Win + "Continue", 3000);
