@@ -1,6 +1,6 @@
 // The host's part of the engine: what Unity's first scene and player loop gave the game. Builds the
 // boot scene, runs frames and carries out the typed commands (frames N, ui, click PATH,
-// type PATH TEXT, quit).
+// press PATH, release, type PATH TEXT, quit).
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -85,6 +85,13 @@ namespace Launcher
                     if (parts.Length < 2) output.WriteLine("usage: click PATH");
                     else Report(output, parts[1], UICamera.Click(GameObject.Find(parts[1])));
                     break;
+                case "press":
+                    if (parts.Length < 2) output.WriteLine("usage: press PATH");
+                    else Report(output, parts[1], UICamera.Hold(GameObject.Find(parts[1])));
+                    break;
+                case "release":
+                    if (!UICamera.Lift()) output.WriteLine("nothing pressed");
+                    break;
                 case "type":
                     if (parts.Length < 2) { output.WriteLine("usage: type PATH TEXT"); break; }
                     Report(output, parts[1], UICamera.Submit(GameObject.Find(parts[1]), parts.Length > 2 ? parts[2] : ""));
@@ -157,6 +164,8 @@ namespace Launcher
         static void PrintNode(Transform node, string path, TextWriter output)
         {
             if (!node.gameObject.activeSelf) return;
+            // The game also hides a flat UI node by turning it edge-on (CommonUtils.VisableByRot).
+            if (Mathf.Abs((node.localRotation * Vector3.forward).z) < 0.01f) return;
             StringBuilder values = new StringBuilder();
             UILabel label = node.GetComponent<UILabel>();
             if (label != null && label.enabled) values.Append(" label=\"").Append(Escape(label.text)).Append('"');
@@ -170,6 +179,11 @@ namespace Launcher
             if (bar != null) values.Append(" value=").Append(bar.value.ToString("0.##"));
             if (node.GetComponent<UIButton>() != null || node.GetComponent<UIEventListener>() != null) values.Append(" [button]");
             if (values.Length > 0) output.WriteLine((path.Contains(" ") ? "\"" + path + "\"" : path) + values);
+            PrintChildren(node, path, output);
+        }
+
+        static void PrintChildren(Transform node, string path, TextWriter output)
+        {
             for (int i = 0; i < node.childCount; i++)
             {
                 Transform child = node.GetChild(i);
