@@ -33,6 +33,9 @@ namespace GameServer
         /// <summary>What QuestFirstEnterRegion and a reconnect send.</summary>
         public CMsgDetailPlayerInfo Info;
 
+        /// <summary>The heroes' comment boards: every comment's count, and the player's own picks.</summary>
+        public MsgHeroCommentList HeroComments;
+
         /// <summary>
         /// The guilds on the server (Union.cs); the player's is the one Info.UnionGuid names while
         /// Info.UnionName is set.
@@ -63,6 +66,13 @@ namespace GameServer
 
         /// <summary>The system notices the server scrolls to the player (SystemAnnouncement) once a session.</summary>
         public List<CCMsg_SysAnnouncement> Announcements = new List<CCMsg_SysAnnouncement>();
+        /// <summary>What each chest in the bag gives (Bag.cs).</summary>
+        public List<ChestContent> Chests = new List<ChestContent>();
+
+        /// <summary>The black market's lottery: the player's tickets, the prize pool, yesterday's winners (BlackMarket.cs).</summary>
+        public List<int> LotteryTickets = new List<int>();
+        public int LotteryPool;
+        public List<MsgDrawRewardRankPlayer> LotteryWinners = new List<MsgDrawRewardRankPlayer>();
 
         private static XmlSerializer sSerializer;
 
