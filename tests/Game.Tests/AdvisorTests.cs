@@ -19,10 +19,11 @@ namespace Game.Tests
                 string ui = game.Until("BeStrongerUI/CutLeft/1\" [button]");
                 Assert.Contains("BeStrongerUI/WanJiaMianBan/ZhanLi/NameLabel\" label=\"6000\"", ui);
                 Assert.Contains("BeStrongerUI/WanJiaMianBan/DuanWei/Name\" label=\"青铜\"", ui);
-                // Slot levels: none of the five slots has a level yet, out of 5 per player level.
+                // Slot levels: the five slots stand at level 10 (the player file's formation), out
+                // of 5 per player level.
                 Assert.Contains("BeStrongItem(Clone)/Name\" label=\"坑位升级\"", ui);
-                Assert.Contains("BeStrongItem(Clone)/JinDu/Value\" label=\"0 / 100\"", ui);
-                Assert.Contains("BeStrongItem(Clone)/JinDu/JinDuValue\" label=\"[ff0000]C[-]\"", ui);
+                Assert.Contains("BeStrongItem(Clone)/JinDu/Value\" label=\"50 / 100\"", ui);
+                Assert.Contains("BeStrongItem(Clone)/JinDu/JinDuValue\" label=\"[1eb5fc]A[-]\"", ui);
 
                 game.Do("click " + Advisor + "CutLeft/1\"");
                 ui = game.Until("挑战主线关卡");

@@ -15,7 +15,8 @@ namespace Game.Tests
                 game.LogIn();
                 string ui = game.Until("Right/RiChang\" [button]");
                 Assert.Contains("Right/RiChang/TiShi\" sprite=TY_hongdian", ui);
-                Assert.DoesNotContain("Left/BeiBao/TiShi", ui);
+                // The player holds a chest (the bag's 33001), which lights the bag's dot.
+                Assert.Contains("Left/BeiBao/TiShi\" sprite=TY_hongdian", ui);
                 Assert.DoesNotContain("SysOpenTishi", ui);
                 // Another player walks in the hall, with his name over his head.
                 Assert.Contains("Root/VIP/Name label=\"云游侠客\"", game.Until("云游侠客"));
