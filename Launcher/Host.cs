@@ -1,6 +1,6 @@
 // The host's part of the engine: what Unity's first scene and player loop gave the game. Builds the
 // boot scene, runs frames and carries out the typed commands (frames N, ui, click PATH,
-// type PATH TEXT, drag PATH ONTO, quit).
+// type PATH TEXT, quit).
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -88,10 +88,6 @@ namespace Launcher
                 case "type":
                     if (parts.Length < 2) { output.WriteLine("usage: type PATH TEXT"); break; }
                     Report(output, parts[1], UICamera.Submit(GameObject.Find(parts[1]), parts.Length > 2 ? parts[2] : ""));
-                    break;
-                case "drag":
-                    if (parts.Length < 3) { output.WriteLine("usage: drag PATH ONTO"); break; }
-                    Report(output, parts[1], UICamera.DragOnto(GameObject.Find(parts[1]), GameObject.Find(parts[2].Trim('"'))));
                     break;
                 case "quit":
                     return false;

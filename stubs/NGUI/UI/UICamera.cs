@@ -158,56 +158,6 @@ public class UICamera : MonoBehaviour
         return true;
     }
 
-    // Touches go, drags it over onto and lets go there: OnPress(true), OnDragStart, OnDrag(the
-    // distance on screen), the finger now over onto (hoveredObject), OnDragEnd, OnDrop(go) on onto,
-    // OnPress(false); no click.
-    public static bool DragOnto(GameObject go, GameObject onto)
-    {
-        if (!CanTouch(go) || onto == null)
-        {
-            return false;
-        }
-        MouseOrTouch touch = Press(go);
-        if (!KillDrag)
-        {
-            Vector2 delta = Vector2.zero;
-            if (currentCamera != null)
-            {
-                Vector3 from = currentCamera.WorldToScreenPoint(go.transform.position);
-                Vector3 to = currentCamera.WorldToScreenPoint(onto.transform.position);
-                delta = new Vector2(to.x - from.x, to.y - from.y);
-            }
-            Notify(go, "OnDragStart", null);
-            NotifyDragged(go, "OnDrag", delta);
-            touch.current = onto;
-            mHovered = onto;
-            NotifyDragged(go, "OnDragEnd", null);
-            Notify(onto, "OnDrop", go);
-        }
-        Release(touch);
-        currentTouch = null;
-        return true;
-    }
-
-    // The drag stays with the object it started on: the game's drag handlers hide that object
-    // (leaving a copy under the finger) and still take the rest of the drag on it.
-    static void NotifyDragged(GameObject go, string funcName, object obj)
-    {
-        if (go == null || go.activeInHierarchy)
-        {
-            Notify(go, funcName, obj);
-            return;
-        }
-        foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
-        {
-            System.Reflection.MethodInfo m = mb.GetType().GetMethod(funcName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
-            if (m != null)
-            {
-                m.Invoke(mb, m.GetParameters().Length == 0 ? null : new object[] { obj });
-            }
-        }
-    }
-
     // Types text into the input on go (its value, as a player's typing sets it) and submits it with
     // OnSubmit, as the Enter key does.
     public static bool Submit(GameObject go, string text)
