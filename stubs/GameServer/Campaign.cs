@@ -1,6 +1,11 @@
 // Stand-in for the game's server: the story campaign (jobs J08, J09): entering a stage, chapter
-// chests, bought attempts and sweeps.
+// chests, bought attempts and sweeps. Costs, attempt limits, rewards and drops are the client's
+// own tables (ClientTables.cs).
+using System;
+using System.Collections.Generic;
+using System.IO;
 using NetProto;
+using PublicEnum;
 
 namespace GameServer
 {
@@ -10,9 +15,254 @@ namespace GameServer
         [Answers(NET_MSG_C2S.NET_CCMsgRequestEnterFB)]
         private void OnRequestEnterFB(CCMsgRequestEnterFB enter)
         {
+            EnterStage(enter);
             CCMsgChangeRegion ret = new CCMsgChangeRegion();
             ret.region_res_id = enter.region_res_id;
             Reply(NET_MSG_S2C.NET_CSMsgChangeRegionRet, ret);
+        }
+
+        /// <summary>
+        /// A chapter's star chest (a bit of baoxiangid) is marked as taken and its reward given:
+        /// ChapterConfig.txt names a reward (RewardLibrary.txt) for each chest, three for the normal
+        /// stages, then three for the elite ones.
+        /// </summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgPrizeFBCapterBaoXiang)]
+        private void OnPrizeFBCapterBaoXiang(CMsgPrizeCapterBaoXiang prize)
+        {
+            int i = Data.Info.FBCapterBaoXiangPrizeCapterID.IndexOf(prize.capterid);
+            if (i < 0)
+            {
+                Data.Info.FBCapterBaoXiangPrizeCapterID.Add(prize.capterid);
+                Data.Info.FBCapterBaoXiangPrizeStatus.Add(0);
+                i = Data.Info.FBCapterBaoXiangPrizeStatus.Count - 1;
+            }
+            if ((Data.Info.FBCapterBaoXiangPrizeStatus[i] & (int)prize.baoxiangid) != 0)
+            {
+                return;
+            }
+            Data.Info.FBCapterBaoXiangPrizeStatus[i] |= (int)prize.baoxiangid;
+            int chest = 0;
+            while ((1 << chest) != (int)prize.baoxiangid)
+            {
+                chest++;
+            }
+            CampaignReward(CampaignChapter(prize.capterid)[10].Split('|')[chest]);
+            Save();
+            Reply(NET_MSG_S2C.NET_CCMsgPrizeFBCapterBaoXiang_Ret, prize);
+        }
+
+        /// <summary>A chapter's clear chest is marked as taken (state 2) and its reward (ChapterConfig.txt) given.</summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgRequestOneChapterBaoXiang)]
+        private void OnRequestOneChapterBaoXiang(MsgRequestChapterBaoXiang request)
+        {
+            MsgUpdateChapterBaoXiangState state = Data.Info.ChapterBaoXiangState.Find(s => s.ChapterID == request.ChapterID);
+            if (state == null)
+            {
+                state = new MsgUpdateChapterBaoXiangState();
+                state.ChapterID = request.ChapterID;
+                Data.Info.ChapterBaoXiangState.Add(state);
+            }
+            if (state.BaoXiangState == 2)
+            {
+                return;
+            }
+            state.BaoXiangState = 2;
+            CampaignReward(CampaignChapter(request.ChapterID)[16]);
+            Save();
+            Reply(NET_MSG_S2C.NET_CCMsgUpdateOneChapterBaoXiangState, state);
+        }
+
+        /// <summary>
+        /// One more purchase today: the stage's attempts are full again and the diamonds that
+        /// purchase costs (BuyFBPlayTime.txt / BuyJYFBPlayTime.txt) are spent, blue before red.
+        /// Too few diamonds leave everything as it was.
+        /// </summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgBuyFBPlayTime)]
+        private void OnBuyFBPlayTime(CCMsgFBPlayTimeInfo buy)
+        {
+            CMsgFBStar star = CampaignStar(buy.fbID);
+            string table = buy.fbID % 10 == 2 ? "BuyJYFBPlayTime.txt" : "BuyFBPlayTime.txt";
+            if (!SpendDiamonds(int.Parse(PriceRow(table, star.curDayBuyTime + 1)[1])))
+            {
+                return;
+            }
+            star.curDayBuyTime++;
+            star.FBPlayTime = CampaignMaxPlayTime(buy.fbID);
+            Save();
+            CampaignPlayTimes(star);
+        }
+
+        /// <summary>
+        /// Sweeps a stage: once, or as often as its attempts allow (10 for a stage without a
+        /// limit), as far as stamina lasts (GlobalSetup_CH.txt's cost a run); with a wanted item,
+        /// until the player holds the wanted count. Each run spends one attempt and gives one of
+        /// each of the stage's shown drops (RegionDropList.txt).
+        /// </summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgRequestSaoDang)]
+        private void OnRequestSaoDang(CCMsgSaoDangRequest request)
+        {
+            int fbID = request.region_res_id * 10 + (int)request.level;
+            CMsgFBStar star = CampaignStar(fbID);
+            int limit = CampaignMaxPlayTime(fbID);
+            int runs = request.isOnce ? 1 : 10;
+            if (limit > 0)
+            {
+                runs = Math.Min(runs, star.FBPlayTime);
+            }
+            int cost = int.Parse(CampaignSetup(request.level == EFBRegionLevel.EFBRL_DIFFICET ? "mHardCostEnery" : "mNormalCostEnery"));
+            if (cost > 0)
+            {
+                runs = Math.Min(runs, Data.Info.curtili / cost);
+            }
+            List<string> drops = CampaignDrops(fbID);
+            bool wanted = !string.IsNullOrEmpty(request.targetGoodsName);
+
+            CCMsgSaoDangResult result = new CCMsgSaoDangResult();
+            for (int run = 0; run < runs; run++)
+            {
+                if (wanted && CampaignGoodsCount(request.targetGoodsName) >= request.targetGoodsCount)
+                {
+                    break;
+                }
+                CCMsgSaoDangBaseAward award = new CCMsgSaoDangBaseAward();
+                foreach (string drop in drops)
+                {
+                    CMsgGoods goods = new CMsgGoods();
+                    goods.oriName = drop;
+                    goods.count = 1;
+                    award.goodsAward.Add(goods);
+                    ChangeGoods(drop, 1);
+                }
+                result.baseAwards.Add(award);
+                ChangeMoney(MoneyType.MT_TILI, -cost);
+                if (limit > 0)
+                {
+                    star.FBPlayTime--;
+                }
+            }
+            Save();
+            if (limit > 0)
+            {
+                CampaignPlayTimes(star);
+            }
+            Reply(NET_MSG_S2C.NET_CCMsgSaoDangResult, result);
+        }
+
+        /// <summary>The player's record of a stage at a difficulty (stage * 10 + difficulty), made if missing.</summary>
+        private CMsgFBStar CampaignStar(int fbID)
+        {
+            CMsgFBStar star = Data.Info.FBStar.Find(s => s.res_id_and_level == fbID);
+            if (star == null)
+            {
+                star = new CMsgFBStar();
+                star.res_id_and_level = fbID;
+                star.FBPlayTime = CampaignMaxPlayTime(fbID);
+                Data.Info.FBStar.Add(star);
+            }
+            return star;
+        }
+
+        private int CampaignGoodsCount(string oriName)
+        {
+            CMsgGoods goods = Data.Info.mGoods.Find(g => g.oriName == oriName);
+            return goods == null ? 0 : goods.count;
+        }
+
+        private void CampaignPlayTimes(CMsgFBStar star)
+        {
+            CCMsgFBPlayTimeInfo info = new CCMsgFBPlayTimeInfo();
+            info.fbID = star.res_id_and_level;
+            info.playTimeLeft = star.FBPlayTime;
+            info.curDayBuyTime = star.curDayBuyTime;
+            CCMsgFBPlayTimeInfoMultiple times = new CCMsgFBPlayTimeInfoMultiple();
+            times.infos.Add(info);
+            Reply(NET_MSG_S2C.NET_CCMsgUpdateFBPlayTimeInfo, times);
+        }
+
+        /// <summary>
+        /// Gives a RewardLibrary.txt reward: each entry "type_name_count_rate" of its ten columns,
+        /// type 2 goods and type 3 currency (a MoneyType number).
+        /// </summary>
+        private void CampaignReward(string id)
+        {
+            string[] row = TableRows("RewardLibrary.txt").Find(r => r[0] == id);
+            if (row == null)
+            {
+                return;
+            }
+            for (int column = 1; column < row.Length; column++)
+            {
+                foreach (string entry in row[column].Split(';'))
+                {
+                    string[] parts = entry.Split('_');
+                    if (parts.Length < 3)
+                    {
+                        continue;
+                    }
+                    if (parts[0] == "2")
+                    {
+                        ChangeGoods(parts[1], int.Parse(parts[2]));
+                    }
+                    else if (parts[0] == "3")
+                    {
+                        ChangeMoney((MoneyType)int.Parse(parts[1]), int.Parse(parts[2]));
+                    }
+                }
+            }
+        }
+
+        /// <summary>A chapter's row of ChapterConfig.txt (its fields after the "#").</summary>
+        private static string[] CampaignChapter(int chapter)
+        {
+            return TableRows("ChapterConfig.txt").Find(r => r[0] == chapter.ToString());
+        }
+
+        /// <summary>
+        /// Attempts a day: elite stages have ChapterConfig.txt's daily limit (the second number of
+        /// FBPlayTimeLimitPerDay), normal stages none (0).
+        /// </summary>
+        private static int CampaignMaxPlayTime(int fbID)
+        {
+            if (fbID % 10 != 2)
+            {
+                return 0;
+            }
+            string[] row = TableRows("ChapterConfig.txt").Find(r => r[0] == "FBPlayTimeLimitPerDay");
+            return int.Parse(row[1].Split(',')[1]);
+        }
+
+        /// <summary>A value of GlobalSetup_CH.txt (lines "key, tab, value").</summary>
+        private static string CampaignSetup(string key)
+        {
+            foreach (string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "GameData", "GlobalSetup_CH.txt")))
+            {
+                string[] pair = line.Split('\t');
+                if (pair.Length >= 2 && pair[0] == key)
+                {
+                    return pair[1];
+                }
+            }
+            return "0";
+        }
+
+        /// <summary>The shown drops (View1..View5, "0" for none) of a stage at a difficulty.</summary>
+        private static List<string> CampaignDrops(int fbID)
+        {
+            List<string> drops = new List<string>();
+            foreach (string[] row in TableRows("RegionDropList.txt"))
+            {
+                if (int.Parse(row[0]) * 10 + int.Parse(row[1]) == fbID)
+                {
+                    for (int i = 8; i <= 12; i++)
+                    {
+                        if (row[i] != "0")
+                        {
+                            drops.Add(row[i]);
+                        }
+                    }
+                }
+            }
+            return drops;
         }
     }
 }

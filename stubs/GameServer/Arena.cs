@@ -1,0 +1,219 @@
+// Stand-in for the game's server: the arenas on the activity channel. The live ranked arena
+// (AT_ARENA) answers from the player's act_data.arena, the ranked offline arena (AT_OFFLINE_ARENA)
+// from act_data.offline_arena; the rankings are those of the player file.
+using System.Collections.Generic;
+using NetProto;
+using ProtoBuf;
+
+namespace GameServer
+{
+    public partial class StandInServer
+    {
+        [AnswersAct(NET_MSG_C2S.NET_C2SMsgActProto, eActType.AT_ARENA)]
+        private void OnArena(MsgActProtos request)
+        {
+            MsgActProtos reply = new MsgActProtos();
+            reply.act_type = eActType.AT_ARENA;
+            reply.arena = new MsgArenaProto();
+            reply.arena.sub_proto = request.arena.sub_proto;
+            switch (request.arena.sub_proto)
+            {
+                case MsgArenaProto.eSubProtoID.ARENA_PLAYER_DATA_UPDATE:
+                    reply.arena.pl_act_data = Serializer.DeepClone(Data.Info.act_data.arena);
+                    // What the client asked to do with the data comes back with it.
+                    if (request.arena.pl_act_data != null)
+                    {
+                        reply.arena.pl_act_data.client_user_data = request.arena.pl_act_data.client_user_data;
+                    }
+                    break;
+                case MsgArenaProto.eSubProtoID.RANK_LIST:
+                    reply.arena.rank_list_ret = RankList((eRankType)request.arena.rank_list_req.type);
+                    break;
+                case MsgArenaProto.eSubProtoID.TEAM_PRIZE:
+                    // A stage's reward (ArenaTeamCfg.txt) is claimed: marked taken and given.
+                    MsgKeyValue stage = Data.Info.act_data.arena.team_prize.Find(p => p.key == request.arena.team_prize_req);
+                    if (stage == null || stage.value != 2)
+                    {
+                        return;
+                    }
+                    stage.value = 3;
+                    GiveRewardLibrary(int.Parse(TableRows("ArenaTeamCfg.txt").Find(r => r[0] == stage.key.ToString())[10]));
+                    Save();
+                    reply.arena.sub_proto = MsgArenaProto.eSubProtoID.ARENA_PLAYER_DATA_UPDATE;
+                    reply.arena.pl_act_data = Serializer.DeepClone(Data.Info.act_data.arena);
+                    break;
+                case MsgArenaProto.eSubProtoID.WIN_PRIZE:
+                    // A day's win chest (ArenaCfg.txt's DayPrizes, wins_reward) is claimed.
+                    MsgKeyValue chest = Data.Info.act_data.arena.arena_prize.Find(p => p.key == request.arena.prize_req);
+                    if (chest == null || chest.value != 2)
+                    {
+                        return;
+                    }
+                    chest.value = 3;
+                    foreach (string prize in TableValue("ArenaCfg.txt", "DayPrizes").Split('|'))
+                    {
+                        if (prize.Split('_')[0] == chest.key.ToString())
+                        {
+                            GiveRewardLibrary(int.Parse(prize.Split('_')[1]));
+                        }
+                    }
+                    Save();
+                    reply.arena.pl_act_data = Serializer.DeepClone(Data.Info.act_data.arena);
+                    reply.arena.arena_prize = chest;
+                    break;
+                case MsgArenaProto.eSubProtoID.CANCLE_MATCH:
+                    // Nobody is being matched: the client closes its waiting screen itself.
+                    return;
+                default:
+                    Log("no answer for arena " + request.arena.sub_proto);
+                    return;
+            }
+            ReplyAct(reply);
+        }
+
+        /// <summary>
+        /// Queuing for a live match: the matching starts (no guide stage) and finds at once the
+        /// first other player of the arena's ranking, who comes with the leader hero (res_id) on
+        /// the other team; then the arena's region.
+        /// </summary>
+        [AnswersAct(NET_MSG_C2S.NET_C2RMsgReqEnterAct, eActType.AT_ARENA)]
+        private void OnArenaEnter(MsgReqEnterAct enter)
+        {
+            MsgActProtos reply = new MsgActProtos();
+            reply.act_type = eActType.AT_ARENA;
+            reply.arena = new MsgArenaProto();
+            reply.arena.sub_proto = MsgArenaProto.eSubProtoID.START_MATCH;
+            reply.arena.start_match = new MsgArenaProto.MsgArenaStartMatch();
+            reply.arena.start_match.cost_time = 10;
+            reply.arena.start_match.pl_guid = (uint)Data.Info.guid;
+            ReplyAct(reply);
+
+            MsgRankItem match = RankList(eRankType.RT_ARENA_LOCAL).items.Find(i => i.guid != (uint)Data.Info.guid);
+            if (match == null)
+            {
+                return;
+            }
+            EnterArenaRegion(401, PublicEnum.ERegionType.ERT_ARENA, eFormationType.FORMATION_TYPE_ARENA_1, match);
+        }
+
+        /// <summary>
+        /// A live fight's end as the client saw it: the result as sent, the player's trophies,
+        /// stage and wins of the day as they are (no change).
+        /// </summary>
+        [AnswersAct(NET_MSG_C2S.NET_MSG_RESULT, eActType.AT_ARENA)]
+        private void OnArenaResult(MsgActResult result)
+        {
+            MsgArenaResultPlayerInfo self = result.arena.pla.act_data.guid == (uint)Data.Info.guid ? result.arena.pla : result.arena.plb;
+            self.new_score = (uint)Data.Info.act_data.arena.score_and_team.score;
+            self.arena_team = (int)Data.Info.act_data.arena.score_and_team.team;
+            self.day_win_count = (int)Data.Info.act_data.arena.fight_socre.day_win_count;
+            Reply(NET_MSG_S2C.NET_S2CMsgActResult, result);
+        }
+
+        /// <summary>
+        /// An arena fight's fighters, the player's lineup against a ranked player's leader hero
+        /// (the ranking's res_id) on the other team, and the arena's region.
+        /// </summary>
+        private void EnterArenaRegion(int region, PublicEnum.ERegionType type, eFormationType formation, MsgRankItem target)
+        {
+            MsgWuJiangDetailInfo opponent = new MsgWuJiangDetailInfo();
+            opponent.guid = target.guid;
+            opponent.team_id = 1;
+            opponent.level = (uint)target.level;
+            opponent.ownername = target.name;
+            CCMsgWuJiangAllInfoAndJob leader = new CCMsgWuJiangAllInfoAndJob();
+            leader.job = eFormationJob.EFJ_MainCommander;
+            leader.index = target.res_id;
+            leader.fighter_guid = 201;
+            opponent.wj.Add(leader);
+            SendFighters(region, (int)type, formation, new List<MsgWuJiangDetailInfo> { opponent });
+            CCMsgChangeRegion change = new CCMsgChangeRegion();
+            change.region_res_id = region;
+            Reply(NET_MSG_S2C.NET_CSMsgChangeRegionRet, change);
+        }
+
+        /// <summary>
+        /// Challenging a ranked player (param: the guid): a free attempt is used, then the fight
+        /// against the player's attack lineup in the offline arena's region.
+        /// </summary>
+        [AnswersAct(NET_MSG_C2S.NET_C2RMsgReqEnterAct, eActType.AT_OFFLINE_ARENA)]
+        private void OnOfflineArenaEnter(MsgReqEnterAct enter)
+        {
+            MsgRankItem target = RankList(eRankType.RT_OFFLINE_ARENA).items.Find(i => i.guid == (uint)enter.param);
+            if (target == null)
+            {
+                return;
+            }
+            if (Data.Info.act_data.offline_arena.free > 0)
+            {
+                Data.Info.act_data.offline_arena.free--;
+                Save();
+            }
+            EnterArenaRegion(403, PublicEnum.ERegionType.ETR_OFFLINE_ARENA, eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK, target);
+        }
+
+        /// <summary>A challenge's end as the client saw it: the result as sent, no score change.</summary>
+        [AnswersAct(NET_MSG_C2S.NET_MSG_RESULT, eActType.AT_OFFLINE_ARENA)]
+        private void OnOfflineArenaResult(MsgActResult result)
+        {
+            Reply(NET_MSG_S2C.NET_S2CMsgActResult, result);
+        }
+
+        [AnswersAct(NET_MSG_C2S.NET_C2SMsgActProto, eActType.AT_OFFLINE_ARENA)]
+        private void OnOfflineArena(MsgActProtos request)
+        {
+            MsgActProtos reply = new MsgActProtos();
+            reply.act_type = eActType.AT_OFFLINE_ARENA;
+            reply.offline_arena = new MsgOfflineArena();
+            reply.offline_arena.sub_proto = request.offline_arena.sub_proto;
+            switch (request.offline_arena.sub_proto)
+            {
+                case MsgOfflineArena.eSubProtoID.ACT_DATA:
+                    reply.offline_arena.data = Data.Info.act_data.offline_arena;
+                    break;
+                case MsgOfflineArena.eSubProtoID.RANK_LIST:
+                    reply.offline_arena.rank_list_ret = RankList(eRankType.RT_OFFLINE_ARENA);
+                    break;
+                case MsgOfflineArena.eSubProtoID.REFRESH_TARGET:
+                    // The opponents: everyone else on the ranking.
+                    foreach (MsgRankItem item in RankList(eRankType.RT_OFFLINE_ARENA).items)
+                    {
+                        if (item.guid != (uint)Data.Info.guid)
+                        {
+                            reply.offline_arena.targets.Add(item);
+                        }
+                    }
+                    break;
+                case MsgOfflineArena.eSubProtoID.WIN_PRIZE:
+                    // The card pick after a fight: the three cards are ArenaOffline.txt's SuiJiKu
+                    // rewards in order; the picked one (cnt) is given.
+                    foreach (string prize in TableValue("ArenaOffline.txt", "SuiJiKu").Split('|'))
+                    {
+                        reply.offline_arena.prizes.Add(int.Parse(prize));
+                    }
+                    GiveRewardLibrary(reply.offline_arena.prizes[request.offline_arena.cnt.value]);
+                    Save();
+                    break;
+                case MsgOfflineArena.eSubProtoID.BUY_TICKET:
+                    // Tickets at ArenaOffline.txt's price, within its daily purchases.
+                    MsgOfflineArenaPlayerData data = Data.Info.act_data.offline_arena;
+                    int count = request.offline_arena.cnt.value;
+                    if (count <= 0 || data.buy_cnt + count > int.Parse(TableValue("ArenaOffline.txt", "MenPiaoGouMai"))
+                        || !SpendDiamonds(count * int.Parse(TableValue("ArenaOffline.txt", "MenPiaoJiaGe"))))
+                    {
+                        return;
+                    }
+                    data.buy_cnt += (uint)count;
+                    ChangeGoods(TableValue("ArenaOffline.txt", "MenPiaoDaoJu"), count);
+                    Save();
+                    reply.offline_arena.sub_proto = MsgOfflineArena.eSubProtoID.ACT_DATA;
+                    reply.offline_arena.data = data;
+                    break;
+                default:
+                    Log("no answer for offline arena " + request.offline_arena.sub_proto);
+                    return;
+            }
+            ReplyAct(reply);
+        }
+    }
+}
