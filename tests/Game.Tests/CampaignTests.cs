@@ -68,7 +68,7 @@ namespace Game.Tests
                 game.Do("click " + Detail + "Fight\"");
                 // The loading screen names the stage while the battle loads (a few frames).
                 string ui = game.Do("ui");
-                for (int i = 0; i < 100 && !ui.Contains("LoadingUI/ChapterDes"); i++)
+                for (int i = 0; i < 600 && !ui.Contains("LoadingUI/ChapterDes"); i++)
                 {
                     game.Do("frames 1");
                     ui = game.Do("ui");

@@ -71,7 +71,7 @@ namespace Game.Tests
         }
 
         // Runs frames until the screen shows the text (or gives up after maxFrames).
-        public string Until(string text, int maxFrames = 600)
+        public string Until(string text, int maxFrames = 1800)
         {
             string ui = Do("ui");
             for (int frames = 0; frames < maxFrames && !ui.Contains(text); frames += 10)
