@@ -601,9 +601,11 @@ namespace PridaTec
         private void CaiJiBtn(GameObject go)
         {
             string btnName = go.name;
-            CMsgRequestGetRegionObject request = new CMsgRequestGetRegionObject();
             for (int i = 0; i < mNonPersistenLogicMember.mCaiJiBtns.Count; i++)
             {
+                // One request per entry: a sent request is serialized later (on the send thread)
+                // and the chest dialog keeps its own, so later entries must not overwrite it.
+                CMsgRequestGetRegionObject request = new CMsgRequestGetRegionObject();
                 request.id = mNonPersistenLogicMember.mCaiJiBtns[i].goods.guid;
                 request.type = (eRegionObjectType)mNonPersistenLogicMember.mCaiJiBtns[i].goods.type;
                 if (mNonPersistenLogicMember.mCaiJiBtns[i].goods.mState == RegionObjectState.ROS_NOMRAL)

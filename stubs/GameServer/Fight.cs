@@ -98,13 +98,17 @@ namespace GameServer
             Reply(NET_MSG_S2C.NET_SCMsgRequestCombatStatisticsInfo_Ret, list);
         }
 
-        /// <summary>Every fighter is in place at once: the fight may begin.</summary>
+        /// <summary>Every fighter is in place at once: the fight may begin (a wild map's room shows what is in it).</summary>
         [Answers(NET_MSG_C2S.NET_CSMsgIsReadyForFight)]
         private void OnIsReadyForFight()
         {
             CCMsgSyncDataRet ready = new CCMsgSyncDataRet();
             ready.guid = 0;
             Reply(NET_MSG_S2C.NET_SCMsgIsReadyForFightRet, ready);
+            if (mFighters != null && mFighters.type == (int)PublicEnum.ERegionType.ETR_OUTDOOR)
+            {
+                PushOutDoorRoom();
+            }
         }
     }
 }

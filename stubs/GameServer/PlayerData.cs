@@ -80,6 +80,9 @@ namespace GameServer
         /// <summary>The wild maps' rooms (roomtype: the scene of OutDoorRoom.txt).</summary>
         public List<MsgOneRoomInfo> OutDoorRooms = new List<MsgOneRoomInfo>();
 
+        /// <summary>The other players in a wild map's room (their lead hero), beside the birth point.</summary>
+        public List<MsgWuJiangDetailInfo> OutDoorPlayers = new List<MsgWuJiangDetailInfo>();
+
         /// <summary>An offer waiting for the player (pushed when the hall opens), until bought.</summary>
         public CCMsgTuiSongInfo TuiSong;
 
