@@ -161,6 +161,85 @@ namespace Game.Tests
             }
         }
 
+        // J47: joining a room of a wild map's scene takes the player into its region, whose
+        // screen names the room.
+        static string EnterWildRoom(GameRun game)
+        {
+            EnterMode(game, 4);
+            game.Until("YWFJListItem(Clone)/1/JiaRu");
+            game.Do("frames 5");
+            game.Do("click " + Root + "YWMainUI/ScrollViewList1/Wrap(Clone)/YWFJListItem(Clone)#1/1/JiaRu\"");
+            return game.Until("YWBattle/RightUP/RightUP/Name/Label\" label=\"001.青龙山\"");
+        }
+
+        [Fact]
+        public void WildMapRoomEntersItsRegion()
+        {
+            using (GameRun game = new GameRun())
+            {
+                string ui = EnterWildRoom(game);
+                Assert.Contains("YWBattle/RightUP/RightUP/Change/Label\" label=\"反击模式\"", ui);
+                Assert.Contains("HeadInfo(Clone)/Name\" label=\"[FFFFFFFF]Hero[-]\"", ui);
+            }
+        }
+
+        // J47: the room shows the player and monsters the server pushes; the guild mode makes a
+        // player of another guild an enemy.
+        [Fact]
+        public void WildMapShowsThePushedPlayerAndMonsters()
+        {
+            using (GameRun game = new GameRun())
+            {
+                EnterWildRoom(game);
+                string ui = game.Until("HeadInfo(Clone)/Name\" label=\"[FFFFFFFF]Wanderer[-]\"");
+                Assert.Contains("HeadInfo(Clone)/UnionName\" label=\"[02E3FFFF]<Ridge>[-]\"", ui);
+                Assert.Contains("GoodHP(Clone)/Back/Name\" label=\"山贼\"", game.Until("GoodHP(Clone)/Back/Name"));
+
+                game.Do("click " + Root + "YWBattle/RightUP/RightUP/Change\"");
+                ui = game.Until("HeadInfo(Clone)/Name\" label=\"[FF0505FF]Wanderer[-]\"");
+                Assert.Contains("YWBattle/RightUP/RightUP/Change/Label\" label=\"公会模式\"", ui);
+            }
+        }
+
+        // J47: the gather buttons beside the birth point take a herb (a guild task's goods) and
+        // open a chest with its key.
+        [Fact]
+        public void WildMapGathersAHerbAndOpensAChest()
+        {
+            using (GameRun game = new GameRun())
+            {
+                EnterWildRoom(game);
+                game.Until("YWBattle/UIPool/1");
+                game.Do("click " + Root + "YWBattle/UIPool/0\"");
+                Assert.Contains("/Label\" label=\"采集[1eb5fc]进阶石[-] 2/3\"", game.Until("/Label\" label=\"采集[1eb5fc]进阶石[-] 2/3\""));
+                Assert.Equal(13, game.Server.Data.Info.mGoods.Single(g => g.oriName == "10002").count);
+
+                game.Do("click " + Root + "YWBattle/UIPool/1\"");
+                Assert.Contains("YWReward/NeedDi/Count\" label=\"5/1\"", game.Until("YWReward/NeedDi/Count"));
+                game.Do("frames 5");
+                game.Do("click " + Root + "YWReward/Btn\"");
+                Assert.Contains("/Label\" label=\"+3000\"", game.Until("/Label\" label=\"+3000\""));
+                Assert.Equal(4, game.Server.Data.Info.mGoods.Single(g => g.oriName == "10001").count);
+            }
+        }
+
+        // J47: the pause menu's return leaves the wild map for the main city, where the wild
+        // maps' screen opens again.
+        [Fact]
+        public void WildMapLeavesForTheHall()
+        {
+            using (GameRun game = new GameRun())
+            {
+                EnterWildRoom(game);
+                game.Do("frames 5");
+                game.Do("click " + Root + "YWBattle/LeftUp/LeftUp/PauseBtn\"");
+                game.Until("Pause/Return");
+                game.Do("click " + Root + "Pause/Return\"");
+                string ui = game.Until("YWFJListItem(Clone)/1/Name\" label=\"001.青龙山\"");
+                Assert.DoesNotContain("YWBattle", ui);
+            }
+        }
+
         // J45, J46: the battlefields show today's attempts; the flag battle and the canyon each
         // open their team screen with the player in the first place.
         [Fact]
