@@ -21,7 +21,8 @@ namespace Game.Tests
                 Assert.Contains("Right/JiangChiSum\" label=\"2000\"", ui);
 
                 game.Do("click " + Market + "Right/OnceButton\"");
-                ui = game.Until("ZB_jiangpinUI/CloseButton\" [button]");
+                game.Until("ZB_jiangpinUI/CloseButton\" [button]");
+                ui = game.Until("GoodsListItem(Clone)/Icon\" sprite=QiangHuaShi");
                 Assert.Contains("GoodsListItem(Clone)/Icon\" sprite=QiangHuaShi", ui);
                 Assert.Contains("Left/CaiPiaoNum\" label=\"1\"", ui);
                 Assert.Contains("Right/JiangChiSum\" label=\"2050\"", ui);
