@@ -3,15 +3,20 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // J04: a player without a role makes one on the way in.
+    // J04: a player without a role makes one on the way in and fights the first battle.
     public class RoleTests
     {
         const string Role = "\"UI Root (2D)(Clone)/RoleCreate/Node/DiBanBottom/";
+        const string Battle = "\"UI Root (2D)(Clone)/PVEBattle/RightDown/RightDown/Hand/";
 
         // The server asks for a role (1301); the random-name button fills the name from the name
-        // list; the typed name is the one created; after the graphics choice the main city shows it.
+        // list; the typed name is the one created. After the graphics choice the first battle
+        // (GlobalSetup mNewUserFBActive, region 1000): its heroes from RegionList (Zhao Yun leading,
+        // the others held back), the HUD without the pause, mode and reserve buttons. Taps of the
+        // attack button win it; the client reports it and asks for the city, where Zhao Yun's talk
+        // plays once and the city shows the new name.
         [Fact]
-        public void CreatesTheRoleWithTheTypedNameAndEntersTheMainCity()
+        public void CreatesTheRoleFightsTheFirstBattleAndEntersTheMainCity()
         {
             using (GameRun game = new GameRun(player => player.Name = ""))
             {
@@ -28,10 +33,27 @@ namespace Game.Tests
                 game.Do("click " + Role + "Submit\"");
                 game.Until("HuaZhiXuanZeUI/Confirm");
                 game.Do("click \"UI Root (2D)(Clone)/HuaZhiXuanZeUI/Confirm\"");
-                string ui = game.Until("WanJiaMianBan/NameLabel");
-
-                Assert.Contains("WanJiaMianBan/NameLabel\" label=\"林风\"", ui);
                 Assert.Equal("林风", game.Server.Data.Name);
+
+                string ui = game.Until("PVEBattleInfo/LeftUp/AreaFixedWave/Value\" label=\"1/1\"");
+                Assert.Contains("WuJiang/0/TouXiang\" sprite=TX_ZhaoYun", ui);
+                Assert.DoesNotContain("WuJiang/1", ui);
+                Assert.DoesNotContain("PVEBattle/LeftUp", ui);
+                Assert.DoesNotContain("PVEBattle/Backup", ui);
+
+                for (int i = 0; i < 100 && ui.Contains("PVEBattle/"); i++)
+                {
+                    game.Do("click " + Battle + "NormalAttack\"");
+                    game.Do("frames 10");
+                    ui = game.Do("ui");
+                }
+                game.Until("JuQingWenZiLeft/Label");
+                Assert.Equal(1000, game.Server.Data.FirstFB);
+                game.Do("click \"UI Root (2D)_Movie(Clone)/JiaoHuJuQing/bg\"");
+                Assert.Contains("JuQingWenZiLeft/Label\" label=\"[F9E5B7]初战告捷！随我回主城吧。\"", game.Do("ui"));
+
+                ui = game.Until("WanJiaMianBan/NameLabel");
+                Assert.Contains("WanJiaMianBan/NameLabel\" label=\"林风\"", ui);
                 Assert.DoesNotContain("Exception", game.Log);
             }
         }
