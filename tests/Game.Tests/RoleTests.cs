@@ -51,8 +51,19 @@ namespace Game.Tests
                 Assert.Equal(1000, game.Server.Data.FirstFB);
                 game.Do("click \"UI Root (2D)_Movie(Clone)/JiaoHuJuQing/bg\"");
                 Assert.Contains("JuQingWenZiLeft/Label\" label=\"[F9E5B7]初战告捷！随我回主城吧。\"", game.Do("ui"));
+                // The talk's end shows the starting goods (GlobalSetup mInitGoods).
+                game.Do("frames 5");
+                game.Do("click \"UI Root (2D)_Movie(Clone)/JiaoHuJuQing/bg\"");
+                ui = game.Until("PrizeDialog/XianShi/Table/1/Num\" label=\"2\"");
+                Assert.Contains("PrizeDialog/XianShi/Table/0/Name\" label=\"[7dff01]强化石[-]\"", ui);
+                Assert.Contains("PrizeDialog/XianShi/Table/0/Num\" label=\"5\"", ui);
+                Assert.Contains("PrizeDialog/XianShi/Table/1/Name\" label=\"[1eb5fc]体力药水[-]\"", ui);
+                game.Do("frames 30");
+                game.Do("click \"UI Root (2D)(Clone)/PrizeDialog/XianShi/OK\"");
 
-                ui = game.Until("WanJiaMianBan/NameLabel");
+                game.Do("frames 5");
+                ui = game.Do("ui");
+                Assert.DoesNotContain("PrizeDialog", ui);
                 Assert.Contains("WanJiaMianBan/NameLabel\" label=\"林风\"", ui);
                 Assert.DoesNotContain("Exception", game.Log);
             }
