@@ -14,7 +14,7 @@ namespace Game.Tests
         // (GlobalSetup mNewUserFBActive, region 1000): its heroes from RegionList (Zhao Yun leading,
         // the others held back), the HUD without the pause, mode and reserve buttons. Taps of the
         // attack button win it; the client reports it and asks for the city, where Zhao Yun's talk
-        // plays once and the city shows the new name.
+        // plays once and ends with the starting goods; then the city shows the new name.
         [Fact]
         public void CreatesTheRoleFightsTheFirstBattleAndEntersTheMainCity()
         {
@@ -51,7 +51,7 @@ namespace Game.Tests
                 Assert.Equal(1000, game.Server.Data.FirstFB);
                 game.Do("click \"UI Root (2D)_Movie(Clone)/JiaoHuJuQing/bg\"");
                 Assert.Contains("JuQingWenZiLeft/Label\" label=\"[F9E5B7]初战告捷！随我回主城吧。\"", game.Do("ui"));
-                // The talk's end shows the starting goods (GlobalSetup mInitGoods).
+                // The talk's end shows the starting goods (GlobalSetup mInitGoods; the server gives none).
                 game.Do("frames 5");
                 game.Do("click \"UI Root (2D)_Movie(Clone)/JiaoHuJuQing/bg\"");
                 ui = game.Until("PrizeDialog/XianShi/Table/1/Num\" label=\"2\"");
