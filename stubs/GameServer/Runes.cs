@@ -1,7 +1,7 @@
 // Stand-in for the game's server: runes (job J27): collecting the rune energy, its diamond
-// speed-up, levelling a rune, and which rune bonus each formation slot uses. Amounts and prices are
-// FuWen.txt's (its sections end with "# end": 1 settings, 2 energy by player level and speed-up
-// prices by count, 4 the levels' player level, energy and essence).
+// speed-up, levelling a rune, and which rune bonus each formation slot uses (stored as sent).
+// Amounts and prices are FuWen.txt's (its sections end with "# end": 1 settings, 2 energy by player
+// level and speed-up prices by count, 4 the levels' player level, energy and essence).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -78,6 +78,32 @@ namespace GameServer
             ret.Pos = levelUp.Pos;
             ret.level = levels[pos - 1];
             Reply(NET_MSG_S2C.NET_CCMsgrequestFuWenLevelup_Ret, ret);
+        }
+
+        /// <summary>The bonuses a formation slot's runes use in one line-up, stored as sent and echoed.</summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgrequestKenWeiFuWenAttr)]
+        private void OnKenWeiFuWenAttr(MsgKenWeiFuWenAttr attr)
+        {
+            MsgKengWeiInfo position = Data.Info.keng_wei_list.Find(k => (int)k.kw_type == attr.kenweiid);
+            if (position == null)
+            {
+                return;
+            }
+            CMsgFuWenAttr stored = position.fuwenattr.Find(f => f.type == attr.type);
+            if (stored == null)
+            {
+                stored = new CMsgFuWenAttr();
+                stored.type = attr.type;
+                position.fuwenattr.Add(stored);
+            }
+            stored.fuwenattrid.Clear();
+            attr.Attr.Sort((a, b) => a.Pos.CompareTo(b.Pos));
+            foreach (MsgFuWenAttr one in attr.Attr)
+            {
+                stored.fuwenattrid.Add(one.attrid);
+            }
+            Save();
+            Reply(NET_MSG_S2C.NET_CCMsgUpdateKenWeiFuWenAttri, attr);
         }
 
         /// <summary>The rows of one "# end"-ended section of FuWen.txt (1-based).</summary>

@@ -3,7 +3,7 @@ using Xunit;
 namespace Game.Tests
 {
     // J27: the runes from the main city's growth hub: the filled energy vessel collected, a rune
-    // levelled with it.
+    // levelled with it; the bonus a formation slot takes from a rune chosen.
     public class RuneTests
     {
         const string Runes = "\"UI Root (2D)(Clone)/FuWenUI/";
@@ -32,6 +32,34 @@ namespace Game.Tests
                 Assert.Contains("Attri/attri1/nextvalye\" label=\"+30\"", ui);
                 Assert.Equal(2, game.Server.Data.Info.FuWenLevel[0]);
                 Assert.Equal(300, game.Server.Data.Info.FuWenPow);
+            }
+        }
+
+        [Fact]
+        public void ChoosesTheBonusASlotTakesFromARune()
+        {
+            using (GameRun game = new GameRun())
+            {
+                game.LogIn();
+                game.Until("Down/TiSheng\" [button]");
+                game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/ZuDangPanel/Down/TiSheng\"");
+                game.Until("FuWen/AnNiu\" [button]");
+                game.Do("click \"UI Root (2D)(Clone)/TiShengUI/ScrollView/Table/FuWen/AnNiu\"");
+                game.Until("Btn/fwpeizhiBtn\" [button]");
+                game.Do("click " + Runes + "Btn/fwpeizhiBtn\"");
+                const string Slot = "\"UI Root (2D)(Clone)/PyxAndFuWenConfigUI/FuWenRoot/Detail";
+                Assert.Contains("Right/ScrollView/Table/1/1/Name\" label=\"力量:\"", game.Until("Left/ScrollView/Table/1/1\" [button]"));
+
+                game.Do("click " + Slot + "PanelLeft/ScrollView/Table/1/1\"");
+                Assert.Contains("Attri_5/attritext\" label=\"生命 [00FF00FF]+10\"", game.Until("KengWeiFwAttri/Attri_5\" [button]"));
+                game.Do("click \"UI Root (2D)(Clone)/KengWeiFwAttri/Attri_5\"");
+                string ui = game.Until("Table/1/1/Name\" label=\"生命:\"");
+                Assert.Contains("Right/ScrollView/Table/1/1\" label=\"+10\"", ui);
+
+                game.Do("click \"UI Root (2D)(Clone)/Top/Left/Back\"");
+                game.Until("Btn/fwpeizhiBtn\" [button]");
+                for (int i = 0; i < 60 && game.Server.Data.Info.keng_wei_list[0].fuwenattr[0].fuwenattrid[0] != 5; i++) game.Do("frames 10");
+                Assert.Equal(new[] { 5, 2, 3, 4, 5, 6 }, game.Server.Data.Info.keng_wei_list[0].fuwenattr[0].fuwenattrid);
             }
         }
     }
