@@ -1,5 +1,7 @@
-// Stand-in for the game's server: seals (job J28): smelting seals out of magic essence. The costs
-// are KengWeiFuMo.txt's; the seals are GoodsList.txt's seal goods (property 7), in turn.
+// Stand-in for the game's server: seals (job J28): smelting seals out of magic essence, and a seal
+// put into or taken out of a formation slot's socket. The costs are KengWeiFuMo.txt's; the seals are
+// GoodsList.txt's seal goods (property 7), in turn. A socketed seal stays among the goods (the
+// client counts the socketed ones out itself).
 using System.Collections.Generic;
 using NetProto;
 
@@ -36,6 +38,63 @@ namespace GameServer
             Save();
             ret.rong_lian_times = sys.rong_lian_times;
             Reply(NET_MSG_S2C.NET_SCMsgMoWenRongLian_Ret, ret);
+        }
+
+        /// <summary>
+        /// The seal goes into the socket (replacing what was there); one moved from another socket
+        /// leaves that one.
+        /// </summary>
+        [Answers(NET_MSG_C2S.NET_CSMsgMoWenPutOn)]
+        private void OnMoWenPutOn(MsgMoWenPutOn putOn)
+        {
+            if (GoodsCount(putOn.mw_name) == 0)
+            {
+                return;
+            }
+            if (putOn.mw_src_index != null)
+            {
+                TakeSealOut(putOn.mw_src_index);
+            }
+            TakeSealOut(putOn.mw_index);
+            MsgPutOnFuWenInfo seal = new MsgPutOnFuWenInfo();
+            seal.index = putOn.mw_index;
+            seal.mw_ori_name = putOn.mw_name;
+            Data.Info.mo_wen_sys.list.Add(seal);
+            Save();
+            PushSocket(putOn.mw_index, MsgMoWenAttrUpdateType.E_MWAT_PUT_ON, putOn.mw_name);
+            Reply(NET_MSG_S2C.NET_SCMsgMoWenPutOn_Ret, putOn);
+        }
+
+        [Answers(NET_MSG_C2S.NET_CSMsgMoWenTakeOff)]
+        private void OnMoWenTakeOff(MsgMoWenPutOn takeOff)
+        {
+            if (!TakeSealOut(takeOff.mw_index))
+            {
+                return;
+            }
+            Save();
+            Reply(NET_MSG_S2C.NET_SCMsgMoWenTakeOff_Ret, takeOff);
+        }
+
+        /// <summary>Empties a socket and tells the client; false when it held nothing.</summary>
+        private bool TakeSealOut(MsgMoWenPosIndex index)
+        {
+            int removed = Data.Info.mo_wen_sys.list.RemoveAll(s => s.index.kw_index == index.kw_index
+                && s.index.mw_pos == index.mw_pos && s.index.page_idx == index.page_idx);
+            if (removed > 0)
+            {
+                PushSocket(index, MsgMoWenAttrUpdateType.E_MWAT_TAKE_OFF, "");
+            }
+            return removed > 0;
+        }
+
+        private void PushSocket(MsgMoWenPosIndex index, MsgMoWenAttrUpdateType type, string seal)
+        {
+            MsgMoWenAttrUpdate update = new MsgMoWenAttrUpdate();
+            update.idx = index;
+            update.type = type;
+            update.str_value = seal;
+            Push(NET_MSG_S2C.NET_CSMsgMoWenAttriUpdate, update);
         }
 
         /// <summary>The "key&lt;TAB&gt;value" lines of one of the client's tables.</summary>

@@ -2,7 +2,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // J28: the seal furnace from the main city's growth hub: a smelt spends essence and gives a seal.
+    // J28: the seal furnace from the main city's growth hub: a smelt spends essence and gives a seal;
+    // a seal put into a formation slot's socket and taken out again.
     public class SealTests
     {
         [Fact]
@@ -24,6 +25,38 @@ namespace Game.Tests
                 Assert.Contains("PrizeItem(Clone)/Name\" label=\"[7dff01]力量魔纹[-]\"", ui);
                 Assert.Equal(400, game.Server.Data.Info.mo_li_jin_cui);
                 Assert.Equal(1, game.Server.Data.Info.mGoods.Find(g => g.oriName == "35001").count);
+            }
+        }
+
+        [Fact]
+        public void PutsASealIntoASocketAndTakesItOut()
+        {
+            using (GameRun game = new GameRun())
+            {
+                game.LogIn();
+                game.Until("Down/TiSheng\" [button]");
+                game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/ZuDangPanel/Down/TiSheng\"");
+                game.Until("ShengQi/AnNiu\" [button]");
+                game.Do("click \"UI Root (2D)(Clone)/TiShengUI/ScrollView/Table/ShengQi/AnNiu\"");
+                game.Until("PyxSmeltUI/PyxConfig\" [button]");
+                game.Do("click \"UI Root (2D)(Clone)/PyxSmeltUI/PyxConfig\"");
+                const string Slot = "\"UI Root (2D)(Clone)/PyxAndFuWenConfigUI/PyxRoot/";
+                string ui = game.Until("PyxRoot/1/1\" [button]");
+                Assert.Contains("Table/1/1/Label\" label=\"未镶嵌\"", ui);
+                Assert.Contains("PyxRoot/1/3/OpenTiShi\" label=\"30级开启\"", ui);
+
+                game.Do("click " + Slot + "1/1\"");
+                Assert.Contains("Wrap/0/Info\" label=\"坚韧+10\"", game.Until("Wrap/0/Inlay\" [button]"));
+                game.Do("click \"UI Root (2D)(Clone)/KengWeiPyxInlayInfo/XianShi/ScrollView/Wrap/0/Inlay\"");
+                ui = game.Until("Table/1/1/Label\" label=\"坚韧+10\"");
+                Assert.Contains("PyxRoot/1/1/Icon\" sprite=MW_jianren", ui);
+                Assert.Equal("35101", game.Server.Data.Info.mo_wen_sys.list[0].mw_ori_name);
+
+                game.Do("click " + Slot + "1/1\"");
+                game.Until("Cur/UnInlay\" [button]");
+                game.Do("click \"UI Root (2D)(Clone)/KengWeiPyxInlayInfo/XianShi/Cur/UnInlay\"");
+                Assert.Contains("PyxRoot/1/1/Icon\" sprite=MW_kongkuang", game.Until("Table/1/1/Label\" label=\"未镶嵌\""));
+                Assert.Empty(game.Server.Data.Info.mo_wen_sys.list);
             }
         }
     }
