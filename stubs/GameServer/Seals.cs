@@ -1,9 +1,12 @@
 // Stand-in for the game's server: seals (job J28): smelting seals out of magic essence, and a seal
-// put into or taken out of a formation slot's socket. The costs are KengWeiFuMo.txt's; the seals are
-// GoodsList.txt's seal goods (property 7), in turn. A socketed seal stays among the goods (the
+// put into or taken out of a formation slot's socket, and a seal upgraded with others' experience. The costs are KengWeiFuMo.txt's; the seals are
+// GoodsList.txt's seal goods (property 7), in turn; experience and gold are KengWeiFuMoUpgrade.txt's.
+// A socketed seal stays among the goods (the
 // client counts the socketed ones out itself).
+using System;
 using System.Collections.Generic;
 using NetProto;
+using PublicEnum;
 
 namespace GameServer
 {
@@ -74,6 +77,99 @@ namespace GameServer
             }
             Save();
             Reply(NET_MSG_S2C.NET_SCMsgMoWenTakeOff_Ret, takeOff);
+        }
+
+        /// <summary>
+        /// The materials go and their table experience (with a kind's stored experience when its
+        /// last one goes) is added to the target's kind; each full level's experience turns the
+        /// target into its next seal for the level's gold, the rest is stored, paid at the level's
+        /// gold rate (as the client reckons the cost).
+        /// </summary>
+        [Answers(NET_MSG_C2S.NET_CSMsgMoWenUpdate)]
+        private void OnMoWenUpdate(MsgMoWenUpgradeByExp upgrade)
+        {
+            string target = upgrade.dest_mw_name;
+            List<MsgMoWenUpgradeByExp.MoWenCnt> materials = upgrade.src_mw_cnt_list;
+            if (GoodsCount(target) == 0 || materials.Exists(m => GoodsCount(m.mw_name) < m.mw_cnt + (m.mw_name == target ? 1 : 0)))
+            {
+                return;
+            }
+            long had = SealExp(target);
+            long exp = had;
+            foreach (MsgMoWenUpgradeByExp.MoWenCnt material in materials)
+            {
+                exp += SealUpgradeRow(material.mw_name)[6] * material.mw_cnt
+                    + (GoodsCount(material.mw_name) == material.mw_cnt ? SealExp(material.mw_name) : 0);
+            }
+            string result = target;
+            int[] row = SealUpgradeRow(result);
+            long gold = -had * row[2] / row[5];
+            while (exp >= row[5] && SealParam(result)[2] != "0")
+            {
+                exp -= row[5];
+                gold += row[2];
+                result = SealParam(result)[2];
+                row = SealUpgradeRow(result);
+            }
+            gold += exp * row[2] / row[5];
+            if (!ChangeMoney(MoneyType.MT_JinBi, -(int)gold))
+            {
+                return;
+            }
+            List<MsgMoWenExpInfo> stored = Data.Info.mo_wen_sys.mw_exp_by_level_list;
+            foreach (MsgMoWenUpgradeByExp.MoWenCnt material in materials)
+            {
+                if (GoodsCount(material.mw_name) == material.mw_cnt)
+                {
+                    stored.RemoveAll(e => IsSealKind(e, material.mw_name));
+                }
+                ChangeGoods(material.mw_name, -(int)material.mw_cnt);
+            }
+            stored.RemoveAll(e => IsSealKind(e, target));
+            ChangeGoods(target, -1);
+            ChangeGoods(result, 1);
+            if (exp > 0)
+            {
+                MsgMoWenExpInfo left = new MsgMoWenExpInfo();
+                left.mw_type = int.Parse(SealParam(result)[0]);
+                left.mw_level = int.Parse(SealParam(result)[1]);
+                left.mw_exp_by_lv = exp;
+                stored.Add(left);
+            }
+            Save();
+            MsgPutOnMoWenList ret = new MsgPutOnMoWenList();
+            ret.mw_exp_by_level_list.AddRange(stored);
+            ret.rong_lian_times = Data.Info.mo_wen_sys.rong_lian_times;
+            ret.dst_mw_name = result;
+            Reply(NET_MSG_S2C.NET_SCMsgMoWenUpdate_Ret, ret);
+        }
+
+        /// <summary>A seal's GoodsList.txt parameter: category, level, next seal, limit, make cost.</summary>
+        private static string[] SealParam(string seal)
+        {
+            return TableRows("GoodsList.txt").Find(r => r[0] == seal)[11].Split('_');
+        }
+
+        /// <summary>The KengWeiFuMoUpgrade.txt row of a seal's level (type 1 unlimited, 2 limited).</summary>
+        private static int[] SealUpgradeRow(string seal)
+        {
+            string[] param = SealParam(seal);
+            string type = param[3] == "0" ? "1" : "2";
+            string[] row = TableRows("KengWeiFuMoUpgrade.txt").Find(r => r[0] == type && r[1] == param[1]);
+            return Array.ConvertAll(row, c => int.Parse(c.Split('_')[0]));
+        }
+
+        /// <summary>The experience stored for a seal's kind (its category and level).</summary>
+        private long SealExp(string seal)
+        {
+            MsgMoWenExpInfo stored = Data.Info.mo_wen_sys.mw_exp_by_level_list.Find(e => IsSealKind(e, seal));
+            return stored == null ? 0 : stored.mw_exp_by_lv;
+        }
+
+        private static bool IsSealKind(MsgMoWenExpInfo exp, string seal)
+        {
+            string[] param = SealParam(seal);
+            return exp.mw_type.ToString() == param[0] && exp.mw_level.ToString() == param[1];
         }
 
         /// <summary>Empties a socket and tells the client; false when it held nothing.</summary>

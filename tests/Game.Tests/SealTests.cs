@@ -3,7 +3,7 @@ using Xunit;
 namespace Game.Tests
 {
     // J28: the seal furnace from the main city's growth hub: a smelt spends essence and gives a seal;
-    // a seal put into a formation slot's socket and taken out again.
+    // a seal put into a formation slot's socket and taken out again; a seal upgraded with two others.
     public class SealTests
     {
         [Fact]
@@ -57,6 +57,37 @@ namespace Game.Tests
                 game.Do("click \"UI Root (2D)(Clone)/KengWeiPyxInlayInfo/XianShi/Cur/UnInlay\"");
                 Assert.Contains("PyxRoot/1/1/Icon\" sprite=MW_kongkuang", game.Until("Table/1/1/Label\" label=\"未镶嵌\""));
                 Assert.Empty(game.Server.Data.Info.mo_wen_sys.list);
+            }
+        }
+
+        [Fact]
+        public void UpgradesASealWithTwoOthers()
+        {
+            using (GameRun game = new GameRun(p => p.Info.mGoods.Add(new NetProto.CMsgGoods { oriName = "35001", count = 3 })))
+            {
+                game.LogIn();
+                game.Until("Down/TiSheng\" [button]");
+                game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/ZuDangPanel/Down/TiSheng\"");
+                game.Until("ShengQi/AnNiu\" [button]");
+                game.Do("click \"UI Root (2D)(Clone)/TiShengUI/ScrollView/Table/ShengQi/AnNiu\"");
+                game.Until("PyxSmeltUI/PyxUp\" [button]");
+                game.Do("click \"UI Root (2D)(Clone)/PyxSmeltUI/PyxUp\"");
+                const string Compose = "\"UI Root (2D)(Clone)/PyxComposeUI/";
+                Assert.Contains("Wrap/0/Num\" label=\"数量：3\"", game.Until("Wrap/0\" sprite=YXLB_diban [button]"));
+
+                game.Do("click " + Compose + "Package/ScrollView/Wrap/0\"");
+                game.Until("Wrap/1/Num\" label=\"数量：2\"");
+                game.Do("click " + Compose + "Package/ScrollView/Wrap/1\"");
+                string ui = game.Until("Compose/0/Exp\" label=\"Exp: 0/100 [F38700]+100\"");
+                Assert.Contains("Compose/0/Level\" label=\"Lv. 1          [00FF00]Lv. 2\"", ui);
+                Assert.Contains("Compose/0/JinBi\" label=\"100\"", ui);
+
+                game.Do("click " + Compose + "Compose/Levelup\"");
+                ui = game.Until("Compose/0/Name\" label=\"精良力量魔纹\"");
+                Assert.Contains("Wrap/0/Info\" label=\"力量+20\"", ui);
+                Assert.Equal(1, game.Server.Data.Info.mGoods.Find(g => g.oriName == "35002").count);
+                Assert.Null(game.Server.Data.Info.mGoods.Find(g => g.oriName == "35001"));
+                Assert.Equal(19900, game.Server.Data.Info.jinbi);
             }
         }
     }
