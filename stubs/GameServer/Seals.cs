@@ -1,7 +1,7 @@
-// Stand-in for the game's server: seals (job J28): smelting seals out of magic essence, and a seal
-// put into or taken out of a formation slot's socket, and a seal upgraded with others' experience. The costs are KengWeiFuMo.txt's; the seals are
-// GoodsList.txt's seal goods (property 7), in turn; experience and gold are KengWeiFuMoUpgrade.txt's.
-// A socketed seal stays among the goods (the
+// Stand-in for the game's server: seals (job J28): smelting seals out of magic essence, a seal put
+// into or taken out of a formation slot's socket, and a seal upgraded with others' experience. The
+// smelt's costs are KengWeiFuMo.txt's and its seals GoodsList.txt's seal goods (property 7), in turn;
+// experience and gold are KengWeiFuMoUpgrade.txt's. A socketed seal stays among the goods (the
 // client counts the socketed ones out itself).
 using System;
 using System.Collections.Generic;
