@@ -1,5 +1,6 @@
 // Stand-in for the game's server: the team positions' equipment (job J26): reinforcing a piece one
-// stage for the client's KengWeiEquipmentReinforce.txt gold and goods.
+// stage, raising its star, advancing it a step, awakening it to the next piece, and crafting goods,
+// each for the gold and goods of the client's tables (KengWeiEquipment*.txt, GoodsList.txt).
 using System.Collections.Generic;
 using NetProto;
 using PublicEnum;
@@ -16,8 +17,7 @@ namespace GameServer
         [Answers(NET_MSG_C2S.NET_CCMsgEquipmentReinforce)]
         private void OnEquipmentReinforce(MsgEquipmentIndex request)
         {
-            MsgKengWeiInfo position = Data.Info.keng_wei_list.Find(k => k.kw_type == request.kw_index);
-            MsgEquipmentInfo piece = position == null ? null : position.kw_equipment_list.Find(e => e.equipment_type == request.equipment_index);
+            MsgEquipmentInfo piece = EquipmentPiece(request);
             string[] row = piece == null ? null : TableRows("KengWeiEquipmentReinforce.txt").Find(r => r[0] == (piece.reinforce_level + 1).ToString());
             if (row == null || Data.Info.level < int.Parse(row[1]))
             {
@@ -25,8 +25,132 @@ namespace GameServer
             }
             // Columns after the stage, the level and the gold: the goods of weapon, hat, coat, shoes,
             // ring and ornament.
+            if (!SpendForEquipment(int.Parse(row[2]), row[2 + (int)piece.equipment_type]))
+            {
+                return;
+            }
+            piece.reinforce_level++;
+            ReplyEquipment(piece, EEquipmentAttrType.E_EAT_REINFORCE_LEVEL, piece.reinforce_level);
+        }
+
+        /// <summary>One star more for the next star's row: its player level, gold and goods.</summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgEquipmentStarUp)]
+        private void OnEquipmentStarUp(MsgEquipmentIndex request)
+        {
+            MsgEquipmentInfo piece = EquipmentPiece(request);
+            string[] row = piece == null ? null : TableRows("KengWeiEquipmentStarUp.txt").Find(r => r[0] == (piece.star_level + 1).ToString());
+            if (row == null || Data.Info.level < int.Parse(row[2]) || !SpendForEquipment(int.Parse(row[3]), row[4] + "_" + row[5]))
+            {
+                return;
+            }
+            piece.star_level++;
+            ReplyEquipment(piece, EEquipmentAttrType.E_EAT_STAR_LEVEL, piece.star_level);
+        }
+
+        /// <summary>
+        /// One advancement step more within the piece's quality, for its quality's row: gold and
+        /// goods, while steps are left.
+        /// </summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgEquipmentJinJie)]
+        private void OnEquipmentJinJie(MsgEquipmentIndex request)
+        {
+            MsgEquipmentInfo piece = EquipmentPiece(request);
+            string[] row = piece == null ? null : TableRows("KengWeiEquipmentJinJie.txt").Find(r => r[0] == ((int)piece.pin_zhi).ToString());
+            if (row == null || piece.jin_jie_level >= int.Parse(row[2]) || !SpendForEquipment(int.Parse(row[3]), row[4] + "_" + row[5]))
+            {
+                return;
+            }
+            piece.jin_jie_level++;
+            ReplyEquipment(piece, EEquipmentAttrType.E_EAT_JIN_JIE_LEVEL, piece.jin_jie_level);
+        }
+
+        /// <summary>
+        /// Awakening: the piece becomes the one its row names (AwakenTo), of that row's quality and
+        /// without advancement steps, for its quality's awakening gold and the goods of its place and
+        /// type ("goods_count|...", ";" between places).
+        /// </summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgEquipmentJueXing)]
+        private void OnEquipmentJueXing(MsgEquipmentIndex request)
+        {
+            MsgEquipmentInfo piece = EquipmentPiece(request);
+            List<string[]> pieces = TableRows("KengWeiEquipment.txt");
+            string[] from = piece == null ? null : pieces.Find(r => r[0] == piece.ori_name);
+            string[] to = from == null ? null : pieces.Find(r => r[0] == from[8]);
+            string[] row = to == null ? null : TableRows("KengWeiEquipmentAwaken.txt").Find(r => r[0] == ((int)piece.pin_zhi).ToString());
+            if (row == null || Data.Info.level < int.Parse(row[1]))
+            {
+                return;
+            }
+            string[] places = row[2 + (int)piece.equipment_type].Split(';');
+            if (!SpendForEquipment(int.Parse(row[2]), places[(int)piece.kw_index - 1]))
+            {
+                return;
+            }
+            piece.ori_name = to[0];
+            piece.pin_zhi = (PinZhi)int.Parse(to[6]);
+            piece.jin_jie_level = 0;
+            Save();
+            MsgEquipmentUpdateAttr update = new MsgEquipmentUpdateAttr();
+            update.kw_index = piece.kw_index;
+            update.equipment_index = piece.equipment_type;
+            update.attr_type = EEquipmentAttrType.E_EAT_ORI_NAME;
+            update.string_value = piece.ori_name;
+            Reply(NET_MSG_S2C.NET_CSMsgKengWeiEquipmentUpdateAttr, update);
+        }
+
+        /// <summary>
+        /// Crafting: the asked number of the goods, each for its GoodsList.txt recipe (Param1,
+        /// "goods_count|...").
+        /// </summary>
+        [Answers(NET_MSG_C2S.NET_CSMsgComposeGoods)]
+        private void OnComposeGoods(MsgComposeGoods request)
+        {
+            string[] row = TableRows("GoodsList.txt").Find(r => r[0] == request.target_goods_ori_name);
+            if (row == null || row[10] == "0" || request.target_goods_cnt <= 0)
+            {
+                return;
+            }
+            List<KeyValuePair<string, int>> goods = GoodsList(row[10]);
+            if (goods.Exists(g => EquipmentGoodsCount(g.Key) < g.Value * request.target_goods_cnt))
+            {
+                return;
+            }
+            foreach (KeyValuePair<string, int> g in goods)
+            {
+                ChangeGoods(g.Key, -g.Value * request.target_goods_cnt);
+            }
+            ChangeGoods(request.target_goods_ori_name, request.target_goods_cnt);
+            Save();
+            Reply(NET_MSG_S2C.NET_SCMsgComposeGoods_Ret, new MsgCommonRet());
+        }
+
+        private MsgEquipmentInfo EquipmentPiece(MsgEquipmentIndex request)
+        {
+            MsgKengWeiInfo position = Data.Info.keng_wei_list.Find(k => k.kw_type == request.kw_index);
+            return position == null ? null : position.kw_equipment_list.Find(e => e.equipment_type == request.equipment_index);
+        }
+
+        /// <summary>
+        /// Takes the gold and the goods ("goods_count|...", "0" for none) if the player has them all;
+        /// otherwise takes nothing and answers false.
+        /// </summary>
+        private bool SpendForEquipment(int gold, string need)
+        {
+            List<KeyValuePair<string, int>> goods = GoodsList(need);
+            if (goods.Exists(g => EquipmentGoodsCount(g.Key) < g.Value) || !ChangeMoney(MoneyType.MT_JinBi, -gold))
+            {
+                return false;
+            }
+            foreach (KeyValuePair<string, int> g in goods)
+            {
+                ChangeGoods(g.Key, -g.Value);
+            }
+            return true;
+        }
+
+        private static List<KeyValuePair<string, int>> GoodsList(string need)
+        {
             List<KeyValuePair<string, int>> goods = new List<KeyValuePair<string, int>>();
-            string need = row[2 + (int)piece.equipment_type];
             if (need != "0")
             {
                 foreach (string entry in need.Split('|'))
@@ -35,21 +159,17 @@ namespace GameServer
                     goods.Add(new KeyValuePair<string, int>(parts[0], int.Parse(parts[1])));
                 }
             }
-            if (goods.Exists(g => EquipmentGoodsCount(g.Key) < g.Value) || !ChangeMoney(MoneyType.MT_JinBi, -int.Parse(row[2])))
-            {
-                return;
-            }
-            foreach (KeyValuePair<string, int> g in goods)
-            {
-                ChangeGoods(g.Key, -g.Value);
-            }
-            piece.reinforce_level++;
+            return goods;
+        }
+
+        private void ReplyEquipment(MsgEquipmentInfo piece, EEquipmentAttrType attr, int value)
+        {
             Save();
             MsgEquipmentUpdateAttr update = new MsgEquipmentUpdateAttr();
-            update.kw_index = position.kw_type;
+            update.kw_index = piece.kw_index;
             update.equipment_index = piece.equipment_type;
-            update.attr_type = EEquipmentAttrType.E_EAT_REINFORCE_LEVEL;
-            update.int_value = piece.reinforce_level;
+            update.attr_type = attr;
+            update.int_value = value;
             Reply(NET_MSG_S2C.NET_CSMsgKengWeiEquipmentUpdateAttr, update);
         }
 
