@@ -4,10 +4,25 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // J26: a formation place's equipment from the hall's equipment button: a piece reinforced.
+    // J26: a formation place's equipment from the hall's equipment button: a piece reinforced, raised a
+    // star, awakened and advanced, a set bonus taking effect, an awakening part crafted.
     public class EquipmentTests
     {
         const string Equipment = "\"UI Root (2D)(Clone)/KengweiEquipmentUI/";
+        const string Awaken = Equipment + "SwitchUI/Node/EquipmentJuexingUI/";
+
+        // The hall's equipment button, then one of the place's tabs (ShengXing, JueXing).
+        static string OpenTab(GameRun game, string tab, string shown)
+        {
+            game.LogIn();
+            game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/ZuDangPanel/Down/YangCheng\"");
+            game.Until("EqipmentQiangHua/JiaGu/JiaGuButton\" [button]");
+            game.Do("frames 5");
+            game.Do("click " + Equipment + "SwitchUI/" + tab + "\"");
+            string ui = game.Until(shown);
+            game.Do("frames 5");
+            return ui;
+        }
 
         [Fact]
         public void ReinforcesTheMainPlacesWeapon()
@@ -31,6 +46,117 @@ namespace Game.Tests
                 MsgKengWeiInfo main = game.Server.Data.Info.keng_wei_list.Single(k => k.kw_type == eFormationJob.EFJ_MainCommander);
                 Assert.Equal(1, main.kw_equipment_list.Single(e => e.equipment_type == EEquipmentType.E_ET_WEAPON).reinforce_level);
                 Assert.Equal(19000, game.Server.Data.Info.jinbi);
+            }
+        }
+
+        [Fact]
+        public void RaisesTheWeaponsStar()
+        {
+            using (GameRun game = new GameRun())
+            {
+                string ui = OpenTab(game, "ShengXing", "ShengXing/StarUpButton\" [button]");
+                Assert.Contains("EqipmentStarUp/ShuXing1\" label=\"[E4A505]力量：[-] [ffffff]+20[-]\"", ui);
+                Assert.Contains("EqipmentStarUp/ShuXing1/ShuXingNow\" label=\"[51D602](+ 0)\"", ui);
+                Assert.Contains("EqipmentStarUp/ShengXing/1/CaiLiaoSumAndNeed\" label=\"[51D602]12/1\"", ui);
+                Assert.Contains("EqipmentStarUp/ShengXing/GoldConsum\" label=\"5000\"", ui);
+
+                game.Do("click " + Equipment + "SwitchUI/Node/EqipmentStarUp/ShengXing/StarUpButton\"");
+                ui = game.Until("EquipmentStarUpSuccess/Button\" [button]");
+                // Before and after: the star's share of the attack (5% of 20).
+                Assert.Contains("EquipmentStarUpSuccess/ShuXing1/ShuXingJC\" label=\"[51D602](+ 0)\"", ui);
+                Assert.Contains("EquipmentStarUpSuccess/ShuXing1/ShuXing\" label=\"[51D602](+1)\"", ui);
+                Assert.Contains("EqipmentStarUp/ShuXingTsBi/ShuXingNow\" label=\"5%\"", ui);
+                // The second star waits for every main-place piece to have one.
+                Assert.Contains("EqipmentStarUp/LevleLimit\" label=\"主将装备全部达到1星后可继续升星\"", ui);
+                MsgKengWeiInfo main = game.Server.Data.Info.keng_wei_list.Single(k => k.kw_type == eFormationJob.EFJ_MainCommander);
+                Assert.Equal(1, main.kw_equipment_list.Single(e => e.equipment_type == EEquipmentType.E_ET_WEAPON).star_level);
+                Assert.Equal(15000, game.Server.Data.Info.jinbi);
+            }
+        }
+
+        [Fact]
+        public void AwakensTheWeaponThenAdvancesIt()
+        {
+            using (GameRun game = new GameRun())
+            {
+                string ui = OpenTab(game, "JueXing", "juexing/juexingBtn\" [button]");
+                Assert.Contains("NextEquipment/dikuang/equipmentName\" label=\"[7dff01]精钢剑[-]\"", ui);
+                Assert.Contains("AttriValue/obligate1/curvalue\" label=\"[808080]+[-][808080]30[-]\"", ui);
+                Assert.Contains("GoodGrid/RewardGoodsItem0/Num\" label=\"[7dff01]12/ 2[-]\"", ui);
+
+                game.Do("click " + Awaken + "GoodsXaingxi/juexing/juexingBtn\"");
+                ui = game.Until("JuexingSucceedUI/Btn_Ok\" [button]");
+                Assert.Contains("JuexingSucceedUI/BeforItem/Name\" label=\"[ffffff]铁剑[-]\"", ui);
+                Assert.Contains("JuexingSucceedUI/CurItem/Name\" label=\"[7dff01]精钢剑[-]\"", ui);
+                Assert.Contains("JuexingSucceedUI/Attri/Attvalue\" label=\"30\"", ui);
+                // The green piece's first attribute is unlocked; five advancement steps lie ahead.
+                Assert.Contains("AttriValue/obligate1/curvalue\" label=\"+30\"", ui);
+                Assert.Contains("juexingNoMax/maxvalue\" label=\"/ 5\"", ui);
+                Assert.Contains("Jinjie/RewardGoodsItem/Num\" label=\"10/ 1\"", ui);
+
+                game.Do("frames 5");
+                game.Do("click \"UI Root (2D)(Clone)/JuexingSucceedUI/Btn_Ok\"");
+                // The panel takes a step at most every 0.75 s.
+                game.Do("frames 30");
+                game.Do("click " + Awaken + "GoodsXaingxi/Jinjie/jinjieBtn\"");
+                ui = game.Until("AttriValue/obligate1/curvalue\" label=\"+35\"");
+                Assert.Contains("juexingNoMax/curvalue\" label=\"1\"", ui);
+                Assert.Contains("Jinjie/RewardGoodsItem/Num\" label=\"9/ 1\"", ui);
+                MsgEquipmentInfo weapon = game.Server.Data.Info.keng_wei_list.Single(k => k.kw_type == eFormationJob.EFJ_MainCommander)
+                    .kw_equipment_list.Single(e => e.equipment_type == EEquipmentType.E_ET_WEAPON);
+                Assert.Equal("4112", weapon.ori_name);
+                Assert.Equal(PinZhi.Green, weapon.pin_zhi);
+                Assert.Equal(1, weapon.jin_jie_level);
+                Assert.Equal(16000, game.Server.Data.Info.jinbi);
+            }
+        }
+
+        [Fact]
+        public void TwoGreenPiecesActivateTheirSet()
+        {
+            using (GameRun game = new GameRun())
+            {
+                string ui = OpenTab(game, "JueXing", "juexing/juexingBtn\" [button]");
+                Assert.Contains("TaoZhuangUI/SuitTwo/Explain\" label=\"[808080]生命+100[-]\"", ui);
+                game.Do("click " + Awaken + "GoodsXaingxi/juexing/juexingBtn\"");
+                game.Until("JuexingSucceedUI/Btn_Ok\" [button]");
+                game.Do("frames 5");
+                game.Do("click \"UI Root (2D)(Clone)/JuexingSucceedUI/Btn_Ok\"");
+                game.Do("click " + Equipment + "EquipMentUI/equipment_2\"");
+                game.Until("juexingNoMax/CurEquipment/dikuang/equipmentName\" label=\"[ffffff]铁盔[-]\"");
+                game.Do("click " + Awaken + "GoodsXaingxi/juexing/juexingBtn\"");
+                game.Until("JuexingSucceedUI/Btn_Ok\" [button]");
+                game.Do("frames 5");
+                game.Do("click \"UI Root (2D)(Clone)/JuexingSucceedUI/Btn_Ok\"");
+                ui = game.Until("SuitActiveUI /Btn_Ok\" [button]");
+                Assert.Contains("SuitActiveUI /Item1/Icon\" sprite=ZB_toukui_2", ui);
+                Assert.Contains("SuitActiveUI /AttriTishi/Attriname\" label=\"坚韧(LV.1):\"", ui);
+                Assert.Contains("TaoZhuangUI/SuitTwo/Explain\" label=\"[7dff01]生命+100[-]\"", ui);
+
+                game.Do("click " + Equipment + "TaoZhuangUI/Tips\"");
+                ui = game.Until("TaoZhuangShow/CloseButton\" [button]");
+                Assert.Contains("TaoZhuangShow/NeiRong/1/Name\" label=\"[ffd700]坚韧(LV.1) :[-]\"", ui);
+                Assert.Contains("TaoZhuangShow/NeiRong/2/Name\" label=\"[808080]迅捷(LV.2) :[-]\"", ui);
+            }
+        }
+
+        [Fact]
+        public void CraftsAnAwakeningPart()
+        {
+            using (GameRun game = new GameRun())
+            {
+                OpenTab(game, "JueXing", "juexing/juexingBtn\" [button]");
+                game.Do("click " + Awaken + "GoodsXaingxi/juexing/GoodGrid/RewardGoodsItem1\"");
+                string ui = game.Until("GoodsComposeUI/Container/HeChengBtn\" [button]");
+                game.Do("frames 5");
+                Assert.Contains("GoodsComposeUI/Container/EquipName\" label=\"[7dff01]装备零件[-]\"", ui);
+                Assert.Contains("GoodsComposeUI/Container/OneComGoods/1/Nums\" label=\"6/2\"", ui);
+                Assert.Contains("GoodGrid/RewardGoodsItem1/Num\" label=\"[7dff01]2/ 1[-]\"", ui);
+
+                game.Do("click \"UI Root (2D)(Clone)/GoodsComposeUI/Container/HeChengBtn\"");
+                ui = game.Until("GoodsComposeUI/Container/OneComGoods/1/Nums\" label=\"4/2\"");
+                Assert.Contains("GoodGrid/RewardGoodsItem1/Num\" label=\"[7dff01]3/ 1[-]\"", ui);
+                Assert.Equal(3, game.Server.Data.Info.mGoods.Find(g => g.oriName == "30003").count);
             }
         }
     }
