@@ -35,7 +35,8 @@ namespace Game.Tests
                 game.Do("click \"UI Root (2D)(Clone)/HuaZhiXuanZeUI/Confirm\"");
                 Assert.Equal("林风", game.Server.Data.Name);
 
-                string ui = game.Until("PVEBattleInfo/LeftUp/AreaFixedWave/Value\" label=\"1/1\"");
+                game.Until("PVEBattleInfo/LeftUp/AreaFixedWave/Value\" label=\"1/1\"");
+                string ui = game.Until("WuJiang/0/TouXiang\" sprite=TX_ZhaoYun");
                 Assert.Contains("WuJiang/0/TouXiang\" sprite=TX_ZhaoYun", ui);
                 Assert.DoesNotContain("WuJiang/1", ui);
                 Assert.DoesNotContain("PVEBattle/LeftUp", ui);
