@@ -183,8 +183,8 @@ namespace Game.Tests
             }
         }
 
-        // J47: the room shows the player and monsters the server pushes; the guild mode makes a
-        // player of another guild an enemy.
+        // J47: the room shows the player and monsters the server pushes (heads, the boss bar, the
+        // map's marks); the guild mode makes a player of another guild an enemy.
         [Fact]
         public void WildMapShowsThePushedPlayerAndMonsters()
         {
@@ -193,6 +193,7 @@ namespace Game.Tests
                 EnterWildRoom(game);
                 string ui = game.Until("HeadInfo(Clone)/Name\" label=\"[FFFFFFFF]Wanderer[-]\"");
                 Assert.Contains("HeadInfo(Clone)/UnionName\" label=\"[02E3FFFF]<Ridge>[-]\"", ui);
+                Assert.Contains("MapTexture/UISprite\" sprite=Map_difang1", ui);
                 Assert.Contains("GoodHP(Clone)/Back/Name\" label=\"山贼\"", game.Until("GoodHP(Clone)/Back/Name"));
 
                 game.Do("click " + Root + "YWBattle/RightUP/RightUP/Change\"");
@@ -237,6 +238,7 @@ namespace Game.Tests
                 game.Do("click " + Root + "Pause/Return\"");
                 string ui = game.Until("YWFJListItem(Clone)/1/Name\" label=\"001.青龙山\"");
                 Assert.DoesNotContain("YWBattle", ui);
+                Assert.DoesNotContain("MapUI/", ui);
             }
         }
 
