@@ -22,6 +22,16 @@ namespace GameServer
             Reply(NET_MSG_S2C.NET_CCMsgUpdateOutDoorRoom, info);
         }
 
+        /// <summary>A room searched by its number: the scene's room of that number, if any.</summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgRequestSearchOutDoorRoom)]
+        private void OnRequestSearchOutDoorRoom(MsgRequsetEnterRoom request)
+        {
+            MsgOutDoorInfo info = new MsgOutDoorInfo();
+            info.type = request.type;
+            info.room.AddRange(Data.OutDoorRooms.FindAll(r => r.roomtype == request.type && r.roomid == request.roomid));
+            Reply(NET_MSG_S2C.NET_CCMsgRequestSearchOutDoorRoom_Ret, info);
+        }
+
         /// <summary>
         /// Entering a room (room 0, the enter button's, is the scene's first room): the room, the
         /// player's wild-map lineup as the fighters and the region of the room's scene

@@ -183,6 +183,26 @@ namespace Game.Tests
             }
         }
 
+        // J47: a room found by its number is the only one listed, and joining it enters it.
+        [Fact]
+        public void WildMapFindsARoomByNumberAndEntersIt()
+        {
+            using (GameRun game = new GameRun())
+            {
+                EnterMode(game, 4);
+                game.Until("YWFJListItem(Clone)/2/JiaRu");
+                game.Do("type " + Root + "YWMainUI/ChaZhaoLabel\" 2");
+                game.Do("click " + Root + "YWMainUI/ChaZhao\"");
+                string ui = game.Until("YWFJListItem(Clone)/1/Name\" label=\"002.青龙山\"");
+                Assert.Contains("YWFJListItem(Clone)/1/Number/Label\" label=\"[FF0000FF]20/20[-]\"", ui);
+                Assert.DoesNotContain("001.青龙山", ui);
+
+                game.Do("frames 5");
+                game.Do("click " + Root + "YWMainUI/ScrollViewList1/Wrap(Clone)/YWFJListItem(Clone)#1/1/JiaRu\"");
+                Assert.Contains("Name/Label\" label=\"002.青龙山\"", game.Until("YWBattle/RightUP/RightUP/Name/Label\" label=\"002.青龙山\""));
+            }
+        }
+
         // J47: the room shows the player and monsters the server pushes (heads, the boss bar, the
         // map's marks); the guild mode makes a player of another guild an enemy.
         [Fact]
