@@ -61,6 +61,18 @@ namespace GameServer
                     reply.arena.pl_act_data = Serializer.DeepClone(Data.Info.act_data.arena);
                     reply.arena.arena_prize = chest;
                     break;
+                case MsgArenaProto.eSubProtoID.GUIDE_PRIZE:
+                    // A passed tutorial stage's reward (ArenaGuide.txt's award) is claimed.
+                    MsgKeyValue guide = Data.Info.act_data.arena.guide_prize.Find(p => p.key == request.arena.prize_req);
+                    if (guide == null || guide.value != 2)
+                    {
+                        return;
+                    }
+                    guide.value = 3;
+                    GiveRewardLibrary(int.Parse(TableRows("ArenaGuide.txt").Find(r => r[0] == guide.key.ToString())[5]));
+                    Save();
+                    reply.arena.arena_prize = guide;
+                    break;
                 case MsgArenaProto.eSubProtoID.CANCLE_MATCH:
                     // Nobody is being matched: the client closes its waiting screen itself.
                     return;
@@ -71,14 +83,24 @@ namespace GameServer
             ReplyAct(reply);
         }
 
+        /// <summary>The tutorial stage being fought (0: a ranked match), till its result.</summary>
+        private int mArenaGuide;
+
         /// <summary>
-        /// Queuing for a live match: the matching starts (no guide stage) and finds at once the
-        /// first other player of the arena's ranking, who comes with the leader hero (res_id) on
-        /// the other team; then the arena's region.
+        /// Queuing for a live match: the matching starts and finds at once the first other player
+        /// of the arena's ranking, who comes with the leader hero (res_id) on the other team; then
+        /// the arena's region. The stage asked for (param), else the first shown tutorial stage
+        /// (ArenaGuide.txt) the player has never played, is played as the match's guide stage.
         /// </summary>
         [AnswersAct(NET_MSG_C2S.NET_C2RMsgReqEnterAct, eActType.AT_ARENA)]
         private void OnArenaEnter(MsgReqEnterAct enter)
         {
+            mArenaGuide = enter.param;
+            if (mArenaGuide == 0)
+            {
+                string[] stage = TableRows("ArenaGuide.txt").Find(r => r[18] == "1" && !Data.Info.act_data.arena.guide_prize.Exists(p => p.key.ToString() == r[0]));
+                mArenaGuide = stage == null ? 0 : int.Parse(stage[0]);
+            }
             MsgActProtos reply = new MsgActProtos();
             reply.act_type = eActType.AT_ARENA;
             reply.arena = new MsgArenaProto();
@@ -86,6 +108,7 @@ namespace GameServer
             reply.arena.start_match = new MsgArenaProto.MsgArenaStartMatch();
             reply.arena.start_match.cost_time = 10;
             reply.arena.start_match.pl_guid = (uint)Data.Info.guid;
+            reply.arena.start_match.guide = (uint)mArenaGuide;
             ReplyAct(reply);
 
             MsgRankItem match = RankList(eRankType.RT_ARENA_LOCAL).items.Find(i => i.guid != (uint)Data.Info.guid);
@@ -103,6 +126,13 @@ namespace GameServer
         [AnswersAct(NET_MSG_C2S.NET_MSG_RESULT, eActType.AT_ARENA)]
         private void OnArenaResult(MsgActResult result)
         {
+            // A tutorial stage is played: passed (its reward to claim) when the player won.
+            if (mArenaGuide != 0 && !Data.Info.act_data.arena.guide_prize.Exists(p => p.key == mArenaGuide))
+            {
+                Data.Info.act_data.arena.guide_prize.Add(new MsgKeyValue { key = mArenaGuide, value = result.arena.winer == (uint)Data.Info.guid ? 2 : 1 });
+                Save();
+            }
+            mArenaGuide = 0;
             MsgArenaResultPlayerInfo self = result.arena.pla.act_data.guid == (uint)Data.Info.guid ? result.arena.pla : result.arena.plb;
             self.new_score = (uint)Data.Info.act_data.arena.score_and_team.score;
             self.arena_team = (int)Data.Info.act_data.arena.score_and_team.team;
