@@ -30,7 +30,9 @@ namespace GameServer
 
         /// <summary>
         /// Queuing for fun: the matching starts and finds at once the first other player of the
-        /// arena's ranking (as for a ranked match), then the for-fun arena's region.
+        /// arena's ranking (as for a ranked match), then the for-fun arena's region. The client
+        /// fights it with the offline arena's attack lineup, whose fighters it takes from a
+        /// lineup message of the offline arena's type.
         /// </summary>
         [AnswersAct(NET_MSG_C2S.NET_C2RMsgReqEnterAct, eActType.AT_ARENA_FOR_FUN)]
         private void OnArenaForFunEnter(MsgReqEnterAct enter)
@@ -49,7 +51,7 @@ namespace GameServer
             {
                 return;
             }
-            EnterArenaRegion(402, PublicEnum.ERegionType.ERT_ARENA_FOR_FUN, eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK, match);
+            EnterArenaRegion(402, PublicEnum.ERegionType.ETR_OFFLINE_ARENA, eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK, match);
         }
 
         /// <summary>A for-fun fight's end as the client saw it: the result as sent.</summary>
