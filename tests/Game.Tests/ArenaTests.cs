@@ -120,5 +120,98 @@ namespace Game.Tests
                 Assert.Contains("JJCPaiMingPVP/Right/MenPiao/MianFei/Count\" label=\"4\"", game.Until("JJCPaiMingPVP/Right/MenPiao/MianFei/Count\" label=\"4\"", 900));
             }
         }
+
+        // A player who never played the first arena tutorial stage.
+        static void NewToTheTutorial(GameServer.PlayerData player)
+        {
+            player.Info.act_data.arena.guide_prize.RemoveAll(p => p.key == 1);
+        }
+
+        // J41: the first tutorial stage is the ranked queue's match; its fight is played by the
+        // client itself and won, and back in the city the tutorial list shows it passed, its
+        // reward claimable and claimed.
+        [Fact]
+        public void ArenaTutorialIsPlayedAndItsRewardClaimed()
+        {
+            using (GameRun game = new GameRun(NewToTheTutorial))
+            {
+                EnterArena(game, "1");
+                game.Until("ArenaMainUI/FindMatchPlayerBtn");
+                game.Do("frames 5");
+                game.Do("click " + Root + "ArenaMainUI/FindMatchPlayerBtn\"");
+                game.Until("ZhanDouTongJi/Continue", 6000);
+                game.Do("frames 5");
+                game.Do("click " + Root + "ZhanDouTongJi/Continue\"");
+                Assert.Contains("Table/1/BaoXiang/Label\" label=\"可领取\"", game.Until("JJCJiaoXue/Back/ScrollView/Table/1/Index/Label\" label=\"初识竞技\"", 1200));
+                Assert.Equal(2, game.Server.Data.Info.act_data.arena.guide_prize.Single(p => p.key == 1).value);
+
+                game.Do("frames 5");
+                game.Do("click " + Root + "JJCJiaoXue/Back/ScrollView/Table/1/BaoXiang\"");
+                Assert.Contains("PrizeDialog/XianShi/Table/0/Num\" label=\"2K\"", game.Until("PrizeDialog/XianShi/Table/0/Num"));
+                Assert.Equal(3, game.Server.Data.Info.act_data.arena.guide_prize.Single(p => p.key == 1).value);
+            }
+        }
+
+        // J41: after the tutorial the arena for fun is open: its chest progress and reports from the
+        // player's data, and a match queued there is fought until its time is out.
+        [Fact]
+        public void ArenaForFunShowsItsReportsAndFightsAMatch()
+        {
+            using (GameRun game = new GameRun(NewToTheTutorial))
+            {
+                EnterArena(game, "1");
+                game.Until("ArenaMainUI/FindMatchPlayerBtn");
+                game.Do("frames 5");
+                game.Do("click " + Root + "ArenaMainUI/FindMatchPlayerBtn\"");
+                game.Until("ZhanDouTongJi/Continue", 6000);
+                game.Do("frames 5");
+                game.Do("click " + Root + "ZhanDouTongJi/Continue\"");
+                game.Until("JJCJiaoXue/Back/Back", 1200);
+                game.Do("frames 5");
+                game.Do("click " + Root + "JJCJiaoXue/Back/Back\"");
+                Assert.Contains("ArenaLeisureMode/JiFenAward/BaoXiangCount\" label=\"宝箱×2\"", game.Until("ArenaLeisureMode/JiFenAward/JinDu/Label\" label=\"3/5\""));
+
+                game.Do("frames 5");
+                game.Do("click " + Root + "ArenaLeisureMode/ButtomButton/BattleReportBtn\"");
+                Assert.Contains("Wrap/0/BiFen/MatchKill\" label=\"3\"", game.Until("Wrap/0/TouXiang/Name\" label=\"Champion\""));
+                game.Do("frames 5");
+                game.Do("click " + Root + "ArenaBattleReport/XianShi/CloseBtn\"");
+                game.Do("frames 5");
+                game.Do("click " + Root + "ArenaLeisureMode/FindMatchPlayerBtn\"");
+                Assert.Contains("LoadingUI/RightViewWinState/Label\" label=\"Champion\"", game.Until("LoadingUI/RightViewWinState/Label\" label=\"Champion\""));
+                game.Until("PVPResult/Continue", 6000);
+                game.Do("frames 5");
+                game.Do("click " + Root + "PVPResult/Continue\"");
+                Assert.Contains("ZhanDouTongJi/RightCenter/Label\" label=\"Champion：\"", game.Until("ZhanDouTongJi/Continue"));
+            }
+        }
+
+        // J41: the live arena's reports replay a match's statistics, and its rewards show the
+        // season reward of the player's stage.
+        [Fact]
+        public void LiveArenaReportReplaysStatisticsAndSeasonRewardShows()
+        {
+            using (GameRun game = new GameRun())
+            {
+                EnterArena(game, "1");
+                game.Until("ArenaMainUI/ButtomButton/BattleReportBtn");
+                game.Do("frames 5");
+                game.Do("click " + Root + "ArenaMainUI/ButtomButton/BattleReportBtn\"");
+                Assert.Contains("Wrap/0/JiangBei\" label=\"+25\"", game.Until("Wrap/0/TouXiang/Name\" label=\"Runner\""));
+                game.Do("frames 5");
+                game.Do("click " + Root + "ArenaBattleReport/XianShi/ScrollView/Wrap/0/TongJiBtn\"");
+                string ui = game.Until("RightRongQi/Wrap/ZhanDouTongJiItem(Clone)/Value\" label=\"480\"");
+                Assert.Contains("LeftRongQi/Wrap/ZhanDouTongJiItem(Clone)/Value\" label=\"1250\"", ui);
+                game.Do("frames 5");
+                game.Do("click " + Root + "ZhanDouTongJi/Continue\"");
+                game.Do("click " + Root + "ArenaBattleReport/XianShi/CloseBtn\"");
+                game.Do("frames 5");
+                game.Do("click " + Root + "ArenaMainUI/ButtomButton/AwardBtn\"");
+                game.Until("ArenaPrizeUI/BaoXiangD");
+                game.Do("frames 5");
+                game.Do("click " + Root + "ArenaPrizeUI/BaoXiangD\"");
+                Assert.Contains("XianShi_5_20/0/Num\" label=\"10K\"", game.Until("ArenaPrizeDialog/XianShi_5_20/CurDuanWei\" label=\"白银\""));
+            }
+        }
     }
 }
