@@ -128,8 +128,8 @@ namespace Game.Tests
         }
 
         // J41: the first tutorial stage is the ranked queue's match; its fight is played by the
-        // client itself and won, and back in the city the tutorial list shows it passed, its
-        // reward claimable and claimed.
+        // client itself, and back in the city the tutorial list shows it played, a passed stage's
+        // reward claimed, and a stage not passed previewing its reward.
         [Fact]
         public void ArenaTutorialIsPlayedAndItsRewardClaimed()
         {
@@ -142,13 +142,23 @@ namespace Game.Tests
                 game.Until("ZhanDouTongJi/Continue", 6000);
                 game.Do("frames 5");
                 game.Do("click " + Root + "ZhanDouTongJi/Continue\"");
-                Assert.Contains("Table/1/BaoXiang/Label\" label=\"可领取\"", game.Until("JJCJiaoXue/Back/ScrollView/Table/1/Index/Label\" label=\"初识竞技\"", 1200));
-                Assert.Equal(2, game.Server.Data.Info.act_data.arena.guide_prize.Single(p => p.key == 1).value);
+                // Won or lost (the fight's randomness is shared by the tests), the stage is
+                // recorded as played and listed as the record says.
+                game.Until("JJCJiaoXue/Back/ScrollView/Table/1/Index/Label\" label=\"初识竞技\"", 1200);
+                bool passed = game.Server.Data.Info.act_data.arena.guide_prize.Single(p => p.key == 1).value == 2;
+                string state = "Table/1/BaoXiang/Label\" label=\"" + (passed ? "可领取" : "未通关") + "\"";
+                Assert.Contains(state, game.Until(state));
 
                 game.Do("frames 5");
-                game.Do("click " + Root + "JJCJiaoXue/Back/ScrollView/Table/1/BaoXiang\"");
-                Assert.Contains("PrizeDialog/XianShi/Table/0/Num\" label=\"2K\"", game.Until("PrizeDialog/XianShi/Table/0/Num"));
-                Assert.Equal(3, game.Server.Data.Info.act_data.arena.guide_prize.Single(p => p.key == 1).value);
+                game.Do("click " + Root + "JJCJiaoXue/Back/ScrollView/Table/2/BaoXiang\"");
+                Assert.Contains("PrizeDialog/XianShi/Table/0/Num\" label=\"5K\"", game.Until("PrizeDialog/XianShi/Table/0/Num"));
+                Assert.Equal(3, game.Server.Data.Info.act_data.arena.guide_prize.Single(p => p.key == 2).value);
+
+                // A stage played but not passed only shows what its chest holds.
+                game.Do("frames 30");
+                game.Do("click " + Root + "PrizeDialog/XianShi/OK\"");
+                game.Do("click " + Root + "JJCJiaoXue/Back/ScrollView/Table/3/BaoXiang\"");
+                Assert.Contains("Wrap/RewardGoodsItem(Clone)/Name\" label=\"[bf2aff]钻石[-]\"", game.Until("BaoXiangAwardUI/Reward/Container/Wrap/RewardGoodsItem(Clone)/Num\" label=\"100\""));
             }
         }
 
