@@ -126,10 +126,19 @@ namespace GameServer
         [AnswersAct(NET_MSG_C2S.NET_MSG_RESULT, eActType.AT_ARENA)]
         private void OnArenaResult(MsgActResult result)
         {
-            // A tutorial stage is played: passed (its reward to claim) when the player won.
-            if (mArenaGuide != 0 && !Data.Info.act_data.arena.guide_prize.Exists(p => p.key == mArenaGuide))
+            // A tutorial stage is played (1), and passed (2: its reward to claim) once the player won.
+            if (mArenaGuide != 0)
             {
-                Data.Info.act_data.arena.guide_prize.Add(new MsgKeyValue { key = mArenaGuide, value = result.arena.winer == (uint)Data.Info.guid ? 2 : 1 });
+                MsgKeyValue guide = Data.Info.act_data.arena.guide_prize.Find(p => p.key == mArenaGuide);
+                if (guide == null)
+                {
+                    guide = new MsgKeyValue { key = mArenaGuide, value = 1 };
+                    Data.Info.act_data.arena.guide_prize.Add(guide);
+                }
+                if (result.arena.winer == (uint)Data.Info.guid && guide.value < 2)
+                {
+                    guide.value = 2;
+                }
                 Save();
             }
             mArenaGuide = 0;
