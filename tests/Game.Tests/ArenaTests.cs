@@ -8,6 +8,12 @@ namespace Game.Tests
     {
         const string Root = "\"UI Root (2D)(Clone)/";
 
+        // The player has played the first arena tutorial stage, so queuing finds a ranked match.
+        static void FirstTutorialPlayed(GameServer.PlayerData player)
+        {
+            player.Info.act_data.arena.guide_prize.Add(new NetProto.MsgKeyValue { key = 1, value = 3 });
+        }
+
         static string EnterArena(GameRun game, string mode)
         {
             game.LogIn();
@@ -55,7 +61,7 @@ namespace Game.Tests
         [Fact]
         public void LiveArenaShowsStageClaimsItsRewardAndFightsAMatch()
         {
-            using (GameRun game = new GameRun())
+            using (GameRun game = new GameRun(FirstTutorialPlayed))
             {
                 EnterArena(game, "1");
                 game.Until("ArenaMainUI/ArenaStage/Title\" label=\"白银\"");
@@ -121,11 +127,6 @@ namespace Game.Tests
             }
         }
 
-        // A player who never played the first arena tutorial stage.
-        static void NewToTheTutorial(GameServer.PlayerData player)
-        {
-            player.Info.act_data.arena.guide_prize.RemoveAll(p => p.key == 1);
-        }
 
         // J41: the first tutorial stage is the ranked queue's match; its fight is played by the
         // client itself, and back in the city the tutorial list shows it played, a passed stage's
@@ -133,7 +134,7 @@ namespace Game.Tests
         [Fact]
         public void ArenaTutorialIsPlayedAndItsRewardClaimed()
         {
-            using (GameRun game = new GameRun(NewToTheTutorial))
+            using (GameRun game = new GameRun())
             {
                 EnterArena(game, "1");
                 game.Until("ArenaMainUI/FindMatchPlayerBtn");
@@ -167,7 +168,7 @@ namespace Game.Tests
         [Fact]
         public void ArenaForFunShowsItsReportsAndFightsAMatch()
         {
-            using (GameRun game = new GameRun(NewToTheTutorial))
+            using (GameRun game = new GameRun())
             {
                 EnterArena(game, "1");
                 game.Until("ArenaMainUI/FindMatchPlayerBtn");
