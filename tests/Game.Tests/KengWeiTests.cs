@@ -6,9 +6,69 @@ namespace Game.Tests
 {
     // J25: formation-place (KengWei) training from the hall's growth button: a seal unlocked; all
     // seals of a level unlocked, the advancement scene's animation played out, the place advanced.
+    // From the daily task 'train a place' (its go button): exp books bought, a place levelled.
     public class KengWeiTests
     {
         const string Jieyin = "\"UI Root (2D)(Clone)/JieyinUI/";
+        const string LevelUp = "\"UI Root (2D)(Clone)/KengweiLevelUpUI/";
+
+        static void OpenLevelUp(GameRun game)
+        {
+            game.LogIn();
+            game.Do("frames 5");
+            game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/ZuDangPanel/Down/RenWu\"");
+            game.Until("RenWu_Item(Clone)/RenWuMingCheng\" label=\"阵位培养\"");
+            game.Do("frames 5");
+            game.Do("click \"UI Root (2D)(Clone)/RenWu/XianShi_5_20/RenWuRongQi/MeiRiHuoDong/RenWu_Item(Clone)#3/QianWang\"");
+            game.Until("KengweiLevelUpUI/Value/curLevelValue\" label=\"LV.10\"");
+            game.Do("frames 5");
+        }
+
+        [Fact]
+        public void BuysExpBooksWhereNoneAreHeld()
+        {
+            using (GameRun game = new GameRun())
+            {
+                OpenLevelUp(game);
+                game.Do("click " + LevelUp + "Goods/RewardGoodsItem_0\"");
+                game.Until("BuyGoodsUI/Btn/addBtn\" [button]");
+                game.Do("frames 5");
+                game.Do("click \"UI Root (2D)(Clone)/BuyGoodsUI/Btn/addBtn\"");
+                Assert.Contains("BuyGoodsUI/Value/price\" label=\"400\"", game.Do("ui"));
+
+                game.Do("click \"UI Root (2D)(Clone)/BuyGoodsUI/Btn/BuyBtn\"");
+                string ui = game.Until("KengweiLevelUpUI/Goods/RewardGoodsItem_0/Num\" label=\"2\"");
+                Assert.DoesNotContain("BuyGoodsUI", ui);
+                Assert.Equal(2, game.Server.Data.Info.mGoods.Find(g => g.oriName == "36001").count);
+                Assert.Equal(19600, game.Server.Data.Info.jinbi);
+            }
+        }
+
+        [Fact]
+        public void LevelsTheSecondPlaceWithAnExpBook()
+        {
+            using (GameRun game = new GameRun())
+            {
+                OpenLevelUp(game);
+                game.Do("click \"UI Root (2D)(Clone)/KengWeiCultivate/LeftContainer/2\"");
+                game.Until("KengweiLevelUpUI/Value/curAttackValue\" label=\"76\"");
+                game.Do("click " + LevelUp + "Goods/RewardGoodsItem_0\"");
+                game.Until("BuyGoodsUI/Btn/BuyBtn\" [button]");
+                game.Do("frames 5");
+                game.Do("click \"UI Root (2D)(Clone)/BuyGoodsUI/Btn/BuyBtn\"");
+                game.Until("KengweiLevelUpUI/Goods/RewardGoodsItem_0/Num\" label=\"1\"");
+
+                game.Do("click " + LevelUp + "Goods/RewardGoodsItem_0\"");
+                string ui = game.Until("KengweiLevelUpUI/Value/curLevelValue\" label=\"LV.11\"");
+                Assert.Contains("KengweiLevelUpUI/Value/curAttackValue\" label=\"80\"", ui);
+                Assert.Contains("KengweiLevelUpUI/Value/nextAttackValue\" label=\"84\"", ui);
+                Assert.Contains("KengweiLevelUpUI/Value/curExp\" label=\"200\"", ui);
+                Assert.Contains("KengWeiCultivate/LeftContainer/2/KwLevel\" label=\"Lv.11\"", ui);
+                MsgKengWeiInfo second = game.Server.Data.Info.keng_wei_list.Single(k => k.kw_type == eFormationJob.EFJ_PioneerCommander_1);
+                Assert.Equal(11, second.kw_level);
+                Assert.Equal(200, second.kw_exp);
+            }
+        }
 
         [Fact]
         public void UnlocksTheSecondSealOfTheMainPlace()
