@@ -34,10 +34,12 @@ namespace Game.Tests
                 game.Until("BuyGoodsUI/Btn/addBtn\" [button]");
                 game.Do("frames 5");
                 game.Do("click \"UI Root (2D)(Clone)/BuyGoodsUI/Btn/addBtn\"");
-                Assert.Contains("BuyGoodsUI/Value/price\" label=\"400\"", game.Do("ui"));
+                game.Until("BuyGoodsUI/Value/price\" label=\"400\"");
 
+                // The reply's handler shows the prompt, refreshes the count and closes the dialog.
                 game.Do("click \"UI Root (2D)(Clone)/BuyGoodsUI/Btn/BuyBtn\"");
-                string ui = game.Until("KengweiLevelUpUI/Goods/RewardGoodsItem_0/Num\" label=\"2\"");
+                string ui = game.Until("label=\"购买成功\"");
+                Assert.Contains("KengweiLevelUpUI/Goods/RewardGoodsItem_0/Num\" label=\"2\"", ui);
                 Assert.DoesNotContain("BuyGoodsUI", ui);
                 Assert.Equal(2, game.Server.Data.Info.mGoods.Find(g => g.oriName == "36001").count);
                 Assert.Equal(19600, game.Server.Data.Info.jinbi);
@@ -56,7 +58,7 @@ namespace Game.Tests
                 game.Until("BuyGoodsUI/Btn/BuyBtn\" [button]");
                 game.Do("frames 5");
                 game.Do("click \"UI Root (2D)(Clone)/BuyGoodsUI/Btn/BuyBtn\"");
-                game.Until("KengweiLevelUpUI/Goods/RewardGoodsItem_0/Num\" label=\"1\"");
+                game.Until("label=\"购买成功\"");
 
                 game.Do("click " + LevelUp + "Goods/RewardGoodsItem_0\"");
                 string ui = game.Until("KengweiLevelUpUI/Value/curLevelValue\" label=\"LV.11\"");
