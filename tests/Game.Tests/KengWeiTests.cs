@@ -61,11 +61,12 @@ namespace Game.Tests
                 game.Until("label=\"购买成功\"");
 
                 game.Do("click " + LevelUp + "Goods/RewardGoodsItem_0\"");
-                string ui = game.Until("KengweiLevelUpUI/Value/curLevelValue\" label=\"LV.11\"");
+                // The level's update comes first, the exp's after it.
+                string ui = game.Until("KengweiLevelUpUI/Value/curExp\" label=\"200\"");
+                Assert.Contains("KengweiLevelUpUI/Value/curLevelValue\" label=\"LV.11\"", ui);
                 Assert.Contains("KengweiLevelUpUI/Value/curAttackValue\" label=\"80\"", ui);
                 Assert.Contains("KengweiLevelUpUI/Value/nextAttackValue\" label=\"84\"", ui);
-                Assert.Contains("KengweiLevelUpUI/Value/curExp\" label=\"200\"", ui);
-                Assert.Contains("KengWeiCultivate/LeftContainer/2/KwLevel\" label=\"Lv.11\"", ui);
+                Assert.Contains("LeftContainer/2/KwLevel\" label=\"Lv.11\"", game.Until("LeftContainer/2/KwLevel\" label=\"Lv.11\""));
                 MsgKengWeiInfo second = game.Server.Data.Info.keng_wei_list.Single(k => k.kw_type == eFormationJob.EFJ_PioneerCommander_1);
                 Assert.Equal(11, second.kw_level);
                 Assert.Equal(200, second.kw_exp);
