@@ -35,7 +35,34 @@ namespace GameServer
                     mTeam.targetid = request.targetid;
                     mTeam.teamtype = request.teamtype;
                     mTeam.TeamPlayer.Add(TeamMember(1));
+                    // The leader counts as ready (the start checks every member's state, the
+                    // leader's own included, and the leader has no ready button).
+                    mTeam.TeamPlayer[0].state = 1;
                     break;
+                case TeamOpt.TO_Invite:
+                    // The invited friend takes the invitation and comes in ready at the next
+                    // free place; the team comes back as an update.
+                    MsgFriendInfo friend = Friends.friends.Find(f => f.guid == (uint)request.targetplayerid);
+                    if (mTeam == null || friend == null || mTeam.TeamPlayer.Count >= 3 || mTeam.TeamPlayer.Exists(p => p.playerid == request.targetplayerid))
+                    {
+                        return;
+                    }
+                    MsgTeamPlayerInfo invited = new MsgTeamPlayerInfo();
+                    invited.playerid = request.targetplayerid;
+                    invited.playername = friend.name;
+                    invited.level = friend.level;
+                    invited.resid = friend.res_id;
+                    invited.fightpow = friend.fight_value;
+                    invited.star = 1;
+                    invited.state = 1;
+                    for (invited.pos = 1; mTeam.TeamPlayer.Exists(p => p.pos == invited.pos); invited.pos++)
+                    {
+                    }
+                    mTeam.TeamPlayer.Add(invited);
+                    mTeam.Opt = (int)TeamOpt.TO_UPDATE;
+                    mTeam.optplayerid = Data.Info.guid;
+                    Reply(NET_MSG_S2C.NET_CCMsgRequestTeamOpt_Ret, mTeam);
+                    return;
                 case TeamOpt.TO_ADD:
                     // Joining an open room (TO_ENTER and TO_JOIN are this number): its members as
                     // the list shows them, and the player; the room comes back as an update.
@@ -124,6 +151,16 @@ namespace GameServer
             CCMsgChangeRegion change = new CCMsgChangeRegion();
             change.region_res_id = region;
             Reply(NET_MSG_S2C.NET_CSMsgChangeRegionRet, change);
+        }
+
+        /// <summary>
+        /// A team dungeon's result (sent with no activity type): answered as sent, the team's
+        /// win value and players echoed back.
+        /// </summary>
+        [AnswersAct(NET_MSG_C2S.NET_MSG_RESULT, eActType.ACT_NULL)]
+        private void OnTeamFBResult(MsgActResult result)
+        {
+            Reply(NET_MSG_S2C.NET_S2CMsgActResult, result);
         }
 
         /// <summary>The player as a team member at a place (1-3), with the first hero of the player file.</summary>
