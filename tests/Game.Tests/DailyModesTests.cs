@@ -146,6 +146,55 @@ namespace Game.Tests
             }
         }
 
+        // J44: the leader of a new room invites an online friend from the friends' list; the
+        // friend comes into the second place.
+        [Fact]
+        public void TeamDungeonLeaderInvitesAFriend()
+        {
+            using (GameRun game = new GameRun())
+            {
+                CreateRoomAndInvite(game);
+                Assert.Contains("ZDFBFangJian/Player2/View/Level\" label=\"18\"", game.Until("ZDFBFangJian/Player2/View/Level\" label=\"18\""));
+            }
+        }
+
+        // J44: with the friend in, the leader starts; the team of two is asked to confirm, enters
+        // the dungeon and, when its time is out, gets the defeat screen from the server's answer.
+        [Fact]
+        public void TeamDungeonLeaderStartsAndTheTimeRunsOut()
+        {
+            using (GameRun game = new GameRun())
+            {
+                CreateRoomAndInvite(game);
+                game.Do("frames 5");
+                game.Do("click " + Root + "ZDYaoQing/CloseBtn\"");
+                game.Do("frames 5");
+                game.Do("click " + Root + "ZDFBFangJian/RightDown/kaiShi\"");
+                Assert.Contains("MsgBox_1/Msg\" label=\"[FDF5C4]队伍不足3人，是否开始？[-]\"", game.Until("MsgBox_1/Button2/Background"));
+                game.Do("click " + Root + "MsgBox_1/Button2/Background\"");
+                Assert.Contains("PVEBattle/LeftUp/LeftUp/CountDown/Value\" label=\"00:2", game.Until("PVEBattle/LeftUp/LeftUp/CountDown/Value\" label=\"00:2"));
+                Assert.Contains("\"UI Root (2D)(Clone)/Fail/CenTer/ConTinue\" [button]", game.Until("Fail/CenTer/ConTinue", 2400));
+            }
+        }
+
+        static void CreateRoomAndInvite(GameRun game)
+        {
+            EnterMode(game, 3);
+            game.Until("ZDFBListItem(Clone)/1/Enter");
+            game.Do("frames 5");
+            game.Do("click " + Root + "ZuDuiList/ScrollViewList/Wrap/ZDFBListItem(Clone)/1/Enter\"");
+            game.Until("TuiDuiFBDaTing/RightCenter/LeiRong/CJFJ");
+            game.Do("frames 5");
+            game.Do("click " + Root + "TuiDuiFBDaTing/RightCenter/LeiRong/CJFJ\"");
+            game.Until("ZDFBFangJian/Player2/DianJiYaoQing");
+            game.Do("frames 5");
+            game.Do("click " + Root + "ZDFBFangJian/Player2/DianJiYaoQing\"");
+            Assert.Contains("ZDYQItem(Clone)/FightValue\" label=\"战力：3000\"", game.Until("ZDYQItem(Clone)/Name\" label=\"Friend\""));
+            game.Do("frames 5");
+            game.Do("click " + Root + "ZDYaoQing/RongQi/HaoYou/Table/ZDYQItem(Clone)/YaoQing\"");
+            game.Until("ZDFBFangJian/Player2/View/Name\" label=\"Friend\"");
+        }
+
         // J47: the wild maps list the scenes of the client's table and the server's rooms of the
         // chosen scene.
         [Fact]
