@@ -39,6 +39,16 @@ namespace GameServer
                     // leader's own included, and the leader has no ready button).
                     mTeam.TeamPlayer[0].state = 1;
                     break;
+                case TeamOpt.TO_ENTERQUEUE:
+                    EnterBattleQueue(request);
+                    return;
+                case TeamOpt.TO_ENTERBATTEL_OK:
+                    EnterBattle(request.teamtype);
+                    return;
+                case TeamOpt.TO_Invite when request.teamtype == (int)eTeamType.eTT_BATTLE_XIAGU:
+                    // The canyon's agreeing to the match found (ServerTeamOpt.Re_Enter, this number).
+                    EnterBattle(request.teamtype);
+                    return;
                 case TeamOpt.TO_Invite:
                     // The invited friend takes the invitation and comes in ready at the next
                     // free place; the team comes back as an update.
