@@ -46,11 +46,6 @@ namespace GameServer
             CCMsgChangeRegion change = new CCMsgChangeRegion();
             change.region_res_id = region;
             Reply(NET_MSG_S2C.NET_CSMsgChangeRegionRet, change);
-            if (!duoQi)
-            {
-                // The canyon's power of both sides (none fought here).
-                Push(NET_MSG_S2C.NET_CCMsgUpdateXiaGuInfo, new CCMsgXiaGuInfo());
-            }
         }
 
         /// <summary>The flag battle's end (its time out): the scoreboard, flags 0 to 0.</summary>
