@@ -2,7 +2,8 @@
 // client's messages need answers (jobs J45 flag battle, J46 canyon). Queueing finds a match at
 // once; agreeing enters the mode's region with the player alone on team 0; the client's result
 // at the end of its time is answered with the player's line of the scoreboard (nothing was
-// fought here, so no kills, flags or power) and the mode's table's reward for not winning.
+// fought here, so no kills, flags or power) and the mode's table's reward for not winning, paid
+// in the currency Battlefield.txt names (awardOriName, the result screen shows it).
 using NetProto;
 using PublicEnum;
 
@@ -61,6 +62,7 @@ namespace GameServer
             player.bOnline = true;
             player.battleprizenum = int.Parse(TableValue("DuoQiZhan.txt", "lotteryOfLose"));
             board.playerinfo.Add(player);
+            PayBattlePrize(player.battleprizenum);
             Reply(NET_MSG_S2C.NET_CCMsgDuoQiResult, board);
         }
 
@@ -77,7 +79,14 @@ namespace GameServer
             player.iswin = result.xiagu.winteamid == 0;
             player.battleprizenum = int.Parse(TableValue("XiaGu.txt", player.iswin ? "lotteryOfWin" : "lotteryOfLose"));
             result.xiagu.playerinfo.Add(player);
+            PayBattlePrize(player.battleprizenum);
             Reply(NET_MSG_S2C.NET_S2CMsgActResult, result);
+        }
+
+        private void PayBattlePrize(int count)
+        {
+            ChangeMoney((MoneyType)int.Parse(TableValue("Battlefield.txt", "awardOriName")), count);
+            Save();
         }
     }
 }

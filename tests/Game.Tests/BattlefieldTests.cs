@@ -31,7 +31,8 @@ namespace Game.Tests
         }
 
         // J45: the flag battle shows both teams' flags out of the table's three; when its time is
-        // out the result shows the honour reward and the scoreboard lists the player on their team.
+        // out the result shows the honour reward (paid in gold) and the scoreboard lists the
+        // player on their team.
         [Fact]
         public void FlagBattleRunsOutOfTimeToTheScoreboard()
         {
@@ -42,6 +43,7 @@ namespace Game.Tests
                 string result = game.Until("BattlefieldWin/Right/BeiJing/WuPingCount/Label", 2400);
                 Assert.Contains("BattlefieldWin/Right/BeiJing/WuPingCount\" label=\"50\"", result);
                 Assert.Contains("WuPingCount/Label\" label=\"获得金币\"", result);
+                Assert.Equal(20050, game.Server.Data.Info.jinbi);
 
                 game.Do("frames 5");
                 game.Do("click " + Root + "BattlefieldWin/Right/BeiJing/Continue\"");
