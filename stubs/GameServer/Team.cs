@@ -50,19 +50,21 @@ namespace GameServer
                     EnterBattle(request.teamtype);
                     return;
                 case TeamOpt.TO_Invite:
-                    // The invited friend takes the invitation and comes in ready at the next
-                    // free place; the team comes back as an update.
+                    // The invited friend or guild mate takes the invitation and comes in ready at
+                    // the next free place; the team comes back as an update.
                     MsgFriendInfo friend = Friends.friends.Find(f => f.guid == (uint)request.targetplayerid);
-                    if (mTeam == null || friend == null || mTeam.TeamPlayer.Count >= 3 || mTeam.TeamPlayer.Exists(p => p.playerid == request.targetplayerid))
+                    UnionData union = friend == null ? MyUnion() : null;
+                    CUnionMemberInfo mate = union != null ? union.Detail.MemberInfo.MemberInfo.Find(m => m.Guid == request.targetplayerid) : null;
+                    if (mTeam == null || (friend == null && mate == null) || mTeam.TeamPlayer.Count >= 3 || mTeam.TeamPlayer.Exists(p => p.playerid == request.targetplayerid))
                     {
                         return;
                     }
                     MsgTeamPlayerInfo invited = new MsgTeamPlayerInfo();
                     invited.playerid = request.targetplayerid;
-                    invited.playername = friend.name;
-                    invited.level = friend.level;
-                    invited.resid = friend.res_id;
-                    invited.fightpow = friend.fight_value;
+                    invited.playername = friend != null ? friend.name : mate.Name;
+                    invited.level = friend != null ? friend.level : mate.Level;
+                    invited.resid = friend != null ? friend.res_id : mate.ResId;
+                    invited.fightpow = friend != null ? friend.fight_value : mate.fight_power;
                     invited.star = 1;
                     invited.state = 1;
                     for (invited.pos = 1; mTeam.TeamPlayer.Exists(p => p.pos == invited.pos); invited.pos++)

@@ -146,15 +146,23 @@ namespace Game.Tests
             }
         }
 
-        // J44: the leader of a new room invites an online friend from the friends' list; the
-        // friend comes into the second place.
+        // J44: the leader of a new room invites an online friend from the friends' list and an
+        // online guild mate from the guild's; each comes into the next place.
         [Fact]
-        public void TeamDungeonLeaderInvitesAFriend()
+        public void TeamDungeonLeaderInvitesAFriendAndAGuildMate()
         {
-            using (GameRun game = new GameRun())
+            using (GameRun game = new GameRun(player => { player.Info.UnionGuid = 1; player.Info.UnionName = "龙腾"; }))
             {
                 CreateRoomAndInvite(game);
                 Assert.Contains("ZDFBFangJian/Player2/View/Level\" label=\"18\"", game.Until("ZDFBFangJian/Player2/View/Level\" label=\"18\""));
+
+                game.Do("frames 5");
+                game.Do("click " + Root + "ZDYaoQing/TabGongHuiChengYuan\"");
+                string guild = game.Until("GongHui/Table/ZDYQItem(Clone)/Name\" label=\"云长\"");
+                Assert.DoesNotContain("子龙", guild);
+                game.Do("frames 5");
+                game.Do("click " + Root + "ZDYaoQing/RongQi/GongHui/Table/ZDYQItem(Clone)/YaoQing\"");
+                Assert.Contains("ZDFBFangJian/Player3/View/FightValue\" label=\"8000\"", game.Until("ZDFBFangJian/Player3/View/Name\" label=\"云长\""));
             }
         }
 
