@@ -1,6 +1,7 @@
 // Stand-in for the game's server: teams (team dungeons and the battlefields). Other players' open
-// rooms are the player file's Teams; the player's own team lives while the server runs. No
-// matching: a team changes only as its requests ask.
+// rooms are the player file's Teams; the player's own team lives while the server runs. A team
+// changes only as its requests ask (an invited friend or guild mate comes in at once); the
+// battlefields' queue is in Battlefield.cs.
 using System.Collections.Generic;
 using NetProto;
 using PublicEnum;
@@ -67,8 +68,10 @@ namespace GameServer
                     invited.fightpow = friend != null ? friend.fight_value : mate.fight_power;
                     invited.star = 1;
                     invited.state = 1;
-                    for (invited.pos = 1; mTeam.TeamPlayer.Exists(p => p.pos == invited.pos); invited.pos++)
+                    invited.pos = 1;
+                    while (mTeam.TeamPlayer.Exists(p => p.pos == invited.pos))
                     {
+                        invited.pos++;
                     }
                     mTeam.TeamPlayer.Add(invited);
                     mTeam.Opt = (int)TeamOpt.TO_UPDATE;
