@@ -1,6 +1,7 @@
 // Stand-in for the game's server: teams (team dungeons and the battlefields). Other players' open
-// rooms are the player file's Teams; the player's own team lives while the server runs. No
-// matching: a team changes only as its requests ask.
+// rooms are the player file's Teams; the player's own team lives while the server runs. A team
+// changes only as its requests ask (an invited friend or guild mate comes in at once); the
+// battlefields' queue is in Battlefield.cs.
 using System.Collections.Generic;
 using NetProto;
 using PublicEnum;
@@ -35,7 +36,48 @@ namespace GameServer
                     mTeam.targetid = request.targetid;
                     mTeam.teamtype = request.teamtype;
                     mTeam.TeamPlayer.Add(TeamMember(1));
+                    // The leader counts as ready (the start checks every member's state, the
+                    // leader's own included, and the leader has no ready button).
+                    mTeam.TeamPlayer[0].state = 1;
                     break;
+                case TeamOpt.TO_ENTERQUEUE:
+                    EnterBattleQueue(request);
+                    return;
+                case TeamOpt.TO_ENTERBATTEL_OK:
+                    EnterBattle(request.teamtype);
+                    return;
+                case TeamOpt.TO_Invite when request.teamtype == (int)eTeamType.eTT_BATTLE_XIAGU:
+                    // The canyon's agreeing to the match found (ServerTeamOpt.Re_Enter, this number).
+                    EnterBattle(request.teamtype);
+                    return;
+                case TeamOpt.TO_Invite:
+                    // The invited friend or guild mate takes the invitation and comes in ready at
+                    // the next free place; the team comes back as an update.
+                    MsgFriendInfo friend = Friends.friends.Find(f => f.guid == (uint)request.targetplayerid);
+                    UnionData union = friend == null ? MyUnion() : null;
+                    CUnionMemberInfo mate = union != null ? union.Detail.MemberInfo.MemberInfo.Find(m => m.Guid == request.targetplayerid) : null;
+                    if (mTeam == null || (friend == null && mate == null) || mTeam.TeamPlayer.Count >= 3 || mTeam.TeamPlayer.Exists(p => p.playerid == request.targetplayerid))
+                    {
+                        return;
+                    }
+                    MsgTeamPlayerInfo invited = new MsgTeamPlayerInfo();
+                    invited.playerid = request.targetplayerid;
+                    invited.playername = friend != null ? friend.name : mate.Name;
+                    invited.level = friend != null ? friend.level : mate.Level;
+                    invited.resid = friend != null ? friend.res_id : mate.ResId;
+                    invited.fightpow = friend != null ? friend.fight_value : mate.fight_power;
+                    invited.star = 1;
+                    invited.state = 1;
+                    invited.pos = 1;
+                    while (mTeam.TeamPlayer.Exists(p => p.pos == invited.pos))
+                    {
+                        invited.pos++;
+                    }
+                    mTeam.TeamPlayer.Add(invited);
+                    mTeam.Opt = (int)TeamOpt.TO_UPDATE;
+                    mTeam.optplayerid = Data.Info.guid;
+                    Reply(NET_MSG_S2C.NET_CCMsgRequestTeamOpt_Ret, mTeam);
+                    return;
                 case TeamOpt.TO_ADD:
                     // Joining an open room (TO_ENTER and TO_JOIN are this number): its members as
                     // the list shows them, and the player; the room comes back as an update.
@@ -124,6 +166,16 @@ namespace GameServer
             CCMsgChangeRegion change = new CCMsgChangeRegion();
             change.region_res_id = region;
             Reply(NET_MSG_S2C.NET_CSMsgChangeRegionRet, change);
+        }
+
+        /// <summary>
+        /// A team dungeon's result (sent with no activity type): answered as sent, the team's
+        /// win value and players echoed back.
+        /// </summary>
+        [AnswersAct(NET_MSG_C2S.NET_MSG_RESULT, eActType.ACT_NULL)]
+        private void OnTeamFBResult(MsgActResult result)
+        {
+            Reply(NET_MSG_S2C.NET_S2CMsgActResult, result);
         }
 
         /// <summary>The player as a team member at a place (1-3), with the first hero of the player file.</summary>
