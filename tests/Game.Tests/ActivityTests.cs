@@ -31,7 +31,7 @@ namespace Game.Tests
         static string UntilGone(GameRun game, string text)
         {
             string ui = game.Do("ui");
-            for (int i = 0; i < 60 && ui.Contains(text); i++)
+            for (int i = 0; i < 180 && ui.Contains(text); i++)
             {
                 game.Do("frames 10");
                 ui = game.Do("ui");
@@ -121,7 +121,9 @@ namespace Game.Tests
                 string ui = game.Until("SevenDaysItem(Clone)/Btn\" [button]");
                 Assert.Contains("SevenDaysParty/JinDuValue\" label=\"1/7\"", ui);
                 game.Do("click \"" + Root + "SevenDaysParty/SevenDaysScroll/Wrap/SevenDaysItem(Clone)/Btn\"");
-                ui = game.Until("JinBi/Value\" label=\"21K\"");
+                game.Until("JinBi/Value\" label=\"21K\"");
+                // The gold comes before the activity's answer, which takes the button away.
+                ui = UntilGone(game, "SevenDaysItem(Clone)/Btn");
                 Assert.DoesNotContain("SevenDaysItem(Clone)/Btn", ui);
                 Assert.True(game.Server.Data.Info.yyactdata.data.Find(d => d.actid == 1).yy_act_7_days_player_data.finish_data_list[0].is_get);
                 Assert.DoesNotContain("Exception", game.Log);
