@@ -57,12 +57,84 @@ namespace GameServer
                     floor.already_change_cnt = reply.shi_lian.shi_lian_result.use_cnt;
                 }
             }
+            else if (asked.shi_lian_buff != null)
+            {
+                MsgShiLianLevelPlayerData floor = Floor(asked.level_id);
+                if (floor == null)
+                {
+                    return;
+                }
+                if (asked.shi_lian_buff.select_id > 0)
+                {
+                    // The pick among the blessings offered, stored as sent.
+                    floor.buff_id = asked.shi_lian_buff.select_id;
+                }
+                else
+                {
+                    // A draw (times = the floor's draws so far + 1) at ShiLianCfg's QiFuCostZS
+                    // price of its place: the blessings of the client's ShiLianAddBuffCfg.txt, up to three.
+                    string[] costs = TableValue("ShiLianCfg.txt", "QiFuCostZS").Split('_');
+                    if (!SpendDiamonds(int.Parse(costs[System.Math.Min(asked.shi_lian_buff.times - 1, costs.Length - 1)])))
+                    {
+                        return;
+                    }
+                    floor.buff_select_times = asked.shi_lian_buff.times;
+                    floor.buff_id = 0;
+                    floor.buff_id_list.Clear();
+                    foreach (string[] row in TableRows("ShiLianAddBuffCfg.txt"))
+                    {
+                        if (floor.buff_id_list.Count < 3)
+                        {
+                            floor.buff_id_list.Add(int.Parse(row[0]));
+                        }
+                    }
+                }
+                Save();
+                reply.shi_lian.shi_lian_buff = new MsgShiLianSelectBuff();
+                reply.shi_lian.shi_lian_buff.times = floor.buff_select_times;
+                reply.shi_lian.shi_lian_buff.select_id = floor.buff_id;
+                reply.shi_lian.shi_lian_buff.buff_id.AddRange(floor.buff_id_list);
+            }
+            else if (asked.get_personal_first_prize != null)
+            {
+                // A cleared floor's first-clear reward the player file holds (its pass_status): the
+                // free goods, or for ShiLianLevelCfg's FirstCost diamonds the others.
+                MsgShiLianLevelPlayerData floor = player.level_data.Find(l => l.id == asked.level_id);
+                if (floor == null || floor.pass_status == null || !floor.pass_status.is_personal_first)
+                {
+                    return;
+                }
+                bool free = asked.get_personal_first_prize.is_use_free;
+                string[] cfg = TableRows("ShiLianLevelCfg.txt").Find(r => r[0] == asked.level_id.ToString());
+                if (!free && !SpendDiamonds(int.Parse(cfg[5])))
+                {
+                    return;
+                }
+                CCMsgOpenBaoXiang_Ret goods = free ? floor.pass_status.personal_first_free_goods_list : floor.pass_status.personal_first_non_free_goods_list;
+                foreach (MsgActGoodsCfg award in goods != null ? goods.award_list : new System.Collections.Generic.List<MsgActGoodsCfg>())
+                {
+                    GiveReward(award);
+                }
+                floor.pass_status = null;
+                Save();
+                reply.shi_lian.get_personal_first_prize = new MsgShiLianGetPersonalFirstPrize();
+                reply.shi_lian.get_personal_first_prize.is_use_free = free;
+                reply.shi_lian.get_personal_first_prize.is_success = true;
+            }
             else
             {
                 Log("no answer for this trial tower request");
                 return;
             }
             ReplyAct(reply);
+        }
+
+        /// <summary>A floor's data: a cleared floor's, or the next floor's (new_level).</summary>
+        private MsgShiLianLevelPlayerData Floor(int level)
+        {
+            MsgShiLianPlayerData player = Data.Info.act_data.shi_lian;
+            MsgShiLianLevelPlayerData floor = player.level_data.Find(l => l.id == level);
+            return floor ?? (player.new_level != null && player.new_level.id == level ? player.new_level : null);
         }
     }
 }
