@@ -56,6 +56,16 @@ namespace GameServer
                 {
                     floor.already_change_cnt = reply.shi_lian.shi_lian_result.use_cnt;
                 }
+                // A won next floor is cleared: it joins the cleared floors and the one above is next.
+                if (asked.shi_lian_result.is_win && !asked.shi_lian_result.is_exit && floor != null && floor == player.new_level)
+                {
+                    player.level_data.Add(floor);
+                    player.new_level = new MsgShiLianLevelPlayerData();
+                    player.new_level.id = floor.id + 1;
+                    reply.shi_lian.shi_lian_result.pass_level_data = floor;
+                    reply.shi_lian.shi_lian_result.new_level_data = player.new_level;
+                }
+                Save();
             }
             else if (asked.shi_lian_buff != null)
             {
@@ -94,6 +104,35 @@ namespace GameServer
                 reply.shi_lian.shi_lian_buff.times = floor.buff_select_times;
                 reply.shi_lian.shi_lian_buff.select_id = floor.buff_id;
                 reply.shi_lian.shi_lian_buff.buff_id.AddRange(floor.buff_id_list);
+            }
+            else if (asked.shi_lian_sao_dang != null)
+            {
+                // A sweep of the cleared floors but ShiLianCfg's SaoDanResetGKCount last ones: each
+                // floor's ShiLianLevelCfg Drop rewards given, the player counted among the floor's
+                // passers of the day.
+                int floors = player.level_data.Count - int.Parse(TableValue("ShiLianCfg.txt", "SaoDanResetGKCount"));
+                if (floors <= 0)
+                {
+                    return;
+                }
+                reply.shi_lian.shi_lian_sao_dang = new MsgShiLianSaoDang();
+                reply.shi_lian.shi_lian_sao_dang.goods = new CCMsgOpenBaoXiang_Ret();
+                for (int level = 1; level <= floors; level++)
+                {
+                    int drop = int.Parse(TableRows("ShiLianLevelCfg.txt").Find(r => r[0] == level.ToString())[2]);
+                    if (drop != 0)
+                    {
+                        reply.shi_lian.shi_lian_sao_dang.goods.award_list.AddRange(GiveRewardLibrary(drop));
+                    }
+                    MsgShiLianData.MsgShiLianLevelData today = player.act_data.level_data.Find(l => l.id == level);
+                    if (today != null && !today.pass_player_guid.Contains((uint)Data.Info.guid))
+                    {
+                        today.pass_player_guid.Add((uint)Data.Info.guid);
+                    }
+                }
+                player.act_data.version++;
+                Save();
+                reply.shi_lian.shi_lian_sao_dang.is_success = true;
             }
             else if (asked.get_personal_first_prize != null)
             {
