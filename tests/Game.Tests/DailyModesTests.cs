@@ -83,6 +83,59 @@ namespace Game.Tests
             }
         }
 
+        // Draws the challenges' mode (parkour first), then redraws it (for diamonds) once for
+        // each goal given, waiting for the goal the challenges screen shows for each mode drawn.
+        static void DrawMode(GameRun game, params string[] redrawGoals)
+        {
+            EnterMode(game, 1);
+            game.Until("NELYRuKou/Enter/Label\" label=\"抽取玩法\"");
+            game.Do("frames 5");
+            game.Do("click " + Root + "NELYRuKou/Enter\"");
+            game.Until("TiaoJian/MuBiaoLabel\" label=\"跑到终点\"");
+            foreach (string goal in redrawGoals)
+            {
+                game.Do("frames 5");
+                game.Do("click " + Root + "NELYRuKou/Again\"");
+                game.Until("TiaoJian/MuBiaoLabel\" label=\"" + goal + "\"");
+            }
+            game.Do("frames 5");
+        }
+
+        // J43: a redraw gives the boss damage; its region has the stake, the time runs out
+        // (hits are the fight server's, not played here) and the fail screen shows the difficulty.
+        [Fact]
+        public void DailyBossDamageIsRedrawnAndRunsOutOfTime()
+        {
+            using (GameRun game = new GameRun())
+            {
+                DrawMode(game, "击打木桩");
+                Assert.Equal((int)DailyActivityType.E_DAT_DAZHUANG, game.Server.Data.Info.CurDailyActType);
+                Assert.Equal(490, game.Server.Data.Info.curRMB);
+
+                game.Do("click " + Root + "NELYRuKou/Enter\"");
+                Assert.Contains("DaZhuangBattle/GoodHP(Clone)/Back/Name\" label=\"木桩\"", game.Until("DaZhuangBattle/GoodHP(Clone)/Back/Name\" label=\"木桩\"", 900));
+                Assert.Contains("NELYFail/CenTer/NanDu/Label\" label=\"普通\"", game.Until("NELYFail/CenTer/NanDu/Label\" label=\"普通\"", 2400));
+                Assert.Equal(2, game.Server.Data.Info.DailyActTicket);
+            }
+        }
+
+        // J43: two redraws give the spot-the-difference; its region's wave is counted on the
+        // screen, the time runs out and the fail screen follows.
+        [Fact]
+        public void DailySpotTheDifferenceIsRedrawnAndRunsOutOfTime()
+        {
+            using (GameRun game = new GameRun())
+            {
+                DrawMode(game, "击打木桩", "找出不同");
+                Assert.Equal((int)DailyActivityType.E_DAT_ZHAOCHA, game.Server.Data.Info.CurDailyActType);
+
+                game.Do("click " + Root + "NELYRuKou/Enter\"");
+                Assert.Contains("ZhaoChaBattle/BoShu/Label\" label=\"1/1\"", game.Until("ZhaoChaBattle/BoShu/Label\" label=\"1/1\"", 900));
+                Assert.Contains("NELYFail/CenTer/NanDu/Label\" label=\"普通\"", game.Until("NELYFail/CenTer/NanDu/Label\" label=\"普通\"", 2400));
+                Assert.Equal(2, game.Server.Data.Info.DailyActTicket);
+            }
+        }
+
         // J48: the trial tower shows the floors with the tower's records and the next floor to
         // climb; its fight enters the floor with its guards.
         [Fact]
@@ -99,6 +152,103 @@ namespace Game.Tests
                 game.Do("frames 5");
                 game.Do("click " + Root + "ShiLianMainUI/XiangXi/Fight\"");
                 Assert.Contains("PVEBattle/GoodHP(Clone)/Back/Name\" label=\"山贼\"", game.Until("PVEBattle/GoodHP(Clone)/Back/Name\" label=\"山贼\"", 900));
+            }
+        }
+
+        // J48: leaving a floor's fight (its guards fall only to the fight server's hits) counts
+        // as a lost attempt: back in the city, the tower shows one free attempt fewer.
+        [Fact]
+        public void TrialTowerFloorFightLeftCountsTheAttempt()
+        {
+            using (GameRun game = new GameRun())
+            {
+                EnterMode(game, 2);
+                game.Until("XiangXi/CiShu\" label=\"剩余免费次数：[02eb1e]3[-]/3\"");
+                game.Do("frames 5");
+                game.Do("click " + Root + "ShiLianMainUI/XiangXi/Fight\"");
+                game.Until("PVEBattle/GoodHP(Clone)/Back/Name\" label=\"山贼\"", 900);
+                game.Do("click " + Root + "PVEBattle/LeftUp/LeftUp/PauseBtn\"");
+                game.Until("Pause/Return");
+                game.Do("click " + Root + "Pause/Return\"");
+                game.Until("MsgBox_1/Button2/Background");
+                game.Do("click " + Root + "MsgBox_1/Button2/Background\"");
+                game.Until("DaTingUINew/Right/RiChang", 900);
+                Assert.Equal(1, game.Server.Data.Info.act_data.shi_lian.new_level.already_change_cnt);
+
+                game.Do("frames 10");
+                game.Do("click " + Root + "DaTingUINew/Right/RiChang\"");
+                game.Until("DailyActivitys/EnterBt");
+                game.Do("frames 5");
+                game.Do("click " + Root + "DailyActivitys/ScrollViewBack/ScrollView/Table/Wanfa2\"");
+                game.Do("frames 5");
+                game.Do("click " + Root + "DailyActivitys/EnterBt\"");
+                Assert.Contains("XiangXi/CiShu\" label=\"剩余免费次数：[02eb1e]2[-]/3\"", game.Until("XiangXi/CiShu\" label=\"剩余免费次数：[02eb1e]2[-]/3\""));
+            }
+        }
+
+        // J48: a blessing drawn for the next floor is picked and shown on the tower screen.
+        [Fact]
+        public void TrialTowerBlessingIsPicked()
+        {
+            using (GameRun game = new GameRun())
+            {
+                EnterMode(game, 2);
+                game.Until("XiangXi/QiFuMark\" label=\"未祈福\"");
+                game.Do("frames 5");
+                game.Do("click " + Root + "ShiLianMainUI/XiangXi/QiFu\"");
+                game.Until("ShiLianQiFu/Fu2/Name\" label=\"防御祝福\"");
+                game.Do("click " + Root + "ShiLianQiFu/Fu2\"");
+                game.Until("MsgBox_1/Button2/Background");
+                game.Do("click " + Root + "MsgBox_1/Button2/Background\"");
+                Assert.Contains("XiangXi/QiFu\" sprite=QF_fangyu", game.Until("XiangXi/QiFuMark\" label=\"已祈福\""));
+                Assert.Equal(2, game.Server.Data.Info.act_data.shi_lian.new_level.buff_id);
+            }
+        }
+
+        // J48: a cleared floor's first-clear reward waits on the tower screen; the free one is
+        // claimed and given.
+        [Fact]
+        public void TrialTowerFirstClearRewardIsClaimed()
+        {
+            using (GameRun game = new GameRun(p =>
+            {
+                MsgShiLianPassStatus status = new MsgShiLianPassStatus();
+                status.is_personal_first = true;
+                status.personal_first_free_goods_list = new CCMsgOpenBaoXiang_Ret();
+                status.personal_first_free_goods_list.award_list.Add(new MsgActGoodsCfg { type = 3, name = "1", count = 3000 });
+                p.Info.act_data.shi_lian.level_data[0].pass_status = status;
+            }))
+            {
+                EnterMode(game, 2);
+                game.Until("ShiLianShouCiJiangLi/PuTongJiangLi/Item1/Num\" label=\"3K\"");
+                game.Do("frames 5");
+                game.Do("click " + Root + "ShiLianShouCiJiangLi/PuTongJiangLi/LingQu\"");
+                Assert.Contains("PrizeDialog/XianShi/Table/0/Name\" label=\"[ffffff]金币[-]\"", game.Until("PrizeDialog/XianShi/Table/0/Num\" label=\"3K\""));
+                Assert.Equal(23000, game.Server.Data.Info.jinbi);
+                Assert.Null(game.Server.Data.Info.act_data.shi_lian.level_data[0].pass_status);
+            }
+        }
+
+        // J48: with three floors cleared and the day's tower new, the sweep is offered up to the
+        // second floor and gives each swept floor's drop.
+        [Fact]
+        public void TrialTowerClearedFloorsAreSwept()
+        {
+            using (GameRun game = new GameRun(p =>
+            {
+                MsgShiLianPlayerData tower = p.Info.act_data.shi_lian;
+                tower.level_data.Add(new MsgShiLianLevelPlayerData { id = 2 });
+                tower.level_data.Add(new MsgShiLianLevelPlayerData { id = 3 });
+                tower.new_level.id = 4;
+                tower.act_data.level_data[0].pass_player_guid.Clear();
+            }))
+            {
+                EnterMode(game, 2);
+                Assert.Contains("ShiLianSaoDang/Top\" label=\"已通关3层\"", game.Until("ShiLianSaoDang/MiaoShu\" label=\"可扫荡至第2层\""));
+                game.Do("frames 5");
+                game.Do("click " + Root + "ShiLianSaoDang/Btn\"");
+                Assert.Contains("ShiLiangSaoDangJieGuo/Table/1/Num\" label=\"500\"", game.Until("ShiLiangSaoDangJieGuo/Table/1/Num\" label=\"500\""));
+                Assert.Equal(21000, game.Server.Data.Info.jinbi);
             }
         }
 
