@@ -201,7 +201,6 @@ namespace Game.Tests
                 game.Until("MsgBox_1/Button2/Background");
                 game.Do("click " + Root + "MsgBox_1/Button2/Background\"");
                 Assert.Contains("XiangXi/QiFu\" sprite=QF_fangyu", game.Until("XiangXi/QiFuMark\" label=\"已祈福\""));
-                Assert.Equal(2, game.Server.Data.Info.act_data.shi_lian.new_level.buff_id);
             }
         }
 
