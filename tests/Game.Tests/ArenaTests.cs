@@ -93,6 +93,36 @@ namespace Game.Tests
             }
         }
 
+        // J15: in a live match the server relays the poses the client reports of its fighters; what
+        // the fight server sends of the opponent, whose client is not here (a pose for its hero's
+        // receiver, which `ui` does not show, and the health the fight's rules would give), reaches
+        // the opponent's hero: its head bar shows the health sent.
+        [Fact]
+        public void LiveArenaFightServerSyncReachesTheOpponent()
+        {
+            using (GameRun game = new GameRun(FirstTutorialPlayed))
+            {
+                EnterArena(game, "1");
+                game.Until("ArenaMainUI/FindMatchPlayerBtn");
+                game.Do("frames 5");
+                game.Do("click " + Root + "ArenaMainUI/FindMatchPlayerBtn\"");
+                game.Until("ArenaBattleUI/CountDown/Value\" label=\"01:", 1200);
+
+                NetProto.CCMsgRealPVPEntityPhyInfo pose = new NetProto.CCMsgRealPVPEntityPhyInfo();
+                pose.wj = new NetProto.CCMsgFightWJ { fighter_guid = 201 };
+                pose.pos = new NetProto.MsgVector3UseInt { x = 100, y = 0, z = 100 };
+                pose.SyncImmdiately = true;
+                game.Server.Relay(pose);
+                NetProto.CCMsgFightS2CSyncItem hp = new NetProto.CCMsgFightS2CSyncItem();
+                hp.wjHpSync = new NetProto.CCMsgFight_HP_Wj { syncWJ = pose.wj, curHP = 50, maxHP = 100 };
+                game.Server.Relay(hp);
+                string bar = "HeadInfo(Clone)/Slider\" value=0.5";
+                string ui = game.Until(bar);
+                Assert.Contains("Foreground\" sprite=ZDJM_xuetiao_hong", ui.Substring(ui.IndexOf(bar)).Split('\n')[1]);
+                Assert.Contains(101, game.Server.Poses.Keys);
+            }
+        }
+
         // J42: challenging a ranked player fights in the offline arena until its time is out (the
         // fight server's hits are not played), then the result, the card pick and the statistics
         // lead back to the arena with one free attempt fewer.
