@@ -3,7 +3,7 @@ using Xunit;
 namespace Game.Tests
 {
     // J39: the hall's friends button: add a recommended player, challenge a friend to a duel,
-    // delete a friend.
+    // delete a friend; a friend's details, the blacklist and a whisper with a friend.
     public class FriendTests
     {
         const string List = "\"UI Root (2D)(Clone)/FriendSystem/bgFriend/BiaoQianScroll/Table/FriendList";
@@ -40,6 +40,76 @@ namespace Game.Tests
                 ui = game.Until("FriendList/PlayerCount\" label=\"1 / 1\"");
                 Assert.DoesNotContain("FriendItem(Clone)/Name\" label=\"Friend\"", ui);
                 Assert.Equal("Ranker", Assert.Single(game.Server.Data.Info.friend_data.friends).name);
+            }
+        }
+
+        static void OpenFriends(GameRun game)
+        {
+            game.LogIn();
+            game.Do("frames 5");
+            game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/Left/KuoChong/Container/HaoYou\"");
+            game.Until("AgreeTable/AddFriendItem(Clone)/Add\" [button]");
+            game.Do("click " + List + "\"");
+            game.Until("PlayerTable/FriendItem(Clone)/Name\" label=\"Friend\"");
+        }
+
+        [Fact]
+        public void ShowsAFriendsDetails()
+        {
+            using (GameRun game = new GameRun())
+            {
+                OpenFriends(game);
+                game.Do("click " + List + "/PlayerTable/FriendItem(Clone)/TouXiang\"");
+                game.Until(Menu.Substring(1) + "btnInfo\" [button]");
+                game.Do("click " + Menu + "btnInfo\"");
+                string ui = game.Until("FriendXiangXiInfo/ID\" label=\"10002\"");
+                Assert.Contains("FriendXiangXiInfo/Name\" label=\"Friend\"", ui);
+                Assert.Contains("FriendXiangXiInfo/Level\" label=\"18\"", ui);
+                Assert.Contains("FriendXiangXiInfo/FightValue\" label=\"3000\"", ui);
+                Assert.Contains("FriendXiangXiInfo/ZhenRongInfo/1/TouXiang\" sprite=TX_ZhangFei", ui);
+            }
+        }
+
+        // Blacklisting a friend takes them off the friend count and onto the blacklist; its
+        // remove button takes them off again.
+        [Fact]
+        public void BlacklistsAFriendAndRemovesThem()
+        {
+            using (GameRun game = new GameRun())
+            {
+                OpenFriends(game);
+                game.Do("click " + List + "/PlayerTable/FriendItem(Clone)/TouXiang\"");
+                game.Until(Menu.Substring(1) + "btnBlackList\" [button]");
+                game.Do("click " + Menu + "btnBlackList\"");
+                string ui = game.Until("BlacklistTable/blackListItem(Clone)/NameText\" label=\"Friend\"");
+                Assert.Contains("FriendList/PlayerCount\" label=\"0 / 0\"", ui);
+                Assert.Empty(game.Server.Data.Info.friend_data.friends);
+
+                game.Do("click \"UI Root (2D)(Clone)/FriendSystem/bgBlackList/BlackScrollView/BlacklistTable/blackListItem(Clone)/Remove\"");
+                for (int frames = 0; frames < 1800 && ui.Contains("blackListItem(Clone)"); frames += 10)
+                {
+                    game.Do("frames 10");
+                    ui = game.Do("ui");
+                }
+                Assert.DoesNotContain("blackListItem(Clone)", ui);
+                Assert.Empty(game.Server.Data.Info.friend_data.black_list);
+            }
+        }
+
+        // Choosing a friend's row opens the whisper with them; a sent line shows as the player's bubble.
+        [Fact]
+        public void WhispersToAFriend()
+        {
+            using (GameRun game = new GameRun())
+            {
+                OpenFriends(game);
+                game.Do("click " + List + "/PlayerTable/FriendItem(Clone)\"");
+                game.Until("bgFriend/ChatInput/btnFaSong\" [button]");
+                game.Do("type \"UI Root (2D)(Clone)/FriendSystem/bgFriend/ChatInput/bgShuRuKuang\" 你好");
+                game.Do("click \"UI Root (2D)(Clone)/FriendSystem/bgFriend/ChatInput/btnFaSong\"");
+                string ui = game.Until("RightPlayerNode/ChatQiPao/TextLabel\" label=\"你好\"");
+                Assert.Contains("ChatTable/PlayerChatNode(Clone)/RightPlayerNode/Name\" label=\"Hero\"", ui);
+                Assert.Contains("bgFriend/ChatInput/bgShuRuKuang\" input=\"\"", ui);
             }
         }
     }
