@@ -39,6 +39,17 @@ namespace GameServer
             Reply(NET_MSG_S2C.NET_CCMsgChatToCli, ret);
         }
 
+        /// <summary>
+        /// Carries another player's message to the client as the server does. Tests call it for
+        /// the sender, whose client is not here.
+        /// </summary>
+        public void Relay(CChatRecordToCli record)
+        {
+            CCMsgChatToCli chat = new CCMsgChatToCli();
+            chat.record.Add(record);
+            Push(NET_MSG_S2C.NET_CCMsgChatToCli, chat);
+        }
+
         /// <summary>A cross-server message takes a horn (goods LTLB01), or else the ChatConfig.txt price in diamonds.</summary>
         private bool PayKuaFuChat()
         {

@@ -1,11 +1,13 @@
 using GameServer;
+using NetProto;
 using Xunit;
 
 namespace Game.Tests
 {
     // J38: the system notice scrolls on arrival in the main city; the mini chat bar opens the
     // chat screen, where a world message goes out and comes back on the world and all lists; a
-    // guild member's guild message comes back on the guild list.
+    // guild member's guild message comes back on the guild list; another player's name there
+    // opens a whisper with them in the friends screen.
     public class ChatTests
     {
         const string Chat = "\"UI Root (2D)(Clone)/ChatUI/bgLiaoTian/";
@@ -48,6 +50,42 @@ namespace Game.Tests
                 Assert.Contains("biaoQian/cGongHui\" toggle=on", ui);
                 Assert.DoesNotContain("bgShiJie/liaoTianTable/ChatContent(Clone)", ui);
                 Assert.Contains("bgGongHuiInput/bgShuRuKuang\" input=\"\"", ui);
+            }
+        }
+
+        [Fact]
+        public void WhispersToAPlayerFromTheirMessage()
+        {
+            using (GameRun game = new GameRun())
+            {
+                game.LogIn();
+                game.Do("frames 5");
+                game.Do("click \"UI Root (2D)(Clone)/ChatUI_Mini/beijing1\"");
+                game.Until("bgShijieInput/btnFaSong");
+                CChatRecordToCli record = new CChatRecordToCli();
+                record.Type = EChatType.ECT_WORLD;
+                record.Name = "Ranker";
+                record.ResId = 102;
+                record.Level = 45;
+                record.Text = "组队吗";
+                record.Time = "2026-12-13 10:00:00";
+                record.SenderGUID = 20002;
+                game.Server.Relay(record);
+                game.Until("bgShiJie/liaoTianTable/ChatContent(Clone)/nameLabel");
+
+                game.Do("click " + Chat + "bgShiJie/liaoTianTable/ChatContent(Clone)/nameLabel\"");
+                string ui = game.Until("ChatTouXiangXuanZe/touXiangXuanXiang/Table/btnSiliao\" [button]");
+                Assert.Contains("touXiangXuanXiang/nameLabel\" label=\"Ranker\"", ui);
+                Assert.Contains("touXiangXuanXiang/bgLevel/Label\" label=\"45\"", ui);
+                game.Do("click \"UI Root (2D)(Clone)/ChatTouXiangXuanZe/touXiangXuanXiang/Table/btnSiliao\"");
+                const string Friends = "\"UI Root (2D)(Clone)/FriendSystem/bgFriend/";
+                ui = game.Until("LastConvList/PlayerTable/FriendItem(Clone)/Name\" label=\"Ranker\"");
+                Assert.DoesNotContain("ChatUI/bgLiaoTian", ui);
+                game.Do("type " + Friends + "ChatInput/bgShuRuKuang\" 好的");
+                game.Do("click " + Friends + "ChatInput/btnFaSong\"");
+                ui = game.Until("RightPlayerNode/ChatQiPao/TextLabel\" label=\"好的\"");
+                Assert.Contains("RightPlayerNode/ChatQiPao/TextLabel\" label=\"好的\"", ui);
+                Assert.Contains(game.Server.Data.Info.friend_data.strangers, s => s.name == "Ranker");
             }
         }
     }
