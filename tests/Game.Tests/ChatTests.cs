@@ -7,7 +7,8 @@ namespace Game.Tests
     // J38: the system notice scrolls on arrival in the main city; the mini chat bar opens the
     // chat screen, where a world message goes out and comes back on the world and all lists; a
     // guild member's guild message comes back on the guild list; another player's name there
-    // opens a whisper with them in the friends screen.
+    // opens a whisper with them in the friends screen; a cross-server message costs its price in
+    // diamonds, region and team messages come back on their lists.
     public class ChatTests
     {
         const string Chat = "\"UI Root (2D)(Clone)/ChatUI/bgLiaoTian/";
@@ -86,6 +87,35 @@ namespace Game.Tests
                 ui = game.Until("RightPlayerNode/ChatQiPao/TextLabel\" label=\"好的\"");
                 Assert.Contains("RightPlayerNode/ChatQiPao/TextLabel\" label=\"好的\"", ui);
                 Assert.Contains(game.Server.Data.Info.friend_data.strangers, s => s.name == "Ranker");
+            }
+        }
+
+        [Fact]
+        public void SendsOnTheCrossServerRegionAndTeamChannels()
+        {
+            using (GameRun game = new GameRun())
+            {
+                game.LogIn();
+                game.Do("frames 5");
+                game.Do("click \"UI Root (2D)(Clone)/ChatUI_Mini/beijing1\"");
+                game.Until("bgKuaFuInput/btnFaSong");
+                game.Do("click " + Chat + "biaoQian/fKuaFu\"");
+                game.Do("type " + Chat + "bgKuaFuInput/bgShuRuKuang\" 跨服好");
+                game.Do("click " + Chat + "bgKuaFuInput/btnFaSong\"");
+                string ui = game.Until("bgKuaFu/liaoTianTable/ChatContent(Clone)/labelLiaoTian\" label=\"[1eb5fc]【Hero】[-]: 跨服好\"");
+                Assert.Contains("bgKuaFuInput/btnFaSong/ZuanShiCount\" label=\"10\"", ui);
+                Assert.Equal(500 - 10, game.Server.Data.Info.curRMB);
+
+                game.Do("click " + Chat + "biaoQian/dRegion\"");
+                game.Do("type " + Chat + "bgRegionInput/bgShuRuKuang\" 本区好");
+                game.Do("click " + Chat + "bgRegionInput/btnFaSong\"");
+                game.Until("bgRegion/liaoTianTable/ChatContent(Clone)/labelLiaoTian\" label=\"[1eb5fc]【Hero】[-]: 本区好\"");
+                game.Do("click " + Chat + "biaoQian/eZuDui\"");
+                game.Do("type " + Chat + "bgZuDuiInput/bgShuRuKuang\" 队友好");
+                game.Do("click " + Chat + "bgZuDuiInput/btnFaSong\"");
+                ui = game.Until("bgZuDui/liaoTianTable/ChatContent(Clone)/labelLiaoTian\" label=\"[1eb5fc]【Hero】[-]: 队友好\"");
+                Assert.Contains("bgZuDui/liaoTianTable/ChatContent(Clone)/labelLiaoTian\" label=\"[1eb5fc]【Hero】[-]: 队友好\"", ui);
+                Assert.Contains("bgRegion/liaoTianTable/ChatContent(Clone)/labelLiaoTian\" label=\"[1eb5fc]【Hero】[-]: 本区好\"", ui);
             }
         }
     }
