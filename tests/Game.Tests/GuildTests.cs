@@ -12,6 +12,7 @@ namespace Game.Tests
         const string Hall = "\"UI Root (2D)(Clone)/GongHuiDaTing/XuanXiang/";
         // Frames to wait for a reply; the stand-in server answers in real time, slower on a busy machine.
         const int Wait = 3000;
+        const string Members = "\"UI Root (2D)(Clone)/GongHuiDaTing/XuanXiang/PrefabCut/GongHuiDaTing_JiBenXingXi/Right/ScrollView/";
         const string Task = "\"UI Root (2D)(Clone)/UnionTask/HasTask/";
 
         // The player as a member of the player file's guild 龙腾.
@@ -28,6 +29,17 @@ namespace Game.Tests
             me.Job = EUnionJob.EUJ_Member;
             me.IsOnline = true;
             union.Detail.MemberInfo.MemberInfo.Add(me);
+        }
+
+        // The player as the leader of 龙腾, its leader 云长 now co-leader.
+        static void LeadsLongTeng(PlayerData player)
+        {
+            InLongTeng(player);
+            UnionData union = player.Unions[0];
+            union.Detail.MemberInfo.MemberInfo.Find(m => m.Job == EUnionJob.EUJ_Leader).Job = EUnionJob.EUJ_CoLeader;
+            player.Info.UnionJob = (int)EUnionJob.EUJ_Leader;
+            union.Detail.MemberInfo.MemberInfo.Find(m => m.Guid == player.Info.guid).Job = EUnionJob.EUJ_Leader;
+            union.Detail.owner_name = player.Name;
         }
 
         static void EnterGuildScene(GameRun game)
@@ -150,6 +162,115 @@ namespace Game.Tests
                 Assert.Contains("GongHuiTuXiChangJingUI/MianFei\" label=\"3\"", ui);
                 Assert.Contains("GongHuiTuXiChangJingUI/Number\" label=\"金矿×1\"", ui);
                 Assert.Equal(1, game.Server.Data.WarOfOre.tx_info.count);
+            }
+        }
+
+        // J49: from the member list's action box the leader kicks out the member 子龙, then appoints
+        // the co-leader 云长 an elite: 子龙's row is gone, 云长's shows the new post.
+        [Fact]
+        public void KicksAndAppointsMembers()
+        {
+            using (GameRun game = new GameRun(LeadsLongTeng))
+            {
+                EnterGuildScene(game);
+                game.Do("click " + Scene + "DaTing\"");
+                game.Until("Wrap/3/Name\" label=\"子龙\"", Wait);
+                game.Do("frames 5");
+                game.Do("click " + Members + "Wrap/3\"");
+                game.Do("frames 5");
+                game.Do("click " + Members + "GongHuiDaTing_ChengYuanLieBiao_CaoZuoKuang/TiChuGongHui\"");
+                // The kick's answer removes the row.
+                string ui = game.Do("ui");
+                for (int frame = 0; frame < Wait && ui.Contains("子龙"); frame += 10)
+                {
+                    game.Do("frames 10");
+                    ui = game.Do("ui");
+                }
+                Assert.DoesNotContain("子龙", ui);
+                Assert.Equal(2, game.Server.Data.Unions[0].Detail.MemberCount);
+
+                game.Do("click " + Members + "Wrap/2\"");
+                game.Do("frames 5");
+                game.Do("click " + Members + "GongHuiDaTing_ChengYuanLieBiao_CaoZuoKuang/RenMingZhiWei\"");
+                Assert.Contains("JingYing/Count\" label=\"0/3\"", game.Until("JingYing/Count", Wait));
+                game.Do("frames 5");
+                game.Do("click \"UI Root (2D)(Clone)/GongHuiRenMingZhiWei/Back/JingYing\"");
+                ui = game.Until("Wrap/2/ZhiWei\" label=\"精英\"", Wait);
+
+                Assert.Contains("Wrap/2/Name\" label=\"云长\"", ui);
+                for (int frame = 0; frame < Wait && !game.Server.Data.Unions[0].Detail.MemberInfo.MemberInfo.Exists(m => m.Job == EUnionJob.EUJ_Elder); frame += 10)
+                {
+                    game.Do("frames 10");
+                }
+                Assert.Equal(EUnionJob.EUJ_Elder, game.Server.Data.Unions[0].Detail.MemberInfo.MemberInfo.Find(m => m.Name == "云长").Job);
+            }
+        }
+
+        // J49: a member leaves the guild from its hall; the GongHui button then opens the guild list.
+        [Fact]
+        public void LeavesTheGuild()
+        {
+            using (GameRun game = new GameRun(InLongTeng))
+            {
+                EnterGuildScene(game);
+                game.Do("click " + Scene + "DaTing\"");
+                game.Until("JieSanGongHui/Label\" label=\"退出公会\"", Wait);
+                game.Do("click " + Hall + "PrefabCut/GongHuiDaTing_JiBenXingXi/Left/JieSanGongHui\"");
+                Assert.Contains("MsgBox_1/Msg\" label=\"[FDF5C4]确定要退出公会吗？[-]\"", game.Until("MsgBox_1/Button2/Background", Wait));
+                game.Do("click \"UI Root (2D)(Clone)/MsgBox_1/Button2/Background\"");
+                game.Until("DaTingUINew/ZuDangPanel/Down/GongHui\" [button]", Wait);
+                game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/ZuDangPanel/Down/GongHui\"");
+
+                Assert.Contains("Wrap/0/GongHuiMingCeng\" label=\"龙腾\"", game.Until("GongHuiMingCeng", Wait));
+                Assert.Equal("", game.Server.Data.Info.UnionName);
+                Assert.Equal(2, game.Server.Data.Unions[0].Detail.MemberCount);
+            }
+        }
+
+        // J49: the leader edits the notice from the guild scene; the scene shows the new one.
+        [Fact]
+        public void EditsTheNotice()
+        {
+            using (GameRun game = new GameRun(LeadsLongTeng))
+            {
+                EnterGuildScene(game);
+                game.Do("click " + Scene + "GongGao\"");
+                Assert.Contains("LeiRong\" input=\"每天记得捐献建筑。\"", game.Until("GongHuiGongGao/Back/LeiRong\"", Wait));
+                game.Do("type \"UI Root (2D)(Clone)/GongHuiGongGao/Back/LeiRong\" 今晚八点突袭虎啸");
+                game.Do("frames 5");
+                game.Do("click \"UI Root (2D)(Clone)/GongHuiGongGao/Back/QueDing\"");
+
+                Assert.Contains("GongGao/Label\" label=\"今晚八点突袭虎啸\"", game.Until("GongGao/Label\" label=\"今晚", Wait));
+                Assert.Equal("今晚八点突袭虎啸", game.Server.Data.Unions[0].Detail.Notice);
+            }
+        }
+
+        // J51: the mine shows the dividend level the guild's 180 ores reach (WarOfOreCfg's 100 and
+        // 300) and the player's reward for rank 3; the ore ranking lists the members by ore.
+        [Fact]
+        public void ShowsOreDividendsAndRanking()
+        {
+            using (GameRun game = new GameRun(player =>
+            {
+                InLongTeng(player);
+                player.Unions[0].OreRank.items.Add(new MsgRankItem { guid = (uint)player.Info.guid, name = player.Name, rank = 3, score = 40, count = 200 });
+            }))
+            {
+                EnterGuildScene(game);
+                game.Do("click " + Scene + "KuangChang\"");
+                string ui = game.Until("GeRenJL/Number\" label=\"200\"", Wait);
+                Assert.Contains("JiangLi/LeftLevel\" label=\"Lv.2\"", ui);
+                Assert.Contains("JiangLi/LeftLevel/Count\" label=\"100\"", ui);
+                Assert.Contains("JiangLi/RightLevel/Count\" label=\"300\"", ui);
+                Assert.Contains("JiangLi/JinDuDi\" value=0.4", ui);
+
+                game.Do("click \"UI Root (2D)(Clone)/GongHuiKuangChang/JiangLi/ChengYuanGongXian\"");
+                ui = game.Until("Back/ScrollView/Wrap/3/Name", Wait);
+                Assert.Contains("Back/MyRank\" label=\"3\"", ui);
+                Assert.Contains("Back/JiangLi\" label=\"200\"", ui);
+                Assert.Contains("Wrap/1/Rank/123/Label\" label=\"第1名\"", ui);
+                Assert.Contains("Wrap/1/Name\" label=\"云长\"", ui);
+                Assert.Contains("Wrap/1/GongXian\" label=\"120\"", ui);
             }
         }
     }
