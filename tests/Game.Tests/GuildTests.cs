@@ -165,8 +165,9 @@ namespace Game.Tests
             }
         }
 
-        // J49: from the member list's action box the leader kicks out the member 子龙, then appoints
-        // the co-leader 云长 an elite: 子龙's row is gone, 云长's shows the new post.
+        // J49: from the member list's action box the leader looks at the member 子龙's details, kicks
+        // him out, then appoints the co-leader 云长 an elite: 子龙's row is gone, 云长's shows the
+        // new post.
         [Fact]
         public void KicksAndAppointsMembers()
         {
@@ -178,9 +179,18 @@ namespace Game.Tests
                 game.Do("frames 5");
                 game.Do("click " + Members + "Wrap/3\"");
                 game.Do("frames 5");
+                game.Do("click " + Members + "GongHuiDaTing_ChengYuanLieBiao_CaoZuoKuang/XinXi\"");
+                string ui = game.Until("FriendXiangXiInfo/ZhenRongInfo/1/XunJi", Wait);
+                Assert.Contains("FriendXiangXiInfo/GonghuiName\" label=\"龙腾\"", ui);
+                Assert.Contains("FriendXiangXiInfo/ZhenRongInfo/1/XunJi\" label=\"3\"", ui);
+                game.Do("click \"UI Root (2D)(Clone)/FriendXiangXiInfo/GuanBiAnNiu\"");
+                game.Do("frames 5");
+
+                game.Do("click " + Members + "Wrap/3\"");
+                game.Do("frames 5");
                 game.Do("click " + Members + "GongHuiDaTing_ChengYuanLieBiao_CaoZuoKuang/TiChuGongHui\"");
                 // The kick's answer removes the row.
-                string ui = game.Do("ui");
+                ui = game.Do("ui");
                 for (int frame = 0; frame < Wait && ui.Contains("子龙"); frame += 10)
                 {
                     game.Do("frames 10");
