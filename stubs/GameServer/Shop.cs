@@ -13,14 +13,31 @@ namespace GameServer
             return Data.Info.shop.shop.Find(s => s.shopType == type);
         }
 
-        /// <summary>Pays a price in a shop's money type (1 gold, 2 and 3 diamonds, 10 guild coins, 12 battle medals).</summary>
+        /// <summary>Pays a price in a shop's money type (1 gold, 2 and 3 diamonds, 10 guild coins, 12 battle medals, 13 arena coins).</summary>
         private bool PayShopPrice(int moneyType, int price)
         {
             if (moneyType == 2 || moneyType == 3)
             {
                 return SpendDiamonds(price);
             }
+            if (moneyType == (int)MoneyType.MT_JJCBi)
+            {
+                return SpendArenaCoins(price);
+            }
             return ChangeMoney((MoneyType)moneyType, -price);
+        }
+
+        /// <summary>Pays arena coins (the activity money under key 20) and tells the client the rest.</summary>
+        private bool SpendArenaCoins(int price)
+        {
+            MsgKeyValue coins = Data.Info.act_data.act_money.act_money.Find(k => k.key == 20);
+            if (coins == null || coins.value < price)
+            {
+                return false;
+            }
+            coins.value -= price;
+            Push(NET_MSG_S2C.NET_S2CMsgActMoneyChange, coins);
+            return true;
         }
 
         /// <summary>
@@ -36,6 +53,20 @@ namespace GameServer
                 return;
             }
             MsgShopItem item = shop.FieldInfo[buy.FieldNum];
+            if (buy.shopType == EShopType.EST_ARENA)
+            {
+                // The arena's hero cards sell by count from the slot's stock; the reply's count is
+                // the stock left (hero cards are not given here).
+                if (buy.count <= 0 || buy.count > item.Field_GoodsCount || !PayShopPrice(item.money_type, item.Field_Price * buy.count))
+                {
+                    return;
+                }
+                item.Field_GoodsCount -= buy.count;
+                buy.count = item.Field_GoodsCount;
+                Save();
+                Reply(NET_MSG_S2C.NET_S2CMsgBuyRet, buy);
+                return;
+            }
             int price = item.zhekou != 0 ? (int)(item.Field_Price * (item.zhekou / 100.0)) : item.Field_Price;
             if (item.Field_SellOut || !PayShopPrice(item.money_type, price))
             {

@@ -15,7 +15,7 @@ namespace Game.Tests
         const string Task = "\"UI Root (2D)(Clone)/UnionTask/HasTask/";
 
         // The player as a member of the player file's guild 龙腾.
-        static void InLongTeng(PlayerData player)
+        internal static void InLongTeng(PlayerData player)
         {
             UnionData union = player.Unions[0];
             player.Info.UnionName = union.Detail.Name;

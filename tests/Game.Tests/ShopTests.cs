@@ -39,5 +39,65 @@ namespace Game.Tests
                 Assert.Equal(490, game.Server.Data.Info.curRMB);
             }
         }
+
+        // The battlefield screen's reward button opens its shop: goods bought with battle medals,
+        // the stock refreshed at the battlefield row's price.
+        [Fact]
+        public void BattlefieldShopSellsForMedals()
+        {
+            using (GameRun game = new GameRun())
+            {
+                game.LogIn();
+                game.Do("frames 10");
+                game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/Right/RiChang\"");
+                game.Until("DailyActivitys/EnterBt");
+                game.Do("frames 5");
+                game.Do("click \"UI Root (2D)(Clone)/DailyActivitys/ScrollViewBack/ScrollView/Table/Wanfa5\"");
+                game.Do("frames 5");
+                game.Do("click \"UI Root (2D)(Clone)/DailyActivitys/EnterBt\"");
+                game.Until("BattlefieldEnter/RewardGetBtn");
+                game.Do("frames 5");
+                game.Do("click \"UI Root (2D)(Clone)/BattlefieldEnter/RewardGetBtn\"");
+                string ui = game.Until("XianShi_5_20/ShuaXing\" [button]");
+                Assert.Contains(Item + "MingZhi\" label=\"[7dff01]装备碎片 x4[-]\"", ui);
+                Assert.Contains("Top/Left/Text\" label=\"战场商店\"", ui);
+
+                game.Do("click " + Shop + "ShangPing/BaiHuo_Table/ShangPingItem(Clone)\"");
+                game.Until("GoodsDetailInfo/BuyBtn\" [button]");
+                game.Do("click \"UI Root (2D)(Clone)/GoodsDetailInfo/BuyBtn\"");
+                ui = game.Until(Item + "ShouWan/heidi\" [button]");
+                Assert.Contains("Top/Right/JinBi/Value\" label=\"140\"", ui);
+
+                game.Do("click " + Shop + "ShuaXing\"");
+                ui = game.Until("BaiHuo/ShuaXingCiShu\" label=\"9/10\"");
+                Assert.Contains("ShuaXing/Cost\" label=\"40\"", ui);
+                Assert.Equal(480, game.Server.Data.Info.curRMB);
+            }
+        }
+
+        // The guild scene's shop (open from level 41) for a member: goods bought with guild coins.
+        [Fact]
+        public void GuildShopSellsForGuildCoins()
+        {
+            using (GameRun game = new GameRun(player => { GuildTests.InLongTeng(player); player.Info.level = 41; }))
+            {
+                game.LogIn();
+                game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/ZuDangPanel/Down/GongHui\"");
+                game.Until("Center/DaTing/Level\" label=\"Lv.1\"", 3000);
+                game.Do("frames 5");
+                game.Do("click \"UI Root (2D)(Clone)/GongHuiChangJingUI/Center/ShangDian\"");
+                string ui = game.Until("XianShi_5_20/ShuaXing\" [button]");
+                Assert.Contains(Item + "JiaGei\" label=\"120\"", ui);
+
+                game.Do("click " + Shop + "ShangPing/BaiHuo_Table/ShangPingItem(Clone)\"");
+                ui = game.Until("GoodsDetailInfo/BuyBtn\" [button]");
+                Assert.Contains("Goods/Price\" label=\"120\"", ui);
+                game.Do("click \"UI Root (2D)(Clone)/GoodsDetailInfo/BuyBtn\"");
+                ui = game.Until(Item + "ShouWan/heidi\" [button]");
+                Assert.Contains("Top/Right/JinBi/Value\" label=\"180\"", ui);
+                Assert.Equal(180, game.Server.Data.Info.union_bi);
+                Assert.Equal(3, game.Server.Data.Info.mGoods.Find(g => g.oriName == "30002").count);
+            }
+        }
     }
 }
