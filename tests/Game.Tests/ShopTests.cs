@@ -99,5 +99,46 @@ namespace Game.Tests
                 Assert.Equal(3, game.Server.Data.Info.mGoods.Find(g => g.oriName == "30002").count);
             }
         }
+
+        // The live arena's shop button: two of a hero's cards bought with arena coins from the
+        // slot's stock, then the stock refreshed for diamonds.
+        [Fact]
+        public void ArenaShopSellsCardsForArenaCoins()
+        {
+            using (GameRun game = new GameRun())
+            {
+                const string Arena = "\"UI Root (2D)(Clone)/ArenaShop/XianShi_5_20/";
+                const string Detail = "\"UI Root (2D)(Clone)/JJCGoodsDetailInfo/";
+                game.LogIn();
+                game.Do("frames 10");
+                game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/Right/JingJi\"");
+                game.Until("ArenaEnter/Info", 900);
+                game.Do("frames 5");
+                game.Do("click \"UI Root (2D)(Clone)/ArenaEnter/1\"");
+                game.Until("ArenaMainUI/ButtomButton/ShopBtn");
+                game.Do("frames 5");
+                game.Do("click \"UI Root (2D)(Clone)/ArenaMainUI/ButtomButton/ShopBtn\"");
+                string ui = game.Until("Goods_0/XianGou\" label=");
+                Assert.Contains("Goods_0/Name\" label=\"[1eb5fc]赵云[-]\"", ui);
+                Assert.Contains("Goods_0/XianGou\" label=\"限购：[7dff01]5[-]/5\"", ui);
+                Assert.Contains("Goods_1/JieSuo\" label=\"25级解锁\"", ui);
+                Assert.Contains("Top/Right/JinBi/Value\" label=\"300\"", ui);
+
+                game.Do("frames 5");
+                game.Do("click " + Arena + "Goods_0\"");
+                game.Until("JJCGoodsDetailInfo/BuyBtn\" [button]");
+                game.Do("frames 5");
+                game.Do("click " + Detail + "PiamaiShuliang/jiaBtn\"");
+                Assert.Contains("Goods/Price\" label=\"[FFFFFF]100[-]\"", game.Until("PiamaiShuliang/Num\" label=\"2\""));
+                game.Do("click " + Detail + "BuyBtn\"");
+                ui = game.Until("Goods_0/XianGou\" label=\"限购：[7dff01]3[-]/5\"");
+                Assert.Contains("Top/Right/JinBi/Value\" label=\"200\"", ui);
+
+                game.Do("frames 5");
+                game.Do("click " + Arena + "ShuaXing\"");
+                Assert.Contains("LanZuan/Value\" label=\"490\"", game.Until("LanZuan/Value\" label=\"490\""));
+                Assert.Equal(1, game.Server.Data.Info.shop.shop.Find(s => s.shopType == NetProto.EShopType.EST_ARENA).refreash_count);
+            }
+        }
     }
 }
