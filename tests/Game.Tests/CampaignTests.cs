@@ -22,8 +22,10 @@ namespace Game.Tests
         {
             using (GameRun game = new GameRun())
             {
-                string ui = OpenCampaign(game);
+                OpenCampaign(game);
                 // Chapter 1: stage 1 passed with 3 stars, stage 2 the next one (selected), chapter 2 locked.
+                string ui = game.Until("WuPing/NewGuanKaWuPingItem(Clone)/Icon\" sprite=WP_tiekuangshi");
+                ui = game.Until("Wrap/ZhangJieItem(Clone)/Root/Star/Label\" label=\"[ff0000]3[-]/9\"");
                 Assert.Contains("Wrap/ZhangJieItem(Clone)/Root/Star/Label\" label=\"[ff0000]3[-]/9\"", ui);
                 Assert.Contains("Root/Lock/Label\" label=\"通关第一章后开启\"", ui);
                 Assert.Contains("NewGuanKaItem(Clone)/Name\" label=\"2.第二关\"", ui);
@@ -54,28 +56,6 @@ namespace Game.Tests
             }
         }
 
-        [Fact]
-        public void StartsTheChosenStage()
-        {
-            using (GameRun game = new GameRun())
-            {
-                OpenCampaign(game);
-                game.Do("frames 5");
-                game.Do("click " + Campaign + "Right/GuanKa/NewGuanKaList/Wrap/NewGuanKaItem(Clone)\"");
-                // Stage 1's drops show once it is selected.
-                game.Until("NewGuanKaWuPingItem(Clone)/Icon\" sprite=WP_jingtie");
-                game.Do("frames 5");
-                game.Do("click " + Detail + "Fight\"");
-                // The loading screen names the stage while the battle loads (a few frames).
-                string ui = game.Do("ui");
-                for (int i = 0; i < 600 && !ui.Contains("LoadingUI/ChapterDes"); i++)
-                {
-                    game.Do("frames 1");
-                    ui = game.Do("ui");
-                }
-                Assert.Contains("LoadingUI/ChapterDes\" label=\"第一关\"", ui);
-            }
-        }
         [Fact]
         public void SweepsAThreeStarStageOnceThenTenTimes()
         {

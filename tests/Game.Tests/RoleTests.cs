@@ -49,6 +49,10 @@ namespace Game.Tests
                     ui = game.Do("ui");
                 }
                 game.Until("JuQingWenZiLeft/Label");
+                for (int i = 0; i < 100 && game.Server.Data.FirstFB != 1000; i++)
+                {
+                    game.Do("frames 10");
+                }
                 Assert.Equal(1000, game.Server.Data.FirstFB);
                 game.Do("click \"UI Root (2D)_Movie(Clone)/JiaoHuJuQing/bg\"");
                 Assert.Contains("JuQingWenZiLeft/Label\" label=\"[F9E5B7]初战告捷！随我回主城吧。\"", game.Do("ui"));
