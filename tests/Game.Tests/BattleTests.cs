@@ -68,7 +68,9 @@ namespace Game.Tests
                 game.Do("click " + Campaign + "GuanKaXiangXi/Fight\"");
                 game.Until("WuJiang/0/TouXiang\" sprite=TX_ZhaoYun", 1500);
 
+                game.Do("frames 5");
                 game.Do("click \"UI Root (2D)(Clone)/PVEBattle/LeftUp/LeftUp/PauseBtn\"");
+                game.Until("Pause/Return\" [button]");
                 game.Do("frames 5");
                 game.Do("click \"UI Root (2D)(Clone)/Pause/Return\"");
                 string ui = game.Until("MsgBox_1/Button2/Background");

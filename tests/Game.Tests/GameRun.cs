@@ -70,7 +70,9 @@ namespace Game.Tests
             return ReadToPrompt();
         }
 
-        // Runs frames until the screen shows the text (or gives up after maxFrames).
+        // Runs frames until the screen shows the text (or gives up after maxFrames), and returns
+        // that screen. Three frames more run after it, as the game binds a screen's buttons two
+        // frames after showing it, so a click that follows is taken.
         public string Until(string text, int maxFrames = 1800)
         {
             string ui = Do("ui");
@@ -79,6 +81,7 @@ namespace Game.Tests
                 Do("frames 10");
                 ui = Do("ui");
             }
+            Do("frames 3");
             return ui;
         }
 

@@ -183,6 +183,7 @@ namespace Game.Tests
                 string ui = game.Until("FriendXiangXiInfo/ZhenRongInfo/1/XunJi", Wait);
                 Assert.Contains("FriendXiangXiInfo/GonghuiName\" label=\"龙腾\"", ui);
                 Assert.Contains("FriendXiangXiInfo/ZhenRongInfo/1/XunJi\" label=\"3\"", ui);
+                game.Do("frames 5");
                 game.Do("click \"UI Root (2D)(Clone)/FriendXiangXiInfo/GuanBiAnNiu\"");
                 game.Do("frames 5");
 
