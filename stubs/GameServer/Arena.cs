@@ -101,14 +101,23 @@ namespace GameServer
                 string[] stage = TableRows("ArenaGuide.txt").Find(r => r[18] == "1" && !Data.Info.act_data.arena.guide_prize.Exists(p => p.key.ToString() == r[0]));
                 mArenaGuide = stage == null ? 0 : int.Parse(stage[0]);
             }
+            StartArenaMatch(eActType.AT_ARENA, mArenaGuide, 401, PublicEnum.ERegionType.ERT_ARENA, eFormationType.FORMATION_TYPE_ARENA_1);
+        }
+
+        /// <summary>
+        /// The matching starts (with the guide stage) and finds at once the first other player of the
+        /// arena's ranking; then the fight's region, entered with the given lineup.
+        /// </summary>
+        private void StartArenaMatch(eActType act, int guide, int region, PublicEnum.ERegionType type, eFormationType formation)
+        {
             MsgActProtos reply = new MsgActProtos();
-            reply.act_type = eActType.AT_ARENA;
+            reply.act_type = act;
             reply.arena = new MsgArenaProto();
             reply.arena.sub_proto = MsgArenaProto.eSubProtoID.START_MATCH;
             reply.arena.start_match = new MsgArenaProto.MsgArenaStartMatch();
             reply.arena.start_match.cost_time = 10;
             reply.arena.start_match.pl_guid = (uint)Data.Info.guid;
-            reply.arena.start_match.guide = (uint)mArenaGuide;
+            reply.arena.start_match.guide = (uint)guide;
             ReplyAct(reply);
 
             MsgRankItem match = RankList(eRankType.RT_ARENA_LOCAL).items.Find(i => i.guid != (uint)Data.Info.guid);
@@ -116,7 +125,7 @@ namespace GameServer
             {
                 return;
             }
-            EnterArenaRegion(401, PublicEnum.ERegionType.ERT_ARENA, eFormationType.FORMATION_TYPE_ARENA_1, match);
+            EnterArenaRegion(region, type, formation, match);
         }
 
         /// <summary>

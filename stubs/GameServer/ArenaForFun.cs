@@ -37,21 +37,7 @@ namespace GameServer
         [AnswersAct(NET_MSG_C2S.NET_C2RMsgReqEnterAct, eActType.AT_ARENA_FOR_FUN)]
         private void OnArenaForFunEnter(MsgReqEnterAct enter)
         {
-            MsgActProtos reply = new MsgActProtos();
-            reply.act_type = eActType.AT_ARENA_FOR_FUN;
-            reply.arena = new MsgArenaProto();
-            reply.arena.sub_proto = MsgArenaProto.eSubProtoID.START_MATCH;
-            reply.arena.start_match = new MsgArenaProto.MsgArenaStartMatch();
-            reply.arena.start_match.cost_time = 10;
-            reply.arena.start_match.pl_guid = (uint)Data.Info.guid;
-            ReplyAct(reply);
-
-            MsgRankItem match = RankList(eRankType.RT_ARENA_LOCAL).items.Find(i => i.guid != (uint)Data.Info.guid);
-            if (match == null)
-            {
-                return;
-            }
-            EnterArenaRegion(402, PublicEnum.ERegionType.ETR_OFFLINE_ARENA, eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK, match);
+            StartArenaMatch(eActType.AT_ARENA_FOR_FUN, 0, 402, PublicEnum.ERegionType.ETR_OFFLINE_ARENA, eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK);
         }
 
         /// <summary>A for-fun fight's end as the client saw it: the result as sent.</summary>

@@ -120,7 +120,7 @@ namespace GameServer
             CCMsgSaoDangResult result = new CCMsgSaoDangResult();
             for (int run = 0; run < runs; run++)
             {
-                if (wanted && CampaignGoodsCount(request.targetGoodsName) >= request.targetGoodsCount)
+                if (wanted && GoodsCount(request.targetGoodsName) >= request.targetGoodsCount)
                 {
                     break;
                 }
@@ -160,12 +160,6 @@ namespace GameServer
                 Data.Info.FBStar.Add(star);
             }
             return star;
-        }
-
-        private int CampaignGoodsCount(string oriName)
-        {
-            CMsgGoods goods = Data.Info.mGoods.Find(g => g.oriName == oriName);
-            return goods == null ? 0 : goods.count;
         }
 
         private void CampaignPlayTimes(CMsgFBStar star)

@@ -111,7 +111,7 @@ namespace GameServer
                 return;
             }
             List<KeyValuePair<string, int>> goods = GoodsList(row[10]);
-            if (goods.Exists(g => EquipmentGoodsCount(g.Key) < g.Value * request.target_goods_cnt))
+            if (goods.Exists(g => GoodsCount(g.Key) < g.Value * request.target_goods_cnt))
             {
                 return;
             }
@@ -130,22 +130,10 @@ namespace GameServer
             return position == null ? null : position.kw_equipment_list.Find(e => e.equipment_type == request.equipment_index);
         }
 
-        /// <summary>
-        /// Takes the gold and the goods ("goods_count|...", "0" for none) if the player has them all;
-        /// otherwise takes nothing and answers false.
-        /// </summary>
+        /// <summary>Takes the gold and the goods ("goods_count|...", "0" for none), as SpendGoldAndGoods.</summary>
         private bool SpendForEquipment(int gold, string need)
         {
-            List<KeyValuePair<string, int>> goods = GoodsList(need);
-            if (goods.Exists(g => EquipmentGoodsCount(g.Key) < g.Value) || !ChangeMoney(MoneyType.MT_JinBi, -gold))
-            {
-                return false;
-            }
-            foreach (KeyValuePair<string, int> g in goods)
-            {
-                ChangeGoods(g.Key, -g.Value);
-            }
-            return true;
+            return SpendGoldAndGoods(gold, GoodsList(need));
         }
 
         private static List<KeyValuePair<string, int>> GoodsList(string need)
@@ -173,10 +161,5 @@ namespace GameServer
             Reply(NET_MSG_S2C.NET_CSMsgKengWeiEquipmentUpdateAttr, update);
         }
 
-        private int EquipmentGoodsCount(string oriName)
-        {
-            CMsgGoods goods = Data.Info.mGoods.Find(g => g.oriName == oriName);
-            return goods == null ? 0 : goods.count;
-        }
     }
 }

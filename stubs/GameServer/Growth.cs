@@ -1,8 +1,11 @@
 // Stand-in for the game's server: what the hero-growth replies (bag, summon, runes, seals,
-// talents, black market) share besides Wallet.cs and ClientTables.cs: their own counters, taking
-// goods, new heroes and goods rows. Each change is saved by the caller and pushed to the client.
+// talents, black market, equipment, slots) share besides Wallet.cs and ClientTables.cs: their own
+// counters, taking goods (with or without gold), new heroes and goods rows. Each change is saved
+// by the caller and pushed to the client.
 using System;
+using System.Collections.Generic;
 using NetProto;
+using PublicEnum;
 
 namespace GameServer
 {
@@ -61,6 +64,23 @@ namespace GameServer
                 return false;
             }
             ChangeGoods(oriName, -count);
+            return true;
+        }
+
+        /// <summary>
+        /// Takes the gold and the goods (name, count) if the player has them all; otherwise takes
+        /// nothing and answers false.
+        /// </summary>
+        private bool SpendGoldAndGoods(int gold, List<KeyValuePair<string, int>> goods)
+        {
+            if (goods.Exists(g => GoodsCount(g.Key) < g.Value) || !ChangeMoney(MoneyType.MT_JinBi, -gold))
+            {
+                return false;
+            }
+            foreach (KeyValuePair<string, int> g in goods)
+            {
+                ChangeGoods(g.Key, -g.Value);
+            }
             return true;
         }
 

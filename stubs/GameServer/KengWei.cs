@@ -31,13 +31,9 @@ namespace GameServer
                     goods.Add(new KeyValuePair<string, int>(row[i], int.Parse(row[i + 1])));
                 }
             }
-            if (goods.Exists(g => KengWeiGoodsCount(g.Key) < g.Value) || !ChangeMoney(MoneyType.MT_JinBi, -int.Parse(row[4])))
+            if (!SpendGoldAndGoods(int.Parse(row[4]), goods))
             {
                 return;
-            }
-            foreach (KeyValuePair<string, int> g in goods)
-            {
-                ChangeGoods(g.Key, -g.Value);
             }
             position.kw_unlock_pos.Add(unlock.unlock_pos);
             Save();
@@ -76,7 +72,7 @@ namespace GameServer
         private void OnAddKengWeiExp(MsgAddKengWeiExp feed)
         {
             MsgKengWeiInfo position = Data.Info.keng_wei_list.Find(k => k.kw_type == feed.kw_index);
-            if (position == null || feed.use_goods_list.Exists(g => g.count <= 0 || KengWeiGoodsCount(g.oriName) < g.count || GoodsRow(g.oriName) == null))
+            if (position == null || feed.use_goods_list.Exists(g => g.count <= 0 || GoodsCount(g.oriName) < g.count || GoodsRow(g.oriName) == null))
             {
                 return;
             }
@@ -126,12 +122,6 @@ namespace GameServer
                 buy.error_type = EBuyGoodsErrorType.E_BGET_SUCCESS;
             }
             Reply(NET_MSG_S2C.NET_CSMsgBuyGoodsRet, buy);
-        }
-
-        private int KengWeiGoodsCount(string oriName)
-        {
-            CMsgGoods goods = Data.Info.mGoods.Find(g => g.oriName == oriName);
-            return goods == null ? 0 : goods.count;
         }
 
         private void KengWeiAttri(eFormationJob position, EKengWeiAttriType type, int value)
