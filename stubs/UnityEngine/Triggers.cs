@@ -32,6 +32,7 @@ namespace UnityEngine
                 }
             }
 
+            bool[] moves = all.ConvertAll(Moves).ToArray();
             HashSet<KeyValuePair<Collider, Collider>> now = new HashSet<KeyValuePair<Collider, Collider>>();
             for (int i = 0; i < all.Count; i++)
             {
@@ -39,7 +40,7 @@ namespace UnityEngine
                 {
                     Collider a = all[i], b = all[j];
                     if (!a.isTrigger && !b.isTrigger) continue;
-                    if (!Moves(a) && !Moves(b)) continue;
+                    if (!moves[i] && !moves[j]) continue;
                     if (a.gameObject == b.gameObject) continue;
                     KeyValuePair<Collider, Collider> pair = Pair(a, b);
                     if (sIgnored.Contains(pair) || !Overlap(a, b)) continue;

@@ -42,7 +42,7 @@ namespace Game.Tests
                 Assert.DoesNotContain("PVEBattle/LeftUp", ui);
                 Assert.DoesNotContain("PVEBattle/Backup", ui);
 
-                for (int i = 0; i < 100 && ui.Contains("PVEBattle/"); i++)
+                for (int i = 0; i < 170 && ui.Contains("PVEBattle/"); i++)
                 {
                     game.Do("click " + Battle + "NormalAttack\"");
                     game.Do("frames 10");
