@@ -26,7 +26,8 @@ namespace Game.Tests
                 game.Do("click " + Campaign + "GuanKaXiangXi/Fight\"");
 
                 // The battle screen once loaded: the heroes' heads and the full energy bar.
-                string ui = game.Until("FeiContainer/Total/Value\" label=\"10/10\"", 1500);
+                game.Until("FeiContainer/Total/Value\" label=\"10/10\"", 1500);
+                string ui = game.Until("WuJiang/0/TouXiang\" sprite=TX_ZhaoYun");
                 Assert.Contains("WuJiang/0/TouXiang\" sprite=TX_ZhaoYun", ui);
                 game.Do("click \"UI Root (2D)(Clone)/PVEBattle/LeftUp/LeftUp/SwitchBattleModel\"");
                 Assert.Contains("SwitchBattleModel/Label\" label=\"自动\"", game.Do("ui"));
