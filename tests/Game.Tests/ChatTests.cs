@@ -8,7 +8,8 @@ namespace Game.Tests
     // chat screen, where a world message goes out and comes back on the world and all lists; a
     // guild member's guild message comes back on the guild list; another player's name there
     // opens a whisper with them in the friends screen; a cross-server message costs its price in
-    // diamonds, region and team messages come back on their lists.
+    // diamonds, region and team messages come back on their lists; another player's message
+    // received in the hall shows in the mini chat bar.
     public class ChatTests
     {
         const string Chat = "\"UI Root (2D)(Clone)/ChatUI/bgLiaoTian/";
@@ -51,6 +52,26 @@ namespace Game.Tests
                 Assert.Contains("biaoQian/cGongHui\" toggle=on", ui);
                 Assert.DoesNotContain("bgShiJie/liaoTianTable/ChatContent(Clone)", ui);
                 Assert.Contains("bgGongHuiInput/bgShuRuKuang\" input=\"\"", ui);
+            }
+        }
+
+        [Fact]
+        public void PreviewsAReceivedMessageInTheHallsChatBar()
+        {
+            using (GameRun game = new GameRun())
+            {
+                game.LogIn();
+                game.Do("frames 5");
+                CChatRecordToCli record = new CChatRecordToCli();
+                record.Type = EChatType.ECT_WORLD;
+                record.Name = "Ranker";
+                record.Text = "组队吗";
+                record.SenderGUID = 20002;
+                game.Server.Relay(record);
+                const string Row = "ChatUI_Mini/beijing1/ScrollView/MsgContentTable/1/";
+                string ui = game.Until(Row + "TextContent\" label=\"[1eb5fc]【Ranker】[-]: [fdec99]组队吗[-]\"");
+                Assert.Contains(Row + "PinDaoSprite/PinDaoLabel\" label=\"世界\"", ui);
+                Assert.DoesNotContain("Exception", game.Log);
             }
         }
 
