@@ -17,7 +17,8 @@
 // looked up in every loaded assembly (the engine's, the UI library's, the game's). A member is a
 // field or a settable property; values are text, numbers, true/false, enum names, "x,y[,z[,w]]"
 // vectors and "r,g,b[,a]" or "#RRGGBB[AA]" colours; "\n" in text is a line break; a list takes
-// its items comma-separated ("a, b, c"; an item of a class, as an atlas's sprites, by its name).
+// its items comma-separated ("a, b, c"; an item of a class, as an atlas's sprites, by its name;
+// "@path" items are nodes or their components, as above).
 // The result is a template outside the scene; Instantiate makes the live copies.
 using System;
 using System.Collections.Generic;
@@ -187,7 +188,7 @@ namespace UnityEngine
                 System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(type);
                 foreach (string part in value.Split(','))
                 {
-                    if (itemType.IsClass && itemType != typeof(string))
+                    if (itemType.IsClass && itemType != typeof(string) && !part.Trim().StartsWith("@"))
                     {
                         object item = Activator.CreateInstance(itemType);
                         itemType.GetField("name").SetValue(item, part.Trim());
