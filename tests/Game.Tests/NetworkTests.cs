@@ -22,6 +22,7 @@ namespace Game.Tests
                 game.Server.Stop();
                 string ui = game.Until("网络连接超时");
                 Assert.Contains(Wifi + "TY_wifi03", ui);
+                Assert.Contains("WaittingParticle/BeiJing\" sprite=TY_zhezhao", ui);
                 Assert.Contains("Button1/Background/Label\" label=\"重新连接\"", ui);
 
                 game.Server.Start();
