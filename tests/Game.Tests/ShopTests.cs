@@ -40,6 +40,33 @@ namespace Game.Tests
             }
         }
 
+        // Short of gold for the goods: the shortage box names the price and today's gold purchases
+        // left, and its buy button opens the gold purchase.
+        [Fact]
+        public void TooLittleGoldAsksToBuyGold()
+        {
+            using (GameRun game = new GameRun(p => p.Info.jinbi = 500))
+            {
+                game.LogIn();
+                game.Do("frames 5");
+                game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/ZuDangPanel/Down/JiaoYi\"");
+                game.Do("frames 10");
+                game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/ZuDangPanel/Down/JiaoYi/ShangDian\"");
+                game.Until("XianShi_5_20/ShuaXing\" [button]");
+                game.Do("click " + Shop + "ShangPing/BaiHuo_Table/ShangPingItem(Clone)\"");
+                game.Until("GoodsDetailInfo/BuyBtn\" [button]");
+                game.Do("click \"UI Root (2D)(Clone)/GoodsDetailInfo/BuyBtn\"");
+                string ui = game.Until("MsgBox_1/Msg\"");
+                Assert.Contains("MsgBox_1/Msg\" label=\"[FDF5C4]金币不足，需要1000金币，是否购买金币？[-]\"", ui);
+                Assert.Contains("MsgBox_1/Msg2\" label=\"[FBEB00]今日剩余点金次数：2/2[-]\"", ui);
+                Assert.Contains("MsgBox_1/Button2/Background/Label\" label=\"购买金币\"", ui);
+
+                game.Do("click \"UI Root (2D)(Clone)/MsgBox_1/Button2/Background\"");
+                game.Until("Diban/TenTimeBtn/Label\" label=\"点金2次\"");
+                Assert.Equal(500, game.Server.Data.Info.jinbi);
+            }
+        }
+
         // The battlefield screen's reward button opens its shop: goods bought with battle medals,
         // the stock refreshed at the battlefield row's price.
         [Fact]
