@@ -18,14 +18,15 @@ namespace Game.Tests
         readonly string mDir;
         readonly StringBuilder mLog = new StringBuilder();
 
-        // changePlayer: what this run's player file differs in from the shipped one.
-        public GameRun(Action<PlayerData> changePlayer = null)
+        // changePlayer: what this run's player file differs in from the shipped one (playerFile,
+        // the level-20 player unless another is named).
+        public GameRun(Action<PlayerData> changePlayer = null, string playerFile = null)
         {
             mDir = Path.Combine(Path.GetTempPath(), "gamerun-" + Guid.NewGuid().ToString("N"));
             string overlay = Path.Combine(mDir, "overlay", "GameData");
             Directory.CreateDirectory(overlay);
             string player = Path.Combine(mDir, "Player.xml");
-            File.Copy(StandInServer.DefaultPlayerFile, player);
+            File.Copy(playerFile ?? StandInServer.DefaultPlayerFile, player);
             if (changePlayer != null)
             {
                 PlayerData data = PlayerData.Load(player);
@@ -54,6 +55,12 @@ namespace Game.Tests
             mLauncher.ErrorDataReceived += (sender, e) => { lock (mLog) mLog.AppendLine(e.Data); };
             mLauncher.BeginErrorReadLine();
             ReadToPrompt();
+        }
+
+        // The new player who still has the opening story and the first guide line to see.
+        public static string NewPlayerFile
+        {
+            get { return Path.Combine(RepoRoot(), "stubs", "GameServer", "NewPlayer.xml"); }
         }
 
         // The game's own log so far (standard error), for failure messages.

@@ -3,7 +3,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // J04: a player without a role makes one on the way in and fights the first battle.
+    // J04: a player without a role (the new player, NewPlayer.xml, its name emptied) makes one on
+    // the way in and fights the first battle.
     public class RoleTests
     {
         const string Role = "\"UI Root (2D)(Clone)/RoleCreate/Node/DiBanBottom/";
@@ -18,7 +19,7 @@ namespace Game.Tests
         [Fact]
         public void CreatesTheRoleFightsTheFirstBattleAndEntersTheMainCity()
         {
-            using (GameRun game = new GameRun(player => player.Name = ""))
+            using (GameRun game = new GameRun(player => player.Name = "", GameRun.NewPlayerFile))
             {
                 game.Until("LoginWindow/denglujiemian/1_3/Submit");
                 game.Do("type " + GameRun.LoginWindow + "Name\" newcomer");
