@@ -8,6 +8,8 @@ namespace Game.Tests
     {
         const string Campaign = "\"UI Root (2D)(Clone)/NewZhangJieUI/";
         const string Detail = Campaign + "Right/GuanKaXiangXi/";
+        const string Battle = "\"UI Root (2D)(Clone)/PVEBattle/";
+        const string Win = "UI Root (2D)(Clone)/Win/Right/BeiJing/";
 
         static string OpenCampaign(GameRun game)
         {
@@ -81,6 +83,64 @@ namespace Game.Tests
                 ui = game.Until("SaoDangContent/Table/9/Base/Name\" label=\"第10次扫荡\"");
                 Assert.Contains("Top/Right/TiLi/Value\" label=\"[FFFFFF]14[FFFFFF]/200\"", ui);
                 Assert.Equal(11, game.Server.Data.Info.mGoods.Single(g => g.oriName == "31002").count);
+            }
+        }
+
+        // Chapter 1 played through: in stage 1 the three heroes cast their ultimates by hand before
+        // any bandit is near, then fight on in auto mode to the win; stages 2 and 3 are won in auto
+        // mode; the chapter's end banner leads back to the stages, where the chapter's clear chest
+        // (ChapterConfig ZhangjieBaoXiang) is claimed.
+        [Fact]
+        public void PlaysChapterOneThroughItsStagesAndClaimsItsChest()
+        {
+            using (GameRun game = new GameRun(p => p.Info.FBStar.RemoveAll(s => s.res_id_and_level == 10011)))
+            {
+                OpenCampaign(game);
+                game.Do("frames 5");
+                game.Do("click " + Campaign + "Right/GuanKa/NewGuanKaList/Wrap/NewGuanKaItem(Clone)\"");
+                game.Until("NewGuanKaWuPingItem(Clone)/Icon");
+                game.Do("frames 5");
+                game.Do("click " + Detail + "Fight\"");
+                game.Until("FeiContainer/Total/Value\" label=\"10/10\"", 1500);
+                game.Until("WuJiang/2/TouXiang\" sprite=TX_ZhangFei");
+                for (int i = 0; i < 3; i++)
+                {
+                    game.Do("click " + Battle + "RightCenter/RightCenter/WuJiang/" + i + "\"");
+                    game.Do("frames 2");
+                }
+                Assert.Contains("FeiContainer/Total/Value\" label=\"1/10\"", game.Do("ui"));
+                game.Do("click " + Battle + "LeftUp/LeftUp/SwitchBattleModel\"");
+                string ui = game.Until(Win + "Continue", 3000);
+                Assert.Contains(Win + "XinJi/1\" sprite=JS_xing", ui);
+
+                // Stages 2 and 3 (recommended power 1200 and 1500), each picked from the list.
+                for (int stage = 2; stage <= 3; stage++)
+                {
+                    game.Do("frames 30");
+                    game.Do("click \"" + Win + "Continue\"");
+                    game.Until("GuanKaXiangXi/Fight\" [button]");
+                    game.Do("click " + Campaign + "Right/GuanKa/NewGuanKaList/Wrap/NewGuanKaItem(Clone)#" + stage + "\"");
+                    game.Until("TuiJianZhanLi/TuiJianValue\" label=\"" + (stage == 2 ? 1200 : 1500) + "\"");
+                    game.Do("frames 5");
+                    game.Do("click " + Detail + "Fight\"");
+                    game.Until("WuJiang/2/TouXiang\" sprite=TX_ZhangFei", 1500);
+                    game.Do("click " + Battle + "LeftUp/LeftUp/SwitchBattleModel\"");
+                    game.Until(Win + "Continue", 3000);
+                }
+                Assert.Equal(new[] { 10011, 10021, 10031 }, game.Server.Data.Info.FBStar.Where(s => s.star > 0).Select(s => s.res_id_and_level).OrderBy(id => id));
+                // The chapter's end banner, then the stages again with the chapter's chest to claim.
+                game.Do("frames 30");
+                game.Do("click \"" + Win + "Continue\"");
+
+                game.Until("JuQingLoadingEnd/End/ChapterName\" label=\"第一章\"");
+                ui = game.Until("Root/JiangLi/BaoXiang\" sprite=JJC_baoxiang1 [button]");
+                Assert.Contains("Root/Star/Label\" label=\"9[-]/9\"", ui);
+                game.Do("frames 5");
+                game.Do("click " + Campaign + "Left/NewZhangJieList/Wrap/ZhangJieItem(Clone)/Root/JiangLi/BaoXiang\"");
+                ui = game.Until("PrizeDialog/XianShi/Table/1/Name\" label=\"[ffffff]铁矿石[-]\"");
+                Assert.Contains("PrizeDialog/XianShi/Table/0/Num\" label=\"50\"", ui);
+                Assert.Equal(2, game.Server.Data.Info.ChapterBaoXiangState.Single(c => c.ChapterID == 1).BaoXiangState);
+                Assert.DoesNotContain("Exception", game.Log);
             }
         }
     }
