@@ -25,14 +25,16 @@ namespace Game.Tests
         }
 
         // J42: the ranked offline arena shows the player's rank among the server's ranking, the
-        // opponents it offers, and sells tickets for diamonds.
+        // opponents it offers, and sells tickets for diamonds. The player has no defence line-up
+        // yet: the arena makes one from the normal line-up's leader (BuZhen.txt type 15).
         [Fact]
         public void OfflineArenaRanksOffersOpponentsAndSellsTickets()
         {
-            using (GameRun game = new GameRun())
+            using (GameRun game = new GameRun(p => p.Info.formation.formation.RemoveAll(f => f.type == NetProto.eFormationType.FORAMTION_TYPE_ARENA_OFFLINE_DEF)))
             {
                 EnterArena(game, "0");
                 game.Until("JJCPaiMingPVP/Right/PaiMing\" label=\"4\"");
+                Assert.Equal(101, game.Server.Data.Info.formation.formation.Single(f => f.type == NetProto.eFormationType.FORAMTION_TYPE_ARENA_OFFLINE_DEF).wj[0]);
                 Assert.Contains("JJCPaiMingPVP/Right/JiFen\" label=\"1200\"", game.Until("JJCPaiMingPVP/Right/JiFen\" label=\"1200\""));
                 Assert.Contains("ScrollView/Wrap/1/Name\" label=\"Champion\"", game.Until("ScrollView/Wrap/1/Name\" label=\"Champion\""));
                 Assert.Contains("ScrollView/Wrap/4/Name\" label=\"Hero\"", game.Until("ScrollView/Wrap/4/Name\" label=\"Hero\""));
