@@ -24,7 +24,7 @@ namespace Game.Tests
         }
 
         // J43: the daily challenges show the player's tickets and points, draw a mode from the
-        // server, rank the player and sell shop goods for points.
+        // server, rank the player and sell goods of each shop row for points.
         [Fact]
         public void DailyChallengesDrawAModeRankAndSellForPoints()
         {
@@ -46,16 +46,25 @@ namespace Game.Tests
                 Assert.Contains("Wrap/1/TouXiang/Name\" label=\"Runner\"", game.Until("Wrap/1/TouXiang/Name\" label=\"Runner\""));
                 game.Do("click " + Root + "Top/Left/Back\"");
 
+                // One of each row (100 and 200 points): each row's own stock goes down.
                 game.Do("frames 5");
                 game.Do("click " + Root + "NELYRuKou/JiangLiDuiHuan\"");
                 game.Until("NELYShangDian/ScrollView/Wrap/1/DuiHuan");
-                game.Do("frames 5");
-                game.Do("click " + Root + "NELYShangDian/ScrollView/Wrap/1/DuiHuan\"");
-                game.Until("NELYGoodsDetailInfo/BuyBtn");
-                game.Do("frames 5");
-                game.Do("click " + Root + "NELYGoodsDetailInfo/BuyBtn\"");
-                Assert.Contains("NELYShangDian/JiFen/Label\" label=\"250\"", game.Until("NELYShangDian/JiFen/Label\" label=\"250\""));
+                foreach (string row in new[] { "0", "1" })
+                {
+                    game.Do("frames 5");
+                    game.Do("click " + Root + "NELYShangDian/ScrollView/Wrap/" + row + "/DuiHuan\"");
+                    game.Until("NELYGoodsDetailInfo/BuyBtn");
+                    game.Do("frames 5");
+                    game.Do("click " + Root + "NELYGoodsDetailInfo/BuyBtn\"");
+                    game.Until("NELYShangDian/JiFen/Label\" label=\"" + (row == "0" ? 250 : 50) + "\"");
+                }
+                string shop = game.Do("ui");
+                Assert.Contains("Wrap/0/DangQianShuLiang/Label\" label=\"4\"", shop);
+                Assert.Contains("Wrap/1/DangQianShuLiang/Label\" label=\"1\"", shop);
+                Assert.Contains("NELYShangDian/JiFen/Label\" label=\"50\"", shop);
                 Assert.Equal(4, game.Server.Data.Info.newShopGoods.Single(g => g.goodsName == "10001").StockNum);
+                Assert.Equal(1, game.Server.Data.Info.newShopGoods.Single(g => g.goodsName == "10002").StockNum);
             }
         }
 
