@@ -43,6 +43,8 @@ namespace Game.Tests
                 string result = game.Until("BattlefieldWin/Right/BeiJing/WuPingCount/Label", 2400);
                 Assert.Contains("BattlefieldWin/Right/BeiJing/WuPingCount\" label=\"50\"", result);
                 Assert.Contains("WuPingCount/Label\" label=\"获得金币\"", result);
+                // Within the week's cap (Battlefield.txt everyWeekCanGetCount), so no limit notice.
+                Assert.DoesNotContain("BeiJing/RwardFull", result);
                 Assert.Equal(20050, game.Server.Data.Info.jinbi);
 
                 game.Do("frames 5");
