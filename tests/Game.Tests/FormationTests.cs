@@ -21,5 +21,33 @@ namespace Game.Tests
                 Assert.Contains("Pos/5/Lock/LockLevel\" label=\"通关普通第1章第3关开启\"", ui);
             }
         }
+
+        // A filled place opens its hero panel: the hero over its model, the main commander's place,
+        // equipment and attributes; its button the detailed attributes.
+        [Fact]
+        public void APlacesHeroPanelShowsTheHeroAndItsAttributes()
+        {
+            using (GameRun game = new GameRun())
+            {
+                game.LogIn();
+                game.Until("ZuDangPanel/Down/BuZhen\" [button]");
+                game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/ZuDangPanel/Down/BuZhen\"");
+                game.Until("SelectWJCardItem(Clone)/Name\" label=\"张飞\"");
+                game.Do("click \"UI Root (2D)(Clone)/BuZhenUI/EmPos/EmPos_1\"");
+                const string Panel = "BuZhenWJZhanShi/BuZhenWJZhanShi_ZongAtr(Clone)/";
+                string ui = game.Until(Panel + "JCHSAtr/XiangXiAtr\" [button]");
+                Assert.Contains("BuZhenWJZhanShi/WuJiang/View/Name\" label=\"[1eb5fc]赵云[-]\"", ui);
+                Assert.Contains("BuZhenWJZhanShi/WuJiang/View/Star/Label\" label=\"3\"", ui);
+                Assert.Contains(Panel + "ZhenWei\" label=\"中军\"", ui);
+                Assert.Contains(Panel + "JCZB/1/Icon\" sprite=ZB_wuqi_1", ui);
+                Assert.Contains(Panel + "JCHSAtr/3/Value\" label=\"2208\"", ui);
+
+                game.Do("click \"UI Root (2D)(Clone)/" + Panel + "JCHSAtr/XiangXiAtr\"");
+                ui = game.Until("HunsiWujiangAttri/BG/closeBtn\" [button]");
+                Assert.Contains("HunsiWujiangAttri/BG/Attack/value\" label=\"152\"", ui);
+                Assert.Contains("HunsiWujiangAttri/BG/Hp/value\" label=\"1971\"", ui);
+                Assert.DoesNotContain("Exception", game.Log);
+            }
+        }
     }
 }

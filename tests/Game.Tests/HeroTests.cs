@@ -77,5 +77,25 @@ namespace Game.Tests
                 Assert.Equal(19000, game.Server.Data.Info.jinbi);
             }
         }
+
+        // The universal cards held (WNKP1) against Zhang Fei's blue quality, 2 a card: one card or
+        // two at once; his 15 cards fill the next star's 10.
+        [Fact]
+        public void TheUniversalCardExchangeShowsTheHeroAndTheCosts()
+        {
+            using (GameRun game = new GameRun(p => p.Info.mGoods.Add(new NetProto.CMsgGoods { oriName = "WNKP1", count = 5 })))
+            {
+                OpenZhangFei(game);
+                game.Do("frames 5");
+                game.Do("click " + Detail + "RightUp/CardChangeButtom\"");
+                string ui = game.Until("WanNengSuiPianDuiHuan/RightUp/CloseButton\" [button]");
+                Assert.Contains("WanNengSuiPianDuiHuan/RightUp/1/Icon\" sprite=TX_ZhangFei", ui);
+                Assert.Contains("WanNengSuiPianDuiHuan/RightUp/Cards\" label=\"15\"", ui);
+                Assert.Contains("WanNengSuiPianDuiHuan/RightUp/CardNum\" label=\"/10\" value=1", ui);
+                Assert.Contains("RightUp/ChangeOnce/DuiHuanNum\" label=\"x2\"", ui);
+                Assert.Contains("RightUp/ChangeTenth/DuiHuanNum\" label=\"x4\"", ui);
+                Assert.DoesNotContain("Exception", game.Log);
+            }
+        }
     }
 }

@@ -3,7 +3,7 @@ using Xunit;
 namespace Game.Tests
 {
     // J40: the hall's leaderboard button shows the level board, the fight-power tab its board,
-    // and a row the ranked player's details and lineup.
+    // a row the ranked player's details and lineup, and the arena tab its board.
     public class RankTests
     {
         const string Rank = "\"UI Root (2D)(Clone)/RankListMainUI/";
@@ -32,6 +32,15 @@ namespace Game.Tests
                 Assert.Contains("ZhenRongInfo/1/XunJi\" label=\"5\"", ui);
                 Assert.Contains("ZhenRongInfo/2/XunJi\" label=\"4\"", ui);
                 Assert.DoesNotContain("ZhenRongInfo/3/XunJi", ui);
+
+                // The arena tab: the local board's rows with their stage and trophies.
+                game.Do("click " + Rank + "ScrollViewBack/ScrollView/Table/ArenaRank\"");
+                ui = game.Until("ArenaRankListRoot/ScrollView/Wrap/3/Arena/JiangBei\" label=\"900\"");
+                Assert.Contains("ArenaRankListRoot/ScrollView/Wrap/3/Arena/JiangBei\" label=\"900\"", ui);
+                Assert.Contains("ArenaRankListRoot/MyRank\" label=\"2\"", ui);
+                Assert.Contains("ArenaRankListRoot/ScrollView/Wrap/1/TouXiang/Name\" label=\"Champion\"", ui);
+                Assert.Contains("ArenaRankListRoot/ScrollView/Wrap/1/Arena/DuanWei\" label=\"黄金\"", ui);
+                Assert.Contains("ArenaRankListRoot/ScrollView/Wrap/2\" sprite=PHB_liebiao02", ui);
             }
         }
     }

@@ -62,5 +62,33 @@ namespace Game.Tests
                 Assert.Equal(new[] { 5, 2, 3, 4, 5, 6 }, game.Server.Data.Info.keng_wei_list[0].fuwenattr[0].fuwenattrid);
             }
         }
+
+        // Two hours into the vessel's filling, the speed-up shows the time left, the day's harvests
+        // and the two speed-up stones (FuWen.txt's JiaSuWuPin1/2) with the counts held.
+        [Fact]
+        public void TheSpeedUpShowsTheStonesAndTheTimeLeft()
+        {
+            using (GameRun game = new GameRun(p =>
+            {
+                p.Info.FuWenPowStartTime = System.DateTime.Now.AddHours(-2).ToString("yyyy-MM-dd HH:mm:ss");
+                p.Info.mGoods.Add(new NetProto.CMsgGoods { oriName = "37001", count = 3 });
+            }))
+            {
+                game.LogIn();
+                game.Until("Down/TiSheng\" [button]");
+                game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/ZuDangPanel/Down/TiSheng\"");
+                game.Until("FuWen/AnNiu\" [button]");
+                game.Do("click \"UI Root (2D)(Clone)/TiShengUI/ScrollView/Table/FuWen/AnNiu\"");
+                game.Until("Btn/jiasuBtn\" [button]");
+                game.Do("click " + Runes + "Btn/jiasuBtn\"");
+                string ui = game.Until("FuwenJiasuUI/Left/text/shouhuotime\" label=\"05:5");
+                Assert.Contains("FuwenJiasuUI/Left/text/shouhuotime\" label=\"05:5", ui);
+                Assert.Contains("FuwenJiasuUI/Left/text/shouhuonum\" label=\"3/3\"", ui);
+                Assert.Contains("RewardGoodsItem_0/Icon\" sprite=WP_fuwenjiasu1", ui);
+                Assert.Contains("RewardGoodsItem_0/Num\" label=\"3\"", ui);
+                Assert.Contains("RewardGoodsItem_1/Num\" label=\"0\"", ui);
+                Assert.DoesNotContain("Exception", game.Log);
+            }
+        }
     }
 }

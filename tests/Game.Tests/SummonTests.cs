@@ -52,5 +52,27 @@ namespace Game.Tests
                 Assert.Equal(500, game.Server.Data.Info.curRMB);
             }
         }
+
+        // A ticket draw that fills the moon pool's 100 exp raises it to grade 2, which unlocks Guan Yu.
+        [Fact]
+        public void ThePoolsLevelUpShowsTheHeroItUnlocks()
+        {
+            using (GameRun game = new GameRun(p => p.Info.card_bao_xiang.exp = 90))
+            {
+                game.LogIn();
+                game.Until("Down/PaiDian\" [button]");
+                game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/ZuDangPanel/Down/PaiDian\"");
+                game.Until("Moon/CallButton\" [button]");
+                game.Do("click \"UI Root (2D)(Clone)/CalledTemple/Moon/CallButton\"");
+                game.Until("CallSuccessUI/GoOnButton\" [button]");
+                game.Do("click \"UI Root (2D)(Clone)/CallSuccessUI/GoOnButton\"");
+                string ui = game.Until("CallCardPoolLevelUpUI/LevelNow");
+                Assert.Contains("CallCardPoolLevelUpUI/LevelLast\" label=\"Lv. 1\"", ui);
+                Assert.Contains("CallCardPoolLevelUpUI/LevelNow\" label=\"Lv. 2\"", ui);
+                Assert.Contains("LockTable/Cardlist(Clone)/Icon\" sprite=TX_GuanYu", ui);
+                Assert.Equal(2, game.Server.Data.Info.card_bao_xiang.level);
+                Assert.DoesNotContain("Exception", game.Log);
+            }
+        }
     }
 }
