@@ -1,6 +1,6 @@
 // The host's part of the engine: what Unity's first scene and player loop gave the game. Builds the
 // boot scene, runs frames and carries out the typed commands (frames N, ui, click PATH,
-// type PATH TEXT, quit).
+// type PATH TEXT, press PATH, release, drag FROM TO, quit).
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -89,6 +89,17 @@ namespace Launcher
                     if (parts.Length < 2) { output.WriteLine("usage: type PATH TEXT"); break; }
                     Report(output, parts[1], UICamera.Submit(FindNode(parts[1]), parts.Length > 2 ? parts[2] : ""));
                     break;
+                case "press":
+                    if (parts.Length < 2) output.WriteLine("usage: press PATH");
+                    else Report(output, parts[1], Step(UICamera.Press(FindNode(parts[1]))));
+                    break;
+                case "release":
+                    Report(output, "release (no finger is down)", Step(UICamera.Release()));
+                    break;
+                case "drag":
+                    if (parts.Length < 3) output.WriteLine("usage: drag FROM TO");
+                    else Drag(output, parts[1], Unquote(parts[2]));
+                    break;
                 case "quit":
                     return false;
                 default:
@@ -111,6 +122,41 @@ namespace Launcher
                 long wait = (long)i * FrameMilliseconds - clock.ElapsedMilliseconds;
                 if (wait > 0) Thread.Sleep((int)wait);
             }
+        }
+
+        // A step of the finger that stays down (press, move, lift) is taken in the next frame, as
+        // the UI reads touches in its Update; the command runs that frame.
+        static bool Step(bool started)
+        {
+            if (!started) return false;
+            RunFrames(1);
+            return UICamera.stepTaken;
+        }
+
+        // A finger put down on FROM, moved onto TO in the next frame and lifted there in the one after.
+        static void Drag(TextWriter output, string from, string to)
+        {
+            GameObject target = FindNode(to);
+            if (target == null || !target.activeInHierarchy)
+            {
+                Report(output, to, false);
+                return;
+            }
+            if (!Step(UICamera.Press(FindNode(from))))
+            {
+                Report(output, from, false);
+                return;
+            }
+            bool moved = Step(UICamera.DragTo(target));
+            Step(UICamera.Release());
+            Report(output, to, moved);
+        }
+
+        static string Unquote(string path)
+        {
+            if (!path.StartsWith("\"")) return path;
+            int close = path.IndexOf('"', 1);
+            return path.Substring(1, (close < 0 ? path.Length : close) - 1);
         }
 
         // The command, its PATH, and the rest of the line as the TEXT.

@@ -6,7 +6,9 @@ namespace PridaTec
     /// A card that can be dragged while the component is enabled. Dragging moves a copy of the
     /// card, and the card itself stays where it is; the static handlers are told of the start,
     /// each move and the release with (copy, card), and the copy goes away after the release. The
-    /// drop target is whatever UICamera.hoveredObject is then.
+    /// drop target is whatever UICamera.hoveredObject is then. The copy takes the rest of the drag
+    /// and hands each move and the release back to the card, as the start handler may hide the
+    /// card and a hidden object gets no events.
     /// </summary>
     public class DragDropItem2 : MonoBehaviour
     {
@@ -17,6 +19,7 @@ namespace PridaTec
         public static DragDropHandle OnDragDropReleaseHandle;
 
         private GameObject mCopy;
+        private DragDropItem2 mCopiedFrom;
 
         void OnDragStart()
         {
@@ -31,6 +34,8 @@ namespace PridaTec
             if (null != copyItem)
             {
                 copyItem.enabled = false;
+                copyItem.mCopiedFrom = this;
+                UICamera.currentTouch.dragged = mCopy;
             }
             if (null != OnDragDropStartHandle)
             {
@@ -40,6 +45,11 @@ namespace PridaTec
 
         void OnDrag(Vector2 delta)
         {
+            if (null != mCopiedFrom)
+            {
+                mCopiedFrom.OnDrag(delta);
+                return;
+            }
             if (null == mCopy)
             {
                 return;
@@ -53,6 +63,11 @@ namespace PridaTec
 
         void OnDragEnd()
         {
+            if (null != mCopiedFrom)
+            {
+                mCopiedFrom.OnDragEnd();
+                return;
+            }
             if (null == mCopy)
             {
                 return;

@@ -14,8 +14,9 @@ namespace Game.Tests
     public sealed class GameRun : IDisposable
     {
         public readonly StandInServer Server;
-        readonly Process mLauncher;
+        Process mLauncher;
         readonly string mDir;
+        readonly string mRoot;
         readonly StringBuilder mLog = new StringBuilder();
 
         // changePlayer: what this run's player file differs in from the shipped one.
@@ -35,10 +36,22 @@ namespace Game.Tests
             Server = new StandInServer(player, 0);
             Server.Start();
 
-            string root = RepoRoot();
-            string gameTxt = File.ReadAllText(Path.Combine(root, "Resources", "GameData", "game.txt"));
+            mRoot = RepoRoot();
+            string gameTxt = File.ReadAllText(Path.Combine(mRoot, "Resources", "GameData", "game.txt"));
             File.WriteAllText(Path.Combine(overlay, "game.txt"), Regex.Replace(gameTxt, @"(?m)^port=\d+", "port=" + Server.Port));
+            StartLauncher();
+        }
 
+        // Quits the game and starts it again, as a user does before a new login; the server and
+        // the data folder stay.
+        public void Restart()
+        {
+            Quit();
+            StartLauncher();
+        }
+
+        void StartLauncher()
+        {
             ProcessStartInfo start = new ProcessStartInfo("dotnet")
             {
                 RedirectStandardInput = true,
@@ -47,7 +60,7 @@ namespace Game.Tests
                 UseShellExecute = false,
                 WorkingDirectory = mDir,
             };
-            foreach (string arg in new[] { LauncherDll(root), "--resources", Path.Combine(root, "Resources"),
+            foreach (string arg in new[] { LauncherDll(mRoot), "--resources", Path.Combine(mRoot, "Resources"),
                 "--data", Path.Combine(mDir, "data"), "--overlay", Path.Combine(mDir, "overlay"), "--frame-ms", "5" })
                 start.ArgumentList.Add(arg);
             mLauncher = Process.Start(start);
@@ -62,12 +75,16 @@ namespace Game.Tests
             get { lock (mLog) return mLog.ToString(); }
         }
 
-        // Types one command and returns what it printed.
+        // Types one command and returns what it printed. A click, type, press, release or drag that
+        // the Launcher reports as not delivered fails the test.
         public string Do(string command)
         {
             mLauncher.StandardInput.WriteLine(command);
             mLauncher.StandardInput.Flush();
-            return ReadToPrompt();
+            string output = ReadToPrompt();
+            if (output.StartsWith("not delivered: ") || output.Contains("\nnot delivered: "))
+                throw new InvalidOperationException(command + "\n" + output);
+            return output;
         }
 
         // Runs frames until the screen shows the text (or gives up after maxFrames), and returns
@@ -130,7 +147,7 @@ namespace Game.Tests
             return Path.Combine(root, "Launcher", "bin", configuration, "net10.0", "Launcher.dll");
         }
 
-        public void Dispose()
+        void Quit()
         {
             try
             {
@@ -141,6 +158,11 @@ namespace Game.Tests
                 }
             }
             catch (InvalidOperationException) { }
+        }
+
+        public void Dispose()
+        {
+            Quit();
             Server.Stop();
             try { Directory.Delete(mDir, true); } catch (IOException) { }
         }
