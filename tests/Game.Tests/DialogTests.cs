@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // J21: the message box, as the hall's screens use it.
+    // J21: the message box, as the hall's screens use it; an item's tips while its icon is held.
     public class DialogTests
     {
         const string Root = "\"UI Root (2D)(Clone)/";
@@ -28,6 +28,27 @@ namespace Game.Tests
                 Assert.DoesNotContain("MsgBox", game.Do("ui"));
                 game.Do("frames 20");
                 Assert.Equal("Hero", game.Server.Data.Name);
+            }
+        }
+
+        // The campaign's next stage drops iron ore: holding its icon shows the item's tips, lifting
+        // the finger hides them.
+        [Fact]
+        public void ShowsAnItemsTipsWhileItsIconIsHeld()
+        {
+            using (GameRun game = new GameRun())
+            {
+                game.LogIn();
+                game.Until("Right/JuQing\" [button]");
+                game.Do("click " + Root + "DaTingUINew/Right/JuQing\"");
+                game.Until("WuPing/NewGuanKaWuPingItem(Clone)/Icon\" sprite=WP_tiekuangshi");
+                game.Do("press " + Root + "NewZhangJieUI/Right/GuanKa/NewGuanKaList/Wrap/NewGuanKaItem(Clone)#2/WuPing/NewGuanKaWuPingItem(Clone)\"");
+                string ui = game.Until("WuPingTips/XianShi_5_20/Tooltip/Name\" label=\"铁矿石\"");
+                Assert.Contains("Tooltip/Description\" label=\"打造装备的材料\"", ui);
+                Assert.Contains("Tooltip/NumHave\" label=\"拥有：0\"", ui);
+
+                game.Do("release");
+                Assert.DoesNotContain("WuPingTips", game.Do("ui"));
             }
         }
     }
