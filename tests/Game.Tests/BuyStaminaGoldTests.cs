@@ -8,7 +8,8 @@ namespace Game.Tests
     {
         const string Top = "\"UI Root (2D)(Clone)/Top/Right/";
         const string BuyTiLi = "click \"UI Root (2D)(Clone)/BuyTiLiZhiDialog/DiBan/BuyBtn\"";
-        const string MsgBoxOk = "click \"UI Root (2D)(Clone)/MsgBox_1/Button3/Background\"";
+        // The n-th message box shown is MsgBox_n.
+        const string MsgBoxOk = "click \"UI Root (2D)(Clone)/MsgBox_{0}/Button3/Background\"";
 
         [Fact]
         public void BuysStaminaTwiceThenMeetsTheDailyLimit()
@@ -29,13 +30,13 @@ namespace Game.Tests
                 Assert.Contains("Top/Right/LanZuan/Value\" label=\"450\"", ui);
                 Assert.Contains("DiBan/ZuanShi/Count\" label=\"100\"", ui);
                 game.Do("frames 5");
-                game.Do(MsgBoxOk);
+                game.Do(string.Format(MsgBoxOk, 1));
 
                 game.Do(BuyTiLi);
                 ui = game.Until("DiBan/DaliyBuyCount\" label=\"今日剩余次数:0/2\"");
                 Assert.Contains("Top/Right/LanZuan/Value\" label=\"350\"", ui);
                 game.Do("frames 5");
-                game.Do(MsgBoxOk);
+                game.Do(string.Format(MsgBoxOk, 2));
 
                 // The third purchase is refused by the client: no diamonds go.
                 game.Do(BuyTiLi);

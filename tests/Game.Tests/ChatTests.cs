@@ -106,11 +106,11 @@ namespace Game.Tests
                 Assert.Contains("bgKuaFuInput/btnFaSong/ZuanShiCount\" label=\"10\"", ui);
                 Assert.Equal(500 - 10, game.Server.Data.Info.curRMB);
 
-                game.Do("click " + Chat + "biaoQian/dRegion\"");
+                // The region and team tabs are hidden in the main city (ChatSystem.OnLoadChatTitle);
+                // their input rows are shown all the same.
                 game.Do("type " + Chat + "bgRegionInput/bgShuRuKuang\" 本区好");
                 game.Do("click " + Chat + "bgRegionInput/btnFaSong\"");
                 game.Until("bgRegion/liaoTianTable/ChatContent(Clone)/labelLiaoTian\" label=\"[1eb5fc]【Hero】[-]: 本区好\"");
-                game.Do("click " + Chat + "biaoQian/eZuDui\"");
                 game.Do("type " + Chat + "bgZuDuiInput/bgShuRuKuang\" 队友好");
                 game.Do("click " + Chat + "bgZuDuiInput/btnFaSong\"");
                 ui = game.Until("bgZuDui/liaoTianTable/ChatContent(Clone)/labelLiaoTian\" label=\"[1eb5fc]【Hero】[-]: 队友好\"");

@@ -482,9 +482,8 @@ namespace Game.Tests
                 game.Until("BattlefieldMatch/RightPanle/Player/1/Name\" label=\"Hero\"");
                 Assert.Contains("BattlefieldMatch/Panel/HeroName\" label=\"赵云\"", game.Until("BattlefieldMatch/Panel/HeroName\" label=\"赵云\""));
 
+                // Back leads to the battlefield entry again.
                 game.Do("click " + Root + "Top/Left/Back\"");
-                game.Do("frames 30");
-                game.Do("click " + Root + "DailyActivitys/EnterBt\"");
                 game.Until("BattlefieldEnter/3V3Enter");
                 game.Do("frames 5");
                 game.Do("click " + Root + "BattlefieldEnter/3V3Enter\"");

@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Game.Tests
@@ -6,11 +7,10 @@ namespace Game.Tests
     public class NetworkTests
     {
         const string Wifi = "Top/Right/Wiff\" sprite=";
-        const string MsgBox = "\"UI Root (2D)(Clone)/MsgBox/";
 
         // The heartbeat keeps the latency mark green; when the server drops, the game waits, then
-        // asks to reconnect; with the server back, "reconnect" resumes the session where it was
-        // (CCMsgReConnect, answered with the player), not at the login screen.
+        // asks to reconnect; with the server back, the box's "reconnect" closes it and resumes the
+        // session where it was (CCMsgReConnect, answered with the player), not at the login screen.
         [Fact]
         public void ReconnectsAfterTheServerDropsAndComesBack()
         {
@@ -24,8 +24,11 @@ namespace Game.Tests
                 Assert.Contains(Wifi + "TY_wifi03", ui);
                 Assert.Contains("Button1/Background/Label\" label=\"重新连接\"", ui);
 
+                // The box is named MsgBox_N, N counting the boxes shown so far.
+                string box = Regex.Match(ui, @"UI Root \(2D\)\(Clone\)/MsgBox_\d+/").Value;
                 game.Server.Start();
-                game.Do("click " + MsgBox + "Button1/Background\"");
+                game.Do("click \"" + box + "Button1/Background\"");
+                Assert.DoesNotContain(box, game.Do("ui"));
                 ui = game.Until(Wifi + "TY_wifi01");
 
                 Assert.Contains(Wifi + "TY_wifi01", ui);
