@@ -388,6 +388,7 @@ namespace PridaTec
                 Attribute.mRDBeforeVipQiYuanID.Add(playerData.qiyuanrdgetcardid[i]);
             }
             Attribute.mFriendData = playerData.friend_data;
+            Attribute.mBlackList = playerData.friend_data.black_list;
             Attribute.mMsgStarList = playerData.inborns;
             Attribute.mShopsOfType = playerData.shop;
             Attribute.mTodayXiLianTime = playerData.inborn_xilian_times_today;            

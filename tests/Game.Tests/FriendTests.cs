@@ -3,7 +3,8 @@ using Xunit;
 namespace Game.Tests
 {
     // J39: the hall's friends button: add a recommended player, challenge a friend to a duel,
-    // delete a friend; a friend's details, the blacklist and a whisper with a friend.
+    // delete a friend; a friend's details, the blacklist and a whisper with a friend, refused once
+    // they are blacklisted.
     public class FriendTests
     {
         const string List = "\"UI Root (2D)(Clone)/FriendSystem/bgFriend/BiaoQianScroll/Table/FriendList";
@@ -110,6 +111,27 @@ namespace Game.Tests
                 string ui = game.Until("RightPlayerNode/ChatQiPao/TextLabel\" label=\"你好\"");
                 Assert.Contains("ChatTable/PlayerChatNode(Clone)/RightPlayerNode/Name\" label=\"Hero\"", ui);
                 Assert.Contains("bgFriend/ChatInput/bgShuRuKuang\" input=\"\"", ui);
+            }
+        }
+
+        // A friend blacklisted while their whisper is open: the next line is refused.
+        [Fact]
+        public void RefusesAWhisperToABlacklistedPlayer()
+        {
+            using (GameRun game = new GameRun())
+            {
+                OpenFriends(game);
+                game.Do("click " + List + "/PlayerTable/FriendItem(Clone)\"");
+                game.Until("bgFriend/ChatInput/btnFaSong\" [button]");
+                game.Do("click " + List + "/PlayerTable/FriendItem(Clone)/TouXiang\"");
+                game.Until(Menu.Substring(1) + "btnBlackList\" [button]");
+                game.Do("click " + Menu + "btnBlackList\"");
+                game.Until("已将Friend加入黑名单");
+                game.Do("type \"UI Root (2D)(Clone)/FriendSystem/bgFriend/ChatInput/bgShuRuKuang\" 你好");
+                game.Do("click \"UI Root (2D)(Clone)/FriendSystem/bgFriend/ChatInput/btnFaSong\"");
+                string ui = game.Until("对方在你的黑名单中，无法发送消息");
+                Assert.Contains("ShortPrompt/2/Label\" label=\"对方在你的黑名单中，无法发送消息\"", ui);
+                Assert.DoesNotContain("ChatQiPao/TextLabel\" label=\"你好\"", ui);
             }
         }
     }
