@@ -313,6 +313,22 @@ namespace PridaTec
                 null,
                 null,
                 false);
+            Singleton<UIButtonDelayMgr>.GetSingleton().Bind(
+                this,
+                mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mQiangHuaButton).gameObject,
+                1,
+                new UIEventListener.VoidDelegate[] { QiangHuaOneceOnClick },
+                null,
+                null,
+                false);
+            Singleton<UIButtonDelayMgr>.GetSingleton().Bind(
+                this,
+                mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mYiJianQiangHuaButton).gameObject,
+                1,
+                new UIEventListener.VoidDelegate[] { QiangHuaMoreOnClick },
+                null,
+                null,
+                false);
             // Opening always shows the reinforce view first, not the upgrade view. RefreshUI is
             // only reached through the level-up event.
             RefreshJiaGuUI();

@@ -448,6 +448,7 @@ namespace PridaTec
             {
                 KengweiNameList.Add(mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mKengweiname[i]));
                 KengweiLockList.Add(mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mKengweilock[i]).gameObject);
+                UIButtonDelayMgr.GetSingleton().Bind(this, mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mKengWeiBtn[i]).gameObject, 0, new UIEventListener.VoidDelegate[] { CutKengwei });
             }
             EquipmentObj.Clear();
             for (int i = 0; i < mEquipment.Length; i++)

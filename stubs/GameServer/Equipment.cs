@@ -1,7 +1,9 @@
-// Stand-in for the game's server: the team positions' equipment (job J26): reinforcing a piece one
-// stage, raising its star, advancing it a step, awakening it to the next piece, and crafting goods,
-// each for the gold and goods of the client's tables (KengWeiEquipment*.txt, GoodsList.txt).
+// Stand-in for the game's server: the team positions' equipment (job J26): levelling a piece or all
+// of a place's pieces, reinforcing a piece one stage, raising its star, advancing it a step,
+// awakening it to the next piece, and crafting goods, each for the gold and goods of the client's
+// tables (KengWeiEquipment*.txt, GoodsList.txt, GlobalSetup_CH.txt).
 using System.Collections.Generic;
+using System.Globalization;
 using NetProto;
 using PublicEnum;
 
@@ -9,6 +11,101 @@ namespace GameServer
 {
     public partial class StandInServer
     {
+        /// <summary>One level more for a piece (LevelUpPiece), answered with its new level.</summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgEquipmentUpgrade)]
+        private void OnEquipmentUpgrade(MsgEquipmentIndex request)
+        {
+            MsgEquipmentInfo piece = EquipmentPiece(request);
+            if (piece != null && LevelUpPiece(piece))
+            {
+                ReplyEquipment(piece, EEquipmentAttrType.E_EAT_LEVEL, piece.level);
+            }
+        }
+
+        /// <summary>
+        /// The end of the client's run of one-level steps, each of which was answered as it came: the
+        /// client waits for no reply.
+        /// </summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgEquipmentUpgradeOneKey)]
+        private void OnEquipmentUpgradeOneKey(MsgEquipmentIndex request)
+        {
+        }
+
+        /// <summary>
+        /// Every piece of the place a level at a time, round by round, as far as LevelUpPiece goes:
+        /// the client gets each piece's levels before and after (in the place's piece order, as its
+        /// result screen draws them), then each raised piece's new level.
+        /// </summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgEquipmentUpgradeAll)]
+        private void OnEquipmentUpgradeAll(MsgEquipmentIndex request)
+        {
+            MsgKengWeiInfo position = Data.Info.keng_wei_list.Find(k => k.kw_type == request.kw_index);
+            if (position == null)
+            {
+                return;
+            }
+            List<MsgEquipmentInfo> pieces = new List<MsgEquipmentInfo>(position.kw_equipment_list);
+            pieces.Sort((a, b) => a.equipment_type.CompareTo(b.equipment_type));
+            List<int> before = pieces.ConvertAll(piece => piece.level);
+            bool any = false;
+            bool raised = true;
+            while (raised)
+            {
+                raised = false;
+                foreach (MsgEquipmentInfo piece in pieces)
+                {
+                    raised |= LevelUpPiece(piece);
+                }
+                any |= raised;
+            }
+            if (!any)
+            {
+                return;
+            }
+            Save();
+            MsgEquipmentUpgradeAll all = new MsgEquipmentUpgradeAll();
+            for (int i = 0; i < pieces.Count; i++)
+            {
+                MsgEquipmentUpgradeAll.EquipmentUpgradeAllInfo info = new MsgEquipmentUpgradeAll.EquipmentUpgradeAllInfo();
+                info.index = new MsgEquipmentIndex();
+                info.index.kw_index = position.kw_type;
+                info.index.equipment_index = pieces[i].equipment_type;
+                info.old_upgrade_level = before[i];
+                info.new_upgrade_level = pieces[i].level;
+                info.old_reinforce_level = pieces[i].reinforce_level;
+                info.new_reinforce_level = pieces[i].reinforce_level;
+                all.equipment_list.Add(info);
+            }
+            Reply(NET_MSG_S2C.NET_CCMsgEquipmentUpgradeAll_Ret, all);
+            for (int i = 0; i < pieces.Count; i++)
+            {
+                if (pieces[i].level != before[i])
+                {
+                    ReplyEquipment(pieces[i], EEquipmentAttrType.E_EAT_LEVEL, pieces[i].level);
+                }
+            }
+        }
+
+        /// <summary>
+        /// One level more for the gold of KengWeiEquipmentUpgrade.txt's row of the piece's level, while
+        /// the table has a next level and the piece stays below its place's level times
+        /// EquipmentUpgradeRatio (GlobalSetup_CH.txt), the cap the client's level buttons keep to.
+        /// </summary>
+        private bool LevelUpPiece(MsgEquipmentInfo piece)
+        {
+            List<string[]> rows = TableRows("KengWeiEquipmentUpgrade.txt");
+            string[] row = rows.Find(r => r[0] == piece.level.ToString());
+            MsgKengWeiInfo position = Data.Info.keng_wei_list.Find(k => k.kw_type == piece.kw_index);
+            float ratio = float.Parse(ClientSetting("GlobalSetup_CH.txt", "EquipmentUpgradeRatio"), CultureInfo.InvariantCulture);
+            if (row == null || !rows.Exists(r => r[0] == (piece.level + 1).ToString()) || position == null
+                || piece.level >= position.kw_level * ratio || !ChangeMoney(MoneyType.MT_JinBi, -int.Parse(row[1])))
+            {
+                return false;
+            }
+            piece.level++;
+            return true;
+        }
+
         /// <summary>
         /// One reinforce stage more for the next stage's row: the player's level at least its
         /// EquipmentGradeNeed, its gold and the piece type's goods ("goods_count|..."). Anything short,

@@ -5,7 +5,8 @@ using Xunit;
 namespace Game.Tests
 {
     // J26: a formation place's equipment from the hall's equipment button: a piece reinforced, raised a
-    // star, awakened and advanced, a set bonus taking effect, an awakening part crafted.
+    // star, awakened and advanced, a set bonus taking effect, an awakening part crafted; a place's
+    // pieces levelled all at once, another place chosen and one of its pieces levelled step by step.
     public class EquipmentTests
     {
         const string Equipment = "\"UI Root (2D)(Clone)/KengweiEquipmentUI/";
@@ -137,6 +138,41 @@ namespace Game.Tests
                 ui = game.Until("TaoZhuangShow/CloseButton\" [button]");
                 Assert.Contains("TaoZhuangShow/NeiRong/1/Name\" label=\"[ffd700]坚韧(LV.1) :[-]\"", ui);
                 Assert.Contains("TaoZhuangShow/NeiRong/2/Name\" label=\"[808080]迅捷(LV.2) :[-]\"", ui);
+            }
+        }
+
+        // A piece's level stays below its place's level times 0.1 (GlobalSetup's EquipmentUpgradeRatio):
+        // the main place at 30 lets its pieces reach 3, place 3 at 50 reach 5. A level costs 100 gold
+        // times the level it starts from (KengWeiEquipmentUpgrade.txt).
+        [Fact]
+        public void LevelsAPlacesPiecesAtOnceThenAPieceOfPlaceThree()
+        {
+            using (GameRun game = new GameRun(p =>
+            {
+                p.Info.keng_wei_list.Single(k => k.kw_type == eFormationJob.EFJ_MainCommander).kw_level = 30;
+                p.Info.keng_wei_list.Single(k => k.kw_type == eFormationJob.EFJ_PioneerCommander_2).kw_level = 50;
+            }))
+            {
+                game.LogIn();
+                game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/ZuDangPanel/Down/YangCheng\"");
+                game.Until("EqipmentQiangHua/QiangHua/QiangHuaButton\" [button]");
+                game.Do("click " + Equipment + "SwitchUI/Node/EqipmentQiangHua/QiangHua/QiangHuaButton\"");
+                string ui = game.Until("QuanBuQiangHua/Button\" [button]");
+                Assert.Contains("QuanBuQiangHua/Eqp/equipment_6/Show/LevelBefore\" label=\"Lv.1\"", ui);
+                Assert.Contains("QuanBuQiangHua/Eqp/equipment_6/Show/LevelNow\" label=\"Lv.3\"", ui);
+                Assert.Contains("EqipmentQiangHua/EquipmentLevelago\" label=\"[ffffff]铁剑[-] Lv.3\"", ui);
+                Assert.Equal(20000 - 6 * (100 + 200), game.Server.Data.Info.jinbi);
+
+                game.Do("click \"UI Root (2D)(Clone)/QuanBuQiangHua/Button\"");
+                game.Do("click " + Equipment + "Kengwei/kengwei_3\"");
+                game.Until("EquipMentUI/Name\" label=\"[1eb5fc]张飞[-]\"");
+                game.Do("click " + Equipment + "SwitchUI/Node/EqipmentQiangHua/QiangHua/YiJianQiangHuaButton\"");
+                ui = game.Until("EqipmentQiangHua/EquipmentLevelago\" label=\"[ffffff]铁剑[-] Lv.5\"");
+                Assert.Contains("EqipmentQiangHua/QiangHua/GoldConsum\" label=\"500\"", ui);
+                MsgKengWeiInfo third = game.Server.Data.Info.keng_wei_list.Single(k => k.kw_type == eFormationJob.EFJ_PioneerCommander_2);
+                Assert.Equal(new[] { 5, 1, 1, 1, 1, 1 }, third.kw_equipment_list.OrderBy(e => e.equipment_type).Select(e => e.level));
+                Assert.Equal(20000 - 1800 - (100 + 200 + 300 + 400), game.Server.Data.Info.jinbi);
+                Assert.DoesNotContain("Exception", game.Log);
             }
         }
 
