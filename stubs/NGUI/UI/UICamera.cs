@@ -1,10 +1,10 @@
 // Stand-in for NGUI: UICamera, which turns touches into events sent to the object touched: OnPress
 // (true when the finger goes down, false when it lifts), OnClick (lifted where it went down, without
 // a drag), OnDragStart (the first move, to the pressed object), OnDrag (each move, with its delta, to
-// the pressed object), OnDragOver and OnDragOut (to the objects the finger moves onto and off, with
-// the dragged object), OnDragEnd (to the dragged object when the finger lifts), OnDrop (then to the
-// object under the finger, with the dragged object), OnSubmit. hoveredObject is the object under the
-// finger. An event is a message (SendMessage) to every component on that object, so
+// the dragged object: the pressed one unless OnDragStart's handler hands the drag on), OnDragOver and
+// OnDragOut (to the objects the finger moves onto and off, with the dragged object), OnDragEnd (to the
+// dragged object when the finger lifts), OnDrop (then to the object under the finger, with the
+// dragged object), OnSubmit. hoveredObject is the object under the finger. An event is a message (SendMessage) to every component on that object, so
 // UIEventListener, UIButton, UIToggle, UIInput and the game's own scripts each take what they handle.
 // There is no screen to touch: the host names the objects (Click and Submit, at once; Press, DragTo
 // and Release for a finger that stays down across frames, each taken in the next frame's Update),
