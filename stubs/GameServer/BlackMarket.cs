@@ -40,7 +40,7 @@ namespace GameServer
             else if (!TakeGoods(ticket, draws))
             {
                 diamonds = draw.isSingle && !info.zsfirstdraw ? int.Parse(settings[2][1]) : once * draws;
-                if (!ChangeMoney(MoneyType.MT_BlueDiamond, -diamonds))
+                if (!SpendDiamonds(diamonds))
                 {
                     return;
                 }

@@ -2,7 +2,6 @@
 // chests, bought attempts and sweeps. Costs, attempt limits, rewards and drops are the client's
 // own tables (ClientTables.cs).
 using System;
-using System.Collections.Generic;
 using System.IO;
 using NetProto;
 using PublicEnum;
@@ -11,10 +10,18 @@ namespace GameServer
 {
     public partial class StandInServer
     {
-        /// <summary>The stage asked for is the region the client changes to.</summary>
+        /// <summary>
+        /// The stage asked for is the region the client changes to, for its stamina
+        /// (GlobalSetup_CH.txt's cost a run); too little stamina leaves everything as it was.
+        /// </summary>
         [Answers(NET_MSG_C2S.NET_CCMsgRequestEnterFB)]
         private void OnRequestEnterFB(CCMsgRequestEnterFB enter)
         {
+            if (!ChangeMoney(MoneyType.MT_TILI, -CampaignCost(enter.level)))
+            {
+                return;
+            }
+            Save();
             EnterStage(enter);
             CCMsgChangeRegion ret = new CCMsgChangeRegion();
             ret.region_res_id = enter.region_res_id;
@@ -95,8 +102,8 @@ namespace GameServer
         /// <summary>
         /// Sweeps a stage: once, or as often as its attempts allow (10 for a stage without a
         /// limit), as far as stamina lasts (GlobalSetup_CH.txt's cost a run); with a wanted item,
-        /// until the player holds the wanted count. Each run spends one attempt and gives one of
-        /// each of the stage's shown drops (RegionDropList.txt).
+        /// until the player holds the wanted count. Each run spends one attempt and pays what a
+        /// win of a cleared stage pays (StageReward).
         /// </summary>
         [Answers(NET_MSG_C2S.NET_CCMsgRequestSaoDang)]
         private void OnRequestSaoDang(CCMsgSaoDangRequest request)
@@ -109,12 +116,12 @@ namespace GameServer
             {
                 runs = Math.Min(runs, star.FBPlayTime);
             }
-            int cost = int.Parse(CampaignSetup(request.level == EFBRegionLevel.EFBRL_DIFFICET ? "mHardCostEnery" : "mNormalCostEnery"));
+            int cost = CampaignCost(request.level);
             if (cost > 0)
             {
                 runs = Math.Min(runs, Data.Info.curtili / cost);
             }
-            List<string> drops = CampaignDrops(fbID);
+            CCSMsgFBInfo reward = StageReward(fbID, false);
             bool wanted = !string.IsNullOrEmpty(request.targetGoodsName);
 
             CCMsgSaoDangResult result = new CCMsgSaoDangResult();
@@ -125,14 +132,16 @@ namespace GameServer
                     break;
                 }
                 CCMsgSaoDangBaseAward award = new CCMsgSaoDangBaseAward();
-                foreach (string drop in drops)
+                award.jinbi = reward.JinBi;
+                award.grpExp = reward.Exp;
+                foreach (CMsgDropGoods drop in reward.dropGoods)
                 {
                     CMsgGoods goods = new CMsgGoods();
-                    goods.oriName = drop;
-                    goods.count = 1;
+                    goods.oriName = drop.oriName;
+                    goods.count = drop.count;
                     award.goodsAward.Add(goods);
-                    ChangeGoods(drop, 1);
                 }
+                GiveStageReward(reward);
                 result.baseAwards.Add(award);
                 ChangeMoney(MoneyType.MT_TILI, -cost);
                 if (limit > 0)
@@ -173,34 +182,92 @@ namespace GameServer
             Reply(NET_MSG_S2C.NET_CCMsgUpdateFBPlayTimeInfo, times);
         }
 
-        /// <summary>
-        /// Gives a RewardLibrary.txt reward: each entry "type_name_count_rate" of its ten columns,
-        /// type 2 goods and type 3 currency (a MoneyType number).
-        /// </summary>
+        /// <summary>Gives a RewardLibrary.txt reward (Tasks.cs's GiveRewardLibrary), if the table has the id.</summary>
         private void CampaignReward(string id)
         {
-            string[] row = TableRows("RewardLibrary.txt").Find(r => r[0] == id);
+            if (TableRows("RewardLibrary.txt").Exists(r => r[0] == id))
+            {
+                GiveRewardLibrary(int.Parse(id));
+            }
+        }
+
+        /// <summary>
+        /// What a stage's win pays, as the client reckons it itself for a stage it plays alone
+        /// (ArenaController.OpenResultUI): the experience of the stage's RegionDropList.txt row, and
+        /// the entries of its drop library in RewardLibrary.txt (on a first clear the first-drop
+        /// library instead, when the row names one): heroes (type 1), goods (type 2), gold
+        /// (currency 1) and experience (currency 15), the same one added up.
+        /// </summary>
+        private static CCSMsgFBInfo StageReward(int fbID, bool first)
+        {
+            CCSMsgFBInfo reward = new CCSMsgFBInfo();
+            reward.region_res_id = fbID / 10;
+            string[] row = TableRows("RegionDropList.txt").Find(r => int.Parse(r[0]) * 10 + int.Parse(r[1]) == fbID);
             if (row == null)
             {
-                return;
+                return reward;
             }
-            for (int column = 1; column < row.Length; column++)
+            reward.Exp = int.Parse(row[2]);
+            string[] library = TableRows("RewardLibrary.txt").Find(r => r[0] == (first && row[6] != "0" ? row[6] : row[3]));
+            for (int column = 1; library != null && column < library.Length; column++)
             {
-                foreach (string entry in row[column].Split(';'))
+                foreach (string entry in library[column].Split(';'))
                 {
                     string[] parts = entry.Split('_');
                     if (parts.Length < 3)
                     {
                         continue;
                     }
-                    if (parts[0] == "2")
+                    int count = int.Parse(parts[2]);
+                    if (parts[0] == "1")
                     {
-                        ChangeGoods(parts[1], int.Parse(parts[2]));
+                        CMsgDropRoles role = reward.dropRoles.Find(r => r.roleid == int.Parse(parts[1]));
+                        if (role == null)
+                        {
+                            role = new CMsgDropRoles();
+                            role.roleid = int.Parse(parts[1]);
+                            reward.dropRoles.Add(role);
+                        }
+                        role.count += count;
                     }
-                    else if (parts[0] == "3")
+                    else if (parts[0] == "2")
                     {
-                        ChangeMoney((MoneyType)int.Parse(parts[1]), int.Parse(parts[2]));
+                        CMsgDropGoods goods = reward.dropGoods.Find(g => g.oriName == parts[1]);
+                        if (goods == null)
+                        {
+                            goods = new CMsgDropGoods();
+                            goods.oriName = parts[1];
+                            reward.dropGoods.Add(goods);
+                        }
+                        goods.count += count;
                     }
+                    else if (parts[0] == "3" && parts[1] == ((int)MoneyType.MT_JinBi).ToString())
+                    {
+                        reward.JinBi += count;
+                    }
+                    else if (parts[0] == "3" && parts[1] == ((int)MoneyType.MT_EXP).ToString())
+                    {
+                        reward.Exp += count;
+                    }
+                }
+            }
+            return reward;
+        }
+
+        /// <summary>Credits what StageReward reckoned: gold, experience (GainExp), goods and hero cards.</summary>
+        private void GiveStageReward(CCSMsgFBInfo reward)
+        {
+            ChangeMoney(MoneyType.MT_JinBi, reward.JinBi);
+            GainExp(reward.Exp);
+            foreach (CMsgDropGoods goods in reward.dropGoods)
+            {
+                ChangeGoods(goods.oriName, goods.count);
+            }
+            foreach (CMsgDropRoles role in reward.dropRoles)
+            {
+                for (int i = 0; i < role.count; i++)
+                {
+                    GainHero(role.roleid);
                 }
             }
         }
@@ -239,24 +306,10 @@ namespace GameServer
             return "0";
         }
 
-        /// <summary>The shown drops (View1..View5, "0" for none) of a stage at a difficulty.</summary>
-        private static List<string> CampaignDrops(int fbID)
+        /// <summary>A run's stamina at a difficulty (GlobalSetup_CH.txt, as the stage's details show it).</summary>
+        private static int CampaignCost(EFBRegionLevel level)
         {
-            List<string> drops = new List<string>();
-            foreach (string[] row in TableRows("RegionDropList.txt"))
-            {
-                if (int.Parse(row[0]) * 10 + int.Parse(row[1]) == fbID)
-                {
-                    for (int i = 8; i <= 12; i++)
-                    {
-                        if (row[i] != "0")
-                        {
-                            drops.Add(row[i]);
-                        }
-                    }
-                }
-            }
-            return drops;
+            return int.Parse(CampaignSetup(level == EFBRegionLevel.EFBRL_DIFFICET ? "mHardCostEnery" : "mNormalCostEnery"));
         }
     }
 }

@@ -40,12 +40,9 @@ namespace GameServer
         [Answers(NET_MSG_C2S.NET_CCMsgModifyRoleName)]
         private void OnModifyRoleName(CCMsgPlayerName name)
         {
-            int cost = int.Parse(ClientSetting("GlobalSetup_CH.txt", "mMainPlayerChangeNameCostRMB"));
-            int blue = Math.Min(cost, Data.Info.curRMB);
-            ChangeMoney(MoneyType.MT_BlueDiamond, -blue);
-            if (cost > blue)
+            if (!SpendDiamonds(int.Parse(ClientSetting("GlobalSetup_CH.txt", "mMainPlayerChangeNameCostRMB"))))
             {
-                ChangeMoney(MoneyType.MT_RedDiamond, blue - cost);
+                return;
             }
             Data.Name = name.PlayerName;
             Save();
@@ -129,6 +126,10 @@ namespace GameServer
         /// </summary>
         private void GainExp(int exp)
         {
+            if (exp == 0)
+            {
+                return;
+            }
             Dictionary<int, int> levelExp = new Dictionary<int, int>();
             foreach (string[] row in TableRows("RoleLevelUpgrade.txt"))
             {

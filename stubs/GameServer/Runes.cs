@@ -31,7 +31,7 @@ namespace GameServer
                 string[] price = RuneSection(2).Find(r => r[0] == (info.UseZuanShiChongNengCount + 1).ToString());
                 int minutes = Math.Max(0, left.Hours * 60 + left.Minutes);
                 int cost = (int)Math.Ceiling(int.Parse(price[1]) * minutes / double.Parse(RuneSetting("ZuanShiFenZhong")));
-                if (!ChangeMoney(MoneyType.MT_BlueDiamond, -cost))
+                if (!SpendDiamonds(cost))
                 {
                     return;
                 }

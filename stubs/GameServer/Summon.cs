@@ -33,7 +33,7 @@ namespace GameServer
         /// to the pool, which moves to the next grade at that grade's UpgradeExpLimit; type 2 (sun)
         /// takes its ticket, else BaseConsumeForRed diamonds (a ten draw: the last price, ten times,
         /// less RedCheckZheKou). The cards are the pool's heroes in turn, from the count drawn so
-        /// far: a new hero is added, one held gets a card more.
+        /// far (GainHero).
         /// </summary>
         [Answers(NET_MSG_C2S.NET_CCMsgRequestOpenCardBaoXiang)]
         private void OnOpenCardBaoXiang(CCMsgOpenCardBaoXiang open)
@@ -50,7 +50,7 @@ namespace GameServer
             }
             else if (open.type == 2)
             {
-                if (!TakeGoods(settings["RedCallCardForFreeGoodsID"], cards) && !ChangeMoney(MoneyType.MT_BlueDiamond, -RedDrawPrice(settings, pool, cards)))
+                if (!TakeGoods(settings["RedCallCardForFreeGoodsID"], cards) && !SpendDiamonds(RedDrawPrice(settings, pool, cards)))
                 {
                     return;
                 }
@@ -66,20 +66,7 @@ namespace GameServer
             {
                 int drawn = open.type == 1 ? pool.bd_count++ : pool.rd_count++;
                 int index = heroes[drawn % heroes.Count];
-                CMsgWuJiang hero = Data.Info.vWuJiangs.Find(w => w.index == index);
-                if (hero == null)
-                {
-                    AddHero(index);
-                }
-                else
-                {
-                    hero.cardnum++;
-                    CCSMsgWuJiangAttriUpdate update = new CCSMsgWuJiangAttriUpdate();
-                    update.Index = index;
-                    update.Type = EWuJiangAttriType.EWJAT_CARDNUM;
-                    update.iValue = hero.cardnum;
-                    Push(NET_MSG_S2C.NET_CSMsgWuJiangAttriUpdate, update);
-                }
+                GainHero(index);
                 CCMsgCardInfo card = new CCMsgCardInfo();
                 card.WuJiangID = index;
                 card.Count = 1;

@@ -19,7 +19,7 @@ namespace GameServer
             MsgCommonRet ret = new MsgCommonRet();
             string[] prices = KeyValueRows("InBornCfg.txt").Find(r => r[0] == "OpenTianFuCost")[1].Split('_');
             int count = Data.Info.inborns.Count;
-            if (count < prices.Length && ChangeMoney(MoneyType.MT_BlueDiamond, -int.Parse(prices[count])))
+            if (count < prices.Length && SpendDiamonds(int.Parse(prices[count])))
             {
                 MsgInbornInfo page = new MsgInbornInfo();
                 page.idx = count;
@@ -50,7 +50,7 @@ namespace GameServer
         private void OnInbornReset(MsgInbornStarIndex reset)
         {
             MsgInbornInfo page = Data.Info.inborns.Find(p => p.idx == reset.idx);
-            if (page == null || !ChangeMoney(MoneyType.MT_BlueDiamond, -int.Parse(KeyValueRows("InBornCfg.txt").Find(r => r[0] == "ResetTianFuCost")[1])))
+            if (page == null || !SpendDiamonds(int.Parse(KeyValueRows("InBornCfg.txt").Find(r => r[0] == "ResetTianFuCost")[1])))
             {
                 return;
             }

@@ -16,20 +16,6 @@ namespace GameServer
             return chests ? rows.GetRange(end + 1, rows.Count - end - 1) : rows.GetRange(0, end);
         }
 
-        /// <summary>Gives the player experience (no level-up: that is the server's rule, not kept here).</summary>
-        private void GiveExp(int exp)
-        {
-            if (exp == 0)
-            {
-                return;
-            }
-            Data.Info.cur_exp += exp;
-            CCSMsgAttriUpdate update = new CCSMsgAttriUpdate();
-            update.type = EAttriType.EAT_CUR_EXP;
-            update.iValue = Data.Info.cur_exp;
-            Push(NET_MSG_S2C.NET_CSMsgAttriUpdate, update);
-        }
-
         /// <summary>Gives the reward groups ("type_id_num_rate" or 0) of a RewardLibrary.txt row.</summary>
         private List<MsgActGoodsCfg> GiveRewardLibrary(int id)
         {
@@ -90,7 +76,7 @@ namespace GameServer
                     continue;
                 }
                 task.isPrized = true;
-                GiveExp(int.Parse(row[12]));
+                GainExp(int.Parse(row[12]));
                 GiveTaskGoods(row, 13, 4);
                 Data.Info.HuoYue += int.Parse(row[11]);
                 ret.dailyTaskInfo.Add(task);
@@ -124,7 +110,7 @@ namespace GameServer
                     continue;
                 }
                 task.delete = true;
-                GiveExp(int.Parse(row[10]));
+                GainExp(int.Parse(row[10]));
                 GiveTaskGoods(row, 11, 4);
                 ret.onceTaskInfo.Add(task);
             }

@@ -58,13 +58,18 @@ namespace GameServer
 
         /// <summary>
         /// Gives one reward entry as the client's tables name it: type 2 goods (name = goods name),
-        /// type 3 currency (name = MoneyType number). Heroes (type 1) are not given here.
+        /// type 3 currency (name = MoneyType number; experience levels up through GainExp). Heroes
+        /// (type 1) are not given here.
         /// </summary>
         private void GiveReward(MsgActGoodsCfg reward)
         {
             if (reward.type == 2)
             {
                 ChangeGoods(reward.name, reward.count);
+            }
+            else if (reward.type == 3 && reward.name == ((int)MoneyType.MT_EXP).ToString())
+            {
+                GainExp(reward.count);
             }
             else if (reward.type == 3)
             {

@@ -13,8 +13,9 @@ namespace Game.Tests
         [Fact]
         public void WinsTheFirstStageInAutoMode()
         {
-            // The first stage not yet won, so the server has its stars to record.
-            using (GameRun game = new GameRun(p => p.Info.FBStar.RemoveAll(s => s.res_id_and_level == 10011)))
+            // The first stage not yet won, so the server has its stars to record; 5 exp short of
+            // level 21.
+            using (GameRun game = new GameRun(p => { p.Info.FBStar.RemoveAll(s => s.res_id_and_level == 10011); p.Info.cur_exp = 9995; }))
             {
                 game.LogIn();
                 game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/Right/JuQing\"");
@@ -40,17 +41,22 @@ namespace Game.Tests
                 Assert.Contains("FeiContainer/Total/Value\" label=\"7/10\"", ui);
                 Assert.Contains("MingJiangXiaoGuo/XianShi_3_20/MJ_13(Clone)/Label\" label=\"七探蛇盘!\"", ui);
 
-                // The bandits' wave, the heroes' skills and the win; the screen counts up last.
+                // The bandits' wave, the heroes' skills and the win; the screen counts up last
+                // with what the stage's tables pay (RegionDropList.txt, its RewardLibrary.txt row).
                 ui = game.Until(Win + "Continue", 3000);
                 Assert.Contains(Win + "XinJi/3\" sprite=JS_xing", ui);
                 Assert.Contains(Win + "JinBi/Value\" label=\"120\"", ui);
-                Assert.Contains(Win + "Exp/Value\" label=\"30\"", ui);
-                Assert.Contains(Win + "Win_HuoDe(Clone)/Num\" label=\"2\"", ui);
+                Assert.Contains(Win + "Exp/Value\" label=\"10\"", ui);
+                Assert.Contains(Win + "Win_HuoDe(Clone)/Icon\" sprite=WP_jingtie", ui);
 
+                // The fight took the stage's 6 stamina; its exp made level 21.
                 CMsgDetailPlayerInfo info = game.Server.Data.Info;
                 Assert.Equal(3, info.FBStar.Single(s => s.res_id_and_level == 10011).star);
+                Assert.Equal(74, info.curtili);
                 Assert.Equal(20120, info.jinbi);
-                Assert.Equal(7, info.mGoods.Single(g => g.oriName == "10001").count);
+                Assert.Equal(1, info.mGoods.Single(g => g.oriName == "31002").count);
+                Assert.Equal(21, info.level);
+                Assert.Equal(5, info.cur_exp);
             }
         }
 

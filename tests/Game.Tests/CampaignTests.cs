@@ -71,6 +71,9 @@ namespace Game.Tests
                 game.Until("SaoDangOnceDialog/Table/0/Icon\" sprite=WP_tiekuangshi");
                 ui = game.Until("SaoDangOnceDialog/Table/1/Icon\" sprite=WP_jingtie");
                 Assert.Contains("Top/Right/TiLi/Value\" label=\"[FFFFFF]74[FFFFFF]/200\"", ui);
+                // A run pays the stage's gold and exp (RegionDropList.txt and its RewardLibrary.txt row).
+                Assert.Contains("SaoDangOnceDialog/JinBi\" label=\"120\"", ui);
+                Assert.Contains("SaoDangOnceDialog/Exp\" label=\"10 Exp\"", ui);
                 Assert.Equal(1, game.Server.Data.Info.mGoods.Single(g => g.oriName == "31002").count);
 
                 game.Do("frames 30");
@@ -81,6 +84,7 @@ namespace Game.Tests
                 ui = game.Until("SaoDangContent/Table/9/Base/Name\" label=\"第10次扫荡\"");
                 Assert.Contains("Top/Right/TiLi/Value\" label=\"[FFFFFF]14[FFFFFF]/200\"", ui);
                 Assert.Equal(11, game.Server.Data.Info.mGoods.Single(g => g.oriName == "31002").count);
+                Assert.Equal(150 + 11 * 10, game.Server.Data.Info.cur_exp);
             }
         }
     }
