@@ -2,7 +2,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // J29: the talent pages from the main city's growth hub: a page renamed, a second page bought.
+    // J29: the talent pages from the main city's growth hub: a page renamed, a second page bought
+    // with red diamonds covering what the blue ones lack.
     public class TalentTests
     {
         const string Talents = "\"UI Root (2D)(Clone)/TianFu/";
@@ -10,7 +11,7 @@ namespace Game.Tests
         [Fact]
         public void RenamesAPageAndBuysASecondOne()
         {
-            using (GameRun game = new GameRun())
+            using (GameRun game = new GameRun(p => p.Info.curRMB = 60))
             {
                 game.LogIn();
                 game.Until("Down/TiSheng\" [button]");
@@ -26,12 +27,16 @@ namespace Game.Tests
                 game.Do("click " + Talents + "ChangeName/DiBan/Confirm\"");
                 Assert.Contains("DiBan/TianFuName\" label=\"防御天赋\"", game.Until("DiBan/TianFuName\" label=\"防御天赋\""));
 
+                // 100 diamonds, 60 of them blue: the box says 40 red ones make up the rest.
                 game.Do("click " + Talents + "RightCenter/DiBan/TianFuYe/Add\"");
-                Assert.Contains("MsgBox_1/Msg\" label=\"[FDF5C4]花费100钻石开启一个新的天赋页？[-]\"", game.Until("MsgBox_1/Button2/Background\" [button]"));
+                string box = game.Until("MsgBox_1/Button2/Background\" [button]");
+                Assert.Contains("MsgBox_1/BdMsg1\" label=\"需要花费100钻石\"", box);
+                Assert.Contains("MsgBox_1/RdMsg2\" label=\"蓝钻不足，其中40将使用红钻\"", box);
                 game.Do("click \"UI Root (2D)(Clone)/MsgBox_1/Button2/Background\"");
                 Assert.Contains("TianFuYe/2\" toggle=off", game.Until("TianFuYe/2\""));
                 Assert.Equal(2, game.Server.Data.Info.inborns.Count);
-                Assert.Equal(400, game.Server.Data.Info.curRMB);
+                Assert.Equal(0, game.Server.Data.Info.curRMB);
+                Assert.Equal(260, game.Server.Data.Info.curRealRMB);
             }
         }
     }
