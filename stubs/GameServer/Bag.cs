@@ -35,25 +35,53 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Opens count chests: each gives what the server's chest store lists for it.
+        /// Uses count goods: a chest gives what the server's chest store lists for it; any other
+        /// consumable (GoodsList.txt type 2) the RewardLibrary.txt row its param1 names (a stamina
+        /// potion's stamina), once an item.
         /// </summary>
         [Answers(NET_MSG_C2S.NET_CCMsgOpenBaoXiang)]
         private void OnOpenBaoXiang(CCMsgOpenBaoXiang open)
         {
             ChestContent chest = Data.Chests.Find(c => c.Name == open.oriName);
-            if (chest == null || !TakeGoods(open.oriName, open.count))
+            string[] row = GoodsRow(open.oriName);
+            if (chest == null && (row == null || row[7] != "2" || !TableRows("RewardLibrary.txt").Exists(r => r[0] == row[10])))
+            {
+                return;
+            }
+            if (open.count <= 0 || !TakeGoods(open.oriName, open.count))
             {
                 return;
             }
             CCMsgOpenBaoXiang_Ret ret = new CCMsgOpenBaoXiang_Ret();
-            foreach (MsgActGoodsCfg item in chest.Items)
+            if (chest == null)
             {
-                MsgActGoodsCfg given = new MsgActGoodsCfg();
-                given.type = item.type;
-                given.name = item.name;
-                given.count = item.count * open.count;
-                GiveReward(given);
-                ret.award_list.Add(given);
+                for (int i = 0; i < open.count; i++)
+                {
+                    foreach (MsgActGoodsCfg given in GiveRewardLibrary(int.Parse(row[10])))
+                    {
+                        MsgActGoodsCfg listed = ret.award_list.Find(a => a.type == given.type && a.name == given.name);
+                        if (listed == null)
+                        {
+                            ret.award_list.Add(given);
+                        }
+                        else
+                        {
+                            listed.count += given.count;
+                        }
+                    }
+                }
+            }
+            else
+            {
+                foreach (MsgActGoodsCfg item in chest.Items)
+                {
+                    MsgActGoodsCfg given = new MsgActGoodsCfg();
+                    given.type = item.type;
+                    given.name = item.name;
+                    given.count = item.count * open.count;
+                    GiveReward(given);
+                    ret.award_list.Add(given);
+                }
             }
             Save();
             Reply(NET_MSG_S2C.NET_CCMsgOpenBaoXiang_Ret, ret);

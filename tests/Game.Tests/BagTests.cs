@@ -29,7 +29,7 @@ namespace Game.Tests
         }
     
         [Fact]
-        public void SellsAtTheTablePriceAndOpensAChestForWhatItHolds()
+        public void SellsAtTheTablePriceOpensAChestAndDrinksAStaminaPotion()
         {
             using (GameRun game = new GameRun())
             {
@@ -55,6 +55,20 @@ namespace Game.Tests
                 Assert.Contains("PrizeDialog/XianShi/Table/0/Num\" label=\"1K\"", ui);
                 Assert.Contains("PrizeDialog/XianShi/Table/1/Name\" label=\"[7dff01]强化石[-]\"", ui);
                 Assert.Equal(21400, game.Server.Data.Info.jinbi);
+
+                // The chest gone, the potion is the row's third: it gives the stamina of the
+                // RewardLibrary.txt row its GoodsList.txt param1 names.
+                game.Do("frames 30");
+                game.Do("click \"UI Root (2D)(Clone)/PrizeDialog/XianShi/OK\"");
+                game.Do("click " + Bag + "BagScroll/Wrap/NewGoodsListItem(Clone)/2\"");
+                game.Do("click " + Bag + "UseButton\"");
+                game.Until("NewBagForSaleOrUseUI/Item/Icon\" sprite=TiLiYaoShui");
+                game.Do("click \"UI Root (2D)(Clone)/NewBagForSaleOrUseUI/UseOrSaleOnClick\"");
+                ui = game.Until("PrizeDialog/XianShi/Table/0/Name\" label=\"[ffffff]体力[-]\"");
+                Assert.Contains("PrizeDialog/XianShi/Table/0/Num\" label=\"60\"", ui);
+                Assert.Contains("Top/Right/TiLi/Value\" label=\"[FFFFFF]140[FFFFFF]/200\"", ui);
+                Assert.DoesNotContain("NewBagForSaleOrUseUI", ui);
+                Assert.DoesNotContain(game.Server.Data.Info.mGoods, g => g.oriName == "20001");
             }
         }
     }
