@@ -88,9 +88,10 @@ namespace GameServer
             player.player = Data.Info;
             Reply(NET_MSG_S2C.NET_CSMsgQuestFirstEnterRegionRet, player);
             // The card pools' and the lottery's state, which the detail info does not carry
-            // (Summon.cs, BlackMarket.cs).
+            // (Summon.cs, BlackMarket.cs), and the line-ups' fight power (Formation.cs).
             PushCardPool();
             PushLottery();
+            PushFightPower();
         }
 
         [Answers(NET_MSG_C2S.NET_CCMsgLevelLoadFinish)]

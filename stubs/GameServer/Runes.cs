@@ -1,5 +1,5 @@
 // Stand-in for the game's server: runes (job J27): collecting the rune energy, its diamond
-// speed-up, levelling a rune, and which rune bonus each formation slot uses (stored as sent).
+// speed-ups, levelling a rune, and which rune bonus each formation slot uses (stored as sent).
 // Amounts and prices are FuWen.txt's (its sections end with "# end": 1 settings, 2 energy by player
 // level and speed-up prices by count, 4 the levels' player level, energy and essence).
 using System;
@@ -18,32 +18,39 @@ namespace GameServer
 
         /// <summary>
         /// opt 4 collects the filled vessel; opt 1 pays diamonds for the time left (the count's
-        /// price per ZuanShiFenZhong minutes) and collects at once. Either gives the player level's
-        /// energy, counts a collection and starts the vessel again.
+        /// price per ZuanShiFenZhong minutes) and collects at once; opt 2 does that for as many
+        /// collections as the VIP row's daily ones leave (at most 5), each after the first priced
+        /// for a whole ShouHuoShiJian hours (FuwenJiasuUI's GetMore). Each collection gives the
+        /// player level's energy, is counted and starts the vessel again.
         /// </summary>
         [Answers(NET_MSG_C2S.NET_CCMsgrequestFuWenPowOpt)]
         private void OnFuWenPowOpt(MsgFuWenPowOpt opt)
         {
             CMsgDetailPlayerInfo info = Data.Info;
             TimeSpan left = DateTime.ParseExact(info.FuWenPowStartTime, RuneTime, CultureInfo.InvariantCulture) + RuneFill - DateTime.Now;
-            if (opt.opt == 1)
+            int times = opt.opt == 2 ? Math.Min(5, int.Parse(VipRow()[8]) - info.GetFuWenPowCount) : 1;
+            if (opt.opt == 1 || (opt.opt == 2 && times > 0))
             {
-                string[] price = RuneSection(2).Find(r => r[0] == (info.UseZuanShiChongNengCount + 1).ToString());
                 int minutes = Math.Max(0, left.Hours * 60 + left.Minutes);
-                int cost = (int)Math.Ceiling(int.Parse(price[1]) * minutes / double.Parse(RuneSetting("ZuanShiFenZhong")));
-                if (!SpendDiamonds(cost))
+                long price = 0;
+                for (int i = 0; i < times; i++)
+                {
+                    string[] row = RuneSection(2).Find(r => r[0] == (info.UseZuanShiChongNengCount + 1 + i).ToString());
+                    price += int.Parse(row[1]) * (i == 0 ? minutes : int.Parse(RuneSetting("ShouHuoShiJian")) * 60);
+                }
+                if (!SpendDiamonds((int)Math.Ceiling(price / double.Parse(RuneSetting("ZuanShiFenZhong")))))
                 {
                     return;
                 }
-                info.UseZuanShiChongNengCount++;
+                info.UseZuanShiChongNengCount += times;
             }
             else if (opt.opt != 4 || left > TimeSpan.Zero)
             {
                 return;
             }
             string[] energy = RuneSection(2).Find(r => r[0] == info.level.ToString());
-            AddAttri(EAttriType.EAT_FuWenPow, energy == null ? 0 : int.Parse(energy[1]));
-            info.GetFuWenPowCount++;
+            AddAttri(EAttriType.EAT_FuWenPow, energy == null ? 0 : times * int.Parse(energy[1]));
+            info.GetFuWenPowCount += times;
             info.FuWenPowStartTime = DateTime.Now.ToString(RuneTime, CultureInfo.InvariantCulture);
             Save();
             MsgUpdataFuWenPowData ret = new MsgUpdataFuWenPowData();

@@ -31,6 +31,8 @@ namespace Game.Tests
                 Assert.Contains("NewGuanKaItem(Clone)/Name\" label=\"2.第二关\"", ui);
                 Assert.Contains("GuanKaXiangXi/Fight/TiLi\" label=\"6\"", ui);
                 Assert.Contains("WuPing/NewGuanKaWuPingItem(Clone)/Icon\" sprite=WP_tiekuangshi", ui);
+                // The line-up's power as the server reckons it from its heroes (message 512).
+                Assert.Contains("TuiJianZhanLi/DangQianZhanLi\" label=\"当前战力：[2aff01]6000[-]\"", ui);
 
                 // 3 of 9 stars reach the first chest: its reward comes and is kept.
                 game.Do("frames 5");
