@@ -1,8 +1,8 @@
 // Stand-in for the game's server: seals (job J28): smelting seals out of magic essence, a seal put
-// into or taken out of a formation slot's socket, and a seal upgraded with others' experience. The
-// smelt's costs are KengWeiFuMo.txt's and its seals GoodsList.txt's seal goods (property 7), in turn;
-// experience and gold are KengWeiFuMoUpgrade.txt's. A socketed seal stays among the goods (the
-// client counts the socketed ones out itself).
+// into or taken out of a formation slot's socket (or a line-up's sockets filled at once), and a
+// seal upgraded with others' experience. The smelt's costs are KengWeiFuMo.txt's and its seals
+// GoodsList.txt's seal goods (property 7), in turn; experience and gold are KengWeiFuMoUpgrade.txt's.
+// A socketed seal stays among the goods (the client counts the socketed ones out itself).
 using System;
 using System.Collections.Generic;
 using NetProto;
@@ -77,6 +77,66 @@ namespace GameServer
             }
             Save();
             Reply(NET_MSG_S2C.NET_SCMsgMoWenTakeOff_Ret, takeOff);
+        }
+
+        /// <summary>
+        /// Fills a line-up's open sockets (KengWeiFuMoOpen.txt's player level) as the client's
+        /// PyxInfo.IsHasPyxCanInlay finds a seal fit: one held and not yet in this line-up, whose
+        /// category is in no other socket of the place, under its category's limit in the
+        /// line-up, into an empty socket or over a lower seal of its category; the highest level
+        /// goes in. The reply lists the sockets filled.
+        /// </summary>
+        [Answers(NET_MSG_C2S.NET_CSMsgMoWenAutoReplace)]
+        private void OnMoWenAutoReplace(MsgMoWenCopy copy)
+        {
+            List<MsgPutOnFuWenInfo> sockets = Data.Info.mo_wen_sys.list;
+            int page = (int)copy.type;
+            MsgPutOnMoWenList ret = new MsgPutOnMoWenList();
+            foreach (string[] open in TableRows("KengWeiFuMoOpen.txt"))
+            {
+                eFormationJob job = (eFormationJob)int.Parse(open[0]);
+                int pos = int.Parse(open[1]);
+                if (Data.Info.level < int.Parse(open[2]) || !Data.Info.keng_wei_list.Exists(k => k.kw_type == job))
+                {
+                    continue;
+                }
+                List<MsgPutOnFuWenInfo> line = sockets.FindAll(o => o.index.page_idx == page);
+                MsgPutOnFuWenInfo current = line.Find(o => o.index.kw_index == job && o.index.mw_pos == pos);
+                string best = null;
+                foreach (string[] row in TableRows("GoodsList.txt").FindAll(r => r[9] == "7"))
+                {
+                    string[] param = SealParam(row[0]);
+                    Func<MsgPutOnFuWenInfo, bool> sameKind = o => SealParam(o.mw_ori_name)[0] == param[0];
+                    if (GoodsCount(row[0]) <= line.FindAll(o => o.mw_ori_name == row[0]).Count
+                        || (param[3] != "0" && line.FindAll(o => sameKind(o) && o != current).Count >= int.Parse(param[3]))
+                        || line.Exists(o => o.index.kw_index == job && o.index.mw_pos != pos && sameKind(o))
+                        || (current != null && (!sameKind(current) || int.Parse(SealParam(current.mw_ori_name)[1]) >= int.Parse(param[1])))
+                        || (best != null && int.Parse(SealParam(best)[1]) >= int.Parse(param[1])))
+                    {
+                        continue;
+                    }
+                    best = row[0];
+                }
+                if (best == null)
+                {
+                    continue;
+                }
+                MsgMoWenPosIndex index = new MsgMoWenPosIndex();
+                index.page_idx = page;
+                index.kw_index = job;
+                index.mw_pos = pos;
+                TakeSealOut(index);
+                MsgPutOnFuWenInfo seal = new MsgPutOnFuWenInfo();
+                seal.index = index;
+                seal.mw_ori_name = best;
+                sockets.Add(seal);
+                PushSocket(index, MsgMoWenAttrUpdateType.E_MWAT_PUT_ON, best);
+                ret.list.Add(seal);
+            }
+            Save();
+            ret.mw_exp_by_level_list.AddRange(Data.Info.mo_wen_sys.mw_exp_by_level_list);
+            ret.rong_lian_times = Data.Info.mo_wen_sys.rong_lian_times;
+            Reply(NET_MSG_S2C.NET_CSMsgMoWenAutoReplace_Ret, ret);
         }
 
         /// <summary>
