@@ -35,8 +35,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// Universal fragments become a hero's cards: Count cards, each worth the fragments that
-        /// HeroStarUp.txt's exchange rows name for the hero's quality (green, blue, purple, gold).
+        /// Universal cards (the goods "WNKP1", as the client counts them) become a hero's cards:
+        /// Count cards, each worth the universal cards that HeroStarUp.txt's exchange rows name for
+        /// the hero's quality (green, blue, purple, gold).
         /// </summary>
         [Answers(NET_MSG_C2S.NET_CCMsgRequestChangeCardNum)]
         private void OnRequestChangeCardNum(CCMsgCardInfo request)
@@ -49,18 +50,12 @@ namespace GameServer
             int quality = int.Parse(TableRows("HeroAttri.txt").Find(r => r[0] == hero.index.ToString())[7]);
             List<string[]> exchange = TableRows("HeroStarUp.txt").FindAll(r => r.Length == 2);
             int rate = quality >= 2 && quality <= 5 ? int.Parse(exchange[quality - 1][1]) : 0;
-            int fragments = rate * request.Count;
-            if (rate == 0 || Data.Info.wannengsuipian < fragments)
+            if (rate == 0 || !TakeGoods("WNKP1", rate * request.Count))
             {
                 return;
             }
-            Data.Info.wannengsuipian -= fragments;
             hero.cardnum += request.Count;
             Save();
-            CCSMsgAttriUpdate update = new CCSMsgAttriUpdate();
-            update.type = EAttriType.EAT_WNSP;
-            update.iValue = Data.Info.wannengsuipian;
-            Reply(NET_MSG_S2C.NET_CSMsgAttriUpdate, update);
             HeroAttri(hero.index, EWuJiangAttriType.EWJAT_CARDNUM, hero.cardnum);
         }
 

@@ -114,18 +114,15 @@ namespace GameServer
                 return;
             }
             int rolls = xiLian.only_one ? 1 : 10;
-            if (star.pin_zhi >= PinZhi.Golden)
+            xiLian.is_max = star.pin_zhi >= PinZhi.Golden;
+            if (!xiLian.is_max)
             {
-                xiLian.is_max = true;
-            }
-            else if (TakeGoods(ClientSetting("GlobalSetup_CH.txt", "mXilianID"), rolls * (xiLian.is_lock ? 2 : 1)))
-            {
+                if (!TakeGoods(ClientSetting("GlobalSetup_CH.txt", "mXilianID"), rolls * (xiLian.is_lock ? 2 : 1)))
+                {
+                    return;
+                }
                 star.pin_zhi = (PinZhi)Math.Min((int)PinZhi.Golden, (int)star.pin_zhi + rolls);
                 Save();
-            }
-            else
-            {
-                return;
             }
             xiLian.pin_zhi = star.pin_zhi;
             Reply(NET_MSG_S2C.NET_SCMsgInbornXiLian_Ret, xiLian);
