@@ -33,6 +33,8 @@ namespace Game.Tests
                 Assert.Contains("NewGuanKaItem(Clone)/Name\" label=\"2.第二关\"", ui);
                 Assert.Contains("GuanKaXiangXi/Fight/TiLi\" label=\"6\"", ui);
                 Assert.Contains("WuPing/NewGuanKaWuPingItem(Clone)/Icon\" sprite=WP_tiekuangshi", ui);
+                // The line-up's power as the server reckons it from its heroes (message 512).
+                Assert.Contains("TuiJianZhanLi/DangQianZhanLi\" label=\"当前战力：[2aff01]6000[-]\"", ui);
 
                 // 3 of 9 stars reach the first chest: its reward comes and is kept.
                 game.Do("frames 5");
@@ -73,6 +75,9 @@ namespace Game.Tests
                 game.Until("SaoDangOnceDialog/Table/0/Icon\" sprite=WP_tiekuangshi");
                 ui = game.Until("SaoDangOnceDialog/Table/1/Icon\" sprite=WP_jingtie");
                 Assert.Contains("Top/Right/TiLi/Value\" label=\"[FFFFFF]74[FFFFFF]/200\"", ui);
+                // A run pays the stage's gold and exp (RegionDropList.txt and its RewardLibrary.txt row).
+                Assert.Contains("SaoDangOnceDialog/JinBi\" label=\"120\"", ui);
+                Assert.Contains("SaoDangOnceDialog/Exp\" label=\"10 Exp\"", ui);
                 Assert.Equal(1, game.Server.Data.Info.mGoods.Single(g => g.oriName == "31002").count);
 
                 game.Do("frames 30");
@@ -83,6 +88,7 @@ namespace Game.Tests
                 ui = game.Until("SaoDangContent/Table/9/Base/Name\" label=\"第10次扫荡\"");
                 Assert.Contains("Top/Right/TiLi/Value\" label=\"[FFFFFF]14[FFFFFF]/200\"", ui);
                 Assert.Equal(11, game.Server.Data.Info.mGoods.Single(g => g.oriName == "31002").count);
+                Assert.Equal(150 + 11 * 10, game.Server.Data.Info.cur_exp);
             }
         }
 
