@@ -35,6 +35,9 @@ namespace Game.Tests
                 Assert.Contains("LeftButtom/WuJiangName\" label=\"[1eb5fc]张飞[-]\"", ui);
                 Assert.Contains("RightUp/DingWei/Value\" label=\"防御型\"", ui);
                 Assert.Contains("RightUp/ManLi/Value\" label=\"10[00ff00]+1[-]\"", ui);
+                game.Do("click " + Detail + "XuanXiang/Skill\"");
+                game.Do("click " + Detail + "JiNeng/3/Icon\"");
+                Assert.Contains("ZhuDong/Star2/SkillMiaoshu\" label=\"横矛伤害提升20%\"", game.Until("ZhuDong/Star2/SkillMiaoshu"));
 
                 game.Do("frames 5");
                 game.Do("click " + Detail + "XuanXiang/HeroDiscuss\"");
