@@ -1,9 +1,12 @@
 // Stand-in for the game's server: the daily challenges (NELY): drawing the mode, the ranking,
-// entering a mode's region at the difficulty the client's NierDifficulty.txt names, buying
-// tickets at the price of its NierShop.txt.
+// entering a mode's region at the difficulty the client's NierDifficulty.txt names (with
+// spot-the-difference's monsters from its RegionLogic library), buying tickets at the price of its
+// NierShop.txt.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Xml.Linq;
 using NetProto;
 
 namespace GameServer
@@ -62,6 +65,7 @@ namespace GameServer
                     SendFighters(int.Parse(row[3]), 24, eFormationType.FORMATION_TYPE_DAZHUANG);
                     break;
                 default:
+                    PushRandomMonsters(119 + (int)request.Level, int.Parse(row[3]));
                     SendFighters(int.Parse(row[3]), 25, eFormationType.FORMATION_TYPE_ZHAOCHA);
                     break;
             }
@@ -85,6 +89,37 @@ namespace GameServer
             Data.Info.LastDailyPlayTime = ret.lastplaytime;
             Save();
             Reply(NET_MSG_S2C.NET_CCMsgResultDailyActRegion_Ret, ret);
+        }
+
+        /// <summary>
+        /// Spot-the-difference's monsters (6530) for each wave of the region's logic: the first
+        /// plain monster of the difficulty's library (GameData/RegionLogic/120_gk.xml for
+        /// difficulty 1, ...) in every place but the last, which takes its look-alike of Replace.
+        /// </summary>
+        private void PushRandomMonsters(int library, int region)
+        {
+            string dir = Path.Combine(AppContext.BaseDirectory, "GameData", "RegionLogic");
+            XElement random = XDocument.Load(Path.Combine(dir, library + "_gk.xml")).Root.Element("RandomMonsetr");
+            XElement plain = random.Element("library").Element("monster");
+            XElement lookAlike = random.Element("Replace").Elements("monster").First(m => (string)m.Attribute("id") == (string)plain.Attribute("replaceID"));
+            MsgRandomMonsterArea monsters = new MsgRandomMonsterArea();
+            monsters.guid = (ulong)++mLastKeyMsg;
+            foreach (XElement area in XDocument.Load(Path.Combine(dir, region + "_gk.xml")).Descendants("Area"))
+            {
+                foreach (XElement wave in area.Elements("Difficulty").Elements("MonsterWave"))
+                {
+                    MsgRandomMonsterArea.AreaMonsters one = new MsgRandomMonsterArea.AreaMonsters();
+                    one.area_id = (int)area.Attribute("Id");
+                    one.monster_wave_id = (int)wave.Attribute("Id");
+                    for (int i = 1; i < wave.Elements("monster").Count(); i++)
+                    {
+                        one.common_monster_list.Add((string)plain.Attribute("name"));
+                    }
+                    one.special_monster_list.Add((string)lookAlike.Attribute("name"));
+                    monsters.area_list.Add(one);
+                }
+            }
+            Push(NET_MSG_S2C.NET_SCMsgSyncRandomMonsterToClient, monsters);
         }
 
         /// <summary>Tickets cost the diamonds of NierShop.txt's ticket price line each.</summary>
