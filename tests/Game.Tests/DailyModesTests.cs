@@ -129,7 +129,7 @@ namespace Game.Tests
         }
 
         // J43: two redraws give the spot-the-difference; its region's wave is counted on the
-        // screen, the time runs out and the fail screen follows.
+        // screen, its hint shows the wave's pair, the time runs out and the fail screen follows.
         [Fact]
         public void DailySpotTheDifferenceIsRedrawnAndRunsOutOfTime()
         {
@@ -140,8 +140,11 @@ namespace Game.Tests
 
                 game.Do("click " + Root + "NELYRuKou/Enter\"");
                 Assert.Contains("ZhaoChaBattle/BoShu/Label\" label=\"1/1\"", game.Until("ZhaoChaBattle/BoShu/Label\" label=\"1/1\"", 900));
+                game.Do("click " + Root + "ZhaoChaBattle/LeftUp/TiShi\"");
+                Assert.Contains("NELYDuiBi/Back/Close", game.Until("NELYDuiBi/Back/Close"));
                 Assert.Contains("NELYFail/CenTer/NanDu/Label\" label=\"普通\"", game.Until("NELYFail/CenTer/NanDu/Label\" label=\"普通\"", 2400));
                 Assert.Equal(2, game.Server.Data.Info.DailyActTicket);
+                Assert.DoesNotContain("Exception", game.Log);
             }
         }
 
