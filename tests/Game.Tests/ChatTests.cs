@@ -5,11 +5,12 @@ using Xunit;
 namespace Game.Tests
 {
     // J38: the system notice scrolls on arrival in the main city; the mini chat bar opens the
-    // chat screen, where a world message goes out and comes back on the world and all lists; a
-    // guild member's guild message comes back on the guild list; another player's name there
-    // opens a whisper with them in the friends screen; a cross-server message costs its price in
-    // diamonds, region and team messages come back on their lists; another player's message
-    // received in the hall shows in the mini chat bar.
+    // chat screen, where a world message goes out and comes back on the world list and, under the
+    // combined tab, the all list; a guild member's guild message comes back on the guild list;
+    // another player's name there opens a whisper with them in the friends screen; in a team
+    // dungeon's room a cross-server message costs its price in diamonds and the team tab shows,
+    // and a wild map's room opens on the region tab; another player's message received in the
+    // hall shows in the mini chat bar.
     public class ChatTests
     {
         const string Chat = "\"UI Root (2D)(Clone)/ChatUI/bgLiaoTian/";
@@ -31,8 +32,13 @@ namespace Game.Tests
                 game.Do("click " + Chat + "bgShijieInput/btnFaSong\"");
                 string ui = game.Until("bgShiJie/liaoTianTable/ChatContent(Clone)/labelLiaoTian\" label=\"[1eb5fc]【Hero】[-]: 大家好\"");
                 Assert.Contains("bgShiJie/liaoTianTable/ChatContent(Clone)/PinDaoSprite/PinDaoLabel\" label=\"世界\"", ui);
-                Assert.Contains("bgZongHe/liaoTianTable/ChatContent(Clone)/labelLiaoTian\" label=\"[1eb5fc]【Hero】[-]: 大家好\"", ui);
                 Assert.Contains("bgShijieInput/bgShuRuKuang\" input=\"\"", ui);
+                Assert.DoesNotContain("biaoQian/dRegion", ui);
+                Assert.DoesNotContain("biaoQian/eZuDui", ui);
+
+                game.Do("click " + Chat + "biaoQian/aZongHe\"");
+                ui = game.Until("bgZongHe/liaoTianTable/ChatContent(Clone)/labelLiaoTian\" label=\"[1eb5fc]【Hero】[-]: 大家好\"");
+                Assert.DoesNotContain("bgShijieInput", ui);
             }
         }
 
@@ -112,32 +118,70 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void SendsOnTheCrossServerRegionAndTeamChannels()
+        public void SendsOnTheCrossServerAndTeamChannelsInATeamDungeonRoom()
         {
             using (GameRun game = new GameRun())
             {
-                game.LogIn();
+                EnterDailyMode(game, 3, "ZDFBListItem(Clone)/1/Enter");
+                game.Do("click " + Root + "ZuDuiList/ScrollViewList/Wrap/ZDFBListItem(Clone)/1/Enter\"");
+                game.Until("TuiDuiFBDaTing/RightCenter/LeiRong/CJFJ");
                 game.Do("frames 5");
-                game.Do("click \"UI Root (2D)(Clone)/ChatUI_Mini/beijing1\"");
-                game.Until("bgKuaFuInput/btnFaSong");
-                game.Do("click " + Chat + "biaoQian/fKuaFu\"");
-                game.Do("type " + Chat + "bgKuaFuInput/bgShuRuKuang\" 跨服好");
-                game.Do("click " + Chat + "bgKuaFuInput/btnFaSong\"");
-                string ui = game.Until("bgKuaFu/liaoTianTable/ChatContent(Clone)/labelLiaoTian\" label=\"[1eb5fc]【Hero】[-]: 跨服好\"");
+                game.Do("click " + Root + "TuiDuiFBDaTing/RightCenter/LeiRong/CJFJ\"");
+                game.Until("ZDFBFangJian/Player2/DianJiYaoQing");
+                game.Do("click " + Root + "ChatUI_Mini/beijing\"");
+                game.Until("biaoQian/eZuDui");
+
+                string ui = Send(game, "fKuaFu", "KuaFu", "跨服好");
                 Assert.Contains("bgKuaFuInput/btnFaSong/ZuanShiCount\" label=\"10\"", ui);
                 Assert.Equal(500 - 10, game.Server.Data.Info.curRMB);
-
-                // The region and team tabs are hidden in the main city (ChatSystem.OnLoadChatTitle);
-                // their input rows are shown all the same.
-                game.Do("type " + Chat + "bgRegionInput/bgShuRuKuang\" 本区好");
-                game.Do("click " + Chat + "bgRegionInput/btnFaSong\"");
-                game.Until("bgRegion/liaoTianTable/ChatContent(Clone)/labelLiaoTian\" label=\"[1eb5fc]【Hero】[-]: 本区好\"");
-                game.Do("type " + Chat + "bgZuDuiInput/bgShuRuKuang\" 队友好");
-                game.Do("click " + Chat + "bgZuDuiInput/btnFaSong\"");
-                ui = game.Until("bgZuDui/liaoTianTable/ChatContent(Clone)/labelLiaoTian\" label=\"[1eb5fc]【Hero】[-]: 队友好\"");
-                Assert.Contains("bgZuDui/liaoTianTable/ChatContent(Clone)/labelLiaoTian\" label=\"[1eb5fc]【Hero】[-]: 队友好\"", ui);
-                Assert.Contains("bgRegion/liaoTianTable/ChatContent(Clone)/labelLiaoTian\" label=\"[1eb5fc]【Hero】[-]: 本区好\"", ui);
+                ui = Send(game, "eZuDui", "ZuDui", "队友好");
+                Assert.DoesNotContain("bgKuaFuInput", ui);
+                Assert.DoesNotContain("Exception", game.Log);
             }
+        }
+
+        [Fact]
+        public void SendsOnTheRegionChannelInAWildMapRoom()
+        {
+            using (GameRun game = new GameRun())
+            {
+                EnterDailyMode(game, 4, "YWFJListItem(Clone)/1/JiaRu");
+                game.Do("click " + Root + "YWMainUI/ScrollViewList1/Wrap(Clone)/YWFJListItem(Clone)#1/1/JiaRu\"");
+                game.Until("YWBattle/RightUP/RightUP/Name/Label");
+                game.Do("click " + Root + "ChatUI_Mini/beijing\"");
+                Assert.DoesNotContain("biaoQian/eZuDui", game.Until("biaoQian/dRegion\" toggle=on"));
+
+                Send(game, "dRegion", "Region", "本区好");
+                Assert.DoesNotContain("Exception", game.Log);
+            }
+        }
+
+        const string Root = "\"UI Root (2D)(Clone)/";
+
+        // The hall's daily activities, the mode's tab and its enter button, until the mode's
+        // list shows the entry.
+        static void EnterDailyMode(GameRun game, int tab, string entry)
+        {
+            game.LogIn();
+            game.Do("frames 10");
+            game.Do("click " + Root + "DaTingUINew/Right/RiChang\"");
+            game.Until("DailyActivitys/EnterBt");
+            game.Do("frames 5");
+            game.Do("click " + Root + "DailyActivitys/ScrollViewBack/ScrollView/Table/Wanfa" + tab + "\"");
+            game.Do("frames 5");
+            game.Do("click " + Root + "DailyActivitys/EnterBt\"");
+            game.Until(entry);
+            game.Do("frames 5");
+        }
+
+        // Picks a channel's tab, sends the text from its input row and returns the screen with
+        // the text on its list.
+        static string Send(GameRun game, string tab, string channel, string text)
+        {
+            game.Do("click " + Chat + "biaoQian/" + tab + "\"");
+            game.Do("type " + Chat + "bg" + channel + "Input/bgShuRuKuang\" " + text);
+            game.Do("click " + Chat + "bg" + channel + "Input/btnFaSong\"");
+            return game.Until("bg" + channel + "/liaoTianTable/ChatContent(Clone)/labelLiaoTian\" label=\"[1eb5fc]【Hero】[-]: " + text + "\"");
         }
     }
 }
