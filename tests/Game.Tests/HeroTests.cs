@@ -38,6 +38,7 @@ namespace Game.Tests
                 game.Do("click " + Detail + "XuanXiang/Skill\"");
                 game.Do("click " + Detail + "JiNeng/3/Icon\"");
                 Assert.Contains("ZhuDong/Star2/SkillMiaoshu\" label=\"横矛伤害提升20%\"", game.Until("ZhuDong/Star2/SkillMiaoshu"));
+                Assert.DoesNotContain("Can not find the skill", game.Log);
 
                 game.Do("frames 5");
                 game.Do("click " + Detail + "XuanXiang/HeroDiscuss\"");
