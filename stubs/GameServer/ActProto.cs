@@ -65,7 +65,7 @@ namespace GameServer
             Reply(NET_MSG_S2C.NET_S2CMsgActProto, proto);
         }
 
-        /// <summary>The rank list of a type the player file holds, an empty one if it holds none.</summary>
+        /// <summary>The rank list of a type the player file holds (the player's row as the player is now), an empty one if it holds none.</summary>
         private MsgRankList RankList(eRankType type)
         {
             MsgRankList list = Data.RankLists.Find(l => l.type == type);
@@ -77,6 +77,10 @@ namespace GameServer
             }
             list.need_update = true;
             MsgRankItem self = list.items.Find(i => i.guid == (uint)Data.Info.guid);
+            if (self != null)
+            {
+                FillOwnRow(self);
+            }
             list.self_rank = self == null ? -1 : self.rank;
             return list;
         }

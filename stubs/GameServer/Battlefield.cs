@@ -3,7 +3,8 @@
 // once; agreeing enters the mode's region with the player alone on team 0; the client's result
 // at the end of its time is answered with the player's line of the scoreboard (nothing was
 // fought here, so no kills, flags or power) and the mode's table's reward for not winning, paid
-// in the currency Battlefield.txt names (awardOriName, the result screen shows it).
+// in the currency Battlefield.txt names (awardOriName, the result screen shows it) and counted
+// with the match against the day's matches and the week's prize.
 using NetProto;
 using PublicEnum;
 
@@ -60,10 +61,10 @@ namespace GameServer
             player.playerres = TeamMember(1).resid;
             player.wujiangstar = TeamMember(1).star;
             player.bOnline = true;
-            player.battleprizenum = int.Parse(TableValue("DuoQiZhan.txt", "lotteryOfLose"));
+            player.battleprizenum = BattlePrize(int.Parse(TableValue("DuoQiZhan.txt", "lotteryOfLose")));
             board.playerinfo.Add(player);
-            PayBattlePrize(player.battleprizenum);
             Reply(NET_MSG_S2C.NET_CCMsgDuoQiResult, board);
+            CountBattle(player.battleprizenum);
         }
 
         /// <summary>The canyon's end: the client's result with the player's line of the scoreboard.</summary>
@@ -77,15 +78,35 @@ namespace GameServer
             player.wjstar = TeamMember(1).star;
             player.bOnline = true;
             player.iswin = result.xiagu.winteamid == 0;
-            player.battleprizenum = int.Parse(TableValue("XiaGu.txt", player.iswin ? "lotteryOfWin" : "lotteryOfLose"));
+            player.battleprizenum = BattlePrize(int.Parse(TableValue("XiaGu.txt", player.iswin ? "lotteryOfWin" : "lotteryOfLose")));
             result.xiagu.playerinfo.Add(player);
-            PayBattlePrize(player.battleprizenum);
             Reply(NET_MSG_S2C.NET_S2CMsgActResult, result);
+            CountBattle(player.battleprizenum);
         }
 
-        private void PayBattlePrize(int count)
+        /// <summary>
+        /// A match's prize: the mode's table's, none once Battlefield.txt's matches of the day
+        /// (dailyCanGetCount) or prize of the week (everyWeekCanGetCount) are used up.
+        /// </summary>
+        private int BattlePrize(int prize)
         {
-            ChangeMoney((MoneyType)int.Parse(TableValue("Battlefield.txt", "awardOriName")), count);
+            bool used = Data.Info.TodayBattleCount >= int.Parse(TableValue("Battlefield.txt", "dailyCanGetCount"))
+                || Data.Info.gettodaybattleprizenum >= int.Parse(TableValue("Battlefield.txt", "everyWeekCanGetCount"));
+            return used ? 0 : prize;
+        }
+
+        /// <summary>
+        /// After the result: one match more today, the prize paid and counted for the week. The
+        /// counts come after the result, as the flag battle's result screen adds the prize to the
+        /// week's count itself and the server's count then stands.
+        /// </summary>
+        private void CountBattle(int prize)
+        {
+            Data.Info.TodayBattleCount++;
+            Data.Info.gettodaybattleprizenum += prize;
+            ChangeMoney((MoneyType)int.Parse(TableValue("Battlefield.txt", "awardOriName")), prize);
+            PushAttri(EAttriType.EAT_TODAY_BATTLECOUNT, Data.Info.TodayBattleCount);
+            PushAttri(EAttriType.EAT_TODAY_BATTLEPRIZENUM, Data.Info.gettodaybattleprizenum);
             Save();
         }
     }

@@ -102,7 +102,7 @@ namespace GameServer
             Reply(NET_MSG_S2C.NET_S2CMsgFriendDel, req);
         }
 
-        /// <summary>Blacklists a player: off the friend and stranger lists, onto the blacklist.</summary>
+        /// <summary>Blacklists a player: off the friend and stranger lists (the client told of each), onto the blacklist.</summary>
         [Answers(NET_MSG_C2S.NET_C2SMsgAddBlackList)]
         private void OnAddBlackList(MsgInt req)
         {
@@ -112,8 +112,14 @@ namespace GameServer
             {
                 return;
             }
-            Friends.friends.RemoveAll(f => f.guid == guid);
-            Friends.strangers.RemoveAll(f => f.guid == guid);
+            if (Friends.friends.RemoveAll(f => f.guid == guid) > 0)
+            {
+                Reply(NET_MSG_S2C.NET_S2CMsgFriendDel, req);
+            }
+            if (Friends.strangers.RemoveAll(f => f.guid == guid) > 0)
+            {
+                Reply(NET_MSG_S2C.NET_S2CMsgStrangerFriendDel, req);
+            }
             MsgBlackFriendInfo black = new MsgBlackFriendInfo();
             black.guid = guid;
             black.name = player.name;
@@ -188,13 +194,41 @@ namespace GameServer
         [Answers(NET_MSG_C2S.NET_C2SMsgGetFriendInfo)]
         private void OnGetFriendInfo(MsgKeyValue req)
         {
-            MsgGetPlayerInfo info = Player((uint)req.key);
+            MsgGetPlayerInfo info = req.key == Data.Info.guid ? OwnPlayerInfo() : Player((uint)req.key);
             if (info == null)
             {
                 return;
             }
             info.type = req.value;
             Reply(NET_MSG_S2C.NET_S2CMsgFriendGetPlayerInfo, info);
+        }
+
+        /// <summary>The player's own details as others see them: the player's data, the normal line-up's heroes.</summary>
+        private MsgGetPlayerInfo OwnPlayerInfo()
+        {
+            MsgGetPlayerInfo info = new MsgGetPlayerInfo();
+            info.guid = (uint)Data.Info.guid;
+            info.name = Data.Name;
+            info.res_id = Data.ResId;
+            info.level = Data.Info.level;
+            info.vip = int.Parse(VipRow()[0]);
+            info.fight_value = FightPower();
+            info.union_name = Data.Info.UnionName;
+            info.arena_team = Data.Info.act_data.arena.score_and_team.team;
+            info.tou_xiang_kuang_id = Data.Info.curtouxiangkuangid;
+            CMsgFormation formation = Data.Info.formation.formation.Find(f => f.type == eFormationType.FORMATION_TYPE_NORMAL);
+            foreach (int index in formation != null ? formation.wj : new List<int>())
+            {
+                CMsgWuJiang hero = Data.Info.vWuJiangs.Find(w => w.index == index);
+                if (hero != null)
+                {
+                    CCMsgWuJiangAllInfoAndJob shown = new CCMsgWuJiangAllInfoAndJob();
+                    shown.index = hero.index;
+                    shown.stars = hero.stars;
+                    info.wj.Add(shown);
+                }
+            }
+            return info;
         }
     }
 }

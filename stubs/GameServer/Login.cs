@@ -44,14 +44,25 @@ namespace GameServer
             ReplyAccountEnter();
         }
 
+        /// <summary>
+        /// The role as sent: its name and the role picked (RoleRight); a name another player on
+        /// the server holds is refused (1).
+        /// </summary>
         [Answers(NET_MSG_C2S.NET_CCMsgRequestCreateRole)]
         private void OnCreateRole(CCMsgRequestCreateRole create)
         {
+            CCMsgRequestCreateRole_Ret ret = new CCMsgRequestCreateRole_Ret();
+            if (create.roleName == "" || Data.Players.Exists(p => p.name == create.roleName))
+            {
+                ret.retCode = 1;
+                Reply(NET_MSG_S2C.NET_CCMsgRequestCreateRole_Ret, ret);
+                return;
+            }
             // The model stays the file's ResId: which model the left or right role is lies in the
             // client's tables.
             Data.Name = create.roleName;
+            Data.RoleRight = create.selectID;
             Save();
-            CCMsgRequestCreateRole_Ret ret = new CCMsgRequestCreateRole_Ret();
             ret.retCode = 0;
             Reply(NET_MSG_S2C.NET_CCMsgRequestCreateRole_Ret, ret);
             ReplyAccountEnter();

@@ -1,5 +1,6 @@
-// Stand-in for the game's server: the new player's first battle (job J04): the result the client
-// reports once it is won (BattleFinish, the region's id), kept as sent; the client waits for no answer.
+// Stand-in for the game's server: the new player's role pick (Login.cs) and first battle (job J04):
+// the result the client reports once it is won (BattleFinish, the region's id), kept as sent; the
+// client waits for no answer.
 using NetProto;
 
 namespace GameServer
@@ -8,6 +9,9 @@ namespace GameServer
     {
         /// <summary>The first battle's region as the client reported it (0 until won).</summary>
         public int FirstFB;
+
+        /// <summary>The role picked at creation as the client sent it (selectID: the right-hand one).</summary>
+        public bool RoleRight;
     }
 
     public partial class StandInServer

@@ -160,6 +160,11 @@ namespace GameServer
                 reply.shi_lian.get_personal_first_prize.is_use_free = free;
                 reply.shi_lian.get_personal_first_prize.is_success = true;
             }
+            else if (asked.shi_lian_rank_req != null)
+            {
+                // The tower's board (Rank.cs).
+                reply.shi_lian.rank_list_ret = PlayerBoard(eRankType.RT_SHI_LIAN);
+            }
             else
             {
                 Log("no answer for this trial tower request");

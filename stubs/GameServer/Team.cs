@@ -113,13 +113,20 @@ namespace GameServer
                     {
                         return;
                     }
+                    // A member leaves the team; the leader's leaving ends it.
                     mTeam.TeamPlayer.RemoveAll(p => p.playerid == Data.Info.guid);
-                    mTeam.Opt = (int)TeamOpt.TO_CLEAR;
+                    mTeam.Opt = (int)(mTeam.leaderid == Data.Info.guid ? TeamOpt.TO_DESTORY : TeamOpt.TO_EXIT);
                     mTeam.optplayerid = Data.Info.guid;
                     Reply(NET_MSG_S2C.NET_CCMsgRequestTeamOpt_Ret, mTeam);
                     mTeam = null;
                     return;
                 case TeamOpt.TO_RequestTeamList_Close:
+                    // The lobby's back: the room list is left, which the lobby closes on.
+                    MsgOneTeamInfo closed = new MsgOneTeamInfo();
+                    closed.Opt = (int)TeamOpt.TO_CLEAR;
+                    closed.teamtype = request.teamtype;
+                    closed.optplayerid = Data.Info.guid;
+                    Reply(NET_MSG_S2C.NET_CCMsgRequestTeamOpt_Ret, closed);
                     return;
                 default:
                     Log("no answer for team operation " + (TeamOpt)request.opt);

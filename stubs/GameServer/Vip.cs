@@ -93,7 +93,7 @@ namespace GameServer
 
         /// <summary>
         /// A privilege card (TeQuanKa.txt's first part: id, name, price, days, daily reward ...)
-        /// for its price in red diamonds. For oneself its days are added (from now, or from its end
+        /// for its price in red diamonds. For oneself its days are added (from today, or from its end
         /// while it runs); a card given to another player counts among the player's gifts.
         /// </summary>
         [Answers(NET_MSG_C2S.NET_CCMsgBuyTeQuanKa)]
@@ -119,8 +119,10 @@ namespace GameServer
                 Data.Info.TeQuanKa.Add(none);
             }
             CMsgTeQuanKa held = Data.Info.TeQuanKa[buy.tequankaid];
+            // A card's days are whole days, today the first: it ends at the midnight after its
+            // last day.
             DateTime end = DateTime.Parse(held.EndTime, CultureInfo.InvariantCulture);
-            held.EndTime = (end > DateTime.Now ? end : DateTime.Now).AddDays(int.Parse(card[3])).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+            held.EndTime = (end > DateTime.Now ? end : DateTime.Today).AddDays(int.Parse(card[3])).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
             Save();
             PushTeQuanKa();
         }

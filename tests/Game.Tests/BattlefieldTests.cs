@@ -31,8 +31,8 @@ namespace Game.Tests
         }
 
         // J45: the flag battle shows both teams' flags out of the table's three; when its time is
-        // out the result shows the honour reward (paid in gold) and the scoreboard lists the
-        // player on their team.
+        // out the result shows the honour reward (paid in gold, counted with the match for the
+        // day and the week) and the scoreboard lists the player on their team.
         [Fact]
         public void FlagBattleRunsOutOfTimeToTheScoreboard()
         {
@@ -44,6 +44,8 @@ namespace Game.Tests
                 Assert.Contains("BattlefieldWin/Right/BeiJing/WuPingCount\" label=\"50\"", result);
                 Assert.Contains("WuPingCount/Label\" label=\"获得金币\"", result);
                 Assert.Equal(20050, game.Server.Data.Info.jinbi);
+                Assert.Equal(1, game.Server.Data.Info.TodayBattleCount);
+                Assert.Equal(50, game.Server.Data.Info.gettodaybattleprizenum);
 
                 game.Do("frames 5");
                 game.Do("click " + Root + "BattlefieldWin/Right/BeiJing/Continue\"");

@@ -252,7 +252,8 @@ namespace Game.Tests
         }
 
         // J44: a team dungeon's hall lists the open rooms the server holds; creating a room puts
-        // the player in it as its leader.
+        // the player in it as its leader; the leader's leaving ends the room, back in the hall,
+        // and the hall's back leaves it.
         [Fact]
         public void TeamDungeonListsRoomsAndCreatesOne()
         {
@@ -270,6 +271,11 @@ namespace Game.Tests
                 game.Until("ZDFBFangJian/Player2/DianJiYaoQing");
                 Assert.Contains("ZDFBFangJian/Player1/View/Name\" label=\"Hero\"", game.Until("ZDFBFangJian/Player1/View/Name\" label=\"Hero\""));
                 Assert.Contains("ZDFBFangJian/RightDown/kaiShi/Label\" label=\"开始\"", game.Until("ZDFBFangJian/RightDown/kaiShi/Label\" label=\"开始\""));
+
+                game.Do("click " + Root + "Top/Left/Back\"");
+                Assert.DoesNotContain("ZDFBFangJian", game.Until("TuiDuiFBDaTing/RightCenter/LeiRong/CJFJ"));
+                game.Do("click " + Root + "Top/Left/Back\"");
+                Assert.DoesNotContain("TuiDuiFBDaTing", game.Until("ZuDuiList/ScrollViewList/Wrap/ZDFBListItem(Clone)/1/Enter"));
             }
         }
 

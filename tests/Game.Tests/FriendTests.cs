@@ -70,7 +70,7 @@ namespace Game.Tests
             }
         }
 
-        // Blacklisting a friend takes them off the friend count and onto the blacklist; its
+        // Blacklisting a friend takes them off the friend list and onto the blacklist; its
         // remove button takes them off again.
         [Fact]
         public void BlacklistsAFriendAndRemovesThem()
@@ -83,6 +83,7 @@ namespace Game.Tests
                 game.Do("click " + Menu + "btnBlackList\"");
                 string ui = game.Until("BlacklistTable/blackListItem(Clone)/NameText\" label=\"Friend\"");
                 Assert.Contains("FriendList/PlayerCount\" label=\"0 / 0\"", ui);
+                Assert.DoesNotContain("FriendItem(Clone)/Name\" label=\"Friend\"", ui);
                 Assert.Empty(game.Server.Data.Info.friend_data.friends);
 
                 game.Do("click \"UI Root (2D)(Clone)/FriendSystem/bgBlackList/BlackScrollView/BlacklistTable/blackListItem(Clone)/Remove\"");

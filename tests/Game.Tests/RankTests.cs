@@ -32,6 +32,15 @@ namespace Game.Tests
                 Assert.Contains("ZhenRongInfo/1/XunJi\" label=\"5\"", ui);
                 Assert.Contains("ZhenRongInfo/2/XunJi\" label=\"4\"", ui);
                 Assert.DoesNotContain("ZhenRongInfo/3/XunJi", ui);
+
+                game.Do("click \"UI Root (2D)(Clone)/FriendXiangXiInfo/GuanBiAnNiu\"");
+                game.Do("frames 5");
+                game.Do("click " + Rank + "FightRankListRoot/ScrollView/Wrap/2\"");
+                Assert.Contains("FriendXiangXiInfo/FightValue\" label=\"6000\"", game.Until("FriendXiangXiInfo/Name\" label=\"Hero\""));
+
+                game.Do("click " + Rank + "ScrollViewBack/ScrollView/Table/UnionRank\"");
+                ui = game.Until("UnionRankListRoot/ScrollView/Wrap/1/TouXiang/Name\" label=\"龙腾\"");
+                Assert.Contains("UnionRankListRoot/ScrollView/Wrap/1/FightPower\" label=\"12000\"", ui);
             }
         }
     }

@@ -10,7 +10,7 @@ namespace Game.Tests
         const string Battle = "\"UI Root (2D)(Clone)/PVEBattle/RightDown/RightDown/Hand/";
 
         // The server asks for a role (1301); the random-name button fills the name from the name
-        // list; the typed name is the one created. After the graphics choice the first battle
+        // list; the typed name and the right-hand role are kept. After the graphics choice the first battle
         // (GlobalSetup mNewUserFBActive, region 1000): its heroes from RegionList (Zhao Yun leading,
         // the others held back), the HUD without the pause, mode and reserve buttons. Taps of the
         // attack button win it; the client reports it and asks for the city, where Zhao Yun's talk
@@ -30,10 +30,12 @@ namespace Game.Tests
                 Assert.Matches(new Regex("DiBanBottom/Name\" input=\"[^\"]+\""), game.Do("ui"));
 
                 game.Do("type " + Role + "Name\" 林风");
+                game.Do("click " + Role + "head_1\"");
                 game.Do("click " + Role + "Submit\"");
                 game.Until("HuaZhiXuanZeUI/Confirm");
                 game.Do("click \"UI Root (2D)(Clone)/HuaZhiXuanZeUI/Confirm\"");
                 Assert.Equal("林风", game.Server.Data.Name);
+                Assert.True(game.Server.Data.RoleRight);
 
                 game.Until("PVEBattleInfo/LeftUp/AreaFixedWave/Value\" label=\"1/1\"");
                 string ui = game.Until("WuJiang/0/TouXiang\" sprite=TX_ZhaoYun");
