@@ -1,7 +1,8 @@
 // Stand-in for the game's server: the console entry.
-// Usage: GameServer [port] [player file]. The port defaults to the `port` key of
+// Usage: GameServer [port] [player file] [web port]. The port defaults to the `port` key of
 // Resources/GameData/game.txt (where the client looks for its server), the player file to the
-// Player.xml beside the program. Requests that change the player are saved back to that file.
+// Player.xml beside the program, the web port (the server list and the notice, Web.cs) to the
+// port of game.txt's ServerListUrl. Requests that change the player are saved back to that file.
 using System;
 using System.IO;
 using System.Threading;
@@ -12,24 +13,20 @@ namespace GameServer
     {
         public static int Main(string[] args)
         {
-            int port;
-            if (args.Length > 0)
+            string gameTxt = FindGameTxt();
+            if (args.Length == 0 && gameTxt == null)
             {
-                port = int.Parse(args[0]);
+                Console.Error.WriteLine("Resources/GameData/game.txt not found; give the port: GameServer [port] [player file] [web port]");
+                return 1;
             }
-            else
-            {
-                string gameTxt = FindGameTxt();
-                if (gameTxt == null)
-                {
-                    Console.Error.WriteLine("Resources/GameData/game.txt not found; give the port: GameServer [port] [player file]");
-                    return 1;
-                }
-                port = int.Parse(ReadKey(gameTxt, "port"));
-            }
+            int port = args.Length > 0 ? int.Parse(args[0]) : int.Parse(ReadKey(gameTxt, "port"));
             string playerFile = args.Length > 1 ? args[1] : StandInServer.DefaultPlayerFile;
+            // No web side (-1) where game.txt's ServerListUrl names no port.
+            string serverListUrl = gameTxt != null ? ReadKey(gameTxt, "ServerListUrl") : null;
+            Uri serverList = serverListUrl != null ? new Uri(serverListUrl) : null;
+            int webPort = args.Length > 2 ? int.Parse(args[2]) : serverList != null && !serverList.IsDefaultPort ? serverList.Port : -1;
 
-            StandInServer server = new StandInServer(playerFile, port);
+            StandInServer server = new StandInServer(playerFile, port, webPort);
             server.Start();
             ManualResetEvent stop = new ManualResetEvent(false);
             Console.CancelKeyPress += delegate (object sender, ConsoleCancelEventArgs e)

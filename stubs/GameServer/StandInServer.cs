@@ -84,7 +84,7 @@ namespace GameServer
 
         /// <summary>
         /// After a Stop, starts again on the same port (where the client reconnects), with the
-        /// player and the session it had.
+        /// player and the session it had; the web side (Web.cs), if any, on its same port.
         /// </summary>
         public void Start()
         {
@@ -99,6 +99,7 @@ namespace GameServer
             mAcceptThread.Name = "GameServer accept";
             mAcceptThread.Start();
             Log("listening on 127.0.0.1:" + Port + ", player file " + PlayerFile);
+            StartWeb();
         }
 
         public void Stop()
@@ -107,6 +108,7 @@ namespace GameServer
             {
                 return;
             }
+            StopWeb();
             mListener.Close();
             mAcceptThread.Join();
             mListener = null;

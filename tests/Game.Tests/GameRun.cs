@@ -8,9 +8,9 @@ using GameServer;
 
 namespace Game.Tests
 {
-    // The program as its users run it: the stand-in server on a free loopback port, and the
-    // Launcher as a process of its own, fed typed commands. Each run has its own player file,
-    // data folder and game.txt (pointing at the server's port).
+    // The program as its users run it: the stand-in server on a free loopback port (its web side
+    // on another), and the Launcher as a process of its own, fed typed commands. Each run has its
+    // own player file, data folder and game.txt (pointing at the server's ports).
     public sealed class GameRun : IDisposable
     {
         public readonly StandInServer Server;
@@ -18,8 +18,9 @@ namespace Game.Tests
         readonly string mDir;
         readonly StringBuilder mLog = new StringBuilder();
 
-        // changePlayer: what this run's player file differs in from the shipped one.
-        public GameRun(Action<PlayerData> changePlayer = null)
+        // changePlayer: what this run's player file differs in from the shipped one; changeGameTxt:
+        // what its game.txt does.
+        public GameRun(Action<PlayerData> changePlayer = null, Func<string, string> changeGameTxt = null)
         {
             mDir = Path.Combine(Path.GetTempPath(), "gamerun-" + Guid.NewGuid().ToString("N"));
             string overlay = Path.Combine(mDir, "overlay", "GameData");
@@ -32,12 +33,14 @@ namespace Game.Tests
                 changePlayer(data);
                 data.Save(player);
             }
-            Server = new StandInServer(player, 0);
+            Server = new StandInServer(player, 0, 0);
             Server.Start();
 
             string root = RepoRoot();
             string gameTxt = File.ReadAllText(Path.Combine(root, "Resources", "GameData", "game.txt"));
-            File.WriteAllText(Path.Combine(overlay, "game.txt"), Regex.Replace(gameTxt, @"(?m)^port=\d+", "port=" + Server.Port));
+            gameTxt = Regex.Replace(gameTxt, @"(?m)^port=\d+", "port=" + Server.Port);
+            gameTxt = Regex.Replace(gameTxt, @"(?m)^(ServerListUrl|NoticeUrl)=http://127\.0\.0\.1:\d+", "$1=http://127.0.0.1:" + Server.WebPort);
+            File.WriteAllText(Path.Combine(overlay, "game.txt"), changeGameTxt != null ? changeGameTxt(gameTxt) : gameTxt);
 
             ProcessStartInfo start = new ProcessStartInfo("dotnet")
             {

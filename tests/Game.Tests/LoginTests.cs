@@ -41,5 +41,24 @@ namespace Game.Tests
                 Assert.Contains("Language/LanguageKey\" label=\"简体中文\"", ui);
             }
         }
+
+        // With choice_server_login on, the window shows the update notice and, on the server
+        // choice, the server list, both fetched from the stand-in's web side; the picked server is
+        // the one logged in to.
+        [Fact]
+        public void ShowsTheNoticeAndLogsInToTheChosenServer()
+        {
+            using (GameRun game = new GameRun(null, gameTxt => gameTxt.Replace("choice_server_login=false", "choice_server_login=true")))
+            {
+                game.Until("Scroll View/Table/LeiRong\" label=\"本次更新内容");
+                game.Do("click " + Window + "denglujiemian/1_3/ServerChoice\"");
+                game.Until("LoginChoiceServerUI/XianShi_5_20/ScrollView/Wrap/0/1");
+                game.Do("click \"UI Root (2D)(Clone)/LoginChoiceServerUI/XianShi_5_20/ScrollView/Wrap/0/1\"");
+                string ui = game.Until("ServerChoice/ServerText\" label=\"1区 一服\"");
+                Assert.DoesNotContain("LoginChoiceServerUI", ui);
+
+                Assert.Contains("WanJiaMianBan/NameLabel", game.LogIn());
+            }
+        }
     }
 }
