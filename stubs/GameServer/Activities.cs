@@ -1,7 +1,8 @@
 // Stand-in for the game's server: the operations activities (jobs J52, J53): claiming a goal's
 // rewards (seven-day, first-charge and goal events), buying a limited-discount pack, drawing the
 // limited hero, the hub's daily stamina and a pushed offer. The activities and the player's progress in them are the player file's ActCfg
-// and yyactdata; a goal is claimable when the player's data lists it finished.
+// and yyactdata; a goal is claimable when the player's data lists it finished. The goals' progress
+// that the player's data holds (level, logins, stages ...) is counted as the player enters.
 using System;
 using System.Globalization;
 using System.IO;
@@ -10,6 +11,13 @@ using PublicEnum;
 
 namespace GameServer
 {
+    public partial class PlayerData
+    {
+        /// <summary>The days the player has entered the game on (Activities.cs CountLogin), the last one's date.</summary>
+        public int LoginDays;
+        public string LastLoginDay = "";
+    }
+
     public partial class StandInServer
     {
         /// <summary>One operation on an activity: a claim or a purchase, by the activity's kind.</summary>
@@ -326,6 +334,108 @@ namespace GameServer
                 update.yy_act_first_charge = new MsgYYCondActOnProto();
                 update.yy_act_first_charge.player_data = charge.player_data;
                 Push(NET_MSG_S2C.NET_S2CMSG_YY_ACT, update);
+            }
+        }
+
+        /// <summary>An entry into the game: the first of a day counts one login day more.</summary>
+        private void CountLogin()
+        {
+            string today = DateTime.Today.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+            if (Data.LastLoginDay != today)
+            {
+                Data.LastLoginDay = today;
+                Data.LoginDays++;
+            }
+        }
+
+        /// <summary>
+        /// The goal events' (seven-day, special goals) progress where the player's data holds it:
+        /// each such goal's counter is set, and a goal reached (on the seven-day event, one of its
+        /// days so far: open_time up to cur_day) is finished.
+        /// </summary>
+        private void CountGoals()
+        {
+            foreach (MsgYYActCfg cfg in Data.Info.ActCfg)
+            {
+                MsgPlayerOneYYActData data = Data.Info.yyactdata.data.Find(d => d.actid == cfg.actid);
+                if (data == null)
+                {
+                    continue;
+                }
+                if (cfg.yy_act_7_days_cfg != null && data.yy_act_7_days_player_data != null)
+                {
+                    CountGoals(cfg.yy_act_7_days_cfg.cfg, data.yy_act_7_days_player_data, data.yy_act_7_days_player_data.cur_day);
+                }
+                if (cfg.yy_act_special_cond_cfg != null && data.yy_act_special_cond_player_data != null)
+                {
+                    CountGoals(cfg.yy_act_special_cond_cfg.cfg, data.yy_act_special_cond_player_data, int.MaxValue);
+                }
+            }
+        }
+
+        private void CountGoals(MsgYYActCondCfg cfg, MsgYYActCondPlayerData player, int day)
+        {
+            foreach (MsgYYActCondCfgItem item in cfg.cfg_item_list)
+            {
+                long value;
+                if (!GoalValue(item.target_type, out value))
+                {
+                    continue;
+                }
+                MsgYYActCondCnt count = player.total_cnt_list.Find(c => c.target_type == item.target_type);
+                if (count == null)
+                {
+                    count = new MsgYYActCondCnt();
+                    count.target_type = item.target_type;
+                    player.total_cnt_list.Add(count);
+                }
+                count.target_param = value;
+                if (value >= item.target_param && item.open_time <= day && !player.finish_data_list.Exists(f => f.id == item.id))
+                {
+                    MsgYYActCondPlayerData.FinishData finish = new MsgYYActCondPlayerData.FinishData();
+                    finish.id = item.id;
+                    player.finish_data_list.Add(finish);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A goal type's value from the player's data (E_YYAct_TargetType): logged in (1), the
+        /// level (2), the fight power (18), the normal and elite stages cleared (22, 23), the days
+        /// logged in (24), the tower's highest floor cleared (31); false for the others.
+        /// </summary>
+        private bool GoalValue(int type, out long value)
+        {
+            switch ((msg_php.E_YYAct_TargetType)type)
+            {
+                case msg_php.E_YYAct_TargetType.E_YY_TT_LOGIN:
+                    value = 1;
+                    return true;
+                case msg_php.E_YYAct_TargetType.E_YY_TT_PLAYER_LEVEL:
+                    value = Data.Info.level;
+                    return true;
+                case msg_php.E_YYAct_TargetType.E_YY_TT_FIGHT_POWER:
+                    value = FightPower();
+                    return true;
+                case msg_php.E_YYAct_TargetType.E_YY_TT_FINISH_NORMAL_FB_CNT:
+                    value = Data.Info.FBStar.FindAll(f => f.res_id_and_level % 10 == 1 && f.star > 0).Count;
+                    return true;
+                case msg_php.E_YYAct_TargetType.E_YY_TT_FINISH_JINYING_FB_CNT:
+                    value = Data.Info.FBStar.FindAll(f => f.res_id_and_level % 10 == 2 && f.star > 0).Count;
+                    return true;
+                case msg_php.E_YYAct_TargetType.E_YY_TT_LOGIN_ADD_UP:
+                    value = Data.LoginDays;
+                    return true;
+                case msg_php.E_YYAct_TargetType.E_YY_TT_SHI_LIAN_MAX_LEVEL:
+                    value = 0;
+                    foreach (MsgShiLianLevelPlayerData floor in Data.Info.act_data.shi_lian.level_data)
+                    {
+                        value = Math.Max(value, floor.id);
+                    }
+                    return true;
+                default:
+                    value = 0;
+                    return false;
             }
         }
     }

@@ -92,6 +92,9 @@ namespace GameServer
         private void OnQuestFirstEnterRegion()
         {
             PlayerData.FillEmpty(Data);
+            CountLogin();
+            CountGoals();
+            Save();
             CCMsgMainPlayer player = new CCMsgMainPlayer();
             player.dynID = Data.DynId;
             player.res_id = Data.ResId;
@@ -128,6 +131,7 @@ namespace GameServer
                 return;
             }
             PlayerData.FillEmpty(Data);
+            CountGoals();
             ret.result = 1;
             ret.svrCurTime = Now();
             ret.player = Data.Info;

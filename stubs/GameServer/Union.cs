@@ -51,10 +51,7 @@ namespace GameServer
             member.Job = job;
             member.IsOnline = true;
             member.OfflineTime = "";
-            foreach (CMsgWuJiang hero in Data.Info.vWuJiangs)
-            {
-                member.fight_power += hero.fightpower;
-            }
+            member.fight_power = FightPower();
             return member;
         }
 

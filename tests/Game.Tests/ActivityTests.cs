@@ -109,8 +109,8 @@ namespace Game.Tests
             }
         }
 
-        // J53: the seven-day event from the hall; the first day's login goal is claimed and its
-        // gold given.
+        // J53: the seven-day event from the hall; the level goal shows the player's level; the first
+        // day's login goal is claimed and its gold given.
         [Fact]
         public void ClaimsASevenDayGoal()
         {
@@ -120,6 +120,7 @@ namespace Game.Tests
                 Click(game, Hall + "Right/HuiKui/LinShiHuoDong/Table1/One");
                 string ui = game.Until("SevenDaysItem(Clone)/Btn\" [button]");
                 Assert.Contains("SevenDaysParty/JinDuValue\" label=\"1/7\"", ui);
+                Assert.Contains("SevenDaysItem(Clone)/TypeFinishLabel\" label=\"( 20/25 )\"", ui);
                 game.Do("click \"" + Root + "SevenDaysParty/SevenDaysScroll/Wrap/SevenDaysItem(Clone)/Btn\"");
                 game.Until("JinBi/Value\" label=\"21K\"");
                 // The gold comes before the activity's answer, which takes the button away.
