@@ -1,6 +1,7 @@
 // Stand-in for the game's server: the operations activities (jobs J52, J53): claiming a goal's
-// rewards (seven-day, first-charge and goal events), buying a limited-discount pack, drawing the
-// limited hero, the hub's daily stamina and a pushed offer. The activities and the player's progress in them are the player file's ActCfg
+// rewards (seven-day, first-charge, goal and single-charge events), buying a limited-discount or
+// bargain pack, drawing the limited hero and the treasure bowl, the fight-power ranking, the
+// hub's daily stamina, a pushed offer, the novice privilege and the double-charge cards. The activities and the player's progress in them are the player file's ActCfg
 // and yyactdata; a goal is claimable when the player's data lists it finished. The goals' progress
 // that the player's data holds (level, logins, stages ...) is counted as the player enters.
 using System;
@@ -16,6 +17,13 @@ namespace GameServer
         /// <summary>The days the player has entered the game on (Activities.cs CountLogin), the last one's date.</summary>
         public int LoginDays;
         public string LastLoginDay = "";
+
+        /// <summary>The novice privilege: its daily prizes, and the player's state in it (sent as the hall opens).</summary>
+        public CCMsgActivityNovicePrivilegeCfg NovicePrivilegeCfg;
+        public CCMsgActivityNovicePrivilegeInfo NovicePrivilege;
+
+        /// <summary>The player's double-charge cards, shown once a session as the hall opens.</summary>
+        public CCMsgDoubleChargeCard DoubleChargeCards;
     }
 
     public partial class StandInServer
@@ -60,12 +68,110 @@ namespace GameServer
                 }
                 ret.yy_act_timeoffshop_player_data = data.yy_act_timeoffshop_data;
             }
+            else if (request.yy_act_cond != null)
+            {
+                ret.yy_act_cond = ClaimGoal(cfg.yy_act_cond_cfg, data.yy_act_cond_player_data, request.yy_act_cond.id);
+            }
+            else if (request.yy_act_buy_goods_player_data != null)
+            {
+                if (!BuyPack(cfg.yy_act_buy_goods, data.yy_act_buy_goods_player_data, request.yy_act_buy_goods_player_data.id))
+                {
+                    return;
+                }
+                ret.yy_act_buy_goods_player_data = data.yy_act_buy_goods_player_data;
+            }
+            else if (request.yy_ju_bao_pen != null)
+            {
+                ret.yy_ju_bao_pen = DrawJuBaoPen(cfg.yy_ju_bao_pen_cfg, data.yy_ju_bao_pen, request.yy_ju_bao_pen.id);
+                if (ret.yy_ju_bao_pen == null)
+                {
+                    return;
+                }
+            }
+            else if (cfg.yy_ju_bao_pen_cfg != null)
+            {
+                // A request with nothing in it: the bowl's recent draws.
+                ret.ju_bao_pen_rank = cfg.yy_ju_bao_pen_cfg.yy_ju_bao_pen_rank ?? new MsgYYJuBaoPenRank();
+            }
+            else if (cfg.yy_act_playerpower_RL != null)
+            {
+                // A request with nothing in it: the fight-power ranking (the board of Rank.cs).
+                ret.yy_act_playerpowerRL = new MsgYYPlayerPowerRL();
+                foreach (MsgRankItem item in PlayerBoard(eRankType.RT_FIGHT_V).items)
+                {
+                    ret.yy_act_playerpowerRL.rank.Add(item.rank);
+                    ret.yy_act_playerpowerRL.guid.Add((int)item.guid);
+                    ret.yy_act_playerpowerRL.name.Add(item.name);
+                    ret.yy_act_playerpowerRL.level.Add(item.level);
+                    ret.yy_act_playerpowerRL.power.Add(item.score);
+                }
+            }
             else
             {
                 return;
             }
             Save();
             Reply(NET_MSG_S2C.NET_S2CMSG_YY_ACT, ret);
+        }
+
+        /// <summary>
+        /// A bargain pack (YYACT_BuyGoods) within its limit, for its price in blue or red diamonds
+        /// as it names; its goods are given and the purchase counted. A pack for money goes through
+        /// the pay request instead (Pay.cs) and stays unpaid.
+        /// </summary>
+        private bool BuyPack(MsgYYActBuyGoodsCfg cfg, MsgYYActBuyGoodsPlayerData player, uint id)
+        {
+            MsgYYActBuyGoodsCfg.MsgYYActBuyGoodsCfgItem item = cfg.cfg_item_list.Find(i => i.id == id);
+            MsgYYActBuyGoodsPlayerData.TimesItem bought = player.times_list.Find(t => t.id == id);
+            MoneyType money = item != null && item.cost_money_type == MsgYYActBuyGoodsCfg.E_YYActBuyGoodsCostMoneyType.E_CMT_RED ? MoneyType.MT_RedDiamond : MoneyType.MT_BlueDiamond;
+            if (item == null || item.cost_money_type == MsgYYActBuyGoodsCfg.E_YYActBuyGoodsCostMoneyType.E_CMT_RMB
+                || (bought != null && bought.times >= item.buy_times_limits) || !ChangeMoney(money, -(int)item.cost_money))
+            {
+                return false;
+            }
+            if (bought == null)
+            {
+                bought = new MsgYYActBuyGoodsPlayerData.TimesItem();
+                bought.id = id;
+                player.times_list.Add(bought);
+            }
+            bought.times++;
+            item.award_list.ForEach(GiveReward);
+            return true;
+        }
+
+        /// <summary>
+        /// The treasure bowl's next turn (the list's entry at the turns taken), at or above its VIP
+        /// level, for its price in diamonds: it gives back the price and the lowest bonus its table
+        /// holds (the first range's begin, in percent) in blue diamonds; the draw heads the bowl's
+        /// recent draws (five kept).
+        /// </summary>
+        private MsgYYActJuBaoPenPlayerData DrawJuBaoPen(MsgJuBaoPenCfg cfg, MsgYYActJuBaoPenPlayerData player, int id)
+        {
+            MsgJuBaoPenCfgItem turn = player.times < cfg.ju_bao_pen_list.Count ? cfg.ju_bao_pen_list[player.times] : null;
+            if (turn == null || turn.id != id || turn.need_vip > int.Parse(VipRow()[0]) || !SpendDiamonds(turn.cost_money))
+            {
+                return null;
+            }
+            int bonus = turn.add_ratio_list.Count > 0 ? turn.add_ratio_list[0].begin : 0;
+            player.times++;
+            player.get_money = turn.cost_money + turn.cost_money * bonus / 100;
+            ChangeMoney(MoneyType.MT_BlueDiamond, player.get_money);
+            cfg.yy_ju_bao_pen_rank = cfg.yy_ju_bao_pen_rank ?? new MsgYYJuBaoPenRank();
+            MsgJuBaoPenRankItem draw = new MsgJuBaoPenRankItem();
+            draw.player_name = Data.Name;
+            draw.add_money = player.get_money;
+            cfg.yy_ju_bao_pen_rank.yy_ju_bao_pen_rank.Add(draw);
+            while (cfg.yy_ju_bao_pen_rank.yy_ju_bao_pen_rank.Count > 5)
+            {
+                cfg.yy_ju_bao_pen_rank.yy_ju_bao_pen_rank.RemoveAt(0);
+            }
+            MsgYYActJuBaoPenPlayerData ret = new MsgYYActJuBaoPenPlayerData();
+            ret.id = id;
+            ret.times = player.times;
+            ret.get_money = player.get_money;
+            ret.error_type = ErrorType.E_ET_SUCCESS;
+            return ret;
         }
 
         /// <summary>
@@ -256,22 +362,65 @@ namespace GameServer
             Reply(NET_MSG_S2C.NET_CCMsgRequestGetTiLi_Ret, ret);
         }
 
-        // The connection the waiting offer was last pushed to: once a session.
+        // The connection the waiting offer and the double-charge cards were last pushed to: once a session.
         private object mOfferPushedTo;
 
         /// <summary>
         /// The hall asks for the activities' updates when it opens; the activities stay as the
-        /// player file has them, and a waiting offer is pushed (once a session).
+        /// player file has them. The novice privilege is sent, and a waiting offer and the
+        /// double-charge cards are pushed (once a session).
         /// </summary>
         [Answers(NET_MSG_C2S.NET_C2SMsgRequestUpdateActCfg)]
         private void OnRequestUpdateActCfg()
         {
-            if (Data.TuiSong == null || Data.TuiSong.ID == 0 || mOfferPushedTo == mReplyTo)
+            if (Data.NovicePrivilegeCfg != null && Data.NovicePrivilege != null)
+            {
+                // The config first: the client reads it as the player's state arrives.
+                Reply(NET_MSG_S2C.NET_CCMsgNovicePrivilegeCfg, Data.NovicePrivilegeCfg);
+                Reply(NET_MSG_S2C.NET_CCMsgNovicePrivilegeInfo, Data.NovicePrivilege);
+            }
+            if (mOfferPushedTo == mReplyTo)
             {
                 return;
             }
             mOfferPushedTo = mReplyTo;
-            Reply(NET_MSG_S2C.NET_CCMsgUpdateTuiSongInfo, Data.TuiSong);
+            if (Data.TuiSong != null && Data.TuiSong.ID != 0)
+            {
+                Reply(NET_MSG_S2C.NET_CCMsgUpdateTuiSongInfo, Data.TuiSong);
+            }
+            if (Data.DoubleChargeCards != null && Data.DoubleChargeCards.DoubleChargeCard.Count > 0)
+            {
+                Reply(NET_MSG_S2C.NET_CCMsgPopDoubleChargeCard, Data.DoubleChargeCards);
+            }
+        }
+
+        /// <summary>
+        /// The novice privilege's prize of the day (prizeday): the daily prize of the highest
+        /// charge tier the player's total reaches, once a day; the player's state is sent again.
+        /// </summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgNovicePrivilege_GetPrize)]
+        private void OnNovicePrivilegeGetPrize()
+        {
+            CCMsgActivityNovicePrivilegeInfo info = Data.NovicePrivilege;
+            CCMsgNovicePrivilegeDaliyPrize prize = null;
+            if (Data.NovicePrivilegeCfg != null && info != null && info.prizeday > 0 && !info.todayHasPrized)
+            {
+                foreach (CCMsgNovicePrivilegeDaliyPrize daily in Data.NovicePrivilegeCfg.daliyPrize)
+                {
+                    if (daily.day == info.prizeday && daily.chargevalue <= info.totalchargedvalue && (prize == null || daily.chargevalue > prize.chargevalue))
+                    {
+                        prize = daily;
+                    }
+                }
+            }
+            if (prize == null)
+            {
+                return;
+            }
+            prize.goodslist.ForEach(g => GiveReward(ActGoods(g.goodstype, g.goodsname, g.goodscount)));
+            info.todayHasPrized = true;
+            Save();
+            Reply(NET_MSG_S2C.NET_CCMsgNovicePrivilegeInfo, info);
         }
 
         /// <summary>

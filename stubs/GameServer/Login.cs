@@ -1,11 +1,19 @@
 // Stand-in for the game's server: the login flow up to the main city, the heartbeat and the
 // reconnect (gaps/network.md §4).
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using NetProto;
 
 namespace GameServer
 {
+    public partial class PlayerData
+    {
+        /// <summary>The account must give an activation code before it enters (one of ActivationCodes, each good once).</summary>
+        public bool NeedsActivationCode;
+        public List<string> ActivationCodes = new List<string>();
+    }
+
     public partial class StandInServer
     {
         // Given at account entry, echoed by the client's reconnect; 0 would send a reconnecting
@@ -32,9 +40,40 @@ namespace GameServer
             Reply(NET_MSG_S2C.NET_CCMsgHeartBeat_Ret, beat);
         }
 
-        /// <summary>Any account and password enter the one player.</summary>
+        /// <summary>
+        /// Any account and password enter the one player; an account marked for an activation
+        /// code is asked for one first.
+        /// </summary>
         [Answers(NET_MSG_C2S.NET_CCMsgAccountEnter)]
         private void OnAccountEnter(CCMsgAccountEnter enter)
+        {
+            if (Data.NeedsActivationCode)
+            {
+                CCMsg_NotifyClient_Check_JiHuoMa ask = new CCMsg_NotifyClient_Check_JiHuoMa();
+                ask.account = enter.account;
+                Reply(NET_MSG_S2C.NET_CCMsg_NotifyClient_Check_JiHuoMa, ask);
+                return;
+            }
+            EnterAccount();
+        }
+
+        /// <summary>A code of the file's list is used up and lets the account in; any other is invalid (1).</summary>
+        [Answers(NET_MSG_C2S.NET_CCMsg_Account_Check_JiHuoMa)]
+        private void OnCheckJiHuoMa(CCMsg_Account_Check_JiHuoMa check)
+        {
+            if (!Data.NeedsActivationCode || !Data.ActivationCodes.Remove(check.jihuoma))
+            {
+                CMsg_Account_Check_JiHuoMa_Ret fail = new CMsg_Account_Check_JiHuoMa_Ret();
+                fail.ret = 1;
+                Reply(NET_MSG_S2C.NET_CCMsg_Account_Check_JiHuoMa_RetFail, fail);
+                return;
+            }
+            Data.NeedsActivationCode = false;
+            Save();
+            EnterAccount();
+        }
+
+        private void EnterAccount()
         {
             if (Data.Name == "")
             {
