@@ -50,11 +50,12 @@ namespace Game.Tests
         {
             using (GameRun game = new GameRun(null, gameTxt => gameTxt.Replace("choice_server_login=false", "choice_server_login=true")))
             {
-                game.Until("Scroll View/Table/LeiRong\" label=\"本次更新内容");
+                Assert.Contains("GengXingGongGao/XianShi_5_20/Scroll View/Table/LeiRong\" label=\"本次更新内容", game.Until("LeiRong\" label=\"本次更新内容"));
                 game.Do("click " + Window + "denglujiemian/1_3/ServerChoice\"");
                 game.Until("LoginChoiceServerUI/XianShi_5_20/ScrollView/Wrap/0/1");
                 game.Do("click \"UI Root (2D)(Clone)/LoginChoiceServerUI/XianShi_5_20/ScrollView/Wrap/0/1\"");
                 string ui = game.Until("ServerChoice/ServerText\" label=\"1区 一服\"");
+                Assert.Contains("ServerChoice/ServerText\" label=\"1区 一服\"", ui);
                 Assert.DoesNotContain("LoginChoiceServerUI", ui);
 
                 Assert.Contains("WanJiaMianBan/NameLabel", game.LogIn());
