@@ -8,7 +8,8 @@ namespace Game.Tests
     // chat screen, where a world message goes out and comes back on the world and all lists; a
     // guild member's guild message comes back on the guild list; another player's name there
     // opens a whisper with them in the friends screen; a cross-server message costs its price in
-    // diamonds, region and team messages come back on their lists.
+    // diamonds, region and team messages come back on their lists; another player's message
+    // received in the hall shows in the mini chat bar.
     public class ChatTests
     {
         const string Chat = "\"UI Root (2D)(Clone)/ChatUI/bgLiaoTian/";
@@ -51,6 +52,26 @@ namespace Game.Tests
                 Assert.Contains("biaoQian/cGongHui\" toggle=on", ui);
                 Assert.DoesNotContain("bgShiJie/liaoTianTable/ChatContent(Clone)", ui);
                 Assert.Contains("bgGongHuiInput/bgShuRuKuang\" input=\"\"", ui);
+            }
+        }
+
+        [Fact]
+        public void PreviewsAReceivedMessageInTheHallsChatBar()
+        {
+            using (GameRun game = new GameRun())
+            {
+                game.LogIn();
+                game.Do("frames 5");
+                CChatRecordToCli record = new CChatRecordToCli();
+                record.Type = EChatType.ECT_WORLD;
+                record.Name = "Ranker";
+                record.Text = "组队吗";
+                record.SenderGUID = 20002;
+                game.Server.Relay(record);
+                const string Row = "ChatUI_Mini/beijing1/ScrollView/MsgContentTable/1/";
+                string ui = game.Until(Row + "TextContent\" label=\"[1eb5fc]【Ranker】[-]: [fdec99]组队吗[-]\"");
+                Assert.Contains(Row + "PinDaoSprite/PinDaoLabel\" label=\"世界\"", ui);
+                Assert.DoesNotContain("Exception", game.Log);
             }
         }
 
@@ -106,11 +127,11 @@ namespace Game.Tests
                 Assert.Contains("bgKuaFuInput/btnFaSong/ZuanShiCount\" label=\"10\"", ui);
                 Assert.Equal(500 - 10, game.Server.Data.Info.curRMB);
 
-                game.Do("click " + Chat + "biaoQian/dRegion\"");
+                // The region and team tabs are hidden in the main city (ChatSystem.OnLoadChatTitle);
+                // their input rows are shown all the same.
                 game.Do("type " + Chat + "bgRegionInput/bgShuRuKuang\" 本区好");
                 game.Do("click " + Chat + "bgRegionInput/btnFaSong\"");
                 game.Until("bgRegion/liaoTianTable/ChatContent(Clone)/labelLiaoTian\" label=\"[1eb5fc]【Hero】[-]: 本区好\"");
-                game.Do("click " + Chat + "biaoQian/eZuDui\"");
                 game.Do("type " + Chat + "bgZuDuiInput/bgShuRuKuang\" 队友好");
                 game.Do("click " + Chat + "bgZuDuiInput/btnFaSong\"");
                 ui = game.Until("bgZuDui/liaoTianTable/ChatContent(Clone)/labelLiaoTian\" label=\"[1eb5fc]【Hero】[-]: 队友好\"");

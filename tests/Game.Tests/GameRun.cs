@@ -14,19 +14,20 @@ namespace Game.Tests
     public sealed class GameRun : IDisposable
     {
         public readonly StandInServer Server;
-        readonly Process mLauncher;
+        Process mLauncher;
         readonly string mDir;
+        readonly string mRoot;
         readonly StringBuilder mLog = new StringBuilder();
 
-        // changePlayer: what this run's player file differs in from the shipped one; changeGameTxt:
-        // what its game.txt does.
-        public GameRun(Action<PlayerData> changePlayer = null, Func<string, string> changeGameTxt = null)
+        // changePlayer: what this run's player file differs in from the shipped one (playerFile,
+        // the level-20 player unless another is named); changeGameTxt: what its game.txt does.
+        public GameRun(Action<PlayerData> changePlayer = null, string playerFile = null, Func<string, string> changeGameTxt = null)
         {
             mDir = Path.Combine(Path.GetTempPath(), "gamerun-" + Guid.NewGuid().ToString("N"));
             string overlay = Path.Combine(mDir, "overlay", "GameData");
             Directory.CreateDirectory(overlay);
             string player = Path.Combine(mDir, "Player.xml");
-            File.Copy(StandInServer.DefaultPlayerFile, player);
+            File.Copy(playerFile ?? StandInServer.DefaultPlayerFile, player);
             if (changePlayer != null)
             {
                 PlayerData data = PlayerData.Load(player);
@@ -36,12 +37,24 @@ namespace Game.Tests
             Server = new StandInServer(player, 0, 0);
             Server.Start();
 
-            string root = RepoRoot();
-            string gameTxt = File.ReadAllText(Path.Combine(root, "Resources", "GameData", "game.txt"));
+            mRoot = RepoRoot();
+            string gameTxt = File.ReadAllText(Path.Combine(mRoot, "Resources", "GameData", "game.txt"));
             gameTxt = Regex.Replace(gameTxt, @"(?m)^port=\d+", "port=" + Server.Port);
             gameTxt = Regex.Replace(gameTxt, @"(?m)^(ServerListUrl|NoticeUrl)=http://127\.0\.0\.1:\d+", "$1=http://127.0.0.1:" + Server.WebPort);
             File.WriteAllText(Path.Combine(overlay, "game.txt"), changeGameTxt != null ? changeGameTxt(gameTxt) : gameTxt);
+            StartLauncher();
+        }
 
+        // Quits the game and starts it again, as a user does before a new login; the server and
+        // the data folder stay.
+        public void Restart()
+        {
+            Quit();
+            StartLauncher();
+        }
+
+        void StartLauncher()
+        {
             ProcessStartInfo start = new ProcessStartInfo("dotnet")
             {
                 RedirectStandardInput = true,
@@ -50,7 +63,7 @@ namespace Game.Tests
                 UseShellExecute = false,
                 WorkingDirectory = mDir,
             };
-            foreach (string arg in new[] { LauncherDll(root), "--resources", Path.Combine(root, "Resources"),
+            foreach (string arg in new[] { LauncherDll(mRoot), "--resources", Path.Combine(mRoot, "Resources"),
                 "--data", Path.Combine(mDir, "data"), "--overlay", Path.Combine(mDir, "overlay"), "--frame-ms", "5" })
                 start.ArgumentList.Add(arg);
             mLauncher = Process.Start(start);
@@ -59,18 +72,28 @@ namespace Game.Tests
             ReadToPrompt();
         }
 
+        // The new player who still has the opening story and the first guide line to see.
+        public static string NewPlayerFile
+        {
+            get { return Path.Combine(RepoRoot(), "stubs", "GameServer", "NewPlayer.xml"); }
+        }
+
         // The game's own log so far (standard error), for failure messages.
         public string Log
         {
             get { lock (mLog) return mLog.ToString(); }
         }
 
-        // Types one command and returns what it printed.
+        // Types one command and returns what it printed. A click, type, press, release or drag that
+        // the Launcher reports as not delivered fails the test.
         public string Do(string command)
         {
             mLauncher.StandardInput.WriteLine(command);
             mLauncher.StandardInput.Flush();
-            return ReadToPrompt();
+            string output = ReadToPrompt();
+            if (output.StartsWith("not delivered: ") || output.Contains("\nnot delivered: "))
+                throw new InvalidOperationException(command + "\n" + output);
+            return output;
         }
 
         // Runs frames until the screen shows the text (or gives up after maxFrames), and returns
@@ -133,7 +156,7 @@ namespace Game.Tests
             return Path.Combine(root, "Launcher", "bin", configuration, "net10.0", "Launcher.dll");
         }
 
-        public void Dispose()
+        void Quit()
         {
             try
             {
@@ -144,6 +167,11 @@ namespace Game.Tests
                 }
             }
             catch (InvalidOperationException) { }
+        }
+
+        public void Dispose()
+        {
+            Quit();
             Server.Stop();
             try { Directory.Delete(mDir, true); } catch (IOException) { }
         }

@@ -48,7 +48,7 @@ namespace Game.Tests
         [Fact]
         public void ShowsTheNoticeAndLogsInToTheChosenServer()
         {
-            using (GameRun game = new GameRun(null, gameTxt => gameTxt.Replace("choice_server_login=false", "choice_server_login=true")))
+            using (GameRun game = new GameRun(changeGameTxt: gameTxt => gameTxt.Replace("choice_server_login=false", "choice_server_login=true")))
             {
                 Assert.Contains("GengXingGongGao/XianShi_5_20/Scroll View/Table/LeiRong\" label=\"本次更新内容", game.Until("LeiRong\" label=\"本次更新内容"));
                 game.Do("click " + Window + "denglujiemian/1_3/ServerChoice\"");

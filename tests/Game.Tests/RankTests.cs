@@ -3,7 +3,8 @@ using Xunit;
 namespace Game.Tests
 {
     // J40: the hall's leaderboard button shows the level board, the fight-power tab its board,
-    // and a row the ranked player's details and lineup.
+    // a row the ranked player's details and lineup (the player's own row the player's), the guild
+    // tab the guilds by fight power, and the arena tab its board.
     public class RankTests
     {
         const string Rank = "\"UI Root (2D)(Clone)/RankListMainUI/";
@@ -41,6 +42,15 @@ namespace Game.Tests
                 game.Do("click " + Rank + "ScrollViewBack/ScrollView/Table/UnionRank\"");
                 ui = game.Until("UnionRankListRoot/ScrollView/Wrap/1/TouXiang/Name\" label=\"龙腾\"");
                 Assert.Contains("UnionRankListRoot/ScrollView/Wrap/1/FightPower\" label=\"12000\"", ui);
+
+                // The arena tab: the local board's rows with their stage and trophies.
+                game.Do("click " + Rank + "ScrollViewBack/ScrollView/Table/ArenaRank\"");
+                ui = game.Until("ArenaRankListRoot/ScrollView/Wrap/3/Arena/JiangBei\" label=\"900\"");
+                Assert.Contains("ArenaRankListRoot/ScrollView/Wrap/3/Arena/JiangBei\" label=\"900\"", ui);
+                Assert.Contains("ArenaRankListRoot/MyRank\" label=\"2\"", ui);
+                Assert.Contains("ArenaRankListRoot/ScrollView/Wrap/1/TouXiang/Name\" label=\"Champion\"", ui);
+                Assert.Contains("ArenaRankListRoot/ScrollView/Wrap/1/Arena/DuanWei\" label=\"黄金\"", ui);
+                Assert.Contains("ArenaRankListRoot/ScrollView/Wrap/2\" sprite=PHB_liebiao02", ui);
             }
         }
     }
