@@ -20,8 +20,8 @@ namespace GameServer
 
         /// <summary>
         /// A players' board: the file's rows of the others, and the player's own row with the
-        /// player's score on it (the level, the fight power, the highest tower floor cleared; on
-        /// other boards the file's). Ranked by score, highest first.
+        /// player's score on it (the level, the fight power, the fight power the highest tower
+        /// floor was cleared with; on other boards the file's). Ranked by score, highest first.
         /// </summary>
         private MsgRankList PlayerBoard(eRankType type)
         {
@@ -54,11 +54,13 @@ namespace GameServer
                     score = FightPower();
                     break;
                 case eRankType.RT_SHI_LIAN:
-                    score = 0;
+                    // The fight power the highest floor was cleared with, as the tower's row shows it.
+                    MsgShiLianLevelPlayerData highest = null;
                     foreach (MsgShiLianLevelPlayerData floor in Data.Info.act_data.shi_lian.level_data)
                     {
-                        score = System.Math.Max(score, floor.id);
+                        highest = highest == null || floor.id > highest.id ? floor : highest;
                     }
+                    score = highest != null ? (int)highest.fight_power : 0;
                     break;
             }
             if (own != null || score > 0)
@@ -127,15 +129,10 @@ namespace GameServer
             item.union_name = Data.Info.UnionName;
         }
 
-        /// <summary>The player's fight power: the sum of the heroes'.</summary>
+        /// <summary>The player's fight power as the client is told it (Formation.cs PushFightPower).</summary>
         private int FightPower()
         {
-            int power = 0;
-            foreach (CMsgWuJiang hero in Data.Info.vWuJiangs)
-            {
-                power += hero.fightpower;
-            }
-            return power;
+            return (int)Data.Info.fight_power.max_fight_power;
         }
     }
 }
