@@ -1,7 +1,9 @@
 // Stand-in for the game's server: the operations activities (jobs J52, J53): claiming a goal's
-// rewards (seven-day, first-charge and goal events), buying a limited-discount pack, drawing the
-// limited hero, the hub's daily stamina and a pushed offer. The activities and the player's progress in them are the player file's ActCfg
-// and yyactdata; a goal is claimable when the player's data lists it finished.
+// rewards (seven-day, first-charge, goal and single-charge events), buying a limited-discount or
+// bargain pack, drawing the limited hero and the treasure bowl, the fight-power ranking, the
+// hub's daily stamina, a pushed offer, the novice privilege and the double-charge cards. The activities and the player's progress in them are the player file's ActCfg
+// and yyactdata; a goal is claimable when the player's data lists it finished. The goals' progress
+// that the player's data holds (level, logins, stages ...) is counted as the player enters.
 using System;
 using System.Globalization;
 using System.IO;
@@ -10,6 +12,20 @@ using PublicEnum;
 
 namespace GameServer
 {
+    public partial class PlayerData
+    {
+        /// <summary>The days the player has entered the game on (Activities.cs CountLogin), the last one's date.</summary>
+        public int LoginDays;
+        public string LastLoginDay = "";
+
+        /// <summary>The novice privilege: its daily prizes, and the player's state in it (sent as the hall opens).</summary>
+        public CCMsgActivityNovicePrivilegeCfg NovicePrivilegeCfg;
+        public CCMsgActivityNovicePrivilegeInfo NovicePrivilege;
+
+        /// <summary>The player's double-charge cards, shown once a session as the hall opens.</summary>
+        public CCMsgDoubleChargeCard DoubleChargeCards;
+    }
+
     public partial class StandInServer
     {
         /// <summary>One operation on an activity: a claim or a purchase, by the activity's kind.</summary>
@@ -52,12 +68,110 @@ namespace GameServer
                 }
                 ret.yy_act_timeoffshop_player_data = data.yy_act_timeoffshop_data;
             }
+            else if (request.yy_act_cond != null)
+            {
+                ret.yy_act_cond = ClaimGoal(cfg.yy_act_cond_cfg, data.yy_act_cond_player_data, request.yy_act_cond.id);
+            }
+            else if (request.yy_act_buy_goods_player_data != null)
+            {
+                if (!BuyPack(cfg.yy_act_buy_goods, data.yy_act_buy_goods_player_data, request.yy_act_buy_goods_player_data.id))
+                {
+                    return;
+                }
+                ret.yy_act_buy_goods_player_data = data.yy_act_buy_goods_player_data;
+            }
+            else if (request.yy_ju_bao_pen != null)
+            {
+                ret.yy_ju_bao_pen = DrawJuBaoPen(cfg.yy_ju_bao_pen_cfg, data.yy_ju_bao_pen, request.yy_ju_bao_pen.id);
+                if (ret.yy_ju_bao_pen == null)
+                {
+                    return;
+                }
+            }
+            else if (cfg.yy_ju_bao_pen_cfg != null)
+            {
+                // A request with nothing in it: the bowl's recent draws.
+                ret.ju_bao_pen_rank = cfg.yy_ju_bao_pen_cfg.yy_ju_bao_pen_rank ?? new MsgYYJuBaoPenRank();
+            }
+            else if (cfg.yy_act_playerpower_RL != null)
+            {
+                // A request with nothing in it: the fight-power ranking (the board of Rank.cs).
+                ret.yy_act_playerpowerRL = new MsgYYPlayerPowerRL();
+                foreach (MsgRankItem item in PlayerBoard(eRankType.RT_FIGHT_V).items)
+                {
+                    ret.yy_act_playerpowerRL.rank.Add(item.rank);
+                    ret.yy_act_playerpowerRL.guid.Add((int)item.guid);
+                    ret.yy_act_playerpowerRL.name.Add(item.name);
+                    ret.yy_act_playerpowerRL.level.Add(item.level);
+                    ret.yy_act_playerpowerRL.power.Add(item.score);
+                }
+            }
             else
             {
                 return;
             }
             Save();
             Reply(NET_MSG_S2C.NET_S2CMSG_YY_ACT, ret);
+        }
+
+        /// <summary>
+        /// A bargain pack (YYACT_BuyGoods) within its limit, for its price in blue or red diamonds
+        /// as it names; its goods are given and the purchase counted. A pack for money goes through
+        /// the pay request instead (Pay.cs) and stays unpaid.
+        /// </summary>
+        private bool BuyPack(MsgYYActBuyGoodsCfg cfg, MsgYYActBuyGoodsPlayerData player, uint id)
+        {
+            MsgYYActBuyGoodsCfg.MsgYYActBuyGoodsCfgItem item = cfg.cfg_item_list.Find(i => i.id == id);
+            MsgYYActBuyGoodsPlayerData.TimesItem bought = player.times_list.Find(t => t.id == id);
+            MoneyType money = item != null && item.cost_money_type == MsgYYActBuyGoodsCfg.E_YYActBuyGoodsCostMoneyType.E_CMT_RED ? MoneyType.MT_RedDiamond : MoneyType.MT_BlueDiamond;
+            if (item == null || item.cost_money_type == MsgYYActBuyGoodsCfg.E_YYActBuyGoodsCostMoneyType.E_CMT_RMB
+                || (bought != null && bought.times >= item.buy_times_limits) || !ChangeMoney(money, -(int)item.cost_money))
+            {
+                return false;
+            }
+            if (bought == null)
+            {
+                bought = new MsgYYActBuyGoodsPlayerData.TimesItem();
+                bought.id = id;
+                player.times_list.Add(bought);
+            }
+            bought.times++;
+            item.award_list.ForEach(GiveReward);
+            return true;
+        }
+
+        /// <summary>
+        /// The treasure bowl's next turn (the list's entry at the turns taken), at or above its VIP
+        /// level, for its price in diamonds: it gives back the price and the lowest bonus its table
+        /// holds (the first range's begin, in percent) in blue diamonds; the draw heads the bowl's
+        /// recent draws (five kept).
+        /// </summary>
+        private MsgYYActJuBaoPenPlayerData DrawJuBaoPen(MsgJuBaoPenCfg cfg, MsgYYActJuBaoPenPlayerData player, int id)
+        {
+            MsgJuBaoPenCfgItem turn = player.times < cfg.ju_bao_pen_list.Count ? cfg.ju_bao_pen_list[player.times] : null;
+            if (turn == null || turn.id != id || turn.need_vip > int.Parse(VipRow()[0]) || !SpendDiamonds(turn.cost_money))
+            {
+                return null;
+            }
+            int bonus = turn.add_ratio_list.Count > 0 ? turn.add_ratio_list[0].begin : 0;
+            player.times++;
+            player.get_money = turn.cost_money + turn.cost_money * bonus / 100;
+            ChangeMoney(MoneyType.MT_BlueDiamond, player.get_money);
+            cfg.yy_ju_bao_pen_rank = cfg.yy_ju_bao_pen_rank ?? new MsgYYJuBaoPenRank();
+            MsgJuBaoPenRankItem draw = new MsgJuBaoPenRankItem();
+            draw.player_name = Data.Name;
+            draw.add_money = player.get_money;
+            cfg.yy_ju_bao_pen_rank.yy_ju_bao_pen_rank.Add(draw);
+            while (cfg.yy_ju_bao_pen_rank.yy_ju_bao_pen_rank.Count > 5)
+            {
+                cfg.yy_ju_bao_pen_rank.yy_ju_bao_pen_rank.RemoveAt(0);
+            }
+            MsgYYActJuBaoPenPlayerData ret = new MsgYYActJuBaoPenPlayerData();
+            ret.id = id;
+            ret.times = player.times;
+            ret.get_money = player.get_money;
+            ret.error_type = ErrorType.E_ET_SUCCESS;
+            return ret;
         }
 
         /// <summary>
@@ -248,22 +362,65 @@ namespace GameServer
             Reply(NET_MSG_S2C.NET_CCMsgRequestGetTiLi_Ret, ret);
         }
 
-        // The connection the waiting offer was last pushed to: once a session.
+        // The connection the waiting offer and the double-charge cards were last pushed to: once a session.
         private object mOfferPushedTo;
 
         /// <summary>
         /// The hall asks for the activities' updates when it opens; the activities stay as the
-        /// player file has them, and a waiting offer is pushed (once a session).
+        /// player file has them. The novice privilege is sent, and a waiting offer and the
+        /// double-charge cards are pushed (once a session).
         /// </summary>
         [Answers(NET_MSG_C2S.NET_C2SMsgRequestUpdateActCfg)]
         private void OnRequestUpdateActCfg()
         {
-            if (Data.TuiSong == null || Data.TuiSong.ID == 0 || mOfferPushedTo == mReplyTo)
+            if (Data.NovicePrivilegeCfg != null && Data.NovicePrivilege != null)
+            {
+                // The config first: the client reads it as the player's state arrives.
+                Reply(NET_MSG_S2C.NET_CCMsgNovicePrivilegeCfg, Data.NovicePrivilegeCfg);
+                Reply(NET_MSG_S2C.NET_CCMsgNovicePrivilegeInfo, Data.NovicePrivilege);
+            }
+            if (mOfferPushedTo == mReplyTo)
             {
                 return;
             }
             mOfferPushedTo = mReplyTo;
-            Reply(NET_MSG_S2C.NET_CCMsgUpdateTuiSongInfo, Data.TuiSong);
+            if (Data.TuiSong != null && Data.TuiSong.ID != 0)
+            {
+                Reply(NET_MSG_S2C.NET_CCMsgUpdateTuiSongInfo, Data.TuiSong);
+            }
+            if (Data.DoubleChargeCards != null && Data.DoubleChargeCards.DoubleChargeCard.Count > 0)
+            {
+                Reply(NET_MSG_S2C.NET_CCMsgPopDoubleChargeCard, Data.DoubleChargeCards);
+            }
+        }
+
+        /// <summary>
+        /// The novice privilege's prize of the day (prizeday): the daily prize of the highest
+        /// charge tier the player's total reaches, once a day; the player's state is sent again.
+        /// </summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgNovicePrivilege_GetPrize)]
+        private void OnNovicePrivilegeGetPrize()
+        {
+            CCMsgActivityNovicePrivilegeInfo info = Data.NovicePrivilege;
+            CCMsgNovicePrivilegeDaliyPrize prize = null;
+            if (Data.NovicePrivilegeCfg != null && info != null && info.prizeday > 0 && !info.todayHasPrized)
+            {
+                foreach (CCMsgNovicePrivilegeDaliyPrize daily in Data.NovicePrivilegeCfg.daliyPrize)
+                {
+                    if (daily.day == info.prizeday && daily.chargevalue <= info.totalchargedvalue && (prize == null || daily.chargevalue > prize.chargevalue))
+                    {
+                        prize = daily;
+                    }
+                }
+            }
+            if (prize == null)
+            {
+                return;
+            }
+            prize.goodslist.ForEach(g => GiveReward(ActGoods(g.goodstype, g.goodsname, g.goodscount)));
+            info.todayHasPrized = true;
+            Save();
+            Reply(NET_MSG_S2C.NET_CCMsgNovicePrivilegeInfo, info);
         }
 
         /// <summary>
@@ -326,6 +483,108 @@ namespace GameServer
                 update.yy_act_first_charge = new MsgYYCondActOnProto();
                 update.yy_act_first_charge.player_data = charge.player_data;
                 Push(NET_MSG_S2C.NET_S2CMSG_YY_ACT, update);
+            }
+        }
+
+        /// <summary>An entry into the game: the first of a day counts one login day more.</summary>
+        private void CountLogin()
+        {
+            string today = DateTime.Today.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+            if (Data.LastLoginDay != today)
+            {
+                Data.LastLoginDay = today;
+                Data.LoginDays++;
+            }
+        }
+
+        /// <summary>
+        /// The goal events' (seven-day, special goals) progress where the player's data holds it:
+        /// each such goal's counter is set, and a goal reached (on the seven-day event, one of its
+        /// days so far: open_time up to cur_day) is finished.
+        /// </summary>
+        private void CountGoals()
+        {
+            foreach (MsgYYActCfg cfg in Data.Info.ActCfg)
+            {
+                MsgPlayerOneYYActData data = Data.Info.yyactdata.data.Find(d => d.actid == cfg.actid);
+                if (data == null)
+                {
+                    continue;
+                }
+                if (cfg.yy_act_7_days_cfg != null && data.yy_act_7_days_player_data != null)
+                {
+                    CountGoals(cfg.yy_act_7_days_cfg.cfg, data.yy_act_7_days_player_data, data.yy_act_7_days_player_data.cur_day);
+                }
+                if (cfg.yy_act_special_cond_cfg != null && data.yy_act_special_cond_player_data != null)
+                {
+                    CountGoals(cfg.yy_act_special_cond_cfg.cfg, data.yy_act_special_cond_player_data, int.MaxValue);
+                }
+            }
+        }
+
+        private void CountGoals(MsgYYActCondCfg cfg, MsgYYActCondPlayerData player, int day)
+        {
+            foreach (MsgYYActCondCfgItem item in cfg.cfg_item_list)
+            {
+                long value;
+                if (!GoalValue(item.target_type, out value))
+                {
+                    continue;
+                }
+                MsgYYActCondCnt count = player.total_cnt_list.Find(c => c.target_type == item.target_type);
+                if (count == null)
+                {
+                    count = new MsgYYActCondCnt();
+                    count.target_type = item.target_type;
+                    player.total_cnt_list.Add(count);
+                }
+                count.target_param = value;
+                if (value >= item.target_param && item.open_time <= day && !player.finish_data_list.Exists(f => f.id == item.id))
+                {
+                    MsgYYActCondPlayerData.FinishData finish = new MsgYYActCondPlayerData.FinishData();
+                    finish.id = item.id;
+                    player.finish_data_list.Add(finish);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A goal type's value from the player's data (E_YYAct_TargetType): logged in (1), the
+        /// level (2), the fight power (18), the normal and elite stages cleared (22, 23), the days
+        /// logged in (24), the tower's highest floor cleared (31); false for the others.
+        /// </summary>
+        private bool GoalValue(int type, out long value)
+        {
+            switch ((msg_php.E_YYAct_TargetType)type)
+            {
+                case msg_php.E_YYAct_TargetType.E_YY_TT_LOGIN:
+                    value = 1;
+                    return true;
+                case msg_php.E_YYAct_TargetType.E_YY_TT_PLAYER_LEVEL:
+                    value = Data.Info.level;
+                    return true;
+                case msg_php.E_YYAct_TargetType.E_YY_TT_FIGHT_POWER:
+                    value = FightPower();
+                    return true;
+                case msg_php.E_YYAct_TargetType.E_YY_TT_FINISH_NORMAL_FB_CNT:
+                    value = Data.Info.FBStar.FindAll(f => f.res_id_and_level % 10 == 1 && f.star > 0).Count;
+                    return true;
+                case msg_php.E_YYAct_TargetType.E_YY_TT_FINISH_JINYING_FB_CNT:
+                    value = Data.Info.FBStar.FindAll(f => f.res_id_and_level % 10 == 2 && f.star > 0).Count;
+                    return true;
+                case msg_php.E_YYAct_TargetType.E_YY_TT_LOGIN_ADD_UP:
+                    value = Data.LoginDays;
+                    return true;
+                case msg_php.E_YYAct_TargetType.E_YY_TT_SHI_LIAN_MAX_LEVEL:
+                    value = 0;
+                    foreach (MsgShiLianLevelPlayerData floor in Data.Info.act_data.shi_lian.level_data)
+                    {
+                        value = Math.Max(value, floor.id);
+                    }
+                    return true;
+                default:
+                    value = 0;
+                    return false;
             }
         }
     }

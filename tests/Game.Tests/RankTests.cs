@@ -3,7 +3,8 @@ using Xunit;
 namespace Game.Tests
 {
     // J40: the hall's leaderboard button shows the level board, the fight-power tab its board,
-    // a row the ranked player's details and lineup, and the arena tab its board.
+    // a row the ranked player's details and lineup (the player's own row the player's), the guild
+    // tab the guilds by fight power, and the arena tab its board.
     public class RankTests
     {
         const string Rank = "\"UI Root (2D)(Clone)/RankListMainUI/";
@@ -32,6 +33,15 @@ namespace Game.Tests
                 Assert.Contains("ZhenRongInfo/1/XunJi\" label=\"5\"", ui);
                 Assert.Contains("ZhenRongInfo/2/XunJi\" label=\"4\"", ui);
                 Assert.DoesNotContain("ZhenRongInfo/3/XunJi", ui);
+
+                game.Do("click \"UI Root (2D)(Clone)/FriendXiangXiInfo/GuanBiAnNiu\"");
+                game.Do("frames 5");
+                game.Do("click " + Rank + "FightRankListRoot/ScrollView/Wrap/2\"");
+                Assert.Contains("FriendXiangXiInfo/FightValue\" label=\"6000\"", game.Until("FriendXiangXiInfo/Name\" label=\"Hero\""));
+
+                game.Do("click " + Rank + "ScrollViewBack/ScrollView/Table/UnionRank\"");
+                ui = game.Until("UnionRankListRoot/ScrollView/Wrap/1/TouXiang/Name\" label=\"龙腾\"");
+                Assert.Contains("UnionRankListRoot/ScrollView/Wrap/1/FightPower\" label=\"12000\"", ui);
 
                 // The arena tab: the local board's rows with their stage and trophies.
                 game.Do("click " + Rank + "ScrollViewBack/ScrollView/Table/ArenaRank\"");
