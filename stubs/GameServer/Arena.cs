@@ -1,6 +1,8 @@
 // Stand-in for the game's server: the arenas on the activity channel. The live ranked arena
 // (AT_ARENA) answers from the player's act_data.arena, the ranked offline arena (AT_OFFLINE_ARENA)
-// from act_data.offline_arena; the rankings are those of the player file.
+// from act_data.offline_arena; the rankings are those of the player file. The live arena's points
+// chest is opened through the card chest request (type 3).
+using System;
 using System.Collections.Generic;
 using NetProto;
 using ProtoBuf;
@@ -156,6 +158,50 @@ namespace GameServer
             self.arena_team = (int)Data.Info.act_data.arena.score_and_team.team;
             self.day_win_count = (int)Data.Info.act_data.arena.fight_socre.day_win_count;
             Reply(NET_MSG_S2C.NET_S2CMsgActResult, result);
+        }
+
+        /// <summary>
+        /// The points chest (type 3 of the card chest request): with the chest's points
+        /// (ArenaCfg.txt's MaxJFForBaoXiang for the chests opened so far) and a chest in hand, one
+        /// chest and those points are used and the goods that GoodsList.txt says come from the
+        /// arena (OutPut 2) are given, one each; then the arena's data.
+        /// </summary>
+        private void OpenArenaChest()
+        {
+            MsgArenaFightScore chest = Data.Info.act_data.arena.fight_socre;
+            string[] points = TableValue("ArenaCfg.txt", "MaxJFForBaoXiang").Split('|');
+            int need = int.Parse(points[Math.Min(chest.prize_count, points.Length - 1)]);
+            if (chest.point < 1 || chest.fight_score < need)
+            {
+                return;
+            }
+            chest.point--;
+            chest.fight_score -= need;
+            chest.prize_count++;
+            CCMsgOpenCardBaoXiang_Ret ret = new CCMsgOpenCardBaoXiang_Ret();
+            ret.equipprize = new CCMsgOpenBaoXiang_Ret();
+            foreach (string[] goods in TableRows("GoodsList.txt"))
+            {
+                if (Array.IndexOf(goods[8].Split('|'), "2") >= 0)
+                {
+                    MsgActGoodsCfg prize = new MsgActGoodsCfg();
+                    prize.type = 2;
+                    prize.name = goods[0];
+                    prize.count = 1;
+                    GiveReward(prize);
+                    ret.equipprize.award_list.Add(prize);
+                }
+            }
+            Save();
+            ret.guid = ++mLastKeyMsg;
+            ret.opttype = 3;
+            Reply(NET_MSG_S2C.NET_CCMsgRequestOpenCardBaoXiang_Ret, ret);
+            MsgActProtos update = new MsgActProtos();
+            update.act_type = eActType.AT_ARENA;
+            update.arena = new MsgArenaProto();
+            update.arena.sub_proto = MsgArenaProto.eSubProtoID.ARENA_PLAYER_DATA_UPDATE;
+            update.arena.pl_act_data = Serializer.DeepClone(Data.Info.act_data.arena);
+            ReplyAct(update);
         }
 
         /// <summary>

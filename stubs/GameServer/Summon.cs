@@ -33,7 +33,7 @@ namespace GameServer
         /// to the pool, which moves to the next grade at that grade's UpgradeExpLimit; type 2 (sun)
         /// takes its ticket, else BaseConsumeForRed diamonds (a ten draw: the last price, ten times,
         /// less RedCheckZheKou). The cards are the pool's heroes in turn, from the count drawn so
-        /// far (GainHero).
+        /// far (GainHero). Type 3 is the arena's points chest (Arena.cs).
         /// </summary>
         [Answers(NET_MSG_C2S.NET_CCMsgRequestOpenCardBaoXiang)]
         private void OnOpenCardBaoXiang(CCMsgOpenCardBaoXiang open)
@@ -54,6 +54,11 @@ namespace GameServer
                 {
                     return;
                 }
+            }
+            else if (open.type == 3)
+            {
+                OpenArenaChest();
+                return;
             }
             else
             {

@@ -95,6 +95,25 @@ namespace Game.Tests
             }
         }
 
+        // J41: the lobby's points chest, its points full and a chest in hand, opens: a chest and its
+        // points are used, and the goods the arena gives (GoodsList's OutPut 2) are shown and given.
+        [Fact]
+        public void LiveArenaOpensThePointsChest()
+        {
+            using (GameRun game = new GameRun(p => { FirstTutorialPlayed(p); p.Info.act_data.arena.fight_socre.fight_score = 5; }))
+            {
+                EnterArena(game, "1");
+                game.Until("ArenaMainUI/JiFenAward/BaoXiang\" [button]");
+                game.Do("frames 5");
+                game.Do("click " + Root + "ArenaMainUI/JiFenAward/BaoXiang\"");
+                Assert.Contains("0/Trans/PinZhiKuang/Des/Name\" label=\"[1eb5fc]青铜宝箱[-]\"", game.Until("JJCBaoXiangRetUI/0/Trans/PinZhiKuang/Goods/Icon\" sprite=WP_baoxiang"));
+                NetProto.MsgArenaFightScore chest = game.Server.Data.Info.act_data.arena.fight_socre;
+                Assert.Equal(new[] { 1, 0, 1 }, new[] { chest.point, chest.fight_score, chest.prize_count });
+                Assert.Equal(2, game.Server.Data.Info.mGoods.Find(g => g.oriName == "33001").count);
+                Assert.DoesNotContain("Exception", game.Log);
+            }
+        }
+
         // J15: in a live match the server relays the poses the client reports of its fighters; what
         // the fight server sends of the opponent, whose client is not here (a pose for its hero's
         // receiver, which `ui` does not show, and the health the fight's rules would give), reaches
