@@ -131,12 +131,16 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A live fight's end as the client saw it: the result as sent, the player's trophies,
-        /// stage and wins of the day as they are (no change).
+        /// A live fight's end as the client saw it: the result as sent, with the player's trophies
+        /// and stage after it and the wins of the day as they are.
         /// </summary>
         [AnswersAct(NET_MSG_C2S.NET_MSG_RESULT, eActType.AT_ARENA)]
         private void OnArenaResult(MsgActResult result)
         {
+            if (result.arena.winer != 0)
+            {
+                CountArenaTrophies(result.arena.winer == (uint)Data.Info.guid);
+            }
             // A tutorial stage is played (1), and passed (2: its reward to claim) once the player won.
             if (mArenaGuide != 0)
             {
@@ -158,6 +162,34 @@ namespace GameServer
             self.arena_team = (int)Data.Info.act_data.arena.score_and_team.team;
             self.day_win_count = (int)Data.Info.act_data.arena.fight_socre.day_win_count;
             Reply(NET_MSG_S2C.NET_S2CMsgActResult, result);
+        }
+
+        /// <summary>
+        /// A won match brings ArenaCfg.txt's Rx trophies, a lost one takes them (not below the
+        /// stage's LevelDown score, so the stage is kept). Past the stage's LevelUp score
+        /// (ArenaTeamCfg.txt) the player rises to the next stage, whose reward becomes claimable;
+        /// the lobby shows the promotion when it next gets the arena's data.
+        /// </summary>
+        private void CountArenaTrophies(bool won)
+        {
+            MsgArenaScoreAndTeam team = Data.Info.act_data.arena.score_and_team;
+            List<string[]> stages = TableRows("ArenaTeamCfg.txt");
+            string[] stage = stages.Find(r => r[0] == team.team.ToString());
+            int rx = int.Parse(TableValue("ArenaCfg.txt", "Rx"));
+            team.score = won ? team.score + rx : Math.Max(team.score - rx, int.Parse(stage[6]));
+            string[] next = stages.Find(r => r[0] == (team.team + 1).ToString());
+            while (next != null && team.score > int.Parse(stage[5]))
+            {
+                team.team++;
+                team.max_team = Math.Max(team.max_team, team.team);
+                if (!Data.Info.act_data.arena.team_prize.Exists(p => p.key == team.team))
+                {
+                    Data.Info.act_data.arena.team_prize.Add(new MsgKeyValue { key = team.team, value = 2 });
+                }
+                stage = next;
+                next = stages.Find(r => r[0] == (team.team + 1).ToString());
+            }
+            Save();
         }
 
         /// <summary>

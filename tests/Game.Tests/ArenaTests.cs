@@ -58,8 +58,8 @@ namespace Game.Tests
         }
 
         // J41: the live arena's lobby shows the stage and record the server holds, claims the
-        // reached stage's reward and queues; the match found fights until its time is out (the
-        // fight server's hits are not played), and the result and statistics lead back.
+        // reached stage's reward and queues; the match found is lost (the fight server's hits are
+        // not played) and takes ArenaCfg's Rx trophies, and the result and statistics lead back.
         [Fact]
         public void LiveArenaShowsStageClaimsItsRewardAndFightsAMatch()
         {
@@ -85,7 +85,7 @@ namespace Game.Tests
                 game.Do("frames 5");
                 game.Do("click " + Root + "ArenaMainUI/FindMatchPlayerBtn\"");
                 Assert.Contains("LoadingUI/RightViewWinState/Label\" label=\"Champion\"", game.Until("LoadingUI/RightViewWinState/Label\" label=\"Champion\""));
-                Assert.Contains("PVPResult/1/JiangBei/JiangBeiLabel\" label=\"+0\"", game.Until("PVPResult/Continue", 6000));
+                Assert.Contains("PVPResult/1/JiangBei/JiangBeiLabel\" label=\"-30\"", game.Until("PVPResult/Continue", 6000));
                 game.Do("frames 5");
                 game.Do("click " + Root + "PVPResult/Continue\"");
                 Assert.Contains("ZhanDouTongJi/RightCenter/Label\" label=\"Champion：\"", game.Until("ZhanDouTongJi/Continue"));
