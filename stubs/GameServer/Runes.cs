@@ -1,5 +1,5 @@
 // Stand-in for the game's server: runes (job J27): collecting the rune energy, its diamond
-// speed-ups, levelling a rune, and which rune bonus each formation slot uses (stored as sent).
+// and stone speed-ups, levelling a rune, and which rune bonus each formation slot uses (stored as sent).
 // Amounts and prices are FuWen.txt's (its sections end with "# end": 1 settings, 2 energy by player
 // level and speed-up prices by count, 4 the levels' player level, energy and essence).
 using System;
@@ -13,21 +13,35 @@ namespace GameServer
     public partial class StandInServer
     {
         private const string RuneTime = "yyyy-MM-dd HH:mm:ss";
-        // The energy vessel fills in 12 hours (FuWenUI's timer).
-        private static readonly TimeSpan RuneFill = TimeSpan.FromHours(12);
 
         /// <summary>
         /// opt 4 collects the filled vessel; opt 1 pays diamonds for the time left (the count's
         /// price per ZuanShiFenZhong minutes) and collects at once; opt 2 does that for as many
         /// collections as the VIP row's daily ones leave (at most 5), each after the first priced
         /// for a whole ShouHuoShiJian hours (FuwenJiasuUI's GetMore). Each collection gives the
-        /// player level's energy, is counted and starts the vessel again.
+        /// player level's energy, is counted and starts the vessel again. opt 3 uses GoodsNum of a
+        /// speed-up stone (JiaSuWuPin1/2): the vessel started earlier by the stones' minutes
+        /// (GoodsList.txt's param1). The vessel fills in ShouHuoShiJian hours.
         /// </summary>
         [Answers(NET_MSG_C2S.NET_CCMsgrequestFuWenPowOpt)]
         private void OnFuWenPowOpt(MsgFuWenPowOpt opt)
         {
             CMsgDetailPlayerInfo info = Data.Info;
-            TimeSpan left = DateTime.ParseExact(info.FuWenPowStartTime, RuneTime, CultureInfo.InvariantCulture) + RuneFill - DateTime.Now;
+            DateTime start = DateTime.ParseExact(info.FuWenPowStartTime, RuneTime, CultureInfo.InvariantCulture);
+            TimeSpan left = start + TimeSpan.FromHours(int.Parse(RuneSetting("ShouHuoShiJian"))) - DateTime.Now;
+            if (opt.opt == 3)
+            {
+                string[] stone = TableRows("GoodsList.txt").Find(r => r[0] == opt.GoodsName);
+                if ((opt.GoodsName != RuneSetting("JiaSuWuPin1") && opt.GoodsName != RuneSetting("JiaSuWuPin2"))
+                    || opt.GoodsNum < 0 || (opt.GoodsNum > 0 && !TakeGoods(opt.GoodsName, opt.GoodsNum)))
+                {
+                    return;
+                }
+                info.FuWenPowStartTime = start.AddMinutes(-opt.GoodsNum * int.Parse(stone[10])).ToString(RuneTime, CultureInfo.InvariantCulture);
+                Save();
+                ReplyFuWenPow();
+                return;
+            }
             int times = opt.opt == 2 ? Math.Min(5, int.Parse(VipRow()[8]) - info.GetFuWenPowCount) : 1;
             if (opt.opt == 1 || (opt.opt == 2 && times > 0))
             {
@@ -53,6 +67,13 @@ namespace GameServer
             info.GetFuWenPowCount += times;
             info.FuWenPowStartTime = DateTime.Now.ToString(RuneTime, CultureInfo.InvariantCulture);
             Save();
+            ReplyFuWenPow();
+        }
+
+        /// <summary>The vessel's start and the day's counts, as the client keeps them.</summary>
+        private void ReplyFuWenPow()
+        {
+            CMsgDetailPlayerInfo info = Data.Info;
             MsgUpdataFuWenPowData ret = new MsgUpdataFuWenPowData();
             ret.startTime = info.FuWenPowStartTime;
             ret.UseZuanShiChongNengCount = info.UseZuanShiChongNengCount;

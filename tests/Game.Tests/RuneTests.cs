@@ -64,9 +64,10 @@ namespace Game.Tests
         }
 
         // Two hours into the vessel's filling, the speed-up shows the time left, the day's harvests
-        // and the two speed-up stones (FuWen.txt's JiaSuWuPin1/2) with the counts held.
+        // and the two speed-up stones (FuWen.txt's JiaSuWuPin1/2) with the counts held; a stone
+        // tapped takes its hour off.
         [Fact]
-        public void TheSpeedUpShowsTheStonesAndTheTimeLeft()
+        public void TheSpeedUpShowsTheStonesAndTheTimeLeftAndUsesAStone()
         {
             using (GameRun game = new GameRun(p =>
             {
@@ -81,12 +82,15 @@ namespace Game.Tests
                 game.Do("click \"UI Root (2D)(Clone)/TiShengUI/ScrollView/Table/FuWen/AnNiu\"");
                 game.Until("Btn/jiasuBtn\" [button]");
                 game.Do("click " + Runes + "Btn/jiasuBtn\"");
-                string ui = game.Until("FuwenJiasuUI/Left/text/shouhuotime\" label=\"05:5");
-                Assert.Contains("FuwenJiasuUI/Left/text/shouhuotime\" label=\"05:5", ui);
+                string ui = game.Until("FuwenJiasuUI/Left/text/shouhuotime\" label=\"09:5");
                 Assert.Contains("FuwenJiasuUI/Left/text/shouhuonum\" label=\"3/3\"", ui);
                 Assert.Contains("RewardGoodsItem_0/Icon\" sprite=WP_fuwenjiasu1", ui);
                 Assert.Contains("RewardGoodsItem_0/Num\" label=\"3\"", ui);
                 Assert.Contains("RewardGoodsItem_1/Num\" label=\"0\"", ui);
+
+                game.Do("click \"UI Root (2D)(Clone)/FuwenJiasuUI/Right/Goods/RewardGoodsItem_0\"");
+                Assert.Contains("RewardGoodsItem_0/Num\" label=\"2\"", game.Until("FuwenJiasuUI/Left/text/shouhuotime\" label=\"08:5"));
+                Assert.Equal(2, game.Server.Data.Info.mGoods.Find(g => g.oriName == "37001").count);
                 Assert.DoesNotContain("Exception", game.Log);
             }
         }
