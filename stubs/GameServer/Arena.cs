@@ -1,6 +1,8 @@
 // Stand-in for the game's server: the arenas on the activity channel. The live ranked arena
 // (AT_ARENA) answers from the player's act_data.arena, the ranked offline arena (AT_OFFLINE_ARENA)
-// from act_data.offline_arena; the rankings are those of the player file.
+// from act_data.offline_arena; the rankings are those of the player file. The live arena's points
+// chest is opened through the card chest request (type 3).
+using System;
 using System.Collections.Generic;
 using NetProto;
 using ProtoBuf;
@@ -129,12 +131,16 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A live fight's end as the client saw it: the result as sent, the player's trophies,
-        /// stage and wins of the day as they are (no change).
+        /// A live fight's end as the client saw it: the result as sent, with the player's trophies
+        /// and stage after it and the wins of the day as they are.
         /// </summary>
         [AnswersAct(NET_MSG_C2S.NET_MSG_RESULT, eActType.AT_ARENA)]
         private void OnArenaResult(MsgActResult result)
         {
+            if (result.arena.winer != 0)
+            {
+                CountArenaTrophies(result.arena.winer == (uint)Data.Info.guid);
+            }
             // A tutorial stage is played (1), and passed (2: its reward to claim) once the player won.
             if (mArenaGuide != 0)
             {
@@ -156,6 +162,78 @@ namespace GameServer
             self.arena_team = (int)Data.Info.act_data.arena.score_and_team.team;
             self.day_win_count = (int)Data.Info.act_data.arena.fight_socre.day_win_count;
             Reply(NET_MSG_S2C.NET_S2CMsgActResult, result);
+        }
+
+        /// <summary>
+        /// A won match brings ArenaCfg.txt's Rx trophies, a lost one takes them (not below the
+        /// stage's LevelDown score, so the stage is kept). Past the stage's LevelUp score
+        /// (ArenaTeamCfg.txt) the player rises to the next stage, whose reward becomes claimable;
+        /// the lobby shows the promotion when it next gets the arena's data.
+        /// </summary>
+        private void CountArenaTrophies(bool won)
+        {
+            MsgArenaScoreAndTeam team = Data.Info.act_data.arena.score_and_team;
+            List<string[]> stages = TableRows("ArenaTeamCfg.txt");
+            string[] stage = stages.Find(r => r[0] == team.team.ToString());
+            int rx = int.Parse(TableValue("ArenaCfg.txt", "Rx"));
+            team.score = won ? team.score + rx : Math.Max(team.score - rx, int.Parse(stage[6]));
+            string[] next = stages.Find(r => r[0] == (team.team + 1).ToString());
+            while (next != null && team.score > int.Parse(stage[5]))
+            {
+                team.team++;
+                team.max_team = Math.Max(team.max_team, team.team);
+                if (!Data.Info.act_data.arena.team_prize.Exists(p => p.key == team.team))
+                {
+                    Data.Info.act_data.arena.team_prize.Add(new MsgKeyValue { key = team.team, value = 2 });
+                }
+                stage = next;
+                next = stages.Find(r => r[0] == (team.team + 1).ToString());
+            }
+            Save();
+        }
+
+        /// <summary>
+        /// The points chest (type 3 of the card chest request): with the chest's points
+        /// (ArenaCfg.txt's MaxJFForBaoXiang for the chests opened so far) and a chest in hand, one
+        /// chest and those points are used and the goods that GoodsList.txt says come from the
+        /// arena (OutPut 2) are given, one each; then the arena's data.
+        /// </summary>
+        private void OpenArenaChest()
+        {
+            MsgArenaFightScore chest = Data.Info.act_data.arena.fight_socre;
+            string[] points = TableValue("ArenaCfg.txt", "MaxJFForBaoXiang").Split('|');
+            int need = int.Parse(points[Math.Min(chest.prize_count, points.Length - 1)]);
+            if (chest.point < 1 || chest.fight_score < need)
+            {
+                return;
+            }
+            chest.point--;
+            chest.fight_score -= need;
+            chest.prize_count++;
+            CCMsgOpenCardBaoXiang_Ret ret = new CCMsgOpenCardBaoXiang_Ret();
+            ret.equipprize = new CCMsgOpenBaoXiang_Ret();
+            foreach (string[] goods in TableRows("GoodsList.txt"))
+            {
+                if (Array.IndexOf(goods[8].Split('|'), "2") >= 0)
+                {
+                    MsgActGoodsCfg prize = new MsgActGoodsCfg();
+                    prize.type = 2;
+                    prize.name = goods[0];
+                    prize.count = 1;
+                    GiveReward(prize);
+                    ret.equipprize.award_list.Add(prize);
+                }
+            }
+            Save();
+            ret.guid = ++mLastKeyMsg;
+            ret.opttype = 3;
+            Reply(NET_MSG_S2C.NET_CCMsgRequestOpenCardBaoXiang_Ret, ret);
+            MsgActProtos update = new MsgActProtos();
+            update.act_type = eActType.AT_ARENA;
+            update.arena = new MsgArenaProto();
+            update.arena.sub_proto = MsgArenaProto.eSubProtoID.ARENA_PLAYER_DATA_UPDATE;
+            update.arena.pl_act_data = Serializer.DeepClone(Data.Info.act_data.arena);
+            ReplyAct(update);
         }
 
         /// <summary>

@@ -58,8 +58,8 @@ namespace Game.Tests
         }
 
         // J41: the live arena's lobby shows the stage and record the server holds, claims the
-        // reached stage's reward and queues; the match found fights until its time is out (the
-        // fight server's hits are not played), and the result and statistics lead back.
+        // reached stage's reward and queues; the match found is lost (the fight server's hits are
+        // not played) and takes ArenaCfg's Rx trophies, and the result and statistics lead back.
         [Fact]
         public void LiveArenaShowsStageClaimsItsRewardAndFightsAMatch()
         {
@@ -85,13 +85,32 @@ namespace Game.Tests
                 game.Do("frames 5");
                 game.Do("click " + Root + "ArenaMainUI/FindMatchPlayerBtn\"");
                 Assert.Contains("LoadingUI/RightViewWinState/Label\" label=\"Champion\"", game.Until("LoadingUI/RightViewWinState/Label\" label=\"Champion\""));
-                Assert.Contains("PVPResult/1/JiangBei/JiangBeiLabel\" label=\"+0\"", game.Until("PVPResult/Continue", 6000));
+                Assert.Contains("PVPResult/1/JiangBei/JiangBeiLabel\" label=\"-30\"", game.Until("PVPResult/Continue", 6000));
                 game.Do("frames 5");
                 game.Do("click " + Root + "PVPResult/Continue\"");
                 Assert.Contains("ZhanDouTongJi/RightCenter/Label\" label=\"Champion：\"", game.Until("ZhanDouTongJi/Continue"));
                 game.Do("frames 5");
                 game.Do("click " + Root + "ZhanDouTongJi/Continue\"");
                 game.Until("ArenaMainUI/ArenaStage/Title\" label=\"白银\"", 900);
+            }
+        }
+
+        // J41: the lobby's points chest, its points full and a chest in hand, opens: a chest and its
+        // points are used, and the goods the arena gives (GoodsList's OutPut 2) are shown and given.
+        [Fact]
+        public void LiveArenaOpensThePointsChest()
+        {
+            using (GameRun game = new GameRun(p => { FirstTutorialPlayed(p); p.Info.act_data.arena.fight_socre.fight_score = 5; }))
+            {
+                EnterArena(game, "1");
+                game.Until("ArenaMainUI/JiFenAward/BaoXiang\" [button]");
+                game.Do("frames 5");
+                game.Do("click " + Root + "ArenaMainUI/JiFenAward/BaoXiang\"");
+                Assert.Contains("0/Trans/PinZhiKuang/Des/Name\" label=\"[1eb5fc]青铜宝箱[-]\"", game.Until("JJCBaoXiangRetUI/0/Trans/PinZhiKuang/Goods/Icon\" sprite=WP_baoxiang"));
+                NetProto.MsgArenaFightScore chest = game.Server.Data.Info.act_data.arena.fight_socre;
+                Assert.Equal(new[] { 1, 0, 1 }, new[] { chest.point, chest.fight_score, chest.prize_count });
+                Assert.Equal(2, game.Server.Data.Info.mGoods.Find(g => g.oriName == "33001").count);
+                Assert.DoesNotContain("Exception", game.Log);
             }
         }
 
