@@ -123,8 +123,10 @@ namespace Game.Tests
 
                 game.Do("click " + Root + "NELYRuKou/Enter\"");
                 Assert.Contains("DaZhuangBattle/GoodHP(Clone)/Back/Name\" label=\"木桩\"", game.Until("DaZhuangBattle/GoodHP(Clone)/Back/Name\" label=\"木桩\"", 900));
+                game.Do("click " + Root + "DaZhuangBattle/LeftUp/SwitchBattleModel\"");
                 Assert.Contains("NELYFail/CenTer/NanDu/Label\" label=\"普通\"", game.Until("NELYFail/CenTer/NanDu/Label\" label=\"普通\"", 2400));
                 Assert.Equal(2, game.Server.Data.Info.DailyActTicket);
+                Assert.DoesNotContain("Exception", game.Log);
             }
         }
 
