@@ -364,6 +364,7 @@ namespace PridaTec
 					{
 						GuideUI.Instance().GuideEnd(this.mNonPersistenLogicMember.mBaoXiangObj.GetInstanceID());
 						this.Refresh();
+						this.RefreshJFPrize();
 						// preStage is set to curStage after the animation is queued, so the same
 						// promotion is not played again on the next update.
 						if (PlayState.mainPlayer.mCompleteMember.mArenaInfo.mPreStage < PlayState.mainPlayer.mCompleteMember.mArenaInfo.mCurStage)
