@@ -1,7 +1,8 @@
 // Stand-in for the game's server: the arenas on the activity channel. The live ranked arena
 // (AT_ARENA) answers from the player's act_data.arena, the ranked offline arena (AT_OFFLINE_ARENA)
 // from act_data.offline_arena; the rankings are those of the player file. The live arena's points
-// chest is opened through the card chest request (type 3).
+// chest is opened through the card chest request (type 3); its chests come back as the client's
+// ArenaCfg.txt says.
 using System;
 using System.Collections.Generic;
 using NetProto;
@@ -21,7 +22,7 @@ namespace GameServer
             switch (request.arena.sub_proto)
             {
                 case MsgArenaProto.eSubProtoID.ARENA_PLAYER_DATA_UPDATE:
-                    reply.arena.pl_act_data = Serializer.DeepClone(Data.Info.act_data.arena);
+                    reply.arena.pl_act_data = ArenaData();
                     // What the client asked to do with the data comes back with it.
                     if (request.arena.pl_act_data != null)
                     {
@@ -42,7 +43,7 @@ namespace GameServer
                     GiveRewardLibrary(int.Parse(TableRows("ArenaTeamCfg.txt").Find(r => r[0] == stage.key.ToString())[10]));
                     Save();
                     reply.arena.sub_proto = MsgArenaProto.eSubProtoID.ARENA_PLAYER_DATA_UPDATE;
-                    reply.arena.pl_act_data = Serializer.DeepClone(Data.Info.act_data.arena);
+                    reply.arena.pl_act_data = ArenaData();
                     break;
                 case MsgArenaProto.eSubProtoID.WIN_PRIZE:
                     // A day's win chest (ArenaCfg.txt's DayPrizes, wins_reward) is claimed.
@@ -60,7 +61,7 @@ namespace GameServer
                         }
                     }
                     Save();
-                    reply.arena.pl_act_data = Serializer.DeepClone(Data.Info.act_data.arena);
+                    reply.arena.pl_act_data = ArenaData();
                     reply.arena.arena_prize = chest;
                     break;
                 case MsgArenaProto.eSubProtoID.GUIDE_PRIZE:
@@ -192,6 +193,55 @@ namespace GameServer
             Save();
         }
 
+        /// <summary>The arena's data as it is sent: with the points chests come back so far.</summary>
+        private MsgArenaPlayerData ArenaData()
+        {
+            RestoreArenaChests();
+            return Serializer.DeepClone(Data.Info.act_data.arena);
+        }
+
+        /// <summary>
+        /// The points chests come back as ArenaCfg.txt says: one each BaoXiangRecoverTime seconds
+        /// after the stored restore time (restore_time, seconds since 1970), while fewer than
+        /// MaxBaoXiang are in hand and fewer than DailyMaxBaoXiang came back that day
+        /// (day_fight_score). With no restore time stored yet, or the chests full, the time is now.
+        /// </summary>
+        private void RestoreArenaChests()
+        {
+            MsgArenaFightScore chest = Data.Info.act_data.arena.fight_socre;
+            long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            int recover = int.Parse(TableValue("ArenaCfg.txt", "BaoXiangRecoverTime"));
+            int max = int.Parse(TableValue("ArenaCfg.txt", "MaxBaoXiang"));
+            if (chest.restore_time == 0)
+            {
+                chest.restore_time = now;
+            }
+            else if (chest.point >= max)
+            {
+                MoveArenaChestRestore(chest, now);
+            }
+            while (chest.point < max && chest.restore_time + recover <= now)
+            {
+                MoveArenaChestRestore(chest, chest.restore_time + recover);
+                if (chest.day_fight_score < int.Parse(TableValue("ArenaCfg.txt", "DailyMaxBaoXiang")))
+                {
+                    chest.point++;
+                    chest.day_fight_score++;
+                }
+            }
+            Save();
+        }
+
+        /// <summary>The chests' restore time moved on; on another day none have come back yet that day.</summary>
+        private static void MoveArenaChestRestore(MsgArenaFightScore chest, long time)
+        {
+            if (DateTimeOffset.FromUnixTimeSeconds(time).LocalDateTime.Date != DateTimeOffset.FromUnixTimeSeconds(chest.restore_time).LocalDateTime.Date)
+            {
+                chest.day_fight_score = 0;
+            }
+            chest.restore_time = time;
+        }
+
         /// <summary>
         /// The points chest (type 3 of the card chest request): with the chest's points
         /// (ArenaCfg.txt's MaxJFForBaoXiang for the chests opened so far) and a chest in hand, one
@@ -200,6 +250,7 @@ namespace GameServer
         /// </summary>
         private void OpenArenaChest()
         {
+            RestoreArenaChests();
             MsgArenaFightScore chest = Data.Info.act_data.arena.fight_socre;
             string[] points = TableValue("ArenaCfg.txt", "MaxJFForBaoXiang").Split('|');
             int need = int.Parse(points[Math.Min(chest.prize_count, points.Length - 1)]);
@@ -232,7 +283,7 @@ namespace GameServer
             update.act_type = eActType.AT_ARENA;
             update.arena = new MsgArenaProto();
             update.arena.sub_proto = MsgArenaProto.eSubProtoID.ARENA_PLAYER_DATA_UPDATE;
-            update.arena.pl_act_data = Serializer.DeepClone(Data.Info.act_data.arena);
+            update.arena.pl_act_data = ArenaData();
             ReplyAct(update);
         }
 

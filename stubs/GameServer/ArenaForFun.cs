@@ -1,7 +1,6 @@
 // Stand-in for the game's server: the live arena for fun (AT_ARENA_FOR_FUN), answered from the
 // player's act_data.arena like the ranked one; no trophies change.
 using NetProto;
-using ProtoBuf;
 
 namespace GameServer
 {
@@ -20,7 +19,7 @@ namespace GameServer
             reply.act_type = eActType.AT_ARENA_FOR_FUN;
             reply.arena = new MsgArenaProto();
             reply.arena.sub_proto = request.arena.sub_proto;
-            reply.arena.pl_act_data = Serializer.DeepClone(Data.Info.act_data.arena);
+            reply.arena.pl_act_data = ArenaData();
             if (request.arena.pl_act_data != null)
             {
                 reply.arena.pl_act_data.client_user_data = request.arena.pl_act_data.client_user_data;
