@@ -97,6 +97,7 @@ namespace Game.Tests
 
         // J41: the lobby's points chest, its points full and a chest in hand, opens: a chest and its
         // points are used, and the goods the arena gives (GoodsList's OutPut 2) are shown and given.
+        // The lobby's chest progress follows, with the next chest's time (ArenaCfg's ten minutes).
         [Fact]
         public void LiveArenaOpensThePointsChest()
         {
@@ -106,7 +107,8 @@ namespace Game.Tests
                 game.Until("ArenaMainUI/JiFenAward/BaoXiang\" [button]");
                 game.Do("frames 5");
                 game.Do("click " + Root + "ArenaMainUI/JiFenAward/BaoXiang\"");
-                Assert.Contains("0/Trans/PinZhiKuang/Des/Name\" label=\"[1eb5fc]青铜宝箱[-]\"", game.Until("JJCBaoXiangRetUI/0/Trans/PinZhiKuang/Goods/Icon\" sprite=WP_baoxiang"));
+                Assert.Contains("0/Trans/PinZhiKuang/Goods/Icon\" sprite=WP_baoxiang", game.Until("JJCBaoXiangRetUI/0/Trans/PinZhiKuang/Des/Name\" label=\"[1eb5fc]青铜宝箱[-]\""));
+                Assert.Matches("JiFenAward/Info\" label=\"9:\\d\\d后恢复\"\n.*BaoXiangCount\" label=\"宝箱×1\"\n.*JinDu/Label\" label=\"0/10\"", game.Until("JiFenAward/BaoXiangCount\" label=\"宝箱×1\""));
                 NetProto.MsgArenaFightScore chest = game.Server.Data.Info.act_data.arena.fight_socre;
                 Assert.Equal(new[] { 1, 0, 1 }, new[] { chest.point, chest.fight_score, chest.prize_count });
                 Assert.Equal(2, game.Server.Data.Info.mGoods.Find(g => g.oriName == "33001").count);
