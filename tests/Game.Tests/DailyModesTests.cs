@@ -334,7 +334,8 @@ namespace Game.Tests
         }
 
         // J44: with the friend in, the leader starts; the team of two is asked to confirm, enters
-        // the dungeon and, when its time is out, gets the defeat screen from the server's answer.
+        // the dungeon (whose chat opens on the team tab) and, when its time is out, gets the
+        // defeat screen from the server's answer.
         [Fact]
         public void TeamDungeonLeaderStartsAndTheTimeRunsOut()
         {
@@ -348,6 +349,8 @@ namespace Game.Tests
                 Assert.Contains("MsgBox_1/Msg\" label=\"[FDF5C4]队伍不足3人，是否开始？[-]\"", game.Until("MsgBox_1/Button2/Background"));
                 game.Do("click " + Root + "MsgBox_1/Button2/Background\"");
                 Assert.Contains("PVEBattle/LeftUp/LeftUp/CountDown/Value\" label=\"00:2", game.Until("PVEBattle/LeftUp/LeftUp/CountDown/Value\" label=\"00:2"));
+                game.Do("click " + Root + "ChatUI_Mini/beijing\"");
+                Assert.Contains("biaoQian/eZuDui\" toggle=on", game.Until("biaoQian/eZuDui\" toggle=on", 30));
                 Assert.Contains("\"UI Root (2D)(Clone)/Fail/CenTer/ConTinue\" [button]", game.Until("Fail/CenTer/ConTinue", 2400));
             }
         }
