@@ -84,21 +84,17 @@ namespace GameServer
             return true;
         }
 
-        /// <summary>A hero card: a new hero is added, one held gets a card more; the client is told.</summary>
+        /// <summary>A hero card: a new hero is added (AddHero), one held gets a card more (Activities.cs's GiveHeroCard).</summary>
         private void GainHero(int index)
         {
-            CMsgWuJiang hero = Data.Info.vWuJiangs.Find(w => w.index == index);
-            if (hero == null)
+            if (Data.Info.vWuJiangs.Exists(w => w.index == index))
+            {
+                GiveHeroCard(index);
+            }
+            else
             {
                 AddHero(index);
-                return;
             }
-            hero.cardnum++;
-            CCSMsgWuJiangAttriUpdate update = new CCSMsgWuJiangAttriUpdate();
-            update.Index = index;
-            update.Type = EWuJiangAttriType.EWJAT_CARDNUM;
-            update.iValue = hero.cardnum;
-            Push(NET_MSG_S2C.NET_CSMsgWuJiangAttriUpdate, update);
         }
 
         /// <summary>Adds a hero the player does not have yet (1 star) and tells the client.</summary>
