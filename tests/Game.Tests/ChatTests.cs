@@ -162,14 +162,7 @@ namespace Game.Tests
         // list shows the entry.
         static void EnterDailyMode(GameRun game, int tab, string entry)
         {
-            game.LogIn();
-            game.Do("frames 10");
-            game.Do("click " + Root + "DaTingUINew/Right/RiChang\"");
-            game.Until("DailyActivitys/EnterBt");
-            game.Do("frames 5");
-            game.Do("click " + Root + "DailyActivitys/ScrollViewBack/ScrollView/Table/Wanfa" + tab + "\"");
-            game.Do("frames 5");
-            game.Do("click " + Root + "DailyActivitys/EnterBt\"");
+            DailyModesTests.EnterMode(game, tab);
             game.Until(entry);
             game.Do("frames 5");
         }

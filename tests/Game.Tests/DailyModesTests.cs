@@ -11,7 +11,7 @@ namespace Game.Tests
     {
         const string Root = "\"UI Root (2D)(Clone)/";
 
-        static string EnterMode(GameRun game, int tab)
+        internal static string EnterMode(GameRun game, int tab)
         {
             game.LogIn();
             game.Do("frames 10");
