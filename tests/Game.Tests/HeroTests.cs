@@ -83,9 +83,9 @@ namespace Game.Tests
         }
 
         // The universal cards held (WNKP1) against Zhang Fei's blue quality, 2 a card: one card or
-        // two at once; his 15 cards fill the next star's 10.
+        // two at once; his 15 cards fill the next star's 10. One card exchanged takes 2 of the 5.
         [Fact]
-        public void TheUniversalCardExchangeShowsTheHeroAndTheCosts()
+        public void TheUniversalCardExchangeExchangesOneCard()
         {
             using (GameRun game = new GameRun(p => p.Info.mGoods.Add(new NetProto.CMsgGoods { oriName = "WNKP1", count = 5 })))
             {
@@ -98,6 +98,11 @@ namespace Game.Tests
                 Assert.Contains("WanNengSuiPianDuiHuan/RightUp/CardNum\" label=\"/10\" value=1", ui);
                 Assert.Contains("RightUp/ChangeOnce/DuiHuanNum\" label=\"x2\"", ui);
                 Assert.Contains("RightUp/ChangeTenth/DuiHuanNum\" label=\"x4\"", ui);
+                Assert.Contains("DuiHuanKuang/WNCard\" label=\"万能卡牌：5\"", ui);
+                game.Do("click \"UI Root (2D)(Clone)/WanNengSuiPianDuiHuan/RightUp/ChangeOnce\"");
+                ui = game.Until("WanNengSuiPianDuiHuan/RightUp/Cards\" label=\"16\"");
+                Assert.Contains("DuiHuanKuang/WNCard\" label=\"万能卡牌：3\"", ui);
+                Assert.Equal(16, game.Server.Data.Info.vWuJiangs.Single(w => w.index == 103).cardnum);
                 Assert.DoesNotContain("Exception", game.Log);
             }
         }

@@ -143,6 +143,7 @@ public class UICamera : MonoBehaviour
         touch.pressed = go;
         touch.current = go;
         touch.pos = ScreenPos(go);
+        Input.mousePosition = new Vector3(touch.pos.x, touch.pos.y, 0f);
         currentTouch = touch;
         mHovered = go;
         activeTouches.Add(touch);
@@ -249,7 +250,6 @@ public class UICamera : MonoBehaviour
         if (step == kPress)
         {
             mHeld = TouchDown(go);
-            Input.mousePosition = new Vector3(mHeld.pos.x, mHeld.pos.y, 0f);
             Input.SetMouseButton(0, true);
             currentTouch = null;
         }
