@@ -1,7 +1,6 @@
 // Stand-in for the game's server: the login flow up to the main city, the heartbeat and the
 // reconnect (gaps/network.md §4).
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using NetProto;
 
@@ -9,9 +8,8 @@ namespace GameServer
 {
     public partial class PlayerData
     {
-        /// <summary>The account must give an activation code before it enters (one of ActivationCodes, each good once).</summary>
+        /// <summary>The account must give an activation code before it enters (the stand-in takes none).</summary>
         public bool NeedsActivationCode;
-        public List<string> ActivationCodes = new List<string>();
     }
 
     public partial class StandInServer
@@ -57,20 +55,16 @@ namespace GameServer
             EnterAccount();
         }
 
-        /// <summary>A code of the file's list is used up and lets the account in; any other is invalid (1).</summary>
+        /// <summary>
+        /// The activation code is the account service's check and stays in force: no code is
+        /// valid here, every one is answered invalid (1).
+        /// </summary>
         [Answers(NET_MSG_C2S.NET_CCMsg_Account_Check_JiHuoMa)]
-        private void OnCheckJiHuoMa(CCMsg_Account_Check_JiHuoMa check)
+        private void OnCheckJiHuoMa()
         {
-            if (!Data.NeedsActivationCode || !Data.ActivationCodes.Remove(check.jihuoma))
-            {
-                CMsg_Account_Check_JiHuoMa_Ret fail = new CMsg_Account_Check_JiHuoMa_Ret();
-                fail.ret = 1;
-                Reply(NET_MSG_S2C.NET_CCMsg_Account_Check_JiHuoMa_RetFail, fail);
-                return;
-            }
-            Data.NeedsActivationCode = false;
-            Save();
-            EnterAccount();
+            CMsg_Account_Check_JiHuoMa_Ret fail = new CMsg_Account_Check_JiHuoMa_Ret();
+            fail.ret = 1;
+            Reply(NET_MSG_S2C.NET_CCMsg_Account_Check_JiHuoMa_RetFail, fail);
         }
 
         private void EnterAccount()

@@ -1,3 +1,6 @@
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Game.Tests
@@ -20,6 +23,31 @@ namespace Game.Tests
 
                 Assert.Contains("1_3/Error\" label=\"name is nil\"", game.Do("ui"));
                 Assert.DoesNotContain("CreateOneClient", game.Log);
+            }
+        }
+
+        // An account marked for an activation code is asked for one before it enters. The code is
+        // the account's check and stays in force: a code of the right length (12) is refused with
+        // the client's invalid-code text, and the code screen stays.
+        [Fact]
+        public void RefusesTheActivationCodeOfAMarkedAccount()
+        {
+            string refusal = File.ReadAllLines(Path.Combine(GameRun.RepoRoot(), "Resources", "GameData", "StringTable", "Temp", "SimplifiedChinese", "Code.txt"))
+                .First(line => line.StartsWith("100149\t")).Split('\t')[1];
+            using (GameRun game = new GameRun(player => player.NeedsActivationCode = true))
+            {
+                game.Until("LoginWindow/denglujiemian/1_3/Submit");
+                game.Do("type " + GameRun.LoginWindow + "Name\" tester");
+                game.Do("type " + GameRun.LoginWindow + "Password\" secret");
+                game.Do("click " + GameRun.LoginWindow + "Submit\"");
+                game.Until("JiHuoMa/XianShi/queDing\" [button]");
+                game.Do("type \"UI Root (2D)(Clone)/JiHuoMa/XianShi/LiBaoInput\" ABCD1234EFGH");
+                game.Do("click \"UI Root (2D)(Clone)/JiHuoMa/XianShi/queDing\"");
+
+                string ui = game.Until("/Label\" label=\"" + refusal + "\"");
+                Assert.Matches("ShortPrompt/\\d+/Label\" label=\"" + Regex.Escape(refusal) + "\"", ui);
+                Assert.Contains("JiHuoMa/XianShi/queDing", ui);
+                Assert.DoesNotContain("WanJiaMianBan", ui);
             }
         }
 
