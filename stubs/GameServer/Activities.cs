@@ -395,8 +395,9 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The novice privilege's prize of the day (prizeday): the daily prize of the highest
-        /// charge tier the player's total reaches, once a day; the player's state is sent again.
+        /// The novice privilege's prize of the day (prizeday), once a day when the player's total
+        /// reaches its charge: the day's prize as the screen shows it (the last of that day); the
+        /// player's state is sent again.
         /// </summary>
         [Answers(NET_MSG_C2S.NET_CCMsgNovicePrivilege_GetPrize)]
         private void OnNovicePrivilegeGetPrize()
@@ -405,15 +406,9 @@ namespace GameServer
             CCMsgNovicePrivilegeDaliyPrize prize = null;
             if (Data.NovicePrivilegeCfg != null && info != null && info.prizeday > 0 && !info.todayHasPrized)
             {
-                foreach (CCMsgNovicePrivilegeDaliyPrize daily in Data.NovicePrivilegeCfg.daliyPrize)
-                {
-                    if (daily.day == info.prizeday && daily.chargevalue <= info.totalchargedvalue && (prize == null || daily.chargevalue > prize.chargevalue))
-                    {
-                        prize = daily;
-                    }
-                }
+                prize = Data.NovicePrivilegeCfg.daliyPrize.FindLast(d => d.day == info.prizeday);
             }
-            if (prize == null)
+            if (prize == null || prize.chargevalue > info.totalchargedvalue)
             {
                 return;
             }

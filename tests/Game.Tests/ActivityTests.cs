@@ -150,6 +150,28 @@ namespace Game.Tests
             }
         }
 
+        // J53: the novice privilege from the hall: the player charged 60 is in the first of the
+        // file's two tiers (60, 300) and is shown the first day's prize, which the claim gives.
+        [Fact]
+        public void ClaimsTheNovicePrivilegesPrizeOfTheDay()
+        {
+            const string Event = Root + "NewActXinShouTeQuan/";
+            using (GameRun game = new GameRun())
+            {
+                game.LogIn();
+                Click(game, Hall + "Right/HuiKui/LinShiHuoDong/Table1/XSTQ");
+                string ui = game.Until("\"" + Event + "Xia2/LingQu\" [button]");
+                Assert.Contains(Event + "TiShi\" label=\"当前档次：第1档\"", ui);
+                Assert.Contains(Event + "Xia2/PriZe/1/Icon\" sprite=QiangHuaShi", ui);
+                Assert.Contains(Event + "Xia2/PriZe/1/Num\" label=\"3\"", ui);
+
+                game.Do("click \"" + Event + "Xia2/LingQu\"");
+                game.Until(Event + "Xia2/LingQu/Label\" label=\"已领取\"");
+                Assert.Equal(5 + 3, game.Server.Data.Info.mGoods.Find(g => g.oriName == "10001").count);
+                Assert.DoesNotContain("Exception", game.Log);
+            }
+        }
+
         // J53: the limited hero from the hall: the day's free draw gives a card of the hero and its
         // points, opening the first point chest, whose rewards are claimed.
         [Fact]
