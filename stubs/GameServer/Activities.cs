@@ -5,6 +5,7 @@
 // and yyactdata; a goal is claimable when the player's data lists it finished. The goals' progress
 // that the player's data holds (level, logins, stages ...) is counted as the player enters.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using NetProto;
@@ -142,9 +143,9 @@ namespace GameServer
 
         /// <summary>
         /// The treasure bowl's next turn (the list's entry at the turns taken), at or above its VIP
-        /// level, for its price in diamonds: it gives back the price and the lowest bonus its table
-        /// holds (the first range's begin, in percent) in blue diamonds; the draw heads the bowl's
-        /// recent draws (five kept).
+        /// level, for its price in diamonds: it gives back the price and a bonus in blue diamonds,
+        /// a percent drawn from one of its ranges (begin to end, picked by weight; the screen shows
+        /// the highest end as the most to win); the draw heads the bowl's recent draws (five kept).
         /// </summary>
         private MsgYYActJuBaoPenPlayerData DrawJuBaoPen(MsgJuBaoPenCfg cfg, MsgYYActJuBaoPenPlayerData player, int id)
         {
@@ -153,7 +154,7 @@ namespace GameServer
             {
                 return null;
             }
-            int bonus = turn.add_ratio_list.Count > 0 ? turn.add_ratio_list[0].begin : 0;
+            int bonus = DrawRatio(turn.add_ratio_list);
             player.times++;
             player.get_money = turn.cost_money + turn.cost_money * bonus / 100;
             ChangeMoney(MoneyType.MT_BlueDiamond, player.get_money);
@@ -172,6 +173,23 @@ namespace GameServer
             ret.get_money = player.get_money;
             ret.error_type = ErrorType.E_ET_SUCCESS;
             return ret;
+        }
+
+        /// <summary>A percent from the ranges: a range by its weight, then a whole percent within it.</summary>
+        private static int DrawRatio(List<MsgJuBaoPenCfgItem.MsgAddRatioInfo> ranges)
+        {
+            int total = 0;
+            ranges.ForEach(r => total += r.weight);
+            int pick = total > 0 ? Random.Shared.Next(total) : 0;
+            foreach (MsgJuBaoPenCfgItem.MsgAddRatioInfo range in ranges)
+            {
+                if (pick < range.weight)
+                {
+                    return Random.Shared.Next(range.begin, range.end + 1);
+                }
+                pick -= range.weight;
+            }
+            return 0;
         }
 
         /// <summary>
