@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Game.Tests
@@ -43,7 +44,19 @@ namespace Game.Tests
                 game.Do("click " + Root + "JJCPaiMingPVP/Right/ZhanDou\"");
                 game.Until("JJCPaiMingDuiShou/Bottom/0/Name");
                 Assert.Contains("Bottom/0/Name\" label=\"Champion\"", game.Until("Bottom/0/Name\" label=\"Champion\""));
-                Assert.Contains("Bottom/2/JigFen\" label=\"1300\"", game.Until("Bottom/2/JigFen\" label=\"1300\""));
+                string rows = game.Until("Bottom/2/JigFen\" label=\"1300\"");
+                Assert.Contains("Bottom/2/JigFen\" label=\"1300\"", rows);
+                // Each opponent's view opens with the name and power of its row.
+                for (int i = 0; i < 3; i++)
+                {
+                    string row = "JJCPaiMingDuiShou/Bottom/" + i + "/";
+                    string name = Regex.Match(rows, row + "Name\" label=\"([^\"]*)").Groups[1].Value;
+                    string power = Regex.Match(rows, row + "ZhanLi\" label=\"([^\"]*)").Groups[1].Value;
+                    game.Do("click " + Root + row + "ChaKan\"");
+                    Assert.Contains("JJCPaiMingZhenRong/ZhanLi\" label=\"" + power + "\"", game.Until("JJCPaiMingZhenRong/Name\" label=\"" + name + "\""));
+                    game.Do("click " + Root + "JJCPaiMingZhenRong/QuanPingZuDang\"");
+                    game.Do("frames 5");
+                }
                 game.Do("click " + Root + "JJCPaiMingDuiShou/CloseButton\"");
 
                 game.Do("frames 5");
