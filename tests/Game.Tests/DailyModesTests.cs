@@ -376,14 +376,17 @@ namespace Game.Tests
         }
 
         // J47: the wild maps list the scenes of the client's table and the server's rooms of the
-        // chosen scene.
+        // chosen scene. The player has no wild-maps line-up yet: it gets the default leader of its
+        // BuZhen.txt row (type 5).
         [Fact]
         public void WildMapsListScenesAndRooms()
         {
-            using (GameRun game = new GameRun())
+            using (GameRun game = new GameRun(p => p.Info.formation.formation.RemoveAll(f => f.type == eFormationType.FORMATION_TYPE_OUTDOOR)))
             {
                 EnterMode(game, 4);
                 game.Until("YWFJListItem(Clone)/2/Number/Label");
+                Assert.Contains("YWMainUI/Panel/HeroDi/View/Name\" label=\"赵云\"", game.Until("YWMainUI/Panel/HeroDi/View/Name\" label=\"赵云\""));
+                Assert.Equal(101, game.Server.Data.Info.formation.formation.Single(f => f.type == eFormationType.FORMATION_TYPE_OUTDOOR).wj[0]);
                 Assert.Contains("ScrollViewList/Wrap/1/Name\" label=\"青龙山\"", game.Until("ScrollViewList/Wrap/1/Name\" label=\"青龙山\""));
                 Assert.Contains("YWFJListItem(Clone)/1/Number/Label\" label=\"[FFFFFFFF]12/20[-]\"", game.Until("YWFJListItem(Clone)/1/Number/Label\" label=\"[FFFFFFFF]12/20[-]\""));
                 Assert.Contains("YWFJListItem(Clone)/2/Number/Label\" label=\"[FF0000FF]20/20[-]\"", game.Until("YWFJListItem(Clone)/2/Number/Label\" label=\"[FF0000FF]20/20[-]\""));
