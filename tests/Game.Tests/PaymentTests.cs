@@ -71,6 +71,24 @@ namespace Game.Tests
             }
         }
 
+        // J55: a double-charge card of the player's file shows its charge and days (GoodsList
+        // 38001) at login; its button opens the VIP screen, where the package of that charge is
+        // doubled.
+        [Fact]
+        public void ADoubleChargeCardOpensTheVipScreenWithItsPackageDoubled()
+        {
+            NetProto.CCMsgDoubleChargeCardInfo card = new NetProto.CCMsgDoubleChargeCardInfo { oriName = "38001", getTime = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") };
+            using (GameRun game = new GameRun(p => { p.DoubleChargeCards = new NetProto.CCMsgDoubleChargeCard(); p.DoubleChargeCards.DoubleChargeCard.Add(card); }))
+            {
+                game.LogIn();
+                string ui = game.Until("你获得了充值翻倍卡：[ff0000]7[-]天内充值[ff0000]600[-]元可获得双倍钻石");
+                game.Do("click \"" + Regex.Match(ui, @"UI Root \(2D\)\(Clone\)/MsgBox_\d+/Button3/Background").Value + "\"");
+                ui = game.Until("VIPChongZhiItem(Clone)/doubleLabel\" label=\"可获得120钻石\"");
+                Assert.Contains("VIPChongZhiItem(Clone)/jiaGe\" label=\"600元\"", ui);
+                Assert.DoesNotContain("Exception", game.Log);
+            }
+        }
+
         // J56: the platform's services are joined as on a desktop, where they stay off: the hub's
         // invite goes to the social connector, which does nothing; a purchase goes to the pay
         // connector and no payment follows, so the order stays open and nothing is credited.
