@@ -27,9 +27,10 @@ namespace GameServer
         }
 
         /// <summary>
-        /// A win (result above 0) keeps the better of the stars sent and those stored and credits
-        /// what the stage pays; a loss changes nothing more. The reply echoes the result and the
-        /// stars.
+        /// A win (result above 0) keeps the better of the stars sent and those stored, moves the
+        /// furthest stage passed at its difficulty forward (lastmainFBnormal, lastmainFBdifficult:
+        /// what login hands the client, which moves them only locally) and credits what the stage
+        /// pays; a loss changes nothing more. The reply echoes the result and the stars.
         /// </summary>
         [Answers(NET_MSG_C2S.NET_CCMsgResultFB)]
         private void OnResultFB(CCMsgResultFB result)
@@ -47,6 +48,14 @@ namespace GameServer
                 if (result.starCount > star.star)
                 {
                     star.star = result.starCount;
+                }
+                if (mFBLevel == EFBRegionLevel.EFBRL_NORMAL && mFBRegion > Data.Info.lastmainFBnormal)
+                {
+                    Data.Info.lastmainFBnormal = mFBRegion;
+                }
+                else if (mFBLevel == EFBRegionLevel.EFBRL_DIFFICET && mFBRegion > Data.Info.lastmainFBdifficult)
+                {
+                    Data.Info.lastmainFBdifficult = mFBRegion;
                 }
                 GiveStageReward(mFBReward);
                 Save();

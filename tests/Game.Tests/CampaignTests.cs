@@ -95,7 +95,7 @@ namespace Game.Tests
         // Chapter 1 played through: in stage 1 the three heroes cast their ultimates by hand before
         // any bandit is near, then fight on in auto mode to the win; stages 2 and 3 are won in auto
         // mode; the chapter's end banner leads back to the stages, where the chapter's clear chest
-        // (ChapterConfig ZhangjieBaoXiang) is claimed.
+        // (ChapterConfig ZhangjieBaoXiang) is claimed; the next login goes on from chapter 2.
         [Fact]
         public void PlaysChapterOneThroughItsStagesAndClaimsItsChest()
         {
@@ -146,6 +146,21 @@ namespace Game.Tests
                 ui = game.Until("PrizeDialog/XianShi/Table/1/Name\" label=\"[ffffff]铁矿石[-]\"");
                 Assert.Contains("PrizeDialog/XianShi/Table/0/Num\" label=\"50\"", ui);
                 Assert.Equal(2, game.Server.Data.Info.ChapterBaoXiangState.Single(c => c.ChapterID == 1).BaoXiangState);
+
+                // The next login keeps the chapter's progress: chapter 2 opens at its first stage, and
+                // the line-up's places 4 and 5 wait only for their levels.
+                game.Restart();
+                OpenCampaign(game);
+                ui = game.Until("NewGuanKaItem(Clone)/Name\" label=\"1.第四关\"");
+                Assert.Contains("NewGuanKaItem(Clone)/Name\" label=\"1.第四关\"", ui);
+                Assert.DoesNotContain("通关第一章后开启", ui);
+                game.Do("frames 5");
+                game.Do("click \"UI Root (2D)(Clone)/Top/Left/Back\"");
+                game.Until("ZuDangPanel/Down/BuZhen\" [button]");
+                game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/ZuDangPanel/Down/BuZhen\"");
+                ui = game.Until("SelectWJCardItem(Clone)/Name\" label=\"张飞\"");
+                Assert.Contains("Pos/4/Lock/LockLevel\" label=\"25级开启\"", ui);
+                Assert.Contains("Pos/5/Lock/LockLevel\" label=\"30级开启\"", ui);
                 Assert.DoesNotContain("Exception", game.Log);
             }
         }
