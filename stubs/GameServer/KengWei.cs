@@ -1,8 +1,9 @@
 // Stand-in for the game's server: the five team positions' training (job J25): unlocking a seal of
 // a position's advancement level and advancing it once all are open, at the client's
 // KengWeiUnlock.txt costs (KengWeiJinJie.txt's levels); feeding a position exp items (GoodsList.txt's
-// exp, KengWeiUpgrade.txt's levels) and buying them at GoodsList.txt's shop price.
+// exp, KengWeiUpgrade.txt's levels) and buying them at GoodsList.txt's shop price; the places as held.
 using System.Collections.Generic;
+using System.Linq;
 using NetProto;
 using PublicEnum;
 
@@ -122,6 +123,18 @@ namespace GameServer
                 buy.error_type = EBuyGoodsErrorType.E_BGET_SUCCESS;
             }
             Reply(NET_MSG_S2C.NET_CSMsgBuyGoodsRet, buy);
+        }
+
+        /// <summary>
+        /// The places as held, in the order of their jobs: the client reads the list's n-th entry as
+        /// job n + 1's place (PlayState.OnMsgUpdateKengwei).
+        /// </summary>
+        [Answers(NET_MSG_C2S.NET_CCMsgGetKengWeiInfo)]
+        private void OnGetKengWeiInfo()
+        {
+            MsgGetKengWeiInfo info = new MsgGetKengWeiInfo();
+            info.kw_info.AddRange(Data.Info.keng_wei_list.OrderBy(k => k.kw_type));
+            Reply(NET_MSG_S2C.NET_CCMsgGetKengWeiInfo_Ret, info);
         }
 
         private void KengWeiAttri(eFormationJob position, EKengWeiAttriType type, int value)
