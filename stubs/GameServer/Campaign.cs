@@ -101,9 +101,9 @@ namespace GameServer
 
         /// <summary>
         /// Sweeps a stage: once, or as often as its attempts allow (10 for a stage without a
-        /// limit), as far as stamina lasts (GlobalSetup_CH.txt's cost a run); with a wanted item,
-        /// until the player holds the wanted count. Each run spends one attempt and pays what a
-        /// win of a cleared stage pays (StageReward).
+        /// limit), as far as stamina lasts (GlobalSetup_CH.txt's cost a run); with a wanted item and
+        /// the count still needed (the item source's quick sweep), until that many more are gained.
+        /// Each run spends one attempt and pays what a win of a cleared stage pays (StageReward).
         /// </summary>
         [Answers(NET_MSG_C2S.NET_CCMsgRequestSaoDang)]
         private void OnRequestSaoDang(CCMsgSaoDangRequest request)
@@ -122,12 +122,13 @@ namespace GameServer
                 runs = Math.Min(runs, Data.Info.curtili / cost);
             }
             CCSMsgFBInfo reward = StageReward(fbID, false);
-            bool wanted = !string.IsNullOrEmpty(request.targetGoodsName);
+            bool wanted = !string.IsNullOrEmpty(request.targetGoodsName) && request.targetGoodsCount > 0;
+            int held = wanted ? GoodsCount(request.targetGoodsName) : 0;
 
             CCMsgSaoDangResult result = new CCMsgSaoDangResult();
             for (int run = 0; run < runs; run++)
             {
-                if (wanted && GoodsCount(request.targetGoodsName) >= request.targetGoodsCount)
+                if (wanted && GoodsCount(request.targetGoodsName) - held >= request.targetGoodsCount)
                 {
                     break;
                 }

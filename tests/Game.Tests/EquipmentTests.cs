@@ -4,9 +4,10 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // J26: a formation place's equipment from the hall's equipment button: a piece reinforced, raised a
-    // star, awakened and advanced, a set bonus taking effect, an awakening part crafted; a place's
-    // pieces levelled all at once, another place chosen and one of its pieces levelled step by step.
+    // J26: a formation place's equipment from the hall's equipment button: a piece reinforced and the
+    // stones it lacks swept from their stage, a piece raised a star, awakened and advanced, a set bonus
+    // taking effect, an awakening part crafted; a place's pieces levelled all at once, another place
+    // chosen and one of its pieces levelled step by step.
     public class EquipmentTests
     {
         const string Equipment = "\"UI Root (2D)(Clone)/KengweiEquipmentUI/";
@@ -25,10 +26,20 @@ namespace Game.Tests
             return ui;
         }
 
+        // The stones missing for the next stage come from their source: stage 1-3, cleared with three
+        // stars, swept until the two missing are gained.
         [Fact]
-        public void ReinforcesTheMainPlacesWeapon()
+        public void ReinforcesTheMainPlacesWeaponThenSweepsForTheMissingStones()
         {
-            using (GameRun game = new GameRun())
+            using (GameRun game = new GameRun(p =>
+            {
+                p.Info.mGoods.Single(g => g.oriName == "10001").count = 3;
+                p.Info.lastmainFBnormal = 1003;
+                foreach (int stage in new[] { 10021, 10031 })
+                {
+                    p.Info.FBStar.Add(new CMsgFBStar { res_id_and_level = stage, star = 3 });
+                }
+            }))
             {
                 game.LogIn();
                 game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/ZuDangPanel/Down/YangCheng\"");
@@ -37,16 +48,36 @@ namespace Game.Tests
                 game.Do("frames 5");
                 Assert.Contains("EquipMentUI/equipment_1/DengJi\" label=\"LV.0\"", ui);
                 Assert.Contains("EqipmentQiangHua/ShuXing1/ShuZhi\" label=\"+ 20\"", ui);
-                Assert.Contains("JiaGu/Tables/1/CaiLiaoSumAndNeed\" label=\"5/2\"", ui);
+                Assert.Contains("JiaGu/Tables/1/CaiLiaoSumAndNeed\" label=\"3/2\"", ui);
 
                 game.Do("click " + Equipment + "SwitchUI/Node/EqipmentQiangHua/JiaGu/JiaGuButton\"");
                 ui = game.Until("EquipMentUI/equipment_1/DengJi\" label=\"LV.1\"");
                 Assert.Contains("EqipmentQiangHua/ShuXing1/ShuZhi\" label=\"+ 30\"", ui);
                 // The next stage asks for a third stone and an advancement stone.
-                Assert.Contains("JiaGu/Tables/1/CaiLiaoSumAndNeed\" label=\"3/3\"", ui);
+                Assert.Contains("JiaGu/Tables/1/CaiLiaoSumAndNeed\" label=\"1/3\"", ui);
                 MsgKengWeiInfo main = game.Server.Data.Info.keng_wei_list.Single(k => k.kw_type == eFormationJob.EFJ_MainCommander);
                 Assert.Equal(1, main.kw_equipment_list.Single(e => e.equipment_type == EEquipmentType.E_ET_WEAPON).reinforce_level);
                 Assert.Equal(19000, game.Server.Data.Info.jinbi);
+
+                game.Do("click " + Equipment + "SwitchUI/Node/EqipmentQiangHua/JiaGu/Tables/1\"");
+                ui = game.Until("HuoQuTuJing_Item(Clone)/Label2\" label=\"1-3    第三关\"");
+                game.Do("frames 5");
+                game.Do("click \"UI Root (2D)(Clone)/HuoQuTuJing/Scroll View/UIWrap/HuoQuTuJing_Item(Clone)\"");
+                ui = game.Until("KuaiShuSaoDang/Back/SaoDang\" [button]");
+                Assert.Contains("KuaiShuSaoDang/Back/SpecialGoodsDes\" label=\"还需要2个[7dff01]强化石[-]\"", ui);
+                game.Do("frames 5");
+                game.Do("click \"UI Root (2D)(Clone)/KuaiShuSaoDang/Back/MulitySaoDang\"");
+                game.Do("click \"UI Root (2D)(Clone)/KuaiShuSaoDang/Back/SaoDang\"");
+                ui = game.Until("LinkTiShi\" label=\"已获得足够的[7dff01]强化石[-]\"");
+                // Two runs of the stage (its RewardLibrary.txt row: 180 gold, a stone), then the totals.
+                Assert.Contains("SaoDangContent/Table/1/Base/Name\" label=\"第2次扫荡\"", ui);
+                Assert.DoesNotContain("SaoDangContent/Table/2/Base/Name", ui);
+                Assert.Contains("JiaGu/Tables/1/CaiLiaoSumAndNeed\" label=\"3/3\"", ui);
+                Assert.Contains("Top/Right/TiLi/Value\" label=\"[FFFFFF]68[FFFFFF]/200\"", ui);
+                Assert.Equal(3, game.Server.Data.Info.mGoods.Single(g => g.oriName == "10001").count);
+                Assert.Equal(19000 + 2 * 180, game.Server.Data.Info.jinbi);
+                Assert.Equal(150 + 2 * 10, game.Server.Data.Info.cur_exp);
+                Assert.DoesNotContain("Exception", game.Log);
             }
         }
 
