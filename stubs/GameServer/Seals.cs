@@ -143,7 +143,8 @@ namespace GameServer
         /// The materials go and their table experience (with a kind's stored experience when its
         /// last one goes) is added to the target's kind; each full level's experience turns the
         /// target into its next seal for the level's gold, the rest is stored, paid at the level's
-        /// gold rate (as the client reckons the cost).
+        /// gold rate (as the client reckons the cost); past a level-up to the last seal the rest
+        /// is neither paid nor stored, as the client shows it.
         /// </summary>
         [Answers(NET_MSG_C2S.NET_CSMsgMoWenUpdate)]
         private void OnMoWenUpdate(MsgMoWenUpgradeByExp upgrade)
@@ -170,6 +171,10 @@ namespace GameServer
                 gold += row[2];
                 result = SealParam(result)[2];
                 row = SealUpgradeRow(result);
+            }
+            if (result != target && SealParam(result)[2] == "0")
+            {
+                exp = 0;
             }
             gold += exp * row[2] / row[5];
             if (!ChangeMoney(MoneyType.MT_JinBi, -(int)gold))

@@ -61,9 +61,9 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void UpgradesASealWithTwoOthers()
+        public void UpgradesASealWithThreeOthers()
         {
-            using (GameRun game = new GameRun(p => p.Info.mGoods.Add(new NetProto.CMsgGoods { oriName = "35001", count = 3 })))
+            using (GameRun game = new GameRun(p => p.Info.mGoods.Add(new NetProto.CMsgGoods { oriName = "35001", count = 4 })))
             {
                 game.LogIn();
                 game.Until("Down/TiSheng\" [button]");
@@ -73,12 +73,13 @@ namespace Game.Tests
                 game.Until("PyxSmeltUI/PyxUp\" [button]");
                 game.Do("click \"UI Root (2D)(Clone)/PyxSmeltUI/PyxUp\"");
                 const string Compose = "\"UI Root (2D)(Clone)/PyxComposeUI/";
-                Assert.Contains("Wrap/0/Num\" label=\"数量：3\"", game.Until("Wrap/0\" sprite=YXLB_diban [button]"));
+                Assert.Contains("Wrap/0/Num\" label=\"数量：4\"", game.Until("Wrap/0\" sprite=YXLB_diban [button]"));
 
                 game.Do("click " + Compose + "Package/ScrollView/Wrap/0\"");
-                game.Until("Wrap/1/Num\" label=\"数量：2\"");
+                game.Until("Wrap/1/Num\" label=\"数量：3\"");
                 game.Do("click " + Compose + "Package/ScrollView/Wrap/1\"");
-                string ui = game.Until("Compose/0/Exp\" label=\"Exp: 0/100 [F38700]+100\"");
+                // The third one's experience goes past the last seal: it is neither charged nor kept.
+                string ui = game.Until("Compose/0/Exp\" label=\"Exp: 0/100 [F38700]+150\"");
                 Assert.Contains("Compose/0/Level\" label=\"Lv. 1          [00FF00]Lv. 2\"", ui);
                 Assert.Contains("Compose/0/JinBi\" label=\"100\"", ui);
 
@@ -88,6 +89,7 @@ namespace Game.Tests
                 Assert.Equal(1, game.Server.Data.Info.mGoods.Find(g => g.oriName == "35002").count);
                 Assert.Null(game.Server.Data.Info.mGoods.Find(g => g.oriName == "35001"));
                 Assert.Equal(19900, game.Server.Data.Info.jinbi);
+                Assert.Empty(game.Server.Data.Info.mo_wen_sys.mw_exp_by_level_list);
             }
         }
     }
