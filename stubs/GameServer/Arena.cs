@@ -133,15 +133,30 @@ namespace GameServer
 
         /// <summary>
         /// A live fight's end as the client saw it: the result as sent, with the player's trophies
-        /// and stage after it and the wins of the day as they are.
+        /// and stage after it and the wins of the day as they are. The match counts in the record
+        /// (a draw in its total only) and brings ArenaCfg.txt's FightScoreWin or FightScoreLose
+        /// points for the points chest.
         /// </summary>
         [AnswersAct(NET_MSG_C2S.NET_MSG_RESULT, eActType.AT_ARENA)]
         private void OnArenaResult(MsgActResult result)
         {
+            MsgArenaPlayerData arena = Data.Info.act_data.arena;
+            arena.score_and_team.total_count++;
             if (result.arena.winer != 0)
             {
-                CountArenaTrophies(result.arena.winer == (uint)Data.Info.guid);
+                bool won = result.arena.winer == (uint)Data.Info.guid;
+                if (won)
+                {
+                    arena.score_and_team.win_count++;
+                }
+                else
+                {
+                    arena.score_and_team.lose_count++;
+                }
+                arena.fight_socre.fight_score += int.Parse(TableValue("ArenaCfg.txt", won ? "FightScoreWin" : "FightScoreLose"));
+                CountArenaTrophies(won);
             }
+            Save();
             // A tutorial stage is played (1), and passed (2: its reward to claim) once the player won.
             if (mArenaGuide != 0)
             {

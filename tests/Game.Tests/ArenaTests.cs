@@ -59,7 +59,8 @@ namespace Game.Tests
 
         // J41: the live arena's lobby shows the stage and record the server holds, claims the
         // reached stage's reward and queues; the match found is lost (the fight server's hits are
-        // not played) and takes ArenaCfg's Rx trophies, and the result and statistics lead back.
+        // not played) and takes ArenaCfg's Rx trophies, and the result and statistics lead back to
+        // the lobby, where the loss is in the record and FightScoreLose's point in the chest's.
         [Fact]
         public void LiveArenaShowsStageClaimsItsRewardAndFightsAMatch()
         {
@@ -92,6 +93,8 @@ namespace Game.Tests
                 game.Do("frames 5");
                 game.Do("click " + Root + "ZhanDouTongJi/Continue\"");
                 game.Until("ArenaMainUI/ArenaStage/Title\" label=\"白银\"", 900);
+                Assert.Contains("ArenaStage/ShengLv\" label=\"胜率54%  6胜5负\"", game.Until("ArenaStage/ShengLv\" label=\"胜率54%  6胜5负\""));
+                Assert.Contains("JiFenAward/JinDu/Label\" label=\"4/5\"", game.Until("JiFenAward/JinDu/Label\" label=\"4/5\""));
             }
         }
 
