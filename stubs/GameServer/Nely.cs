@@ -1,7 +1,7 @@
 // Stand-in for the game's server: the daily challenges (NELY): drawing the mode, the ranking,
 // entering a mode's region at the difficulty the client's NierDifficulty.txt names (with
-// spot-the-difference's monsters from its RegionLogic library), buying tickets at the price of its
-// NierShop.txt.
+// spot-the-difference's monsters from its RegionLogic library), a sweep, buying tickets at the
+// price of its NierShop.txt.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -42,12 +42,17 @@ namespace GameServer
             Reply(NET_MSG_S2C.NET_CCMsgRequestDailyActRankList_Ret, ret);
         }
 
-        /// <summary>A challenge takes a ticket and changes to the region of its mode and difficulty.</summary>
+        /// <summary>
+        /// A challenge takes a ticket and changes to the region of its mode and difficulty. A sweep
+        /// (SaoDang) takes a ticket and the diamonds of NierScore.txt's first "@" line (the cost
+        /// the client confirms) and is answered at once as a sweep's result (type 1) with the
+        /// difficulty's best mark (MostScore).
+        /// </summary>
         [Answers(NET_MSG_C2S.NET_CCMsgRequestEnterDailyActRegion)]
         private void OnRequestEnterDailyActRegion(MsgRequestEnterDailyActRegion request)
         {
             string[] row = TableRows("NierDifficulty.txt").Find(r => r[0] == ((int)request.Type).ToString() && r[1] == ((int)request.Level).ToString());
-            if (row == null || Data.Info.DailyActTicket <= 0)
+            if (row == null || Data.Info.DailyActTicket <= 0 || (request.SaoDang && !SpendDiamonds(SweepCost())))
             {
                 return;
             }
@@ -55,6 +60,14 @@ namespace GameServer
             Data.Info.CurDailyActType = 0;
             Save();
             PushAttri(EAttriType.EAT_DailyActTicket, Data.Info.DailyActTicket);
+            if (request.SaoDang)
+            {
+                CCMsgResultDailyActToclinet swept = new CCMsgResultDailyActToclinet();
+                swept.type = 1;
+                swept.Mark = Data.Info.MostScore[(int)request.Level];
+                Reply(NET_MSG_S2C.NET_CCMsgResultDailyActRegion_Ret, swept);
+                return;
+            }
             // The modes' regions and lineups: parkour 23, boss damage 24, spot the difference 25.
             switch (request.Type)
             {
@@ -161,6 +174,13 @@ namespace GameServer
             ret.goods_ori_name = goods.goodsName;
             ret.goods_num = goods.StockNum;
             Reply(NET_MSG_S2C.NET_CCMsgUpdateDailyActShopGoods, ret);
+        }
+
+        /// <summary>A sweep's diamonds: the cost of NierScore.txt's first "@" line, as the client reads it.</summary>
+        private static int SweepCost()
+        {
+            string[] lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "GameData", "NierScore.txt"));
+            return int.Parse(lines.First(l => l.StartsWith("@")).Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries)[2]);
         }
 
         /// <summary>The value of a line of NierShop.txt's head, counted from 0 (the client reads them by position).</summary>

@@ -110,6 +110,30 @@ namespace Game.Tests
             game.Do("frames 5");
         }
 
+        // J43: a drawn challenge is swept for the diamonds the confirmation names (NierScore's) and
+        // a ticket: the win screen shows the difficulty's best mark and leads back to the draw.
+        [Fact]
+        public void DailyChallengeIsSweptToTheWinScreen()
+        {
+            using (GameRun game = new GameRun())
+            {
+                DrawMode(game);
+                game.Do("click " + Root + "NELYRuKou/SaoDang\"");
+                Assert.Contains("MsgBox_1/Msg\" label=\"[FDF5C4]花费20钻石扫荡本次挑战？[-]\"", game.Until("MsgBox_1/Button2/Background\" [button]"));
+                game.Do("click " + Root + "MsgBox_1/Button2/Background\"");
+                string win = game.Until("NELYWin/CenTer/Continue\" [button]");
+                Assert.Contains("FenShu/2/1\" sprite=TB_JJCNumberName5", win);
+                Assert.Contains("FenShu/2/0\" sprite=TB_JJCNumberName8", win);
+                Assert.Equal(480, game.Server.Data.Info.curRMB);
+                Assert.Equal(2, game.Server.Data.Info.DailyActTicket);
+
+                game.Do("frames 5");
+                game.Do("click " + Root + "NELYWin/CenTer/Continue\"");
+                Assert.Contains("NELYRuKou/ShengYuCiShu/CiShuLabel\" label=\"2\"", game.Until("NELYRuKou/Enter/Label\" label=\"抽取玩法\""));
+                Assert.DoesNotContain("Exception", game.Log);
+            }
+        }
+
         // J43: a redraw gives the boss damage; its region has the stake, the time runs out
         // (hits are the fight server's, not played here) and the fail screen shows the difficulty.
         [Fact]
