@@ -33,11 +33,12 @@ namespace GameServer
                     ret.act_data = Data.WarOfOre;
                     ret.act_data.user_data = (int)ask.sub_proto;
                     break;
+                // The members' ranking; the player's own rank is 0 when unranked, as the client reads it.
                 case MsgWarOfOreProto.eSubProtoID.PLAYER_RANK:
                     ret.player_rank = union.OreRank;
                     ret.player_rank.type = eRankType.RT_ORE_PLAYER;
                     MsgRankItem self = union.OreRank.items.Find(i => i.guid == (uint)Data.Info.guid);
-                    ret.player_rank.self_rank = self == null ? -1 : self.rank;
+                    ret.player_rank.self_rank = self == null ? 0 : self.rank;
                     break;
                 // The other guilds, with the raids each has taken, on one page.
                 case MsgWarOfOreProto.eSubProtoID.UNION_RANK:
