@@ -51,6 +51,7 @@ namespace Game.Tests
                 Click(game, Hall + "Right/HuoDong");
                 string ui = game.Until("ActName\" label=\"限时折扣\"");
                 Assert.Contains("ActName\" label=\"冲级有礼\"", ui);
+                Assert.Contains("Top/Left/Text\" label=\"活动\"", ui);
 
                 // The rows share one name; the fourth is the goal event (NAME#n).
                 game.Do("click \"" + Hub + "ScrollList/Wrap/NewActListActItem(Clone)#4\"");

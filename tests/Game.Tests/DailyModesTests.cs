@@ -212,7 +212,7 @@ namespace Game.Tests
                 game.Do("click " + Root + "ShiLianMainUI/XiangXi/QiFu\"");
                 game.Until("ShiLianQiFu/Fu2/Name\" label=\"防御祝福\"");
                 game.Do("click " + Root + "ShiLianQiFu/Fu2\"");
-                game.Until("MsgBox_1/Button2/Background");
+                Assert.Contains("MsgBox_1/Msg\" label=\"[FDF5C4]祈福选定后今天不能更改，确定选择这个祝福吗？[-]\"", game.Until("MsgBox_1/Button2/Background"));
                 game.Do("click " + Root + "MsgBox_1/Button2/Background\"");
                 Assert.Contains("XiangXi/QiFu\" sprite=QF_fangyu", game.Until("XiangXi/QiFuMark\" label=\"已祈福\""));
             }
