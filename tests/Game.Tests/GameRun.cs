@@ -142,7 +142,7 @@ namespace Game.Tests
             }
         }
 
-        internal static string RepoRoot()
+        static string RepoRoot()
         {
             for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
                 if (File.Exists(Path.Combine(d.FullName, "Game.sln"))) return d.FullName;

@@ -1,5 +1,3 @@
-using System.IO;
-using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -32,8 +30,6 @@ namespace Game.Tests
         [Fact]
         public void RefusesTheActivationCodeOfAMarkedAccount()
         {
-            string refusal = File.ReadAllLines(Path.Combine(GameRun.RepoRoot(), "Resources", "GameData", "StringTable", "Temp", "SimplifiedChinese", "Code.txt"))
-                .First(line => line.StartsWith("100149\t")).Split('\t')[1];
             using (GameRun game = new GameRun(player => player.NeedsActivationCode = true))
             {
                 game.Until("LoginWindow/denglujiemian/1_3/Submit");
@@ -44,8 +40,8 @@ namespace Game.Tests
                 game.Do("type \"UI Root (2D)(Clone)/JiHuoMa/XianShi/LiBaoInput\" ABCD1234EFGH");
                 game.Do("click \"UI Root (2D)(Clone)/JiHuoMa/XianShi/queDing\"");
 
-                string ui = game.Until("/Label\" label=\"" + refusal + "\"");
-                Assert.Matches("ShortPrompt/\\d+/Label\" label=\"" + Regex.Escape(refusal) + "\"", ui);
+                string ui = game.Until("/Label\" label=\"激活码无效\"");
+                Assert.Matches("ShortPrompt/\\d+/Label\" label=\"激活码无效\"", ui);
                 Assert.Contains("JiHuoMa/XianShi/queDing", ui);
                 Assert.DoesNotContain("WanJiaMianBan", ui);
             }
