@@ -191,6 +191,7 @@ namespace Game.Tests
                 string ui = game.Until("QuanBuQiangHua/Button\" [button]");
                 Assert.Contains("QuanBuQiangHua/Eqp/equipment_6/Show/LevelBefore\" label=\"Lv.1\"", ui);
                 Assert.Contains("QuanBuQiangHua/Eqp/equipment_6/Show/LevelNow\" label=\"Lv.3\"", ui);
+                ui = game.Until("EqipmentQiangHua/EquipmentLevelago\" label=\"[ffffff]铁剑[-] Lv.3\"");
                 Assert.Contains("EqipmentQiangHua/EquipmentLevelago\" label=\"[ffffff]铁剑[-] Lv.3\"", ui);
                 Assert.Equal(20000 - 6 * (100 + 200), game.Server.Data.Info.jinbi);
 

@@ -101,8 +101,19 @@ namespace Game.Tests
         // frames after showing it, so a click that follows is taken.
         public string Until(string text, int maxFrames = 1800)
         {
+            return Until(ui => ui.Contains(text), maxFrames);
+        }
+
+        // The same, until the screen no longer shows the text.
+        public string UntilGone(string text, int maxFrames = 1800)
+        {
+            return Until(ui => !ui.Contains(text), maxFrames);
+        }
+
+        string Until(Func<string, bool> reached, int maxFrames)
+        {
             string ui = Do("ui");
-            for (int frames = 0; frames < maxFrames && !ui.Contains(text); frames += 10)
+            for (int frames = 0; frames < maxFrames && !reached(ui); frames += 10)
             {
                 Do("frames 10");
                 ui = Do("ui");

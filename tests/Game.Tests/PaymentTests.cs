@@ -64,8 +64,8 @@ namespace Game.Tests
                 game.Do("click \"" + Perks + "TeQuanGift/BuyBtn\"");
                 ui = game.Until("/Button2/Background/Label\" label=\"确定\"");
                 game.Do("click \"" + Regex.Match(ui, @"UI Root \(2D\)\(Clone\)/MsgBox_\d+/Button2/Background").Value + "\"");
-                ui = game.Until("LanZuan/Value\" label=\"440\"");
-                Assert.DoesNotContain(Perks + "TeQuanGift/BuyBtn", ui);
+                game.Until("LanZuan/Value\" label=\"440\"");
+                Assert.DoesNotContain(Perks + "TeQuanGift/BuyBtn", game.UntilGone(Perks + "TeQuanGift/BuyBtn"));
                 Assert.Contains(0, game.Server.Data.Info.vipgift);
                 Assert.DoesNotContain("Exception", game.Log);
             }
