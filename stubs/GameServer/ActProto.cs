@@ -85,7 +85,7 @@ namespace GameServer
             return list;
         }
 
-        /// <summary>The value of a line "name&lt;tab&gt;value" of a client table read by position.</summary>
+        /// <summary>The value of a line "name&lt;tab&gt;value" (or "#"/"@" name value) of a client table read by position.</summary>
         private static string TableValue(string file, string name)
         {
             foreach (string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "GameData", file)))
@@ -95,7 +95,7 @@ namespace GameServer
                 {
                     return items[1];
                 }
-                if (items.Length >= 3 && items[0] == "#" && items[1] == name)
+                if (items.Length >= 3 && (items[0] == "#" || items[0] == "@") && items[1] == name)
                 {
                     return items[2];
                 }

@@ -156,7 +156,6 @@ namespace GameServer
                 arena.fight_socre.fight_score += int.Parse(TableValue("ArenaCfg.txt", won ? "FightScoreWin" : "FightScoreLose"));
                 CountArenaTrophies(won);
             }
-            Save();
             // A tutorial stage is played (1), and passed (2: its reward to claim) once the player won.
             if (mArenaGuide != 0)
             {
@@ -170,8 +169,8 @@ namespace GameServer
                 {
                     guide.value = 2;
                 }
-                Save();
             }
+            Save();
             mArenaGuide = 0;
             MsgArenaResultPlayerInfo self = result.arena.pla.act_data.guid == (uint)Data.Info.guid ? result.arena.pla : result.arena.plb;
             self.new_score = (uint)Data.Info.act_data.arena.score_and_team.score;
@@ -205,7 +204,6 @@ namespace GameServer
                 stage = next;
                 next = stages.Find(r => r[0] == (team.team + 1).ToString());
             }
-            Save();
         }
 
         /// <summary>The arena's data as it is sent: with the points chests come back so far.</summary>

@@ -44,7 +44,7 @@ namespace GameServer
 
         /// <summary>
         /// A challenge takes a ticket and changes to the region of its mode and difficulty. A sweep
-        /// (SaoDang) takes a ticket and the diamonds of NierScore.txt's first "@" line (the cost
+        /// (SaoDang) takes a ticket and the diamonds of NierScore.txt's "@ SaoDang" line (the cost
         /// the client confirms) and is answered at once as a sweep's result (type 1) with the
         /// difficulty's best mark (MostScore).
         /// </summary>
@@ -52,7 +52,7 @@ namespace GameServer
         private void OnRequestEnterDailyActRegion(MsgRequestEnterDailyActRegion request)
         {
             string[] row = TableRows("NierDifficulty.txt").Find(r => r[0] == ((int)request.Type).ToString() && r[1] == ((int)request.Level).ToString());
-            if (row == null || Data.Info.DailyActTicket <= 0 || (request.SaoDang && !SpendDiamonds(SweepCost())))
+            if (row == null || Data.Info.DailyActTicket <= 0 || (request.SaoDang && !SpendDiamonds(int.Parse(TableValue("NierScore.txt", "SaoDang")))))
             {
                 return;
             }
@@ -174,13 +174,6 @@ namespace GameServer
             ret.goods_ori_name = goods.goodsName;
             ret.goods_num = goods.StockNum;
             Reply(NET_MSG_S2C.NET_CCMsgUpdateDailyActShopGoods, ret);
-        }
-
-        /// <summary>A sweep's diamonds: the cost of NierScore.txt's first "@" line, as the client reads it.</summary>
-        private static int SweepCost()
-        {
-            string[] lines = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "GameData", "NierScore.txt"));
-            return int.Parse(lines.First(l => l.StartsWith("@")).Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries)[2]);
         }
 
         /// <summary>The value of a line of NierShop.txt's head, counted from 0 (the client reads them by position).</summary>
