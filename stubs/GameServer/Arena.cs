@@ -133,9 +133,11 @@ namespace GameServer
 
         /// <summary>
         /// A live fight's end as the client saw it: the result as sent, with the player's trophies
-        /// and stage after it and the wins of the day as they are. The match counts in the record
-        /// (a draw in its total only) and brings ArenaCfg.txt's FightScoreWin or FightScoreLose
-        /// points for the points chest.
+        /// and stage and the wins of the day after it. The match counts in the record (a draw in
+        /// its total only) and brings ArenaCfg.txt's FightScoreWin or FightScoreLose points for the
+        /// points chest, which the lobby shows coming in once. A win adds one to the day's wins and
+        /// to the streak, and each DayPrizes chest whose count the day's wins (with the arena for
+        /// fun's where IsLeisureInDayPrize is 1) reach becomes claimable; a loss ends the streak.
         /// </summary>
         [AnswersAct(NET_MSG_C2S.NET_MSG_RESULT, eActType.AT_ARENA)]
         private void OnArenaResult(MsgActResult result)
@@ -148,12 +150,17 @@ namespace GameServer
                 if (won)
                 {
                     arena.score_and_team.win_count++;
+                    arena.score_and_team.continue_win++;
+                    arena.fight_socre.day_win_count++;
+                    CountArenaDayPrizes();
                 }
                 else
                 {
                     arena.score_and_team.lose_count++;
+                    arena.score_and_team.continue_win = 0;
                 }
-                arena.fight_socre.fight_score += int.Parse(TableValue("ArenaCfg.txt", won ? "FightScoreWin" : "FightScoreLose"));
+                arena.fight_socre.add_fight_score = int.Parse(TableValue("ArenaCfg.txt", won ? "FightScoreWin" : "FightScoreLose"));
+                arena.fight_socre.fight_score += arena.fight_socre.add_fight_score;
                 CountArenaTrophies(won);
             }
             // A tutorial stage is played (1), and passed (2: its reward to claim) once the player won.
@@ -177,6 +184,21 @@ namespace GameServer
             self.arena_team = (int)Data.Info.act_data.arena.score_and_team.team;
             self.day_win_count = (int)Data.Info.act_data.arena.fight_socre.day_win_count;
             Reply(NET_MSG_S2C.NET_S2CMsgActResult, result);
+        }
+
+        /// <summary>The day's win chests (ArenaCfg.txt's DayPrizes, wins_reward) that the day's wins reach, claimable (2).</summary>
+        private void CountArenaDayPrizes()
+        {
+            MsgArenaPlayerData arena = Data.Info.act_data.arena;
+            int wins = arena.fight_socre.day_win_count + (TableValue("ArenaCfg.txt", "IsLeisureInDayPrize") == "1" ? arena.fight_socre.day_win_count_for_fun : 0);
+            foreach (string prize in TableValue("ArenaCfg.txt", "DayPrizes").Split('|'))
+            {
+                int count = int.Parse(prize.Split('_')[0]);
+                if (wins >= count && !arena.arena_prize.Exists(p => p.key == count))
+                {
+                    arena.arena_prize.Add(new MsgKeyValue { key = count, value = 2 });
+                }
+            }
         }
 
         /// <summary>
@@ -206,11 +228,18 @@ namespace GameServer
             }
         }
 
-        /// <summary>The arena's data as it is sent: with the points chests come back so far.</summary>
+        /// <summary>
+        /// The arena's data as it is sent: with the points chests come back so far, and the last
+        /// match's points (add_fight_score) in the first data after it only.
+        /// </summary>
         private MsgArenaPlayerData ArenaData()
         {
+            int added = Data.Info.act_data.arena.fight_socre.add_fight_score;
+            Data.Info.act_data.arena.fight_socre.add_fight_score = 0;
             RestoreArenaChests();
-            return Serializer.DeepClone(Data.Info.act_data.arena);
+            MsgArenaPlayerData data = Serializer.DeepClone(Data.Info.act_data.arena);
+            data.fight_socre.add_fight_score = added;
+            return data;
         }
 
         /// <summary>

@@ -11,10 +11,16 @@ using NetProto;
 
 namespace GameServer
 {
+    public partial class PlayerData
+    {
+        /// <summary>The daily challenges' last mode drawn, kept when a play or a sweep clears the drawn one.</summary>
+        public int LastDailyActType;
+    }
+
     public partial class StandInServer
     {
         /// <summary>
-        /// A draw gives the next mode after the last one (parkour, boss damage,
+        /// A draw gives the next mode after the last one drawn (parkour, boss damage,
         /// spot-the-difference, then parkour again); a redraw (optType 1) costs the diamonds of
         /// NierShop.txt's redraw line.
         /// </summary>
@@ -25,7 +31,8 @@ namespace GameServer
             {
                 return;
             }
-            Data.Info.CurDailyActType = Data.Info.CurDailyActType % 3 + 1;
+            Data.LastDailyActType = Data.LastDailyActType % 3 + 1;
+            Data.Info.CurDailyActType = Data.LastDailyActType;
             Save();
             CMsgDailyuActType ret = new CMsgDailyuActType();
             ret.type = (DailyActivityType)Data.Info.CurDailyActType;

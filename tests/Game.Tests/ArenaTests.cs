@@ -71,13 +71,23 @@ namespace Game.Tests
         }
 
         // J41: the live arena's lobby shows the stage and record the server holds, claims the
-        // reached stage's reward and queues; the match found is lost (the fight server's hits are
-        // not played) and takes ArenaCfg's Rx trophies, and the result and statistics lead back to
-        // the lobby, where the loss is in the record and FightScoreLose's point in the chest's.
+        // reached stage's reward and queues. A match won (the fight server's death of the
+        // opponent's hero relayed) makes the day's third win and the third in a row: the result
+        // shows the streak, the lobby the record and FightScoreWin's points, and the entry's
+        // 3-win chest (DayPrizes 3_41002) opens and pays. The next match is lost (the fight
+        // server's hits are not played), takes ArenaCfg's Rx trophies and ends the streak; the
+        // result and statistics lead back to the lobby, where the loss is in the record and
+        // FightScoreLose's point in the chest's.
         [Fact]
         public void LiveArenaShowsStageClaimsItsRewardAndFightsAMatch()
         {
-            using (GameRun game = new GameRun(FirstTutorialPlayed))
+            using (GameRun game = new GameRun(p =>
+            {
+                FirstTutorialPlayed(p);
+                p.Info.act_data.arena.fight_socre.day_win_count = 2;
+                p.Info.act_data.arena.score_and_team.continue_win = 2;
+                p.Info.act_data.arena.arena_prize.Single(c => c.key == 1).value = 3;
+            }))
             {
                 EnterArena(game, "1");
                 game.Until("ArenaMainUI/ArenaStage/Title\" label=\"白银\"");
@@ -98,16 +108,49 @@ namespace Game.Tests
                 game.Do("click " + Root + "ArenaPrizeUI/Close\"");
                 game.Do("frames 5");
                 game.Do("click " + Root + "ArenaMainUI/FindMatchPlayerBtn\"");
+                game.Until("ArenaBattleUI/CountDown/Value\" label=\"01:", 1200);
+                NetProto.CCMsgFightS2CSyncItem dead = new NetProto.CCMsgFightS2CSyncItem();
+                dead.change_state = new NetProto.CCMsgChangeState { wj = new NetProto.CCMsgFightWJ { fighter_guid = 201 }, state_type = (int)NetProto.E_FIGHTER_STATE.E_FS_Dead };
+                game.Server.Relay(dead);
+                Assert.Contains("PVPResult/1/VictoryStreak\" label=\"3连胜！\"", game.Until("PVPResult/Continue", 6000));
+                game.Do("frames 5");
+                game.Do("click " + Root + "PVPResult/Continue\"");
+                game.Until("ZhanDouTongJi/Continue");
+                game.Do("frames 5");
+                game.Do("click " + Root + "ZhanDouTongJi/Continue\"");
+                Assert.Contains("ArenaStage/ShengLv\" label=\"胜率63%  7胜4负\"", game.Until("ArenaStage/ShengLv\" label=\"胜率63%  7胜4负\"", 900));
+                Assert.Contains("JiFenAward/JinDu/Label\" label=\"6/5\"", game.Until("JiFenAward/JinDu/Label\" label=\"6/5\""));
+
+                game.Do("frames 5");
+                game.Do("click " + Root + "Top/Left/Back\"");
+                game.Do("frames 5");
+                game.Do("click " + Root + "Top/Left/Back\"");
+                game.Do("frames 5");
+                game.Do("click " + Root + "DaTingUINew/Right/JingJi\"");
+                game.Until("ArenaEnter/BaoXiang\" sprite=JJC_baoxiang2 [button]", 900);
+                game.Do("frames 5");
+                game.Do("click " + Root + "ArenaEnter/BaoXiang\"");
+                Assert.Contains("PrizeDialog/XianShi/Table/1/Num\" label=\"20\"", game.Until("PrizeDialog/XianShi/Table/0/Num\" label=\"5K\""));
+                Assert.Equal(3, game.Server.Data.Info.act_data.arena.arena_prize.Single(c => c.key == 3).value);
+
+                game.Do("frames 30");
+                game.Do("click " + Root + "PrizeDialog/XianShi/OK\"");
+                game.Do("frames 5");
+                game.Do("click " + Root + "ArenaEnter/1\"");
+                game.Until("ArenaMainUI/FindMatchPlayerBtn");
+                game.Do("frames 5");
+                game.Do("click " + Root + "ArenaMainUI/FindMatchPlayerBtn\"");
                 Assert.Contains("LoadingUI/RightViewWinState/Label\" label=\"Champion\"", game.Until("LoadingUI/RightViewWinState/Label\" label=\"Champion\""));
                 Assert.Contains("PVPResult/1/JiangBei/JiangBeiLabel\" label=\"-30\"", game.Until("PVPResult/Continue", 6000));
+                Assert.Equal(0, game.Server.Data.Info.act_data.arena.score_and_team.continue_win);
                 game.Do("frames 5");
                 game.Do("click " + Root + "PVPResult/Continue\"");
                 Assert.Contains("ZhanDouTongJi/RightCenter/Label\" label=\"Champion：\"", game.Until("ZhanDouTongJi/Continue"));
                 game.Do("frames 5");
                 game.Do("click " + Root + "ZhanDouTongJi/Continue\"");
                 game.Until("ArenaMainUI/ArenaStage/Title\" label=\"白银\"", 900);
-                Assert.Contains("ArenaStage/ShengLv\" label=\"胜率54%  6胜5负\"", game.Until("ArenaStage/ShengLv\" label=\"胜率54%  6胜5负\""));
-                Assert.Contains("JiFenAward/JinDu/Label\" label=\"4/5\"", game.Until("JiFenAward/JinDu/Label\" label=\"4/5\""));
+                Assert.Contains("ArenaStage/ShengLv\" label=\"胜率58%  7胜5负\"", game.Until("ArenaStage/ShengLv\" label=\"胜率58%  7胜5负\""));
+                Assert.Contains("JiFenAward/JinDu/Label\" label=\"7/5\"", game.Until("JiFenAward/JinDu/Label\" label=\"7/5\""));
             }
         }
 

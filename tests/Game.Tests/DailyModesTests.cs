@@ -111,7 +111,8 @@ namespace Game.Tests
         }
 
         // J43: a drawn challenge is swept for the diamonds the confirmation names (NierScore's) and
-        // a ticket: the win screen shows the difficulty's best mark and leads back to the draw.
+        // a ticket: the win screen shows the difficulty's best mark and leads back to the draw,
+        // whose next free draw goes on from the mode swept (parkour) to the boss damage.
         [Fact]
         public void DailyChallengeIsSweptToTheWinScreen()
         {
@@ -130,6 +131,11 @@ namespace Game.Tests
                 game.Do("frames 5");
                 game.Do("click " + Root + "NELYWin/CenTer/Continue\"");
                 Assert.Contains("NELYRuKou/ShengYuCiShu/CiShuLabel\" label=\"2\"", game.Until("NELYRuKou/Enter/Label\" label=\"抽取玩法\""));
+                game.Do("frames 5");
+                game.Do("click " + Root + "NELYRuKou/Enter\"");
+                game.Until("TiaoJian/MuBiaoLabel\" label=\"击打木桩\"");
+                Assert.Equal((int)DailyActivityType.E_DAT_DAZHUANG, game.Server.Data.Info.CurDailyActType);
+                Assert.Equal(480, game.Server.Data.Info.curRMB);
                 Assert.DoesNotContain("Exception", game.Log);
             }
         }
