@@ -41,7 +41,6 @@ namespace GameServer
                     }
                     stage.value = 3;
                     GiveRewardLibrary(int.Parse(TableRows("ArenaTeamCfg.txt").Find(r => r[0] == stage.key.ToString())[10]));
-                    Save();
                     reply.arena.sub_proto = MsgArenaProto.eSubProtoID.ARENA_PLAYER_DATA_UPDATE;
                     reply.arena.pl_act_data = ArenaData();
                     break;
@@ -60,7 +59,6 @@ namespace GameServer
                             GiveRewardLibrary(int.Parse(prize.Split('_')[1]));
                         }
                     }
-                    Save();
                     reply.arena.pl_act_data = ArenaData();
                     reply.arena.arena_prize = chest;
                     break;
@@ -234,11 +232,10 @@ namespace GameServer
         /// </summary>
         private MsgArenaPlayerData ArenaData()
         {
-            int added = Data.Info.act_data.arena.fight_socre.add_fight_score;
-            Data.Info.act_data.arena.fight_socre.add_fight_score = 0;
             RestoreArenaChests();
             MsgArenaPlayerData data = Serializer.DeepClone(Data.Info.act_data.arena);
-            data.fight_socre.add_fight_score = added;
+            Data.Info.act_data.arena.fight_socre.add_fight_score = 0;
+            Save();
             return data;
         }
 
@@ -254,6 +251,7 @@ namespace GameServer
             long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
             int recover = int.Parse(TableValue("ArenaCfg.txt", "BaoXiangRecoverTime"));
             int max = int.Parse(TableValue("ArenaCfg.txt", "MaxBaoXiang"));
+            int dailyMax = int.Parse(TableValue("ArenaCfg.txt", "DailyMaxBaoXiang"));
             if (chest.restore_time == 0)
             {
                 chest.restore_time = now;
@@ -265,13 +263,12 @@ namespace GameServer
             while (chest.point < max && chest.restore_time + recover <= now)
             {
                 MoveArenaChestRestore(chest, chest.restore_time + recover);
-                if (chest.day_fight_score < int.Parse(TableValue("ArenaCfg.txt", "DailyMaxBaoXiang")))
+                if (chest.day_fight_score < dailyMax)
                 {
                     chest.point++;
                     chest.day_fight_score++;
                 }
             }
-            Save();
         }
 
         /// <summary>The chests' restore time moved on; on another day none have come back yet that day.</summary>
@@ -317,7 +314,6 @@ namespace GameServer
                     ret.equipprize.award_list.Add(prize);
                 }
             }
-            Save();
             ret.guid = ++mLastKeyMsg;
             ret.opttype = 3;
             Reply(NET_MSG_S2C.NET_CCMsgRequestOpenCardBaoXiang_Ret, ret);
