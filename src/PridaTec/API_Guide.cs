@@ -362,8 +362,8 @@ namespace PridaTec
         }
 
         /// <summary>
-        /// Position 9 is read twice, once as the effect path and once as isDelayHide. Both
-        /// therefore come from the same script argument.
+        /// Position 9 is read as the effect path and position 10 as isDelayHide, so each comes
+        /// from its own script argument.
         /// </summary>
         private static int ShowGuideClickChapterBuild(ILuaState lua)
         {
@@ -378,7 +378,7 @@ namespace PridaTec
             string strGuideFXPath = lua.ToString(9);
             Singleton<UIModulesManager>.GetSingleton().GuideClickChapterBuildSystem.Hide();
             Singleton<UIModulesManager>.GetSingleton().GuideClickChapterBuildSystem.mUserData = Singleton<CoroutineScriptManager>.GetSingleton().GetFunID(lua);
-            bool isDelayHide = lua.ToBoolean(9);
+            bool isDelayHide = lua.ToBoolean(10);
 
             Singleton<UIModulesManager>.GetSingleton().GuideClickChapterBuildSystem.Show(guideBtnOriX, guideBtnOriY, guideModelOriX,
                                 guideModelOriY, guideModelOriZ, guideModelOriScale,
