@@ -126,20 +126,22 @@ namespace PridaTec
                 Dictionary<string, object> paramListRet = null;
                 try
                 {
+                    int oldTop = luaState.GetTop();
                     // 压入函数
                     luaState.RawGetI(LuaRegistry.Index, paramFunRef);
-                    // The argument function is pushed first, at index 1, then the target function
+                    // The argument function is pushed first, then the target function
                     // above it.
                     luaState.RawGetI(LuaRegistry.Index, luaFunctionStaticRef[funName]);
 
-                    // Copies stack index 1, the argument function, as the single call argument.
-                    // This relies on the stack being empty on entry.
-                    luaState.PushValue(1);
+                    // Copies the argument function, just below the target function, as the single
+                    // call argument.
+                    luaState.PushValue(-2);
                     // 调用函数
                     if (luaState.PCall(1, 1, 0) != ThreadStatus.LUA_OK)
                     {
                         UnityEngine.Debug.LogError(luaState.ToString(-1));
-                        luaState.SetTop(0);
+                        luaState.SetTop(oldTop);
+                        return paramListRet;
                     }
                     //如果不是table
                     if (!luaState.IsTable(-1))
@@ -149,7 +151,7 @@ namespace PridaTec
                     luaState.GetField(-1, "__this");
                     paramListRet = luaState.ToUserData(-1) as Dictionary<string, object>;
                     // Pops the returned table, the "__this" field and the argument function still
-                    // at index 1.
+                    // below them.
                     luaState.Pop(3);
                 }
                 catch (Exception e)
@@ -196,11 +198,11 @@ namespace PridaTec
             string path = funPath.Substring(0, index) + ".txt";
             string funName = funPath.Substring(index + 1, funPath.Length - index - 1);
 
-            // The cache is keyed by function name only, so the same name in two files resolves to
-            // whichever was loaded first.
-            if (luaFunctionDynamicRef.ContainsKey(funName))
+            // The cache is keyed by the full function path, so the same name in two files resolves
+            // to each file's own function.
+            if (luaFunctionDynamicRef.ContainsKey(funPath))
             {
-                luaFunRef = luaFunctionDynamicRef[funName];
+                luaFunRef = luaFunctionDynamicRef[funPath];
             }
             else
             {
@@ -221,7 +223,7 @@ namespace PridaTec
                             // L_Ref pops the function, leaving the key on the stack; the final pop
                             // below removes it.
                             luaFunRef = lua.L_Ref(LuaRegistry.Index);
-                            luaFunctionDynamicRef[key] = luaFunRef;
+                            luaFunctionDynamicRef[funPath] = luaFunRef;
                             //退出 pair
                             break;
                         }
