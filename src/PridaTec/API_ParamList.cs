@@ -53,9 +53,8 @@ namespace PridaTec
                     val = lua.ToBoolean(3);
                     break;
                 case LuaType.LUA_TNUMBER:
-                    // Every Lua number is kept as a float, so integers above 2^24 lose precision,
-                    // for example 16777217 is stored as 16777216.
-                    val = (float)lua.ToNumber(3);
+                    // Every Lua number is kept as a double, the same way Lua holds it.
+                    val = lua.ToNumber(3);
                     break;
                 case LuaType.LUA_TSTRING:
                     val = lua.ToString(3);

@@ -38,7 +38,7 @@ namespace Game.Tests
 
             Assert.Equal(true, asked1["CanGuide"]);
             Assert.Equal("1_点这里查看你的武将", asked1["NodeList"]);
-            Assert.Equal(1f, asked1["FinishNode"]);
+            Assert.Equal(1d, asked1["FinishNode"]);
             Assert.Equal(false, asked2["CanGuide"]);
         }
 
