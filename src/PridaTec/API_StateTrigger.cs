@@ -202,7 +202,7 @@ namespace PridaTec
 
             int funID = CoroutineScriptManager.GetSingleton().GetFunID(lua);
 
-            SelectMonsterJiHuoTrigger ct = new SelectMonsterJiHuoTrigger(TriggerStateType.SelectWuJiangJiHuo, funID, id, name);
+            SelectMonsterJiHuoTrigger ct = new SelectMonsterJiHuoTrigger(TriggerStateType.SelectMonsterJiHuo, funID, id, name);
             StateTriggerMgr.GetSingleton().Register(ct);
 
             return 0; 
@@ -403,7 +403,7 @@ namespace PridaTec
 
             int funID = CoroutineScriptManager.GetSingleton().GetFunID(lua);
 
-            UnitDistanceAndSkillValidTrigger ct = new UnitDistanceAndSkillValidTrigger(TriggerStateType.CanChangWuJiang, funID, v, v2, dis, pos);
+            UnitDistanceAndSkillValidTrigger ct = new UnitDistanceAndSkillValidTrigger(TriggerStateType.UnitDistanceAndSkillValid, funID, v, v2, dis, pos);
             StateTriggerMgr.GetSingleton().Register(ct);
 
             return 0;
