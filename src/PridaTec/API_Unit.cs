@@ -620,8 +620,8 @@ static int GetGameObjectPath(ILuaState lua)
 	else
         ((ILuaAPI)lua).PushNil();
     
-    // Returns 0, so the path string or nil that was pushed is not returned to the Lua caller.
-    return 0;
+    // Returns 1, so the path string or nil that was pushed is returned to the Lua caller.
+    return 1;
 }
 
 static int Track(ILuaState lua)
