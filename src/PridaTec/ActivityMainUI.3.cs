@@ -157,6 +157,7 @@ namespace PridaTec
                         //设置不可领取按钮
                         SetGainButtonState(panel.FindChild("Table/" + i.ToString() + "/GainBtn"), 2);
                     }
+                    UIEventListener.Get(panel.FindChild("Table/" + i.ToString() + "/GainBtn").gameObject).onClick -= OnClickGainButton;
                     UIEventListener.Get(panel.FindChild("Table/" + i.ToString() + "/GainBtn").gameObject).onClick += OnClickGainButton;
                 }
 
