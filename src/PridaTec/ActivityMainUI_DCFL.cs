@@ -499,7 +499,7 @@ public partial class ActivityMainUI
 
         // The state is re-checked from the row data captured at refresh time, in case the click
         // comes after it changed.
-        if ( !item.canGet || item.timeLeft == 0 )
+        if ( !item.canGet )
             return;
 
         NetProto.CCMsgAwardSingleChognZhi info = new NetProto.CCMsgAwardSingleChognZhi();
