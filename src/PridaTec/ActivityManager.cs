@@ -259,6 +259,7 @@ namespace PridaTec
                     act = CreateYYActObjByType((YYActivityType)cfg.acttype);
                     act.OnParseCfg(cfg);
                     AllYYActCfg.Add(cfg.actid, act);
+                    m_lisYYActCfg.Add(cfg);
                 }
             }
             // The version is stored only after every config is applied, and it is the value
