@@ -493,12 +493,13 @@ namespace PridaTec
             }
             else
             {
-                // On reaching zero the timer label is hidden and the particle appears, but the
-                // button's enabled state is still whatever RefreshTimes set when the screen
-                // opened.
+                // On reaching zero the timer label is hidden and, unless the button is already
+                // enabled, RefreshTimes updates the button and particle for the current state.
                 CommonUtils.GetComponent<UILabel>(mUI2DBase, mTimeValue).gameObject.SetActive(false);
-                mNonPersistenLogicMember.mParticle.HandleCreate();
-                mNonPersistenLogicMember.mParticle.mInstance.transform.localScale = new Vector3(300, 300, 1);
+                if (!CommonUtils.GetComponent<BoxCollider>(mUI2DBase, mGetHeroBtn).enabled)
+                {
+                    RefreshTimes();
+                }
                 mNonPersistenLogicMember.IsOver = true;
             }
         }
