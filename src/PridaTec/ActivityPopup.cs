@@ -138,7 +138,7 @@ namespace PridaTec
                 }
             }else if (goodsTotalCount == 2) {
                 int ishow = 0;
-                // oishow counts how many of gold and diamond are already placed, so the next item
+                // oishow counts how many items are already placed, so the next item
                 // takes the next anchor, /1 or /2.
                 int oishow = 0;
                 if (info.goldCount > 0) {
@@ -167,6 +167,7 @@ namespace PridaTec
                         else
                             goods [ishow].transform.position = m2DBase.GameObject.transform.FindChild (this.mgoodsPosition_2Str + "/2").gameObject.transform.position;
                         ishow++;
+                        oishow++;
                     }
 
                 }
@@ -233,7 +234,7 @@ namespace PridaTec
 
             // This picks between the double and single tab rows. Tabs 1 through maxNum are turned
             // on by name, so each row needs children named "1" to maxNum.
-            if (((Convert.ToDouble(Singleton<ActivityPropertyMgr>.GetSingleton().activityPopupInfo.maxNum) / 2 )== 0)) {
+            if (((Convert.ToDouble(Singleton<ActivityPropertyMgr>.GetSingleton().activityPopupInfo.maxNum) % 2 )== 0)) {
                 for (int index = 1; index <= Singleton<ActivityPropertyMgr>.GetSingleton().activityPopupInfo.maxNum; index++) {
                     m2DBase.GameObject.transform.FindChild (mDoubleTabsListStr + index).gameObject.SetActive (true);
                 }
@@ -254,7 +255,7 @@ namespace PridaTec
             UIEventListener.Get (obj).onPress += OnPressItem;
             // The dictionary value tells OnPressItem what was pressed: -1 is gold, -2 is diamond,
             // and 0 or more is an index into activityPopupGoodsList.
-            mGoodsListGameObject.Add (obj, -1);
+            mGoodsListGameObject[obj] = -1;
 
             // Gold and diamond use fixed quality 4 for their frame. List goods take quality from
             // their own name.
@@ -271,7 +272,7 @@ namespace PridaTec
         private void RefreshDiamond( GameObject obj, int diamondCount ){
             obj.SetActive (true);
             UIEventListener.Get (obj).onPress += OnPressItem;
-            mGoodsListGameObject.Add (obj, -2);
+            mGoodsListGameObject[obj] = -2;
 
             CommonUtils.SetGoodsQualityIcon(obj.GetComponent<UISprite>(), 4U);
             // Diamond sets only frame and count. Its icon is whatever the prefab slot holds.
@@ -283,7 +284,7 @@ namespace PridaTec
         private void RefreshGoodsList( GameObject obj, ActivityGoodsAward info, int index){
             obj.SetActive (true);
             UIEventListener.Get (obj).onPress += OnPressItem;
-            mGoodsListGameObject.Add (obj, index);
+            mGoodsListGameObject[obj] = index;
 
             CommonUtils.SetGoodsQualityIcon(obj.GetComponent<UISprite>(),info.mOriName);
             GameObject iconObj = obj.transform.FindChild(mItemIconStr).gameObject;
