@@ -56,7 +56,7 @@ namespace  PridaTec
         /// </summary>
         public void Open()
         {
-            if (UIModulesState.open == mState)
+            if (UIModulesState.open == mState || UIModulesState.synServerFinish == mState)
             {
                 return;
             }
