@@ -217,7 +217,8 @@ namespace PridaTec
 
                         // Not the last combo entry: chain into a newly picked skill if the target
                         // is in range, otherwise return to Idle.
-                        if (mMonster.MeetDistanceToHitUnit(mMonster.Target, mMonster.mCurSkill.Skill))
+                        if (mMonster.mCurSkill != null &&
+                            mMonster.MeetDistanceToHitUnit(mMonster.Target, mMonster.mCurSkill.Skill))
                         {
                             mMonster.UseSkill();
                         }
