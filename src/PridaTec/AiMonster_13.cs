@@ -112,9 +112,8 @@ namespace PridaTec
                         if (distance.sqrMagnitude >= rr * rr)
                         {
                             // Clearing Target before the return command stops the code below from
-                            // immediately re-engaging. Execution still falls through, so the
-                            // script hook and FindTarget below can pick a new target in the same
-                            // frame.
+                            // immediately re-engaging. The case then ends, so the script hook and
+                            // FindTarget below do not run in the same frame.
                             mIsNavigationToPos = true;
                             mMonster.Target = null;
                             Event evtRun = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_NAVIGATION_TO_POS_CMD);
@@ -124,6 +123,7 @@ namespace PridaTec
                             // Set after the event is sent, so that the HuiXue check at the top of
                             // Update blocks the next frames.
                             mWay = NavagitionToPosWay.HuiXue;
+                            break;
                         }
                         //脚本AI更新优先原则
                         if (Singleton<AiManager>.GetSingleton().CallScript(mMonster, "idle_update"))
@@ -203,6 +203,7 @@ namespace PridaTec
                             evtRun.AddParam("Way", NavagitionToPosWay.HuiXue);
                             Singleton<EventManager>.GetSingleton().SendEvent(evtRun, mMonster.eventReceiver);
                             mWay = NavagitionToPosWay.HuiXue;
+                            break;
                         }
                         //脚本AI更新优先原则
                         if (Singleton<AiManager>.GetSingleton().CallScript(mMonster, "chase_update"))
@@ -286,7 +287,8 @@ namespace PridaTec
                                 // Picks the next combo step. If it is out of reach the combo is
                                 // dropped and the monster goes to Idle.
                                 mMonster.AiRandomSkill();
-                                if (mMonster.MeetDistanceToHitUnit(mMonster.Target, mMonster.mCurSkill.Skill))
+                                if (mMonster.mCurSkill != null &&
+                                    mMonster.MeetDistanceToHitUnit(mMonster.Target, mMonster.mCurSkill.Skill))
                                 {
                                     mMonster.UseSkill();
                                     break;
@@ -315,9 +317,10 @@ namespace PridaTec
                             evtRun.AddParam("Way", NavagitionToPosWay.HuiXue);
                             Singleton<EventManager>.GetSingleton().SendEvent(evtRun, mMonster.eventReceiver);
                             mWay = NavagitionToPosWay.HuiXue;
+                            break;
                         }
-                        // This AI never keeps a plain Move state. It always hands control back to
-                        // Idle, after the leash check above.
+                        // This AI never keeps a plain Move state. Unless the leash check above sent
+                        // it home, it always hands control back to Idle.
                         Event evtIdle = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_IDLE_CMD);
                         Singleton<EventManager>.GetSingleton().SendEvent(evtIdle, mMonster.eventReceiver);
                     }
@@ -349,6 +352,7 @@ namespace PridaTec
                             evtRun.AddParam("Way", NavagitionToPosWay.HuiXue);
                             Singleton<EventManager>.GetSingleton().SendEvent(evtRun, mMonster.eventReceiver);
                             mWay = NavagitionToPosWay.HuiXue;
+                            break;
                         }
                         // Unlike Idle and Chase, this case skips the Lua script hook, so a script
                         // cannot override behaviour while the monster is moving to a position.
