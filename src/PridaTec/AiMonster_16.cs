@@ -225,7 +225,7 @@ namespace PridaTec
 
         public override AiBase Clone(Unit unit)
         {
-            return mFactory.CreateAi(Type()) as AiMonster_16;
+            return mFactory.CreateAi(Type()) as AiBase;
         }
 
         private void StartNavCD()
