@@ -158,9 +158,8 @@ namespace PridaTec
                     return;
                 }
                 mMonster.SetActive(true);
-                // The returned buff is not stored in mBuffNormal, so a later vanish cannot remove
-                // this instance through that field.
-                mMonster.AddBuff(mBuffNormalId, 0, (int)mMonster.Attribute.mLevel, mMonster);
+                // The returned buff is stored in mBuffNormal so a later vanish can remove it.
+                mBuffNormal = mMonster.AddBuff(mBuffNormalId, 0, (int)mMonster.Attribute.mLevel, mMonster);
                 //重新搜索目标
                 if (mFindTargetPauseTime >= mChangeTargetCD || mMonster.Target == null || mMonster.Target.GetActive() == false || mMonster.Target.IsDie || mMonster.Target.mTeam == mMonster.mTeam)
                 {
