@@ -155,7 +155,10 @@ namespace PridaTec
                     {
                         // The next node starts only when navigation finishes; a path that never
                         // ends leaves the route stuck on the current node.
-                        mCurLiveAINode++;
+                        if (mCurLiveAINode < mLiveAINode.Count && mLiveAINode[mCurLiveAINode].mDeltaTime < 0f)
+                        {
+                            mCurLiveAINode++;
+                        }
                     }
                     break;
             }
