@@ -47,6 +47,7 @@ namespace PridaTec
             eventReceiver.RegisterEvent(EEventName.EN_DESTORY_FLAG);
             eventReceiver.RegisterEvent(EEventName.EN_DISPLAY_FLAG);
             eventReceiver.RegisterEvent(EEventName.EN_GET_FLAG_WUJIANG);
+            eventReceiver.RegisterEvent(EEventName.EN_WUJIANG_DIED);
 
 
 
@@ -764,7 +765,7 @@ namespace PridaTec
         }
 
         /// <summary>
-        /// Unregister the same four events Init registered. This also clears the hero's skill
+        /// Unregister the same five events Init registered. This also clears the hero's skill
         /// lists, so the unit can't be driven again without a new Init.
         /// </summary>
         public override void Dispose()
@@ -773,6 +774,7 @@ namespace PridaTec
             eventReceiver.UnregisterEvent(EEventName.EN_DESTORY_FLAG);
             eventReceiver.UnregisterEvent(EEventName.EN_DISPLAY_FLAG);
             eventReceiver.UnregisterEvent(EEventName.EN_GET_FLAG_WUJIANG);
+            eventReceiver.UnregisterEvent(EEventName.EN_WUJIANG_DIED);
             eventReceiver = null;
             {
                 if (mWuJiang != null)
@@ -871,9 +873,8 @@ namespace PridaTec
                                 list_target.Clear();
                                 foreach (KeyValuePair<int, Unit> unit in UnitList)
                                 {
-                                    // Counts living heroes within mAreaRange that are not on the
-                                    // main player's team. The filter goes by the main player's
-                                    // team, not this hero's mTeam.
+                                    // Counts living heroes within mAreaRange that are not on
+                                    // this hero's team.
                                     if (unit.Value.GetType() == UnitType.UT_WuJiang)
                                     {
                                         if (!unit.Value.IsDie)
@@ -881,7 +882,7 @@ namespace PridaTec
                                             Vector3 dir = mWuJiang.GetDynamicModel().GetTransform().position - unit.Value.GetPosition();
                                             if (dir.sqrMagnitude < mBaseAIAtttr.mAreaRange * mBaseAIAtttr.mAreaRange)
                                             {
-                                                if (unit.Value.mTeam != UNIT_TEAM.MAINPLAYER_TEAM )
+                                                if (unit.Value.mTeam != mWuJiang.mTeam )
                                                     list_target.Add(unit.Value);
                                             }
                                         }
