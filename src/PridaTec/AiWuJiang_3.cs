@@ -97,7 +97,7 @@ namespace PridaTec
             //这里处理主公攻击目标
 		    if (mWuJiang.Target == null)
 		    {
-			    if (mChief.Target != null)
+			    if (mChief != null && mChief.Target != null)
 			    {
 				    if (!mChief.Target.IsDie && mChief.Target.GetActive())
 				    {
@@ -132,9 +132,9 @@ namespace PridaTec
 		    }
 		    else
 		    {
-			    // This dereferences mChiefTrans without a null check; the earlier checks guard it
+			    // mChiefTrans is checked for null here too; the earlier checks guard it
 			    // only conditionally.
-			    if ((mChiefTrans.position - mWuJiangTrans.position).sqrMagnitude > (mProperties.StandbyDist + 0.1f) * (mProperties.StandbyDist + 0.1f))
+			    if (mChiefTrans != null && (mChiefTrans.position - mWuJiangTrans.position).sqrMagnitude > (mProperties.StandbyDist + 0.1f) * (mProperties.StandbyDist + 0.1f))
 			    {
 				    if (mWuJiang.Target == null || mWuJiang.Target.IsDie)
 				    {
@@ -164,7 +164,7 @@ namespace PridaTec
 		    }
 		    if (mWuJiang.Target != null && mWuJiang.Target.GetActive())
 		    {
-			    if ((mChiefTrans.position - mWuJiangTrans.position).sqrMagnitude < curFollowMaxDist * curFollowMaxDist)
+			    if (mChiefTrans != null && (mChiefTrans.position - mWuJiangTrans.position).sqrMagnitude < curFollowMaxDist * curFollowMaxDist)
 			    {
 				    isInResetStandbyDist = true;
 			    }
@@ -177,7 +177,7 @@ namespace PridaTec
 			    noMoveTimeInNavigation += fDeltaTime;
 			    
 			    // After 1.5s stuck, an idle command is posted every frame until the companion
-			    // moves again. noMoveTimeInNavigation is reset only in Attack state.
+			    // moves again.
 			    if (noMoveTimeInNavigation >= 1.5f)
 			    {
 				    Event evt_idle = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_IDLE_CMD);
@@ -210,6 +210,7 @@ namespace PridaTec
 		    else
 		    {
 			    noMoveTimeInNavigationChief = 0;
+			    noMoveTimeInNavigation = 0;
 			    mLastPos = mWuJiang.GetPosition();
 			    
 			    if (!isInResetStandbyDist)
