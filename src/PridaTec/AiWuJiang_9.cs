@@ -153,6 +153,7 @@ namespace PridaTec
 						}
 					} else {
 						this.noMoveTimeInNavigationChief = 0f;
+						this.noMoveTimeInNavigation = 0f;
 						// mLastPos only updates when the unit has moved, so the stuck timer keeps
 						// adding up across frames without movement.
 						mLastPos = mWuJiang.GetPosition ();
