@@ -79,9 +79,16 @@ namespace PridaTec
 
             object param = mEvent.GetParam(strName);
 
-            // The value goes back as light userdata whatever its type, so Lua gets no plain number
-            // or string it can use directly.
-            lua.PushLightUserData(param);
+            // Booleans, floats (the numbers AddParam stores) and strings go back as plain Lua
+            // values; anything else goes back as light userdata.
+            if (param is bool)
+                lua.PushBoolean((bool)param);
+            else if (param is float)
+                lua.PushNumber((float)param);
+            else if (param is string)
+                lua.PushString((string)param);
+            else
+                lua.PushLightUserData(param);
 
             return 1;
         }
