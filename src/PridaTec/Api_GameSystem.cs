@@ -301,10 +301,26 @@ namespace PridaTec
         {
             string path = lua.ToString(1);
             bool flag = lua.ToBoolean(2);
-            // GameObject.Find ignores inactive objects, so this can activate only an object that
-            // is already active; a missing path throws.
-            GameObject.Find(path).gameObject.SetActive(flag);
+            // Inactive objects are located through their nearest active ancestor; a missing path
+            // throws.
+            FindIncludingInactive(path).gameObject.SetActive(flag);
             return 0;
+        }
+
+        private static GameObject FindIncludingInactive(string path)
+        {
+            GameObject found = GameObject.Find(path);
+            int cut = path.Length;
+            while (found == null && cut > 0 && (cut = path.LastIndexOf('/', cut - 1)) > 0)
+            {
+                GameObject parent = GameObject.Find(path.Substring(0, cut));
+                if (parent != null)
+                {
+                    Transform child = parent.transform.Find(path.Substring(cut + 1));
+                    return child != null ? child.gameObject : null;
+                }
+            }
+            return found;
         }
 
         private static int SetSpecifiedSpriteAlpha(ILuaState lua)
