@@ -117,6 +117,7 @@ namespace PridaTec
                 if (info.score_change >= 0)
                 {
                     mBaseUI.mUI2DBase.GetComponent<UILabel>(mRoot.transform, mJiangBei).text = string.Format("+{0}", info.score_change);
+                    CommonUtils.VisableByRot(mBaseUI.mUI2DBase.GetTransform(mRoot.transform, mJiangBeiIcon).gameObject, true);
                 }
                 else
                 {
