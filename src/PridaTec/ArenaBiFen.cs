@@ -134,10 +134,8 @@ namespace PridaTec
 
             if (mMatchKill != null && realMatchScore != matchScore)
             {  
-                // This side skips the active-size scaling used above and offsets by half the
-                // camera pixel size.
-                Vector3 screenPos = CameraManager.GetSingleton().Camera.WorldToScreenPoint(pos) - 
-                    new Vector3(CameraManager.GetSingleton().Camera.pixelWidth / 2, CameraManager.GetSingleton().Camera.pixelHeight / 2);
+                // This side uses the same active-size scaling and centring as above.
+                Vector3 screenPos = ToUIScreenPos(pos);
 
 				if (mMatchEffect.mInstance != null)
 				{
@@ -169,6 +167,17 @@ namespace PridaTec
         }
 
 
+        private Vector3 ToUIScreenPos(Vector3 worldPos)
+        {
+            Vector3 screenPos = CameraManager.GetSingleton().Camera.WorldToScreenPoint(worldPos);
+            float ratioW = UIManager.GetSingleton().activeWidth / CameraManager.GetSingleton().Camera.pixelWidth;
+            float ratioH = UIManager.GetSingleton().activeHeight / CameraManager.GetSingleton().Camera.pixelHeight;
+            screenPos.x *= ratioW;
+            screenPos.y *= ratioH;
+            screenPos -= new Vector3(UIManager.GetSingleton().activeWidth / 2, UIManager.GetSingleton().activeHeight / 2);
+            return screenPos;
+        }
+
         /// <summary>
         /// While a tween is running, the start point is recomputed each frame from the stored world
         /// position, so the particle's origin follows camera movement.
@@ -178,16 +187,14 @@ namespace PridaTec
             TweenPosition pos = mMyEffect.gameObject.GetComponent<TweenPosition>();
             if (pos.enabled)
             {
-                Vector3 screenPos = CameraManager.GetSingleton().Camera.WorldToScreenPoint(mMyEffPos) - 
-                    new Vector3(CameraManager.GetSingleton().Camera.pixelWidth / 2, CameraManager.GetSingleton().Camera.pixelHeight / 2);
+                Vector3 screenPos = ToUIScreenPos(mMyEffPos);
                 pos.from = screenPos - mRoot.transform.parent.parent.localPosition - mRoot.transform.parent.localPosition;
             }
 
             pos = mMatchEffect.gameObject.GetComponent<TweenPosition>();
             if (pos.enabled)
             {
-                Vector3 screenPos = CameraManager.GetSingleton().Camera.WorldToScreenPoint(mMatchEffPos) - 
-                    new Vector3(CameraManager.GetSingleton().Camera.pixelWidth / 2, CameraManager.GetSingleton().Camera.pixelHeight / 2);
+                Vector3 screenPos = ToUIScreenPos(mMatchEffPos);
                 pos.from = screenPos - mRoot.transform.parent.parent.localPosition - mRoot.transform.parent.localPosition;
             }
 
