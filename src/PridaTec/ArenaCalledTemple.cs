@@ -56,6 +56,8 @@ namespace PridaTec
             mUI2DBase.Show("");
             mState = UIModulesState.open;
             mIsSendMsg = false;
+            mIsCallCard = false;
+            list = new List<NetProto.CCMsgCardInfo>();
             mCurGetJF = jf;
             mEventReceiver.RegisterEvent(EEventName.EN_KAPIAN);
             mEventReceiver.RegisterEvent(EEventName.EN_PLAYERCARDBAOXIANGUPDATE);
@@ -83,6 +85,7 @@ namespace PridaTec
             if (mState == UIModulesState.open)
             {
                 mEventReceiver.UnregisterEvent(EEventName.EN_KAPIAN);
+                mEventReceiver.UnregisterEvent(EEventName.EN_PLAYERCARDBAOXIANGUPDATE);
                 mOpenTime = 0;
                 mIsSendMsg = false;
                 mUI2DBase.Hide();
@@ -111,6 +114,10 @@ namespace PridaTec
                 // Each card event replaces the list with the received card info, which click
                 // passes to CallSuccessUI.
                 list = (List<NetProto.CCMsgCardInfo>)evt.GetParam("info");
+            }
+            else if (name == EEventName.EN_PLAYERCARDBAOXIANGUPDATE)
+            {
+                FlashUI();
             }
             return true;
         }
