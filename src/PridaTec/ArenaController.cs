@@ -837,11 +837,11 @@ namespace PridaTec
                 // show) and the exit queue (go to the final idle wait). It is not registered in
                 // the constructor.
                 case EEventName.EN_COROUTINE_QUEUE_FINISH:
-                    if (Convert.ToInt32(evt.GetParam("InstanceID")) == mBeginLuaQueue.InstanceID)
+                    if (mBeginLuaQueue != null && Convert.ToInt32(evt.GetParam("InstanceID")) == mBeginLuaQueue.InstanceID)
                     {
                         PlayBornForBattle();
                     }
-                    else if (Convert.ToInt32(evt.GetParam("InstanceID")) == mExistLuaQueue.InstanceID)
+                    else if (mExistLuaQueue != null && Convert.ToInt32(evt.GetParam("InstanceID")) == mExistLuaQueue.InstanceID)
                     {
                         mBattlePhase = BattlePhase.BTPH_IDLE;
                     }
