@@ -32,7 +32,7 @@ namespace PridaTec
             StopBattle();
 
             NetProto.MsgActResult msg = new NetProto.MsgActResult();
-            msg.act_type = NetProto.eActType.AT_OFFLINE_ARENA;
+            msg.act_type = NetProto.eActType.AT_ARENA_FOR_FUN;
             msg.arena = new NetProto.MsgArenaResult();
             msg.arena.time_end = mIsTimeOut;
             // exiter holds the local player's guid. When the server echoes it back, OnEvent sees a
