@@ -194,6 +194,11 @@ namespace PridaTec
 
         bool OnEvent(Event evt)
         {
+            if (evt.GetName() == EEventName.EN_CLOSE_ARENAMAIN_UI)
+            {
+                Close();
+                return true;
+            }
             if (evt.GetName() == EEventName.EN_Battle_ActProto)
             {
                 MsgActProtos msg = evt.GetParam("info") as MsgActProtos;
@@ -204,7 +209,7 @@ namespace PridaTec
                     GuideUI.Instance().GuideEnd(mUI2DBase.FindChild("FindMatchPlayerBtn").gameObject.GetInstanceID()); 
                     NewUIModulesManager.GetSingleton().GetUIModules<ArenaFindPlayerUI>().Open((int)msg.arena.start_match.cost_time, msg.act_type);
                 }
-                if (msg != null && msg.arena.start_match != null)
+                if (msg != null && msg.arena != null && msg.arena.start_match != null)
                 {
                     PlayState.mainPlayer.mCompleteMember.mArenaInfo.mJiaoXueGuanKaId = (int)msg.arena.start_match.guide;
                 }
