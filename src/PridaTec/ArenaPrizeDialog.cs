@@ -61,8 +61,9 @@ namespace PridaTec
         {
             if (mState == UIModulesState.open)
             {
-                // Close assumes Refresh has filled item; closing an opened dialog that was never
-                // refreshed finds item null.
+                // item is filled by Refresh; an opened dialog that was never refreshed has item
+                // null and nothing to release.
+                if (item != null)
                 for (int i = 0; i < item.Length; i++)
                 {
                     AnyItemInfoManager.GetSingleton().DeleteAnyItemInfo(item[i].mAynItemInfo);
