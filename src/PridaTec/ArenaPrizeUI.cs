@@ -252,8 +252,8 @@ namespace PridaTec
             }
             else
             {
-                // At the top stage with nothing to claim, neither branch runs, so the box, label
-                // and effect stay as they were.
+                // At the top stage with nothing to claim, the box is hidden and its label and
+                // effect are cleared.
                 if (mNonPersistenLogicMember.curShowStage < ArenaStagePropertyMgr.GetSingleton().mMaxStageId)
                 {
                     // The search for an unrecorded stage starts at 2. If every stage up to the
@@ -277,6 +277,16 @@ namespace PridaTec
                         box.gameObject.SetActive(false);
                         mUI2DBase.FindChild("Label").gameObject.GetComponent<UILabel>().text = string.Empty;
                     }
+                    if (mNonPersistenLogicMember.mEffect.mInstance != null)
+                    {
+                        ParticlePoolManager.GetSingleton().RetrieveInstant(mNonPersistenLogicMember.mEffect.mInstance);
+                        mNonPersistenLogicMember.mEffect.UnHandleMatche();
+                    }
+                }
+                else
+                {
+                    box.gameObject.SetActive(false);
+                    mUI2DBase.FindChild("Label").gameObject.GetComponent<UILabel>().text = string.Empty;
                     if (mNonPersistenLogicMember.mEffect.mInstance != null)
                     {
                         ParticlePoolManager.GetSingleton().RetrieveInstant(mNonPersistenLogicMember.mEffect.mInstance);
