@@ -185,9 +185,9 @@ namespace PridaTec
             mNonPersistenLogicMember.listArenaGoodsInfo = PlayState.mainPlayer.Attribute.mArenaShopInfos;
 
             mNonPersistenLogicMember.mRefreshCostLabel = mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mRefreshCost).GetComponent<UILabel>();
-            // strRefreshCost is only filled when the configured cost holds a '|'; RefreshTime
-            // reads it whenever no free refreshes remain.
-            if (mNonPersistenLogicMember.mArenaShopCfg.refreshCost.Contains('|') && mNonPersistenLogicMember.mArenaShopCfg.refreshCost != "")
+            // strRefreshCost is filled whenever a cost is configured; a single value gives one
+            // tier. RefreshTime reads it whenever no free refreshes remain.
+            if (mNonPersistenLogicMember.mArenaShopCfg.refreshCost != "")
                 mNonPersistenLogicMember.strRefreshCost = mNonPersistenLogicMember.mArenaShopCfg.refreshCost.Split('|');
 
             RefreshTime();
@@ -350,10 +350,10 @@ namespace PridaTec
             }
             if (iFreeTime == 0)
             {
-                // With no free refreshes left, iFreeTime is 0, so the tier index is either 0 or,
+                // With no free refreshes left, the tier index is the paid-refresh count or,
                 // when the paid-refresh count reaches the tier count, the last tier. Example:
-                // freeTime 2, refreash_count 5, four tiers: |5-2| = 3 < 4, so index 0 is used.
-                int index = Math.Abs(mNonPersistenLogicMember.listArenaGoodsInfo.refreash_count - mNonPersistenLogicMember.mArenaShopCfg.freeTime) >= mNonPersistenLogicMember.strRefreshCost.Length ? (mNonPersistenLogicMember.strRefreshCost.Length - 1) : iFreeTime;
+                // freeTime 2, refreash_count 5, four tiers: |5-2| = 3 < 4, so index 3 is used.
+                int index = Math.Abs(mNonPersistenLogicMember.listArenaGoodsInfo.refreash_count - mNonPersistenLogicMember.mArenaShopCfg.freeTime) >= mNonPersistenLogicMember.strRefreshCost.Length ? (mNonPersistenLogicMember.strRefreshCost.Length - 1) : Math.Abs(mNonPersistenLogicMember.listArenaGoodsInfo.refreash_count - mNonPersistenLogicMember.mArenaShopCfg.freeTime);
                 mNonPersistenLogicMember.mRefreshCost = int.Parse(mNonPersistenLogicMember.strRefreshCost[index]);
                 mNonPersistenLogicMember.mRefreshCostLabel.text = mNonPersistenLogicMember.mRefreshCost.ToString();
                 mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mFreeRefreshCount).GetComponent<UILabel>().text = string.Format("{0}{1}/{2}[-]", remindTime, iFreeTime, mNonPersistenLogicMember.mArenaShopCfg.freeTime);
@@ -523,9 +523,9 @@ namespace PridaTec
                 // The countdown label shows the next refresh hour as "HH : 00".
                 mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mDaoJiShi).GetComponent<UILabel>().text = string.Format("{0:D2} : 00", mNonPersistenLogicMember.mArenaShopCfg.GetNextGoodsRefreshTime());
                 string[] sRefreshCost = null;
-                // The cost list is only split when it holds a '|'; a single value with no
-                // separator leaves sRefreshCost null.
-                if (mNonPersistenLogicMember.mArenaShopCfg.refreshCost.Contains('|') && mNonPersistenLogicMember.mArenaShopCfg.refreshCost != "")
+                // The cost list is split whenever it is not empty; a single value with no
+                // separator gives one tier.
+                if (mNonPersistenLogicMember.mArenaShopCfg.refreshCost != "")
                     sRefreshCost = mNonPersistenLogicMember.mArenaShopCfg.refreshCost.Split('|');
                 // Picks the paid-refresh cost tier by how many refreshes have been made, clamped
                 // to the last entry. Example: tiers "10|20|50", refreash_count 5: index 2, cost

@@ -167,5 +167,25 @@ namespace Game.Tests
                 Assert.Equal(1, game.Server.Data.Info.shop.shop.Find(s => s.shopType == NetProto.EShopType.EST_ARENA).refreash_count);
             }
         }
+
+        // With one refresh made, the arena shop's paid refresh is priced at the second tier
+        // (ShopCommom.txt 10|20|50), as the server charges it.
+        [Fact]
+        public void ArenaShopPricesTheRefreshByTheRefreshesMade()
+        {
+            using (GameRun game = new GameRun(p => p.Info.shop.shop.Find(s => s.shopType == NetProto.EShopType.EST_ARENA).refreash_count = 1))
+            {
+                game.LogIn();
+                game.Do("frames 10");
+                game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/Right/JingJi\"");
+                game.Until("ArenaEnter/Info", 900);
+                game.Do("frames 5");
+                game.Do("click \"UI Root (2D)(Clone)/ArenaEnter/1\"");
+                game.Until("ArenaMainUI/ButtomButton/ShopBtn");
+                game.Do("frames 5");
+                game.Do("click \"UI Root (2D)(Clone)/ArenaMainUI/ButtomButton/ShopBtn\"");
+                Assert.Contains("ShuaXing/Cost\" label=\"20\"", game.Until("Goods_0/XianGou\" label="));
+            }
+        }
     }
 }
