@@ -70,7 +70,7 @@ namespace PridaTec
 			if (null != sprite)
 			{
 				// 此处为打开新的UI，关闭当前UI导致
-				if (mBaseUI.mState != UIModulesState.open || mBaseUI.mState != UIModulesState.close || mBaseUI.mState != UIModulesState.unInit)
+				if (mBaseUI.mState != UIModulesState.close && mBaseUI.mState != UIModulesState.unInit)
 				{
 					CommonUtils.SetIcon(sprite, atlasName, spriteName);
 					
@@ -114,7 +114,7 @@ namespace PridaTec
 			if (null != texture)
 			{
 				// 此处为打开新的UI，关闭当前UI导致
-				if (mBaseUI.mState != UIModulesState.open || mBaseUI.mState != UIModulesState.close || mBaseUI.mState != UIModulesState.unInit)
+				if (mBaseUI.mState != UIModulesState.close && mBaseUI.mState != UIModulesState.unInit)
 				{
 					CommonUtils.SetUIMainTexture(texture, textureName);
 					if(texture.shader.name.Contains("Unlit/Transparent Colored"))
@@ -174,6 +174,7 @@ namespace PridaTec
 		{
 			if(CommonUtils.mAllAtlas.ContainsKey(atlasName))
 			{
+				CleareSpriteDelayCommand (sprite);
 				CommonUtils.SetIcon(sprite, atlasName, spriteName);
 
 				if(callback != null)
@@ -241,6 +242,7 @@ namespace PridaTec
 
 			if(CommonUtils.mAllUITexture.ContainsKey(textureName))
 			{
+				CleareTextureDelayCommand (texture);
 				// The alpha texture is only set for shaders whose name contains "Unlit/Transparent
 				// Colored".
 				if (texture.shader.name.Contains ("Unlit/Transparent Colored")) {
