@@ -83,7 +83,11 @@ namespace PridaTec
         private void Refresh(string monsterOriName , float offsetY , string des , float scale)
         {
             MonsterPropertyCfg monsterProp = MonsterPropertyCfgMgr.GetSingleton().GetMonsterProperty(monsterOriName);
-            if (null == monsterProp) Debug.LogException(new Exception("can't find monster ID: " + monsterOriName));
+            if (null == monsterProp)
+            {
+                Debug.LogException(new Exception("can't find monster ID: " + monsterOriName));
+                return;
+            }
             
             if (null == mNonPersistenLogicMember.m3dModel)
             {
