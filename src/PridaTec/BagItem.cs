@@ -77,6 +77,7 @@ namespace PridaTec
 
         public void Destroy()
         {
+            UIEventListener.Get(mBagItem).onClick -= UIModulesManager.GetSingleton().BagUISystem.OnItemClicked;
             UIPoolManager.GetSingleton().RetrieveOneItem(mBagItem);
         }
     }
