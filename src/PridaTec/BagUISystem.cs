@@ -530,6 +530,9 @@ namespace PridaTec
                 // opening.
                 mWuJiangZhanShiItems.Clear();
                 mWuJiangZhanShiedID.Clear();
+                mBaoWuEventDelegate = null;
+                mCurTweenItemId = 0;
+                mEnableOpenBaoXiangButton = true;
 
                 mContextHunShiTableChilds = null;
                 mContextSuiPianTableChilds = null;
