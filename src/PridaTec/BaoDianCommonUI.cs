@@ -105,7 +105,10 @@ namespace PridaTec
             CommonUtils.DestoryAllChildGameObject(this.mNonPersistenLogicMember.GameObjTable);
             CommonUtils.GetComponent<UILabel>(this.mUI2DBase, this.mYeQianLabel).text = string.Format("{0}/{1}", page, this.mNonPersistenLogicMember.mBaoDianXiangQing.Count);
             List<BaoDianCommonInfo> list = new List<BaoDianCommonInfo>();
-            list = this.mNonPersistenLogicMember.mBaoDianXiangQing[page - 1];
+            if (!this.mNonPersistenLogicMember.mBaoDianXiangQing.TryGetValue(page - 1, out list))
+            {
+                list = new List<BaoDianCommonInfo>();
+            }
             for (int i = 0; i < list.Count; i++)
             {
                 this.RefreshItem(list[i]);
