@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 
 namespace PridaTec
@@ -40,7 +41,7 @@ namespace PridaTec
             char[] separatorChars = new char[] { '\t' };
             while ((line = streamReader.ReadLine()) != null)
             {
-                String[] items = line.Split(separatorChars, StringSplitOptions.RemoveEmptyEntries);
+                String[] items = line.Split(separatorChars, StringSplitOptions.None);
                 queueStr.Enqueue(items[1]);
             }
 
@@ -50,18 +51,18 @@ namespace PridaTec
             if (strPosition != "")
             {
                 string[] positions = strPosition.Split('-');
-                mJiHuoRobotX = Convert.ToSingle(positions[0]);
-                mJiHuoRobotY = Convert.ToSingle(positions[1]);
+                mJiHuoRobotX = Convert.ToSingle(positions[0], CultureInfo.InvariantCulture);
+                mJiHuoRobotY = Convert.ToSingle(positions[1], CultureInfo.InvariantCulture);
             }
             // The file stores these three as percentages, for example 25 becomes 0.25.
-            mRobotChangeOut = Convert.ToSingle(queueStr.Dequeue())/100;
-            mRobotChangeCome = Convert.ToSingle(queueStr.Dequeue()) / 100;
-            mRobotChangeComeMust = Convert.ToSingle(queueStr.Dequeue()) / 100;
+            mRobotChangeOut = Convert.ToSingle(queueStr.Dequeue(), CultureInfo.InvariantCulture)/100;
+            mRobotChangeCome = Convert.ToSingle(queueStr.Dequeue(), CultureInfo.InvariantCulture) / 100;
+            mRobotChangeComeMust = Convert.ToSingle(queueStr.Dequeue(), CultureInfo.InvariantCulture) / 100;
 
-            mRobotBlinkCD = Convert.ToSingle(queueStr.Dequeue());
+            mRobotBlinkCD = Convert.ToSingle(queueStr.Dequeue(), CultureInfo.InvariantCulture);
             mRobotAnswerRate = Convert.ToInt32(queueStr.Dequeue());
             mRobotTalkRate = Convert.ToInt32(queueStr.Dequeue());
-            mRobotTalkTime = Convert.ToSingle(queueStr.Dequeue());
+            mRobotTalkTime = Convert.ToSingle(queueStr.Dequeue(), CultureInfo.InvariantCulture);
             mRobotAttackBlinkRate = Convert.ToInt32(queueStr.Dequeue());
             
             streamReader.Close();
