@@ -29,7 +29,7 @@ namespace PridaTec
 			for (int i = 0; i < mBattleWuJiangUI.Length; i++)
             {
                 // Panel numbers given to each fighter start at 1.
-                mBattleWuJiangUI[i] = new BattleWuJiangUI(baseUI, root.transform.FindChild(i.ToString()).gameObject, wjs[i], i+1,true, null, battleType);
+                mBattleWuJiangUI[i] = new BattleWuJiangUI(baseUI, root.transform.FindChild(i.ToString()).gameObject, wjs[i], i+1,isChangeWJ, null, battleType);
 				mBattleWuJiangUI[i].mParentArray = mBattleWuJiangUI;
 				mBattleWuJiangUI[i].mWuJiangBackupQueue = backupQueue;
             }
