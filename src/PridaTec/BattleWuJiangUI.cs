@@ -310,9 +310,15 @@ namespace PridaTec
             {
                 if (mMingJiangSkillCD.IsReady == true)
                 {
-                    mCoolTiShiAni.ResetToBeginning();
-                    mCoolTiShiAni.PlayForward();
-                    mCoolTiShiLabel.text = StrTable.getStr(101249, "Code.txt");
+                    if (mCoolTiShiAni != null)
+                    {
+                        mCoolTiShiAni.ResetToBeginning();
+                        mCoolTiShiAni.PlayForward();
+                    }
+                    if (mCoolTiShiLabel != null)
+                    {
+                        mCoolTiShiLabel.text = StrTable.getStr(101249, "Code.txt");
+                    }
                     return;
                 }
             }
