@@ -504,6 +504,8 @@ namespace PridaTec
                             break;
                         }
                         isFlagRefresh = false;
+                        flagIsDeath = false;
+                        mUpdateTime = 0;
                         mQiZhi.transform.gameObject.SetActive(true);
                         mAI_QiZhi = mQiZhi;
                         mAI_QiZhi_OnPlayer = false;
