@@ -645,6 +645,7 @@ namespace PridaTec
                                                                         (UI2DBase self) =>
                                                                         {
                                                                             // 不进行战斗
+                                                                            mPersistenLogicMember.isJuJueEnter = true;
                                                                             NetProto.MsgTeamOpt msg = new NetProto.MsgTeamOpt();
                                                                             msg.opt = 21;
                                                                             msg.teamtype = 2;
