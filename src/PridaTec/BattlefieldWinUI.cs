@@ -345,7 +345,7 @@ namespace PridaTec
                     mUI2DBase.GetTransform(mUI2DBase.GameObject.transform,mWuPingCount).GetComponent<UILabel>().text = it.battleprizenum.ToString();
                     
                     //当周已满提示
-                    if(it.battleprizenum + PlayState.mainPlayer.Attribute.mWeekGetBattlePrizeNum
+                    if(PlayState.mainPlayer.Attribute.mWeekGetBattlePrizeNum
                         >= Singleton<BattlefieldPublicCfg>.GetSingleton().everyWeekCanGetCount)
                     {
                         mUI2DBase.GetTransform(mUI2DBase.GameObject.transform,mRwardFull).GetComponent<UILabel>().text = StrTable.getStr(100348);
