@@ -179,7 +179,7 @@ namespace PridaTec
             this.mLevel = level;
             this.mLastTime = lastTime;
             this.mSrcUnit = srcUnit;
-            this.mSrcTeam = mSrcUnit.mTeam;
+            this.mSrcTeam = mSrcUnit != null ? mSrcUnit.mTeam : this.mSrcTeam;
             this.mFxEffect.GetEffectObj().GetComponent<Collider>().enabled = true;
             mCollisionScript = this.mFxEffect.GetEffectObj().GetComponent<CollisionScript>();
             if (mCollisionScript == null)
@@ -605,7 +605,7 @@ namespace PridaTec
                     this.mBuffEffects[i].Dispose();
                 }
             }
-            this.mBuffEffects.Clear();
+            this.mBuffEffects.RemoveAll(x => x.mUnit == null);
         }
         public void RemoveEffect(int fxEffectID, Unit unit = null)
         {
