@@ -589,12 +589,13 @@ namespace PridaTec
         private uint mRunID;
 
         /// <summary>
-        /// These hold the ids in place just before Enter, which may themselves come from another
-        /// active replacement.
+        /// These hold the ids in place before the first active replacement on the unit entered.
         /// </summary>
         private uint mOldSkillID;
         private uint mOldIdleID;
         private uint mOldRunID;
+
+        private static Dictionary<Unit, List<JiNengQuanTaoTiHuanBuffElement>> mCounts = new Dictionary<Unit, List<JiNengQuanTaoTiHuanBuffElement>>();
 
         public JiNengQuanTaoTiHuanBuffElement(Buff parent, NetProto.Buff_Enum buffType, string newSkillIDs)
              : base(parent, buffType, 0)
@@ -628,11 +629,24 @@ namespace PridaTec
         {
             this.mCurState = BuffElementState.RUNING;
 
-            // Saved on every Enter, so a refresh while active saves this element's own ids as the
-            // "old" ones.
-            mOldSkillID = mParent.mUnit.mActionTiHuanID;
-            mOldIdleID = mParent.mUnit.mActionIdleTiHuanID;
-            mOldRunID = mParent.mUnit.mActionRunTiHuanID;
+            // The unit's ids from before any active replacement are shared by all active elements.
+            List<JiNengQuanTaoTiHuanBuffElement> list;
+            if (mCounts.TryGetValue(mParent.mUnit, out list) && list.Count > 0)
+            {
+                mOldSkillID = list[0].mOldSkillID;
+                mOldIdleID = list[0].mOldIdleID;
+                mOldRunID = list[0].mOldRunID;
+                list.Remove(this);
+                list.Add(this);
+            }
+            else
+            {
+                mOldSkillID = mParent.mUnit.mActionTiHuanID;
+                mOldIdleID = mParent.mUnit.mActionIdleTiHuanID;
+                mOldRunID = mParent.mUnit.mActionRunTiHuanID;
+                mCounts[mParent.mUnit] = new List<JiNengQuanTaoTiHuanBuffElement>();
+                mCounts[mParent.mUnit].Add(this);
+            }
 
             mParent.mUnit.mActionTiHuanID = mNewSkillID;
             mParent.mUnit.mActionIdleTiHuanID = mIdleID;
@@ -651,9 +665,23 @@ namespace PridaTec
                 return;
             this.mCurState = BuffElementState.EXIT;
 
-            mParent.mUnit.mActionTiHuanID = mOldSkillID;
-            mParent.mUnit.mActionIdleTiHuanID = mOldIdleID;
-            mParent.mUnit.mActionRunTiHuanID = mOldRunID;
+            List<JiNengQuanTaoTiHuanBuffElement> list;
+            if (mCounts.TryGetValue(mParent.mUnit, out list))
+                list.Remove(this);
+            if (list != null && list.Count > 0)
+            {
+                JiNengQuanTaoTiHuanBuffElement last = list[list.Count - 1];
+                mParent.mUnit.mActionTiHuanID = last.mNewSkillID;
+                mParent.mUnit.mActionIdleTiHuanID = last.mIdleID;
+                mParent.mUnit.mActionRunTiHuanID = last.mRunID;
+            }
+            else
+            {
+                mParent.mUnit.mActionTiHuanID = mOldSkillID;
+                mParent.mUnit.mActionIdleTiHuanID = mOldIdleID;
+                mParent.mUnit.mActionRunTiHuanID = mOldRunID;
+                mCounts.Remove(mParent.mUnit);
+            }
 
             // Posted so the unit leaves its current action and picks up the restored idle
             // animation.
