@@ -316,7 +316,7 @@ namespace PridaTec
             {
                 NetProto.CCMsgRequestDrawBaoXiang msg = new NetProto.CCMsgRequestDrawBaoXiang();
                 msg.isSingle = single;
-                
+                return;
             }
             else if (2 == type)
             {
@@ -329,8 +329,8 @@ namespace PridaTec
                 System.Diagnostics.Debug.Assert(false);
             }
             
-            // The flag is set after any draw that passes CanDraw, and it is cleared only in
-            // OnEvent on EN_CHOUBAOXIANG_RET.
+            // The flag is set after a draw request is sent, and it is cleared only in OnEvent on
+            // EN_CHOUBAOXIANG_RET.
             mNonPersistenLogicMember.mWattingMsgBack = true;
         }
 
