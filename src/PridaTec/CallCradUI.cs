@@ -1191,7 +1191,7 @@ namespace PridaTec
 
         private void CheckCardPoolRed(GameObject go)
         {
-            Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<HeroCardList>().Open(1);
+            Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<HeroCardList>().Open(2);
         }
 
         private void mBaoDianTiShiOnClick(GameObject go)
