@@ -81,14 +81,17 @@ namespace PridaTec
             }
 
             //左侧 武将信息
-            mPanel.transform.FindChild(mWJName).GetComponent<UILabel>().text = pro.strName;
+            mPanel.transform.FindChild(mWJName).GetComponent<UILabel>().text = (pro == null ? StrTable.getStr(100711u, "Code.txt") : pro.strName);
 
             //3D model
-            m3DModle = Singleton<UIModelManager>.GetSingleton().CreateUIModel(pro.strModel, null, 1024);
-            mPanel.transform.FindChild(mWJModel).GetComponent<UITexture>().mainTexture = m3DModle.renderTexture;
+            if (null != pro)
+            {
+                m3DModle = Singleton<UIModelManager>.GetSingleton().CreateUIModel(pro.strModel, null, 1024);
+                mPanel.transform.FindChild(mWJModel).GetComponent<UITexture>().mainTexture = m3DModle.renderTexture;
 
-            UIEventListener.Get(mPanel.transform.FindChild(mWJModelControl).gameObject).onDrag = OnDrag3DModel;
-            UIEventListener.Get(mPanel.transform.FindChild(mWJModelControl).gameObject).onClick = OnClick3DModel;
+                UIEventListener.Get(mPanel.transform.FindChild(mWJModelControl).gameObject).onDrag = OnDrag3DModel;
+                UIEventListener.Get(mPanel.transform.FindChild(mWJModelControl).gameObject).onClick = OnClick3DModel;
+            }
 
             // Slots fill in a fixed order: gold first, then the premium currency, then goods. So
             // with both currencies present, goods start at slot 2 and at most two goods show.
@@ -326,7 +329,8 @@ namespace PridaTec
         /// </summary>
         public void Destory()
         {
-            Singleton<UIModelManager>.GetSingleton().RemoveUIRender(m3DModle);
+            if (null != m3DModle)
+                Singleton<UIModelManager>.GetSingleton().RemoveUIRender(m3DModle);
             
             m3DModle = null;
             mIconPressType.Clear();
