@@ -39,13 +39,14 @@ namespace PridaTec
             // The scale controller's enable flag is saved so ResumeCamera can put it back.
             // ChangeCamera itself never changes it.
             mOldCameraScaleControllerEnable = Singleton<CameraManager>.GetSingleton().m_scaleCtrl.Enable;
+            mOldCameraTransform = null;
             if (Singleton<CameraManager>.GetSingleton().CurController != null)
             {
 			    mOldCameraControlType = Singleton<CameraManager>.GetSingleton().CurController.GetCtrlType();
                 if (ECameraControlType.ECCT_HENGBAN == mOldCameraControlType)
                 {
                     // Only these three controller types record a target. For any other type,
-                    // mOldCameraTransform is never set and the raw camera pose is saved instead.
+                    // mOldCameraTransform stays null and the raw camera pose is saved instead.
                     mOldCameraTransform = (Singleton<CameraManager>.GetSingleton().CurController as CameraHengBanTrackCtrl).Target;
                 }
                 else if (ECameraControlType.ECCT_SMOOTHTRACK == mOldCameraControlType)
