@@ -263,9 +263,10 @@ namespace PridaTec
                     {
                         this.mTargetLookatPos += this.mTarget[i].position;
                     }
-                    // With an empty target list this divides zero by zero and the look-at target
-                    // becomes NaN.
-                    this.mTargetLookatPos /= (float)this.mTarget.Count;
+                    if (this.mTarget.Count > 0)
+                    {
+                        this.mTargetLookatPos /= (float)this.mTarget.Count;
+                    }
                 }
                 else if (this.focusType == FocusType.center)
                 {
@@ -344,7 +345,10 @@ namespace PridaTec
                 {
                     this.mTargetLookatPos += this.mTarget[i].position;
                 }
-                this.mTargetLookatPos /= (float)this.mTarget.Count;
+                if (this.mTarget.Count > 0)
+                {
+                    this.mTargetLookatPos /= (float)this.mTarget.Count;
+                }
             }
             else if (this.focusType == FocusType.center)
             {
