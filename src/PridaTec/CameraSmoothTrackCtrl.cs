@@ -92,6 +92,7 @@ namespace PridaTec
 			OnDelegateCameraNodeUpdate(mCameraManager.CameraDummy);
 			mCameraManager.OnCameraNodeUpdate = OnDelegateCameraNodeUpdate;
 			mCameraManager.ResetCameraSetup();
+			m_CameraCurOffset = m_CameraTargetOffset;
 
 			// Places the camera at once on init so the first frame does not start from the
 			// previous controller's position.
