@@ -167,6 +167,7 @@ namespace PridaTec
             OutputPurpleCard = System.Convert.ToInt32(items[i++]);//输出紫卡数量
             OutputOrangeCard = System.Convert.ToInt32(items[i++]);//输出橙卡卡数量
             UnGetBiLie = System.Convert.ToInt32(items[i++]);//否决概率
+            OutputRedCard = System.Convert.ToInt32(items[i++]);//输出红卡数量
             // "0" means this grade has no locked heroes. Otherwise the value is "id:n|id:n|...",
             // and only the id before each colon is kept.
             if (lockhero != "0")
