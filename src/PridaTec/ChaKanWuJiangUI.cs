@@ -66,7 +66,8 @@ namespace PridaTec
                 mScene_HeroUI_plane = null;
                 mScene_HeroUI_zhuanpan = null;
                 
-                mWuJiangModel.Destory();
+                if (null != mWuJiangModel)
+                    mWuJiangModel.Destory();
                 mWuJiangModel = null;
 
                 // The plane and the turntable are children of the scene root, so destroying the
