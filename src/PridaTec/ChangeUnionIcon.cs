@@ -226,6 +226,10 @@ namespace PridaTec
                 // Applies the same mapping as WrapCallBack, with the 1-based cell name moved to a
                 // 0-based column. For example, realIndex -1 and cell "2" give 1 * 6 + 2 - 1 = 7.
                 int index = -mNonPersistenLogicMember.mItemRealIndex[obj.transform.parent.gameObject] * mNonPersistenLogicMember.itemCountEveryLine + Convert.ToInt32(obj.name) - 1;
+                if (index >= mNonPersistenLogicMember.names.Count)
+                {
+                    return;
+                }
 
                 // Only one highlight is kept at a time. The previously clicked cell is cleared
                 // before the new one is marked.
