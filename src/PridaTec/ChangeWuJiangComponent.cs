@@ -301,14 +301,18 @@ namespace PridaTec
 
 
             int changeIndex = 0;
-            // If the commander is not found, changeIndex stays 3 and the code below swaps slot 3
-            // with itself.
+            // If the commander is not found, changeIndex stays 3 and nothing changes.
             for (; changeIndex < 3; changeIndex++)
             {
                 if (matchWuJiang[changeIndex] != null && matchWuJiang[changeIndex].GuidFromServer == wjData.commander.wj.fighter_guid)
                 {
                     break;
                 }
+            }
+
+            if (changeIndex == 3)
+            {
+                return;
             }
 
             lastWJ = null;
