@@ -227,10 +227,13 @@ namespace PridaTec
             switch (evt.GetName())
             {
                 case EEventName.EN_UPDATE_KENGWEIFUWEN:
-                    // A rune update redraws only the rune part of the PeiZhi panel. It assumes
-                    // that panel already exists, because ShowFuwen indexes mTabPanelObj without a
-                    // null check.
-                    ShowFuwen(TabType.PeiZhi);
+                    // A rune update redraws only the rune part of the PeiZhi panel. It is skipped
+                    // while that panel does not exist yet, because ShowFuwen indexes mTabPanelObj
+                    // without a null check.
+                    if (null != mNonPersistenLogicMember.mTabPanelObj[(int)TabType.PeiZhi])
+                    {
+                        ShowFuwen(TabType.PeiZhi);
+                    }
                     break;
                 case EEventName.CHANEGEWUJIANGFUWEN:
                     break;
@@ -501,10 +504,10 @@ namespace PridaTec
                     PlayState.mainPlayer.mCompleteMember.FuWenData[i].level);
             }
 
-            for (int i = 1; i <= PlayState.mainPlayer.mCompleteMember.FuWenData.Count; ++i)
+            for (int i = 1; mNonPersistenLogicMember.mKengWeiInfo != null && i <= PlayState.mainPlayer.mCompleteMember.FuWenData.Count; ++i)
             {
                 // This reads mKengWeiInfo, which is only set when the caller passed one to Open.
-                // It stays null otherwise.
+                // It stays null otherwise, and then these lines are skipped.
                 string name = KengWeiFuwenUI.attrienum[mNonPersistenLogicMember.mKengWeiInfo.mFuwen[mNonPersistenLogicMember.mType][i-1]];
                 int value = Singleton<FuwenLevelAttriMgr>.GetSingleton().GetAttriValue(PlayState.mainPlayer.mCompleteMember.FuWenData[i].level,
                     mNonPersistenLogicMember.mKengWeiInfo.mFuwen[mNonPersistenLogicMember.mType][i - 1]);
@@ -536,9 +539,8 @@ namespace PridaTec
         //刷新属性信息
         private void ShowAttri(TabType type)
         {
-            // The stats come from the main commander's slot, whatever job this screen was opened
-            // for.
-            KengWeiInfo info = PlayState.mainPlayer.GetKengWeiInfoByJob(NetProto.eFormationJob.EFJ_MainCommander);
+            // The stats come from the slot of the job this screen was opened for.
+            KengWeiInfo info = PlayState.mainPlayer.GetKengWeiInfoByJob(mNonPersistenLogicMember.mJob);
             int jinjielv = Convert.ToInt32(info.mJinJieLevel);
 
             KengWeiJinJie kwjjinfo = Singleton<KengWeiJinJieMrg>.GetSingleton().GetKengWeiJinJieInfo(jinjielv);
@@ -651,8 +653,7 @@ namespace PridaTec
 
         private void XiangxiArrBtn(GameObject obj)
         {
-            // The detail screen reads the slot by this screen's job, while the totals above used
-            // the main commander's slot.
+            // The detail screen reads the slot by this screen's job, as the totals above do.
             KengWeiInfo KWinfo = PlayState.mainPlayer.GetKengWeiInfoByJob(mNonPersistenLogicMember.mJob);
             Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<HunsiWujiangAtt>().Open(KWinfo, mNonPersistenLogicMember.mWuJiangInfo);
         }

@@ -73,5 +73,19 @@ namespace Game.Tests
                 Assert.DoesNotContain("Exception", game.Log);
             }
         }
+
+        // A second place's panel shows that place, not the main commander's (its opening was seen
+        // before, so its hero stands there at once).
+        [Fact]
+        public void ASecondPlacesHeroPanelShowsItsOwnPlace()
+        {
+            using (GameRun game = new GameRun(p => p.Info.Varis.Add(new CMsgPlayerVaris { VariName = "ZRJS", VariValue = "23" })))
+            {
+                OpenLineUp(game);
+                game.Do("click \"UI Root (2D)(Clone)/BuZhenUI/EmPos/EmPos_2\"");
+                string ui = game.Until("BuZhenWJZhanShi_ZongAtr(Clone)/JCHSAtr/XiangXiAtr\" [button]");
+                Assert.Contains("BuZhenWJZhanShi_ZongAtr(Clone)/ZhenWei\" label=\"左翼\"", ui);
+            }
+        }
     }
 }
