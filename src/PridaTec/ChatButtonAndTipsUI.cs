@@ -422,6 +422,8 @@ namespace PridaTec
                     sp2.topAnchor.relative = 1;
                     sp2.bottomAnchor.absolute = -30;
                     sp2.bottomAnchor.relative = 1;
+
+                    mUI2DBase.GameObject.transform.FindChild(mChatBtnNameNew2).gameObject.SetActive(true);
                 }
                 else if ((int)UINodeTpye.ZhanChangWaitting == (int)uiType)
                 {
@@ -581,12 +583,12 @@ namespace PridaTec
                 mUI2DBase.GameObject.transform.FindChild(mChatTopBiaoQianNew).parent.gameObject.SetActive(true);
             }
 
-            if (type == EChatType.ECT_UNION)
+            if (sp != null && type == EChatType.ECT_UNION)
             {
                 sp.spriteName = "ZDJM_pindao04";
                 lab.text = StrTable.getStr(100443u, "Code.txt");
             }
-            else
+            else if (sp != null)
             {
                 sp.spriteName = "ZDJM_pindao05";
                 lab.text = StrTable.getStr(100444u, "Code.txt");
