@@ -195,6 +195,10 @@ namespace PridaTec
         public void SetWhisperTarget(GameObject go)     // 密聊
         {
             Close();
+            if (mHeadSelProp == null)
+            {
+                return;
+            }
             Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<ChatSystem>().Close();
             Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<FriendSystem>().Open();
             WhisperOnePlayer(mHeadSelProp);
@@ -356,11 +360,12 @@ namespace PridaTec
 
 
         /// <summary>
-        /// This fills the popup for the tapped sender. mHeadSelProp is assigned only after both
-        /// early returns, so for system or blocked senders it keeps whatever value it held before.
+        /// This fills the popup for the tapped sender. mHeadSelProp is cleared first and assigned
+        /// only after both early returns, so for system or blocked senders it stays null.
         /// </summary>
         void ShowHeadSelectionDlg(ChatContentProp content)
         {
+            mHeadSelProp = null;
             // System messages get a fixed icon only. Level, name and guild labels are left as the
             // prefab shows them.
             if (content.ResID == ChatContentProp.SysResID)
