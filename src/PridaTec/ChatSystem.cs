@@ -594,8 +594,8 @@ namespace PridaTec
                 return;
             }
 
-            // With no horn item the message is paid in currency; the send below still runs after a
-            // shortage notice, and also while the confirm box is open.
+            // With no horn item the message is paid in currency; a shortage notice stops the send,
+            // and while the confirm box is shown the message is sent only on confirm.
             if (GetGoodsCount("LTLB01") <= 0)
             {
                 mKuaFuChatRMBCostLabel.gameObject.SetActive(true);
@@ -608,6 +608,7 @@ namespace PridaTec
                     Event evt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
                     evt.AddParam("MSG", noMoney);
                     Singleton<EventManager>.GetSingleton().PostEvent(evt);
+                    return;
                 }
                 else if (PlayState.mainPlayer.Attribute.mCurRMB < mChatConfig.kuaFuChatCost && PlayState.mainPlayer.Attribute.GetAllRMB() >= mChatConfig.kuaFuChatCost && PlayState.mainPlayer.mCompleteMember.CurUsRDTips)
                 {
@@ -622,8 +623,7 @@ namespace PridaTec
                     },
                     (self) =>
                     {
-                        // Confirming sends the message a second time, from inside the dialog
-                        // callback; the input label may already be empty by then.
+                        // Confirming sends the message from inside the dialog callback.
                         msgChatToSvr = new NetProto.CCMsgChatToSvr();
                         msgChatToSvr.type = NetProto.EChatType.ECT_KUAFU;
                         msgChatToSvr.Text = SetVipTxetColor(mKuaFuChatInputLabel.text);
@@ -645,6 +645,7 @@ namespace PridaTec
                     ,
                       true, null,
                       true);
+                    return;
                 }
             }
             else
@@ -2105,8 +2106,9 @@ namespace PridaTec
 			else
 			{
 				Debug.Log("DownloadRecordedFile error:" + code.ToString());
-				// Each download failure only raises the counter and shows a notice; nothing here
-				// starts the download again, and the counter is reset only in YYUnInit.
+				// Each download failure ends the playback request, raises the counter and shows a
+				// notice; nothing here starts the download again, and the counter is reset only in YYUnInit.
+				isPlaying = false;
 				if(curdownloadTime<downloadTime)
 				{
 					curdownloadTime++;
@@ -2261,14 +2263,15 @@ namespace PridaTec
 			if (code == IGCloudVoice.GCloudVoiceCompleteCode.GV_ON_QUITROOM_SUCC)
 			{
 				Debug.Log("QuitRoom succ11");
+				string rejoinName = icreateroom ? "" : curRoomName;
 				curRoomName = "";
 				curRoomMemberId = -1;
 				icreateroom = false;
                 if (joinRoomErrorExitAndRejoin)
                 {
-                    // curRoomName was cleared just above, so this rejoin takes the empty-name path
-                    // and creates a new room.
-                    JoinTeamRoom(curRoomName);
+                    // A named room is joined again by its name; a room this client created is
+                    // created anew.
+                    JoinTeamRoom(rejoinName);
                     joinRoomErrorExitAndRejoin = false;
                 }
 			}else
@@ -2481,10 +2484,7 @@ namespace PridaTec
 
 		private void RecordChatCD(NetProto.EChatType type)
 		{
-			// With voice disabled this returns early, so no text channel's cooldown is ever
-			// recorded and CalulateChatCD never blocks.
-			if(isCloseYuYin)
-				return;
+			// Cooldowns are recorded whether or not voice is disabled.
 			switch(type)
 			{
 			case NetProto.EChatType.ECT_WORLD:
