@@ -81,11 +81,12 @@ namespace PridaTec {
 			}
 
 			mCurState = BuffElementState.EXIT;
-			if (mIsSucess)
+			System.Collections.Generic.List<Buff> counts;
+			if (mIsSucess && mCounts.TryGetValue(mParent.mUnit, out counts))
 			{
-				mCounts[mParent.mUnit].Remove(mParent);
+				counts.Remove(mParent);
 				// The silence is lifted only when no silencing buff remains on the unit.
-				if (mCounts[mParent.mUnit].Count == 0)
+				if (counts.Count == 0)
 				{
 					mParent.mUnit.setIsChenMo(false);
 					mCounts.Remove(mParent.mUnit);
