@@ -41,7 +41,7 @@ namespace PridaTec
             // starts at -1.5 and the UI is built once 1.5 seconds of deltaTime have passed.
             mOpenTimeLong = -delayTime;
             // Marked open before the UI exists, so a second DelayOpen or Open during the delay
-            // returns early and Close will try to hide a null mUI2DBase.
+            // returns early, and Close skips hiding the not yet built mUI2DBase.
             mState = UIModulesState.open;
             RegistUpdate();
         }
@@ -74,8 +74,11 @@ namespace PridaTec
             {
                 mShowFinish = null;
                 UnRegistUpdate();
-                mUI2DBase.Hide();
-                Singleton<UIManager>.GetSingleton().Destory2DUI(mUI2DBase);
+                if (mUI2DBase != null)
+                {
+                    mUI2DBase.Hide();
+                    Singleton<UIManager>.GetSingleton().Destory2DUI(mUI2DBase);
+                }
                 mUI2DBase = null;
                 mState = UIModulesState.close;
                 mOpenTimeLong = 0.0f;
