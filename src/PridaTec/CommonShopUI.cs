@@ -539,7 +539,7 @@ namespace PridaTec
             if (info.mMoneyType == PublicEnum.MoneyType.MT_JinBi)
             {
                 mNonPersistenLogicMember.mGoodsDetailPop.GameObject.transform.FindChild(mHuoBi_JinBi).gameObject.SetActive(true);
-                // moneyType is only overwritten for these four currencies. For any other item
+                // moneyType is only overwritten for these five currencies. For any other item
                 // currency it keeps the value from Open or from the previous item shown.
                 moneyType = PublicEnum.MoneyType.MT_JinBi;
             }
@@ -557,6 +557,10 @@ namespace PridaTec
             {
                 mNonPersistenLogicMember.mGoodsDetailPop.GameObject.transform.FindChild(mHuoBi_Union).gameObject.SetActive(true);
                 moneyType = PublicEnum.MoneyType.MT_UNIONBI;
+            }
+            else if (info.mMoneyType == PublicEnum.MoneyType.MT_BattlePrize)
+            {
+                moneyType = PublicEnum.MoneyType.MT_BattlePrize;
             }
 
             ///新增功能，模型精粹刷新的时候判断玩家身上模型精粹的数量
