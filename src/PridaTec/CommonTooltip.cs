@@ -220,6 +220,7 @@ namespace PridaTec
 			// stay visible. A null strDesc keeps the previous description.
 			labeDes.text = "";
 			labelType.text = "";
+			mUI2DBase.GameObject.transform.FindChild(mDesName).GetComponent<UILabel>().text = "";
 			if (strDesc != null)
 			{
 				label.text = strDesc;
@@ -276,7 +277,8 @@ namespace PridaTec
 			int w = Mathf.RoundToInt(label1.printedSize.x);
 			label1.width = w;
 			// The 48 px leaves room for the name and type rows above the description. The
-			// background width is not changed here, so it keeps its last value.
+			// background width follows the description with the same padding as Show.
+			tooltipBg.width = label1.width + 30;
 			tooltipBg.height = 48 + label1.height + 25;
 			CaculatePos();
 
