@@ -41,7 +41,7 @@ namespace PridaTec
         /// </summary>
         public static int RandInt(int Low, int Up)
         {
-            sRand0 = (sRand0 * C) % (Up - Low + 1) + Low;
+            sRand0 = (int)(((long)sRand0 * C) % (Up - Low + 1)) + Low;
             return sRand0;
         }
 
@@ -713,12 +713,12 @@ namespace PridaTec
         public static int LoumaNumberConvertData(string roman)
         {
             roman = roman.ToUpper();
-            roman.Replace("_V", "S");
-            roman.Replace("_X", "R");
-            roman.Replace("_L", "Q");
-            roman.Replace("_C", "P");
-            roman.Replace("_D", "O");
-            roman.Replace("_M", "N");
+            roman = roman.Replace("_V", "S");
+            roman = roman.Replace("_X", "R");
+            roman = roman.Replace("_L", "Q");
+            roman = roman.Replace("_C", "P");
+            roman = roman.Replace("_D", "O");
+            roman = roman.Replace("_M", "N");
 
             // Adds up the value of each letter from right to left with no subtraction step. For
             // example, "XII" gives 10 + 1 + 1 = 12. Letters that are not in the table add 0.
@@ -1449,6 +1449,7 @@ namespace PridaTec
                 // numList is most significant digit first, so counting from the end maps the ones
                 // digit to bit, the tens digit to ten, and so on.
                 string[] bitPZN = Singleton<PublicIconPropertyCfg>.GetSingleton().GetJJCNumberName(numList[numList.Count - 1]);
+                SetIcon(bit.GetComponent<UISprite>(), bitPZN[0], bitPZN[1]);
             }
             if (numList.Count >= 2 && ten != null)
             {
