@@ -305,8 +305,8 @@ namespace PridaTec
             {
                 CheckLuaState(kv.Value);
                 // LUA_OK after a Resume means the coroutine body has returned; coroutines that
-                // errored keep their status and stay in mAllFun.
-                if (kv.Value.Status == UniLua.ThreadStatus.LUA_OK)
+                // errored are finished as well and leave mAllFun.
+                if (kv.Value.Status != UniLua.ThreadStatus.LUA_YIELD)
                 {
                     mHelperFunID.Add(kv.Key);
                 }
@@ -434,8 +434,8 @@ namespace PridaTec
 			{
 			case EEventName.EN_UNITY_SCENE_LOAD_BEGIN:
 				{
-	                // mAllNeedKillFun is never cleared, so a coroutine ID that is still present
-	                // from an earlier scene load would make this Add throw.
+	                // mAllNeedKillFun is cleared after each scene load, so IDs from an earlier
+	                // scene load are not present here.
 	                foreach (KeyValuePair<int, UniLua.ILuaState> kv in mAllFun)
 	                {
 	                    mAllNeedKillFun.Add(kv.Key, kv.Value);
@@ -443,11 +443,12 @@ namespace PridaTec
 	                foreach (KeyValuePair<int, UniLua.ILuaState> kv in mAllNeedKillFun)
 	                {
 	                    mAllFun.Remove(kv.Key);
-	                    // Holder receivers are not removed here, so their entries stay behind
-	                    // after the coroutine is dropped.
+	                    // Holder receivers are removed together with the coroutine.
+	                    mAllFunHoldReceiver.Remove(kv.Key);
 	                    mSleepFun.Remove(kv.Key);
 	                    mPauseFrameFun.Remove(kv.Key);
 	                }	
+	                mAllNeedKillFun.Clear();
 				}
 				break;
 
