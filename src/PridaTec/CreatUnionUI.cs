@@ -350,6 +350,7 @@ namespace PridaTec
             if (mNonPersistenLogicMember.mYeShu != mNonPersistenLogicMember.mLastYeShu)
             {
                 CCMsgUnionFuzzyName msg = new CCMsgUnionFuzzyName();
+                msg.UnionName = Input.value;
                 msg.page_count = mNonPersistenLogicMember.mYeShu;
                 NetworkManager.GetSingleton().Send(NET_MSG_C2S.NET_CCMsgRequestUnionList, msg);
             }
@@ -366,6 +367,7 @@ namespace PridaTec
             if (mNonPersistenLogicMember.mYeShu != mNonPersistenLogicMember.mLastYeShu)
             {
                 CCMsgUnionFuzzyName msg = new CCMsgUnionFuzzyName();
+                msg.UnionName = Input.value;
                 msg.page_count = mNonPersistenLogicMember.mYeShu;
                 NetworkManager.GetSingleton().Send(NET_MSG_C2S.NET_CCMsgRequestUnionList, msg);
             }
@@ -479,6 +481,7 @@ namespace PridaTec
                 {
                     mNonPersistenLogicMember.mLastYeShu = 1;
                 }
+                mNonPersistenLogicMember.mYeShu = mNonPersistenLogicMember.mLastYeShu;
                 for (int i = 0; i < alpha; i++)
                 {
                     UnionLieBiaoItem pItem = null;
