@@ -370,6 +370,8 @@ namespace PridaTec
 			this.mEventReciver.RegisterEvent(EEventName.EN_MAINPLAYER_ADD_GOODS);
 			this.mEventReciver.RegisterEvent(EEventName.EN_MAINPLAYER_REMOVE_GOODS);
 			this.mEventReciver.RegisterEvent(EEventName.EN_MAINPLAYER_SET_GOODS);
+			this.mEventReciver.RegisterEvent(EEventName.EN_CHOUBAOXIANG_UPDATE);
+			this.mEventReciver.RegisterEvent(EEventName.EN_MAINPLAYER_BUYZUANSHI_UPDATE);
 
 			this.mEventReciver.RegisterEvent(EEventName.EN_UNION_JOINREQUEST);
 			this.mEventReciver.RegisterEvent(EEventName.EN_NORMAL_FB_SELECT_BAOXIANG_UPDATE);
@@ -382,7 +384,7 @@ namespace PridaTec
         }
 
         /// <summary>
-        /// Unregisters the Init set plus two names that Init never registers.
+        /// Unregisters the Init set except EN_UNION_JOINREQUEST.
         /// </summary>
         public void unInit()
         {
