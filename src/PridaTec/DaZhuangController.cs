@@ -397,6 +397,7 @@ namespace PridaTec
                             // leaves the phase unchanged.
                             if (mBattlePhase == DaZhuangPhase.BTPH_ZHIDAN)
                             {
+                                Singleton<SceneEffectManager>.GetSingleton().TimeControl(false, null, 1f, false, false);
                                 mBattlePhase = DaZhuangPhase.BTPH_END;
                             }
                         }
