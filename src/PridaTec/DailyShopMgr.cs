@@ -154,9 +154,9 @@ namespace PridaTec
             {
                 var poi = point.Split(new char[] { ',' });
 
-                // float.Parse uses the current culture, so the decimal separator depends on the
-                // device locale.
-                Vector3 PaoKuPiont1 = new Vector3(float.Parse(poi[0]), float.Parse(poi[1]), float.Parse(poi[2]));
+                // float.Parse uses the invariant culture, so the decimal separator is always '.'
+                // whatever the device locale.
+                Vector3 PaoKuPiont1 = new Vector3(float.Parse(poi[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(poi[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(poi[2], System.Globalization.CultureInfo.InvariantCulture));
                 PaoKuPiont.Add(PaoKuPiont1);
             }
 
