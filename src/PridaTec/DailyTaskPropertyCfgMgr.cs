@@ -180,7 +180,7 @@ namespace PridaTec
         public int GetAwardCount(uint index)
         {
             // Counts reward kinds with a non-zero amount, e.g. experience plus goods1 gives 2.
-            // Goods 3 and 4 are not counted, and gold and RMB are always 0 here.
+            // Gold and RMB are always 0 here.
             int nCount = 0;
             if (propertyCfgList.ContainsKey(index))
             {
@@ -202,6 +202,14 @@ namespace PridaTec
                     nCount++;
                 }
                 if (info.mOriginGoods2Count != 0)
+                {
+                    nCount++;
+                }
+                if (info.mOriginGoods3Count != 0)
+                {
+                    nCount++;
+                }
+                if (info.mOriginGoods4Count != 0)
                 {
                     nCount++;
                 }
