@@ -123,7 +123,7 @@ namespace PridaTec
             // Magic scaling is power / (power + max(2*(mdef - mpen), -0.33*power)); e.g. power
             // 100, mdef 60, mpen 10 gives 100/(100+100) = 0.5. The -0.33 floor keeps the divisor
             // at 0.67*power or more when penetration exceeds defence.
-            float MagicPowerScale = Atk.GetMagicPower() / (Atk.GetMagicPower() + max(2.0f * Target.GetMagicDefense() - 2.0f * Atk.GetMagicPenetrate(), K * Atk.GetMagicPower()));
+            float MagicPowerScale = Atk.GetMagicPower() == 0.0f ? 0.0f : Atk.GetMagicPower() / (Atk.GetMagicPower() + max(2.0f * Target.GetMagicDefense() - 2.0f * Atk.GetMagicPenetrate(), K * Atk.GetMagicPower()));
             // Attack power is scaled against magic defence and magic penetration too, so
             // magic-typed skills that use attack power follow the same curve as magic power.
             float AttackPowerScale = Atk.GetAttackPower() / (Atk.GetAttackPower() + max(2.0f * Target.GetMagicDefense() - 2.0f * Atk.GetMagicPenetrate(), K * Atk.GetAttackPower()));
