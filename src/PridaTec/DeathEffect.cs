@@ -18,11 +18,11 @@ namespace PridaTec
                 if( m_Material == null )
                 {
                     
-                    // The error is only logged; the copy below still runs and would fail on a null
-                    // source.
+                    // The error is logged and no copy is made when the source is missing.
                     if (Singleton<SceneEffectManager>.GetSingleton().deathShaderMaterial == null)
                     {
                         Debug.LogError("Can't find OurGame/GrayEffect!!!!");
+                        return null;
                     }
                     m_Material = new Material(Singleton<SceneEffectManager>.GetSingleton().deathShaderMaterial);
                     m_Material.hideFlags = HideFlags.DontSave;
@@ -55,7 +55,7 @@ namespace PridaTec
 
             // The supportsImageEffects check must run first, because reading material builds the
             // copy.
-            if (!material.shader.isSupported || !Singleton<SceneEffectManager>.GetSingleton().deathShaderMaterial)
+            if (!Singleton<SceneEffectManager>.GetSingleton().deathShaderMaterial || !material.shader.isSupported)
     		{
     			enabled = false;
     			return;
