@@ -44,18 +44,19 @@ namespace PridaTec
         }
 
         /// <summary>
-        /// The new entry goes before the last entry of lower weight, so equal weights keep their
-        /// arrival order when the list is already sorted.
+        /// The new entry goes before the first entry of lower weight, but never before a dialog that
+        /// is already showing, so equal weights keep their arrival order when the list is already sorted.
         /// </summary>
         public void Open(DelegateBaseUI ui)
         {
             List<DelegateBaseUI> uis = mAllDelegateOpenUI[(int)ui.mType];
             int length = uis.Count;
-            for (int i = 0;i < uis.Count;++i)
+            for (int i = (mUIOpening && mDelayOpenType != ui.mType) ? 1 : 0;i < uis.Count;++i)
             {
                 if(ui.mWeight > uis[i].mWeight)
                 {
                     length = i;
+                    break;
                 }
             }
             uis.Insert(length, ui);
@@ -108,6 +109,7 @@ namespace PridaTec
                         {
                             mAllDelegateOpenUI[(int)uiType].RemoveAt(0);
                         }
+                        mUIOpening = mAllDelegateOpenUI[(int)uiType].Count > 0;
                         _Open(uiType);
                         break;
                     }
