@@ -126,8 +126,8 @@ namespace PridaTec
 
             mCurHPModify = (int)(tAttacker * mAttackPowerModifyXiShu + tMagicAttacker * mMagicPowerModifyXiShu + mSrcMaxHP * mHPModifyXiShou + mHPModifyBase);//计算伤害多少:伤害值 = 武功 * 伤害因子 + 武力 * 武力因子 + 防御属性 * 防御因子 + 基础值
 
-            // The per-target reduction ratio is added to the owner's reduction term.
-            double tDamageValue = mHurtRatio1 * (mHurtRatio2 + tDecRatio);
+            // The per-target reduction ratio is subtracted from the owner's reduction term.
+            double tDamageValue = mHurtRatio1 * (mHurtRatio2 - tDecRatio);
             switch (mDamageType)
             {
                 // Physical falls through to the same Hurt call as magic and POJI.
