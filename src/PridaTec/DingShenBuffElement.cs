@@ -93,15 +93,14 @@ namespace PridaTec {
 				}
 			}
 
-			// Exit leaves mIsSucess true, so a later ReStart counts as a success even when
-			// immunity blocks it.
-			mIsSucess = true;
+			// Exit clears mIsSucess, so a later ReStart counts as a success only when
+			// immunity allows it.
+			mIsSucess = false;
 		}
 		public override bool ReStart(int level)
 		{
 			SetLevel(level);
-			Enter();
-			return true;
+			return Enter();
 		}
 
 		static System.Collections.Generic.Dictionary<Unit, System.Collections.Generic.List<Buff>> mCounts = new System.Collections.Generic.Dictionary<Unit, System.Collections.Generic.List<Buff>>();
