@@ -311,9 +311,12 @@ namespace PridaTec
             gameObject.transform.rotation = Quaternion.identity;
             gameObject.transform.localScale = Vector3.one;
             
-            animator.enabled = true;
-            animator.speed = 1.0f;
-            animator.applyRootMotion = false;
+            if (animator != null)
+            {
+                animator.enabled = true;
+                animator.speed = 1.0f;
+                animator.applyRootMotion = false;
+            }
             if (characterController != null)
                 characterController.enabled = mOldCharacterControllerEnable;
             if (shadowQuad != null)
@@ -592,11 +595,14 @@ namespace PridaTec
             }
             // The fallback works like this. If level 3 is requested and only level 1 has effects,
             // levels 3, 2 and 1 are tried and level 1 is opened. If nothing matches down to level
-            // 0, the loop stops and the stored current level stays unchanged.
+            // 0, the loop stops and the stored current level becomes 0.
             while (!OpenEquipEffect(type, level))
             {
                 if (level == 0)
+                {
+                    mCurEquipEffect[type] = 0;
                     break;
+                }
                 --level;
             }
         }
