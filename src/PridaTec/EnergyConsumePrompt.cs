@@ -38,6 +38,8 @@ namespace PridaTec
             mUI2DBase.Hide();
             Singleton<UIManager>.GetSingleton().Destory2DUI(mUI2DBase);
             mUI2DBase = null;
+            mUsed.Clear();
+            mNoUsed.Clear();
         }
         
         public void RetriveAll()
