@@ -625,8 +625,21 @@ namespace PridaTec
                 
                 mNonPersistenLogicMember.JuexingMax.transform.FindChild("dikuang/equipmentName").GetComponent<UILabel>().text = CommonUtils.TianFuTextColor(cfg.name, (uint)eq.pinzhi);
 
+                Attrivalue.Clear();
                 for (int i = 1; i <= 4; i++)
                 {
+                    AttNameList[i - 1].color = new Color(0.992f, 0.71f, 0.043f, 1f);
+
+                    AttNameList[i - 1].text = Attname[int.Parse(Singleton<KengWeiEquipmentAwakenMgr>.GetSingleton().GetUpgrade(i, eq.type)[0]) - 1];
+
+                    float attrivalue = Singleton<KengWeiEquipmentAwakenMgr>.GetSingleton().GetAllAttri((int)eq.pinzhi, eq.type, eq.jin_jie_level, i + 1);
+
+                    AttValueList[i - 1].text = "+" + (int)attrivalue;
+
+                    AttActiveTishi[i - 1].gameObject.SetActive(false);
+
+                    Attrivalue.Add(attrivalue);
+
                     AttAddvalue[i - 1].gameObject.SetActive(false);
                 }
 
