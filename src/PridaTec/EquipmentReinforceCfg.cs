@@ -173,7 +173,7 @@ namespace PridaTec
 
                 for (int i1 = 0; i1 < strNeedList.Length; i1++)
                 {
-                    mWeapenUpgrade[i1] = float.Parse(strNeedList[i1]);
+                    mWeapenUpgrade[i1] = float.Parse(strNeedList[i1], System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
 
@@ -183,7 +183,7 @@ namespace PridaTec
 
                 for (int i1 = 0; i1 < strNeedList.Length; i1++)
                 {
-                    mHatUpgrade[i1] = float.Parse(strNeedList[i1]);
+                    mHatUpgrade[i1] = float.Parse(strNeedList[i1], System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
             if (strCoatSX != "0")
@@ -192,7 +192,7 @@ namespace PridaTec
 
                 for (int i1 = 0; i1 < strNeedList.Length; i1++)
                 {
-                    mCoatUpgrade[i1] = float.Parse(strNeedList[i1]);
+                    mCoatUpgrade[i1] = float.Parse(strNeedList[i1], System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
             if (strShoeSX != "0")
@@ -201,7 +201,7 @@ namespace PridaTec
 
                 for (int i1 = 0; i1 < strNeedList.Length; i1++)
                 {
-                    mShoeUpgrade[i1] = float.Parse(strNeedList[i1]);
+                    mShoeUpgrade[i1] = float.Parse(strNeedList[i1], System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
             if (strRingSX != "0")
@@ -210,7 +210,7 @@ namespace PridaTec
 
                 for (int i1 = 0; i1 < strNeedList.Length; i1++)
                 {
-                    mRingUpgrade[i1] = float.Parse(strNeedList[i1]);
+                    mRingUpgrade[i1] = float.Parse(strNeedList[i1], System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
             if (strAccSX != "0")
@@ -219,7 +219,7 @@ namespace PridaTec
 
                 for (int i1 = 0; i1 < strNeedList.Length; i1++)
                 {
-                    mACCUpgrade[i1] = float.Parse(strNeedList[i1]);
+                    mACCUpgrade[i1] = float.Parse(strNeedList[i1], System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
         }
