@@ -145,8 +145,7 @@ namespace PridaTec
                     mListChild.Add(itemChild.gameObject);
                     propCount++;
                 }
-                // This branch neither adds to mListChild nor advances propCount, so the next
-                // reward reuses the same slot and the diamond slot is not animated.
+                // Diamonds take the next free slot and are animated like the other currencies.
                 if (temp.zuanShi >= 1)
                 {
                     Transform itemChild = itemObj.transform.FindChild(propCount.ToString());
@@ -155,6 +154,8 @@ namespace PridaTec
                     itemChild.FindChild(mNum).gameObject.GetComponent<UILabel>().text = temp.zuanShi.ToString();
                     itemChild.FindChild(mNumShadow).gameObject.GetComponent<UILabel>().text = temp.zuanShi.ToString();
                     itemChild.FindChild(mSuiPian).gameObject.SetActive(false);
+                    mListChild.Add(itemChild.gameObject);
+                    propCount++;
                 }
                 if (temp.tiLi >= 1)
                 {
@@ -174,7 +175,7 @@ namespace PridaTec
                     Transform itemChild = itemObj.transform.FindChild(propCount.ToString());
                     string[] iconName = Singleton<PublicIconPropertyCfg>.GetSingleton().mPingJieBlueIconName;
                     CommonUtils.SetIcon(itemChild.gameObject.GetComponent<UISprite>(), iconName[0], iconName[1]);
-                    CommonUtils.SetIcon(itemChild.FindChild(mIcon).gameObject.GetComponent<UISprite>(), Singleton<PublicIconPropertyCfg>.GetSingleton().mWeaponResolveIconDataName[0], Singleton<PublicIconPropertyCfg>.GetSingleton().mWeaponResolveIconDataName[0]);
+                    CommonUtils.SetIcon(itemChild.FindChild(mIcon).gameObject.GetComponent<UISprite>(), Singleton<PublicIconPropertyCfg>.GetSingleton().mWeaponResolveIconDataName[0], Singleton<PublicIconPropertyCfg>.GetSingleton().mWeaponResolveIconDataName[1]);
                     itemChild.FindChild(mNum).gameObject.GetComponent<UILabel>().text = temp.wnsp.ToString();
                     itemChild.FindChild(mNumShadow).gameObject.GetComponent<UILabel>().text = temp.wnsp.ToString();
                     itemChild.FindChild(mSuiPian).gameObject.SetActive(false);
