@@ -79,6 +79,7 @@ namespace PridaTec
             mState = UIModulesState.open;
             RegistNonPersistenEvent();
             mUI2DBase.Show("");
+            RefreshHlepdPlayerList(info);
         }
 
         //刷新好友数据
