@@ -197,6 +197,11 @@ namespace PridaTec
 			mHPAbsorb = lhs.mHPAbsorb;              //吸血
 			mDamageInc = lhs.mDamageInc;             //增加造成的伤害
 			mBeDamageDec = lhs.mBeDamageDec;           //减少受到的伤害
+			mBeDamageDecByFront = lhs.mBeDamageDecByFront;    //减少受到的伤害 正面
+			mBeDamageDecByBack = lhs.mBeDamageDecByBack;     //减少受到的伤害 背面
+			mSkillACDSpeed = lhs.mSkillACDSpeed;
+			mSkillBCDSpeed = lhs.mSkillBCDSpeed;
+			mSkillMINJIANGCDSpeed = lhs.mSkillMINJIANGCDSpeed;
 			mReboundDamage = lhs.mReboundDamage;         //反伤
 			mBeCureIncValue = lhs.mBeCureIncValue;
 			mBehitPhyDamageModifyRatio = lhs.mBehitPhyDamageModifyRatio;
