@@ -368,12 +368,12 @@ namespace PridaTec
 
         private void RefreshItem(GameObject go, int index)
         {
-            // The award entry is read for both tabs so its rank feeds the rank badge; in the
-            // player tab this relies on the award list being at least as long as the server rank
-            // list, or the index throws.
-            MsgRankAward item = mNonPersistenLogicMember.awards[index];
+            // The award entry is read only on the reward tab, where its rank feeds the rank badge;
+            // the player tab shows each player's rank from the server rank list.
+            bool isRewardTab = mNonPersistenLogicMember.OpenType == OpenTypeBtn.RankRewardList;
+            MsgRankAward item = isRewardTab ? mNonPersistenLogicMember.awards[index] : null;
             GameObject gg = go.transform.FindChild(mRank).gameObject;
-            TexRankNumberUI ui = new TexRankNumberUI(this, gg.gameObject, item.rank);
+            TexRankNumberUI ui = new TexRankNumberUI(this, gg.gameObject, isRewardTab ? item.rank : mNonPersistenLogicMember.mMsgYYPlayerPowerRL.rank[index]);
             if (mNonPersistenLogicMember.OpenType == OpenTypeBtn.RankRewardList)
             {
                 CommonUtils.GetGameObject(go, mFightList).SetActive(false);
