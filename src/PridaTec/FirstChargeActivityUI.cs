@@ -571,6 +571,8 @@ namespace PridaTec
                     mPersistenLogicMember.mNowChargePrice = mNonPersistenLogicMember.mMsgFirstActCfg.mMsgPlayerOneYYActData.player_data.total_cnt_list[i].target_param;
                 }
             }
+            //按最新金额刷新累冲标签，已领取第一档时下面会改写
+            mNonPersistenLogicMember.mLeiChongPriceLabel.text = string.Format("{0}/{1}", mPersistenLogicMember.mNowChargePrice, mNonPersistenLogicMember.listActAwardItems[2].target_param);
             //根据完成数据中的ID和物品配置的ID对应显示物品
             for (int i = 0; i < mNonPersistenLogicMember.mMsgFirstActCfg.mMsgPlayerOneYYActData.player_data.finish_data_list.Count; i++)
             {
