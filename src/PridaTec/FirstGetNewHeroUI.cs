@@ -39,8 +39,8 @@ namespace PridaTec
 
             public bool TopUIActive;
             /// <summary>
-            /// This only drops references and destroys the hero model. mWuJiangModel must be set
-            /// before it is called.
+            /// This drops references and destroys the hero model and the staged scene. mWuJiangModel
+            /// must be set before it is called.
             /// </summary>
             public void Destory()
             {
@@ -50,6 +50,7 @@ namespace PridaTec
                 mScene_HeroUI_zhuanpan = null;
                 mWuJiangModel.Destory();
                 mWuJiangModel = null;
+                UnityEngine.Object.Destroy(mSceneRoot);
                 mSceneRoot = null;
             }
         }
