@@ -130,9 +130,9 @@ namespace PridaTec
         public int GetCurAllLevelNum()
         {
             int sum = 0;//统计当前累计等级
-            // Limit stays 0 when the player meets every level limit, so each equipment level is
-            // clamped to 0 and the sum comes out as 0.
-            int Limit = 0;
+            // Limit stays at int.MaxValue when the player meets every level limit, so no
+            // equipment level is clamped.
+            int Limit = int.MaxValue;
 
             for (int i = 1; i <= EquipmentUpgradeCfglist.Count; i++)
             {
