@@ -86,7 +86,10 @@ class FriendChatCacheManager:Singleton<FriendChatCacheManager>
             // lists.
             ResourceControl.ResourceManager.CreateText(mCfgName, out file, out sw, 1);
             if (iLength >= MAX_CHAT_CACHE_COUNT)
+            {
                 playerChatDict.Clear();
+                iLength = 0;
+            }
             if (playerChatDict.Count != 0)
             {
                 foreach (var list in playerChatDict.Values)
