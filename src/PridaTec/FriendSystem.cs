@@ -142,6 +142,7 @@ namespace PridaTec
                             {
                                 mNonPersistenLogicMember.mAddFriendItems[index].DestroySelf();
                                 mNonPersistenLogicMember.mAddFriendItems.Remove( mNonPersistenLogicMember.mAddFriendItems[index] );
+                                index--;
                             }
                         }
 
@@ -1261,6 +1262,8 @@ namespace PridaTec
                 if( table[ index ].isFindResult )
                 {
                     table[ index ].DestroySelf();
+                    table.RemoveAt( index );
+                    index--;
                 }
             }
         }
