@@ -218,6 +218,10 @@ namespace PridaTec
                 Singleton<UISoundManager>.GetSingleton().PlayUISound("UISounds/UIS_001", UISoundManager.UISoundType._force, 0f);
             }
             
+            // Pending edits belong to the line-up shown so far, so they are sent before the
+            // selection changes. Toggles exist only in rune-only mode, where this opens nothing.
+            OnClickFuWenPeiYang(null);
+
             // The toggle names map to formation types. The selection is stored globally in
             // PlayState.CurZhenRong, which every refresh and send reads.
             if (toggle.gameObject.name.Equals("1"))
