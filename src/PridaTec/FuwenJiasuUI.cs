@@ -100,6 +100,7 @@ namespace PridaTec
         }
 
         bool isCanGet = false;
+        bool IsFreeGetSent = false;//免费领取已发送，等待回包
         float time;//三十秒计时
         bool longClick = false;//长按装态
         float longtime = 0;
@@ -146,6 +147,7 @@ namespace PridaTec
                 mUI2DBase = null;
                 mState = UIModulesState.close;
                 isCanGet = false;
+                IsFreeGetSent = false;
             }
         }
 
@@ -161,6 +163,11 @@ namespace PridaTec
                         isCanGet = false;
                         IsjudgeTime = true;
                         time = 30;
+                        if (IsFreeGetSent)
+                        {
+                            GetOneBox.enabled = true;
+                            IsFreeGetSent = false;
+                        }
                     }
                     break;
             }
@@ -481,9 +488,10 @@ namespace PridaTec
                 info.opt = 4;//"当玩家  自然  领取一个符文精华" 
 
                 Singleton<NetworkManager>.GetSingleton().Send(NetProto.NET_MSG_C2S.NET_CCMsgrequestFuWenPowOpt, info);
-                // The button stays disabled until ValueEnd, which is called from SpriteAmount, so
+                // The button stays disabled until the server answers with EN_UPDATE_FUWEN, so
                 // repeated taps cannot send duplicate requests.
                 GetOneBox.enabled =  false;
+                IsFreeGetSent = true;
                 mNonPersistenLogicMember.ShouHuoPar.HandleCreate();
                 return;
             }
@@ -776,8 +784,11 @@ namespace PridaTec
             if (longClick)
             {
 
-                Goods1Box.enabled = false;
-                Goods2Box.enabled = false;
+                if (mNonPersistenLogicMember.longClickItems > 0)
+                {
+                    Goods1Box.enabled = false;
+                    Goods2Box.enabled = false;
+                }
                 longClick = false;
                 longtime = 0;
             }

@@ -94,5 +94,35 @@ namespace Game.Tests
                 Assert.DoesNotContain("Exception", game.Log);
             }
         }
+
+        // A stone that brings the harvest due, then the single refill taking that harvest for
+        // nothing: the refill button takes a tap again once the vessel has started over.
+        [Fact]
+        public void TheSpeedUpsSingleRefillTakesADueHarvestAndStaysUsable()
+        {
+            using (GameRun game = new GameRun(p =>
+            {
+                p.Info.FuWenPowStartTime = System.DateTime.Now.AddMinutes(-690).ToString("yyyy-MM-dd HH:mm:ss");
+                p.Info.mGoods.Add(new NetProto.CMsgGoods { oriName = "37001", count = 3 });
+            }))
+            {
+                game.LogIn();
+                game.Until("Down/TiSheng\" [button]");
+                game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/ZuDangPanel/Down/TiSheng\"");
+                game.Until("FuWen/AnNiu\" [button]");
+                game.Do("click \"UI Root (2D)(Clone)/TiShengUI/ScrollView/Table/FuWen/AnNiu\"");
+                game.Until("Btn/jiasuBtn\" [button]");
+                game.Do("click " + Runes + "Btn/jiasuBtn\"");
+                game.Until("FuwenJiasuUI/Left/text/shouhuotime\" label=\"00:");
+                game.Do("click \"UI Root (2D)(Clone)/FuwenJiasuUI/Right/Goods/RewardGoodsItem_0\"");
+                game.Until("FuwenJiasuUI/Right/Btn/ShouhuoBtn\" [button]");
+
+                game.Do("click \"UI Root (2D)(Clone)/FuwenJiasuUI/Right/Btn/GetOneBTn\"");
+                Assert.Contains("shouhuotime\" label=\"11:5", game.Until("FuwenJiasuUI/Left/text/shouhuotime\" label=\"11:5"));
+                Assert.Equal(1, game.Server.Data.Info.GetFuWenPowCount);
+                game.Do("click \"UI Root (2D)(Clone)/FuwenJiasuUI/Right/Btn/GetOneBTn\"");
+                Assert.DoesNotContain("Exception", game.Log);
+            }
+        }
     }
 }
