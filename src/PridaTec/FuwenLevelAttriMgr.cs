@@ -16,8 +16,8 @@ namespace PridaTec
         public string[] attri;
 
         /// <summary>
-        /// The attribute column "0" leaves attri null, and the lookups below would then throw
-        /// NullReferenceException.
+        /// The attribute column "0" leaves attri null, and the lookups below then treat the level
+        /// as having no attributes.
         /// </summary>
         public FuwenLevelAttri(string[] items)
         {
@@ -90,7 +90,7 @@ namespace PridaTec
             // nothing matches, it returns 0.
             for (int i = 1; i <= FuwenLevelAttriDic.Count; i++)
             {
-                for (int j = 0; j < FuwenLevelAttriDic[i].attri.Length; j++)
+                for (int j = 0; FuwenLevelAttriDic[i].attri != null && j < FuwenLevelAttriDic[i].attri.Length; j++)
                 {
                     string[] s = FuwenLevelAttriDic[i].attri[j].Split('_');
                     if (Convert.ToInt32(s[0]) == attri)
@@ -122,7 +122,7 @@ namespace PridaTec
                 return 0;
             }
 
-            for (int i = 0; i < FuwenLevelAttriDic[level].attri.Length; i++)
+            for (int i = 0; FuwenLevelAttriDic[level].attri != null && i < FuwenLevelAttriDic[level].attri.Length; i++)
             {
                 // Each attri entry was already split on '|' at load time, so this further split
                 // normally yields one "id_value" token.
