@@ -674,13 +674,13 @@ namespace PridaTec
             else if (animation.Contains("OtherAnimation6"))
             {
                 animator.SetInteger("state", 1500);
-                animator.Play("OtherAnimation5");
+                animator.Play("OtherAnimation6");
                 animator.applyRootMotion = true;
             }
             else if (animation.Contains("OtherAnimation7"))
             {
                 animator.SetInteger("state", 1600);
-                animator.Play("OtherAnimation5");
+                animator.Play("OtherAnimation7");
                 animator.applyRootMotion = true;
             }
             else if (animation.Contains("EV_SkillA"))
