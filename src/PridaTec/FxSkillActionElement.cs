@@ -400,7 +400,7 @@ namespace PridaTec
                     }
                     else if (name == "shanXian")
                     {
-                        if (!MovieManager.mIsPlaing && this.parent.parent.hasSpecialEvent)
+                        if ((!MovieManager.mIsPlaing && this.parent.parent.hasSpecialEvent) && (this.dynamicModel.mUnit != null))
                         {
                             string[] parts = evnt.param.Split(new char[] { ':' });
                             // Enum names come from parts 0 to 2; lifeTime defaults to 50 unless
