@@ -285,10 +285,9 @@ namespace PridaTec
                 try
                 {
                     skillLevels = new FxSkillLevels();
-                    // The key itself is passed as the file path here, without the directory and
-                    // ".xml" suffix that the other loaders add. Any exception counts as "no
-                    // skill".
-                    if (LoadSkillLevels(modelSkillName, ref skillLevels, null))
+                    // The file path is built from the key the same way as the other loaders.
+                    // Any exception counts as "no skill".
+                    if (LoadSkillLevels(GetSkillDirectory() + "SkillCfg/" + modelSkillName + ".xml", ref skillLevels, null))
                     {
                         this.mSkillLevelMap.Add(modelSkillName, skillLevels);
                     }
@@ -361,7 +360,7 @@ namespace PridaTec
                 PreFxSkill skill = null;
                 foreach (PreFxSkill skill2 in list)
                 {
-                    if (!skill2.used)
+                    if (!skill2.used && (skill2.fxskill.level == level))
                     {
                         skill = skill2;
                         break;
