@@ -54,9 +54,9 @@ namespace PridaTec
 
 			while ((line = sr.ReadLine()) != null)
 			{
-				// Only the text between the first and second '=' is kept, so "a=b=c" yields "b".
+				// Everything after the first '=' is kept, so "a=b=c" yields "b=c".
 				// The key name is never checked.
-				string[] newLine = line.Split((new char[] { '=' }), StringSplitOptions.RemoveEmptyEntries);
+				string[] newLine = line.Split((new char[] { '=' }), 2, StringSplitOptions.RemoveEmptyEntries);
 				queue.Enqueue(newLine[1]);
 			}
 
