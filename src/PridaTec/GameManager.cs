@@ -358,6 +358,11 @@ namespace PridaTec
                 Singleton<MatchPlayerManager>.GetSingleton().UnInit();
             }
 
+            if (instance != this)
+            {
+                return;
+            }
+
             // Runs whether or not Init finished. Removing a handler that was never added is
             // harmless for a C# event.
             UnityEngine.SceneManagement.SceneManager.sceneLoaded -= SceneLoaded;
