@@ -299,18 +299,19 @@ namespace PridaTec
                 Event evt1 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_DELEGATE_UI_CLOSE);
                 evt1.AddParam("Type", DelegateOpenUIMgr.DelegateOpenUIType.ConditionPrompt);
                 Singleton<EventManager>.GetSingleton().PostEvent(evt1);
-                if (mShowFinishDelegate != null)
-                {
-                    mShowFinishDelegate.Invoke();
-                    // The callback is cleared after it runs, so it fires only once for each
-                    // opening.
-                    mShowFinishDelegate = null;
-                }
                 Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<TopUI>().UnRegisterBackEvent();
                 // TopUI is shown again only if its UI object still exists.
                 if (Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<TopUI>().mUI2DBase!=null)
                 {
                     Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<TopUI>().mUI2DBase.GameObject.SetActive(true);
+                }
+                if (mShowFinishDelegate != null)
+                {
+                    ShowFinishDelegate finishDelegate = mShowFinishDelegate;
+                    // The callback is cleared before it runs, so it fires only once for each
+                    // opening.
+                    mShowFinishDelegate = null;
+                    finishDelegate.Invoke();
                 }
 
                 ClosePost("");                                             //关闭界面时,执行要做的新手指引操作
