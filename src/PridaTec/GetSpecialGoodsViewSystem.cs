@@ -145,9 +145,10 @@ namespace PridaTec
             Close();
             if (CurrentInfo.mHandleFinish != null)
             {
-                CurrentInfo.mHandleFinish();
-                // Cleared after the call so the next showcase does not reuse a stale callback.
+                VoidDelegate handle = CurrentInfo.mHandleFinish;
+                // Cleared before the call so the next showcase does not reuse a stale callback.
                 CurrentInfo.mHandleFinish = null;
+                handle();
             }
         }
 
