@@ -250,8 +250,9 @@ namespace PridaTec
 				if (cfg.mAttribute == PublicEnum.EGoodsPropertyType.EPT_WUJIANG_SUIPIAN)//武将碎片
 				{
 					fagment = true;
-					// For hero fragments the first custom parameter is read as the hero ID.
-					int wujiangID = Convert.ToInt32(cfg.mCustomParam1);
+					// For hero fragments the shard id parsed from the first custom parameter is the
+					// hero ID.
+					int wujiangID = Convert.ToInt32(cfg.SuiPianID);
 
 					WuJiangInfo wuJiangInfo = PlayState.mainPlayer.GetWuJiangDataByID(wujiangID);
 					if (wuJiangInfo == null)
@@ -275,10 +276,11 @@ namespace PridaTec
 			CommonUtils.SetIcon(mUI2DBase.GameObject.transform.FindChild(mWuJiangPinjie).gameObject.GetComponent<UISprite>(),
 				pingJieIcoName[0], pingJieIcoName[1]);
 
-			// Only one of the two icon objects is activated here; Refresh does not deactivate the
+			// Only one of the two icon objects is activated here; Refresh deactivates the
 			// other.
 			if (fagment)
 			{
+				mUI2DBase.GameObject.transform.FindChild(mIcon).gameObject.SetActive(false);
 				mUI2DBase.GameObject.transform.FindChild(mWuJiangHead).gameObject.SetActive(true);
 				CommonUtils.SetIcon(mUI2DBase.GameObject.transform.FindChild(mWuJiangHead).gameObject.GetComponent<UISprite>(),
 					icoAltasName, icoSpriteName);
@@ -286,6 +288,8 @@ namespace PridaTec
 			}
 			else
 			{
+				mUI2DBase.GameObject.transform.FindChild(mWuJiangHead).gameObject.SetActive(false);
+				mUI2DBase.GameObject.transform.FindChild(mSuiPianMark).gameObject.SetActive(false);
 				mUI2DBase.GameObject.transform.FindChild(mIcon).gameObject.SetActive(true);
 				CommonUtils.SetIcon(mUI2DBase.GameObject.transform.FindChild(mIcon).gameObject.GetComponent<UISprite>(),
 					icoAltasName, icoSpriteName);
