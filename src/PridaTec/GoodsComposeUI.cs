@@ -162,6 +162,16 @@ namespace PridaTec
             {
                 CommonUtils.GetGameObject(mUI2DBase, mOneComGoods).SetActive(false);
                 CommonUtils.GetGameObject(mUI2DBase, mTwoComGoods).SetActive(true);
+                Transform slotParent = CommonUtils.GetGameObject(mUI2DBase, mTwoComGoods).transform;
+                for (int c = 0; c < slotParent.childCount; c++)
+                {
+                    Transform child = slotParent.GetChild(c);
+                    int slot;
+                    if (int.TryParse(child.name, out slot))
+                    {
+                        child.gameObject.SetActive(slot <= mNonPersistenLogicMember.mGoodInfo.Count);
+                    }
+                }
                 for (int i = 0; i < mNonPersistenLogicMember.mGoodInfo.Count; i++)
                 {
                     AnyItemInfo item = AnyItemInfoManager.GetSingleton().CreateAnyItemInfo();
@@ -266,11 +276,11 @@ namespace PridaTec
             int index = int.Parse(go.name);
             // The clicked slot maps back to the material list by its 1-based name.
             GoodsPropertyCfg goodcfg = GoodsPropertyCfgMgr.GetSingleton().GetPropertyCfg(mNonPersistenLogicMember.mGoodInfo[index-1][0]);
-            mNonPersistenLogicMember.mGoodCfg = goodcfg;
             // Equipment parts can be crafted too, so the screen switches to that part and appends
             // it to the trail. Other goods open the acquisition panel instead.
             if (goodcfg.mAttribute == PublicEnum.EGoodsPropertyType.EPT_EQUIP_PART)
             {
+                mNonPersistenLogicMember.mGoodCfg = goodcfg;
                 mNonPersistenLogicMember.mLeftGoodsInfo.Add(mNonPersistenLogicMember.mGoodCfg);
                 // The list is cleared before refilling so the old item's materials do not mix in.
                 mNonPersistenLogicMember.mGoodInfo.Clear();
