@@ -267,10 +267,9 @@ namespace PridaTec
             GoodsPropertyCfg property = null;
             foreach (KeyValuePair<string, GoodsPropertyCfg> goods in propertyCfgList)
             {
-                // Converts param1 of every shard item, so a shard row whose param1 is not a plain
-                // number throws here even though the constructor accepted it.
+                // Compares the shard id parsed from param1 by the constructor; an unset id counts as 0.
                 if ((PublicEnum.EGoodsPropertyType.EPT_WUJIANG_SUIPIAN == goods.Value.mAttribute) &&
-                    Convert.ToUInt32(goods.Value.mCustomParam1) == wjIndex)
+                    Convert.ToUInt32(goods.Value.SuiPianID) == wjIndex)
                 {
                     property =  goods.Value;
                     break;
