@@ -212,7 +212,7 @@ namespace PridaTec
         void RefreshGuanKa()
         {
             #region 数据还原
-            if (mLastGuanKaModelResourceName.Equals(mGuanKaModelCfg.mGuanKaModel))
+            if (!mLastGuanKaModelResourceName.Equals(mGuanKaModelCfg.mGuanKaModel))
             {
                 for (int i = 0; i < mGuanKaUIObj.Length; ++i)
                 {
@@ -362,6 +362,8 @@ namespace PridaTec
                     int index = mGuanKaModelCfg.mGuanKaViewPoint[curOpenGuanKaIndex - 1];
                     mJianTouObj2.transform.parent = mGuanKaModelRootObj.transform.FindChild(index.ToString());
                     mJianTouObj2.transform.position = mJianTouObj.transform.position;
+                    mJianTouObj.SetActive(true);
+                    mJianTouObj2.SetActive(true);
                     #endregion
                 }
                 else
@@ -398,6 +400,8 @@ namespace PridaTec
                     }
                     mJianTouObj2.transform.parent = mGuanKaModelRootObj.transform.FindChild(ChapterGuanKaControl.mCurJianTouGuanKaID[(int)ChapterGuanKaControl.mCurSelectNanDu].ToString());
                     mJianTouObj2.transform.position = mJianTouObj.transform.position;
+                    mJianTouObj.SetActive(true);
+                    mJianTouObj2.SetActive(true);
                     #endregion
                 }
                 else
@@ -777,6 +781,7 @@ namespace PridaTec
                       | (1 << LayerMask.NameToLayer("Role")));
             float distance = CameraManager.GetSingleton().Camera.farClipPlane - CameraManager.GetSingleton().Camera.nearClipPlane;
             RaycastHit[] raycastHitArray = Physics.RaycastAll(ray, distance, lm);
+            System.Array.Sort(raycastHitArray, (a, b) => a.distance.CompareTo(b.distance));
             if (raycastHitArray.Length != 0)
             {
                 for (int i = 0; i < raycastHitArray.Length; i++)
