@@ -230,7 +230,7 @@ namespace PridaTec
                 mNonPersistenLogicMember.mGuaiWuItemInfo.Clear();
                 mNonPersistenLogicMember.mGuaiWuItemInfo = null;
             }
-            mNonPersistenLogicMember.mGuaiWuItemInfo = RegionPropertyCfgMgr.GetRegionMonster(guanKaID, ChapterGuanKaControl.mCurSelectNanDu);
+            mNonPersistenLogicMember.mGuaiWuItemInfo = RegionPropertyCfgMgr.GetRegionMonster(guanKaID, nanDu);
             // At most 5 monsters are shown; any beyond that are ignored.
             int totalCount = mNonPersistenLogicMember.mGuaiWuItemInfo.Count > 5 ? 5 : mNonPersistenLogicMember.mGuaiWuItemInfo.Count;
 
