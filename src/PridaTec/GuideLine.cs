@@ -209,6 +209,7 @@ namespace PridaTec
             mBeiJingCollider.Clear();
             mBeiJingColliderOnClick.Clear();
             mKillBeiJingColliderOnClickTime.Clear();
+            mOperaWhenBreakedByOtherUI.Clear();
             mSoundName.Clear();
             mBeginScript.Clear();
             mEndScript.Clear();
