@@ -169,7 +169,7 @@ namespace PridaTec
                         {
                             continue;
                         }
-                        string[] splits = line.Split(new char[] { '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                        string[] splits = line.TrimEnd('\t').Split(new char[] { '\t' }, StringSplitOptions.None);
                         // Rows with at most one column cannot hold a stage and are skipped before
                         // the marker check.
                         if (splits.Length <= 1)
