@@ -1258,13 +1258,14 @@ namespace PridaTec
                     mNonPersistenLogicMember = null;
                 }
                 
+                GuideFinish guideFinish = null;
                 try
                 {                    
-                    // The callback is cleared before a nested Open can assign a new one, and it is
-                    // only called once per step.
+                    // The callback is taken and cleared here, before a nested Open can assign a new
+                    // one. It is called once per step, after the state is closed.
                     if(null != mGuideFinish && !justCloseUI)
                     {
-                        mGuideFinish(!force);
+                        guideFinish = mGuideFinish;
                         mGuideFinish = null;
                     }
                 }
@@ -1298,6 +1299,17 @@ namespace PridaTec
                 {
                     // Set in finally so the module can reopen even if destroying the UI throws.
                     mState = UIModulesState.close;
+                }
+
+                try
+                {
+                    if (null != guideFinish)
+                    {
+                        guideFinish(!force);
+                    }
+                }
+                catch (Exception)
+                {
                 }
 
                 try
