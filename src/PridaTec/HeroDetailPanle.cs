@@ -584,7 +584,7 @@ namespace PridaTec
 
 				case EEventName.EN_WUJIANG_ATTRIBUTEUPDATE_CARDNUM:
                     // Card updates can be for any hero. Only the one shown here is refreshed.
-                    if ((int)evt.GetParam("WJIndex") == (int)mNonPersistenLogicMember.mWuJiangInfo.WuJiangCfg.uId)
+                    if (mNonPersistenLogicMember.mWuJiangInfo != null && (int)evt.GetParam("WJIndex") == (int)mNonPersistenLogicMember.mWuJiangInfo.WuJiangCfg.uId)
                     {
                         mNonPersistenLogicMember.mWuJiangInfo.WuJiangCardNum = (int)evt.GetParam("Value");
 
@@ -599,7 +599,7 @@ namespace PridaTec
 						HeroStarUpCfg currenthcg = Singleton<HeroStarCfgMgr>.GetSingleton().GetHeroStarUpCfg((int)mNonPersistenLogicMember.mWuJiangPropertycfg.mPinZhi, mNonPersistenLogicMember.mWuJiangInfo.Stars);
 						// When the hero lacks cards, neither the red point nor the gold colour is
 						// touched. RefreshUI already set them for that case.
-						if (mNonPersistenLogicMember.mWuJiangInfo.WuJiangCardNum >= currenthcg.hCardConsume)
+						if (currenthcg != null && mNonPersistenLogicMember.mWuJiangInfo.WuJiangCardNum >= currenthcg.hCardConsume)
 						{
 							if (PlayState.mainPlayer.Attribute.mCurJinBi >= currenthcg.hGoldConsume)
 							{
@@ -690,6 +690,8 @@ namespace PridaTec
 		{
 			// The model and the turntable turn by the same angle so they stay lined up. A 40-pixel
 			// drag to the right turns both by -20 degrees.
+			if (mNonPersistenLogicMember.mWuJiangModel == null || mNonPersistenLogicMember.mScene_HeroUI_zhuanpan == null)
+				return;
 			mNonPersistenLogicMember.mWuJiangModel.Rot(-delta.x * 0.5f);
 			mNonPersistenLogicMember.mScene_HeroUI_zhuanpan.transform.Rotate(Vector3.up, -delta.x * 0.5f);
 		}
