@@ -60,10 +60,10 @@ namespace PridaTec
             else
             {
                 mNonPersistenLogicMember.mPlayerInfo = null;
+                Close();
+                return;
             }
             mNonPersistenLogicMember.mMsgHeroCommentList = cfg;
-            // mPlayerInfo is null when playercomment is empty, so this dereference needs at least
-            // one player entry in cfg.
             mNonPersistenLogicMember.mHeroCommentCfg = Singleton<HeroCommentCfgMgr>.GetSingleton().GetHeroCommentCfg(mNonPersistenLogicMember.mPlayerInfo.wujiangid);
             
             System.Random ran = new System.Random();
