@@ -65,8 +65,8 @@ namespace PridaTec
                     // Magic: p*p/(p + 2*(mdef - pen)). The second term is floored at -0.33*p, so
                     // the divisor stays at or above 0.67*p. For example, p=100, mdef=30, pen=10
                     // gives 10000/140, about 71.4.
-                    AttackPower = AttackPower * AttackPower / (AttackPower + Math.Max(2.0 * (mParent.mUnit.GetMagicDefense() - mSrcMagicPenetrate), -0.33 * AttackPower));
-                    MagicPower = MagicPower * MagicPower / (MagicPower + Math.Max(2.0 * (mParent.mUnit.GetMagicDefense() - mSrcMagicPenetrate), -0.33 * MagicPower));
+                    AttackPower = AttackPower == 0 ? 0 : AttackPower * AttackPower / (AttackPower + Math.Max(2.0 * (mParent.mUnit.GetMagicDefense() - mSrcMagicPenetrate), -0.33 * AttackPower));
+                    MagicPower = MagicPower == 0 ? 0 : MagicPower * MagicPower / (MagicPower + Math.Max(2.0 * (mParent.mUnit.GetMagicDefense() - mSrcMagicPenetrate), -0.33 * MagicPower));
                     DecRatio = mParent.mUnit.GetMagicDamageDecRatio();
                     break;
             }
