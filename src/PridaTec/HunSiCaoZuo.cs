@@ -338,6 +338,8 @@ namespace PridaTec
                     this.mNonPersistenLogicMember.mXuanZhongType.transform.localPosition = new UnityEngine.Vector3(0f, -13f, 0f);
                     break;
                 case HunSiCaoZuo.OpenTypeForHunSi.FuWen:
+                    if (this.TabelsType.Length <= 2)
+                        break;
                     CommonUtils.AddChild(CommonUtils.GetGameObject(this.mUI2DBase, this.TabelsType[2]), this.mNonPersistenLogicMember.mXuanZhongType);
                     this.mNonPersistenLogicMember.mXuanZhongType.transform.localPosition = new UnityEngine.Vector3(0f, -13f, 0f);
                     break;
@@ -656,6 +658,10 @@ namespace PridaTec
         public void IsShowShengQiRedPoint()
         {
             if (mState != UIModulesState.open)
+            {
+                return;
+            }
+            if (this.TabelsTypeRedPoint.Length <= 2)
             {
                 return;
             }
