@@ -160,7 +160,10 @@ namespace PridaTec
             {
                 // Without extra info the bottom anchor is taken from the extra-info label's top
                 // anchor.
-                tip.bottomAnchor = extraInfo.topAnchor;
+                extraInfo.gameObject.SetActive(false);
+                tip.bottomAnchor.target = extraInfo.topAnchor.target;
+                tip.bottomAnchor.relative = extraInfo.topAnchor.relative;
+                tip.bottomAnchor.absolute = extraInfo.topAnchor.absolute;
             }
             CaculatePos();
         }
