@@ -232,7 +232,7 @@ namespace PridaTec
                     Object.DestroyImmediate(pair.Key);
                 }
                 this.mItems.Clear();
-                this.mAllPlayer.Clear();
+                this.mAllPlayer = new List<NetProto.MsgDrawRewardRankPlayer>();
                 this.mItemRealIndex.Clear();
             }
         }
