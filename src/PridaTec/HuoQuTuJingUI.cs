@@ -272,6 +272,8 @@ namespace PridaTec
 			this.mNonPersistenLogicMember.mItems.Clear();
 			this.mNonPersistenLogicMember.mOriName = oriName;
 			this.mNonPersistenLogicMember.mNeedCount = needCount;
+			this.mNonPersistenLogicMember.mOldHoldCount = 0;
+			this.GetOldHoldCount();
 			CommonUtils.SetIcon(this.mUI2DBase.GetComponent<UISprite>(this.mUI2DBase.GameObject.transform, this.mWuPing), AnyItemUI.GetPinJieAltasName((NetProto.PinZhi)propertyCfg.mQuality), AnyItemUI.GetPinJieSpriteName((NetProto.PinZhi)propertyCfg.mQuality));
 			Singleton<UIAssetDelayCommandMgr>.GetSingleton().SetDelayIcon(this, this.mUI2DBase.GetComponent<UISprite>(this.mUI2DBase.GameObject.transform, this.mWuPingIcon), propertyCfg.mIconAtlasName, propertyCfg.mIconSpriteName, 2, null);
 			this.mUI2DBase.GetComponent<UILabel>(this.mUI2DBase.GameObject.transform, this.mWuPiangName).text = CommonUtils.QualityTextColor(propertyCfg.mDisplayName, (NetProto.PinZhi)propertyCfg.mQuality);
