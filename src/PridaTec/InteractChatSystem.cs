@@ -540,7 +540,8 @@ namespace PridaTec
                 }
                 if (mOldEasyTouchActive)
                 {
-                    Singleton<InputManager>.GetSingleton().mEasyTouch.SetActive(true);
+                    Singleton<InputManager>.GetSingleton().SetEasyTouchEnable(true);
+                    mOldEasyTouchActive = false;
                 }
 
                 evt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_RESUME_NORMALBATTLE_TIME);
@@ -632,6 +633,7 @@ namespace PridaTec
                 }
                 if (null != Singleton<InputManager>.GetSingleton().mEasyTouch)
                 {
+                    mOldEasyTouchActive = Singleton<InputManager>.GetSingleton().mEasyTouch.activeSelf;
                     Singleton<InputManager>.GetSingleton().SetEasyTouchEnable(false);
                 }
 
