@@ -48,6 +48,7 @@ namespace PridaTec
             mEventReceiver.RegisterEvent(EEventName.EN_INPUT_BLINK_CMD);
             mEventReceiver.RegisterEvent(EEventName.EN_INPUT_CHANGE_PIONEER);
             mEventReceiver.RegisterEvent(EEventName.EN_USE_MINGJIANGSKILL);
+            mEventReceiver.RegisterEvent(EEventName.EN_REGIONMONSTER_DESTORY);
             mEventReceiver.RegisterEvent(EEventName.EN_REGIONMONSTER_CREATE);
             mEventReceiver.RegisterEvent(EEventName.EN_MONSTER_DIED);
             mEventReceiver.RegisterEvent(EEventName.EN_JIHUO_STATE);
