@@ -414,21 +414,21 @@ namespace PridaTec
                     }
                 case EEventName.SwichKengWei:
                     {
-                        // CurrentKengweiIndex is updated before the existence check, so after the
-                        // message it points at the locked position. Open thresholds are read at
-                        // position - 1.
+                        // CurrentKengweiIndex is updated only after the existence check, so after
+                        // the message it still points at the shown position. Open thresholds are
+                        // read at position - 1.
                         int num = (int)evt.GetParam("mJob");
-                        this.CurrentKengweiIndex = num;
                         KengWeiInfo kengWeiInfoByJob = PlayState.mainPlayer.GetKengWeiInfoByJob((eFormationJob)num);
                         if (kengWeiInfoByJob == null)
                         {
                             // The message is built from the arena, instance and level thresholds
                             // for this position, taken in Open from GetHsOpen(3), (1) and (2).
-                            this.BoxMsg(CommonUtils.KengweiOpenTiaojian(this.JJCWin[this.CurrentKengweiIndex - 1], this.FB[this.CurrentKengweiIndex - 1], this.Le[this.CurrentKengweiIndex - 1]));
+                            this.BoxMsg(CommonUtils.KengweiOpenTiaojian(this.JJCWin[num - 1], this.FB[num - 1], this.Le[num - 1]));
                             return false;
                         }
                         if (kengWeiInfoByJob != null)
                         {
+                            this.CurrentKengweiIndex = num;
                             this.GetKnngweiFuyinInfo(this.CurrentKengweiIndex);
                             this.RefreshShuXing();
                             this.EnterJinjiePintu();
@@ -439,7 +439,7 @@ namespace PridaTec
                     {
                         // Gold and level refresh only the selected slot's costs. The red dots are
                         // then recomputed for all slots.
-                        KengWeiUnlock kengWeiUnlockDictInfo = Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockDictInfo(this.mNonPersistenLogicMember.mKengWei.mJinJieLevel, this.currentActiveFuyin);
+                        KengWeiUnlock kengWeiUnlockDictInfo = Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockDictInfo((this.mNonPersistenLogicMember.mKengWei.mJinJieLevel >= this.mNonPersistenLogicMember.mMAXJinJieLevel) ? (this.mNonPersistenLogicMember.mMAXJinJieLevel - 1) : this.mNonPersistenLogicMember.mKengWei.mJinJieLevel, this.currentActiveFuyin);
                         if (PlayState.mainPlayer.Attribute.mCurJinBi < kengWeiUnlockDictInfo.needGold)
                         {
                             this.mNonPersistenLogicMember.needgolds.text = CommonUtils.NumberChangeKilo(kengWeiUnlockDictInfo.needGold).ToString();
@@ -455,7 +455,7 @@ namespace PridaTec
                     }
                 case EEventName.EN_MAINPLAYER_LEVELUP:
                     {
-                        KengWeiUnlock kengWeiUnlockDictInfo2 = Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockDictInfo(this.mNonPersistenLogicMember.mKengWei.mJinJieLevel, this.currentActiveFuyin);
+                        KengWeiUnlock kengWeiUnlockDictInfo2 = Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockDictInfo((this.mNonPersistenLogicMember.mKengWei.mJinJieLevel >= this.mNonPersistenLogicMember.mMAXJinJieLevel) ? (this.mNonPersistenLogicMember.mMAXJinJieLevel - 1) : this.mNonPersistenLogicMember.mKengWei.mJinJieLevel, this.currentActiveFuyin);
                         if (PlayState.mainPlayer.Attribute.mLevel < kengWeiUnlockDictInfo2.levellimit)
                         {
                             this.mNonPersistenLogicMember.levelLimit.color = Color.red;
