@@ -568,19 +568,19 @@ namespace PridaTec
             }
         }
         /// <summary>
-        /// Uses the E_FA_MOVE_SPEED id for both its set bonus and its rune bonus.
+        /// Uses the E_FA_MOVE_SPEED_INC_RATIO id for both its set bonus and its rune bonus.
         /// </summary>
         public static float CalculateMoveSpeedIncRatio(KengWeiInfo kengwei, bool IsConst = false)
         {
             if (IsConst == false)
             {
                 //套装属性
-                float SuitV = SuitValue(kengwei, NetProto.E_FIGHT_ATTR.E_FA_MOVE_SPEED);
+                float SuitV = SuitValue(kengwei, NetProto.E_FIGHT_ATTR.E_FA_MOVE_SPEED_INC_RATIO);
                 return kengwei.mCfg.mMoveSpeedIncRatio + SuitV;
             }
             else
             {
-                return FuWenAtt(kengwei, NetProto.E_FIGHT_ATTR.E_FA_MOVE_SPEED);
+                return FuWenAtt(kengwei, NetProto.E_FIGHT_ATTR.E_FA_MOVE_SPEED_INC_RATIO);
             }
         }
         /// <summary>计算物攻增加百分比</summary>
