@@ -62,27 +62,27 @@ namespace PridaTec
             switch (type)
             {
                 case NetProto.EEquipmentType.E_ET_WEAPON:
-                    result = tempObj.WeaponJuexingGoods[kengweiIndex - 1];
+                    tempObj.WeaponJuexingGoods.TryGetValue(kengweiIndex - 1, out result);
                     break;
                 case NetProto.EEquipmentType.E_ET_HAT:
-                    result = tempObj.HatJuexingGoods[kengweiIndex - 1];
+                    tempObj.HatJuexingGoods.TryGetValue(kengweiIndex - 1, out result);
                     break;
                 case NetProto.EEquipmentType.E_ET_TOPCOAT:
-                    result = tempObj.CoatJuexingGoods[kengweiIndex - 1];
+                    tempObj.CoatJuexingGoods.TryGetValue(kengweiIndex - 1, out result);
                     break;
                 case NetProto.EEquipmentType.E_ET_SHOE:
-                    result = tempObj.ShoseJuexingGoods[kengweiIndex - 1];
+                    tempObj.ShoseJuexingGoods.TryGetValue(kengweiIndex - 1, out result);
                     break;
                 case NetProto.EEquipmentType.E_ET_RING:
-                    result = tempObj.RingJuexingGoods[kengweiIndex - 1];
+                    tempObj.RingJuexingGoods.TryGetValue(kengweiIndex - 1, out result);
                     break;
                 case NetProto.EEquipmentType.E_ET_ORNAMENT:
-                    result = tempObj.AccJuexingGoods[kengweiIndex - 1];
+                    tempObj.AccJuexingGoods.TryGetValue(kengweiIndex - 1, out result);
                     break;
                 default:
                     break;
             }
-            return result;
+            return result ?? new Dictionary<int, string[]>();
         }
         /// <summary>
         /// Element 0 of the returned array is parsed as an integer attribute type and element 1 as
