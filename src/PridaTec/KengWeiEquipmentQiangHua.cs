@@ -329,8 +329,9 @@ namespace PridaTec
                 null,
                 null,
                 false);
-            // Opening always shows the reinforce view first, not the upgrade view. RefreshUI is
-            // only reached through the level-up event.
+            // The upgrade view is computed first, so its costs and refrence are set, then the
+            // reinforce view is shown as well.
+            RefreshUI();
             RefreshJiaGuUI();
         }
         /// <summary>

@@ -208,6 +208,22 @@ namespace Game.Tests
             }
         }
 
+        // Levelled step by step straight after opening: the upgrade view is shown first.
+        [Fact]
+        public void LevelsTheWeaponStepByStepRightAfterOpening()
+        {
+            using (GameRun game = new GameRun(p => p.Info.keng_wei_list.Single(k => k.kw_type == eFormationJob.EFJ_MainCommander).kw_level = 30))
+            {
+                game.LogIn();
+                game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/ZuDangPanel/Down/YangCheng\"");
+                game.Until("EqipmentQiangHua/QiangHua/YiJianQiangHuaButton\" [button]");
+                game.Do("frames 5");
+                game.Do("click " + Equipment + "SwitchUI/Node/EqipmentQiangHua/QiangHua/YiJianQiangHuaButton\"");
+                game.Until("EqipmentQiangHua/EquipmentLevelago\" label=\"[ffffff]铁剑[-] Lv.3\"");
+                Assert.Equal(20000 - (100 + 200), game.Server.Data.Info.jinbi);
+            }
+        }
+
         [Fact]
         public void CraftsAnAwakeningPart()
         {
