@@ -650,9 +650,9 @@ namespace PridaTec
         {
             //六个具体装备栏
             KengWeiInfo info = PlayState.mainPlayer.GetKengWeiInfoByJob((eFormationJob)kengweiIndex);
-            Singleton<KengWeiJinJieMrg>.GetSingleton().GetKengWeiJinJieInfo(info.mJinJieLevel);
             if (info != null)
             {
+                Singleton<KengWeiJinJieMrg>.GetSingleton().GetKengWeiJinJieInfo(info.mJinJieLevel);
                 mNonPersistenLogicMember.currentClick.parent = mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mKengWeiBtn[KengweiIndex - 1]);
                 mNonPersistenLogicMember.currentClick.localPosition = Vector3.zero;
             }
@@ -664,7 +664,7 @@ namespace PridaTec
                 AnyItemInfo anyItemInfo = new AnyItemInfo();
                 KengWeiEquipment cfg = Singleton<KengWeiEquipmentMgr>.GetSingleton().EquipmentList[i];
                 
-                if (i < info.Equipments.Length)
+                if (info != null && i < info.Equipments.Length)
                 {
                     anyItemInfo.mID = info.Equipments[i].id;
                     anyItemInfo.mPinZhi = info.Equipments[i].pinzhi;
@@ -794,12 +794,12 @@ namespace PridaTec
             {
                 return;
             }
-            // Set even when the slot is locked, so the red-point refresh below and later events
-            // use the clicked slot.
-            KengweiIndex = equimentIndex;
-            KengWeiInfo info = PlayState.mainPlayer.GetKengWeiInfoByJob((eFormationJob)KengweiIndex);
+            KengWeiInfo info = PlayState.mainPlayer.GetKengWeiInfoByJob((eFormationJob)equimentIndex);
             if (info != null)
             {
+                // Set only for an unlocked slot, so the red-point refresh below and later events
+                // use the slot on screen.
+                KengweiIndex = equimentIndex;
                 mNonPersistenLogicMember.currentClick.parent = obj.transform;
                 mNonPersistenLogicMember.currentClick.localPosition = Vector3.zero;
 
@@ -822,7 +822,7 @@ namespace PridaTec
             else
             {
                 // A locked slot only shows its unlock requirement.
-                BoxMsg(CommonUtils.KengweiOpenTiaojian(JJCWin[KengweiIndex - 1], FB[KengweiIndex - 1], Le[KengweiIndex - 1]));
+                BoxMsg(CommonUtils.KengweiOpenTiaojian(JJCWin[equimentIndex - 1], FB[equimentIndex - 1], Le[equimentIndex - 1]));
             }
 
             RedPointJudgeByEq(KengweiIndex);
@@ -876,6 +876,10 @@ namespace PridaTec
             mNonPersistenLogicMember.TwoSuiticon.color = new Color(0, 0, 0, 1);
             mNonPersistenLogicMember.FourSuiticon.color = new Color(0, 0, 0, 1);
             mNonPersistenLogicMember.SixSuiticon.color = new Color(0, 0, 0, 1);
+            if (info == null)
+            {
+                return;
+            }
 
             for (int i = info.Suit.Length - 1; i > 1; i--)
             {
