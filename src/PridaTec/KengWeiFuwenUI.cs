@@ -420,6 +420,10 @@ namespace PridaTec
 				}
 
 				KengWeiInfo kengweiInfo = PlayState.mainPlayer.GetKengWeiInfoByJob((NetProto.eFormationJob)id);
+				if (kengweiInfo == null)
+				{
+					return;
+				}
 
 				// Label lists hold exactly six entries. A slot with more than six rune choices for
 				// this formation would index past them, and one with fewer leaves the remaining
