@@ -471,15 +471,16 @@ namespace PridaTec
             // The slot number is read from the text after the first underscore in the button name,
             // so "kengwei_3" gives 3. Buttons must keep that naming, and the number must fall
             // within 1 to 5, because it indexes the 1-based slot arrays below.
-            KengweiIndex = int.Parse(obj.name.Substring(obj.name.IndexOf("_") + 1));
+            int clickIndex = int.Parse(obj.name.Substring(obj.name.IndexOf("_") + 1));
             // mCloseKengWeiIndex is indexed by the 1-based slot. A closed slot ignores clicks
-            // after KengweiIndex has already been changed.
-            if (HunSiCaoZuo.mCloseKengWeiIndex[KengweiIndex] == true)
+            // and keeps the current selection.
+            if (HunSiCaoZuo.mCloseKengWeiIndex[clickIndex] == true)
             {
                 return;
             }
-            if (PlayState.mainPlayer.GetKengWeiInfoByJob((NetProto.eFormationJob)KengweiIndex) != null)
+            if (PlayState.mainPlayer.GetKengWeiInfoByJob((NetProto.eFormationJob)clickIndex) != null)
             {
+                KengweiIndex = clickIndex;
                 UISoundManager.GetSingleton().PlayUISound("UISounds/UIS_001", UISoundManager.UISoundType._force);
                 // The selection cursor is moved by reparenting it under the clicked button and
                 // zeroing its local offset.
@@ -505,7 +506,7 @@ namespace PridaTec
                 List<int> starLevel                     = Singleton<GlobalSetup>.GetSingleton().GetHsOpen(3);//武将星级的阶数
                 // The three lists are indexed by slot − 1 and give the requirements to unlock that
                 // slot, which are shown as a tip.
-                string reach = CommonUtils.KengweiOpenTiaojian(starLevel[(int)KengweiIndex - 1], roleID[(int)KengweiIndex - 1], star[(int)KengweiIndex - 1]);
+                string reach = CommonUtils.KengweiOpenTiaojian(starLevel[clickIndex - 1], roleID[clickIndex - 1], star[clickIndex - 1]);
                 CommonUtils.SortMessageTips(reach);
 
             }
