@@ -66,7 +66,7 @@ namespace PridaTec
             mSelectPos = selectPos;
 
             // If the selected slot is already filled, the button text is switched to a replace
-            // label and the later usage-cap check is skipped.
+            // label.
             if (PlayState.mainPlayer.GetKengWeiInfoByJob(mSelectJob).mCurPyxInlay.ContainsKey(mSelectPos))
             {
                 mRoot.transform.FindChild(KengWeiPyxInlayInfoItem.mInlayLabel).gameObject.GetComponent<UILabel>().text = StrTable.getStr(100670);
@@ -119,7 +119,7 @@ namespace PridaTec
             KengWeiInfo kengweiInfo = PlayState.mainPlayer.GetKengWeiInfoByJob(mSelectJob);
             GoodsPropertyCfg propertyCfg = Singleton<GoodsPropertyCfgMgr>.GetSingleton().GetPropertyCfg(mOriName);
             // A limit of 0 means the category has no cap.
-            if (!isReplace && propertyCfg != null && propertyCfg.mMoYinCfg.limit != 0)
+            if (propertyCfg != null && propertyCfg.mMoYinCfg.limit != 0 && !kengweiInfo.mCurPyxInlay.ContainsKey(mSelectPos))
             {
                 int count = 0;
                 foreach (var pKengWeiInfo in PlayState.mainPlayer.mCompleteMember.KengWeiData)
