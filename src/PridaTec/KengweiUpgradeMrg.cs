@@ -90,7 +90,7 @@ namespace PridaTec
                         //第二次升级时(1-2) 返回curAllExp 距离第一次升级(super.1-2)的差值
                         if (lastlevel++ == curlevel)
                         {
-                            mcurlevelexp = curAllExp - KengweiUpgradeDic[lastlevel].mNextExp;
+                            mcurlevelexp = curAllExp;
                             break;
                         }
                         else
