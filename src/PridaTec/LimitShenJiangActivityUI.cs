@@ -556,8 +556,8 @@ namespace PridaTec
             int prizeCount = mNonPersistenLogicMember.mXianShiShenJiangCfg.ActCfg.yy_act_xssj.prize.Count;
             // Spread the chests over a 610-unit track whose items are 61 wide. Example with 5
             // prizes: (610 - 61*4) / 4 / 2 = 45 padding on each side, all in integer arithmetic.
-            // With a single prize the divisor is zero and this throws.
-            mNonPersistenLogicMember.mJiFenBaoXiangTable.padding.x = (((605 + 5) - 61 * (prizeCount-1)) / (prizeCount - 1)) / 2;
+            // With a single prize the divisor is taken as one.
+            mNonPersistenLogicMember.mJiFenBaoXiangTable.padding.x = (((605 + 5) - 61 * (prizeCount-1)) / (prizeCount == 1 ? 1 : prizeCount - 1)) / 2;
 
             // Shift the table left by one padding so the first chest sits at the track start. The
             // y and z values are reset to 0.
