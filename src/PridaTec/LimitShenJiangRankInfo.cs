@@ -67,12 +67,12 @@ namespace PridaTec
                 }
                 else
                 {
-                    // Two-digit ranks: 27 gives 2 on the BSingle sprite and 7 on the ATen sprite;
+                    // Two-digit ranks: 27 gives 2 on the ATen sprite and 7 on the BSingle sprite;
                     // the vertical sorting of the Other table orders the two by their names.
                     string[] TenNumber1 = Singleton<PublicIconPropertyCfg>.GetSingleton().GetJJCNumberName(rankLevel / 10);
                     string[] TenNumber2 = Singleton<PublicIconPropertyCfg>.GetSingleton().GetJJCNumberName(rankLevel % 10);
-                    CommonUtils.SetIcon(mPlayerRankInfoItem.gameObject.transform.FindChild(mSingle).GetComponent<UISprite>(), TenNumber1[0], TenNumber1[1]);
-                    CommonUtils.SetIcon(mPlayerRankInfoItem.gameObject.transform.FindChild(mTen).GetComponent<UISprite>(), TenNumber2[0], TenNumber2[1]);
+                    CommonUtils.SetIcon(mPlayerRankInfoItem.gameObject.transform.FindChild(mTen).GetComponent<UISprite>(), TenNumber1[0], TenNumber1[1]);
+                    CommonUtils.SetIcon(mPlayerRankInfoItem.gameObject.transform.FindChild(mSingle).GetComponent<UISprite>(), TenNumber2[0], TenNumber2[1]);
                 }
                 mPlayerRankInfoItem.gameObject.transform.FindChild(OtherTable).GetComponent<UITable>().repositionNow = true;
             }
