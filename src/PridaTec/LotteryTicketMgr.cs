@@ -60,9 +60,9 @@ namespace PridaTec
             {
                 char[] delimiterChars = { ' ', '\t' };
                 string[] items = str.Split(delimiterChars, System.StringSplitOptions.RemoveEmptyEntries);
-                // Any row starting with "#" is parsed, so short rows in the same file would make
-                // LotteryTicket throw on missing columns.
-                if (items.Length == 0 || "#" != items[0])
+                // Only rows starting with "#" that carry all columns LotteryTicket reads are parsed;
+                // shorter rows in the same file are skipped.
+                if (items.Length < 6 || "#" != items[0])
                 {
                     continue;
                 }
