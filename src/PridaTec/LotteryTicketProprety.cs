@@ -19,7 +19,7 @@ namespace PridaTec
 
 
     /// <summary>
-    /// Reads the same LotteryTicket.txt but keeps only the short rows of two or three tokens,
+    /// Reads the same LotteryTicket.txt but keeps only the short rows of three tokens,
     /// treating them as the opening-time setting.
     /// </summary>
     public class LotteryTicketCfgMgr : Singleton<LotteryTicketCfgMgr>
@@ -41,7 +41,7 @@ namespace PridaTec
                 string[] items = str.Split(delimiterChars, System.StringSplitOptions.RemoveEmptyEntries);
                 // The length limit filters out full tier rows. If several short rows exist, the
                 // last one wins.
-                if (items.Length == 0 || items.Length > 3 || items[0] != "#")
+                if (items.Length != 3 || items[0] != "#")
                 {
                     continue;
                 }
