@@ -258,7 +258,7 @@ namespace PridaTec
                 default:
                     break;
             }
-            string season = "";
+            string season = name;
             return string.Format(hqrStr, record.playername, season);
         }
 
