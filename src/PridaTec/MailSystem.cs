@@ -662,9 +662,9 @@ namespace PridaTec
             SysMailCfg mailTemplate = mSysMailCfg.Find((SysMailCfg m) => { return m.ID == (int)sys.mailType; });
 
             //设置邮件名
-            obj.FindChild(mailTitleBox).GetComponent<UILabel>().text = mailTemplate.GetTitle(sys.TitleParm);
+            obj.FindChild(mailTitleBox).GetComponent<UILabel>().text = null != mailTemplate ? mailTemplate.GetTitle(sys.TitleParm) : "";
             //设置邮件寄送人
-            obj.FindChild(mailSender).GetComponent<UILabel>().text = mailTemplate.sender;
+            obj.FindChild(mailSender).GetComponent<UILabel>().text = null != mailTemplate ? mailTemplate.sender : "";
             //设置邮件时间
             obj.FindChild(mailTime).GetComponent<UILabel>().text = sys.sendTime;
 
@@ -1516,6 +1516,15 @@ namespace PridaTec
                 bool findAny = false;
                 if (!GmMailList[j].IsHandle)//未领取
                 {
+                    if (GmMailList[j].RMB > 0)
+                    {
+                        PrizeDialog.PrizeItemInfo rmb = new PrizeDialog.PrizeItemInfo();
+                        rmb.mType = RewardLibrary.AnyItemType.DaiBi;
+                        rmb.mID = ((int)PublicEnum.MoneyType.MT_RedDiamond).ToString();
+                        rmb.mNum = GmMailList[j].RMB * 10;
+                        findAny = true;
+                        gmTemp.Add(rmb);
+                    }
                     for (int i = 0; i < GmMailList[j].GoodsList.Count; ++i)
                     {
                         if (GmMailList[j].GoodsList[i].count > 0)
