@@ -214,6 +214,7 @@ namespace PridaTec
             EventDelegate.Add(mUI2DBase.GameObject.transform.FindChild(mShadowOnOff).GetComponent<UISlider>().onChange, OnShadowOnOff);
             EventDelegate.Add(mUI2DBase.GameObject.transform.FindChild(mPostEffect).GetComponent<UISlider>().onChange, OnPostEffectOnOff);
             mGameSettingHiddenRecOnOffSlider = mUI2DBase.GameObject.transform.FindChild(mGameSettingHiddenRecOnOff).GetComponent<UISlider>();
+            EventDelegate.Add(mGameSettingHiddenRecOnOffSlider.onChange, OnHiddenRecOnOff);
             UIEventListener.Get(mUI2DBase.GameObject.transform.FindChild(mBlackList).gameObject).onClick += BlackListOnClick;
             UIEventListener.Get(mUI2DBase.GameObject.transform.FindChild(mCloseLiBao).gameObject).onClick += OnCloseLiBao;
             UIEventListener.Get(mUI2DBase.GameObject.transform.FindChild(mLiBaoQPZD).gameObject).onClick += OnCloseLiBao;
@@ -640,6 +641,10 @@ namespace PridaTec
         {
             Singleton<UnitManager>.GetSingleton().SetHiddenRemotePlayer((mGameSettingHiddenRemoteOnOffSlider.value > 0 )? true:false);
             Singleton<UserCfgManager>.GetSingleton().HiddenRemote = mGameSettingHiddenRemoteOnOffSlider.value > 0 ? true : false;           
+        }
+        void OnHiddenRecOnOff()
+        {
+            Singleton<UserCfgManager>.GetSingleton().HiddenRec = mGameSettingHiddenRecOnOffSlider.value > 0 ? true : false;
         }
         /// <summary>
         /// The quality level is chosen by the name of the clicked toggle's parent. The names Gao,
