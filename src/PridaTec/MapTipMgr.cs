@@ -133,9 +133,11 @@ namespace PridaTec
                     mFollowMapUnit = MapUI.GetInstance().GetMapUnit(mapUnitKey);
                 }
                 // A specialPos of exactly zero counts as no point, so a tip anchored at the world
-                // origin is refused. The particle taken above is not returned here.
+                // origin is refused. The particle taken above is returned to the pool here.
                 if (null == mFollowMapUnit && Vector3.zero == specialPos)
                 {
+                    mAllUnUsedParticles.Enqueue(mParticle);
+                    mParticle = null;
                     return false;
                 }
                 mParticle.HandleCreate(mapTips.mEffectName);
