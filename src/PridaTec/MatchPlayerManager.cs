@@ -150,8 +150,8 @@ namespace PridaTec
 					Message.CCMsgFighterStateInfo myPlayerState = info.region_player_state[pIdx];
 					for (int mPlayerIdx = 0;mPlayerIdx < mPlayers.Count; ++mPlayerIdx)
 					{
-						// A player already in the list gets a delete-fighter event, but its old
-						// entry stays in mPlayers alongside the new one.
+						// A player already in the list gets a delete-fighter event, and its old
+						// entry is removed from mPlayers before the new one is added.
 						if((long)info.region_player[pIdx].guid == mPlayers[mPlayerIdx].TargetGuid)
 						{
 							Message.MsgDeleteFighter sendmsg = new Message.MsgDeleteFighter();
@@ -159,6 +159,8 @@ namespace PridaTec
 							Event evt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_DELET_FIGHTER);
 							evt.AddParam("info", sendmsg);
 							Singleton<EventManager>.GetSingleton().SendEvent(evt);
+							mPlayers.RemoveAt(mPlayerIdx);
+							--mPlayerIdx;
 						}
 					}
 					// A player with no heroes aborts the whole unpack. Later players are not
