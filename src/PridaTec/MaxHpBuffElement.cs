@@ -13,6 +13,7 @@ namespace PridaTec
         float mHPModifyXiShou;              //与主将生命的系数
         float mCurMaxHp;
         int realModifyHp;
+        int realModifyCurHp;
 
         public MaxHpBuffElement(Buff parent, NetProto.Buff_Enum buffType, float attackPowerModifyXiShu, float magicPowerModifyXiShu,
             float hpModifyXiShou, float maxHpBase) : base(parent, buffType, maxHpBase)
@@ -59,6 +60,7 @@ namespace PridaTec
             {
                 int hp = Mathf.Abs(realModifyHp);
                 if (hp >= mParent.mUnit.Attribute.mCurHp) hp = mParent.mUnit.Attribute.mCurHp - 1;
+                realModifyCurHp = hp;
                 mParent.mUnit.Hurt(hp, mParent.mSrcUnit, mParent.mSkillIndex, WAVEHPTYPE.NORMALHIT_MAIN, "", false);
             }
             return true;
@@ -70,7 +72,10 @@ namespace PridaTec
             // re-entering with the current stack. SetLevel is not called, so the amount per stack
             // stays the same.
             mParent.mUnit.Attribute.mMaxHp -= realModifyHp;
-            mParent.mUnit.Attribute.mCurHp -= realModifyHp;
+            if (realModifyHp >= 0)
+                mParent.mUnit.Attribute.mCurHp -= Mathf.Min(realModifyHp, mParent.mUnit.Attribute.mCurHp - 1);
+            else
+                mParent.mUnit.Attribute.mCurHp += realModifyCurHp;
             return Enter();
         }
 
