@@ -13,6 +13,7 @@ namespace PridaTec
         float mCurMaxHpRatio;
         int mAddMaxHp;
         int realModifyHp;
+        int mAppliedCurHp;
         bool mSuccess = false;
 
         public MaxHpRatioBuffElement(Buff parent, NetProto.Buff_Enum buffType, float maxHpRatioBase):base(parent,buffType,maxHpRatioBase)
@@ -42,6 +43,7 @@ namespace PridaTec
             // Immune targets get no change. mSuccess stays false, so Exit skips the undo.
             if (mParent.mUnit.IsMianYiMaxHpRatio != 0)
             {
+                mAppliedCurHp = 0;
                 mSuccess = false;
                 return true;
             }
@@ -53,6 +55,7 @@ namespace PridaTec
             mParent.mUnit.Attribute.mMaxHp += realModifyHp;
             if (mParent.mUnit.Attribute.mMaxHp <= 0)
                 mParent.mUnit.Attribute.mMaxHp = 1;
+            mAppliedCurHp = realModifyHp;
             if (realModifyHp >= 0)
                 mParent.mUnit.AddHp(realModifyHp, mParent.mSrcUnit, mParent.mSkillIndex, "", false);
             else
@@ -61,6 +64,7 @@ namespace PridaTec
                 // Current HP is capped so a cut never kills the target, which is left with at
                 // least 1 HP.
                 if (hp >= mParent.mUnit.Attribute.mCurHp) hp = mParent.mUnit.Attribute.mCurHp - 1;
+                mAppliedCurHp = -hp;
                 mParent.mUnit.Hurt(hp, mParent.mSrcUnit, mParent.mSkillIndex, WAVEHPTYPE.NORMALHIT_MAIN, "", false);
             }
             return true;
@@ -92,7 +96,7 @@ namespace PridaTec
             // Reverses the previous change directly on both values, then re-enters. The amount is
             // recomputed from the reduced max HP.
             mParent.mUnit.Attribute.mMaxHp -= realModifyHp;
-            mParent.mUnit.Attribute.mCurHp -= realModifyHp;
+            mParent.mUnit.Attribute.mCurHp -= Mathf.Min(mAppliedCurHp, mParent.mUnit.Attribute.mCurHp - 1);
             return Enter();
         }
     }
