@@ -603,6 +603,9 @@ namespace PridaTec
 
         [System.Xml.Serialization.XmlIgnoreAttribute]
         public static int hitId = 0;
+        [NonSerialized]
+        [System.Xml.Serialization.XmlIgnoreAttribute]
+        private int mHitIndex = 0;
 		[System.Xml.Serialization.XmlIgnoreAttribute]
 		public float mCurTime;
 		[System.Xml.Serialization.XmlIgnoreAttribute]
@@ -755,17 +758,17 @@ namespace PridaTec
             FxSkillPhase ret = null;
             if (phasetype == SkillPhaseType.hit)
             {
-                // hitId is static, so the round-robin over hit phases is shared by every FxSkill
-                // instance. A skill with fewer hit phases wraps it back to 0 for all the others.
-                if (hitId >= skillHitPhaseList.Count)
+                // mHitIndex belongs to this FxSkill, so each skill keeps its own round-robin over
+                // its hit phases.
+                if (mHitIndex >= skillHitPhaseList.Count)
                 { 
-                    hitId = 0; 
+                    mHitIndex = 0; 
                 }
-                // With no hit phases, this returns null and leaves hitId at 0.
-                if (hitId < skillHitPhaseList.Count)
+                // With no hit phases, this returns null and leaves mHitIndex at 0.
+                if (mHitIndex < skillHitPhaseList.Count)
                 {
-                    ret = skillHitPhaseList[hitId]; 
-                    hitId++; 
+                    ret = skillHitPhaseList[mHitIndex]; 
+                    mHitIndex++; 
                 }
             }
             else
