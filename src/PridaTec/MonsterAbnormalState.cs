@@ -37,6 +37,7 @@ namespace PridaTec
             {
                 eat = SKILL_ACTION_TYPE.Fly;
                 mIsInFly = true;
+                mIsInDown = false;
             }
             else if (strSkillName.StartsWith("BeHit"))
             {
