@@ -61,10 +61,8 @@ namespace PridaTec
             this.mNoMoveTime = 0f;
             this.mColliedNoMoveTime = 0f;
             this.mMoveRoundTime = 0f;
-            if (!Singleton<AiManager>.GetSingleton().CallScript(monster, "chase_enter"))
-            {
-                this.mCurEPState = EPState.EnterOver;
-            }
+            Singleton<AiManager>.GetSingleton().CallScript(monster, "chase_enter");
+            this.mCurEPState = EPState.EnterOver;
         }
 
         /// <summary>
@@ -131,6 +129,7 @@ namespace PridaTec
                                     }
                                 }
                             }
+                            changeRemPos = !changeRemPos;
                         }
                     }
                     else
