@@ -29,7 +29,7 @@ namespace PridaTec
             mNavigationOver = false;
             mCurCorner = 0;
             mCurFearAllTime = 0.0f;
-            // The run speed and animator speed are saved before SpeedUp overwrites RunSpeed. Exit
+            // The run speed and animator speed are saved before SpeedUp scales RunSpeed. Exit
             // restores the run speed.
             mOldSpeed = monster.Attribute.mMonsterProperty.RunSpeed;
             mOldAnimatorSpeed = monster.GetDynamicModel().mAnimator.speed;
@@ -50,9 +50,8 @@ namespace PridaTec
                 }
                 if (evt.HasParam("SpeedUp"))
                 {
-                    // SpeedUp replaces RunSpeed outright rather than scaling it, while the same
-                    // value scales the animation speed.
-                    monster.Attribute.mMonsterProperty.RunSpeed = (float)(evt.GetParam("SpeedUp"));
+                    // SpeedUp scales RunSpeed, and the same value scales the animation speed.
+                    monster.Attribute.mMonsterProperty.RunSpeed *= (float)(evt.GetParam("SpeedUp"));
                     animaSpeed *= (float)(evt.GetParam("SpeedUp"));
                 }
             }
