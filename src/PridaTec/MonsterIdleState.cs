@@ -17,13 +17,14 @@ namespace PridaTec
 
         /// <summary>
         /// Plays idle before the AI script runs; a script that handles idle_enter skips the network
-        /// sync and leaves the state at EnterBegin, so OnEvent swallows events.
+        /// sync but still marks the state EnterOver so OnEvent handles events.
         /// </summary>
         public override void Enter(Monster monster, Event evt, bool local = true)
         {
             monster.PlayAction(SKILL_ACTION_TYPE.Idle, 1f);
             if (Singleton<AiManager>.GetSingleton().CallScript(monster, "idle_enter"))
             {
+                this.mCurEPState = EPState.EnterOver;
                 return;
             }
             // In server real-time PvP only the main AI reports locally started transitions, so
