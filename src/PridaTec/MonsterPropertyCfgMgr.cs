@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.IO;
+using System.Globalization;
 using UnityEngine;
 using ResourceControl;
 
@@ -169,18 +170,18 @@ namespace PridaTec
                 HeadIconSpriteNmae = attr[nIndex++];
                 SmallHeadIconAtlasName = attr[nIndex++];
                 SmallHeadIconSpriteNmae = attr[nIndex++];
-                RunSpeed = Convert.ToSingle(attr[nIndex++]);
-                AttackPower = Convert.ToSingle(attr[nIndex++]);
-                MagicPower = Convert.ToSingle(attr[nIndex++]);
-                Defense = Convert.ToSingle(attr[nIndex++]);
-                MagicDefense = Convert.ToSingle(attr[nIndex++]);
-                HP = Convert.ToSingle(attr[nIndex++]);
-                CritRatio = Convert.ToSingle(attr[nIndex++]);
-                DeCritRatio = Convert.ToSingle(attr[nIndex++]);
-                ParryRatio = Convert.ToSingle(attr[nIndex++]);
-                ParryValue = Convert.ToSingle(attr[nIndex++]);
-                DodgeRatio = Convert.ToSingle(attr[nIndex++]);
-                ChaseDist = Convert.ToSingle(attr[nIndex++]);
+                RunSpeed = Convert.ToSingle(attr[nIndex++], CultureInfo.InvariantCulture);
+                AttackPower = Convert.ToSingle(attr[nIndex++], CultureInfo.InvariantCulture);
+                MagicPower = Convert.ToSingle(attr[nIndex++], CultureInfo.InvariantCulture);
+                Defense = Convert.ToSingle(attr[nIndex++], CultureInfo.InvariantCulture);
+                MagicDefense = Convert.ToSingle(attr[nIndex++], CultureInfo.InvariantCulture);
+                HP = Convert.ToSingle(attr[nIndex++], CultureInfo.InvariantCulture);
+                CritRatio = Convert.ToSingle(attr[nIndex++], CultureInfo.InvariantCulture);
+                DeCritRatio = Convert.ToSingle(attr[nIndex++], CultureInfo.InvariantCulture);
+                ParryRatio = Convert.ToSingle(attr[nIndex++], CultureInfo.InvariantCulture);
+                ParryValue = Convert.ToSingle(attr[nIndex++], CultureInfo.InvariantCulture);
+                DodgeRatio = Convert.ToSingle(attr[nIndex++], CultureInfo.InvariantCulture);
+                ChaseDist = Convert.ToSingle(attr[nIndex++], CultureInfo.InvariantCulture);
                 // First entry is the AI type and the rest are kept as strings, e.g. "2|100" gives
                 // type 2 with params ["100"].
                 string[] aiParams = attr[nIndex++].Split('|');
@@ -192,7 +193,7 @@ namespace PridaTec
                         mAIParams.Add(aiParams[i]);
                     }
                 }
-                IntervalAttack = Convert.ToSingle(attr[nIndex++]);
+                IntervalAttack = Convert.ToSingle(attr[nIndex++], CultureInfo.InvariantCulture);
                 uLianxuSkill = Convert.ToUInt32(attr[nIndex++]);
                 uLianxuSkillLevel = Convert.ToInt32(attr[nIndex++]);
                 uSpellSkill1 = Convert.ToUInt32(attr[nIndex++]);
@@ -215,18 +216,18 @@ namespace PridaTec
                 {
                     AiSkill.Add(Convert.ToUInt32(aiSkillStrTemp));
                 }
-                DeadDisappearTime = Convert.ToSingle(attr[nIndex++]);
-                BeatBackDist = Convert.ToSingle(attr[nIndex++]);
-                ModelScale = Convert.ToSingle(attr[nIndex++]);
+                DeadDisappearTime = Convert.ToSingle(attr[nIndex++], CultureInfo.InvariantCulture);
+                BeatBackDist = Convert.ToSingle(attr[nIndex++], CultureInfo.InvariantCulture);
+                ModelScale = Convert.ToSingle(attr[nIndex++], CultureInfo.InvariantCulture);
                 BeHitRate = Convert.ToUInt32(attr[nIndex++]);
-                BeHitLastTime = Convert.ToSingle(attr[nIndex++]);
+                BeHitLastTime = Convert.ToSingle(attr[nIndex++], CultureInfo.InvariantCulture);
                 BeHitWhite = Convert.ToBoolean(Convert.ToInt32(attr[nIndex++]));
                 RimEffect = Convert.ToInt32(attr[nIndex++]);
 
-                Energy = Convert.ToSingle(attr[nIndex++]);
+                Energy = Convert.ToSingle(attr[nIndex++], CultureInfo.InvariantCulture);
                 StartEnergy = Convert.ToUInt32(attr[nIndex++]);
                 EnergyReduce = Convert.ToUInt32(attr[nIndex++]);
-                EnergyIncRatio = Convert.ToSingle(attr[nIndex++]);
+                EnergyIncRatio = Convert.ToSingle(attr[nIndex++], CultureInfo.InvariantCulture);
                 CanShakeCamera = Convert.ToBoolean(Convert.ToInt32(attr[nIndex++]));
                 playCome = Convert.ToBoolean(Convert.ToInt32(attr[nIndex++]));
 
@@ -281,9 +282,10 @@ namespace PridaTec
                     }
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception e)
             {
-                UnityEngine.Debug.Log("eeeeee");
+                UnityEngine.Debug.LogError("MonsterProperty row [" + string.Join(" ", attr) + "]: " + e);
+                throw;
             }
         }
 
@@ -340,7 +342,16 @@ namespace PridaTec
                         string[] attr = szString.Split(new Char[] { ' ', '\t' }, options);
                         if (attr.Length != 0 && "#" == attr[0])
                         {
-                            MonsterPropertyCfg heroPropertyCfg = new MonsterPropertyCfg(attr);
+                            MonsterPropertyCfg heroPropertyCfg;
+                            try
+                            {
+                                heroPropertyCfg = new MonsterPropertyCfg(attr);
+                            }
+                            catch (System.Exception)
+                            {
+                                szString = sr.ReadLine();
+                                continue;
+                            }
                             // Duplicate IDs are logged but the later row still wins in both maps.
                             if (m_MonsterIdMap.ContainsKey(heroPropertyCfg.ID))
                             {
