@@ -156,9 +156,9 @@ namespace PridaTec
                             Singleton<EventManager>.GetSingleton().SendEvent(createEvt, mMonster.eventReceiver);
 
                             mWay = NavagitionToPosWay.HuiXue;
+                            break;
                         }
 
-                        // The script hook runs even right after a return home has been sent.
                         // Returning skips the rest of this frame.
                         if (Singleton<AiManager>.GetSingleton().CallScript(mMonster, "idle_update"))
                         {
@@ -255,6 +255,7 @@ namespace PridaTec
                             Singleton<EventManager>.GetSingleton().SendEvent(createEvt, mMonster.eventReceiver);
 
                             mWay = NavagitionToPosWay.HuiXue;
+                            break;
                         }
 
                         if (Singleton<AiManager>.GetSingleton().CallScript(mMonster, "chase_update"))
@@ -348,7 +349,7 @@ namespace PridaTec
                         {
                             mMonster.AiRandomSkill();
 
-                            if (mMonster.MeetDistanceToHitUnit(mMonster.Target, mMonster.mCurSkill.Skill))
+                            if (mMonster.mCurSkill != null && mMonster.MeetDistanceToHitUnit(mMonster.Target, mMonster.mCurSkill.Skill))
                             {
                                 mMonster.UseSkill();
                             }
@@ -378,6 +379,7 @@ namespace PridaTec
                             Singleton<EventManager>.GetSingleton().SendEvent(createEvt, mMonster.eventReceiver);
 
                             mWay = NavagitionToPosWay.HuiXue;
+                            break;
                         }
 
                         Event evt1 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_IDLE_CMD);
@@ -420,6 +422,7 @@ namespace PridaTec
                             Singleton<EventManager>.GetSingleton().SendEvent(createEvt, mMonster.eventReceiver);
 
                             mWay = NavagitionToPosWay.HuiXue;
+                            break;
                         }
 
                         if (mFindTargetPauseTime >= mChangeTargetCD ||

@@ -225,7 +225,7 @@ namespace PridaTec
                                 }
 
                                 mMonster.AiRandomSkill();
-                                if (mMonster.MeetDistanceToHitUnit(mMonster.Target, mMonster.mCurSkill.Skill))
+                                if (mMonster.mCurSkill != null && mMonster.MeetDistanceToHitUnit(mMonster.Target, mMonster.mCurSkill.Skill))
                                 {
                                     mMonster.UseSkill();
                                     break;

@@ -61,6 +61,7 @@ namespace PridaTec
 			this.eventReceiver.RegisterEvent(EEventName.EN_REFRESH_XIAGUBOOS_complete);
 			this.eventReceiver.RegisterEvent(EEventName.EN_MONSTER_DIED);
 			this.eventReceiver.RegisterEvent(EEventName.EN_WUJIANG_REBORN_NEXT);
+			this.eventReceiver.RegisterEvent(EEventName.EN_WUJIANG_DIED);
 			PlayState playState = Singleton<GameStateManager>.GetSingleton().CurrentState as PlayState;
 			this.CollectionPos = playState.Region.mCollectAreas.Values.First<CollectArea>().mPos;
 			this.ReFreshMuBiao();
@@ -566,8 +567,8 @@ namespace PridaTec
 					this.ReFreshMuBiao();
 				}
 			}
-			// EN_WUJIANG_DIED and EN_NAVIGATION_END are handled here but are not registered in
-			// Init. They take effect only if they reach OnEvent through another route.
+			// EN_NAVIGATION_END is handled here but is not registered in
+			// Init. It takes effect only if it reaches OnEvent through another route.
 			if (evt.GetName() == EEventName.EN_WUJIANG_DIED && (evt.GetParam("DeathUnit") as Player).GuidFromServer == this.mWuJiang.GuidFromServer)
 			{
 				this.mWuJiangDieTime = Time.realtimeSinceStartup;
@@ -734,6 +735,7 @@ namespace PridaTec
 			this.eventReceiver.UnregisterEvent(EEventName.EN_REFRESH_XIAGUBOOS_complete);
 			this.eventReceiver.UnregisterEvent(EEventName.EN_MONSTER_DIED);
 			this.eventReceiver.UnregisterEvent(EEventName.EN_WUJIANG_REBORN_NEXT);
+			this.eventReceiver.UnregisterEvent(EEventName.EN_WUJIANG_DIED);
 			this.eventReceiver = null;
 			this.mFactory = null;
 			this.mWuJiang = null;
