@@ -106,10 +106,11 @@ namespace PridaTec
                 }
                 if (local)
                 {
-                    // When the script returns true, mCurEPState is left as it was instead of being
-                    // set to EnterOver.
+                    // When the script returns true, the rest of Enter is skipped but the state is
+                    // still set to EnterOver.
                     if (Singleton<AiManager>.GetSingleton().CallScript(monster, "attack_enter"))
                     {
+                        mCurEPState = EPState.EnterOver;
                         return;
                     }
                 }
@@ -165,6 +166,7 @@ namespace PridaTec
 
                 if (Singleton<AiManager>.GetSingleton().CallScript(monster, "attack_enter"))
                 {
+                    mCurEPState = EPState.EnterOver;
                     return;
                 }
             }
