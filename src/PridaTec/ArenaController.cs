@@ -1408,8 +1408,8 @@ namespace PridaTec
             // The ray covers the camera's whole depth range, from near to far plane.
             float distance = Singleton<CameraManager>.GetSingleton().Camera.farClipPlane - Singleton<CameraManager>.GetSingleton().Camera.nearClipPlane;
             RaycastHit[] objs = Physics.RaycastAll(ray, distance, layerMask); // Physics.RaycastAll   返回所有碰撞到的结果
-            // Stops at the first hit that is a valid target; RaycastAll results are not sorted by
-            // distance.
+            System.Array.Sort(objs, (a, b) => a.distance.CompareTo(b.distance));
+            // Stops at the nearest hit that is a valid target.
             foreach (RaycastHit hit in objs)
             {
                 if (JiHuo(hit.collider.gameObject))

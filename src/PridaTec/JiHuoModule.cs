@@ -223,9 +223,11 @@ namespace PridaTec
             float hitDistance = CameraManager.GetSingleton().Camera.farClipPlane - CameraManager.GetSingleton().Camera.nearClipPlane;
             PVEBattle2UI ui = NewUIModulesManager.GetSingleton().GetUIModules<PVEBattle2UI>();
             NewUIModulesManager.GetSingleton().GetUIModules<PVEBattleUI>();
-            // Hits are unsorted; the first eligible monster in the returned order wins, then the
-            // loop breaks so only one awakening request is issued per tap.
-            foreach (RaycastHit hit in Physics.RaycastAll(ray, hitDistance, layerMask))
+            // The nearest eligible monster wins, then the loop breaks so only one awakening
+            // request is issued per tap.
+            RaycastHit[] hits = Physics.RaycastAll(ray, hitDistance, layerMask);
+            System.Array.Sort(hits, (a, b) => a.distance.CompareTo(b.distance));
+            foreach (RaycastHit hit in hits)
             {
                 GameObjectHolder holder = hit.collider.gameObject.GetComponent<GameObjectHolder>();
                 if (holder != null && holder.model != null && holder.model.mUnit != null && holder.model.mUnit.GetType() == UnitType.UT_Monster)

@@ -957,7 +957,9 @@ namespace PridaTec
             // The ray length is the camera's clip depth, so anything drawn on screen can be hit.
             float dist = Singleton<CameraManager>.GetSingleton().Camera.farClipPlane - Singleton<CameraManager>.GetSingleton().Camera.nearClipPlane;
 
-            foreach (RaycastHit hit in Physics.RaycastAll(inputRay, dist, layer))
+            RaycastHit[] hits = Physics.RaycastAll(inputRay, dist, layer);
+            System.Array.Sort(hits, (a, b) => a.distance.CompareTo(b.distance));
+            foreach (RaycastHit hit in hits)
             {
                 BoxCollider box = hit.collider.gameObject.GetComponent<BoxCollider>();
                 if (box != null)

@@ -81,6 +81,7 @@ namespace PridaTec
             // picked.
             float range = CameraManager.GetSingleton().Camera.farClipPlane - CameraManager.GetSingleton().Camera.nearClipPlane;
             RaycastHit[] hits = Physics.RaycastAll(ray, range, layer);
+            System.Array.Sort(hits, (a, b) => a.distance.CompareTo(b.distance));
             foreach (RaycastHit hit in hits)
             {
                 // 实体选择

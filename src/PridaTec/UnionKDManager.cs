@@ -454,11 +454,10 @@ namespace PridaTec
             int layer = 1 << LayerMask.NameToLayer("Role");
             float farDist = Singleton<CameraManager>.GetSingleton().Camera.farClipPlane - Singleton<CameraManager>.GetSingleton().Camera.nearClipPlane;
             RaycastHit[] hits = Physics.RaycastAll(ray, farDist, layer);
+            System.Array.Sort(hits, (a, b) => a.distance.CompareTo(b.distance));
 
             if (hits.Length != 0)
             {
-                // RaycastAll returns hits in no guaranteed order, so with overlapping colliders
-                // the picked building may not be the nearest one.
                 return hits[0].collider.gameObject;
             }
          

@@ -500,11 +500,12 @@ namespace PridaTec
             // Before the ray is cast, the screen point is adjusted through ModifyScreenPosition.
             SystemOptimizationManager.GetSingleton().ModifyScreenPosition(ref screenPos) ;
             Ray cmrRay = CameraManager.GetSingleton().Camera.ScreenPointToRay(screenPos);
-            // Buildings are picked only on the "Role" layer. The first element of RaycastAll is
-            // returned, and RaycastAll does not sort its hits by distance.
+            // Buildings are picked only on the "Role" layer. The nearest hit of RaycastAll is
+            // returned.
             int dongtailayer = 1 << LayerMask.NameToLayer("Role");
             float maxDistance = CameraManager.GetSingleton().Camera.farClipPlane - CameraManager.GetSingleton().Camera.nearClipPlane;            
             RaycastHit[] hits = Physics.RaycastAll(cmrRay, maxDistance, dongtailayer);
+            System.Array.Sort(hits, (a, b) => a.distance.CompareTo(b.distance));
             if (hits.Length != 0)
             {
                 return hits[0].collider.gameObject;

@@ -310,8 +310,7 @@ namespace PridaTec
             float range = Singleton<CameraManager>.GetSingleton().Camera.farClipPlane -
                           Singleton<CameraManager>.GetSingleton().Camera.nearClipPlane;
             RaycastHit[] hitInfo = Physics.RaycastAll(ray, range, mask);
-            // RaycastAll returns hits in no guaranteed order, so the monster picked when several
-            // overlap is not necessarily the nearest one.
+            System.Array.Sort(hitInfo, (a, b) => a.distance.CompareTo(b.distance));
             foreach (var recastInfo in hitInfo)
             {
                 GameObjectHolder gameObjectHolder =
