@@ -126,7 +126,7 @@ namespace PridaTec
             float MagicPowerScale = Atk.GetMagicPower() == 0.0f ? 0.0f : Atk.GetMagicPower() / (Atk.GetMagicPower() + max(2.0f * Target.GetMagicDefense() - 2.0f * Atk.GetMagicPenetrate(), K * Atk.GetMagicPower()));
             // Attack power is scaled against magic defence and magic penetration too, so
             // magic-typed skills that use attack power follow the same curve as magic power.
-            float AttackPowerScale = Atk.GetAttackPower() / (Atk.GetAttackPower() + max(2.0f * Target.GetMagicDefense() - 2.0f * Atk.GetMagicPenetrate(), K * Atk.GetAttackPower()));
+            float AttackPowerScale = Atk.GetAttackPower() == 0.0f ? 0.0f : Atk.GetAttackPower() / (Atk.GetAttackPower() + max(2.0f * Target.GetMagicDefense() - 2.0f * Atk.GetMagicPenetrate(), K * Atk.GetAttackPower()));
 
             float skillPhyDamage = 0.0f;
             float skillMagDamage = 0.0f;

@@ -118,8 +118,8 @@ namespace PridaTec
                     // Formula p*p / (p + max(2*(mdef - pen), -0.33p)). For example, p 100, mdef 30
                     // and pen 10 give 10000/140, about 71.4. The floor caps the result near
                     // p/0.67.
-                    tAttacker = (mSrcAttackPower * mSrcAttackPower / (mSrcAttackPower + System.Math.Max(2 * (target.GetMagicDefense() - mSrcMagicPenetrate), -0.33 * mSrcAttackPower)));
-                    tMagicAttacker = (mSrcMagicPower * mSrcMagicPower / (mSrcMagicPower + System.Math.Max(2 * (target.GetMagicDefense() - mSrcMagicPenetrate), -0.33 * mSrcMagicPower)));
+                    tAttacker = mSrcAttackPower == 0 ? 0 : (mSrcAttackPower * mSrcAttackPower / (mSrcAttackPower + System.Math.Max(2 * (target.GetMagicDefense() - mSrcMagicPenetrate), -0.33 * mSrcAttackPower)));
+                    tMagicAttacker = mSrcMagicPower == 0 ? 0 : (mSrcMagicPower * mSrcMagicPower / (mSrcMagicPower + System.Math.Max(2 * (target.GetMagicDefense() - mSrcMagicPenetrate), -0.33 * mSrcMagicPower)));
                     tDecRatio = target.GetMagicDamageDecRatio();
                     break;
             }

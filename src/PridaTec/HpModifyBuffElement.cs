@@ -76,7 +76,7 @@ namespace PridaTec
             mCurHPModify = (int)(AttackPower * mAttackPowerModifyXiShu + MagicPower * mMagicPowerModifyXiShu + mSrcMaxHP * mHPModifyXiShou + mHPModifyBase);
             // mHurtRatio1 and mHurtRatio2 come from SetLevel. Enter must therefore follow
             // SetLevel, or both are zero and no damage lands.
-            double deltaDamageRatio = mHurtRatio1 * (mHurtRatio2 + DecRatio);
+            double deltaDamageRatio = mHurtRatio1 * (mHurtRatio2 - DecRatio);
             
             switch (mDamageTypeFromCfg)
             {
