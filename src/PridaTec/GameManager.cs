@@ -157,6 +157,8 @@ namespace PridaTec
             {
                 DontDestroyOnLoad(gameObject);
                 instance = this;
+                System.Globalization.CultureInfo.DefaultThreadCurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+                System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
             }
             else if(instance != this)
             {

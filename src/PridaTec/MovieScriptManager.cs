@@ -157,6 +157,7 @@ namespace PridaTec
             //虚拟键盘
             if (null != InputManager.GetSingleton().mEasyTouch)
             {
+                mEasyTouchActive = InputManager.GetSingleton().mEasyTouch.activeSelf;
                 Singleton<InputManager>.GetSingleton().SetEasyTouchEnable(false);
             }
 
