@@ -92,12 +92,12 @@ namespace PridaTec {
 					mCounts.Remove(mParent.mUnit);
 				}
 			}
+			mIsSucess = false;
 		}
 		public override bool ReStart(int level)
 		{
 			SetLevel(level);
-			Enter();
-			return true;
+			return Enter();
 		}
 		static System.Collections.Generic.Dictionary<Unit, System.Collections.Generic.List<Buff>> mCounts = new System.Collections.Generic.Dictionary<Unit, System.Collections.Generic.List<Buff>>();
 	}

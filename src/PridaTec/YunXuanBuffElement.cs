@@ -97,17 +97,16 @@ namespace PridaTec {
 					Singleton<EventManager>.GetSingleton().PostEvent(evt, mParent.mUnit.eventReceiver);
 
 
-					mIsSucess = false;
 					mCounts.Remove(mParent.mUnit);
 				}
 			}
+			mIsSucess = false;
 		}
 
 		public override bool ReStart(int level)
 		{
 			SetLevel(level);
-			Enter();
-			return true;
+			return Enter();
 		}
 
 		static System.Collections.Generic.Dictionary<Unit, System.Collections.Generic.List<Buff>> mCounts = new System.Collections.Generic.Dictionary<Unit, System.Collections.Generic.List<Buff>>();
