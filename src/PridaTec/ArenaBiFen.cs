@@ -79,19 +79,7 @@ namespace PridaTec
 
             if (mMyKill != null && realMyScore != myScore)
             {
-                Vector3 screenPos = CameraManager.GetSingleton().Camera.WorldToScreenPoint(pos);
-                // Scales camera pixels to the UI's active size, e.g. 1280 px wide camera and 1920
-                // active width gives ratio 1.5. Both operands are floats here only if activeWidth
-                // or pixelWidth is a float.
-                float ratioW = UIManager.GetSingleton().activeWidth / CameraManager.GetSingleton().Camera.pixelWidth;
-                float ratioH = UIManager.GetSingleton().activeHeight / CameraManager.GetSingleton().Camera.pixelHeight;
-
-                screenPos.x *= ratioW;
-                screenPos.y *= ratioH;
-
-                // Moves the origin from the bottom-left corner to the centre to match the NGUI
-                // local space of the root's ancestors.
-                screenPos -= new Vector3(UIManager.GetSingleton().activeWidth / 2, UIManager.GetSingleton().activeHeight / 2);
+                Vector3 screenPos = ToUIScreenPos(pos);
 
 				// A particle still flying from an earlier kill is sent back to the pool before a
 				// new one is attached, so only one particle per side is ever held.
@@ -170,10 +158,17 @@ namespace PridaTec
         private Vector3 ToUIScreenPos(Vector3 worldPos)
         {
             Vector3 screenPos = CameraManager.GetSingleton().Camera.WorldToScreenPoint(worldPos);
+            // Scales camera pixels to the UI's active size, e.g. 1280 px wide camera and 1920
+            // active width gives ratio 1.5. Both operands are floats here only if activeWidth
+            // or pixelWidth is a float.
             float ratioW = UIManager.GetSingleton().activeWidth / CameraManager.GetSingleton().Camera.pixelWidth;
             float ratioH = UIManager.GetSingleton().activeHeight / CameraManager.GetSingleton().Camera.pixelHeight;
+
             screenPos.x *= ratioW;
             screenPos.y *= ratioH;
+
+            // Moves the origin from the bottom-left corner to the centre to match the NGUI
+            // local space of the root's ancestors.
             screenPos -= new Vector3(UIManager.GetSingleton().activeWidth / 2, UIManager.GetSingleton().activeHeight / 2);
             return screenPos;
         }

@@ -252,46 +252,35 @@ namespace PridaTec
             }
             else
             {
-                // At the top stage with nothing to claim, the box is hidden and its label and
-                // effect are cleared.
+                // At the top stage with nothing to claim, there is no stage to search for, so the
+                // box is hidden and its label and effect are cleared.
+                int nextStageId = ArenaStagePropertyMgr.GetSingleton().mMaxStageId + 1;
                 if (mNonPersistenLogicMember.curShowStage < ArenaStagePropertyMgr.GetSingleton().mMaxStageId)
                 {
                     // The search for an unrecorded stage starts at 2. If every stage up to the
                     // maximum has an entry, the box is hidden.
-                    int nextStageId = 2;
-
-                    for (; nextStageId <= ArenaStagePropertyMgr.GetSingleton().mMaxStageId; nextStageId++)
+                    for (nextStageId = 2; nextStageId <= ArenaStagePropertyMgr.GetSingleton().mMaxStageId; nextStageId++)
                     {
                         if (!PlayState.mainPlayer.mCompleteMember.mArenaInfo.mStagePrizeGetInfo.ContainsKey(nextStageId))
                             break;
                     }
+                }
 
-                    if (nextStageId <= ArenaStagePropertyMgr.GetSingleton().mMaxStageId)
-                    {
-                        mNonPersistenLogicMember.mNextProperty = ArenaStagePropertyMgr.GetSingleton().GetArenaStageById(nextStageId);
-                        mUI2DBase.FindChild("Label").gameObject.GetComponent<UILabel>().text = string.Format(StrTable.getStr(100274u), mNonPersistenLogicMember.mNextProperty.mName);
-                        CommonUtils.SetIcon(box.gameObject.GetComponent<UISprite>(), "JiChuTuBiao3", "JJC_baoxiang1");
-                    }
-                    else
-                    {
-                        box.gameObject.SetActive(false);
-                        mUI2DBase.FindChild("Label").gameObject.GetComponent<UILabel>().text = string.Empty;
-                    }
-                    if (mNonPersistenLogicMember.mEffect.mInstance != null)
-                    {
-                        ParticlePoolManager.GetSingleton().RetrieveInstant(mNonPersistenLogicMember.mEffect.mInstance);
-                        mNonPersistenLogicMember.mEffect.UnHandleMatche();
-                    }
+                if (nextStageId <= ArenaStagePropertyMgr.GetSingleton().mMaxStageId)
+                {
+                    mNonPersistenLogicMember.mNextProperty = ArenaStagePropertyMgr.GetSingleton().GetArenaStageById(nextStageId);
+                    mUI2DBase.FindChild("Label").gameObject.GetComponent<UILabel>().text = string.Format(StrTable.getStr(100274u), mNonPersistenLogicMember.mNextProperty.mName);
+                    CommonUtils.SetIcon(box.gameObject.GetComponent<UISprite>(), "JiChuTuBiao3", "JJC_baoxiang1");
                 }
                 else
                 {
                     box.gameObject.SetActive(false);
                     mUI2DBase.FindChild("Label").gameObject.GetComponent<UILabel>().text = string.Empty;
-                    if (mNonPersistenLogicMember.mEffect.mInstance != null)
-                    {
-                        ParticlePoolManager.GetSingleton().RetrieveInstant(mNonPersistenLogicMember.mEffect.mInstance);
-                        mNonPersistenLogicMember.mEffect.UnHandleMatche();
-                    }
+                }
+                if (mNonPersistenLogicMember.mEffect.mInstance != null)
+                {
+                    ParticlePoolManager.GetSingleton().RetrieveInstant(mNonPersistenLogicMember.mEffect.mInstance);
+                    mNonPersistenLogicMember.mEffect.UnHandleMatche();
                 }
             }
 

@@ -590,6 +590,21 @@ namespace PridaTec
 
         }
 
+        private void ShowUnlockedAttri(Equipment eq, int j)
+        {
+            AttNameList[j - 1].color = new Color(0.992f, 0.71f, 0.043f, 1f); 
+
+            AttNameList[j - 1].text = Attname[int.Parse(Singleton<KengWeiEquipmentAwakenMgr>.GetSingleton().GetUpgrade(j, eq.type)[0]) - 1];
+
+            float attrivalue = Singleton<KengWeiEquipmentAwakenMgr>.GetSingleton().GetAllAttri((int)eq.pinzhi, eq.type, eq.jin_jie_level, j + 1);
+            // The float total is truncated for display, so 12.9 shows as "+12".
+            AttValueList[j - 1].text = "+" + (int)attrivalue;
+
+            AttActiveTishi[j - 1].gameObject.SetActive(false);
+
+            Attrivalue.Add(attrivalue);
+        }
+
         /// <summary>
         /// Rebuilds the whole panel from the player's current data. It chooses among three layouts:
         /// top quality; step-up (jin_jie_level &lt; jinjieNum); or awaken (steps full).
@@ -628,17 +643,7 @@ namespace PridaTec
                 Attrivalue.Clear();
                 for (int i = 1; i <= 4; i++)
                 {
-                    AttNameList[i - 1].color = new Color(0.992f, 0.71f, 0.043f, 1f);
-
-                    AttNameList[i - 1].text = Attname[int.Parse(Singleton<KengWeiEquipmentAwakenMgr>.GetSingleton().GetUpgrade(i, eq.type)[0]) - 1];
-
-                    float attrivalue = Singleton<KengWeiEquipmentAwakenMgr>.GetSingleton().GetAllAttri((int)eq.pinzhi, eq.type, eq.jin_jie_level, i + 1);
-
-                    AttValueList[i - 1].text = "+" + (int)attrivalue;
-
-                    AttActiveTishi[i - 1].gameObject.SetActive(false);
-
-                    Attrivalue.Add(attrivalue);
+                    ShowUnlockedAttri(eq, i);
 
                     AttAddvalue[i - 1].gameObject.SetActive(false);
                 }
@@ -682,22 +687,11 @@ namespace PridaTec
                 {
                     if (eq.pinzhi >= (PinZhi)(j + 1))
                     {
-                        AttNameList[j - 1].color = new Color(0.992f, 0.71f, 0.043f, 1f); 
-
-                        AttNameList[j - 1].text = Attname[int.Parse(Singleton<KengWeiEquipmentAwakenMgr>.GetSingleton().GetUpgrade(j, eq.type)[0]) - 1];
-
-                        float attrivalue = Singleton<KengWeiEquipmentAwakenMgr>.GetSingleton().GetAllAttri((int)eq.pinzhi, eq.type, eq.jin_jie_level, j + 1);
-                        // The float total is truncated for display, so 12.9 shows as "+12".
-                        AttValueList[j - 1].text = "+" + (int)attrivalue;
+                        ShowUnlockedAttri(eq, j);
                         
                         AttAddvalue[j - 1].gameObject.SetActive(true);
 
                         AttAddvalue[j - 1].text = "+" + (int)Singleton<KengWeiEquipmentJinJieMgr>.GetSingleton().GetAttriAddValue((int)eq.pinzhi, int.Parse(Singleton<KengWeiEquipmentAwakenMgr>.GetSingleton().GetUpgrade(j, eq.type)[0]));
-
-
-                        AttActiveTishi[j - 1].gameObject.SetActive(false);
-                        
-                        Attrivalue.Add(attrivalue);
                     }
                     else
                     {
