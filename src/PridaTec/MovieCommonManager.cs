@@ -37,12 +37,15 @@ namespace PridaTec
         }
 
         /// <summary>
-        /// mModeZhanShiUI is set only in editor mode, so outside the editor this call meets a null
-        /// field.
+        /// mModeZhanShiUI is set only in editor mode, so outside the editor there is nothing to
+        /// close here.
         /// </summary>
         public void Reset()
         {
-			mModeZhanShiUI.Close();
+			if (mModeZhanShiUI != null)
+			{
+				mModeZhanShiUI.Close();
+			}
         }
 
         public void PrePlay()
