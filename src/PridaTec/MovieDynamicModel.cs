@@ -238,7 +238,7 @@ namespace PridaTec
 								Vector3 begin = mPath.corners[i];
 								Vector3 end = mPath.corners[i+1];
 
-								Vector3 pos = Vector3.Slerp(begin, end, (curLength - beginLength) / (mAllPathLength[i] - beginLength));
+								Vector3 pos = Vector3.Lerp(begin, end, (curLength - beginLength) / (mAllPathLength[i] - beginLength));
 
 								Vector3 dir = pos - mFxDynamicModel.GetGameObject().transform.position;
 								// Only the heading on the ground plane is used, so slopes do not
@@ -292,7 +292,7 @@ namespace PridaTec
 					}
 					else
 					{
-						pos = Vector3.Slerp(mBeginDMPos, mEndDMPos, mDirectMoveDeltaTime / mDirectMoveTime);
+						pos = Vector3.Lerp(mBeginDMPos, mEndDMPos, mDirectMoveDeltaTime / mDirectMoveTime);
 					}
 
 					mFxDynamicModel.SetPosition(pos);
@@ -634,9 +634,9 @@ namespace PridaTec
 			{
 				ActionClip clip = new ActionClip();
 				clip.mBeginTime = System.Convert.ToSingle(beginTokens[i]);
-				// The end time is divided by the speed before the begin time is subtracted.
-				// Example: end 1.0, begin 0.5, speed 2 and length 2 give (0.5 - 0.5) × 2 = 0s.
-				clip.mLength = (System.Convert.ToSingle(endTokens[i]) * 1.0f / mActionSpeed - clip.mBeginTime) * actionLength;
+				// The clip span is divided by the speed to give its length in real seconds.
+				// Example: end 1.0, begin 0.5, speed 2 and length 2 give (1.0 - 0.5) × 2 / 2 = 0.5s.
+				clip.mLength = (System.Convert.ToSingle(endTokens[i]) - clip.mBeginTime) * actionLength / mActionSpeed;
 				mAllActionClips.Add(clip);
 			}
 			if (beginTokens.Length == 0 || endTokens.Length == 0)
