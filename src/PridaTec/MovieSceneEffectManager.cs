@@ -63,6 +63,7 @@ namespace PridaTec
 	    {
 				// 跳过游戏时，不用切换视频前的渲染参数了
 				if( Singleton<MovieManager>.GetSingleton().mInValidSomeResume == true ){
+					mFogChanged = mDirLightChanged = mAmbientChanged = shadowDistanceChanged = false ;
 					return ;
 				}
 				
@@ -204,13 +205,15 @@ namespace PridaTec
 			switch (name)
 			{
 			    case EEventName.EN_MOVIE_ANI_FOG:
-				// Each event saves the current values before changing them; two fog events in one
-				// movie save the first event's output, so restore returns to that instead of the
-				// pre-movie fog.
+				// Only the first fog event in a movie saves the current values before changing
+				// them, so restore returns to the pre-movie fog.
+				if (!mFogChanged)
+				{
+					mFogColor = RenderSettings.fogColor;
+					mFogStar = RenderSettings.fogStartDistance;
+					mFogEnd = RenderSettings.fogEndDistance;
+				}
 				mFogChanged = true;
-				mFogColor = RenderSettings.fogColor;
-				mFogStar = RenderSettings.fogStartDistance;
-				mFogEnd = RenderSettings.fogEndDistance;
 
 				Color color;
 				// A colour string that fails to parse leaves the out value at its default, which
@@ -224,15 +227,19 @@ namespace PridaTec
 				Singleton<SceneEffectManager>.GetSingleton().SetFog(color, star, end, time);
 				break;
 			    case EEventName.EN_MOVIE_ANI_DIRLIGHT:
-				mDirLightChanged = true;
-				// FindGameObjectWithTag returns null when nothing is tagged, so GetComponent here
-				// throws before the null check below.
-				mDirLight = GameObject.FindGameObjectWithTag("DirectionalLight").GetComponent<Light>();
+				// FindGameObjectWithTag returns null when nothing is tagged, so the object is
+				// checked before GetComponent.
+				GameObject dirLightObj = GameObject.FindGameObjectWithTag("DirectionalLight");
+				mDirLight = null != dirLightObj ? dirLightObj.GetComponent<Light>() : null;
 				if (null != mDirLight)
 				{
-					mDirLightColor = mDirLight.color;
-					mDirLightAngle = mDirLight.transform.localRotation.eulerAngles;
-					mDirLightIntensity = mDirLight.intensity;
+					if (!mDirLightChanged)
+					{
+						mDirLightColor = mDirLight.color;
+						mDirLightAngle = mDirLight.transform.localRotation.eulerAngles;
+						mDirLightIntensity = mDirLight.intensity;
+					}
+					mDirLightChanged = true;
 				}
 				Color dirlightColor;
 				ColorUtility.TryParseHtmlString(Convert.ToString(evt.GetParam("Color")),out dirlightColor);
@@ -244,17 +251,23 @@ namespace PridaTec
 				Singleton<SceneEffectManager>.GetSingleton().SetDirLight(dirlightColor, dirlightAngle, dirlightIntensity, dirlightTime); 
 				break;
 			    case EEventName.EN_MOVIE_SHADOW_DIS:
+				// Only the first event saves the pre-movie value.
+				if (!shadowDistanceChanged)
+				{
+					shadowDistance = QualitySettings.shadowDistance;
+				}
 				shadowDistanceChanged = true;
-				// The same overwrite rule applies: a second event saves the first event's value.
-				shadowDistance = QualitySettings.shadowDistance;
 				QualitySettings.shadowDistance = Convert.ToSingle(evt.GetParam("Value"));
 				break;
 			    case EEventName.EN_MOVIE_AMBIENTSOURCE:
 				{
+					if (!mAmbientChanged)
+					{
+						mAmbientSkyColor = RenderSettings.ambientSkyColor;
+						mAmbientEquatorColor = RenderSettings.ambientEquatorColor;
+						mAmbientGroundColor = RenderSettings.ambientGroundColor;
+					}
 					mAmbientChanged = true;
-					mAmbientSkyColor = RenderSettings.ambientSkyColor;
-					mAmbientEquatorColor = RenderSettings.ambientEquatorColor;
-					mAmbientGroundColor = RenderSettings.ambientGroundColor;
 					Color ambientColor;
 					ColorUtility.TryParseHtmlString(Convert.ToString(evt.GetParam("SkyColor")),out ambientColor);
 					RenderSettings.ambientSkyColor = ambientColor;
