@@ -33,8 +33,8 @@ namespace PridaTec
         //UI编号
         private int mID = 0;
         /// <summary>
-        /// A new ID also clears the checkbox state. This happens only when the caller passes no
-        /// SpecialUIName, so a named box keeps whatever state was left over from an earlier box.
+        /// A new ID also clears the checkbox state. The checkbox dialogs also clear it themselves,
+        /// so a named box starts unchecked as well.
         /// </summary>
         private int CreateID(){isBaoCun=0; return ++mID; }
 
@@ -175,6 +175,7 @@ namespace PridaTec
                 buttonDelegate(mMsgBoxUI);
             };
 
+            isBaoCun = 0;
             // OnClickBaoCun is added before the caller's delegate, so the delegate reads isBaoCun
             // after it has already been toggled by this click. Both use +=, so existing handlers
             // on "Sprite1" are kept.
@@ -352,6 +353,7 @@ namespace PridaTec
             CommonUtils.SetLabel(button2, mButtonLabel, RightButtonName);
 
             mMsgBoxUI.GameObject.transform.FindChild("Sprite1").gameObject.SetActive(true);
+            isBaoCun = 0;
 
 
             //点击一键回调
@@ -455,6 +457,7 @@ namespace PridaTec
 
             mMsgBoxUI.GameObject.transform.FindChild("Sprite1").gameObject.SetActive(true);
             mMsgBoxUI.GameObject.transform.FindChild("Sprite1/Label").GetComponent<UILabel>().text = StrTable.getStr(101400, "Code.txt");
+            isBaoCun = 0;
 
 
             //点击一键回调
