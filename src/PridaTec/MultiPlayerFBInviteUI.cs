@@ -163,8 +163,8 @@ namespace PridaTec
             Singleton<NetworkManager>.GetSingleton().Send(NET_MSG_C2S.NET_CCMsgRequestUnionDetailInfo, null);
             mNonPersistenLogicMember = new NonPersistenLogicMember();
             mNonPersistenLogicMember.mInviteType = inviteType;
-            // A snapshot of online friends taken at open time. Rows and click lookups use this
-            // list and do not re-read friend data.
+            // A snapshot of online friends taken at open time and taken again when the friend-info
+            // reply arrives. Rows and click lookups use this list.
             mNonPersistenLogicMember.mOnLineMyFriends = GetOnLineMyFriend();
             mNonPersistenLogicMember.mEnumTeamType = teamType;
             mNonPersistenLogicMember.mLevelLimit = levelLimit;
@@ -227,6 +227,7 @@ namespace PridaTec
                         //获取当前在线的好友列表
                         if (!mNonPersistenLogicMember.mRongQiHaoYouInit)
                         {
+                            mNonPersistenLogicMember.mOnLineMyFriends = GetOnLineMyFriend();
                             List<MsgFriendInfo> onLineFriends = mNonPersistenLogicMember.mOnLineMyFriends;
                             if (onLineFriends.Count > 0)
                             {
@@ -462,7 +463,7 @@ namespace PridaTec
             if (mNonPersistenLogicMember.mRongQiHaoYouItemsIndex.TryGetValue(obj, out targetGuid))
             {
                 MsgFriendInfo friendInfo = null;
-                // Looks the friend up again in the open-time snapshot to read their level and
+                // Looks the friend up again in the snapshot to read their level and
                 // guid.
                 for (int i = 0; i < mNonPersistenLogicMember.mOnLineMyFriends.Count; i++)
                 {
