@@ -26,6 +26,7 @@ namespace PridaTec
             public RewardListUI mRewardListUI;
             ////////////////////////模块子类//////////////////////
             public int mBaoXiangIndex;
+            public bool mScrollReset;
 
 
             public void Destory()
@@ -178,12 +179,13 @@ namespace PridaTec
 
         public override void Update(float deltaTime)
         {
-            if(mUI2DBase != null)
+            if(mUI2DBase != null && !mNonPersistenLogicMember.mScrollReset)
             {
-                // Runs every frame while the popup exists, so the reward list is pulled back to
-                // its start each frame and never stays scrolled away. It looks up the "Container"
-                // child each frame, and that child must carry a UIScrollView.
+                // Runs once on the first frame after opening, so the reward list starts at its
+                // beginning and can then be scrolled freely. It looks up the "Container"
+                // child, and that child must carry a UIScrollView.
                 CommonUtils.GetGameObject(mUI2DBase, mRewards).transform.FindChild("Container").GetComponent<UIScrollView>().ResetPosition();
+                mNonPersistenLogicMember.mScrollReset = true;
             }
         }
 
