@@ -358,11 +358,10 @@ namespace PridaTec
                             for (int i = 0; i < len; i++)
                             {
                                 GameObject go = MonoBehaviour.Instantiate(temp) as GameObject;
-                                // New goods are named by SortID while old goods are named by
-                                // position. SortAlphabetically orders children by these names, so
-                                // string order decides the layout. For example, "10" sorts before
-                                // "2".
-                                go.name = mNonPersistenLogicMember.mDailyActShopGoods[i].SortID.ToString();
+                                // New goods are named by position, like old goods.
+                                // SortAlphabetically orders children by these names, so string
+                                // order decides the layout. For example, "10" sorts before "2".
+                                go.name = i.ToString();
                                 NELYShangDianUIItem a = new NELYShangDianUIItem(this, go);
                                 a.Refresh(mNonPersistenLogicMember.mDailyActShopGoods[i], NELYShangPing.xin);
 
