@@ -171,7 +171,6 @@ namespace PridaTec
             {
                 // The page number is converted to a list index, so page 1 reads entry 0.
                 MonsterPropertyCfg cfg = MonsterPropertyCfgMgr.GetSingleton().GetMonsterProperty(mNonPersistenLogicMember.GuaiWuList[number - 1].PuTongName);
-                ZhaoChaGuaiWu Scfg = ZhaoChaGuaiWuMgr.GetSingleton().GetCfgByName(cfg.ModelName);
                 // A model is rebuilt only when the prefab changes or no instance exists. Rotation
                 // and scale are applied only on rebuild, so paging to the same model keeps its
                 // current pose.
@@ -182,7 +181,7 @@ namespace PridaTec
 
                     // Both models take their scale from the normal monster's ZhaoChaGuaiWu entry,
                     // so a pair is shown at the same size.
-                    Vector3 scale = new Vector3(1, 1, 1)*Scfg.scale ;
+                    Vector3 scale = new Vector3(1, 1, 1)*mNonPersistenLogicMember.GuaiWuList[number - 1].Scale ;
                     mNonPersistenLogicMember.m3DModelPuTong.mInstance.transform.localRotation = Quaternion.Euler(mNonPersistenLogicMember.GuaiWuList[number - 1].Rolation);
                     mNonPersistenLogicMember.m3DModelPuTong.mInstance.transform.localScale = scale;
                 }
@@ -193,7 +192,7 @@ namespace PridaTec
                     mNonPersistenLogicMember.m3DModelMuBiao.HandleDelete();
                     mNonPersistenLogicMember.m3DModelMuBiao.HandleCreate(cfg1.ModelName);
 
-                    Vector3 scale = new Vector3(1, 1, 1)*Scfg.scale;
+                    Vector3 scale = new Vector3(1, 1, 1)*mNonPersistenLogicMember.GuaiWuList[number - 1].Scale;
                     mNonPersistenLogicMember.m3DModelMuBiao.mInstance.transform.localRotation = Quaternion.Euler(mNonPersistenLogicMember.GuaiWuList[number - 1].Rolation);
                     mNonPersistenLogicMember.m3DModelMuBiao.mInstance.transform.localScale = scale;
                 }
@@ -260,8 +259,10 @@ namespace PridaTec
                         mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mMuBiao).gameObject.transform.localPosition = new Vector3(0, 75, -70000);
                     }
                 }
-                mNonPersistenLogicMember.m3DModelMuBiao.mInstance.transform.localRotation = Quaternion.Euler(rot);
-                mNonPersistenLogicMember.m3DModelPuTong.mInstance.transform.localRotation = Quaternion.Euler(rot);
+                if (mNonPersistenLogicMember.m3DModelMuBiao.mInstance != null)
+                    mNonPersistenLogicMember.m3DModelMuBiao.mInstance.transform.localRotation = Quaternion.Euler(rot);
+                if (mNonPersistenLogicMember.m3DModelPuTong.mInstance != null)
+                    mNonPersistenLogicMember.m3DModelPuTong.mInstance.transform.localRotation = Quaternion.Euler(rot);
             }
 
             
