@@ -210,9 +210,9 @@ namespace PridaTec
                         if (Convert.ToBoolean(evt.GetParam("Pause")))
                         {
                             // Uses the notice object's active state as the current visibility and
-                            // keeps the negated value, so Visible(false) runs only in the branch
+                            // keeps that value, so Visible(false) runs only in the branch
                             // where that value is true.
-                            mNonPersistenLogicMember.mNavEffectEnableBeforePause = !mNonPersistenLogicMember.m_noticeGo.activeSelf;
+                            mNonPersistenLogicMember.mNavEffectEnableBeforePause = mNonPersistenLogicMember.m_noticeGo.activeSelf;
                             if (mNonPersistenLogicMember.mNavEffectEnableBeforePause)
                             {
                                 Visible(false);
