@@ -670,9 +670,9 @@ namespace PridaTec
                 }
                 else
                 {
-                    // The remaining amount uses RechangeDayCount as the day index, while the
-                    // branch test and the target label use GetCurDay.
-                    go.text = string.Format(StrTable.getStr(100793, "Code.txt"), mRechargeData.CurDayChargeZuanShi, mActInfo.PrizeEveryDay[mRechargeData.RechangeDayCount].needchargezuanshi - mRechargeData.CurDayChargeZuanShi);
+                    // The remaining amount, the branch test and the target label all use
+                    // GetCurDay as the day index.
+                    go.text = string.Format(StrTable.getStr(100793, "Code.txt"), mRechargeData.CurDayChargeZuanShi, mActInfo.PrizeEveryDay[GetCurDay()].needchargezuanshi - mRechargeData.CurDayChargeZuanShi);
                 }
                 var RechargeNum = CommonUtils.GetComponent<UILabel>(NodePerNode, mRechargeNum);
                 RechargeNum.text = mActInfo.PrizeEveryDay[GetCurDay()].needchargezuanshi.ToString();
