@@ -42,7 +42,7 @@ namespace PridaTec {
                         }
 
                         //有可以领取的奖励 并且当天没有领取
-                        if (mRechargeData.GetPrizeToday < 1 && mRechargeData.CurDayChargeZuanShi >= mActInfo.PrizeEveryDay[mRechargeData.GetPrizeCount].needchargezuanshi && i == mRechargeData.GetPrizeCount) {
+                        if (mRechargeData.GetPrizeToday < 1 && i == mRechargeData.GetPrizeCount && mRechargeData.CurDayChargeZuanShi >= mActInfo.PrizeEveryDay[mRechargeData.GetPrizeCount].needchargezuanshi) {
                             CostItemParss.HandleCreate();
                             AddBaoXiangCanGetTween(RewardItemObj);
                         }
