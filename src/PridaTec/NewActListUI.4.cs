@@ -189,13 +189,13 @@ namespace PridaTec
             public void UpDateSysData(MsgYYActCondPlayerData RechargeData)
             {
                 // The previous data is held so it can be compared with the incoming data; this
-                // method must run before the old snapshot is lost, and it assumes the old data is
-                // not null.
+                // method must run before the old snapshot is lost, and a null old snapshot is
+                // treated as having no entries.
                 MsgYYActCondPlayerData mRechargeData0 = mRechargeData;
                 mRechargeData = RechargeData;
                 //取出新领取的值
                 int Getvalue=0;
-                for (int i = 0; i < mRechargeData0.finish_data_list.Count; i++)
+                for (int i = 0; mRechargeData0 != null && i < mRechargeData0.finish_data_list.Count; i++)
                 {
                     // Indexes the new list by the old list's positions, so this assumes the
                     // refreshed finish_data_list keeps the same order and is at least as long as
