@@ -1473,7 +1473,7 @@ namespace PridaTec
                                 // then redraws just that cell.
                                 if (item.Value == realindexinfo)
                                 {
-                                    RefreshListItem(item.Key, new MainPlayerGoodsInfo(tempitemname, count ), realindexinfo);
+                                    RefreshListItem(item.Key, tempinfo, realindexinfo);
                                     break;
                                 }
                             }
