@@ -1781,6 +1781,8 @@ namespace PridaTec
             Singleton<RedPointSystem>.GetSingleton().GetRedPoint<DaTingDiAnNiuRedPoint>().UnRegisterGameObject();
             Singleton<RedPointSystem>.GetSingleton().GetRedPoint<DaTingHuiKuiAnNiuRedPoint>().UnRegisterGameObject();
             Singleton<RedPointSystem>.GetSingleton().GetRedPoint<DaTingZhenRongRedPoint>().UnRegisterGameObject();
+            Singleton<RedPointSystem>.GetSingleton().GetRedPoint<TipsForPVPEnter>().UnRegisterGameObject();
+            Singleton<RedPointSystem>.GetSingleton().GetRedPoint<FirstChargeRedPoint>().UnRegisterGameObject();
 
             mNonPersistenLogicMember.Destory();
             mNonPersistenLogicMember = null;
@@ -2347,7 +2349,7 @@ namespace PridaTec
                 MsgYYActCfg7Days mMsgYYActCfg7Dayss = data.Value as MsgYYActCfg7Days;
                 if (mMsgYYActCfg7Dayss == null)
                 {
-                    break;
+                    continue;
                 }
                 else
                 {

@@ -132,6 +132,25 @@ namespace Game.Tests
             }
         }
 
+        // J53: the hall's seven-day entry shows and opens the event also when another activity
+        // comes before it in the player's list.
+        [Fact]
+        public void OpensTheSevenDayEventListedAfterAnother()
+        {
+            using (GameRun game = new GameRun(player =>
+            {
+                var seven = player.Info.ActCfg[0];
+                player.Info.ActCfg.RemoveAt(0);
+                player.Info.ActCfg.Add(seven);
+            }))
+            {
+                game.LogIn();
+                Click(game, Hall + "Right/HuiKui/LinShiHuoDong/Table1/One");
+                string ui = game.Until("SevenDaysItem(Clone)/Btn\" [button]");
+                Assert.Contains("SevenDaysParty/JinDuValue\" label=\"1/7\"", ui);
+            }
+        }
+
         // J53: the offer waiting for the player shows when the hall opens and is bought with red
         // diamonds; its goods are given and it is gone.
         [Fact]
