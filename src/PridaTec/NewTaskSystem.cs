@@ -140,10 +140,7 @@ namespace PridaTec
                 }
                 mAllDailyActivityItem.Clear();
 
-                foreach (var item in mAllDailyActivityGetButton)
-                {
-                    Singleton<UIPoolManager>.GetSingleton().RetrieveOneItem(item.Key);
-                }
+                mAllDailyActivityGetButton.Clear();
             }
         }
 
@@ -587,6 +584,7 @@ namespace PridaTec
                     mNonPersistenLogicMember.mAllDailyActivityGoButton.Add(progress, (int)_id);
 
                     //前往按钮
+                    UIEventListener.Get(progress).onClick -= DailyActivityGoToOnClick;
                     UIEventListener.Get(progress).onClick += DailyActivityGoToOnClick;
                 }
 
@@ -2043,11 +2041,12 @@ namespace PridaTec
                     if (info.delete && !taskCfg.mLastTask)
                     {
                         //只有界面打开时才发奖励通知界面刷新
-                        if (mState == UIModulesState.open)
+                        List<PrizeDialog.PrizeItemInfo> jiangliList;
+                        if (mState == UIModulesState.open && mNonPersistenLogicMember.mOnceTaskCanGetReward.TryGetValue(taskCfg.mTaskType, out jiangliList))
                         {
-                            // The indexer needs the type to be listed in mOnceTaskCanGetReward,
+                            // Prizes are collected only when the type is listed in mOnceTaskCanGetReward,
                             // which exists only after OnceRenWuRefresh has run in this opening.
-                            foreach (var jiangli in mNonPersistenLogicMember.mOnceTaskCanGetReward[taskCfg.mTaskType])
+                            foreach (var jiangli in jiangliList)
                             {
                                 allPriceInfo.Add(jiangli);
                             }
