@@ -568,7 +568,7 @@ namespace PridaTec
             }
             else if (mJiHuoCDTime >= Singleton<FightCfg>.GetSingleton().mJiHuoCD
                 && mController.mIsMatchJiHuoSelect == false
-                && Singleton<TeamManager>.GetSingleton().IsJiHuo(mController.matchWuJiang[0])//非集火状态
+                && !Singleton<TeamManager>.GetSingleton().IsJiHuo(mController.matchWuJiang[0])//非集火状态
                 && mIsSelectJiHuoSendToServer == true
                 && mIsJiHuoSendToServer == true)
             {
