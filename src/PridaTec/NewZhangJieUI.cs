@@ -346,7 +346,7 @@ namespace PridaTec
                         items.Clear();
                         Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<PrizeDialog>().Open(infos,null);
 
-                        Dictionary<GameObject, int> dic = mNonPersistenLogicMember.mChapterObj[1];
+                        Dictionary<GameObject, int> dic = mNonPersistenLogicMember.mChapterObj[(int)ChapterGuanKaControl.mCurSelectNanDu];
                         GameObject target = null;
                         foreach (var pair in dic)
                         {
