@@ -596,7 +596,8 @@ namespace PridaTec
         /// <summary>
         /// Handles a gather button click. It walks every tracked button, but only a button whose
         /// pool index (its GameObject name) matches the clicked one sends a request. The state
-        /// checks and prompts for other states run for every tracked entry.
+        /// checks and prompts for other states run for every tracked entry, except the union
+        /// checks of type 3, which run only for the clicked one.
         /// </summary>
         private void CaiJiBtn(GameObject go)
         {
@@ -672,6 +673,10 @@ namespace PridaTec
                     // return immediately.
                     if (mNonPersistenLogicMember.mCaiJiBtns[i].goods.type == 3)
                     {
+                        if (btnName != mNonPersistenLogicMember.mCaiJiBtns[i].GameName)
+                        {
+                            continue;
+                        }
                         if (PlayState.mainPlayer.Attribute.mHaveUnion)
                         {
                             if (mNonPersistenLogicMember.mCaiJiBtns[i].goods.unionid == 0 || mNonPersistenLogicMember.mCaiJiBtns[i].goods.unionid == PlayState.mainPlayer.mCompleteMember.mUnionDetailInfo.Guid)
@@ -815,6 +820,11 @@ namespace PridaTec
                 case EEventName.EN_UPDATE_UNIONTASK:
                     {
                         CMsgUnionTaskList taskinfo = evt.GetParam("info") as CMsgUnionTaskList;
+                        for (int k = 0; k < listUnionTaskFollow.Count; k++)
+                        {
+                            GameObject.Destroy(listUnionTaskFollow[k].taskItem.gameObject);
+                        }
+                        listUnionTaskFollow.Clear();
                         for (int i = 0; i < taskinfo.tasklist.Count; i++)
                         {
                             // The config key is id * 10 + roomtype. For example, task 3 in room
@@ -1098,14 +1108,15 @@ namespace PridaTec
                 {
                     if (mNonPersistenLogicMember.destoryList[i] == mNonPersistenLogicMember.mCaiJiBtns[j].goods.guid)
                     {
-                        mNonPersistenLogicMember.destoryList.Remove(i);
+                        mNonPersistenLogicMember.destoryList.RemoveAt(i);
                         mNonPersistenLogicMember.mCaiJiBtns[j].goods = null;
                         mNonPersistenLogicMember.mCaiJiBtns[j].mGameObject.SetActive(false);
                         mNonPersistenLogicMember.mCaiJiBtns[j].mGameObject = null;
                         mNonPersistenLogicMember.mCaiJiBtns[j].GameName = "0";
                         mNonPersistenLogicMember.mCaiJiBtns[j] = null;
                         mNonPersistenLogicMember.mCaiJiBtns.Remove(mNonPersistenLogicMember.mCaiJiBtns[j]);
-
+                        i--;
+                        break;
                     }
                 }
             }
@@ -1235,7 +1246,7 @@ namespace PridaTec
                             CaiJiPos caiji = new CaiJiPos();
                             caiji.goods = SceneGoodsManager.GetSingleton().allGoods[i];
                             // The first inactive pool widget is taken. If all 10 are in use, the
-                            // entry is added with no widget and no name.
+                            // entry is not added.
                             for (int j = 0; j < 10; j++)
                             {
                                 if (mNonPersistenLogicMember.mCaiJiBtnGameObject[j].activeSelf == false)
@@ -1246,7 +1257,8 @@ namespace PridaTec
                                     break;
                                 }
                             }
-                            mNonPersistenLogicMember.mCaiJiBtns.Add(caiji);
+                            if (caiji.mGameObject != null)
+                                mNonPersistenLogicMember.mCaiJiBtns.Add(caiji);
                         }
                     }
                 }
@@ -1358,7 +1370,8 @@ namespace PridaTec
                                     break;
                                 }
                             }
-                            mNonPersistenLogicMember.mCaiJiBtns.Add(caiji);
+                            if (caiji.mGameObject != null)
+                                mNonPersistenLogicMember.mCaiJiBtns.Add(caiji);
                         }
                     }
 
@@ -1536,7 +1549,15 @@ namespace PridaTec
                     {
                         // Days to the next listed weekday. For "1_3_5" on Wednesday, this is 2
                         // days.
-                        tomorrow = (int.Parse(dayCfg[flag + 1]) - (int)CommonUtils.TimeNow.DayOfWeek) * 24 * 3600;
+                        int nextDay = int.Parse(dayCfg[flag + 1]);
+                        for (int k = dayCfg.Length - 1; flag == -1 && k >= 0; k--)
+                        {
+                            if (int.Parse(dayCfg[k]) > nowtime)
+                            {
+                                nextDay = int.Parse(dayCfg[k]);
+                            }
+                        }
+                        tomorrow = ((nextDay - nowtime + 6) % 7 + 1) * 24 * 3600;
                     }
 
                 }
