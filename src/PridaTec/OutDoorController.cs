@@ -259,7 +259,11 @@ namespace PridaTec
                                     // The monster is looked up by server guid, so a guid that is
                                     // in the state list but has no unit makes this lookup return
                                     // nothing.
-                                    Singleton<UnitManager>.GetSingleton().GetUnitByGuid(GUID).SetPosition(new Vector3(MonsterState.region_monster_state[i].initpos.x, MonsterState.region_monster_state[i].initpos.y, MonsterState.region_monster_state[i].initpos.z));
+                                    Unit resetUnit = Singleton<UnitManager>.GetSingleton().GetUnitByGuid(GUID);
+                                    if (resetUnit != null)
+                                    {
+                                        resetUnit.SetPosition(new Vector3(MonsterState.region_monster_state[i].initpos.x, MonsterState.region_monster_state[i].initpos.y, MonsterState.region_monster_state[i].initpos.z));
+                                    }
                                 }
                             }
                         }
@@ -1516,6 +1520,7 @@ namespace PridaTec
                 return true;
             }
             // Every monster with a fighter guid that is absent from this message is destroyed.
+            List<int> destroyIds = new List<int>();
             foreach (KeyValuePair<int, Unit> item in Singleton<UnitManager>.GetSingleton().unitListByFighterGuid)
             {
                 if (item.Value.GetType() == UnitType.UT_Monster)
@@ -1544,10 +1549,14 @@ namespace PridaTec
                                 MonsterState.region_monster_state.Remove(addmonster.region_monster_state[i]);
                             }
                         }
-                        Singleton<UnitManager>.GetSingleton().DestoryUnit(item.Key);
+                        destroyIds.Add(item.Value.Id);
                     }
 
                 }
+            }
+            for (int i = 0; i < destroyIds.Count; i++)
+            {
+                Singleton<UnitManager>.GetSingleton().DestoryUnit(destroyIds[i]);
             }
             // Only the first state update counts as the initial load. It opens the target tips,
             // puts our general at the spawn point, collects garbage, snaps the camera and starts
