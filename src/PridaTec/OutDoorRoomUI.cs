@@ -170,7 +170,7 @@ namespace PridaTec
             int PlayerLv = (int)PlayState.mainPlayer.Attribute.mLevel;
             foreach (var v in YWChangJingDic.Values)
             {
-                int now = (int)CommonUtils.TimeNow.DayOfWeek;
+                int now = ((int)CommonUtils.TimeNow.DayOfWeek + 6) % 7 + 1;
                 string[] update = v.UpdateDay.Split('_');
                 string[] DengjiLimit = v.LimitDengji.Split('_');
                 for (int i = 0; i < update.Length; i++)
@@ -693,22 +693,22 @@ namespace PridaTec
                 }
                 else
                 {
-                    // If today is not in the list, todayindex stays -1, so index 0 is used as the
-                    // next day and the difference from today can be negative.
+                    // todayindex is the first listed day after today; if there is none, the first
+                    // listed day of the next week is used.
                     int todayindex = -1;
-                    int today = (int)CommonUtils.TimeNow.DayOfWeek;
+                    int today = ((int)CommonUtils.TimeNow.DayOfWeek + 6) % 7 + 1;
                     for (int i = 0; i < WeekdayCode.Length; i++)
                     {
-                        if (today == int.Parse(WeekdayCode[i]))
+                        if (todayindex == -1 && today < int.Parse(WeekdayCode[i]))
                         {
                             todayindex = i;
                         }
                     }
-                    if (todayindex == WeekdayCode.Length - 1) {
-                        add = (int.Parse(WeekdayCode[0]) + 7 - int.Parse(WeekdayCode[WeekdayCode.Length - 1])) * 24 * 3600;
+                    if (todayindex == -1) {
+                        add = (int.Parse(WeekdayCode[0]) + 7 - today) * 24 * 3600;
                     }
                     else
-                        add = (int.Parse(WeekdayCode[todayindex + 1]) - (int)CommonUtils.TimeNow.DayOfWeek)*24*3600;
+                        add = (int.Parse(WeekdayCode[todayindex]) - today)*24*3600;
                 }                
             }
 
