@@ -303,8 +303,8 @@ namespace PridaTec {
 
 		#region callback
 		/// <summary>
-		/// This can run after Close has cleared the members. The control component is still read
-		/// unconditionally, so it must exist when this is called.
+		/// This can run after Close has cleared the members. The control component is read only
+		/// while it still exists.
 		/// </summary>
 		public void BeginFight(bool bBegin) {
 			if(mNonPersistenLogicMember != null) {
@@ -317,7 +317,7 @@ namespace PridaTec {
 				mNonPersistenLogicMember.mWJBackupQueue.BeginFight(bBegin);
 			}
 			var bui = GetComponent<BattleWuJiangControlUI>();
-			for( int i = 0; i < bui.mBattleWuJiangUI.Length; ++i ) {
+			for( int i = 0; bui != null && i < bui.mBattleWuJiangUI.Length; ++i ) {
 				bui.mBattleWuJiangUI[i].mIsCanShowEnergyParticle = bBegin;
 			}
 		}
