@@ -201,7 +201,7 @@ namespace PridaTec
                                             if (this.mController.myWuJiang[index] != null && !this.mController.myWuJiang[index].IsInDead && (float)target.Attribute.mCurHp / (float)target.Attribute.mMaxHp > (float)this.mController.myWuJiang[index].Attribute.mCurHp / (float)this.mController.myWuJiang[index].Attribute.mMaxHp)
                                                 break;
                                         }
-                                        if (index != 2)
+                                        if (index != 3)
                                             flag = false;
                                     }
                                 }
@@ -492,7 +492,7 @@ namespace PridaTec
                                                 int nearCount = 0;
                                                 for (int index3 = 0; index3 < 3; ++index3)
                                                 {
-                                                    if ((double)(this.mController.matchWuJiang[index1].GetPosition() - this.mController.matchWuJiang[index3].GetPosition()).sqrMagnitude <= (double)skillAiShield.mShieldRange)
+                                                    if (this.mController.matchWuJiang[index3] != null && (double)(this.mController.matchWuJiang[index1].GetPosition() - this.mController.matchWuJiang[index3].GetPosition()).sqrMagnitude <= (double)skillAiShield.mShieldRange)
                                                         ++nearCount;
                                                 }
                                                 if ((int)skillAiShield.mMyWJCount <= nearCount && UnityEngine.Random.Range(0, 100) < (int)skillAiShield.mRate)
@@ -599,7 +599,7 @@ namespace PridaTec
                                         // Candidates within mTargetRange are counted. Once
                                         // mTargetCount of them are found, mTypeCure decides and
                                         // the loop ends. If too few are in range, nothing fires.
-                                        for (int index4 = 0; index4 < 3; ++index4)
+                                        for (int index4 = 0; index4 <= 3; ++index4)
                                         {
                                             if (targetCount >= (int)skillAiCure.mTargetCount)
                                             {
@@ -649,7 +649,7 @@ namespace PridaTec
                                                 else
                                                     break;
                                             }
-                                            else if (wuJiangArray[index4] != null && !wuJiangArray[index4].IsInDead && (double)(this.mController.matchWuJiang[index2].GetPosition() - wuJiangArray[index4].GetPosition()).sqrMagnitude <= (double)skillAiCure.mTargetRange * (double)skillAiCure.mTargetRange)
+                                            else if (index4 < 3 && wuJiangArray[index4] != null && !wuJiangArray[index4].IsInDead && (double)(this.mController.matchWuJiang[index2].GetPosition() - wuJiangArray[index4].GetPosition()).sqrMagnitude <= (double)skillAiCure.mTargetRange * (double)skillAiCure.mTargetRange)
                                                 ++targetCount;
                                         }
                                         break;
@@ -1177,6 +1177,7 @@ namespace PridaTec
         public void RestoreAllAI()
         {
             this.IsOpenJiHuo = true;
+            this.StopAIJiHuo = false;
             this.StopAIChange = false;
             this.StopAIMingJiang = false;
             Singleton<EventManager>.GetSingleton().PostEvent(Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHOW_BACKUP_CHANGE));
