@@ -165,11 +165,10 @@ namespace PridaTec
                                             }
                                         }
 
-                                        // Only j == 2 keeps the defense armed. That happens when
-                                        // the break comes on the last slot, or when no earlier
-                                        // slot broke the loop. A loop that runs to the end leaves
-                                        // j at 3, which also clears isTrigger.
-                                        if (j != 2)
+                                        // Only a loop that runs to the end, leaving j at 3, keeps
+                                        // the defense armed. A break on any slot clears
+                                        // isTrigger.
+                                        if (j != 3)
                                         {
                                             isTrigger = false;
                                         }
@@ -303,14 +302,14 @@ namespace PridaTec
                 // example, with 30 current energy and one pending 12-cost skill, 18 is left for
                 // new decisions.
                 float myEnergyCost = 0;
-                // This sums over matchWuJiang, while the decisions below spend energy for
-                // myWuJiang.
+                // This sums over myWuJiang, the same fighters the decisions below spend energy
+                // for.
                 for (int i = 0; i < 3; i++)
                 {
-                    if (mController.matchWuJiang[i] != null && !mController.matchWuJiang[i].IsDie)
+                    if (mController.myWuJiang[i] != null && !mController.myWuJiang[i].IsDie)
                     {
-                        Player.SkillCD skill = mController.matchWuJiang[i].GetSkill(EUNIT_SKILL_INDEX.EUNIT_SKILL_MINJIANG) as Player.SkillCD;
-                        if (skill != null && mController.matchWuJiang[i].GetAI().ParamIsTrue("EnableMingJiang"))
+                        Player.SkillCD skill = mController.myWuJiang[i].GetSkill(EUNIT_SKILL_INDEX.EUNIT_SKILL_MINJIANG) as Player.SkillCD;
+                        if (skill != null && mController.myWuJiang[i].GetAI().ParamIsTrue("EnableMingJiang"))
                         {
                             myEnergyCost += skill.SkillEnergyValue;
                         }
