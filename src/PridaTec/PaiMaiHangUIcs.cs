@@ -499,21 +499,20 @@ namespace PridaTec
 
         }
         /// <summary>
-        /// This compares the Hours component of the span with the ShortTime and LongTime
-        /// thresholds. A value exactly equal to either threshold matches no branch and leaves the
-        /// label text unchanged.
+        /// This compares the total hours of the span with the ShortTime and LongTime
+        /// thresholds. Every value matches exactly one band.
         /// </summary>
         public static void ShowTime(UILabel labe, TimeSpan times)
         {
-            if (times.Hours < Singleton<AHCfg>.GetSingleton().ShortTime)
+            if (times.TotalHours < Singleton<AHCfg>.GetSingleton().ShortTime)
             {
                 labe.text = StrTable.getStr(100892u);
             }
-            else if (times.Hours > Singleton<AHCfg>.GetSingleton().ShortTime && times.Hours < Singleton<AHCfg>.GetSingleton().LongTime)
+            else if (times.TotalHours < Singleton<AHCfg>.GetSingleton().LongTime)
             {
                 labe.text = StrTable.getStr(100893u);
             }
-            else if (times.Hours > Singleton<AHCfg>.GetSingleton().LongTime)
+            else
             {
                 labe.text = StrTable.getStr(100894u);
             }
@@ -525,12 +524,13 @@ namespace PridaTec
         {
             if (JingbiaoDic.Count == 0)
             {
-                // With nothing to show, the rows last recorded in GoodsDic are destroyed outright,
-                // and then the empty-state object is shown.
-                foreach (KeyValuePair<GameObject, int> dic in GoodsDic)
+                // With nothing to show, the previous bid scroll view is destroyed, and then the
+                // empty-state object is shown.
+                if (CommonUtils.GetGameObject(JingBiaoObj, mJingBiaoScrollView) != null)
                 {
-                    GameObject.DestroyImmediate(dic.Key);
+                    GameObject.DestroyImmediate(CommonUtils.GetGameObject(JingBiaoObj, mJingBiaoScrollView));
                 }
+                GoodsDic.Clear();
                 NoJingbiao.gameObject.SetActive(true);
                 return;
             }

@@ -51,6 +51,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ShowsTheLongBandForAListingWithMoreThanADayLeft()
+        {
+            // 25.5 hours left is past the 12-hour LongTime, though its hours part alone is 1.
+            using (GameRun game = new GameRun(data =>
+            {
+                data.AuctionHouse[0].begin_time = (ulong)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                data.AuctionHouse[0].time = 25 * 3600 + 1800;
+            }))
+            {
+                OpenAuction(game);
+                string ui = game.Until(Row + "/Sneder\" label=\"Merchant\"");
+                Assert.Contains(Row + "/Time\" label=\"长\"", ui);
+            }
+        }
+
+        [Fact]
         public void ListsGoodsThenTakesThemBack()
         {
             using (GameRun game = new GameRun())
