@@ -568,6 +568,7 @@ namespace PridaTec
                         }
                         if(fakeActiveParticles.Contains(item.Key))
                             fakeActiveParticles.Remove(item.Key);
+                        hitEffectList.Remove(item.Key.ParticleGO);
                         // The wrapper is taken out of every index before the GameObject is
                         // destroyed, so no lookup can return a destroyed object.
                         GameObject.Destroy(item.Key.ParticleGO);
