@@ -42,20 +42,26 @@ namespace PridaTec
 			// The frame rate is raised only while loading. It is restored only on the success path
 			// below.
 			GameManager.GetSingleton().SetTargeFrameRate(5000);
+			// Real time since startup is used, so the timeout keeps counting even when the game
+			// time scale is changed.
+			float beginWaitTime = Time.realtimeSinceStartup;
 			// Loading stays in this loop until the scene, the particle, particle texture and model
 			// prefab preloads and the sound preload all reach 1, and the main player exists. The
 			// player is created by the first-entry reply, so a missing reply keeps the loop
-			// running.
-			while (GameManager.GetSingleton().UnitySceneLoadProgress < 1f || Singleton<PreLoadManager>.GetSingleton().CurPreloadParticlProgress < 1f || Singleton<PreLoadManager>.GetSingleton().CurPreloadParticlTextureProgress < 1f || Singleton<PreLoadManager>.GetSingleton().CurPreloadModelPrefabProgress < 1f || Singleton<SoundPreLoadManager>.GetSingleton().progress < 1f || mainPlayer == null)
+			// running until the 500 second timeout below.
+			while (GameManager.GetSingleton().UnitySceneLoadProgress < 1f || Singleton<PreLoadManager>.GetSingleton().CurPreloadParticlProgress < 1f || Singleton<PreLoadManager>.GetSingleton().CurPreloadParticlTextureProgress < 1f || Singleton<PreLoadManager>.GetSingleton().CurPreloadModelPrefabProgress < 1f || Singleton<SoundPreLoadManager>.GetSingleton().progress < 1f || (mainPlayer == null && Time.realtimeSinceStartup - beginWaitTime <= 500f))
 			{
 				// The weights are 0.1 + 0.2 + 0.15 + 0.15 + 0.1, so the bar tops out at 0.7 in
 				// this phase. For example, all preloads at 0.5 give 0.35.
 				Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<LoadingUI>().SetProgressValue(Singleton<PreLoadManager>.GetSingleton().CurPreloadParticlProgress * 0.1f + Singleton<PreLoadManager>.GetSingleton().CurPreloadParticlProgress * 0.2f + Singleton<PreLoadManager>.GetSingleton().CurPreloadModelPrefabProgress * 0.15f + Singleton<PreLoadManager>.GetSingleton().CurPreloadParticlTextureProgress * 0.15f + Singleton<SoundPreLoadManager>.GetSingleton().progress * 0.1f);
 				yield return null;
 			}
-			Event evt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_LEVEL_ALL_LOAD_FINISH);
-			Singleton<EventManager>.GetSingleton().PostEvent(evt);
-			while (mPostLevelLoadFinish < 1f)
+			if (mainPlayer != null)
+			{
+				Event evt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_LEVEL_ALL_LOAD_FINISH);
+				Singleton<EventManager>.GetSingleton().PostEvent(evt);
+			}
+			while (mainPlayer != null && mPostLevelLoadFinish < 1f)
 			{
 				// The second phase picks up at 0.71, just above the first phase's 0.7. It rises
 				// with mPostLevelLoadFinish, whose listeners are triggered by the all-load-finish
@@ -73,9 +79,6 @@ namespace PridaTec
 			Singleton<UIPoolManager>.GetSingleton().mPreInstanceUIItemProgress = 0f;
 			mPostLevelLoadFinish = 0f;
 			bool sucess = true;
-			// Real time since startup is used, so the timeout keeps counting even when the game
-			// time scale is changed.
-			float beginWaitTime = Time.realtimeSinceStartup;
 			while (mainPlayer == null)
 			{
 				// After 500 real seconds without a main player, the box offers a way back to the
@@ -543,10 +546,10 @@ namespace PridaTec
 			for (int i = 0; i < cCMsgRequestDailyTask_Ret.dailyTaskInfo.Count; i++)
 			{
 				uint key = (uint)cCMsgRequestDailyTask_Ret.dailyTaskInfo[i].taskId;
-				if (Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<NewTaskSystem>().mState == UIModulesState.open && Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<NewTaskSystem>().mNonPersistenLogicMember.mAllDailyActivityCanGetReward != null)
+				if (Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<NewTaskSystem>().mState == UIModulesState.open && Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<NewTaskSystem>().mNonPersistenLogicMember.mAllDailyActivityCanGetReward != null && Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<NewTaskSystem>().mNonPersistenLogicMember.mAllDailyActivityCanGetReward.ContainsKey(key))
 				{
-					// When the task UI is open, the reward dictionary indexer throws if the task
-					// id has no entry.
+					// When the task UI is open, rewards are collected only for task ids that have
+					// an entry in the reward dictionary.
 					foreach (PrizeDialog.PrizeItemInfo item in Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<NewTaskSystem>().mNonPersistenLogicMember.mAllDailyActivityCanGetReward[key])
 					{
 						list.Add(item);
