@@ -919,11 +919,11 @@ namespace PridaTec
                 realText = data.pre_str + realText;
 
                 // The index range selects the string table. Integer division by 2800000 equals 1
-                // for indexes from 2800000 to 5599999. Because that test runs first, the 2900000
-                // branch never matches, so those indexes read NewBuffProperty.txt.
+                // for indexes from 2800000 to 5599999. Indexes that also pass the 2900000 test are
+                // left to that branch, so those indexes read NewSkillBeiDong.txt.
                 if (data.index != 0)
                 {
-                    if (data.index / 2800000 == 1)
+                    if (data.index / 2800000 == 1 && data.index / 2900000 != 1)
                     {
                         templateText = StrTable.getStr((uint)data.index, "NewBuffProperty.txt");
                     }
