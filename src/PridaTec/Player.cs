@@ -520,7 +520,7 @@ namespace PridaTec
                             // In the region or team modes, a normal attack always turns toward the
                             // target. Other skills turn only if the target is already within
                             // mSkillAngle of the current facing.
-                            if (skillCD.SkillIndex == EUNIT_SKILL_INDEX.EUNIT_SKILL_NORMAL)
+                            if (skillCD != null && skillCD.SkillIndex == EUNIT_SKILL_INDEX.EUNIT_SKILL_NORMAL)
                             {
                                 Quaternion q2 = Quaternion.LookRotation(targetPos);
                                 SetRotation(q2);
@@ -567,9 +567,9 @@ namespace PridaTec
                 if (Target.GetType() == UnitType.UT_WuJiang || (Target.GetType() == UnitType.UT_Monster && (Target as Monster).Attribute.mMonsterProperty.mBossType > 0))
                 {
                     // Against WuJiang or boss monsters, a normal attack that is already close
-                    // enough to hit plays without turning. skillCD is dereferenced here and in the
-                    // call below, so a null entry would throw.
-                    if (skillCD.SkillIndex == EUNIT_SKILL_INDEX.EUNIT_SKILL_NORMAL)
+                    // enough to hit plays without turning. A missing cooldown entry is not treated
+                    // as a normal attack.
+                    if (skillCD != null && skillCD.SkillIndex == EUNIT_SKILL_INDEX.EUNIT_SKILL_NORMAL)
                     {
                         if (ClosedToHitUnit(Target))
                         {
@@ -585,7 +585,7 @@ namespace PridaTec
                 GetDynamicModel(), 
                 null, 
                 skillId, 
-                skillCD.SkillIndex == EUNIT_SKILL_INDEX.EUNIT_SKILL_NORMAL ? GetSkillSpeed() : 1,
+                skillCD != null && skillCD.SkillIndex == EUNIT_SKILL_INDEX.EUNIT_SKILL_NORMAL ? GetSkillSpeed() : 1,
                 isNeedRotate);
 
             if (skill != null)
