@@ -22,6 +22,7 @@ namespace PridaTec
             // paused.
             player.GetDynamicModel().BreakCurSkill(false);
             player.GetDynamicModel().mAnimator.speed = 0;
+            mCurTime = 0;
             mCurEPState = EPState.EnterOver;
         }
 
