@@ -205,7 +205,7 @@ namespace PridaTec
             JJCDeathEffect = false;
             inDeathTime = 0;
             player.GetDynamicModel().SetCanBeBlocked(true);
-            if (player.GetDynamicModel().mPreGameObj.CharacterController != null)
+            if (player.GetDynamicModel().mPreGameObj != null && player.GetDynamicModel().mPreGameObj.CharacterController != null)
             {
                 player.GetDynamicModel().mPreGameObj.CharacterController.enabled = true;
             }
