@@ -367,6 +367,10 @@ namespace PridaTec
                     selfNav(player, fDeltaTime);
                 }
             }
+            if (player.mCanMoveInSkill == true)
+            {
+                selfNavToPos(player, fDeltaTime);
+            }
            
             if (bShowBreakAbleProgress && mfxSkill != null)
             {
