@@ -204,9 +204,9 @@ namespace PridaTec
                                 }
                             }
                         }
-                        // A frame moving under 0.5 units adds to noMoveTime; 0.1 s in total counts
-                        // as blocked. noMoveTime never resets while moving.
-                        if ((player.GetPosition() - vOldPos).magnitude < 0.5f)
+                        // A frame moving under half of its expected step adds to noMoveTime; 0.1 s in
+                        // total counts as blocked. noMoveTime never resets while moving.
+                        if ((player.GetPosition() - vOldPos).magnitude < 0.5f * fDeltaTime * 35)
                         {
                             noMoveTime += fDeltaTime;
                             if (noMoveTime >= 0.1f)
