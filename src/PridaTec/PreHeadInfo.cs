@@ -148,9 +148,11 @@ namespace PridaTec
             vPosition = CameraManager.GetSingleton().Camera.WorldToScreenPoint(vPosition);
             vPosition.x *= fx;
             vPosition.y *= fy;
-            // This always writes to the bar panel, even for the ball type. It relies on
-            // _headBarPanel being set.
-            _headBarPanel.transform.position = vPosition;
+            // This writes to the panel that matches the current head type.
+            if (mHeadType == EHeadType.HEAD_BALL)
+                _headBallPanel.transform.position = vPosition;
+            else
+                _headBarPanel.transform.position = vPosition;
 
         }
 
@@ -203,6 +205,7 @@ namespace PridaTec
             // Every retrieved entry goes back to the bar type. Ball entries are switched again
             // with ChangeHeadType when they are reused.
             mHeadType = EHeadType.HEAD_BAR;
+            isend = true;
             used = false;
         }
 
@@ -426,14 +429,24 @@ namespace PridaTec
                     _headBarPanel.transform.parent = HeadInfoPoolManager.GetSingleton().HeadInfoPoolRoot.transform;
                     _headBarPanel.transform.localScale = Vector3.one;
 
-                    // This path binds fewer parts than the constructor. The delay slider, job
-                    // icon, buff and break bars are not looked up here.
-                    _headHpSilder = _headBarPanel.GetComponentInChildren<UISlider>();
+                    // This path binds the same parts as the constructor.
+                    _headBarPan = _headBarPanel.GetComponent<UIPanel>();
+                    _ClickWidget = _headBarPanel.transform.FindChild(mClickWidget).GetComponent<UIWidget>();
+                    _headHpSilder = _headBarPanel.transform.FindChild(mHeadBarSliderName).GetComponent<UISlider>();
                     _headHpSilderOldColor = _headHpSilder.foregroundWidget.color;
+                    _headDelayHpSilder = _headBarPanel.transform.FindChild(mHeadBarDelayName).GetComponent<UISlider>();
                     _headName = _headBarPanel.transform.FindChild("Name").gameObject.GetComponent<UILabel>();
                     _UnionName = _headBarPanel.transform.FindChild("UnionName").gameObject.GetComponent<UILabel>();
                     _headIcon = _headBarPanel.transform.FindChild(mHeadIconName).gameObject.GetComponent<UISprite>();
+                    _headIconDi = _headBarPanel.transform.FindChild(mHeadIconDi).gameObject.GetComponent<UISprite>();
                     _headIcon.gameObject.SetActive(false);
+                    _jobIcon = _headBarPanel.transform.FindChild(mJobIconName).gameObject.GetComponent<UISprite>();
+                    _BuffSlider = _headHpSilder.transform.FindChild(mHeadBarBuffSliderName).GetComponent<UISlider>();
+                    _BuffLine = _BuffSlider.transform.FindChild("Background").FindChild("Line").transform;
+                    _BuffForeground = _BuffSlider.transform.FindChild(mBuffForegroundName).GetComponent<UISprite>();
+                    _BuffSlider.transform.gameObject.SetActive(false);
+                    _BreakProgressBar = _headHpSilder.transform.FindChild(mHeadBarBreakSliderName).GetComponent<UISlider>();
+                    _BreakProgressBar.transform.gameObject.SetActive(false);
                 }
             }
 
