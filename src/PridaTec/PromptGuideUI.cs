@@ -580,11 +580,10 @@ namespace PridaTec
                 drag.enabled = false;
             }
 
-            // When the background was held back until the clone exists (mWaitCloneNeedBeiJing
-            // false), it stays hidden here as well; otherwise it is shown per mViewBeiJing once
-            // the clone is on top.
+            // The background, held back until the clone exists when mWaitCloneNeedBeiJing is
+            // false, is shown per mViewBeiJing once the clone is on top.
             Transform BeiJing = CommonUtils.GetTransform(mUI2DBase, "BeiJing");
-            if (null != BeiJing && mNonPersistenLogicMember.mWaitCloneNeedBeiJing)
+            if (null != BeiJing)
             {
                 BeiJing.gameObject.SetActive(mNonPersistenLogicMember.mViewBeiJing);
             }
