@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Globalization;
 using UnityEngine;
 using ResourceControl;
 
@@ -60,40 +61,40 @@ namespace PridaTec
             Level = int.Parse(items[i++]);
             Sp1Name = items[i++];
             Sp1Pos = items[i++];
-            // float.Parse uses the current culture, so the decimal separator in the file must
-            // match it.
-            Sp1TagX = float.Parse(items[i++]);
-            Sp1TagY = float.Parse(items[i++]);
+            // float.Parse uses the invariant culture, so the file must use '.' as the decimal
+            // separator.
+            Sp1TagX = float.Parse(items[i++], CultureInfo.InvariantCulture);
+            Sp1TagY = float.Parse(items[i++], CultureInfo.InvariantCulture);
             Is1Put = int.Parse(items[i++]);
 
             Sp2Name = items[i++];
             Sp2Pos = items[i++];
-            Sp2TagX = float.Parse(items[i++]);
-            Sp2TagY = float.Parse(items[i++]);
+            Sp2TagX = float.Parse(items[i++], CultureInfo.InvariantCulture);
+            Sp2TagY = float.Parse(items[i++], CultureInfo.InvariantCulture);
             Is2Put = int.Parse(items[i++]);
 
             Sp3Name = items[i++];
             Sp3Pos = items[i++];
-            Sp3TagX = float.Parse(items[i++]);
-            Sp3TagY = float.Parse(items[i++]);
+            Sp3TagX = float.Parse(items[i++], CultureInfo.InvariantCulture);
+            Sp3TagY = float.Parse(items[i++], CultureInfo.InvariantCulture);
             Is3Put = int.Parse(items[i++]);
 
             Sp4Name = items[i++];
             Sp4Pos = items[i++];
-            Sp4TagX = float.Parse(items[i++]);
-            Sp4TagY = float.Parse(items[i++]);
+            Sp4TagX = float.Parse(items[i++], CultureInfo.InvariantCulture);
+            Sp4TagY = float.Parse(items[i++], CultureInfo.InvariantCulture);
             Is4Put = int.Parse(items[i++]);
 
             Sp5Name = items[i++];
             Sp5Pos = items[i++];
-            Sp5TagX = float.Parse(items[i++]);
-            Sp5TagY = float.Parse(items[i++]);
+            Sp5TagX = float.Parse(items[i++], CultureInfo.InvariantCulture);
+            Sp5TagY = float.Parse(items[i++], CultureInfo.InvariantCulture);
             Is5Put = int.Parse(items[i++]);
 
             Sp6Name = items[i++];
             Sp6Pos = items[i++];
-            Sp6TagX = float.Parse(items[i++]);
-            Sp6TagY = float.Parse(items[i++]);
+            Sp6TagX = float.Parse(items[i++], CultureInfo.InvariantCulture);
+            Sp6TagY = float.Parse(items[i++], CultureInfo.InvariantCulture);
             Is6Put = int.Parse(items[i++]);
         }
 
