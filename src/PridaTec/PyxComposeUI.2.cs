@@ -177,8 +177,10 @@ namespace PridaTec
                     if (mainPlayerGoodsInfo != null)
                     {
                         // Copies still free to place are the owned count minus copies already in
-                        // slots. For example, owning 3 with 1 in a slot leaves 2.
+                        // slots and minus the copy used as target. For example, owning 3 with 1 in
+                        // a slot leaves 2.
                         int num3 = dictionary.ContainsKey(mainPlayerGoodsInfo.mOriName) ? (mainPlayerGoodsInfo.mCount - dictionary[mainPlayerGoodsInfo.mOriName]) : mainPlayerGoodsInfo.mCount;
+                        if (this.mNonPersistenLogicMember.mTargetItem.mOriName == mainPlayerGoodsInfo.mOriName) num3--;
                         for (int k = 0; k < num3; k++)
                         {
                             // Moves num2 forward to the next empty slot. Slots filled earlier, or

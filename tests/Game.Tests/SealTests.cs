@@ -92,5 +92,30 @@ namespace Game.Tests
                 Assert.Empty(game.Server.Data.Info.mo_wen_sys.mw_exp_by_level_list);
             }
         }
+
+        [Fact]
+        public void AutoAddPlacesNoMoreCopiesThanAreOwned()
+        {
+            using (GameRun game = new GameRun(p => p.Info.mGoods.Add(new NetProto.CMsgGoods { oriName = "35001", count = 3 })))
+            {
+                game.LogIn();
+                game.Until("Down/TiSheng\" [button]");
+                game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/ZuDangPanel/Down/TiSheng\"");
+                game.Until("ShengQi/AnNiu\" [button]");
+                game.Do("click \"UI Root (2D)(Clone)/TiShengUI/ScrollView/Table/ShengQi/AnNiu\"");
+                game.Until("PyxSmeltUI/PyxUp\" [button]");
+                game.Do("click \"UI Root (2D)(Clone)/PyxSmeltUI/PyxUp\"");
+                const string Compose = "\"UI Root (2D)(Clone)/PyxComposeUI/";
+                game.Until("Wrap/0\" sprite=YXLB_diban [button]");
+                game.Do("click " + Compose + "Package/ScrollView/Wrap/0\"");
+                game.Until("Wrap/1/Num\" label=\"数量：2\"");
+                // Of the three, one is the target: the other two and the one other seal fill three slots.
+                game.Do("click " + Compose + "Compose/OnekeyAdd\"");
+                string ui = game.Until("Compose/3/Icon\" sprite=MW_liliang");
+                Assert.Contains("Compose/1/Icon\" sprite=MW_jianren", ui);
+                Assert.Contains("Compose/2/Icon\" sprite=MW_liliang", ui);
+                Assert.DoesNotContain("Compose/4/Icon\" sprite=MW_liliang", ui);
+            }
+        }
     }
 }
