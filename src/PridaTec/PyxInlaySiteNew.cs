@@ -173,6 +173,10 @@ namespace PridaTec
                             mRoot.transform.FindChild(mOpenTiShi).gameObject.SetActive(true);
                             mRoot.transform.FindChild(mOpenTiShi).gameObject.GetComponent<UILabel>().text = string.Format(StrTable.getStr(100930u, "Code.txt"), openCfg.kwBigJinJie);
                         }
+                        else
+                        {
+                            mRoot.transform.FindChild(mOpenTiShi).gameObject.SetActive(false);
+                        }
                         // The skill text area resets to a fixed locked text whenever a slot is
                         // locked.
                         if (mSkillEffRoot != null)
