@@ -344,13 +344,13 @@ namespace PridaTec
         {
             GoodsPropertyCfg info = Singleton<GoodsPropertyCfgMgr>.GetSingleton().GetPropertyCfg(mOriName);
 
-            // In break modes with zero stock, the quantity is forced to 0, so the label and yield
-            // read 0.
+            // In break modes the quantity is capped at the stock, so with zero stock the label and
+            // yield read 0.
             if (mType == 0 || mType == 1)
             {
-                if (mGoodsCount == 0)
+                if (mCurNum > mGoodsCount)
                 {
-                    mCurNum = 0;
+                    mCurNum = mGoodsCount;
                     mNumLabel.text = Convert.ToString(mCurNum);
                 }
             }
