@@ -378,6 +378,12 @@ namespace PridaTec
         {
             UIWrapContent wrap = mNonPersistenLogicMember.mOwnedScrollView.transform.FindChild(mContentWrap).gameObject.GetComponent<UIWrapContent>();
 
+            if (!mNonPersistenLogicMember.mOwned.ContainsKey(mNonPersistenLogicMember.mOwnedSelectLevel))
+            {
+                RefreshOwned();
+                return;
+            }
+
             if (wrap.gameObject.transform.childCount > mNonPersistenLogicMember.mOwned[mNonPersistenLogicMember.mOwnedSelectLevel].Count)
             {
                 RefreshOwned();
