@@ -438,7 +438,8 @@ namespace PridaTec
                 case eRankType.RT_UNION_WORLD:
                     {
                         SubBaseUI subUI = null;
-                        if (mNonPersistenLogicMember.mRankList.TryGetValue(eRankType.RT_UNION_WORLD, out subUI))
+                        if (mNonPersistenLogicMember.mRankList.TryGetValue(eRankType.RT_UNION_LOCAL, out subUI) ||
+                            mNonPersistenLogicMember.mRankList.TryGetValue(eRankType.RT_UNION_WORLD, out subUI))
                         {
                             if (subUI.mRoot.activeSelf)
                             {
