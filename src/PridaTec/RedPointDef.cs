@@ -530,7 +530,7 @@ namespace PridaTec
                     && mOne.guankaId == (PlayState.mainPlayer.mCompleteMember.mArenaInfo.JiaoXuePass + 1)
                     && mOne.openLevel <= PlayState.mainPlayer.Attribute.mLevel
                     && ChapterGuanKaCommonInfo.GuanKaHasPassed(mOne.openFB))
-                    State = false;
+                    State = true;
 
             }
         }
