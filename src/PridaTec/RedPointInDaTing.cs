@@ -32,9 +32,10 @@ namespace PridaTec
             bool isCanOpenBaoXing = false;
             foreach (KeyValuePair<string, MainPlayerGoodsInfo> it in PlayState.mainPlayer.Attribute.mGoodsList)
             {
-                // The config lookup result is used here without a null check, unlike the one in
-                // IsCanHeCheng, so every goods key has to resolve to a config entry.
-                if (Singleton<GoodsPropertyCfgMgr>.GetSingleton().GetPropertyCfg(it.Key).mAttribute == PublicEnum.EGoodsPropertyType.EPT_BAO_XIANG && it.Value.mCount > 0)
+                // The config lookup result is null-checked here, as in IsCanHeCheng, so goods keys
+                // without a config entry are skipped.
+                GoodsPropertyCfg goodsPropertyCfg = Singleton<GoodsPropertyCfgMgr>.GetSingleton().GetPropertyCfg(it.Key);
+                if (goodsPropertyCfg != null && goodsPropertyCfg.mAttribute == PublicEnum.EGoodsPropertyType.EPT_BAO_XIANG && it.Value.mCount > 0)
                 {
                     isCanOpenBaoXing = true;
                     break;
