@@ -8,8 +8,8 @@ namespace PridaTec
 #region 魂兽
 
     /// <summary>
-    /// This dot mirrors the advancement check from JieyinUI, even though it subscribes to level-up
-    /// events.
+    /// This dot shows when RoleLevelupUI reports that a level-up is available, and it subscribes to
+    /// level-up events.
     /// </summary>
     public class HunsiLvelUpRedPoint : BaseRedPoint
     {
@@ -26,7 +26,7 @@ namespace PridaTec
 
         public override void ChangeState(EEventName name)
         {
-            State = JieyinUI.IsShowRedPointByEnter();
+            State = RoleLevelupUI.IsShowRedPointByEnter();
         }
     }
 
