@@ -349,7 +349,7 @@ namespace PridaTec
 
             YYActDanBiChongZhiRedPoint yyActDanBiChongZhiRedPoint = new YYActDanBiChongZhiRedPoint();
             InitRedPoint(yyActDanBiChongZhiRedPoint);
-            yyActVipGiftRedPoint.AddParent(yyActListRedPoint);
+            yyActDanBiChongZhiRedPoint.AddParent(yyActListRedPoint);
 
             //特权卡
             TeQuanKaRedPoint teqka = new TeQuanKaRedPoint();
