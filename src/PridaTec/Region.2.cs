@@ -249,10 +249,9 @@ namespace PridaTec
                                 XmlElement difficultyElement = containDifficulty2Iter.Current as XmlElement;
                                 if ("Difficulty" != difficultyElement.Name)
                                     continue;
-                                // This pre-scan uses Convert.ToInt32 on the raw attribute, so a
-                                // missing "level" reads as 0 here. The later loop defaults a
-                                // missing level to 1 instead.
-                                int level = System.Convert.ToInt32(difficultyElement.GetAttribute("level"));
+                                // This pre-scan reads a missing "level" as 0. The later loop
+                                // defaults a missing level to 1 instead.
+                                int level = difficultyElement.HasAttribute("level") ? System.Convert.ToInt32(difficultyElement.GetAttribute("level")) : 0;
                                 if (2 == level)
                                 {
                                     containDifficulty2 = true;
@@ -647,15 +646,14 @@ namespace PridaTec
                                     GetGetAttribute(childRootElement2, "Camp", ref cfg.mCamp);
 
                                     IEnumerator childRootElementIter3 = childRootElement2.GetEnumerator();
-                                    // Each child adds one pair read from the parent element's
-                                    // attributes, so the number of children sets how many
-                                    // identical pairs are added.
+                                    // Each child adds one pair read from its own attributes.
                                     while (childRootElementIter3.MoveNext())
                                     {
+                                        XmlElement buffElement = childRootElementIter3.Current as XmlElement;
                                         int BuffId = 0;
                                         int Level = 0;
-                                        GetGetAttribute(childRootElement2, "BuffId", ref BuffId);
-                                        GetGetAttribute(childRootElement2, "Level", ref Level);
+                                        GetGetAttribute(buffElement, "BuffId", ref BuffId);
+                                        GetGetAttribute(buffElement, "Level", ref Level);
                                         KeyValuePair<int, int> pair = new KeyValuePair<int, int>(BuffId, Level);
                                         cfg.mBuffs.Add(pair);
                                     }
@@ -786,9 +784,19 @@ namespace PridaTec
                     item.Value.unInit();
                 }
 
-                // mCollectAreas, the monster lists and mAllMonsterType are not cleared here, so a
-                // second init adds to them.
+                // The loaded lists are cleared here so a second init starts from empty lists.
                 mAreas.Clear();
+                mCollectAreas.Clear();
+                mAllRegionMonster.Clear();
+                mAllMonsterType.Clear();
+                mBaoXiangInfos.Clear();
+                mPreLoadWuJiangs.Clear();
+                mFlagPosition.Clear();
+                mOtherBornBos.Clear();
+                mOtherBornYaw.Clear();
+                mBlinkPos.Clear();
+                mEnterLuaFunName.Clear();
+                mExistLuaFunName.Clear();
                 mRegionTriggers.Clear();
                 mDynamicWalls.Clear();
                 mRoomList.Clear();
