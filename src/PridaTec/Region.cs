@@ -487,10 +487,9 @@ namespace PridaTec
 
         public void AddSummonMonster(Monster monster)
         {
-            // The ID index follows the current monster count, so a summoned monster takes the slot
-            // that the next infinite batch would also compute from the count. The count grows
-            // right after, which keeps later IDs distinct.
-            int sycServerID = Region.GenerateSycServerID(mParentRegionDifficulty.mParentArea.mId, mParentRegionDifficulty.mLevel, mMonsterWaveId, mRegionMonsters.Count + 1);
+            // The ID index follows the current monster count, skipping the IDs already sent for a
+            // pending infinite batch. The count grows right after, which keeps later IDs distinct.
+            int sycServerID = Region.GenerateSycServerID(mParentRegionDifficulty.mParentArea.mId, mParentRegionDifficulty.mLevel, mMonsterWaveId, mRegionMonsters.Count + 1 + (-1 != mCreateMonsterFromClientMsg ? mTemplateRegionMonster.Count : 0));
             monster.mSycServerID = sycServerID;
             RegionMonster rm = new RegionMonster(this, sycServerID, monster);
             rm.init();
