@@ -141,7 +141,7 @@ namespace PridaTec
 
         public void StopSceneMusic()
         {
-            if (!string.IsNullOrEmpty(mPreMusic) && isFadeOut && isFadeIn)
+            if (!string.IsNullOrEmpty(mPreMusic) && isFadeOut && (isFadeIn || !string.IsNullOrEmpty(mSceneMusic)))
             {
                 Singleton<SoundManager>.GetSingleton().StopSound(mPreMusic);
             }
