@@ -197,8 +197,8 @@ namespace PridaTec
 
                 if (1 == mPortalState)
                 {
-                    // Needs mEffectObj; a blank effect name leaves it null, and this line throws.
-                    Transform beginTransform = mEffectObj.transform.FindChild("Begin");
+                    // A blank effect name leaves mEffectObj null, and the begin effect is skipped.
+                    Transform beginTransform = null != mEffectObj ? mEffectObj.transform.FindChild("Begin") : null;
                     if (null != beginTransform)
                     {
                         beginTransform.gameObject.SetActive(true);
@@ -229,7 +229,7 @@ namespace PridaTec
                 }
                 else if (mPortalTimeDelta > 0.6f + mBeginTimeDelta && 3 == mPortalState)
                 {
-                    Transform endTransform = mEffectObj.transform.FindChild("End");
+                    Transform endTransform = null != mEffectObj ? mEffectObj.transform.FindChild("End") : null;
                     if (null != endTransform)
                     {
                         endTransform.gameObject.SetActive(true);
