@@ -386,10 +386,9 @@ namespace PridaTec
                                             MonsterPropertyCfg CurCfg = Singleton<MonsterPropertyCfgMgr>.GetSingleton().GetMonsterProperty(MonsterName, true);
                                             if (!CurCfg.mShowHeadIcon)
                                             {
-                                                // This break leaves the rest of the current floor
-                                                // node, not just this monster, so later monsters in
-                                                // the same node are skipped.
-                                                break;
+                                                // Only this monster is skipped; later monsters in
+                                                // the same node are still considered.
+                                                continue;
                                             }
 
                                             if (CurCfg.IsBoss)
