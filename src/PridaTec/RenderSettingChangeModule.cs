@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine.Rendering;
 using UnityEngine;
 
@@ -155,6 +156,7 @@ namespace PridaTec
             // WJAmbient is read only from the light's own GameObject, so without a light there is
             // no ambient to record.
             mWJAmbient = null != mDirLightCompoent ? mDirLightCompoent.gameObject.GetComponent<WJAmbient>() : null;
+            mEnableWJAmbient = false;
             if (null != mWJAmbient)
             {
                 mEnableWJAmbient = true;
@@ -398,9 +400,9 @@ namespace PridaTec
                     if (null != mDirLightCompoent)
                     {
                         mDirLightCompoent.transform.localPosition = new Vector3(0f, 23.47f, 0f);
-                        // Converting these angles from strings depends on the current culture's
+                        // These angles are converted from strings with the invariant culture's
                         // decimal separator.
-                        Quaternion guanKaQuaternion = Quaternion.Euler(new Vector3(Convert.ToSingle("42.24706"), Convert.ToSingle("123.275"), Convert.ToSingle("-3.66629")));
+                        Quaternion guanKaQuaternion = Quaternion.Euler(new Vector3(Convert.ToSingle("42.24706", CultureInfo.InvariantCulture), Convert.ToSingle("123.275", CultureInfo.InvariantCulture), Convert.ToSingle("-3.66629", CultureInfo.InvariantCulture)));
                         mDirLightCompoent.transform.localRotation = guanKaQuaternion;
                         ColorUtility.TryParseHtmlString("#FFE388", out colorHtml);
                         mDirLightCompoent.color = colorHtml;
@@ -454,7 +456,7 @@ namespace PridaTec
                     if (null != mDirLightCompoent)
                     {
                         mDirLightCompoent.transform.localPosition = new Vector3(-4.2f, 60.75f, 2.8f);
-                        Quaternion kuangDongquaternion = Quaternion.Euler(new Vector3(Convert.ToSingle("65.66772"), Convert.ToSingle("23.47253"), Convert.ToSingle("-57.28677")));
+                        Quaternion kuangDongquaternion = Quaternion.Euler(new Vector3(Convert.ToSingle("65.66772", CultureInfo.InvariantCulture), Convert.ToSingle("23.47253", CultureInfo.InvariantCulture), Convert.ToSingle("-57.28677", CultureInfo.InvariantCulture)));
                         mDirLightCompoent.transform.localRotation = kuangDongquaternion;
                         ColorUtility.TryParseHtmlString("#FFBC76", out colorHtml);
                         mDirLightCompoent.color = colorHtml;
