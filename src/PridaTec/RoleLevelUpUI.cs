@@ -467,8 +467,8 @@ namespace PridaTec
 
             mNonPersistenLogicMember.shopPar = mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, shopPar).GetComponent<NGUIParticle>();
 
-            // KengweiIndex follows switch requests, while CurKengweiIndex changes only when the
-            // target position exists, so server updates keep matching the position on show.
+            // KengweiIndex and CurKengweiIndex change only when the target position exists, so
+            // server updates and sent messages keep matching the position on show.
             KengweiIndex = _KengweiIndex;
             CurKengweiIndex = KengweiIndex;
 
@@ -751,15 +751,15 @@ namespace PridaTec
 
         public void KengweiCut(int kengweiindex)
         {
-            KengweiIndex = kengweiindex;
-           KengWeiInfo mKengWeiInfo = PlayState.mainPlayer.GetKengWeiInfoByJob((eFormationJob)KengweiIndex);
+           KengWeiInfo mKengWeiInfo = PlayState.mainPlayer.GetKengWeiInfoByJob((eFormationJob)kengweiindex);
             if (null == mKengWeiInfo)
             {
                 // The opening-condition lists are zero-based while positions start at 1, so index
                 // - 1 is used.
-                BoxMsg(CommonUtils.KengweiOpenTiaojian(JJCWin[KengweiIndex - 1], FB[KengweiIndex - 1], Le[KengweiIndex - 1]));
+                BoxMsg(CommonUtils.KengweiOpenTiaojian(JJCWin[kengweiindex - 1], FB[kengweiindex - 1], Le[kengweiindex - 1]));
                 return;
             }
+            KengweiIndex = kengweiindex;
             CurKengweiIndex = KengweiIndex;
 
             AutoGrowSlider mAutoGrowSlider = mUI2DBase.GameObject.transform.FindChild(mslider).GetComponent<AutoGrowSlider>();
