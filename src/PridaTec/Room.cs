@@ -138,7 +138,7 @@ namespace PridaTec
             // Both queues share one receiver, so the instance id decides which hook finished.
             if (eventName == EEventName.EN_COROUTINE_QUEUE_FINISH)
             {
-                if (Convert.ToInt32(evt.GetParam("InstanceID")) == mEnterLuaQueue.InstanceID)
+                if (Convert.ToInt32(evt.GetParam("InstanceID")) == mEnterLuaQueue.InstanceID && mState == RegionState.HOOKENTER)
                 {
                     RealEnter();
                 }
