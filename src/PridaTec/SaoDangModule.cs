@@ -201,7 +201,7 @@ namespace PridaTec
                 CommonUtils.VisableByRot(mRoot.transform.FindChild(i.ToString()).gameObject, false);
             }
 
-            for (int i = 0; i < goodsList.Count; ++i)
+            for (int i = 0; i < goodsList.Count && i < 7; ++i)
             {
                 AnyItemInfo anyItemInfo = Singleton<AnyItemInfoManager>.GetSingleton().CreateAnyItemInfo();
                 GoodsPropertyCfg goodCfg = Singleton<GoodsPropertyCfgMgr>.GetSingleton().GetPropertyCfg(goodsList[i].mOriName);
@@ -409,6 +409,7 @@ namespace PridaTec
                 oldScrollOffset = 0;
                 mInfo = null;
        
+                mNonPersistenLogicMember.Destroy();
                 Singleton<UIManager>.GetSingleton().Destory2DUI(mUI2DBase);
                 mUI2DBase = null;
                 mState = UIModulesState.close;
