@@ -568,9 +568,9 @@ namespace PridaTec
                     timeEffectExceptObjs.Remove(exceptObj);
                 }
 
-                // Normal speed returns only when no exception object and no scene control are
-                // left; otherwise the remaining requests set the scale again.
-                if (timeEffectExceptObjs.Count == 0 && !sceneTimeControl)
+                // Normal speed returns only when no exception object, no scene control and no
+                // pause are left; otherwise the remaining requests set the scale again.
+                if (timeEffectExceptObjs.Count == 0 && !sceneTimeControl && !enablePauseTime)
                 {
                     timeEffectEnable = false;
                     TimeScale(1.0f);
