@@ -295,7 +295,7 @@ namespace PridaTec
                 case NetProto.RegionObjectState.ROS_Born:
                     mState = NetProto.RegionObjectState.ROS_NOMRAL;
                     Vector3 wp = new Vector3(one.pos.x, one.pos.y, one.pos.z);
-                    if (t.type == (int)YWRegionObjectType.cjw)
+                    if (t.type == (int)YWRegionObjectType.cjw || t.type == (int)YWRegionObjectType.cjwfb)
                     {
                         mCaiJi.transform.position = wp;
                         mCaiJi.SetActive(true);
@@ -314,7 +314,7 @@ namespace PridaTec
                     unionname = one.unionname;
                     break;
                 case NetProto.RegionObjectState.ROS_MISS:
-                    if (t.type == (int)YWRegionObjectType.cjw)
+                    if (t.type == (int)YWRegionObjectType.cjw || t.type == (int)YWRegionObjectType.cjwfb)
                     {
                         mCaiJi.transform.position = new Vector3(1000, 1000, 1000);
                         mCaiJi.SetActive(false);
