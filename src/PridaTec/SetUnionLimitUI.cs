@@ -109,15 +109,22 @@ namespace PridaTec
             Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mLevelLeft).gameObject, 4, new UIEventListener.VoidDelegate[] { new UIEventListener.VoidDelegate(LevelLeft) }, null, null, false);
             Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mLevelRight).gameObject, 4, new UIEventListener.VoidDelegate[] { new UIEventListener.VoidDelegate(LevelRight) }, null, null, false);
 
-            // The join-type label and limitType always start at open-to-all on open, whatever join
-            // type the guild already has, while the level starts from the stored limit.
+            // The join-type label and limitType start from the join type the guild already has,
+            // and the level starts from the stored limit.
             Sqty.text = StrTable.getStr((uint)100482,"Code.txt");
-            limitType = EUnionJoinType.EUJT_ALL;
+            limitType = PlayState.mainPlayer.mCompleteMember.mUnionDetailInfo.JoinType;
+            if (limitType == EUnionJoinType.EUJT_NONE)
+            {
+                Sqty.text = StrTable.getStr((uint)100485, "Code.txt");
+            }
+            if (limitType == EUnionJoinType.EUJT_Verify)
+            {
+                Sqty.text = StrTable.getStr((uint)100975, "Code.txt");
+            }
 
-            // The step index starts at 2 and is cast to EUnionJoinType, so the enum values are
-            // assumed to be 1 to 3; the selection starts at open-to-all even though the stored
-            // join type is ignored here.
-            mNonPersistenLogicMember.zhi = 2;
+            // The step index starts at the stored join type and is cast back to EUnionJoinType,
+            // so the enum values are assumed to be 1 to 3.
+            mNonPersistenLogicMember.zhi = (int)limitType;
 
             XinzhiLevle = PlayState.mainPlayer.mCompleteMember.mUnionDetailInfo.JoinLevelLimit;
 

@@ -217,6 +217,37 @@ namespace Game.Tests
             }
         }
 
+        // J49: the leader of a guild that reviews its applicants raises only the join level in
+        // the review screen's limit settings; the guild still reviews its applicants.
+        [Fact]
+        public void RaisesTheJoinLevelAndKeepsTheReview()
+        {
+            using (GameRun game = new GameRun(p =>
+            {
+                LeadsLongTeng(p);
+                p.Unions[0].Detail.JoinType = EUnionJoinType.EUJT_Verify;
+                p.Unions[0].Detail.JoinLevelLimit = 30;
+            }))
+            {
+                EnterGuildScene(game);
+                game.Do("click " + Scene + "DaTing\"");
+                game.Until("GongHuiDaTing_JiBenXingXi/Left/ShengHe\" [button]", Wait);
+                game.Do("click " + Hall + "PrefabCut/GongHuiDaTing_JiBenXingXi/Left/ShengHe\"");
+                game.Until("GongHuiShengQingShenHe/XianZhiBtn\" [button]", Wait);
+                game.Do("click \"UI Root (2D)(Clone)/GongHuiShengQingShenHe/XianZhiBtn\"");
+                game.Until("GongHuiShengQingXianZhiSheZhi/Back/QueRen\" [button]", Wait);
+                game.Do("click \"UI Root (2D)(Clone)/GongHuiShengQingXianZhiSheZhi/Back/XianZhiDengJi/Right\"");
+                game.Do("frames 5");
+                game.Do("click \"UI Root (2D)(Clone)/GongHuiShengQingXianZhiSheZhi/Back/QueRen\"");
+                for (int frame = 0; frame < Wait && game.Server.Data.Unions[0].Detail.JoinLevelLimit == 30; frame += 10)
+                {
+                    game.Do("frames 10");
+                }
+                Assert.Equal(35, game.Server.Data.Unions[0].Detail.JoinLevelLimit);
+                Assert.Equal(EUnionJoinType.EUJT_Verify, game.Server.Data.Unions[0].Detail.JoinType);
+            }
+        }
+
         // J49: a member leaves the guild from its hall; the GongHui button then opens the guild list.
         [Fact]
         public void LeavesTheGuild()
