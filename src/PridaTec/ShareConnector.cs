@@ -85,6 +85,7 @@ namespace PridaTec
                 byte[] bytes = tex.EncodeToPNG();
                 tex.Compress(false);
                 tex.Apply();
+                Object.Destroy(tex);
 
                 // The fixed file name means each capture overwrites the last one.
                 string fullPath = Application.temporaryCachePath + "/ScreenShort.png";
