@@ -25,7 +25,7 @@ namespace PridaTec
         public int mRankRefreshSec;
 
         /// <summary>
-        /// Every line must have a second tab-separated field. The values are read strictly in file
+        /// Lines without a second tab-separated field are skipped. The values are read strictly in file
         /// order, so adding or reordering lines in the file moves every field after that point.
         /// </summary>
         public ShiLianCfg()
@@ -38,6 +38,8 @@ namespace PridaTec
             while ((line = reader.ReadLine()) != null)
             {
                 string[] items = line.Split(delimiterChars, StringSplitOptions.RemoveEmptyEntries);
+                if (items.Length < 2)
+                    continue;
                 propertyStrs.Enqueue(items[1]);
             }
             reader.Close();
