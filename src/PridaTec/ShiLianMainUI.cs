@@ -173,6 +173,9 @@ namespace PridaTec
                 }
             }
 
+            if (mPersistenLogicMember.mCurChallengeLevel > mNonPersistenLogicMember.mMaxChallengeLevel)
+                mPersistenLogicMember.mCurChallengeLevel = mNonPersistenLogicMember.mMaxChallengeLevel;
+
             // 发送下层开启判断
             MsgActProtos shiLianInfo = new MsgActProtos();
             // Asks for fresh activity data and sends the cached version. The reply arrives as
@@ -501,7 +504,7 @@ namespace PridaTec
 			int wrapMaxCount = mNonPersistenLogicMember.mMaxChallengeLevel > 2 ? (mNonPersistenLogicMember.mMaxChallengeLevel + 1) : 4;
 			if (wrapMaxCount > Singleton<ShiLianLevelCfgMgr>.GetSingleton().propertyCfgList.Count)
 				wrapMaxCount = Singleton<ShiLianLevelCfgMgr>.GetSingleton().propertyCfgList.Count;
-			aWrap.minIndex = -wrapMaxCount;
+			aWrap.minIndex = -wrapMaxCount + (mNonPersistenLogicMember.mMaxChallengeLevel > 2 ? 0 : 1);
 			aWrap.maxIndex = 0;
 			aWrap.onInitializeItem = TaWrapCallBack;
 
@@ -530,7 +533,7 @@ namespace PridaTec
 					wrapMaxCount = Singleton<ShiLianLevelCfgMgr>.GetSingleton().propertyCfgList.Count;
 				// Converts the wrap's non-positive realIndex to a floor number. Example: max 6 of
 				// 10 gives wrapMaxCount 7, so realIndex 0 maps to floor 8 and -7 maps to floor 1.
-				// With max ≤ 2, wrapMaxCount is 4, so 0 maps to 4 and -4 maps to 0.
+				// With max ≤ 2, wrapMaxCount is 4 and minIndex is -3, so 0 maps to 4 and -3 maps to 1.
 				TaItemRefresh(go, (wrapMaxCount + realIndex + (mNonPersistenLogicMember.mMaxChallengeLevel > 2 ? 1 : 0)));
 			}
 		}

@@ -199,6 +199,28 @@ namespace Game.Tests
             }
         }
 
+        // J48: floors other players passed above the player's reach are not picked: with one
+        // floor cleared, the tower opens on the second floor although the third was passed.
+        [Fact]
+        public void TrialTowerOpensOnTheFloorThePlayerCanReach()
+        {
+            using (GameRun game = new GameRun(p =>
+            {
+                MsgShiLianData tower = p.Info.act_data.shi_lian.act_data;
+                for (int id = 2; id <= 3; id++)
+                {
+                    MsgShiLianData.MsgShiLianLevelData floor = new MsgShiLianData.MsgShiLianLevelData { id = id };
+                    floor.pass_player_guid.Add(20001);
+                    tower.level_data.Add(floor);
+                }
+            }))
+            {
+                EnterMode(game, 2);
+                string ui = game.Until("XiangXi/CiShu\" label=\"剩余免费次数：");
+                Assert.Contains("ShiLianMainUI/XiangXi/Name\" label=\"第2层 试炼二层\"", ui);
+            }
+        }
+
         // J48: leaving a floor's fight (its guards fall only to the fight server's hits) counts
         // as a lost attempt: back in the city, the tower shows one free attempt fewer.
         [Fact]
