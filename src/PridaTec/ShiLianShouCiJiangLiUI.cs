@@ -115,9 +115,9 @@ namespace PridaTec
             Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, CommonUtils.GetGameObject(mUI2DBase, mPuTingLingQuBtn), 9, PuTongLingQu);
             Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, CommonUtils.GetGameObject(mUI2DBase, mGaoJiLingQuBtn), 9, GaoJiLingQu);
 
-            // The paid price always comes from the current challenge level's config, even when a
-            // special level index is passed.
-            ShiLianLevelCfg levelCfg = Singleton<ShiLianLevelCfgMgr>.GetSingleton().GetShiLianLevelCfg(ShiLianMainUI.Instance().mPersistenLogicMember.mCurChallengeLevel);
+            // The paid price comes from the claimed level's config: a positive special level index
+            // overrides the current challenge level.
+            ShiLianLevelCfg levelCfg = Singleton<ShiLianLevelCfgMgr>.GetSingleton().GetShiLianLevelCfg(mNonPersistenLogicMember.mSpecialLevelIndex > 0 ? mNonPersistenLogicMember.mSpecialLevelIndex : ShiLianMainUI.Instance().mPersistenLogicMember.mCurChallengeLevel);
 
             CommonUtils.GetComponent<UILabel>(mUI2DBase, mGaoJiLingQuBtnPrice).text = levelCfg.mFirstPassCostMoney.ToString();
 
@@ -208,7 +208,8 @@ namespace PridaTec
                                 // The reward list is chosen from the reply's is_use_free flag
                                 // rather than from the button pressed, so the dialog shows the
                                 // tier the server actually granted.
-                                List<MsgActGoodsCfg> awardList = info.shi_lian.get_personal_first_prize.is_use_free ? mNonPersistenLogicMember.mMsgShiLianResult.pass_status.personal_first_free_goods_list.award_list : mNonPersistenLogicMember.mMsgShiLianResult.pass_status.personal_first_non_free_goods_list.award_list;
+                                var goodsList = info.shi_lian.get_personal_first_prize.is_use_free ? mNonPersistenLogicMember.mMsgShiLianResult.pass_status.personal_first_free_goods_list : mNonPersistenLogicMember.mMsgShiLianResult.pass_status.personal_first_non_free_goods_list;
+                                List<MsgActGoodsCfg> awardList = goodsList != null ? goodsList.award_list : new List<MsgActGoodsCfg>();
 
                                 List<PrizeDialog.PrizeItemInfo> prizeItemInfoList = new List<PrizeDialog.PrizeItemInfo>();
 
