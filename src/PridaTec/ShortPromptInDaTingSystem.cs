@@ -74,6 +74,7 @@ namespace PridaTec
         {
             mUI2DBase.Hide();
             mAllMsgGameObject.Clear();
+            mActiveMsgGameObject.Clear();
             Singleton<UIManager>.GetSingleton().Destory2DUI(mUI2DBase);
             mUI2DBase = null;
 
