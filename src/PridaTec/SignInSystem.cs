@@ -294,8 +294,9 @@ namespace PridaTec
                 {
                      newPrize.transform.FindChild(mSignInItemNormalBack).gameObject.SetActive(true);
                 }
-                // Pooled items may come back with earlier subscriptions. Each Refresh adds
-                // PrizeItemOnPress again.
+                // Pooled items may come back with earlier subscriptions. PrizeItemOnPress is
+                // removed before it is added, so it is subscribed once.
+                UIEventListener.Get(newPrize).onPress -= PrizeItemOnPress;
                 UIEventListener.Get(newPrize).onPress += PrizeItemOnPress;
                 newPrize.transform.parent = table.transform;
                 newPrize.transform.localScale=Vector3.one;
