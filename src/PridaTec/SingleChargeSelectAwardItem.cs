@@ -281,13 +281,14 @@ namespace PridaTec
         }
 
         /// <summary>
-        /// On press-down this shows a tooltip for the gift under the icon. On release it hides the
-        /// common tooltip.
+        /// On press-down this shows a tooltip for the gift under the icon. On release it hides
+        /// both tooltips.
         /// </summary>
         public void OnPressAwardItemIcon(GameObject go, bool state)
         {
             if (!state)
             {
+                Singleton<UIModulesManager>.GetSingleton().WuPingTooltip.Hide();
                 Singleton<UIModulesManager>.GetSingleton().CommonTooltip.Hide();
                 return;
             }
