@@ -253,17 +253,16 @@ namespace PridaTec
                         }
                         else
                         {
+                            // In this branch the offset and axes are measured from the effect
+                            // object.
                             dir = targetT.position - skill.SelfTrans.position;
-                            // This line overwrites the line above, so in this branch the offset is
-                            // also measured from the user.
-                            dir = targetT.position - skill.UserTrans.position;
                             switch (beatBackType)
                             {
                                 case BeatBackTypeEM.Front:
-                                    dir = skill.UserTrans.forward;
+                                    dir = skill.SelfTrans.forward;
                                     break;
                                 case BeatBackTypeEM.Vertical:
-                                    Vector3 right = skill.UserTrans.right;
+                                    Vector3 right = skill.SelfTrans.right;
                                     if (Vector3.Dot(right, dir) > 0)
                                         dir = right;
                                     else
