@@ -75,6 +75,11 @@ namespace PridaTec
                                                      null);
                 UILabel substringLabel = mRoot.transform.FindChild(mLock).GetComponent<UILabel>();
                 substringLabel.text = "";
+
+                mSkillIconSprite.color = Color.white;
+                BoxCollider boxCollider = mRoot.GetComponent<BoxCollider>();
+                if (null != boxCollider)
+                    boxCollider.enabled = !mFinish;
             }
             else
             {
