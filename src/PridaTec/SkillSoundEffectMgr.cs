@@ -170,6 +170,14 @@ namespace PridaTec
             // without any priority handling.
             if (transformUnit == null)
             {
+                if (parent.name == SkillPhaseType.hit)
+                {
+                    mHitSoundCount[name]--;
+                    if (mHitSoundCount[name] == 0)
+                    {
+                        mHitSoundCount.Remove(name);
+                    }
+                }
                 Singleton<SoundManager>.GetSingleton().PlaySoundEffect(name, dynamicModel.GetGameObject(), volume, isLoop);
                 return;
             }
