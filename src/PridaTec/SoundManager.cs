@@ -241,7 +241,8 @@ namespace PridaTec
                 baseSource.clipName = name;
                 // LoadSoundClip has already added a reference here, even when the clip turns out
                 // to be null.
-                baseSource.GetAudioSource(null).clip = LoadSoundClip(name).audioClip;
+                AudioClipRef loadedRef = LoadSoundClip(name);
+                baseSource.GetAudioSource(null).clip = loadedRef != null ? loadedRef.audioClip : null;
                 if (baseSource.audioSource.clip == null)
                 {
                     Debug.LogError(string.Format("AudioClip not found :{0}", name));
@@ -300,7 +301,8 @@ namespace PridaTec
                 baseSource.Name = fullName;
                 baseSource.OriName = name;
                 baseSource.clipName = name;
-                baseSource.GetAudioSource(obj).clip = LoadSoundClip(name).audioClip;
+                AudioClipRef loadedRef = LoadSoundClip(name);
+                baseSource.GetAudioSource(obj).clip = loadedRef != null ? loadedRef.audioClip : null;
                 if (baseSource.audioSource.clip == null)
                 {
                     Debug.LogError(string.Format("AudioClip not found :{0}", name));
@@ -536,6 +538,9 @@ namespace PridaTec
                 }).RemoveRef();
             }
             soundEffectMap.Clear();
+            g_focusScale = 1f;
+            g_focusName = "";
+            ReCalcSoundEffectVolume();
         }
 
         /// <summary>
