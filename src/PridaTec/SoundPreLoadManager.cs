@@ -30,6 +30,10 @@ namespace PridaTec
         /// UnloadMyPreSound.
         /// </summary>
         private bool myNeedLoaded = false;
+        /// <summary>
+        /// Own-model sound names actually loaded, one entry per load.
+        /// </summary>
+        private List<string> myLoadedSound = new List<string>();
         public float progress = 0f;
 
         private Coroutine mCoroutine = null;
@@ -121,17 +125,11 @@ namespace PridaTec
         }
         public void UnloadMyPreSound()
         {
-            for (int i = 0; i < myNeedLoadModelName.Count; ++i)
+            for (int i = 0; i < myLoadedSound.Count; ++i)
             {
-                string modelName = myNeedLoadModelName[i];
-                if (modeNameSoundNameMap.ContainsKey(modelName))
-                {
-                    foreach (string soundName in modeNameSoundNameMap[modelName])
-                    {
-                        Singleton<SoundManager>.GetSingleton().UnLoadSoundClip(soundName);
-                    }
-                }
+                Singleton<SoundManager>.GetSingleton().UnLoadSoundClip(myLoadedSound[i]);
             }
+            myLoadedSound.Clear();
             myNeedLoadModelName.Clear();
             myNeedLoaded = false;
             if (mCoroutine != null)
@@ -194,6 +192,7 @@ namespace PridaTec
                         foreach (string soundName in modeNameSoundNameMap[modelName])
                         {
                           Singleton<SoundManager>.GetSingleton().LoadSoundClip(soundName);
+                            myLoadedSound.Add(soundName);
                             ++oneFrameCurCount;
                             if (oneFrameCurCount >= oneFrameMaxCount)
                             {
