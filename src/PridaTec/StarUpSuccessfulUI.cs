@@ -291,17 +291,25 @@ namespace PridaTec
                 {
                     mNonPersistenLogicMember.skillprocfg.Add(Singleton<SkillPropertyCfgMgr>.GetSingleton().GetPropertyCfg(mNonPersistenLogicMember.SkillId[i]));
                 }
+                else
+                {
+                    mNonPersistenLogicMember.skillprocfg.Add(null);
+                }
 
                 // 被动技能
                 if (Singleton<SkillBeiDongPropertyCfgMgr>.GetSingleton().GetPropertyCfg(mNonPersistenLogicMember.SkillId[i]) != null)
                 {
                     mNonPersistenLogicMember.skillbeidong.Add(Singleton<SkillBeiDongPropertyCfgMgr>.GetSingleton().GetPropertyCfg(mNonPersistenLogicMember.SkillId[i]));
                 }
+                else
+                {
+                    mNonPersistenLogicMember.skillbeidong.Add(null);
+                }
 
                 string szSkillJieU = "";
-                // True only when the active list has reached index i. Otherwise the id is treated
+                // True only when the id has an active config at index i. Otherwise the id is treated
                 // as passive, and skillbeidong[i] is then read at the same index.
-                if (mNonPersistenLogicMember.skillprocfg.Count >= i + 1)
+                if (mNonPersistenLogicMember.skillprocfg[i] != null)
                 {
                     // The [0] entries of mSkillA, mSkillB and mMingJiang are treated as unlocks:
                     // the level labels and arrow are hidden. The [1] and [2] entries are treated
@@ -996,8 +1004,8 @@ namespace PridaTec
             });
 
             yield return new WaitForSecondsRealtime(0.1f);
-            // Also checks the count, because a passive-only first skill leaves the active list
-            // empty.
+            // Also checks for null, because a passive-only first skill leaves a null active
+            // entry.
             if (mNonPersistenLogicMember.skillprocfg.Count >= 1 && mNonPersistenLogicMember.skillprocfg[0] != null)
             {
                 // Upgrade ids ([1] or [2] of mSkillA, mSkillB, or mMingJiang[1]) nudge the arrow
@@ -1125,8 +1133,8 @@ namespace PridaTec
                     new Keyframe(1, 1, 0, 0)
                 });
                 yield return new WaitForSecondsRealtime(0.1f);
-                // The count guard covers a first skill that is passive-only, which leaves at most
-                // one active entry.
+                // The null check covers a second skill that is passive-only, which leaves a null
+                // active entry.
                 if (mNonPersistenLogicMember.skillprocfg.Count >= 2 && mNonPersistenLogicMember.skillprocfg[1] != null)
                 {
                     if (mNonPersistenLogicMember.SkillId[1] == mNonPersistenLogicMember.wujInfo.WuJiangCfg.mSkillA[1] || mNonPersistenLogicMember.SkillId[1] == mNonPersistenLogicMember.wujInfo.WuJiangCfg.mSkillB[1] || mNonPersistenLogicMember.SkillId[1] == mNonPersistenLogicMember.wujInfo.WuJiangCfg.mMingJiang[1] || mNonPersistenLogicMember.SkillId[1] == mNonPersistenLogicMember.wujInfo.WuJiangCfg.mSkillA[2] || mNonPersistenLogicMember.SkillId[1] == mNonPersistenLogicMember.wujInfo.WuJiangCfg.mSkillB[2])
