@@ -19,6 +19,7 @@ namespace PridaTec
         }
         protected override void Triggered()
         {
+            mTriggered = true;
             Event evt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_COROUTINE_RESTOR);
             evt.AddParam("funID", mLuaId);
             Singleton<EventManager>.GetSingleton().SendEvent(evt);

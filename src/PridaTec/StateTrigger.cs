@@ -22,6 +22,14 @@ namespace PridaTec
         protected abstract void Triggered();
 
         protected abstract void Destory();
+
+        public void Release()
+        {
+            if (!mTriggered)
+            {
+                Destory();
+            }
+        }
     }
 
     /// <summary>

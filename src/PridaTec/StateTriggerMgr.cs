@@ -30,8 +30,12 @@ namespace PridaTec
             if (!mEnter)
                 return;
 
-            // Clearing drops pending triggers without calling their Destory, so event-based
-            // triggers may keep their receivers registered.
+            // Triggers that have not fired are released before clearing, so event-based ones
+            // drop their receivers; fired ones already ran Destory when they fired.
+            for (int i = 0; i < mCurStateTriggers.Count; i++)
+            {
+                mCurStateTriggers[i].Release();
+            }
             mCurStateTriggers.Clear();
 
             mEnter = false;
@@ -51,7 +55,7 @@ namespace PridaTec
             if(mEnter)
             {
                 // Fired triggers stay in the list. Their Update returns at once on mTriggered, but
-                // MapLoadFinishTrigger has no such guard because it never sets the flag.
+                // MapLoadFinishTrigger has no such guard because its Update is empty.
                 for(int i=0;i<mCurStateTriggers.Count;i++)
                 {
                     mCurStateTriggers[i].Update();

@@ -113,7 +113,7 @@ namespace PridaTec
     }
 
     /// <summary>
-    /// Unlike the other event triggers, this one never sets mTriggered.
+    /// Resumes the routine on the first EN_MapLoadFinish after construction.
     /// </summary>
     public class MapLoadFinishTrigger : BaseStateTrigger
     {
@@ -130,6 +130,7 @@ namespace PridaTec
 
         protected override void Triggered()
         {
+            mTriggered = true;
             Event evt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_COROUTINE_RESTOR);
             evt.AddParam("funID", mLuaId);
             Singleton<EventManager>.GetSingleton().SendEvent(evt);

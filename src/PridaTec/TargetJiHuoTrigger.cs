@@ -37,6 +37,7 @@ namespace PridaTec
         }
         protected override void Triggered()
         {
+            mTriggered = true;
             Dictionary<string, System.Object> funParam = new Dictionary<string, System.Object>();
             // Formation jobs are 1-based, and lua gets them 0-based.
             funParam["Target"] = (int)mTargetJob - 1;

@@ -58,6 +58,7 @@ namespace PridaTec
         }
         protected override void Triggered()
         {
+            mTriggered = true;
             Dictionary<string, System.Object> funParam = new Dictionary<string, System.Object>();
             // A job of 1 becomes lua index 0.
             funParam["WuJiangIndex"] = mTriggerKengWeiIndex - 1;//转成lua索引
