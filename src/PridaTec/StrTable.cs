@@ -90,7 +90,7 @@ namespace PridaTec
                             }
                             // A repeated key makes the Add below throw, which ends the whole load
                             // through the catch; rows after it are not read.
-                            if (StringDic[pathName].ContainsKey(newData[0]))
+                            if (!StringDic[pathName].ContainsKey(newData[0]))
                             {
                                 newData[1] = newData[1].Replace("\\n", "\n");
                             }
