@@ -186,8 +186,11 @@ namespace PridaTec
 				}
 				mNonPersistenLogicMember = null;
 
-				mUI2DBase.Hide();
-				UIManager.GetSingleton().Destory2DUI(mUI2DBase);
+				if (mUI2DBase != null)
+				{
+					mUI2DBase.Hide();
+					UIManager.GetSingleton().Destory2DUI(mUI2DBase);
+				}
 				mUI2DBase = null;
 				mState = UIModulesState.close;
 			}
