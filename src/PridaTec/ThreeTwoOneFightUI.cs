@@ -61,8 +61,7 @@ namespace PridaTec
             {
                 return;
             }
-            // Time has run out; the finish event fires only if Fight was shown, so a frame step
-            // that skips that window never ends play.
+            // Time has run out; the finish event fires once Fight has been shown.
             if (curTime < 0)
             {
                 if (mFightTex.gameObject.activeSelf)
@@ -98,8 +97,10 @@ namespace PridaTec
                     mOne.GetComponent<TweenScale>().ResetToBeginning();
                     mOne.GetComponent<TweenScale>().PlayForward();
                 }
-                else if (curTime >= 0 && curTime < 1 && !mFightTex.gameObject.activeSelf)
+                else if (curTime < 1 && !mFightTex.gameObject.activeSelf)
                 {
+                    mThree.gameObject.SetActive(false);
+                    mTwo.gameObject.SetActive(false);
                     mOne.gameObject.SetActive(false);
                     mFightTex.gameObject.SetActive(true);
                     mFightTex.GetComponent<TweenScale>().ResetToBeginning();
