@@ -988,15 +988,9 @@ namespace PridaTec
             // The new star is appended before the upgrade screen is told, so its display check
             // sees the full list.
             Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<TianFuXiLianUI>().CanBronDisplay(mPersistenLogicMember.listMsgStarInfo, (XingZuoType)starInfo.index.id);
-            for (int i = 0; i < mPersistenLogicMember.listMsgStarInfo.Count; ++i)
-            {
-                // For each entry that is not the new star, the new star's sign is refreshed. It
-                // redraws all of that sign's stars, including the one just added.
-                if (msg.star_id != mPersistenLogicMember.listMsgStarInfo[i].index.star_id || msg.id != mPersistenLogicMember.listMsgStarInfo[i].index.id)
-                {
-                    UpdateStarPinZhi(msg.id - 1);
-                }
-            }
+            // The new star's sign is refreshed once. It redraws all of that sign's stars,
+            // including the one just added.
+            UpdateStarPinZhi(msg.id - 1);
 
             iLoadSceneIndex = 0;
         }
@@ -1128,6 +1122,7 @@ namespace PridaTec
             if (msg == null)
             {
                 Debug.LogError("信仰属性为空");
+                msg = new MsgInbornSyncXinYangAttr();
             }
             int shenNeedNum = 0;
             int moNeedNum = 0;
