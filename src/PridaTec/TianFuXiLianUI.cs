@@ -705,6 +705,10 @@ namespace PridaTec
             AddNodeEffectSecond();
             CreateScene1();
             OnModifyXingZuoNameList(listZodiacID);
+            if (strXingZuoName != "" && listStrXingZuoName.IndexOf(strXingZuoName) >= 0)
+            {
+                mNonPersistenLogicMember.mNowZodicoIndex = listStrXingZuoName.IndexOf(strXingZuoName);
+            }
             CreateXingZuoNode(strXingZuoName);
             ForeachTheMsgList();
             // Baseline for the power-up popup in the BATTLEPOWCHANGE handler.
@@ -1708,8 +1712,8 @@ namespace PridaTec
                                     Singleton<MsgBox>.GetSingleton().Hide(self);
                                 }, delegate(PridaTec.UI2DBase self)
                                 {
-                                    isCanXiLian = true;
                                     Singleton<MsgBox>.GetSingleton().Hide(self);
+                                    SendXiLianRequest(msgInbornXiLian, pinzhi);
                                 }, delegate(PridaTec.UI2DBase self)
                                 {
                                     Singleton<MsgBox>.GetSingleton().Hide(self);
@@ -1747,8 +1751,8 @@ namespace PridaTec
                                 }, delegate(PridaTec.UI2DBase self)
                                 {
                                     mXiLianXiaoHao = is_select_later;
-                                    isCanXiLian = true;
                                     Singleton<MsgBox>.GetSingleton().Hide(self);
+                                    SendXiLianRequest(msgInbornXiLian, pinzhi);
 
                                 }, delegate(PridaTec.UI2DBase self)
                                 {
@@ -1942,8 +1946,8 @@ namespace PridaTec
                                     Singleton<MsgBox>.GetSingleton().Hide(self);
                                 }, delegate(PridaTec.UI2DBase self)
                                 {
-                                    isCanXiLian = true;
                                     Singleton<MsgBox>.GetSingleton().Hide(self);
+                                    SendXiLianRequest(msgInbornXiLian, pinzhi);
                                 }, delegate(PridaTec.UI2DBase self)
                                 {
                                     Singleton<MsgBox>.GetSingleton().Hide(self);
@@ -1977,8 +1981,8 @@ namespace PridaTec
                                 }, delegate(PridaTec.UI2DBase self)
                                 {
                                     mXiLianXiaoHao = is_select_later;
-                                    isCanXiLian = true;
                                     Singleton<MsgBox>.GetSingleton().Hide(self);
+                                    SendXiLianRequest(msgInbornXiLian, pinzhi);
 
                                 }, delegate(PridaTec.UI2DBase self)
                                 {
@@ -2069,6 +2073,43 @@ namespace PridaTec
             }
             Singleton<UISoundManager>.GetSingleton().PlayUISound("UISounds/UI_TianFuXiLian", UISoundManager.UISoundType._continue);
         }
+        /// <summary>
+        /// Sends a reroll request after a paid-cost confirm, asking first for an unlocked Purple
+        /// star while the reminder is on.
+        /// </summary>
+        private void SendXiLianRequest(MsgInbornXiLian msg, NetProto.PinZhi pinzhi)
+        {
+            if (pinzhi == NetProto.PinZhi.Purple && mXiLianTiShi && !msg.is_lock)
+            {
+                bool is_select_later = mXiLianTiShi;
+                Singleton<MsgBox>.GetSingleton().ShowTwoButtonCancleAndBaoCun(
+                    StrTable.getStr(100302u, "Code.txt"),
+                    string.Format(StrTable.getStr(101033u, "Code.txt"), Singleton<TianFuExchangeCfg>.GetSingleton().mTianfuDianName, CommonUtils.ColorText(StrTable.getStr(101034u, "Code.txt"), CommonUtils.Color.purple)),
+                    " ",
+                    StrTable.getStr(100096u, "Code.txt"),
+                    StrTable.getStr(100176u, "Code.txt"),
+                    delegate(PridaTec.UI2DBase self)
+                    {
+                        Singleton<MsgBox>.GetSingleton().Hide(self);
+                    }, delegate(PridaTec.UI2DBase self)
+                    {
+                        mXiLianTiShi = is_select_later;
+                        Singleton<NetworkManager>.GetSingleton().Send(NET_MSG_C2S.NET_CSMsgInbornXiLian, msg, ENetSession.ENS_C2S);
+                        Singleton<MsgBox>.GetSingleton().Hide(self);
+                    }, delegate(PridaTec.UI2DBase self)
+                    {
+                        Singleton<MsgBox>.GetSingleton().Hide(self);
+                    },
+                    (self) =>
+                    {
+                        is_select_later = !is_select_later;
+                    },
+                    false, null, false);
+                return;
+            }
+            Singleton<NetworkManager>.GetSingleton().Send(NET_MSG_C2S.NET_CSMsgInbornXiLian, msg, ENetSession.ENS_C2S);
+        }
+
         /// <summary>
         /// Lights (unlocks) the selected star. The server checks the cost; the client only sends
         /// the index.
@@ -2562,7 +2603,7 @@ namespace PridaTec
 
         /// <summary>
         /// Refreshes every star of the page, but recomputes bonus totals only for the constellation
-        /// on screen (id == mNowZodicoIndex + 1).
+        /// on screen (the id of the name at mNowZodicoIndex in listStrXingZuoName).
         /// </summary>
         public void ForeachTheMsgList()
         {
@@ -2571,7 +2612,7 @@ namespace PridaTec
                 XingZuoType type = (XingZuoType)listStarInfo[index].index.id;
                 SetStarCountAndColor(type, listStarInfo[index].index.star_id, listStarInfo[index].pin_zhi);
                 SetStarPropertyType(type);
-                if ((int)type == mNonPersistenLogicMember.mNowZodicoIndex + 1)
+                if ((int)type == strInBornlist.IndexOf(listStrXingZuoName[mNonPersistenLogicMember.mNowZodicoIndex]) + 1)
                 {
                     SetGreyLabelAndPropertyCount(type);
                 }
@@ -2845,7 +2886,7 @@ namespace PridaTec
 
             if (go.transform.GetComponent<UIToggle>().value)
             {
-                if (strNowChoiceStar != null)
+                if (!string.IsNullOrEmpty(strNowChoiceStar))
                 {
                     string[] strs = strNowChoiceStar.Split('|');
 
@@ -3226,7 +3267,7 @@ namespace PridaTec
             }
             
             int thestarid = 0;
-            if (null != mNonPersistenLogicMember.objStarChioceEffect.transform.parent)
+            if (null != mNonPersistenLogicMember.objStarChioceEffect && null != mNonPersistenLogicMember.objStarChioceEffect.transform.parent)
             {
                 thestarid = Convert.ToInt32(mNonPersistenLogicMember.objStarChioceEffect.transform.parent.gameObject.name);
             }
@@ -3545,9 +3586,9 @@ namespace PridaTec
             List<string> tmpStr = new List<string>();
             foreach (var item in listXingzuo)
             {
-                if (listStrXingZuoName[item - 1] != "")
+                if (strInBornlist[item - 1] != "")
                 {
-                    tmpStr.Add(listStrXingZuoName[item - 1]);
+                    tmpStr.Add(strInBornlist[item - 1]);
                     
                 }
             }
@@ -3556,7 +3597,7 @@ namespace PridaTec
             {
                 if (!listXingzuo.Contains(i))
                 {
-                    tmpStr.Add(listStrXingZuoName[i - 1]);
+                    tmpStr.Add(strInBornlist[i - 1]);
                 }
             }
             listStrXingZuoName = tmpStr;
