@@ -138,6 +138,7 @@ namespace PridaTec
                 return;
             }
             m_lastInterval = totalTime;
+            HashSet<TimeInvokeEvent> pending = new HashSet<TimeInvokeEvent>(m_listTimeInvoke);
             //检查时间函数
             for (int i = 0; i < m_listTimeInvoke.Count; i++)
             {
@@ -148,16 +149,17 @@ namespace PridaTec
                     i = nIndex;
                     continue;
                 }
-                if (evt.m_invokeTime <= totalTime)
+                if (evt.m_invokeTime <= totalTime && pending.Contains(evt))
                 {
-                    // The event is removed before its callback runs, so a callback may register
-                    // itself again without being fired twice in this pass.
+                    // Only events queued before this pass fire, so a callback may register itself
+                    // again without being fired twice in this pass.
                     int nIndex = m_listTimeInvoke.Remove(evt) ? (i - 1) : i;
                     i = nIndex;
                     evt.m_callBack(evt.m_userData);
                 }
             }
 
+            pending = new HashSet<TimeInvokeEvent>(m_clientTimeInvoke);
             for (int i = 0; i < m_clientTimeInvoke.Count; i++)
             {
                 TimeInvokeEvent evt = m_clientTimeInvoke[i];
@@ -167,7 +169,7 @@ namespace PridaTec
                     i = nIndex;
                     continue;
                 }
-                if (evt.m_invokeTime <= totalTime)
+                if (evt.m_invokeTime <= totalTime && pending.Contains(evt))
                 {
                     int nIndex = m_clientTimeInvoke.Remove(evt) ? (i - 1) : i;
                     i = nIndex;
