@@ -93,9 +93,23 @@ namespace PridaTec
             }
             // The original tint is read once here and kept at full alpha, so every fade returns to
             // it.
-            oldColor = pdgm.Material.GetColor("_TintColor");
+            if (pdgm != null)
+            {
+                oldColor = pdgm.Material.GetColor("_TintColor");
+            }
+            else
+            {
+                oldColor = objMaterial.GetColor("_TintColor");
+            }
             oldColor.a = 1.0f;
-            pdgm.SkinmeshRender.GetPropertyBlock(mMpb);
+            if (pdgm != null)
+            {
+                pdgm.SkinmeshRender.GetPropertyBlock(mMpb);
+            }
+            else
+            {
+                smr.GetPropertyBlock(mMpb);
+            }
 
             mSrcs.Add(new TintSrcObj(color, time, src, smooth));
 
@@ -111,7 +125,7 @@ namespace PridaTec
                 if (mSrcs.Count == 0)
                 {
                     mMpb.SetColor("_TintColor", oldColor);
-                    pdgm.SkinmeshRender.SetPropertyBlock(mMpb);
+                    (pdgm != null ? pdgm.SkinmeshRender : smr).SetPropertyBlock(mMpb);
 
                     changeOver = true;
                 }
@@ -153,18 +167,18 @@ namespace PridaTec
                         if (mSrcs[mSrcs.Count - 1].curTime < mSrcs[mSrcs.Count - 1].lastTime / 2.0f)
                         {
                             mMpb.SetColor("_TintColor", Color.Lerp(oldColor, mSrcs[mSrcs.Count - 1].tintColor, mSrcs[mSrcs.Count - 1].curTime * 2 / mSrcs[mSrcs.Count - 1].lastTime));
-                            pdgm.SkinmeshRender.SetPropertyBlock(mMpb);
+                            (pdgm != null ? pdgm.SkinmeshRender : smr).SetPropertyBlock(mMpb);
                         }
                         else if (mSrcs[mSrcs.Count - 1].curTime < mSrcs[mSrcs.Count - 1].lastTime)
                         {
                             mMpb.SetColor("_TintColor", Color.Lerp(mSrcs[mSrcs.Count - 1].tintColor, oldColor, mSrcs[mSrcs.Count - 1].curTime * 2 / mSrcs[mSrcs.Count - 1].lastTime - 1.0f));
-                            pdgm.SkinmeshRender.SetPropertyBlock(mMpb);
+                            (pdgm != null ? pdgm.SkinmeshRender : smr).SetPropertyBlock(mMpb);
                         }
                     }
                     else
                     {
                         mMpb.SetColor("_TintColor", mSrcs[mSrcs.Count - 1].tintColor);
-                        pdgm.SkinmeshRender.SetPropertyBlock(mMpb);
+                        (pdgm != null ? pdgm.SkinmeshRender : smr).SetPropertyBlock(mMpb);
                     }
 
                     mSrcs[mSrcs.Count - 1].curTime += deltaTime;
@@ -174,7 +188,7 @@ namespace PridaTec
                     // Resets to the original colour on the frame after the newest source ends,
                     // then removes it.
                     mMpb.SetColor("_TintColor", oldColor);
-                    pdgm.SkinmeshRender.SetPropertyBlock(mMpb);
+                    (pdgm != null ? pdgm.SkinmeshRender : smr).SetPropertyBlock(mMpb);
                     mSrcs[mSrcs.Count - 1].curTime = 0.0f;
 
                     mOverSrcs.Add(mSrcs[mSrcs.Count - 1]);
