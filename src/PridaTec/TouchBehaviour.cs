@@ -82,9 +82,9 @@ namespace PridaTec
 				Touch touchZero = Input.GetTouch(0);
 				Touch touchOne = Input.GetTouch(1);
 
-				 // The baseline is taken only when both fingers begin in the same frame; otherwise
-				 // the first pinch delta uses a stale distance.
-				 if (touchZero.phase == TouchPhase.Began && touchOne.phase == TouchPhase.Began)
+				 // The baseline is taken whenever either finger begins, so the first pinch delta
+				 // is measured from the current two-finger distance.
+				 if (touchZero.phase == TouchPhase.Began || touchOne.phase == TouchPhase.Began)
 				 {
 					m_LastZoomOffset = Vector2.Distance(touchZero.position, touchOne.position);
 				 }
