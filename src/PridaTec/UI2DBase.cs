@@ -268,7 +268,8 @@ namespace PridaTec
             {
                 // IndexOf must be taken before Remove. The shift uses this screen's current panel
                 // count, so MarkPlaneChange removes the screen before it rebuilds the list.
-                for (int i = mAllShowUI2DBase.IndexOf(this) + 1; i < mAllShowUI2DBase.Count; i++)
+                int index = mAllShowUI2DBase.IndexOf(this);
+                for (int i = index + 1; index >= 0 && i < mAllShowUI2DBase.Count; i++)
                 {
                     mAllShowUI2DBase[i].mPanelDepthStar -= mCurrentPanelList.Count;
                     for (int j = 0; j < mAllShowUI2DBase[i].mCurrentPanelList.Count; j++)
