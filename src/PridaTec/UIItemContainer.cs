@@ -47,6 +47,10 @@ namespace PridaTec
                 return;
             }
             RestoreComponent(mAllOriginalComponet, curComponet);
+            if (mBad)
+            {
+                return;
+            }
             //appear in UIPanel  others just in UILable
             UIPanel[] curPanls = mUIGameObject.GetComponentsInChildren<UIPanel>(true);
             // Relies on both copies listing components in the same order, which holds while the
@@ -110,6 +114,11 @@ namespace PridaTec
             int curIndex = 0;
             while (allOriginalComponet.Length > index)
             {
+                if (allOriginalComponet[index] == null)
+                {
+                    mBad = true;
+                    return;
+                }
                 if (allOriginalComponet[index] != curComponet[curIndex])
                 {
                     Object.DestroyImmediate(curComponet[curIndex]);
@@ -118,6 +127,11 @@ namespace PridaTec
                 }
                 curComponet[curIndex].enabled = allOriginalComponet[index].enabled;
                 ++index;
+                ++curIndex;
+            }
+            while (curComponet.Length > curIndex)
+            {
+                Object.DestroyImmediate(curComponet[curIndex]);
                 ++curIndex;
             }
         }
