@@ -340,14 +340,14 @@ namespace PridaTec
         }
 
         /// <summary>
-        /// The destroyed effect stays referenced in fxEffect, so a later Play or Destory call
-        /// destroys it again.
+        /// Destroys the current effect, if any, and clears the fxEffect reference.
         /// </summary>
         public void StopAllParticleEffect()
         {
             if(fxEffect!=null)
             {
                 FxEffectManager.Instance().DestroyEffect(fxEffect);
+                fxEffect = null;
             }
         }
 
