@@ -136,12 +136,17 @@ namespace PridaTec
         }
 
         /// <summary>
-        /// Frees only the texture; the camera and the render are left as they are.
+        /// Frees only the texture, detaching it from the camera; the camera and the render are
+        /// otherwise left as they are.
         /// </summary>
         public void unInit()
         {
             if (renderTexture != null)
             {
+                if (uiCamera != null)
+                {
+                    uiCamera.GetComponent<UnityEngine.Camera>().targetTexture = null;
+                }
                 RenderTexture.ReleaseTemporary(renderTexture);
                 renderTexture = null;
             }
