@@ -758,7 +758,6 @@ namespace PridaTec
             this.mDuiHuanShopSystem.Update();
             this.mGongNengOpenTiShiUISystem.Update(fDeltaTime);
             this.mXianShiShenJiang.Update(fDeltaTime);
-            this.mExchangeResultUI.Update(fDeltaTime);
             this.mVIPUISystem.Update(fDeltaTime);
             this.mTopToolTip.Update(fDeltaTime);
         }
