@@ -138,12 +138,12 @@ namespace PridaTec
         public GameObject RequestOneItem(string prefabName, Transform parent)
         {
             if (!mPreInstanceUIEnable)
-                return GameObject.Instantiate(ResourceControl.ResourceManager.LoadPrefabCareLocal(prefabName)) as GameObject;
+                return GameObject.Instantiate(ResourceControl.ResourceManager.LoadPrefabCareLocal(prefabName), parent) as GameObject;
 
             if (mAllUIItemGameObject.ContainsKey(prefabName))
                 return mAllUIItemGameObject[prefabName].RequestOneItem(parent);
 			else
-                return GameObject.Instantiate(ResourceControl.ResourceManager.LoadPrefabCareLocal(prefabName)) as GameObject;
+                return GameObject.Instantiate(ResourceControl.ResourceManager.LoadPrefabCareLocal(prefabName), parent) as GameObject;
         }
 
         /// <summary>
