@@ -28,8 +28,9 @@ namespace PridaTec
             Quaternion quat = Quaternion.Euler(rot);
             mFxDynamicModel = FxDyanmcModelManager.Instance().CreateDynamicModel(UnitType.UT_WuJiang, prefabName, Position, quat, Scale);
 			
-            // Dereferenced before the null check below, so a failed model creation throws here.
-            mFxDynamicModel.mIsUIDynamicModel = true;
+            // Marked as a UI model only when creation succeeded.
+            if (mFxDynamicModel != null)
+                mFxDynamicModel.mIsUIDynamicModel = true;
             if (null != parent && mFxDynamicModel != null)
             {
                 mFxDynamicModel.mGameObject.transform.parent = parent.transform;
