@@ -41,7 +41,7 @@ namespace PridaTec
 				// The curve shapes the 0-to-1 scale: it overshoots to 1.1 at 60% and settles back
 				// to 1.
 				Keyframe[] keys = new Keyframe[4];
-				keys[0] = new Keyframe(0.0f, 1.0f, 2.3899858f, 0.0f);
+				keys[0] = new Keyframe(0.0f, 0.0f, 2.3899858f, 0.0f);
 				keys[0].tangentMode = 17;
 				keys[1] = new Keyframe(0.2f, 1.0f, 0.0f, 0.24949254f);
 				keys[1].tangentMode = 21;
@@ -267,6 +267,12 @@ namespace PridaTec
 			{
 				if (listCloseGo[i].go == null)
 				{
+					listCloseGo.RemoveAt(i);
+					continue;
+				}
+				if (listCloseGo[i].goAni == null)
+				{
+					listCloseGo[i].go.SetActive(listCloseGo[i].active);
 					listCloseGo.RemoveAt(i);
 					continue;
 				}
