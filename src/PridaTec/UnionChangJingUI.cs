@@ -898,7 +898,7 @@ namespace PridaTec
         {
             // Queued creations can run after Close; this null check covers the case where
             // mUnionManager has already been cleared.
-            if (mNonPersistenLogicMember.mUnionManager != null)
+            if (mNonPersistenLogicMember != null && mNonPersistenLogicMember.mUnionManager != null)
             {
                 mNonPersistenLogicMember.mUnionManager.CreateSceneModel(userData);
             }
