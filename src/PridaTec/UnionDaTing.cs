@@ -535,9 +535,15 @@ namespace PridaTec
                                 cfg = Singleton<GongHuiBuildCfgMgr>.GetSingleton().GetCfgByLevel((int)msgBuildlist.building_list[i].type * 10 + msgBuildlist.building_list[i].level);
                         }
                         Transform trans = mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mContentTable);
-                        // There is no null check on tableItemTrans here, unlike the exp handler;
-                        // this event assumes the construction tab has been built.
+                        // When the construction tab has not been built yet there are no rows; only
+                        // the union name is refreshed for a hall level-up.
                         Transform tableItemTrans = trans.FindChild(((int)msg.building_index).ToString());
+                        if (tableItemTrans == null)
+                        {
+                            if (msg.building_index == NetProto.EUnionBuildingType.E_UBT_HALL)
+                                mNonPersistenLogicMember.UnionName.text = string.Format("{0}  Lv.{1}", PlayState.mainPlayer.mCompleteMember.mUnionDetailInfo.Name, msg.cur_level);
+                            break;
+                        }
 
                         if (cfg != null)
                         {
