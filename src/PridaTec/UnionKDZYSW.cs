@@ -353,10 +353,10 @@ new UIEventListener.VoidDelegate[] { GongJiClick });
 
 
             int ATFR = (int)mNonPersistenLogicMember.mShouWeiInfo.fight_v;
-            // Integer percentage of current helper power over guard power, clamped to 100 when
-            // displayed. For example, 800 against 1000 gives 80%. A guard power of 0 throws
-            // DivideByZeroException.
-            int ShengLv = ((int)bangzhu.wk.cur_help_fightv * 100) / ATFR;
+            // Integer percentage of the player's max power plus current helper power over guard
+            // power, clamped to 100 when displayed. For example, 800 against 1000 gives 80%. A
+            // guard power of 0 throws DivideByZeroException.
+            int ShengLv = ((int)(PlayState.mainPlayer.mCompleteMember.MaxFightPow + bangzhu.wk.cur_help_fightv) * 100) / ATFR;
             mUI2DBase.GetComponent<UILabel>(mUI2DBase.GameObject.transform, mShengLv).text = (ShengLv > 100 ? 100 : ShengLv) + "%";
 
             int ZhiYuanCount = Singleton<WarOfOreCfg>.GetSingleton().GetHJZYbyCiShu((int)mNonPersistenLogicMember.mTuXiInfo.wk.call_help_count);           
