@@ -239,7 +239,7 @@ namespace PridaTec
 
             for (int i = 0; i < PlayState.mainPlayer.mCompleteMember.mUnionDetailInfo.MemberInfo.Count; i++)
             {
-                if (PlayState.mainPlayer.mCompleteMember.mUnionDetailInfo.MemberInfo[i].Guid == mNonPersistenLogicMember.mInfo.Guid)
+                if (PlayState.mainPlayer.mCompleteMember.mUnionDetailInfo.MemberInfo[i].Job == NetProto.EUnionJob.EUJ_Leader)
                 {
                     PlayState.mainPlayer.mCompleteMember.mUnionDetailInfo.MemberInfo[i].Job = NetProto.EUnionJob.EUJ_Member;
                 }
