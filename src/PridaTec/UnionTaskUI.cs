@@ -317,9 +317,9 @@ namespace PridaTec
                 EventManager.GetSingleton().PostEvent(ev);
             }
             // A free reroll is used when remaindTime is above zero, so the diamond checks only
-            // apply at zero. Example: cost 20 with mCurRMB 5 and mCurRealRMB 10 gives a total of
-            // 15, which is below 20, so the recharge box opens.
-            if (mNonPersistenLogicMember.remaindTime == 0 && UnionTaskContentCfgMgr.GetSingleton().mCurZuanShiSpend > PlayState.mainPlayer.Attribute.mCurRMB + PlayState.mainPlayer.Attribute.mCurRealRMB)
+            // apply at zero or below. Example: cost 20 with mCurRMB 5 and mCurRealRMB 10 gives a
+            // total of 15, which is below 20, so the recharge box opens.
+            if (mNonPersistenLogicMember.remaindTime <= 0 && UnionTaskContentCfgMgr.GetSingleton().mCurZuanShiSpend > PlayState.mainPlayer.Attribute.mCurRMB + PlayState.mainPlayer.Attribute.mCurRealRMB)
             {
                 UISoundManager.GetSingleton().PlayUISound("UISounds/UIS_005");
 
@@ -342,8 +342,9 @@ namespace PridaTec
                         //hide 
                         MsgBox.GetSingleton().Hide(self);
                     });
+                return;
             }
-            else if (mNonPersistenLogicMember.remaindTime == 0 && PlayState.mainPlayer.Attribute.mCurRMB < UnionTaskContentCfgMgr.GetSingleton().mCurZuanShiSpend && PlayState.mainPlayer.Attribute.GetAllRMB() >= UnionTaskContentCfgMgr.GetSingleton().mCurZuanShiSpend
+            else if (mNonPersistenLogicMember.remaindTime <= 0 && PlayState.mainPlayer.Attribute.mCurRMB < UnionTaskContentCfgMgr.GetSingleton().mCurZuanShiSpend && PlayState.mainPlayer.Attribute.GetAllRMB() >= UnionTaskContentCfgMgr.GetSingleton().mCurZuanShiSpend
                 && PlayState.mainPlayer.mCompleteMember.CurUsRDTips)
             {
                 MsgBox.GetSingleton().ShowTwoButtonCancleAndBaoCunForBuyGoods(StrTable.getStr(100026u, "Code.txt"),

@@ -138,6 +138,26 @@ namespace Game.Tests
             }
         }
 
+        // J50: a player who used two free rerolls today, more than this guild's task building
+        // gives, and holds red diamonds only is asked before they pay for a reroll.
+        [Fact]
+        public void AsksBeforeRedDiamondsPayForARerollPastTheFreeOnes()
+        {
+            using (GameRun game = new GameRun(p => { InLongTeng(p); p.Info.CurRandomStarFreeTime = 2; p.Info.curRMB = 0; }))
+            {
+                EnterGuildScene(game);
+                game.Do("click " + Scene + "RenWu\"");
+                game.Until("5/5[-]", Wait);
+                int star = game.Server.Data.Info.union_task.tasklist[0].star;
+
+                game.Do("click " + Task + "RandomBtn\"");
+                string box = game.Until("MsgBox_1/Button2/Background\" [button]");
+                Assert.Contains("MsgBox_1/RdMsg2\" label=\"蓝钻不足，其中10将使用红钻\"", box);
+                Assert.Equal(star, game.Server.Data.Info.union_task.tasklist[0].star);
+                Assert.Equal(300, game.Server.Data.Info.curRealRMB);
+            }
+        }
+
         // J51: the guild's mine shows its ore and the raids left; a raid on the other guild opens
         // its mine with the raid's ores and free digs.
         [Fact]
