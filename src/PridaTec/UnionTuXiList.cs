@@ -21,8 +21,8 @@ namespace PridaTec
             : base(baseUI, root)
         {
             mEventReceiver = new EventReceiver(OnEvent);
-            // A UNION_SUPPORT event replaces mInfo without redrawing the row, so the next click
-            // checks the event's data.
+            // A UNION_SUPPORT event replaces mInfo of the row with the same guild without redrawing
+            // the row, so the next click checks the event's data.
             mEventReceiver.RegisterEvent(EEventName.UNION_SUPPORT);
         }
 
@@ -43,7 +43,8 @@ namespace PridaTec
                 case EEventName.UNION_SUPPORT:
                     {
                         MsgRankItem info = evt.GetParam("info") as MsgRankItem;
-                        mInfo = info;
+                        if (info != null && mInfo != null && info.guid == mInfo.guid)
+                            mInfo = info;
                         break;
                     }
             }
