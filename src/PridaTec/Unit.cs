@@ -3650,7 +3650,7 @@ namespace PridaTec
                     {
                         case 0:
                             if (cfg1.mTargetType1 == SkillBeiDongPropertyCfg.BUFF_TARGET_TYPE.MYTEAM_ACTIVE ||
-                                cfg1.mTargetType1 == SkillBeiDongPropertyCfg.BUFF_TARGET_TYPE.ENEMY_ALL ||
+                                cfg1.mTargetType1 == SkillBeiDongPropertyCfg.BUFF_TARGET_TYPE.MYTEAM_ALL ||
                                 cfg1.mTargetType1 == SkillBeiDongPropertyCfg.BUFF_TARGET_TYPE.SELF)
                             {
                                 isHelpEffect = true;
@@ -3658,7 +3658,7 @@ namespace PridaTec
                             break;
                         case 1:
                             if (cfg1.mTargetType2 == SkillBeiDongPropertyCfg.BUFF_TARGET_TYPE.MYTEAM_ACTIVE ||
-                                cfg1.mTargetType2 == SkillBeiDongPropertyCfg.BUFF_TARGET_TYPE.ENEMY_ALL ||
+                                cfg1.mTargetType2 == SkillBeiDongPropertyCfg.BUFF_TARGET_TYPE.MYTEAM_ALL ||
                                 cfg1.mTargetType2 == SkillBeiDongPropertyCfg.BUFF_TARGET_TYPE.SELF)
                             {
                                 isHelpEffect = true;
@@ -3762,6 +3762,7 @@ namespace PridaTec
                         case 1:
                             {
                                 int count = mTempAddUnits.Count;
+                                if (count == 0) break;
                                 int rndIdx = UnityEngine.Random.Range(0, count);
                                 Unit result = mTempAddUnits[rndIdx];
                                 mTempAddFilteredUnits.Add(result);
@@ -3771,6 +3772,7 @@ namespace PridaTec
                             {
                                 // Filter 2 keeps the unit with the lowest current/max health
                                 // ratio. On a tie, the earlier unit is kept.
+                                if (mTempAddUnits.Count == 0) break;
                                 Unit result = mTempAddUnits[0];
                                 foreach (Unit unit in mTempAddUnits)
                                 {
@@ -3862,6 +3864,7 @@ namespace PridaTec
                             case 1:
                                 {
                                     int count = mTempAddUnits.Count;
+                                    if (count == 0) break;
                                     int rndIdx = UnityEngine.Random.Range(0, count);
                                     Unit result = mTempAddUnits[rndIdx];
                                     mTempAddFilteredUnits.Add(result);
@@ -3869,6 +3872,7 @@ namespace PridaTec
                                 break;
                             case 2:
                                 {
+                                    if (mTempAddUnits.Count == 0) break;
                                     Unit result = mTempAddUnits[0];
                                     foreach (Unit unit in mTempAddUnits)
                                     {
