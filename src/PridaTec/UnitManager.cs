@@ -1207,9 +1207,9 @@ namespace PridaTec
                         }
                     }
 
-                    // This compares the running minimum, not this unit's distance, so once any
-                    // close unit is found, later farther units can still fill job buckets.
-                    if (findSqrDistance <= mJobFindSqrDistance)
+                    // This compares this unit's own distance, so only units inside the job
+                    // radius can fill job buckets.
+                    if (sqrDistance <= mJobFindSqrDistance)
                     {
                         switch (pair.Value.GetJobType())
                         {
