@@ -76,6 +76,7 @@ namespace PridaTec
             string content = streamReader.ReadToEnd();
 
             mContentLabel.text = content;
+            contentStr.Clear();
             uint index = 1;
             // Each pass fills the label with the remaining text, takes what NGUI can display
             // (processedText) as one page, and cuts that prefix off. The loop ends only if every
@@ -84,8 +85,8 @@ namespace PridaTec
             {
                 string temp = mContentLabel.processedText;
                 content = content.Substring(temp.Length);
-                // contentStr is never cleared, so a second Open in the same instance would throw
-                // on a duplicate key 1.
+                // contentStr is cleared before the loop, so a second Open in the same instance
+                // rebuilds the pages from key 1.
                 contentStr.Add(index,temp);
                 ++index;
                 mContentLabel.text = content;
