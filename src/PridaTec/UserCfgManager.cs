@@ -87,7 +87,7 @@ namespace PridaTec
 					str = reader.ReadLine();
 					if (str != null) mIgnoreUntouchableSaoDangNotice = Convert.ToBoolean(str);
 					str = reader.ReadLine();
-					// The language line is always written as TraditionalChinese, so after a reload
+					// The language line holds the saved language, so after a reload
 					// the file's value replaces the system default picked above.
 					if (str != null) cfgLanguage = (STRINGTABLE_LANGUAGE)Enum.Parse(typeof (STRINGTABLE_LANGUAGE), str);
 					str = reader.ReadLine();
@@ -510,7 +510,7 @@ namespace PridaTec
 				uiWriter.WriteLine(Convert.ToString(mIgnorePerformanceNotice));
 				uiWriter.WriteLine(Convert.ToString(mHiddenRemote));
 				uiWriter.WriteLine(Convert.ToString(mIgnoreUntouchableSaoDangNotice));
-				uiWriter.WriteLine(Convert.ToString(STRINGTABLE_LANGUAGE.TraditionalChinese));
+				uiWriter.WriteLine(Convert.ToString(cfgLanguage));
 				uiWriter.WriteLine(Convert.ToString(mIgnoreRecNotice));
 				uiWriter.WriteLine(Convert.ToString(mHiddenRec));
 				uiWriter.WriteLine(Convert.ToSingle(mAcceptUserAgreement));
