@@ -279,14 +279,14 @@ namespace PridaTec
 					WaveHpUnits.Add(unit, waveHpsInfo);
 				}
 
-				// oldValue holds the incoming value and is what gets displayed on merge.
+				// oldValue holds the incoming value and is added to the shown amount on merge.
 				if (int.TryParse(val, out oldValue))
 				{
 					for (int i = waveHpsInfo.Count - 1; i >= 0; i--)
 					{
 						if (waveHpsInfo[i].mCurStayTime < 0.5f && int.TryParse(waveHpsInfo[waveHpsInfo.Count - 1].mPreWaveHp.valString, out newValue) && waveHpsInfo[waveHpsInfo.Count - 1].mPreWaveHp.mWaveHpType == type)
 						{
-							waveHpsInfo[waveHpsInfo.Count - 1].mPreWaveHp.setText(oldValue.ToString(), type);
+							waveHpsInfo[waveHpsInfo.Count - 1].mPreWaveHp.setText((oldValue + newValue).ToString(), type);
 							return waveHpsInfo[waveHpsInfo.Count - 1].mPreWaveHp.WaveHp;
 						}
 					}
