@@ -505,8 +505,8 @@ namespace PridaTec
                         
                     }
 
-                    // The model is removed from post-draw for Star and Team only.
-                    if((uiType== UIType.Star || uiType== UIType.Team) && this.mNonPersistenLogicMember.mRoleModel!=null)
+                    // The model is removed from post-draw for Star, Team and ShiLian.
+                    if((uiType== UIType.Star || uiType== UIType.Team || uiType== UIType.ShiLian) && this.mNonPersistenLogicMember.mRoleModel!=null)
                         Singleton<UIPostDrawManager>.GetSingleton().RemoveModel(this.mNonPersistenLogicMember.mRoleModel.GetGameObject());
                 }
                 
