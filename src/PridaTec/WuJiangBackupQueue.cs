@@ -418,7 +418,7 @@ namespace PridaTec
                     {
                         WuJiang pDieUnit = evt.GetParam("DeathUnit") as WuJiang;
                         // Only deaths of the main player's own fighters are handled.
-                        if(pDieUnit == null || pDieUnit.ParentPlayerGUID != PlayState.mainPlayer.Attribute.mGuid)
+                        if(pDieUnit == null || mWuJiang == null || pDieUnit.ParentPlayerGUID != PlayState.mainPlayer.Attribute.mGuid)
                             return true;
 
                         for (int i = 0;i < 2 ;++i)
