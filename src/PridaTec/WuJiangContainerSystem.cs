@@ -620,6 +620,7 @@ public class WuJiangContainerSystem
 
         //设置武将名称
         UILabel wujiang_name = wujiang.transform.FindChild(mWuJiangItemName).gameObject.GetComponent<UILabel>();
+        wujiang_name.text = wujiangCfg.strName;
 
         //设置武将类型
         string[] namewj = PublicIconPropertyCfg.GetSingleton().GetWuJiangTypeIconName((uint)wujiangCfg.mJob);
@@ -1288,6 +1289,10 @@ public class WuJiangContainerSystem
                         // CurrentCalledWuJiangId is redrawn as owned, by SetCalledWuJiangItem,
                         // when the tab is rebuilt.
                         mNonPersistenLogicMember.mAllCanCall.Remove(mNonPersistenLogicMember.CurrentCalledWuJiangId);
+                        if (mNonPersistenLogicMember.mAllCannotCall.Remove(mNonPersistenLogicMember.CurrentCalledWuJiangId))
+                        {
+                            mNonPersistenLogicMember.mAllWuJiangItemPrompt.Add(mNonPersistenLogicMember.CurrentCalledWuJiangId, UIPromptManager.GetSingleton().Register(mNonPersistenLogicMember.mAllWuJiangItemGameObject[mNonPersistenLogicMember.CurrentCalledWuJiangId].transform.FindChild(mWuJiangPrompt).gameObject, null));
+                        }
                         mNonPersistenLogicMember.mAllCalled.Add(mNonPersistenLogicMember.CurrentCalledWuJiangId);
 
                         // The comparator sorts by stars descending, but ties here go by id
