@@ -164,6 +164,7 @@ namespace PridaTec
                 30, -1);
             mNonPersistenLogicMember.mCameraChangeMoudle.ChangeCamera();
             CreateScene1();
+            RefreshUI();
             StartInitQueue(InitQueueType.ChaKanWuJiangUI);
 
             mState = UIModulesState.open;
