@@ -536,12 +536,16 @@ namespace PridaTec
                         int bCurIndex = 0;
                         var IDs = PlayState.mainPlayer.mCompleteMember.EmBattles[1].mEmWuJiang;
                         // A hero not found in the slot array keeps index 0. Once a slot matches a,
-                        // that slot is not also checked against b.
+                        // that slot is checked against b as well.
                         for (int i = 0; i < IDs.Length; ++i)
                         {
                             if (IDs[i] == (int)a.uId)
                             {
                                 aCurIndex = i;
+                                if (IDs[i] == (int)b.uId)
+                                {
+                                    bCurIndex = i;
+                                }
                                 continue;
                             }
                             else if (IDs[i] == (int)b.uId)
@@ -664,6 +668,10 @@ namespace PridaTec
                             if (IDs[i] == (int)a.uId)
                             {
                                 aCurIndex = i;
+                                if (IDs[i] == (int)b.uId)
+                                {
+                                    bCurIndex = i;
+                                }
                                 continue;
                             }
                             else if (IDs[i] == (int)b.uId)
