@@ -75,6 +75,7 @@ namespace PridaTec
             // dismisses the dialog.
             UIEventListener.Get(mUI2DBase.GameObject.transform.FindChild(mCloseButton).gameObject).onClick += CancelOnClick;
             UIEventListener.Get(mUI2DBase.GameObject.transform.FindChild(mCloseButton2).gameObject).onClick += CancelOnClick;
+            UIEventListener.Get(mUI2DBase.GameObject.transform.FindChild(mUpgradeStarButton).gameObject).onClick += UpgradeStarOnClick;
             Refresh();
             mUI2DBase.Show();
             mState = UIModulesState.open;
