@@ -163,7 +163,10 @@ namespace PridaTec
            {
                // Without extra text, the background's bottom takes the extra-info label's top
                // anchor.
-               tooltipBg.bottomAnchor = uiExtraInfo.topAnchor;            
+               uiExtraInfo.gameObject.SetActive(false);
+               tooltipBg.bottomAnchor.target = uiExtraInfo.topAnchor.target;
+               tooltipBg.bottomAnchor.relative = uiExtraInfo.topAnchor.relative;
+               tooltipBg.bottomAnchor.absolute = uiExtraInfo.topAnchor.absolute;
            }
 
            CaculatePos();
