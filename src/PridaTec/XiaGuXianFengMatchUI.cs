@@ -326,9 +326,9 @@ namespace PridaTec
             else if(Evt==EEventName.EN_CHAT_UI_HYPERLINK_CLICKED)
             {
                 int hyperLinkType;
-                // The link value is split on '_' and read by position as leader id, team id,
-                // leader name and data id. A name that contains '_' adds parts and moves the data
-                // id out of the fourth position. Convert.ToInt32 throws on text that is not
+                // The link value is split on '_' and read as leader id, team id, leader name and
+                // data id. The name is joined back from the middle parts and the data id is the
+                // last part. Convert.ToInt32 throws on text that is not
                 // numeric.
                 string[] linkValue = Convert.ToString(evt.GetParam(ChatContent.hyperLinkInfoEventParam)).Split('_');
                 // Only hyperlink type 4 is handled here. Any other type falls through and returns
@@ -342,8 +342,8 @@ namespace PridaTec
                     }
                     int leaderId= Convert.ToInt32(linkValue[0]);
                     int teamID= Convert.ToInt32(linkValue[1]);
-                    string leaderName=linkValue[2];
-                    int dataID=Convert.ToInt32(linkValue[3]);
+                    string leaderName=string.Join("_", linkValue, 2, linkValue.Length - 3);
+                    int dataID=Convert.ToInt32(linkValue[linkValue.Length - 1]);
                     // 34 is the same battle type that InviteBtnOnClick sends with its invite, so
                     // only links for this mode are acted on.
                     if(dataID==34)
