@@ -175,7 +175,8 @@ namespace PridaTec
 				// The deadline is stored as a wall-clock time so the countdown keeps running while
 				// this screen is closed and reopened. For example, 45 seconds added to 12:00:00
 				// gives 12:00:45, and a reopen at 12:00:30 shows 15.
-				mPersistenLogicMember.mJieZhiTongYiShiJian = CommonUtils.TimeNow.AddSeconds(mPersistenLogicMember.mPiPeiChengGongShiJian);
+				if (mPersistenLogicMember.mJieZhiTongYiShiJian == DateTime.MinValue)
+					mPersistenLogicMember.mJieZhiTongYiShiJian = CommonUtils.TimeNow.AddSeconds(mPersistenLogicMember.mPiPeiChengGongShiJian);
 				//匹配成功 大厅
 				if (Singleton<RegionPropertyCfgMgr>.GetSingleton().GetPropertyCfg(PlayState.regionResId).mType ==PublicEnum.ERegionType.ERT_MainCity )
 				{
@@ -359,8 +360,9 @@ namespace PridaTec
 			{
 				mPersistenLogicMember.mTeamInfo = msg;
 				Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<XiaGuXianFengMatchUI>().mPersistenLogicMember.mMsgOneTeamInfo = mPersistenLogicMember.mTeamInfo;
-				// The deadline is not set here. Open sets it when the event reopens this screen
+				// The deadline is cleared here. Open sets it when the event reopens this screen
 				// with the success type.
+				mPersistenLogicMember.mJieZhiTongYiShiJian = DateTime.MinValue;
 				Event eventb = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_OPEN_WAIT_UI_XIAGU);
 				eventb.AddParam("info", (float)0);
 				eventb.AddParam("info2", (float)0);
@@ -400,6 +402,7 @@ namespace PridaTec
 					Close();
 					mPersistenLogicMember.mOpenType = OpenType.StarPiPei;
 					mPersistenLogicMember.mPiPeiChengGongShiJian = 45;
+					mPersistenLogicMember.isTongYiEnter = false;
 					Event eventa = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_OPEN_WAIT_UI_XIAGU);
 					eventa.AddParam("info", (float)0);
 					eventa.AddParam("info2", (float)mPersistenLogicMember.mYuJiPiPeiShiJian);
