@@ -134,8 +134,8 @@ namespace PridaTec
             Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, CommonUtils.GetTransform(mUI2DBase.GameObject, mClose).gameObject, 1, OnClickClose);
 
             // Without the offer config, the method returns before mState is set to open. The
-            // window created above stays shown, and Close() will not destroy it, because the state
-            // check fails.
+            // window created above is then destroyed before returning, because Close() would skip
+            // it.
             if (Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<XinShouTeQuanActivityUI>().mPersistenLogicMember.mCfg != null)
             {
                 CCMsgActivityNovicePrivilegeCfg mCfg = Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<XinShouTeQuanActivityUI>().mPersistenLogicMember.mCfg;
@@ -194,9 +194,8 @@ namespace PridaTec
                         item.mName = null;
                         AnyItemUI mAnyItemUI1 = new AnyItemUI(this, mNonPersistenLogicMember.mItems[i].transform.FindChild("1").gameObject, item);
 
-                        // This sets a world position, not a local one, so it depends on where the
-                        // panel sits in world space.
-                        mNonPersistenLogicMember.mItems[i].transform.FindChild("1").position = new Vector3(0f, -39.6f, 0f);
+                        // This sets a local position, relative to the slot's day panel.
+                        mNonPersistenLogicMember.mItems[i].transform.FindChild("1").localPosition = new Vector3(0f, -39.6f, 0f);
                         mNonPersistenLogicMember.mItems[i].transform.FindChild("2").gameObject.SetActive(false);
                     }
 
@@ -224,6 +223,10 @@ namespace PridaTec
             }
             else
             {
+                mUI2DBase.Hide();
+                Singleton<UIManager>.GetSingleton().Destory2DUI(mUI2DBase);
+                mUI2DBase = null;
+                mNonPersistenLogicMember = null;
                 return;
             }
       
