@@ -442,13 +442,14 @@ namespace PridaTec
 
         /// <summary>
         /// go.name holds the guid set in refreshName or WrapCallBack. Choosing a name closes the
-        /// dropdown but keeps its items.
+        /// dropdown and destroys its items, so refreshName can rebuild them on the next open.
         /// </summary>
         void OnClickName(GameObject go)
         {
             mUI2DBase.GetComponent<UILabel>(mUI2DBase.GameObject.transform, mWanJiaName).text = mNonPersistenLogicMember.NameList[int.Parse(go.name)];
             mNonPersistenLogicMember.CurGuid = int.Parse(go.name);
             mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mNameList).gameObject.SetActive(false);
+            NGUITools.DestroyChildren(mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mContentRoot));
         }
 
         /// <summary>
