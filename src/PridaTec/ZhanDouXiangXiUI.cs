@@ -119,6 +119,7 @@ namespace PridaTec
                     CommonUtils.AddChild(parentGo, item);
                     mItems.Add(item);
                 }
+                wrap.SortBasedOnScrollMovement();
             }
 
             void WrapCallBack(GameObject go, int wrapIndex, int realIndex)
