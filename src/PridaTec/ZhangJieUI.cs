@@ -1060,7 +1060,10 @@ namespace PridaTec
                     null, false, UI2DBase.DepthLevel.Level_5000, NGUIText.Alignment.Left);
 
                 // mNonPersistenLogicMember exists only while the screen is open.
-                mNonPersistenLogicMember.mGuanKaManager.Refresh(4);
+                if (mNonPersistenLogicMember != null && mNonPersistenLogicMember.mGuanKaManager != null)
+                {
+                    mNonPersistenLogicMember.mGuanKaManager.Refresh(4);
+                }
             }
 
             return true;
