@@ -409,6 +409,7 @@ namespace PridaTec
                     if (monster.mGKGlobalID == 1 && -1 != mNonPersistenLogicMember.mKillMonsterCountProgressTotalCount)
                     {
                         Debug.Log(monster.mParentRegionMonster.mParentMonsterWave.mParentRegionDifficulty.mParentArea.mId);
+                        bool waveDone = false;
                         // The dead monster's area id and wave id are matched against every
                         // configured area entry. Each entry whose area and wave both match adds
                         // one death.
@@ -425,6 +426,7 @@ namespace PridaTec
                                 {
                                      //本波怪物刷新完毕
                                     mNonPersistenLogicMember.mCurAreaWaveDieMonsterCount = 0;
+                                    waveDone = true;
                                     if (mNonPersistenLogicMember.mKillMonsterCountProgressCurCount < mNonPersistenLogicMember.mKillMonsterCountProgressTotalCount)
                                     {
                                         // The prefix ++ advances the current wave before the label
@@ -465,12 +467,12 @@ namespace PridaTec
                             }
                            
                         }
-                        else
+                        else if (waveDone)
                         {
                             // Not cleared, so the bonus for the wave just finished is
                             // counttime[CurCount-1]. Entries are strings parsed as whole seconds;
-                            // CurCount is 1 or more here only when the wave loop above advanced
-                            // it, otherwise index -1 throws.
+                            // this runs only when the wave loop above advanced CurCount to 1 or
+                            // more.
                             string a = Singleton<DailyShopMgr>.GetSingleton().counttime[mNonPersistenLogicMember.mKillMonsterCountProgressCurCount-1];
                             mUI2DBase.GetComponent<UILabel>(mUI2DBase.GameObject.transform, mAddTime).text ="+"+ a;
                             // The bonus adds to the remaining time. For example, 12.5 seconds left
