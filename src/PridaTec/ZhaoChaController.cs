@@ -230,7 +230,7 @@ namespace PridaTec
                     for (int k = 0; k <= 2; ++k)
                     {
                         // Slots 0 to 2 get AI for the activation; EN_INPUT_JIHUO_END switches the
-                        // same slots off again.
+                        // same slots off again, leaving slot 0 on while auto-battle is enabled.
                         if (myWuJiang[k] != null)
                         {
                             myWuJiang[k].GetAI().Enable = true;
@@ -528,6 +528,7 @@ namespace PridaTec
                     if (mBattlePhase == ZhaoChaPhase.BTPH_ZHIDAN)
                     {
                         mBattlePhase = ZhaoChaPhase.BTPH_END;
+                        Singleton<SceneEffectManager>.GetSingleton().TimeControl(false);
                     }
 
                     // Result 6 shows the win screen, and anything else shows the fail screen. tf
@@ -683,7 +684,7 @@ namespace PridaTec
                     {
                         if (myWuJiang[k] != null)
                         {
-                            myWuJiang[k].GetAI().Enable = false;
+                            myWuJiang[k].GetAI().Enable = k == 0 && PlayState.mainPlayer.mCompleteMember.AutoBattleEnable;
                         }
                     }
                     break;
