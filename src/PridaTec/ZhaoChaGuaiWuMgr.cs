@@ -20,8 +20,8 @@ namespace PridaTec
             name = items[i++];
 
             string[] rolationstr = items[i++].Split(new char[] { ',' });
-            // float.Parse follows the device culture, so "1.5" depends on the locale's decimal
-            // separator.
+            // float.Parse follows the current culture, which GameManager sets to the invariant
+            // culture at start, so "1.5" reads the same on any device.
             rolation.x = float.Parse(rolationstr[0]);
             rolation.y = float.Parse(rolationstr[1]);
             rolation.z = float.Parse(rolationstr[2]);
