@@ -250,9 +250,10 @@ namespace PridaTec
                 uIconAtlasName = System.Convert.ToString(items[pos++]);
                 uIconSpriteName = System.Convert.ToString(items[pos++]);
                 strSkillDesc = System.Convert.ToString(items[pos++]);
-				// This column is overwritten later by the warning-time column before it is ever
-				// used, so its value here is discarded.
+				// This column holds the star-up text; it is kept separately because configValue is
+				// reused by later columns.
 				string configValue = System.Convert.ToString(items[pos++]);
+				string starupDesc = configValue;
 				strHanhua = System.Convert.ToString(items[pos++]);
 				if(strHanhua == "0")
 					strHanhua = null;
@@ -591,7 +592,7 @@ namespace PridaTec
 
                     if (value[2] != 0)
                     {
-                        configValue = StrTable.getStr(value[2], "NewSkillProperty.txt");
+                        starupDesc = StrTable.getStr(value[2], "NewSkillProperty.txt");
                     }
 
                     // With the trailer, the fixed columns must end exactly four before the row
@@ -625,9 +626,9 @@ namespace PridaTec
                     }
                 }
 
-                if (configValue != "0")
+                if (starupDesc != "0")
                 {
-                    string[] values = configValue.Split('|');
+                    string[] values = starupDesc.Split('|');
                     for (int i = 0; i < values.Length; ++i)
                     {
                         upStarupDes.Add(values[i]);
