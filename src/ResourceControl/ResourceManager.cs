@@ -423,8 +423,8 @@ namespace ResourceControl
 
         public static void unLoadImmediateCareLocal(string fileName, Type type, string archiveName = "Resources")
         {
-            // The prefix here is the current language from StrTable.
-            fileName = string.Format("{0}/{1}", PridaTec.StrTable.mLanguage.ToString(), fileName);
+            // The prefix here is always SimplifiedChinese, matching loadImmediateCareLocal.
+            fileName = string.Format("{0}/{1}", NetProto.STRINGTABLE_LANGUAGE.SimplifiedChinese.ToString(), fileName);
             GetSingleton().bundle_unLoadImmediate(fileName, type, archiveName);
         }
 
