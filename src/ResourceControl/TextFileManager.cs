@@ -142,7 +142,7 @@ namespace ResourceControl
                 {
                     buildInEnc = Encoding.BigEndianUnicode;
                 }
-                else if (ss[0] == 0xFF && ss[1] == 0xFE && ss[2] == 0x41)
+                else if (ss[0] == 0xFF && ss[1] == 0xFE)
                 {
                     buildInEnc = Encoding.Unicode;
                 }
@@ -189,10 +189,10 @@ namespace ResourceControl
                         }
                     }
                 }
-                // Data that ends mid-sequence throws instead of returning false.
+                // Data that ends mid-sequence is not UTF-8.
                 if (charByteCounter > 1)
                 {
-                    throw new Exception("非预期的byte格式");
+                    return false;
                 }
                 return true;
             }
