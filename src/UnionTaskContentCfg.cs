@@ -70,7 +70,7 @@ mCurZuanShiSpend = System.Convert.ToInt32(split[2]);
 mCostGet = true;
 }
 	
-if (0 != split.Length && "#" == split[0] && mHeadCount == 4)
+if (0 != split.Length && "#" == split[0] && mHeadCount == 4 && !split[1].Equals("end"))
 {
 UnionTaskContentCfg c = new UnionTaskContentCfg(split);
 // The key is TaskID*10 + SceneID, so scene ids must be 0–9 or keys can collide; task 3, scene 2
@@ -78,8 +78,7 @@ UnionTaskContentCfg c = new UnionTaskContentCfg(split);
 mUnionTaskContentCfgMgr[c.mTaskID * 10 + c.mSceneID] = c;
 }
 	
-// The "end" test runs after the row checks, so an "end" row in section 4 is itself parsed as
-// content and throws on int.Parse.
+// The "end" test runs after the row checks; the section 4 check skips "end" rows itself.
 if (0 != split.Length && "#" == split[0] && split[1].Equals("end"))
 {
 mHeadCount++;
