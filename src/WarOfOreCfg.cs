@@ -170,8 +170,8 @@ Singleton<WarOfOreCfg>{
 		TuXiEndTime = valueInfo.Dequeue();
 		TuXiJiangLiTime = valueInfo.Dequeue();
 		NotJiSuanZhanLiTime = Convert.ToInt32(valueInfo.Dequeue());
-		// float.Parse uses the current culture, so a decimal point may not parse on a device whose
-		// locale uses a comma.
+		// float.Parse uses the current culture, which GameManager sets to the invariant culture
+		// at start, so a decimal point parses on any device locale.
 		ZhanLiToCaiJiXiaoLv = float.Parse(valueInfo.Dequeue());
 		KZewaiHuiFuBi = float.Parse(valueInfo.Dequeue());
 		ZKWJTuXiCount = Convert.ToInt32(valueInfo.Dequeue());
@@ -276,7 +276,7 @@ Singleton<WarOfOreCfg>{
 		// Entries are "rank_value", ordered by ascending rank; the result is the value of the last
 		// entry whose rank is not above the given rank.
 		string[] numbers = PaiHangJiangLi.Split('|');
-		var juli = int.Parse(numbers[0].Split('_')[1]);
+		var juli = int.Parse(numbers[numbers.Length - 1].Split('_')[1]);
 		for (int i = 0; i < numbers.Length; i++)
 		{
 			var temp = int.Parse(numbers[i].Split('_')[0]);
