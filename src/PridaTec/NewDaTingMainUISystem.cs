@@ -2106,8 +2106,8 @@ namespace PridaTec
         }
 
         /// <summary>
-        /// Updates the dot on the seven-day entry. Only the first entry of AllYYActCfg is examined,
-        /// and it counts only if it is the seven-day config.
+        /// Updates the dot on the seven-day entry. The first seven-day config in AllYYActCfg is
+        /// examined.
         /// </summary>
         public void QiTianLeRedPoint()
         {
@@ -2119,7 +2119,7 @@ namespace PridaTec
                     MsgYYActCfg7Days mMsgYYActCfg7Dayss = data.Value as MsgYYActCfg7Days;
                     if (mMsgYYActCfg7Dayss == null)
                     {
-                        break;
+                        continue;
                     }
                     else
                     {
@@ -2178,8 +2178,8 @@ namespace PridaTec
         }
 
         /// <summary>
-        /// Updates the dot on the limited-hero entry. Like the seven-day check, it looks only at
-        /// the first activity config.
+        /// Updates the dot on the limited-hero entry. Like the seven-day check, it looks at the
+        /// first limited-hero config.
         /// </summary>
         public void LimitShenJiangRedPoint()
         {
@@ -2191,7 +2191,7 @@ namespace PridaTec
                     YYACTLimitShenJiang mYYACTLimitShenJiangs = data.Value as YYACTLimitShenJiang;
                     if (mYYACTLimitShenJiangs == null)
                     {
-                        break;
+                        continue;
                     }
                     else
                     {
