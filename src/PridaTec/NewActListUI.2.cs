@@ -491,7 +491,7 @@ namespace PridaTec
                         if (mActInfo.EndPrizeDayCount == mRechargeData.GetPrizeCount && mRechargeData.GetEndPrize < 1)
                             return true;
                     }
-                    else if (mRechargeData.CurDayChargeZuanShi >= mActInfo.PrizeEveryDay[mRechargeData.GetPrizeCount].needchargezuanshi && (mRechargeData.GetPrizeCount + 1) == mActInfo.EndPrizeDayCount)
+                    else if ((mRechargeData.GetPrizeCount + 1) == mActInfo.EndPrizeDayCount && mRechargeData.CurDayChargeZuanShi >= mActInfo.PrizeEveryDay[mRechargeData.GetPrizeCount].needchargezuanshi)
                     {
 
                         return true;
@@ -572,7 +572,7 @@ namespace PridaTec
 
                 // A claim is sent only when the tapped chest is the next unclaimed day and today's
                 // target is met. Every other tap just opens that day's reward preview.
-                if (mRechargeData.GetPrizeToday < 1 && mRechargeData.CurDayChargeZuanShi >= mActInfo.PrizeEveryDay[mRechargeData.GetPrizeCount].needchargezuanshi && _RewardEveryday == mRechargeData.GetPrizeCount)
+                if (mRechargeData.GetPrizeToday < 1 && _RewardEveryday == mRechargeData.GetPrizeCount && mRechargeData.CurDayChargeZuanShi >= mActInfo.PrizeEveryDay[mRechargeData.GetPrizeCount].needchargezuanshi)
                 {
                     MsgYYActProto vMsg = new MsgYYActProto();
                     int ActId = YYActInfo.actid;
