@@ -1457,8 +1457,17 @@ namespace PridaTec
                     {
                         // Gap to the next listed day. With "1_3_5" on Wednesday (3), flag is 1 and
                         // the gap is 5 - 3 = 2 days. If today is not listed, flag stays -1 and
-                        // dayCfg[0] is used.
-                        tomorrow = (int.Parse(dayCfg[flag + 1]) - (int)CommonUtils.TimeNow.DayOfWeek) * 24 * 3600;
+                        // the first listed day after today is used, or else the first one of
+                        // next week.
+                        int nextDay = int.Parse(dayCfg[flag + 1]);
+                        for (int k = dayCfg.Length - 1; flag == -1 && k >= 0; k--)
+                        {
+                            if (int.Parse(dayCfg[k]) > nowtime)
+                            {
+                                nextDay = int.Parse(dayCfg[k]);
+                            }
+                        }
+                        tomorrow = ((nextDay - nowtime + 6) % 7 + 1) * 24 * 3600;
                     }
                 }
             }
