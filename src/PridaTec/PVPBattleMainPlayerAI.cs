@@ -562,7 +562,7 @@ namespace PridaTec
                                                 }
 
                                                 int cureNum = 0;
-                                                for (int m = 0; m < 3; m++)
+                                                for (int m = 0; m <= 3; m++)
                                                 {
                                                     // The first branch runs only once enough units from
                                                     // the chosen side are within mTargetRange. The
@@ -645,7 +645,7 @@ namespace PridaTec
                                                         }
                                                         break;
                                                     }
-                                                    else if (mWuJiang[m] != null && !mWuJiang[m].IsInDead)
+                                                    else if (m < 3 && mWuJiang[m] != null && !mWuJiang[m].IsInDead)
                                                     {
                                                         if ((mController.myWuJiang[j].GetPosition() - mWuJiang[m].GetPosition()).sqrMagnitude <= ai.mTargetRange * ai.mTargetRange)
                                                         {
