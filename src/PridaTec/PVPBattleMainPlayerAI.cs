@@ -446,7 +446,7 @@ namespace PridaTec
                                                         // This compares a squared distance with mShieldRange
                                                         // as it stands, without squaring the range. Slot j
                                                         // also counts itself, so wjNum is at least 1.
-                                                        if ((mController.myWuJiang[j].GetPosition() - mController.myWuJiang[l].GetPosition()).sqrMagnitude <= aib.mShieldRange)
+                                                        if (mController.myWuJiang[l] != null && (mController.myWuJiang[j].GetPosition() - mController.myWuJiang[l].GetPosition()).sqrMagnitude <= aib.mShieldRange)
                                                         {
                                                             wjNum++;
                                                         }
