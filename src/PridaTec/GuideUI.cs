@@ -2007,7 +2007,7 @@ namespace PridaTec
             }
 
             Transform beiJing = CommonUtils.GetTransform(mUI2DBase, "BeiJing");
-            if (null != beiJing && mNonPersistenLogicMember.mWaitCloneNeedBeiJing)
+            if (null != beiJing)
             {
                 beiJing.gameObject.SetActive(mNonPersistenLogicMember.mViewBeiJing);
             }
