@@ -976,7 +976,7 @@ namespace PridaTec
         /// </summary>
         private void CreateSceneModel(object userData)
         {
-            if (mNonPersistenLogicMember.mUnionManager != null)
+            if (mNonPersistenLogicMember != null && mNonPersistenLogicMember.mUnionManager != null)
             {
                 mNonPersistenLogicMember.mUnionManager.CreateSceneModel(userData);
             }
