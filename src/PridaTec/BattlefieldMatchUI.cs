@@ -321,8 +321,9 @@ namespace PridaTec
                 case EEventName.EN_CHAT_UI_HYPERLINK_CLICKED:
                     {
                         // The hyperlink info is an underscore-separated list: [0] the sender's
-                        // player id, [1] the team id, [2] the name shown in the prompt and [3] the
-                        // team type. Convert.ToInt32 throws on a non-numeric field.
+                        // player id, [1] the team id, then the name shown in the prompt, joined
+                        // back from the middle fields, and last the team type. Convert.ToInt32
+                        // throws on a non-numeric field.
                         string hyperLinkType = Convert.ToString(_event.GetParam(ChatContent.hyperLinkTypeEventParam));
                         int intHyperLinkType = 0;
                         string hyperLinkInfo = Convert.ToString(_event.GetParam(ChatContent.hyperLinkInfoEventParam));
@@ -332,7 +333,7 @@ namespace PridaTec
                             if (intHyperLinkType == (int)ChatContent.EChatHyperLinkType.CHLT_Battlefield)
                             {
                                 // Links with fewer than four fields are logged and ignored. Extra
-                                // fields are not read.
+                                // fields are read as part of the name.
                                 if (strInfo.Length < 4)
                                 {
                                     Debug.Log("超链参数少于4个,检查服务器消息");
@@ -341,8 +342,8 @@ namespace PridaTec
 
                                 int strInt0 = Convert.ToInt32(strInfo[0]);
                                 int strInt1 = Convert.ToInt32(strInfo[1]);
-                                string strString2 = strInfo[2];
-                                int strInt3 = Convert.ToInt32(strInfo[3]);
+                                string strString2 = string.Join("_", strInfo, 2, strInfo.Length - 3);
+                                int strInt3 = Convert.ToInt32(strInfo[strInfo.Length - 1]);
                                 if (strInt3 == (int)eTeamType.eTT_BATTLE_DUOQI)
                                 {
                                     OpeningCondition openingCondition = Singleton<OpeningConditionProperty>.GetSingleton().GetOpeningConditionById(24);
