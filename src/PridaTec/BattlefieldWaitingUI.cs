@@ -184,9 +184,10 @@ namespace PridaTec
             {
                 Handheld.Vibrate();
                 Debug.Log("匹配成功");
-               	// The deadline is set on every PiPeiChengGong open, including reopens after a
-               	// scene change. That means a reopen gives a fresh 45-second window.
-               	mPersistenLogicMember.mJieZhiTongYiShiJian = CommonUtils.TimeNow.AddSeconds(mPersistenLogicMember.mPiPeiChengGongShiJian);
+               	// The deadline is set on the first PiPeiChengGong open after a match; a reopen after a
+               	// scene change keeps it, so the countdown goes on.
+               	if (mPersistenLogicMember.mJieZhiTongYiShiJian == DateTime.MinValue)
+               		mPersistenLogicMember.mJieZhiTongYiShiJian = CommonUtils.TimeNow.AddSeconds(mPersistenLogicMember.mPiPeiChengGongShiJian);
 
             	if (Singleton<RegionPropertyCfgMgr>.GetSingleton().GetPropertyCfg(PlayState.regionResId).mType == ERegionType.ERT_MainCity)
             	{
@@ -270,6 +271,7 @@ namespace PridaTec
                 case (int)TeamOpt.TO_BATTLETEAMREADY:
                     //匹配到玩家，显示匹配成功界面
                     mPersistenLogicMember.mTeamInfo = msg;
+                    mPersistenLogicMember.mJieZhiTongYiShiJian = DateTime.MinValue;
                     Event matchSuccess = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_OPEN_WAIT_UI);
                     matchSuccess.AddParam("info", 0.0f);
                     matchSuccess.AddParam("info2", 0.0f);
