@@ -319,6 +319,7 @@ namespace PridaTec
                     Close();
                     mPersistenLogicMember.mOpenType = OpenType.StarPiPei;
                     mPersistenLogicMember.mPiPeiChengGongShiJian = 45;
+                    mPersistenLogicMember.isTongYiEnter = false;
                     Event failEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_OPEN_WAIT_UI);
                     failEvent.AddParam("info", 0.0f);
                     // "info2" carries the expected wait, and OnEvent copies it back into
