@@ -1787,61 +1787,7 @@ namespace PridaTec
             // 最终符合洗炼的条件
             if (isCanXiLian)
             {
-                // A reroll can lower a Purple star. The warning is skipped when the lock toggle is
-                // on or the player turned the reminder off.
-                if (pinzhi == NetProto.PinZhi.Purple )
-                {
-                    if (mXiLianTiShi == true)
-                    {
-                        if (mUI2DBase.GameObject.transform.FindChild(mDoubleXiaoHao).GetComponent<UIToggle>().value == false)
-                        {
-                            bool is_select_later = mXiLianTiShi;
-                            Singleton<MsgBox>.GetSingleton().ShowTwoButtonCancleAndBaoCun(
-                                StrTable.getStr(100302u, "Code.txt"),
-                                string.Format(StrTable.getStr(101033u, "Code.txt"),Singleton<TianFuExchangeCfg>.GetSingleton().mTianfuDianName,CommonUtils.ColorText(StrTable.getStr(101034u, "Code.txt"),CommonUtils.Color.purple)),
-                                " ",
-                                StrTable.getStr(100096u, "Code.txt"),
-                                StrTable.getStr(100176u, "Code.txt"),
-                                delegate(PridaTec.UI2DBase self)
-                                {
-                                    Singleton<MsgBox>.GetSingleton().Hide(self);
-                                }, delegate(PridaTec.UI2DBase self)
-                                {
-                                    mXiLianTiShi = is_select_later;
-                                    Singleton<NetworkManager>.GetSingleton().Send(NET_MSG_C2S.NET_CSMsgInbornXiLian, msgInbornXiLian, ENetSession.ENS_C2S);
-                                    Singleton<MsgBox>.GetSingleton().Hide(self);
-
-                                }, delegate(PridaTec.UI2DBase self)
-                                {
-                                    Singleton<MsgBox>.GetSingleton().Hide(self);
-                                },
-                                (self) =>
-                                {
-                                    if (is_select_later == true)
-                                    {
-                                        is_select_later = false;
-                                    }
-                                    else
-                                    {
-                                        is_select_later = true;
-                                    }
-                                },
-                                false,null,false);
-                        }
-                        else
-                        {
-                            Singleton<NetworkManager>.GetSingleton().Send(NET_MSG_C2S.NET_CSMsgInbornXiLian, msgInbornXiLian, ENetSession.ENS_C2S);
-                        }
-                    }
-                    else
-                    {
-                        Singleton<NetworkManager>.GetSingleton().Send(NET_MSG_C2S.NET_CSMsgInbornXiLian, msgInbornXiLian, ENetSession.ENS_C2S);
-                    }
-                }
-                else
-                {
-                    Singleton<NetworkManager>.GetSingleton().Send(NET_MSG_C2S.NET_CSMsgInbornXiLian, msgInbornXiLian, ENetSession.ENS_C2S);
-                }
+                SendXiLianRequest(msgInbornXiLian, pinzhi);
             }
             // Sound plays on every path that reaches here, whether or not a request was sent.
             Singleton<UISoundManager>.GetSingleton().PlayUISound("UISounds/UI_TianFuXiLian", UISoundManager.UISoundType._continue);
@@ -2017,65 +1963,13 @@ namespace PridaTec
             // 最终符合洗炼的条件
             if (isCanXiLian)
             {
-                if (pinzhi == NetProto.PinZhi.Purple)
-                {
-                    if (mXiLianTiShi == true)
-                    {
-                        if (mUI2DBase.GameObject.transform.FindChild(mDoubleXiaoHao).GetComponent<UIToggle>().value == false)
-                        {
-                            bool is_select_later = mXiLianTiShi;
-                            Singleton<MsgBox>.GetSingleton().ShowTwoButtonCancleAndBaoCun(
-                                StrTable.getStr(100302u, "Code.txt"),
-                                string.Format(StrTable.getStr(101033u, "Code.txt"), Singleton<TianFuExchangeCfg>.GetSingleton().mTianfuDianName,CommonUtils.ColorText(StrTable.getStr(101034u, "Code.txt"),CommonUtils.Color.purple)),
-                                " ",
-                                StrTable.getStr(100096u, "Code.txt"),
-                                StrTable.getStr(100176u, "Code.txt"),
-                                delegate(PridaTec.UI2DBase self)
-                                {
-                                    Singleton<MsgBox>.GetSingleton().Hide(self);
-                                }, delegate(PridaTec.UI2DBase self)
-                                {
-                                    mXiLianTiShi = is_select_later;
-                                    Singleton<NetworkManager>.GetSingleton().Send(NET_MSG_C2S.NET_CSMsgInbornXiLian, msgInbornXiLian, ENetSession.ENS_C2S);
-                                    Singleton<MsgBox>.GetSingleton().Hide(self);
-
-                                }, delegate(PridaTec.UI2DBase self)
-                                {
-                                    Singleton<MsgBox>.GetSingleton().Hide(self);
-                                },
-                                (self) =>
-                                {
-                                    if (is_select_later == true)
-                                    {
-                                        is_select_later = false;
-                                    }
-                                    else
-                                    {
-                                        is_select_later = true;
-                                    }
-                                },
-                                false, null, false);
-                        }
-                        else
-                        {
-                            Singleton<NetworkManager>.GetSingleton().Send(NET_MSG_C2S.NET_CSMsgInbornXiLian, msgInbornXiLian, ENetSession.ENS_C2S);
-                        }
-                    }
-                    else
-                    {
-                        Singleton<NetworkManager>.GetSingleton().Send(NET_MSG_C2S.NET_CSMsgInbornXiLian, msgInbornXiLian, ENetSession.ENS_C2S);
-                    }
-                }
-                else
-                {
-                    Singleton<NetworkManager>.GetSingleton().Send(NET_MSG_C2S.NET_CSMsgInbornXiLian, msgInbornXiLian, ENetSession.ENS_C2S);
-                }
+                SendXiLianRequest(msgInbornXiLian, pinzhi);
             }
             Singleton<UISoundManager>.GetSingleton().PlayUISound("UISounds/UI_TianFuXiLian", UISoundManager.UISoundType._continue);
         }
         /// <summary>
-        /// Sends a reroll request after a paid-cost confirm, asking first for an unlocked Purple
-        /// star while the reminder is on.
+        /// Sends a reroll request. A reroll can lower a Purple star, so for one the player is asked
+        /// first, unless the lock toggle is on or the player turned the reminder off.
         /// </summary>
         private void SendXiLianRequest(MsgInbornXiLian msg, NetProto.PinZhi pinzhi)
         {
