@@ -340,7 +340,7 @@ namespace PridaTec
             // with GetHPRatio().
             string[] splitStr = Convert.ToString(param[1]).Split(new char[] {'|'});
             mRegionMonsterGKGlobalID = Convert.ToInt32(splitStr[0]);
-            mHPRatio = Convert.ToSingle(splitStr[1], System.Globalization.CultureInfo.InvariantCulture);
+            mHPRatio = Convert.ToSingle(splitStr[1]);
         }
 
         public override void Destory()

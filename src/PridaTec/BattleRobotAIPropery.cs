@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 
 namespace PridaTec
@@ -51,18 +50,18 @@ namespace PridaTec
             if (strPosition != "")
             {
                 string[] positions = strPosition.Split('-');
-                mJiHuoRobotX = Convert.ToSingle(positions[0], CultureInfo.InvariantCulture);
-                mJiHuoRobotY = Convert.ToSingle(positions[1], CultureInfo.InvariantCulture);
+                mJiHuoRobotX = Convert.ToSingle(positions[0]);
+                mJiHuoRobotY = Convert.ToSingle(positions[1]);
             }
             // The file stores these three as percentages, for example 25 becomes 0.25.
-            mRobotChangeOut = Convert.ToSingle(queueStr.Dequeue(), CultureInfo.InvariantCulture)/100;
-            mRobotChangeCome = Convert.ToSingle(queueStr.Dequeue(), CultureInfo.InvariantCulture) / 100;
-            mRobotChangeComeMust = Convert.ToSingle(queueStr.Dequeue(), CultureInfo.InvariantCulture) / 100;
+            mRobotChangeOut = Convert.ToSingle(queueStr.Dequeue())/100;
+            mRobotChangeCome = Convert.ToSingle(queueStr.Dequeue()) / 100;
+            mRobotChangeComeMust = Convert.ToSingle(queueStr.Dequeue()) / 100;
 
-            mRobotBlinkCD = Convert.ToSingle(queueStr.Dequeue(), CultureInfo.InvariantCulture);
+            mRobotBlinkCD = Convert.ToSingle(queueStr.Dequeue());
             mRobotAnswerRate = Convert.ToInt32(queueStr.Dequeue());
             mRobotTalkRate = Convert.ToInt32(queueStr.Dequeue());
-            mRobotTalkTime = Convert.ToSingle(queueStr.Dequeue(), CultureInfo.InvariantCulture);
+            mRobotTalkTime = Convert.ToSingle(queueStr.Dequeue());
             mRobotAttackBlinkRate = Convert.ToInt32(queueStr.Dequeue());
             
             streamReader.Close();

@@ -154,9 +154,10 @@ namespace PridaTec
             {
                 var poi = point.Split(new char[] { ',' });
 
-                // float.Parse uses the invariant culture, so the decimal separator is always '.'
-                // whatever the device locale.
-                Vector3 PaoKuPiont1 = new Vector3(float.Parse(poi[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(poi[1], System.Globalization.CultureInfo.InvariantCulture), float.Parse(poi[2], System.Globalization.CultureInfo.InvariantCulture));
+                // float.Parse follows the current culture, which GameManager sets to the
+                // invariant culture at start, so the decimal separator is always '.' whatever the
+                // device locale.
+                Vector3 PaoKuPiont1 = new Vector3(float.Parse(poi[0]), float.Parse(poi[1]), float.Parse(poi[2]));
                 PaoKuPiont.Add(PaoKuPiont1);
             }
 

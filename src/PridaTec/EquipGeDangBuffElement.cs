@@ -36,7 +36,7 @@ namespace PridaTec
         {
             // Unlike siblings, this is read as a plain fraction, not ten-thousandths: "0.3" means
             // 30%.
-            mGeDangRatio = Convert.ToSingle(paramValues[0], System.Globalization.CultureInfo.InvariantCulture);
+            mGeDangRatio = Convert.ToSingle(paramValues[0]);
         }
 
         public override object getDescribeValue(int level, int index = 0, WuJiangInfo wuJiangInfo = null)

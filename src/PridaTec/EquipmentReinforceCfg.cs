@@ -173,7 +173,7 @@ namespace PridaTec
 
                 for (int i1 = 0; i1 < strNeedList.Length; i1++)
                 {
-                    mWeapenUpgrade[i1] = float.Parse(strNeedList[i1], System.Globalization.CultureInfo.InvariantCulture);
+                    mWeapenUpgrade[i1] = float.Parse(strNeedList[i1]);
                 }
             }
 
@@ -183,7 +183,7 @@ namespace PridaTec
 
                 for (int i1 = 0; i1 < strNeedList.Length; i1++)
                 {
-                    mHatUpgrade[i1] = float.Parse(strNeedList[i1], System.Globalization.CultureInfo.InvariantCulture);
+                    mHatUpgrade[i1] = float.Parse(strNeedList[i1]);
                 }
             }
             if (strCoatSX != "0")
@@ -192,7 +192,7 @@ namespace PridaTec
 
                 for (int i1 = 0; i1 < strNeedList.Length; i1++)
                 {
-                    mCoatUpgrade[i1] = float.Parse(strNeedList[i1], System.Globalization.CultureInfo.InvariantCulture);
+                    mCoatUpgrade[i1] = float.Parse(strNeedList[i1]);
                 }
             }
             if (strShoeSX != "0")
@@ -201,7 +201,7 @@ namespace PridaTec
 
                 for (int i1 = 0; i1 < strNeedList.Length; i1++)
                 {
-                    mShoeUpgrade[i1] = float.Parse(strNeedList[i1], System.Globalization.CultureInfo.InvariantCulture);
+                    mShoeUpgrade[i1] = float.Parse(strNeedList[i1]);
                 }
             }
             if (strRingSX != "0")
@@ -210,7 +210,7 @@ namespace PridaTec
 
                 for (int i1 = 0; i1 < strNeedList.Length; i1++)
                 {
-                    mRingUpgrade[i1] = float.Parse(strNeedList[i1], System.Globalization.CultureInfo.InvariantCulture);
+                    mRingUpgrade[i1] = float.Parse(strNeedList[i1]);
                 }
             }
             if (strAccSX != "0")
@@ -219,7 +219,7 @@ namespace PridaTec
 
                 for (int i1 = 0; i1 < strNeedList.Length; i1++)
                 {
-                    mACCUpgrade[i1] = float.Parse(strNeedList[i1], System.Globalization.CultureInfo.InvariantCulture);
+                    mACCUpgrade[i1] = float.Parse(strNeedList[i1]);
                 }
             }
         }

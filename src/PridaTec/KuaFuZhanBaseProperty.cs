@@ -59,10 +59,10 @@ namespace PridaTec
             kfzOpenLevel = System.Convert.ToUInt32(items[itemIndex++]);
             winBaseScore = System.Convert.ToUInt32(items[itemIndex++]);
             loseBaseScore = System.Convert.ToUInt32(items[itemIndex++]);
-            fightScoreA = System.Convert.ToSingle(items[itemIndex++], System.Globalization.CultureInfo.InvariantCulture);
-            fightScoreB = System.Convert.ToSingle(items[itemIndex++], System.Globalization.CultureInfo.InvariantCulture);
-            maxFightScore = System.Convert.ToSingle(items[itemIndex++], System.Globalization.CultureInfo.InvariantCulture);
-            scoreModifier = System.Convert.ToSingle(items[itemIndex++], System.Globalization.CultureInfo.InvariantCulture);
+            fightScoreA = System.Convert.ToSingle(items[itemIndex++]);
+            fightScoreB = System.Convert.ToSingle(items[itemIndex++]);
+            maxFightScore = System.Convert.ToSingle(items[itemIndex++]);
+            scoreModifier = System.Convert.ToSingle(items[itemIndex++]);
             starMatchValue = System.Convert.ToUInt32(items[itemIndex++]);
             minPiPeiModifier = System.Convert.ToUInt32(items[itemIndex++]);
             maxPiPeiModifier = System.Convert.ToUInt32(items[itemIndex++]);

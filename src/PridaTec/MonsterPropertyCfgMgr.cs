@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.IO;
-using System.Globalization;
 using UnityEngine;
 using ResourceControl;
 
@@ -170,18 +169,18 @@ namespace PridaTec
                 HeadIconSpriteNmae = attr[nIndex++];
                 SmallHeadIconAtlasName = attr[nIndex++];
                 SmallHeadIconSpriteNmae = attr[nIndex++];
-                RunSpeed = Convert.ToSingle(attr[nIndex++], CultureInfo.InvariantCulture);
-                AttackPower = Convert.ToSingle(attr[nIndex++], CultureInfo.InvariantCulture);
-                MagicPower = Convert.ToSingle(attr[nIndex++], CultureInfo.InvariantCulture);
-                Defense = Convert.ToSingle(attr[nIndex++], CultureInfo.InvariantCulture);
-                MagicDefense = Convert.ToSingle(attr[nIndex++], CultureInfo.InvariantCulture);
-                HP = Convert.ToSingle(attr[nIndex++], CultureInfo.InvariantCulture);
-                CritRatio = Convert.ToSingle(attr[nIndex++], CultureInfo.InvariantCulture);
-                DeCritRatio = Convert.ToSingle(attr[nIndex++], CultureInfo.InvariantCulture);
-                ParryRatio = Convert.ToSingle(attr[nIndex++], CultureInfo.InvariantCulture);
-                ParryValue = Convert.ToSingle(attr[nIndex++], CultureInfo.InvariantCulture);
-                DodgeRatio = Convert.ToSingle(attr[nIndex++], CultureInfo.InvariantCulture);
-                ChaseDist = Convert.ToSingle(attr[nIndex++], CultureInfo.InvariantCulture);
+                RunSpeed = Convert.ToSingle(attr[nIndex++]);
+                AttackPower = Convert.ToSingle(attr[nIndex++]);
+                MagicPower = Convert.ToSingle(attr[nIndex++]);
+                Defense = Convert.ToSingle(attr[nIndex++]);
+                MagicDefense = Convert.ToSingle(attr[nIndex++]);
+                HP = Convert.ToSingle(attr[nIndex++]);
+                CritRatio = Convert.ToSingle(attr[nIndex++]);
+                DeCritRatio = Convert.ToSingle(attr[nIndex++]);
+                ParryRatio = Convert.ToSingle(attr[nIndex++]);
+                ParryValue = Convert.ToSingle(attr[nIndex++]);
+                DodgeRatio = Convert.ToSingle(attr[nIndex++]);
+                ChaseDist = Convert.ToSingle(attr[nIndex++]);
                 // First entry is the AI type and the rest are kept as strings, e.g. "2|100" gives
                 // type 2 with params ["100"].
                 string[] aiParams = attr[nIndex++].Split('|');
@@ -193,7 +192,7 @@ namespace PridaTec
                         mAIParams.Add(aiParams[i]);
                     }
                 }
-                IntervalAttack = Convert.ToSingle(attr[nIndex++], CultureInfo.InvariantCulture);
+                IntervalAttack = Convert.ToSingle(attr[nIndex++]);
                 uLianxuSkill = Convert.ToUInt32(attr[nIndex++]);
                 uLianxuSkillLevel = Convert.ToInt32(attr[nIndex++]);
                 uSpellSkill1 = Convert.ToUInt32(attr[nIndex++]);
@@ -216,18 +215,18 @@ namespace PridaTec
                 {
                     AiSkill.Add(Convert.ToUInt32(aiSkillStrTemp));
                 }
-                DeadDisappearTime = Convert.ToSingle(attr[nIndex++], CultureInfo.InvariantCulture);
-                BeatBackDist = Convert.ToSingle(attr[nIndex++], CultureInfo.InvariantCulture);
-                ModelScale = Convert.ToSingle(attr[nIndex++], CultureInfo.InvariantCulture);
+                DeadDisappearTime = Convert.ToSingle(attr[nIndex++]);
+                BeatBackDist = Convert.ToSingle(attr[nIndex++]);
+                ModelScale = Convert.ToSingle(attr[nIndex++]);
                 BeHitRate = Convert.ToUInt32(attr[nIndex++]);
-                BeHitLastTime = Convert.ToSingle(attr[nIndex++], CultureInfo.InvariantCulture);
+                BeHitLastTime = Convert.ToSingle(attr[nIndex++]);
                 BeHitWhite = Convert.ToBoolean(Convert.ToInt32(attr[nIndex++]));
                 RimEffect = Convert.ToInt32(attr[nIndex++]);
 
-                Energy = Convert.ToSingle(attr[nIndex++], CultureInfo.InvariantCulture);
+                Energy = Convert.ToSingle(attr[nIndex++]);
                 StartEnergy = Convert.ToUInt32(attr[nIndex++]);
                 EnergyReduce = Convert.ToUInt32(attr[nIndex++]);
-                EnergyIncRatio = Convert.ToSingle(attr[nIndex++], CultureInfo.InvariantCulture);
+                EnergyIncRatio = Convert.ToSingle(attr[nIndex++]);
                 CanShakeCamera = Convert.ToBoolean(Convert.ToInt32(attr[nIndex++]));
                 playCome = Convert.ToBoolean(Convert.ToInt32(attr[nIndex++]));
 

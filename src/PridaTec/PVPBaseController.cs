@@ -203,7 +203,7 @@ namespace PridaTec
                 int guid = System.Convert.ToInt32(evt.GetParam("from"));
 
                 string[] s = ((string)(evt.GetParam("to"))).Split(new char[] { ',' });
-                Vector3 to = new Vector3(System.Convert.ToSingle(s[0], System.Globalization.CultureInfo.InvariantCulture), System.Convert.ToSingle(s[1], System.Globalization.CultureInfo.InvariantCulture), System.Convert.ToSingle(s[2], System.Globalization.CultureInfo.InvariantCulture));
+                Vector3 to = new Vector3(System.Convert.ToSingle(s[0]), System.Convert.ToSingle(s[1]), System.Convert.ToSingle(s[2]));
 
                 WuJiang blinkWuJiang = null;
                 // Only the three front own slots are searched. A uId that matches nothing is

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Globalization;
 using UnityEngine;
 using ResourceControl;
 
@@ -61,40 +60,40 @@ namespace PridaTec
             Level = int.Parse(items[i++]);
             Sp1Name = items[i++];
             Sp1Pos = items[i++];
-            // float.Parse uses the invariant culture, so the file must use '.' as the decimal
-            // separator.
-            Sp1TagX = float.Parse(items[i++], CultureInfo.InvariantCulture);
-            Sp1TagY = float.Parse(items[i++], CultureInfo.InvariantCulture);
+            // float.Parse follows the current culture, which GameManager sets to the invariant
+            // culture at start, so the file must use '.' as the decimal separator.
+            Sp1TagX = float.Parse(items[i++]);
+            Sp1TagY = float.Parse(items[i++]);
             Is1Put = int.Parse(items[i++]);
 
             Sp2Name = items[i++];
             Sp2Pos = items[i++];
-            Sp2TagX = float.Parse(items[i++], CultureInfo.InvariantCulture);
-            Sp2TagY = float.Parse(items[i++], CultureInfo.InvariantCulture);
+            Sp2TagX = float.Parse(items[i++]);
+            Sp2TagY = float.Parse(items[i++]);
             Is2Put = int.Parse(items[i++]);
 
             Sp3Name = items[i++];
             Sp3Pos = items[i++];
-            Sp3TagX = float.Parse(items[i++], CultureInfo.InvariantCulture);
-            Sp3TagY = float.Parse(items[i++], CultureInfo.InvariantCulture);
+            Sp3TagX = float.Parse(items[i++]);
+            Sp3TagY = float.Parse(items[i++]);
             Is3Put = int.Parse(items[i++]);
 
             Sp4Name = items[i++];
             Sp4Pos = items[i++];
-            Sp4TagX = float.Parse(items[i++], CultureInfo.InvariantCulture);
-            Sp4TagY = float.Parse(items[i++], CultureInfo.InvariantCulture);
+            Sp4TagX = float.Parse(items[i++]);
+            Sp4TagY = float.Parse(items[i++]);
             Is4Put = int.Parse(items[i++]);
 
             Sp5Name = items[i++];
             Sp5Pos = items[i++];
-            Sp5TagX = float.Parse(items[i++], CultureInfo.InvariantCulture);
-            Sp5TagY = float.Parse(items[i++], CultureInfo.InvariantCulture);
+            Sp5TagX = float.Parse(items[i++]);
+            Sp5TagY = float.Parse(items[i++]);
             Is5Put = int.Parse(items[i++]);
 
             Sp6Name = items[i++];
             Sp6Pos = items[i++];
-            Sp6TagX = float.Parse(items[i++], CultureInfo.InvariantCulture);
-            Sp6TagY = float.Parse(items[i++], CultureInfo.InvariantCulture);
+            Sp6TagX = float.Parse(items[i++]);
+            Sp6TagY = float.Parse(items[i++]);
             Is6Put = int.Parse(items[i++]);
         }
 

@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using UnityEngine.Rendering;
 using UnityEngine;
 
@@ -400,9 +399,10 @@ namespace PridaTec
                     if (null != mDirLightCompoent)
                     {
                         mDirLightCompoent.transform.localPosition = new Vector3(0f, 23.47f, 0f);
-                        // These angles are converted from strings with the invariant culture's
-                        // decimal separator.
-                        Quaternion guanKaQuaternion = Quaternion.Euler(new Vector3(Convert.ToSingle("42.24706", CultureInfo.InvariantCulture), Convert.ToSingle("123.275", CultureInfo.InvariantCulture), Convert.ToSingle("-3.66629", CultureInfo.InvariantCulture)));
+                        // These angles are converted from strings with the current culture, which
+                        // GameManager sets to the invariant culture at start, so '.' is the decimal
+                        // separator.
+                        Quaternion guanKaQuaternion = Quaternion.Euler(new Vector3(Convert.ToSingle("42.24706"), Convert.ToSingle("123.275"), Convert.ToSingle("-3.66629")));
                         mDirLightCompoent.transform.localRotation = guanKaQuaternion;
                         ColorUtility.TryParseHtmlString("#FFE388", out colorHtml);
                         mDirLightCompoent.color = colorHtml;
@@ -456,7 +456,7 @@ namespace PridaTec
                     if (null != mDirLightCompoent)
                     {
                         mDirLightCompoent.transform.localPosition = new Vector3(-4.2f, 60.75f, 2.8f);
-                        Quaternion kuangDongquaternion = Quaternion.Euler(new Vector3(Convert.ToSingle("65.66772", CultureInfo.InvariantCulture), Convert.ToSingle("23.47253", CultureInfo.InvariantCulture), Convert.ToSingle("-57.28677", CultureInfo.InvariantCulture)));
+                        Quaternion kuangDongquaternion = Quaternion.Euler(new Vector3(Convert.ToSingle("65.66772"), Convert.ToSingle("23.47253"), Convert.ToSingle("-57.28677")));
                         mDirLightCompoent.transform.localRotation = kuangDongquaternion;
                         ColorUtility.TryParseHtmlString("#FFBC76", out colorHtml);
                         mDirLightCompoent.color = colorHtml;
