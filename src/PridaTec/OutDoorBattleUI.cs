@@ -1382,6 +1382,24 @@ namespace PridaTec
         }
 
         /// <summary>
+        /// Days from today to the next listed day of dayCfg: the entry after today's (flag), or,
+        /// when today is not listed (flag -1), the first listed day after today, else the first one
+        /// of next week.
+        /// </summary>
+        private static int DaysToNextListedDay(string[] dayCfg, int flag, int nowtime)
+        {
+            int nextDay = int.Parse(dayCfg[flag + 1]);
+            for (int k = dayCfg.Length - 1; flag == -1 && k >= 0; k--)
+            {
+                if (int.Parse(dayCfg[k]) > nowtime)
+                {
+                    nextDay = int.Parse(dayCfg[k]);
+                }
+            }
+            return (nextDay - nowtime + 6) % 7 + 1;
+        }
+
+        /// <summary>
         /// Computes the countdown to the next despawn point of the current room type (time list 2)
         /// into the mRest*1 fields, which drive the BoosXiaoShi label.
         /// </summary>
@@ -1459,15 +1477,7 @@ namespace PridaTec
                         // the gap is 5 - 3 = 2 days. If today is not listed, flag stays -1 and
                         // the first listed day after today is used, or else the first one of
                         // next week.
-                        int nextDay = int.Parse(dayCfg[flag + 1]);
-                        for (int k = dayCfg.Length - 1; flag == -1 && k >= 0; k--)
-                        {
-                            if (int.Parse(dayCfg[k]) > nowtime)
-                            {
-                                nextDay = int.Parse(dayCfg[k]);
-                            }
-                        }
-                        tomorrow = ((nextDay - nowtime + 6) % 7 + 1) * 24 * 3600;
+                        tomorrow = DaysToNextListedDay(dayCfg, flag, nowtime) * 24 * 3600;
                     }
                 }
             }
@@ -1558,15 +1568,7 @@ namespace PridaTec
                     {
                         // Days to the next listed weekday. For "1_3_5" on Wednesday, this is 2
                         // days.
-                        int nextDay = int.Parse(dayCfg[flag + 1]);
-                        for (int k = dayCfg.Length - 1; flag == -1 && k >= 0; k--)
-                        {
-                            if (int.Parse(dayCfg[k]) > nowtime)
-                            {
-                                nextDay = int.Parse(dayCfg[k]);
-                            }
-                        }
-                        tomorrow = ((nextDay - nowtime + 6) % 7 + 1) * 24 * 3600;
+                        tomorrow = DaysToNextListedDay(dayCfg, flag, nowtime) * 24 * 3600;
                     }
 
                 }
