@@ -18,6 +18,8 @@ namespace PridaTec
         /// and only ClientTimeDestroy clears it.
         /// </summary>
         private static List<TimeInvokeEvent> m_clientTimeInvoke = new List<TimeInvokeEvent>();
+        // The events queued when an Update pass starts; only they may fire in that pass.
+        private static HashSet<TimeInvokeEvent> m_pending = new HashSet<TimeInvokeEvent>();
 
         internal class TimeInvokeEvent
         {
@@ -138,7 +140,8 @@ namespace PridaTec
                 return;
             }
             m_lastInterval = totalTime;
-            HashSet<TimeInvokeEvent> pending = new HashSet<TimeInvokeEvent>(m_listTimeInvoke);
+            m_pending.Clear();
+            m_pending.UnionWith(m_listTimeInvoke);
             //检查时间函数
             for (int i = 0; i < m_listTimeInvoke.Count; i++)
             {
@@ -149,7 +152,7 @@ namespace PridaTec
                     i = nIndex;
                     continue;
                 }
-                if (evt.m_invokeTime <= totalTime && pending.Contains(evt))
+                if (evt.m_invokeTime <= totalTime && m_pending.Contains(evt))
                 {
                     // Only events queued before this pass fire, so a callback may register itself
                     // again without being fired twice in this pass.
@@ -159,7 +162,8 @@ namespace PridaTec
                 }
             }
 
-            pending = new HashSet<TimeInvokeEvent>(m_clientTimeInvoke);
+            m_pending.Clear();
+            m_pending.UnionWith(m_clientTimeInvoke);
             for (int i = 0; i < m_clientTimeInvoke.Count; i++)
             {
                 TimeInvokeEvent evt = m_clientTimeInvoke[i];
@@ -169,7 +173,7 @@ namespace PridaTec
                     i = nIndex;
                     continue;
                 }
-                if (evt.m_invokeTime <= totalTime && pending.Contains(evt))
+                if (evt.m_invokeTime <= totalTime && m_pending.Contains(evt))
                 {
                     int nIndex = m_clientTimeInvoke.Remove(evt) ? (i - 1) : i;
                     i = nIndex;
