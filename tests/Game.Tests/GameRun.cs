@@ -133,6 +133,10 @@ namespace Game.Tests
             Do("type " + LoginWindow + "Password\" " + password);
             Do("click " + LoginWindow + "Submit\"");
             Until("WanJiaMianBan/NameLabel");
+            // The server pushes its waiting offer as the hall opens, and the hall shows it unless a
+            // story plays: a walk that a hall button starts before it comes is stopped when it shows.
+            if (Server.Data.TuiSong != null && Server.Data.TuiSong.ID != 0)
+                Until(ui => ui.Contains("NewActLiBaoTuiSong/") || ui.Contains("UI Root (2D)_Movie(Clone)"), 1800);
             // The hall binds its buttons a couple of frames after it shows.
             Do("frames 5");
             return Do("ui");
