@@ -86,31 +86,14 @@ namespace PridaTec
             {
                 GameObject prefab = ResourceManager.LoadPrefabCareLocal("HeadInfo");
                 _headBarPanel = GameObject.Instantiate(prefab) as GameObject;
-                _headBarPan = _headBarPanel.GetComponent<UIPanel>();
                 _headBarPanel.transform.parent = HeadInfoPoolManager.GetSingleton().HeadInfoPoolRoot.transform;
-                _ClickWidget = _headBarPanel.transform.FindChild(mClickWidget).GetComponent<UIWidget>();
-                _headHpSilder = _headBarPanel.transform.FindChild(mHeadBarSliderName).GetComponent<UISlider>();
-                _headHpSilderOldColor = _headHpSilder.foregroundWidget.color;
-                _headDelayHpSilder = _headBarPanel.transform.FindChild(mHeadBarDelayName).GetComponent<UISlider>();
-                _headName = _headBarPanel.transform.FindChild("Name").gameObject.GetComponent<UILabel>();
-                _UnionName = _headBarPanel.transform.FindChild("UnionName").gameObject.GetComponent<UILabel>();
+                BindHeadBarParts();
                 // New bars start hidden and unused until the pool hands them out.
                 SetHeadBarPanelFakeActive(false);
                 _headBarPanel.transform.localScale = Vector3.one;
 
-                _headIcon = _headBarPanel.transform.FindChild(mHeadIconName).gameObject.GetComponent<UISprite>();
-                _headIconDi = _headBarPanel.transform.FindChild(mHeadIconDi).gameObject.GetComponent<UISprite>();
-                _headIcon.gameObject.SetActive(false);
-                _jobIcon = _headBarPanel.transform.FindChild(mJobIconName).gameObject.GetComponent<UISprite>();
-
                 _headBallHp = null;
                 _headBallPanel = null;
-                _BuffSlider = _headHpSilder.transform.FindChild(mHeadBarBuffSliderName).GetComponent<UISlider>();
-                _BuffLine = _BuffSlider.transform.FindChild("Background").FindChild("Line").transform;
-                _BuffForeground = _BuffSlider.transform.FindChild(mBuffForegroundName).GetComponent<UISprite>();
-                _BuffSlider.transform.gameObject.SetActive(false);
-                _BreakProgressBar = _headHpSilder.transform.FindChild(mHeadBarBreakSliderName).GetComponent<UISlider>();
-                _BreakProgressBar.transform.gameObject.SetActive(false);
             }
             //理论上只有血球    
             else if (type == EHeadType.HEAD_BALL)
@@ -122,6 +105,28 @@ namespace PridaTec
                 _ClickWidget = null;
             }
             used = false;
+        }
+
+        // The bar's parts, looked up in a new bar panel (the constructor's, and ChangeHeadType's).
+        void BindHeadBarParts()
+        {
+            _headBarPan = _headBarPanel.GetComponent<UIPanel>();
+            _ClickWidget = _headBarPanel.transform.FindChild(mClickWidget).GetComponent<UIWidget>();
+            _headHpSilder = _headBarPanel.transform.FindChild(mHeadBarSliderName).GetComponent<UISlider>();
+            _headHpSilderOldColor = _headHpSilder.foregroundWidget.color;
+            _headDelayHpSilder = _headBarPanel.transform.FindChild(mHeadBarDelayName).GetComponent<UISlider>();
+            _headName = _headBarPanel.transform.FindChild("Name").gameObject.GetComponent<UILabel>();
+            _UnionName = _headBarPanel.transform.FindChild("UnionName").gameObject.GetComponent<UILabel>();
+            _headIcon = _headBarPanel.transform.FindChild(mHeadIconName).gameObject.GetComponent<UISprite>();
+            _headIconDi = _headBarPanel.transform.FindChild(mHeadIconDi).gameObject.GetComponent<UISprite>();
+            _headIcon.gameObject.SetActive(false);
+            _jobIcon = _headBarPanel.transform.FindChild(mJobIconName).gameObject.GetComponent<UISprite>();
+            _BuffSlider = _headHpSilder.transform.FindChild(mHeadBarBuffSliderName).GetComponent<UISlider>();
+            _BuffLine = _BuffSlider.transform.FindChild("Background").FindChild("Line").transform;
+            _BuffForeground = _BuffSlider.transform.FindChild(mBuffForegroundName).GetComponent<UISprite>();
+            _BuffSlider.transform.gameObject.SetActive(false);
+            _BreakProgressBar = _headHpSilder.transform.FindChild(mHeadBarBreakSliderName).GetComponent<UISlider>();
+            _BreakProgressBar.transform.gameObject.SetActive(false);
         }
 
         public void bindGameModel(FxDynamicModel model)
@@ -429,24 +434,7 @@ namespace PridaTec
                     _headBarPanel.transform.parent = HeadInfoPoolManager.GetSingleton().HeadInfoPoolRoot.transform;
                     _headBarPanel.transform.localScale = Vector3.one;
 
-                    // This path binds the same parts as the constructor.
-                    _headBarPan = _headBarPanel.GetComponent<UIPanel>();
-                    _ClickWidget = _headBarPanel.transform.FindChild(mClickWidget).GetComponent<UIWidget>();
-                    _headHpSilder = _headBarPanel.transform.FindChild(mHeadBarSliderName).GetComponent<UISlider>();
-                    _headHpSilderOldColor = _headHpSilder.foregroundWidget.color;
-                    _headDelayHpSilder = _headBarPanel.transform.FindChild(mHeadBarDelayName).GetComponent<UISlider>();
-                    _headName = _headBarPanel.transform.FindChild("Name").gameObject.GetComponent<UILabel>();
-                    _UnionName = _headBarPanel.transform.FindChild("UnionName").gameObject.GetComponent<UILabel>();
-                    _headIcon = _headBarPanel.transform.FindChild(mHeadIconName).gameObject.GetComponent<UISprite>();
-                    _headIconDi = _headBarPanel.transform.FindChild(mHeadIconDi).gameObject.GetComponent<UISprite>();
-                    _headIcon.gameObject.SetActive(false);
-                    _jobIcon = _headBarPanel.transform.FindChild(mJobIconName).gameObject.GetComponent<UISprite>();
-                    _BuffSlider = _headHpSilder.transform.FindChild(mHeadBarBuffSliderName).GetComponent<UISlider>();
-                    _BuffLine = _BuffSlider.transform.FindChild("Background").FindChild("Line").transform;
-                    _BuffForeground = _BuffSlider.transform.FindChild(mBuffForegroundName).GetComponent<UISprite>();
-                    _BuffSlider.transform.gameObject.SetActive(false);
-                    _BreakProgressBar = _headHpSilder.transform.FindChild(mHeadBarBreakSliderName).GetComponent<UISlider>();
-                    _BreakProgressBar.transform.gameObject.SetActive(false);
+                    BindHeadBarParts();
                 }
             }
 
