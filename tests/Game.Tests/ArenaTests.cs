@@ -15,7 +15,7 @@ namespace Game.Tests
             player.Info.act_data.arena.guide_prize.Add(new NetProto.MsgKeyValue { key = 1, value = 3 });
         }
 
-        static string EnterArena(GameRun game, string mode)
+        internal static string EnterArena(GameRun game, string mode)
         {
             game.LogIn();
             game.Do("frames 10");

@@ -8,6 +8,18 @@ namespace Game.Tests
     {
         const string Runes = "\"UI Root (2D)(Clone)/FuWenUI/";
 
+        // The vessel's speed-up, from the growth hub's runes.
+        static void OpenSpeedUp(GameRun game)
+        {
+            game.LogIn();
+            game.Until("Down/TiSheng\" [button]");
+            game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/ZuDangPanel/Down/TiSheng\"");
+            game.Until("FuWen/AnNiu\" [button]");
+            game.Do("click \"UI Root (2D)(Clone)/TiShengUI/ScrollView/Table/FuWen/AnNiu\"");
+            game.Until("Btn/jiasuBtn\" [button]");
+            game.Do("click " + Runes + "Btn/jiasuBtn\"");
+        }
+
         [Fact]
         public void CollectsTheEnergyAndLevelsARuneWithIt()
         {
@@ -75,13 +87,7 @@ namespace Game.Tests
                 p.Info.mGoods.Add(new NetProto.CMsgGoods { oriName = "37001", count = 3 });
             }))
             {
-                game.LogIn();
-                game.Until("Down/TiSheng\" [button]");
-                game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/ZuDangPanel/Down/TiSheng\"");
-                game.Until("FuWen/AnNiu\" [button]");
-                game.Do("click \"UI Root (2D)(Clone)/TiShengUI/ScrollView/Table/FuWen/AnNiu\"");
-                game.Until("Btn/jiasuBtn\" [button]");
-                game.Do("click " + Runes + "Btn/jiasuBtn\"");
+                OpenSpeedUp(game);
                 string ui = game.Until("FuwenJiasuUI/Left/text/shouhuotime\" label=\"09:5");
                 Assert.Contains("FuwenJiasuUI/Left/text/shouhuonum\" label=\"3/3\"", ui);
                 Assert.Contains("RewardGoodsItem_0/Icon\" sprite=WP_fuwenjiasu1", ui);
@@ -106,13 +112,7 @@ namespace Game.Tests
                 p.Info.mGoods.Add(new NetProto.CMsgGoods { oriName = "37001", count = 3 });
             }))
             {
-                game.LogIn();
-                game.Until("Down/TiSheng\" [button]");
-                game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/ZuDangPanel/Down/TiSheng\"");
-                game.Until("FuWen/AnNiu\" [button]");
-                game.Do("click \"UI Root (2D)(Clone)/TiShengUI/ScrollView/Table/FuWen/AnNiu\"");
-                game.Until("Btn/jiasuBtn\" [button]");
-                game.Do("click " + Runes + "Btn/jiasuBtn\"");
+                OpenSpeedUp(game);
                 game.Until("FuwenJiasuUI/Left/text/shouhuotime\" label=\"00:");
                 game.Do("click \"UI Root (2D)(Clone)/FuwenJiasuUI/Right/Goods/RewardGoodsItem_0\"");
                 game.Until("FuwenJiasuUI/Right/Btn/ShouhuoBtn\" [button]");

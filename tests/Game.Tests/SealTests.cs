@@ -6,6 +6,20 @@ namespace Game.Tests
     // a seal put into a formation slot's socket and taken out again; a seal upgraded with two others.
     public class SealTests
     {
+        const string Compose = "\"UI Root (2D)(Clone)/PyxComposeUI/";
+
+        // The seal upgrade, from the furnace the growth hub opens.
+        static void OpenUpgrade(GameRun game)
+        {
+            game.LogIn();
+            game.Until("Down/TiSheng\" [button]");
+            game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/ZuDangPanel/Down/TiSheng\"");
+            game.Until("ShengQi/AnNiu\" [button]");
+            game.Do("click \"UI Root (2D)(Clone)/TiShengUI/ScrollView/Table/ShengQi/AnNiu\"");
+            game.Until("PyxSmeltUI/PyxUp\" [button]");
+            game.Do("click \"UI Root (2D)(Clone)/PyxSmeltUI/PyxUp\"");
+        }
+
         [Fact]
         public void ASmeltSpendsEssenceAndGivesASeal()
         {
@@ -65,14 +79,7 @@ namespace Game.Tests
         {
             using (GameRun game = new GameRun(p => p.Info.mGoods.Add(new NetProto.CMsgGoods { oriName = "35001", count = 4 })))
             {
-                game.LogIn();
-                game.Until("Down/TiSheng\" [button]");
-                game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/ZuDangPanel/Down/TiSheng\"");
-                game.Until("ShengQi/AnNiu\" [button]");
-                game.Do("click \"UI Root (2D)(Clone)/TiShengUI/ScrollView/Table/ShengQi/AnNiu\"");
-                game.Until("PyxSmeltUI/PyxUp\" [button]");
-                game.Do("click \"UI Root (2D)(Clone)/PyxSmeltUI/PyxUp\"");
-                const string Compose = "\"UI Root (2D)(Clone)/PyxComposeUI/";
+                OpenUpgrade(game);
                 Assert.Contains("Wrap/0/Num\" label=\"数量：4\"", game.Until("Wrap/0\" sprite=YXLB_diban [button]"));
 
                 game.Do("click " + Compose + "Package/ScrollView/Wrap/0\"");
@@ -98,14 +105,7 @@ namespace Game.Tests
         {
             using (GameRun game = new GameRun(p => p.Info.mGoods.Add(new NetProto.CMsgGoods { oriName = "35001", count = 3 })))
             {
-                game.LogIn();
-                game.Until("Down/TiSheng\" [button]");
-                game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/ZuDangPanel/Down/TiSheng\"");
-                game.Until("ShengQi/AnNiu\" [button]");
-                game.Do("click \"UI Root (2D)(Clone)/TiShengUI/ScrollView/Table/ShengQi/AnNiu\"");
-                game.Until("PyxSmeltUI/PyxUp\" [button]");
-                game.Do("click \"UI Root (2D)(Clone)/PyxSmeltUI/PyxUp\"");
-                const string Compose = "\"UI Root (2D)(Clone)/PyxComposeUI/";
+                OpenUpgrade(game);
                 game.Until("Wrap/0\" sprite=YXLB_diban [button]");
                 game.Do("click " + Compose + "Package/ScrollView/Wrap/0\"");
                 game.Until("Wrap/1/Num\" label=\"数量：2\"");

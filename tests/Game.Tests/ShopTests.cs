@@ -9,6 +9,16 @@ namespace Game.Tests
         const string Shop = "\"UI Root (2D)(Clone)/CommonShop/XianShi_5_20/";
         const string Item = "ShangPing/BaiHuo_Table/ShangPingItem(Clone)/";
 
+        // The live arena's shop, from its main screen's shop button, once its stock shows.
+        static string OpenArenaShop(GameRun game)
+        {
+            ArenaTests.EnterArena(game, "1");
+            game.Until("ArenaMainUI/ButtomButton/ShopBtn");
+            game.Do("frames 5");
+            game.Do("click \"UI Root (2D)(Clone)/ArenaMainUI/ButtomButton/ShopBtn\"");
+            return game.Until("Goods_0/XianGou\" label=");
+        }
+
         [Fact]
         public void BuysGoodsThenRefreshesTheStock()
         {
@@ -136,16 +146,7 @@ namespace Game.Tests
             {
                 const string Arena = "\"UI Root (2D)(Clone)/ArenaShop/XianShi_5_20/";
                 const string Detail = "\"UI Root (2D)(Clone)/JJCGoodsDetailInfo/";
-                game.LogIn();
-                game.Do("frames 10");
-                game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/Right/JingJi\"");
-                game.Until("ArenaEnter/Info", 900);
-                game.Do("frames 5");
-                game.Do("click \"UI Root (2D)(Clone)/ArenaEnter/1\"");
-                game.Until("ArenaMainUI/ButtomButton/ShopBtn");
-                game.Do("frames 5");
-                game.Do("click \"UI Root (2D)(Clone)/ArenaMainUI/ButtomButton/ShopBtn\"");
-                string ui = game.Until("Goods_0/XianGou\" label=");
+                string ui = OpenArenaShop(game);
                 Assert.Contains("Goods_0/Name\" label=\"[1eb5fc]赵云[-]\"", ui);
                 Assert.Contains("Goods_0/XianGou\" label=\"限购：[7dff01]5[-]/5\"", ui);
                 Assert.Contains("Goods_1/JieSuo\" label=\"25级解锁\"", ui);
@@ -175,16 +176,7 @@ namespace Game.Tests
         {
             using (GameRun game = new GameRun(p => p.Info.shop.shop.Find(s => s.shopType == NetProto.EShopType.EST_ARENA).refreash_count = 1))
             {
-                game.LogIn();
-                game.Do("frames 10");
-                game.Do("click \"UI Root (2D)(Clone)/DaTingUINew/Right/JingJi\"");
-                game.Until("ArenaEnter/Info", 900);
-                game.Do("frames 5");
-                game.Do("click \"UI Root (2D)(Clone)/ArenaEnter/1\"");
-                game.Until("ArenaMainUI/ButtomButton/ShopBtn");
-                game.Do("frames 5");
-                game.Do("click \"UI Root (2D)(Clone)/ArenaMainUI/ButtomButton/ShopBtn\"");
-                Assert.Contains("ShuaXing/Cost\" label=\"20\"", game.Until("Goods_0/XianGou\" label="));
+                Assert.Contains("ShuaXing/Cost\" label=\"20\"", OpenArenaShop(game));
             }
         }
     }
