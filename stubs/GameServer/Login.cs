@@ -1,5 +1,5 @@
 // Stand-in for the game's server: the login flow up to the main city, the heartbeat and the
-// reconnect (gaps/network.md §4).
+// reconnect.
 using System;
 using System.Globalization;
 using NetProto;

@@ -1,5 +1,5 @@
 // Stand-in for the game's server: one player, loaded from an XML file, on 127.0.0.1.
-// The connection and the framing (gaps/network.md §3); the replies are in the other files of this folder.
+// The connection and the framing; the replies are in the other files of this folder.
 using System;
 using System.Collections.Generic;
 using System.IO;
