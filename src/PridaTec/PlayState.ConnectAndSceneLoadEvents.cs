@@ -542,8 +542,8 @@ namespace PridaTec
                                     {
                                         for (int i = 1; i <= embattleNum; i++)
                                         {
-                                            int tmp = mainPlayer.GetEmWuJiang(eFormationType.FORMATION_TYPE_NORMAL, (eFormationJob)i);
-                                            embattleWJID[i] = tmp;
+                                            int wuJiangIndex = mainPlayer.GetEmWuJiang(eFormationType.FORMATION_TYPE_NORMAL, (eFormationJob)i);
+                                            embattleWJID[i] = wuJiangIndex;
                                         }
                                     }
                                     else
@@ -600,8 +600,8 @@ namespace PridaTec
                                     {
                                         for (int i = 1; i <= embattleNum; i++)
                                         {
-                                            int tmp = mainPlayer.GetEmWuJiang(eFormationType.FORMATION_TYPE_NORMAL, (eFormationJob)i);
-                                            embattleWJID[i] = tmp;
+                                            int wuJiangIndex = mainPlayer.GetEmWuJiang(eFormationType.FORMATION_TYPE_NORMAL, (eFormationJob)i);
+                                            embattleWJID[i] = wuJiangIndex;
                                         }
                                     }
                                     else

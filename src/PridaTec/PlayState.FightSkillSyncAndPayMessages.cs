@@ -630,8 +630,8 @@ namespace PridaTec
             // dereference p, so the lookup above must resolve to a Player.
             if (inputInfo.h == 0.0f && inputInfo.v == 0.0f)
             {
-                Event e1 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_STOP_MOVE_CMD);
-                Singleton<EventManager>.GetSingleton().SendEvent(e1, p.eventReceiver);
+                Event stopMoveEvt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_STOP_MOVE_CMD);
+                Singleton<EventManager>.GetSingleton().SendEvent(stopMoveEvt, p.eventReceiver);
                 return;
             }
 
@@ -761,8 +761,8 @@ namespace PridaTec
             if (null == GameObject.Find("DebugTool"))
             {
                 GameObject debug = Resources.Load("DebugTool") as GameObject;
-                GameObject ob = GameObject.Instantiate(debug) as GameObject;
-                ob.name = "DebugTool";
+                GameObject debugTool = GameObject.Instantiate(debug) as GameObject;
+                debugTool.name = "DebugTool";
 
                 Event evt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
                 evt.AddParam("MSG", StrTable.getStr(100147u));
@@ -939,8 +939,8 @@ namespace PridaTec
             evt.AddParam("MSG", StrTable.getStr(100186u));
             Singleton<EventManager>.GetSingleton().PostEvent(evt);
 
-            Event evt1 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_MAINPLAYER_BUYZUANSHI_UPDATE);
-            Singleton<EventManager>.GetSingleton().PostEvent(evt1);
+            Event zuanShiUpdateEvt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_MAINPLAYER_BUYZUANSHI_UPDATE);
+            Singleton<EventManager>.GetSingleton().PostEvent(zuanShiUpdateEvt);
 
             Singleton<UIModulesManager>.GetSingleton().DaTingMainUISystem.SetActivityTiShi(mainPlayer.mCompleteMember.activityStatusInfo.IsCanGainActivity());
             int i = 0;
@@ -963,24 +963,24 @@ namespace PridaTec
                 // An item name of "0" or a count of zero marks an unused award slot.
                 if ("0" != Award.oriName[j] && Award.count[j] > 0)
                 {
-                    Event evt2 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
-                    evt2.AddParam("MSG", CommonUtils.GetGoodsOrEquipColorText(Award.oriName[j], Award.count[j]));
-                    Singleton<EventManager>.GetSingleton().PostEvent(evt2);
+                    Event awardPromptEvt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
+                    awardPromptEvt.AddParam("MSG", CommonUtils.GetGoodsOrEquipColorText(Award.oriName[j], Award.count[j]));
+                    Singleton<EventManager>.GetSingleton().PostEvent(awardPromptEvt);
                 }
             }
 
             if (Award.mRmb != 0)
             {
-                Event evt2 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
-                evt2.AddParam("MSG", CommonUtils.GetRMBColorText(Award.mRmb));
-                Singleton<EventManager>.GetSingleton().PostEvent(evt2);
+                Event awardPromptEvt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
+                awardPromptEvt.AddParam("MSG", CommonUtils.GetRMBColorText(Award.mRmb));
+                Singleton<EventManager>.GetSingleton().PostEvent(awardPromptEvt);
             }
 
             if (Award.mJinBi != 0)
             {
-                Event evt2 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
-                evt2.AddParam("MSG", CommonUtils.GetJinBiColorText(Award.mJinBi));
-                Singleton<EventManager>.GetSingleton().PostEvent(evt2);
+                Event awardPromptEvt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
+                awardPromptEvt.AddParam("MSG", CommonUtils.GetJinBiColorText(Award.mJinBi));
+                Singleton<EventManager>.GetSingleton().PostEvent(awardPromptEvt);
             }
 
             return true;
@@ -999,9 +999,9 @@ namespace PridaTec
         {
 
             Singleton<UIModulesManager>.GetSingleton().DaTingMainUISystem.SetActivityTiShi(mainPlayer.mCompleteMember.activityStatusInfo.IsCanGainActivity());
-            Event evt2 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
-            evt2.AddParam("MSG", StrTable.getStr(100187u));
-            Singleton<EventManager>.GetSingleton().PostEvent(evt2);
+            Event evt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
+            evt.AddParam("MSG", StrTable.getStr(100187u));
+            Singleton<EventManager>.GetSingleton().PostEvent(evt);
             return true;
         }
 

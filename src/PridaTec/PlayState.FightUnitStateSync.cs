@@ -1008,8 +1008,8 @@ namespace PridaTec
                 // many newer key messages is treated as new.
                 if (keyMsgQueue.Count > 100)
                 {
-                    ulong temp = keyMsgQueue.Dequeue();
-                    keyMsgGuidList.Remove(temp);
+                    ulong evictedGuid = keyMsgQueue.Dequeue();
+                    keyMsgGuidList.Remove(evictedGuid);
                 }
 
                 return true;

@@ -15,17 +15,17 @@ namespace PridaTec
 		/// [a,null,b,null,c] becomes [a,b,c,null,null].
 		/// </summary>
 		private void ValidWJOnFightWJList(ref WuJiang[] wj) {
-			WuJiang[] array = new WuJiang[5];
-			int num = 0;
+			WuJiang[] compacted = new WuJiang[5];
+			int filledCount = 0;
 			// Reads exactly five slots, so the passed array must hold at least five entries.
 			for (int i = 0; i < 5; i++) {
 				if (wj[i] != null) {
-					array[num++] = wj[i];
+					compacted[filledCount++] = wj[i];
 				}
 			}
 			// The caller's reference now points at a new array; other references to the old array
 			// still see the gaps.
-			wj = array;
+			wj = compacted;
 		}
 		#endregion
     }

@@ -548,12 +548,12 @@ namespace PridaTec
             {
                 if (info.onePrize[i].type == 1)
                 {
-                    MsgDailyActPrzieState temp = new MsgDailyActPrzieState();
-                    temp.ActType = info.onePrize[i].ActType;
-                    temp.Level = info.onePrize[i].Level;
-                    temp.stage = info.onePrize[i].stage;
-                    temp.state = 2;
-                    mainPlayer.Attribute.DailyActPrzieState.Add(temp);
+                    MsgDailyActPrzieState prizeState = new MsgDailyActPrzieState();
+                    prizeState.ActType = info.onePrize[i].ActType;
+                    prizeState.Level = info.onePrize[i].Level;
+                    prizeState.stage = info.onePrize[i].stage;
+                    prizeState.state = 2;
+                    mainPlayer.Attribute.DailyActPrzieState.Add(prizeState);
                 }
             }
             // The win UI receives the whole message, including prizes of types other than 1.

@@ -387,9 +387,9 @@ namespace PridaTec
                 }
             }
 
-            Event pEvent2 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.UNION_TASK_STATE);
-            pEvent2.AddParam("info", retMessag.taskid);
-            Singleton<EventManager>.GetSingleton().PostEvent(pEvent2);
+            Event taskStateEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.UNION_TASK_STATE);
+            taskStateEvent.AddParam("info", retMessag.taskid);
+            Singleton<EventManager>.GetSingleton().PostEvent(taskStateEvent);
 
             CommonUtils.ShowRewardCommon(retMessag.Prize);
             return true;
@@ -481,9 +481,9 @@ namespace PridaTec
             // A newGuid of 0 sends no holder event.
             if (retMessag.newGuid != 0)
             {
-                Event pEvent1 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_GETFLAG_PLAYER_INFO);
-                pEvent1.AddParam("info", retMessag.newGuid);
-                Singleton<EventManager>.GetSingleton().SendEvent(pEvent1);
+                Event getFlagEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_GETFLAG_PLAYER_INFO);
+                getFlagEvent.AddParam("info", retMessag.newGuid);
+                Singleton<EventManager>.GetSingleton().SendEvent(getFlagEvent);
             }
 
             return true;
@@ -584,9 +584,9 @@ namespace PridaTec
             }
             if (qiZiMessag != null)
             {
-                Event pEvent1 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_GETFLAG_PLAYER_INFO);
-                pEvent1.AddParam("info", qiZiMessag.playerid);
-                Singleton<EventManager>.GetSingleton().SendEvent(pEvent1);
+                Event getFlagEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_GETFLAG_PLAYER_INFO);
+                getFlagEvent.AddParam("info", qiZiMessag.playerid);
+                Singleton<EventManager>.GetSingleton().SendEvent(getFlagEvent);
             }
             // The destroy-flag event is sent whether or not a holder was announced.
             Event pEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_DESTORY_FLAG);
@@ -610,8 +610,8 @@ namespace PridaTec
             pEvent.AddParam("info", qiZiMessag);
             Singleton<EventManager>.GetSingleton().PostEvent(pEvent);
 
-            Event pEvent1 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_MISSFLAG_PLAYER_INFO);
-            Singleton<EventManager>.GetSingleton().SendEvent(pEvent1);
+            Event missFlagEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_MISSFLAG_PLAYER_INFO);
+            Singleton<EventManager>.GetSingleton().SendEvent(missFlagEvent);
             return true;
         }
 
@@ -740,8 +740,8 @@ namespace PridaTec
             Singleton<EventManager>.GetSingleton().PostEvent(pEvent);
 
             // The daily reset is posted before the stamina refresh.
-            Event pEvent2 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_GET_TILI_REFRESH);
-            Singleton<EventManager>.GetSingleton().PostEvent(pEvent2);
+            Event tiLiRefreshEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_GET_TILI_REFRESH);
+            Singleton<EventManager>.GetSingleton().PostEvent(tiLiRefreshEvent);
             return true;
         }
 

@@ -210,10 +210,11 @@ namespace PridaTec
 
             CMsgUnionTaskList tasklist = Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<OutDoorMainUI>().mPersistenLogicMember.mTask;
             // A reward whose id matches a union task target shows task progress instead of the
-            // generic reward prompt. The flag records that a matching task consumed the reward.
+            // generic reward prompt. rewardHandled records that a matching task consumed the
+            // reward.
             for (int i = 0; i < mTheTreasureBoxRewardList.Count; i++)
             {
-                bool flag = false;
+                bool rewardHandled = false;
                 for (int j = 0; j < tasklist.tasklist.Count; ++j)
                 {
                     // The same reward is counted once for every task that shares its target name.
@@ -243,10 +244,10 @@ namespace PridaTec
                         // The task count is raised only after the prompt is built. Moving this
                         // line up would add the reward twice in the displayed total.
                         tasklist.tasklist[j].count += mTheTreasureBoxRewardList[i].mNum;
-                        flag = true;
+                        rewardHandled = true;
                     }
                 }
-                if (!flag)
+                if (!rewardHandled)
                 {
                     // Token rewards carry the numeric money type as a string in mID. int.Parse
                     // throws if the value is not a number.
@@ -257,22 +258,22 @@ namespace PridaTec
                         // entry no longer holds the money type.
                         mTheTreasureBoxRewardList[i].mID = hbInfo.StrName;
 #region//小脚印（代币要显示图标）
-                        ShortPromptInDaTingSystem.IconInfo IconInfo3 = new ShortPromptInDaTingSystem.IconInfo();
-                        IconInfo3.mAtlasName = new string[] { hbInfo.mIconAtlasName };
-                        IconInfo3.mSpriteName = new string[] { hbInfo.mIconSpriteName };
-                        IconInfo3.SizeWidth = new int[] { 34 };
-                        IconInfo3.SizeHight = new int[] { 36 };
-                        float offsetX3 = 3;
-                        IconInfo3.mPosX = new float[] { offsetX3 };
+                        ShortPromptInDaTingSystem.IconInfo tokenIconInfo = new ShortPromptInDaTingSystem.IconInfo();
+                        tokenIconInfo.mAtlasName = new string[] { hbInfo.mIconAtlasName };
+                        tokenIconInfo.mSpriteName = new string[] { hbInfo.mIconSpriteName };
+                        tokenIconInfo.SizeWidth = new int[] { 34 };
+                        tokenIconInfo.SizeHight = new int[] { 36 };
+                        float iconOffsetX = 3;
+                        tokenIconInfo.mPosX = new float[] { iconOffsetX };
 
-                        Event evt1 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
+                        Event tokenPromptEvt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
                         // The currency icon sits beside the text at a fixed 3 offset, whatever the
                         // size of the amount.
-                        evt1.AddParam("MSG", string.Format(StrTable.getStr(100004), mTheTreasureBoxRewardList[i].mNum));
-                        evt1.AddParam("IconInfo", IconInfo3);
-                        EventManager.GetSingleton().PostEvent(evt1);
+                        tokenPromptEvt.AddParam("MSG", string.Format(StrTable.getStr(100004), mTheTreasureBoxRewardList[i].mNum));
+                        tokenPromptEvt.AddParam("IconInfo", tokenIconInfo);
+                        EventManager.GetSingleton().PostEvent(tokenPromptEvt);
                         #endregion
-                        flag = true;
+                        rewardHandled = true;
                     }
                     else
                     {
@@ -285,7 +286,7 @@ namespace PridaTec
 	                        evt.AddParam("MSG", string.Format(StrTable.getStr(100220),
 	                            CommonUtils.QualityTextColor(gpcfg.mDisplayName, (PinZhi)(int)gpcfg.mQuality), mTheTreasureBoxRewardList[i].mNum));
 	                        EventManager.GetSingleton().PostEvent(evt);
-	                        flag = true;
+	                        rewardHandled = true;
                         }
                     }
                 }
@@ -553,29 +554,29 @@ namespace PridaTec
                 {
                     if(msgInfo.build_invest.is_jinbi)
                     {
-                        ShortPromptInDaTingSystem.IconInfo iconinfo5 = new ShortPromptInDaTingSystem.IconInfo();
-                        iconinfo5.mAtlasName = new string[] { "JiChuTuBiao5" };
-                        iconinfo5.mSpriteName = new string[] { "GH_jifen" };
-                        float offsetX5 = 40.25f;
-                        iconinfo5.mPosX = new float[] { offsetX5 };
+                        ShortPromptInDaTingSystem.IconInfo pointsIconInfo = new ShortPromptInDaTingSystem.IconInfo();
+                        pointsIconInfo.mAtlasName = new string[] { "JiChuTuBiao5" };
+                        pointsIconInfo.mSpriteName = new string[] { "GH_jifen" };
+                        float iconOffsetX = 40.25f;
+                        pointsIconInfo.mPosX = new float[] { iconOffsetX };
 
-                        Event evt5 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
-                        evt5.AddParam("MSG", string.Format(StrTable.getStr(100221), Singleton<Union>.GetSingleton().JBTZAddGongHuiBi));
-                        evt5.AddParam("IconInfo", iconinfo5);
-                        EventManager.GetSingleton().PostEvent(evt5);
+                        Event donatePromptEvt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
+                        donatePromptEvt.AddParam("MSG", string.Format(StrTable.getStr(100221), Singleton<Union>.GetSingleton().JBTZAddGongHuiBi));
+                        donatePromptEvt.AddParam("IconInfo", pointsIconInfo);
+                        EventManager.GetSingleton().PostEvent(donatePromptEvt);
                     }
                     else
                     {
-                        ShortPromptInDaTingSystem.IconInfo iconinfo5 = new ShortPromptInDaTingSystem.IconInfo();
-                        iconinfo5.mAtlasName = new string[] { "JiChuTuBiao5" };
-                        iconinfo5.mSpriteName = new string[] { "GH_jifen" };
-                        float offsetX5 = 40.25f;
-                        iconinfo5.mPosX = new float[] { offsetX5 };
+                        ShortPromptInDaTingSystem.IconInfo pointsIconInfo = new ShortPromptInDaTingSystem.IconInfo();
+                        pointsIconInfo.mAtlasName = new string[] { "JiChuTuBiao5" };
+                        pointsIconInfo.mSpriteName = new string[] { "GH_jifen" };
+                        float iconOffsetX = 40.25f;
+                        pointsIconInfo.mPosX = new float[] { iconOffsetX };
 
-                        Event evt5 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
-                        evt5.AddParam("MSG", string.Format(StrTable.getStr(100221), Singleton<Union>.GetSingleton().ZSTZAddGongHuiBi));
-                        evt5.AddParam("IconInfo", iconinfo5);
-                        EventManager.GetSingleton().PostEvent(evt5);
+                        Event donatePromptEvt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
+                        donatePromptEvt.AddParam("MSG", string.Format(StrTable.getStr(100221), Singleton<Union>.GetSingleton().ZSTZAddGongHuiBi));
+                        donatePromptEvt.AddParam("IconInfo", pointsIconInfo);
+                        EventManager.GetSingleton().PostEvent(donatePromptEvt);
                     }                        
                 }
 
@@ -744,23 +745,23 @@ namespace PridaTec
             // because it is dereferenced without a check.
             GoodsPropertyCfg propertyCfg = Singleton<GoodsPropertyCfgMgr>.GetSingleton().GetPropertyCfg(msg.OrgiName);
             List<PrizeDialog.PrizeItemInfo> iteminfo = new List<PrizeDialog.PrizeItemInfo>();
-            PrizeDialog.PrizeItemInfo Reward1 = new PrizeDialog.PrizeItemInfo();
+            PrizeDialog.PrizeItemInfo reward = new PrizeDialog.PrizeItemInfo();
             // General fragments give a general reward, and any other fragment gives goods. In both
             // cases the id comes from SuiPianID.
             if (propertyCfg.mAttribute == PublicEnum.EGoodsPropertyType.EPT_WUJIANG_SUIPIAN)
             {
-                Reward1.mType = RewardLibrary.AnyItemType.WuJiang;
-                Reward1.mID = propertyCfg.SuiPianID;
+                reward.mType = RewardLibrary.AnyItemType.WuJiang;
+                reward.mID = propertyCfg.SuiPianID;
             }
             else
             {
-                Reward1.mType = RewardLibrary.AnyItemType.Goods;
-                Reward1.mID = propertyCfg.SuiPianID;
+                reward.mType = RewardLibrary.AnyItemType.Goods;
+                reward.mID = propertyCfg.SuiPianID;
             }
             // The quantity shown is the count returned by the server, not a count worked out from
             // the config.
-            Reward1.mNum = msg.Count;
-            iteminfo.Add(Reward1);
+            reward.mNum = msg.Count;
+            iteminfo.Add(reward);
             Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<PrizeDialog>().Open(iteminfo);
 
             return true;

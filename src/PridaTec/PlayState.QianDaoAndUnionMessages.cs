@@ -223,21 +223,21 @@ namespace PridaTec
             for (int i = 0; i < info.MemberInfo.MemberInfo.Count; ++i)
             {
                 CUnionMemberInfo member_info = info.MemberInfo.MemberInfo[i];
-                UnionMemberInfo temp = new UnionMemberInfo();
-                temp.Contri = member_info.Contri;
-                temp.ContriToDay = member_info.ContriToDay;
-                temp.Guid = member_info.Guid;
-                temp.IsOnline = member_info.IsOnline;
-                temp.Job = member_info.Job;
-                temp.Level = member_info.Level;
-                temp.Name = member_info.Name;
-                temp.OfflineTime = member_info.OfflineTime;
-                temp.ResId = member_info.ResId;
-                temp.Fight_power = member_info.fight_power;
-                temp.JuanXian_Today = member_info.invest_cnt_today;
-                temp.Support_Today = member_info.support_cnt_today;
-                temp.touxiangkuangid = member_info.tou_xiang_kuang_id;
-                mainPlayer.mCompleteMember.mUnionDetailInfo.MemberInfo.Add(temp);
+                UnionMemberInfo clientMember = new UnionMemberInfo();
+                clientMember.Contri = member_info.Contri;
+                clientMember.ContriToDay = member_info.ContriToDay;
+                clientMember.Guid = member_info.Guid;
+                clientMember.IsOnline = member_info.IsOnline;
+                clientMember.Job = member_info.Job;
+                clientMember.Level = member_info.Level;
+                clientMember.Name = member_info.Name;
+                clientMember.OfflineTime = member_info.OfflineTime;
+                clientMember.ResId = member_info.ResId;
+                clientMember.Fight_power = member_info.fight_power;
+                clientMember.JuanXian_Today = member_info.invest_cnt_today;
+                clientMember.Support_Today = member_info.support_cnt_today;
+                clientMember.touxiangkuangid = member_info.tou_xiang_kuang_id;
+                mainPlayer.mCompleteMember.mUnionDetailInfo.MemberInfo.Add(clientMember);
             }
             mainPlayer.Attribute.UnionName = info.Name;
             mainPlayer.Attribute.mHaveUnion = true;
@@ -440,10 +440,10 @@ namespace PridaTec
             //记录 怪物Index 对应的 Guid
             for (int index = 0; index < retMsg.monster_list.Count; ++index)
             {
-                MsgMonsterInfo temp = retMsg.monster_list[index];
+                MsgMonsterInfo monsterInfo = retMsg.monster_list[index];
                 // mMonsterFighterGuidList is indexed by monster_index. The index must be inside
                 // that container's range, and a repeated index overwrites the earlier guid.
-                Singleton<RegionServerManager>.GetSingleton().mMonsterFighterGuidList[(int)temp.monster_index] = temp.fighter_guid;
+                Singleton<RegionServerManager>.GetSingleton().mMonsterFighterGuidList[(int)monsterInfo.monster_index] = monsterInfo.fighter_guid;
             }
             return true;
         }

@@ -370,10 +370,10 @@ namespace PridaTec
             // The goods line is added only when its count is not zero.
             if (vMsg.goodsCount != 0)
             {
-                GetTaskRewardSystemInfo.PriceItem vPriceItem1 = new GetTaskRewardSystemInfo.PriceItem();
-                vPriceItem1.mName = vMsg.goodsAward;
-                vPriceItem1.mCount = vMsg.goodsCount;
-                vPrices.Add(vPriceItem1);
+                GetTaskRewardSystemInfo.PriceItem goodsPriceItem = new GetTaskRewardSystemInfo.PriceItem();
+                goodsPriceItem.mName = vMsg.goodsAward;
+                goodsPriceItem.mCount = vMsg.goodsCount;
+                vPrices.Add(goodsPriceItem);
             }
 
             vEvent.AddParam("Prices", vPrices);
@@ -459,9 +459,9 @@ namespace PridaTec
 
             // The refresh is posted in every case so the screen for this sub ID shows the new
             // state.
-            Event vEvent1 = EventManager.GetSingleton().CreateEvent(EEventName.EN_REFRESH_MDLJCZ);
-            vEvent1.AddParam("SubID",vMsg.timePayActiveSubId);
-            EventManager.GetSingleton().PostEvent(vEvent1);
+            Event refreshEvent = EventManager.GetSingleton().CreateEvent(EEventName.EN_REFRESH_MDLJCZ);
+            refreshEvent.AddParam("SubID",vMsg.timePayActiveSubId);
+            EventManager.GetSingleton().PostEvent(refreshEvent);
             return true;
         }
 
@@ -524,9 +524,9 @@ namespace PridaTec
             }
 
             // Always posted, so the screen updates even when nothing was found to show.
-            Event vEvent1 = EventManager.GetSingleton().CreateEvent(EEventName.EN_REFRESH_JTFL);
-            vEvent1.AddParam("SubID", vMsg.timePayActiveSubId);
-            EventManager.GetSingleton().PostEvent(vEvent1);
+            Event refreshEvent = EventManager.GetSingleton().CreateEvent(EEventName.EN_REFRESH_JTFL);
+            refreshEvent.AddParam("SubID", vMsg.timePayActiveSubId);
+            EventManager.GetSingleton().PostEvent(refreshEvent);
             return true;
         }
         #endregion
@@ -611,9 +611,9 @@ namespace PridaTec
             }
 
             // The award-state refresh is posted whether or not a prompt was shown.
-            Event vEvent1 = EventManager.GetSingleton().CreateEvent(EEventName.EN_ACT_REFRESH_CALLWUJIANG_GETAWRAD_STATE);
-            vEvent1.AddParam("SubID", vMsg.timeTimeWujiangActivitySubId);
-            EventManager.GetSingleton().PostEvent(vEvent1);
+            Event refreshEvent = EventManager.GetSingleton().CreateEvent(EEventName.EN_ACT_REFRESH_CALLWUJIANG_GETAWRAD_STATE);
+            refreshEvent.AddParam("SubID", vMsg.timeTimeWujiangActivitySubId);
+            EventManager.GetSingleton().PostEvent(refreshEvent);
 
             return true;
         }
@@ -665,9 +665,9 @@ namespace PridaTec
             }
 
             // Always posted so the VIP award screen reloads for this sub ID.
-            Event vEvent1 = EventManager.GetSingleton().CreateEvent(EEventName.EN_ACT_REFRESH_VIP_AWARD);
-            vEvent1.AddParam("SubID", vMsg.timeVipActivitySubId);
-            EventManager.GetSingleton().PostEvent(vEvent1);
+            Event refreshEvent = EventManager.GetSingleton().CreateEvent(EEventName.EN_ACT_REFRESH_VIP_AWARD);
+            refreshEvent.AddParam("SubID", vMsg.timeVipActivitySubId);
+            EventManager.GetSingleton().PostEvent(refreshEvent);
 
             return true;
         }
@@ -734,9 +734,9 @@ namespace PridaTec
             }
 
             // Always posted so the selection screen updates whether or not a prompt was shown.
-            Event vEvent1 = EventManager.GetSingleton().CreateEvent(EEventName.EN_ACT_REFRESH_SINGLECHARGE_SELECTARAWD);
-            vEvent1.AddParam("SubID", vMsg.timeOptionalActivitySubId);
-            EventManager.GetSingleton().PostEvent(vEvent1);
+            Event refreshEvent = EventManager.GetSingleton().CreateEvent(EEventName.EN_ACT_REFRESH_SINGLECHARGE_SELECTARAWD);
+            refreshEvent.AddParam("SubID", vMsg.timeOptionalActivitySubId);
+            EventManager.GetSingleton().PostEvent(refreshEvent);
 
             return true;
         }

@@ -14,12 +14,12 @@ namespace PridaTec
 			ChapterGuanKaControl.mCurSelectNanDu = EFBRegionLevel.EFBRL_NORMAL;
 			ChapterGuanKaControl.mCurSelectChapterID[(int)ChapterGuanKaControl.mCurSelectNanDu] = 1;
 			ChapterGuanKaControl.mCurSelectGuanKaID[(int)ChapterGuanKaControl.mCurSelectNanDu] = 1;
-			CCMsgRequestEnterFB obj = new CCMsgRequestEnterFB
+			CCMsgRequestEnterFB enterFBRequest = new CCMsgRequestEnterFB
 			{
 				region_res_id = ChapterGuanKaControl.GetGlobalSelectedRegionID(),
 				level = ChapterGuanKaControl.mCurSelectNanDu
 			};
-			Singleton<NetworkManager>.GetSingleton().Send(NET_MSG_C2S.NET_CCMsgRequestEnterFB, obj, ENetSession.ENS_C2S);
+			Singleton<NetworkManager>.GetSingleton().Send(NET_MSG_C2S.NET_CCMsgRequestEnterFB, enterFBRequest, ENetSession.ENS_C2S);
 		}
 
 		private void SetupWeather()
@@ -396,8 +396,8 @@ namespace PridaTec
 			MsgReConnRegionInfo msgReConnRegionInfo = inputStream as MsgReConnRegionInfo;
 			for (int i = 0; i < msgReConnRegionInfo.players.region_player_state.Count; i++)
 			{
-				CCMsgFighterStateInfo cCMsgFighterStateInfo = msgReConnRegionInfo.players.region_player_state[i];
-				Unit unit = GetUnit(cCMsgFighterStateInfo.fighter_guid);
+				CCMsgFighterStateInfo playerStateInfo = msgReConnRegionInfo.players.region_player_state[i];
+				Unit unit = GetUnit(playerStateInfo.fighter_guid);
 				WuJiang wuJiang = null;
 				if (unit != null)
 				{
@@ -405,79 +405,79 @@ namespace PridaTec
 				}
 				if (wuJiang != null)
 				{
-					wuJiang.Attribute.mCurHp = cCMsgFighterStateInfo.curHp;
+					wuJiang.Attribute.mCurHp = playerStateInfo.curHp;
 					// An all-zero position is read as "no position sent", so a unit really
 					// standing at the origin keeps its local position and rotation.
-					if (0f != cCMsgFighterStateInfo.pos.x || 0f != cCMsgFighterStateInfo.pos.y || 0f != cCMsgFighterStateInfo.pos.z)
+					if (0f != playerStateInfo.pos.x || 0f != playerStateInfo.pos.y || 0f != playerStateInfo.pos.z)
 					{
-						wuJiang.SetPosition(new Vector3(cCMsgFighterStateInfo.pos.x, cCMsgFighterStateInfo.pos.y, cCMsgFighterStateInfo.pos.z));
-						wuJiang.SetRotation(Quaternion.Euler(0f, cCMsgFighterStateInfo.yaw, 0f));
+						wuJiang.SetPosition(new Vector3(playerStateInfo.pos.x, playerStateInfo.pos.y, playerStateInfo.pos.z));
+						wuJiang.SetRotation(Quaternion.Euler(0f, playerStateInfo.yaw, 0f));
 					}
 					// Buffs are cleared and then rebuilt only from the server list, so buffs that
 					// expired during the disconnect do not survive.
 					wuJiang.RemoveAllBuffEffect();
-					for (int j = 0; j < cCMsgFighterStateInfo.bufeffect.Count; j++)
+					for (int j = 0; j < playerStateInfo.bufeffect.Count; j++)
 					{
-						OnFight_BuffEffect_Sync(cCMsgFighterStateInfo.bufeffect[j], false);
+						OnFight_BuffEffect_Sync(playerStateInfo.bufeffect[j], false);
 					}
-					OnFight_Sync_RunSpeed(cCMsgFighterStateInfo.speed, false);
-					OnFight_Sync_RunSpeedInc(cCMsgFighterStateInfo.speedinc, false);
-					int count = cCMsgFighterStateInfo.skills.Count;
+					OnFight_Sync_RunSpeed(playerStateInfo.speed, false);
+					OnFight_Sync_RunSpeedInc(playerStateInfo.speedinc, false);
+					int count = playerStateInfo.skills.Count;
 					for (int k = 0; k < count; k++)
 					{
-						EUNIT_SKILL_INDEX skillType = (EUNIT_SKILL_INDEX)cCMsgFighterStateInfo.skills[k].skilltype;
+						EUNIT_SKILL_INDEX skillType = (EUNIT_SKILL_INDEX)playerStateInfo.skills[k].skilltype;
 						// The skill is swapped only when the server's skill id maps to a different
 						// slot type than the one sent.
-						if (skillType != wuJiang.GetSkillType((uint)cCMsgFighterStateInfo.skills[k].skillid))
+						if (skillType != wuJiang.GetSkillType((uint)playerStateInfo.skills[k].skillid))
 						{
-							(wuJiang.GetSkill(skillType) as Player.SkillCD).ChangeSkill((uint)cCMsgFighterStateInfo.skills[k].skillid);
+							(wuJiang.GetSkill(skillType) as Player.SkillCD).ChangeSkill((uint)playerStateInfo.skills[k].skillid);
 							if (skillType == EUNIT_SKILL_INDEX.EUNIT_SKILL_NORMAL)
 							{
-								wuJiang.WuJiangInfo.mSkillNormalNew = (uint)cCMsgFighterStateInfo.skills[k].skillid;
+								wuJiang.WuJiangInfo.mSkillNormalNew = (uint)playerStateInfo.skills[k].skillid;
 							}
 							if (skillType == EUNIT_SKILL_INDEX.EUNIT_SKILL_SKILLA)
 							{
-								wuJiang.WuJiangInfo.mSkillANew = (uint)cCMsgFighterStateInfo.skills[k].skillid;
+								wuJiang.WuJiangInfo.mSkillANew = (uint)playerStateInfo.skills[k].skillid;
 							}
 							if (skillType == EUNIT_SKILL_INDEX.EUNIT_SKILL_SKILLB)
 							{
-								wuJiang.WuJiangInfo.mSkillBNew = (uint)cCMsgFighterStateInfo.skills[k].skillid;
+								wuJiang.WuJiangInfo.mSkillBNew = (uint)playerStateInfo.skills[k].skillid;
 							}
 							if (skillType == EUNIT_SKILL_INDEX.EUNIT_SKILL_MINJIANG)
 							{
-								wuJiang.WuJiangInfo.mSkillMJNew = (uint)cCMsgFighterStateInfo.skills[k].skillid;
+								wuJiang.WuJiangInfo.mSkillMJNew = (uint)playerStateInfo.skills[k].skillid;
 							}
 						}
 					}
 					// The server's job value is one higher than the client formation job, so 1
 					// becomes 0.
-					wuJiang.setFormationJobOnBattle(cCMsgFighterStateInfo.job - 1);
+					wuJiang.setFormationJobOnBattle(playerStateInfo.job - 1);
 				}
 			}
 			for (int l = 0; l < msgReConnRegionInfo.monsters.region_monster_state.Count; l++)
 			{
-				CCMsgFighterStateInfo cCMsgFighterStateInfo2 = msgReConnRegionInfo.monsters.region_monster_state[l];
-				Unit unit2 = GetUnit(cCMsgFighterStateInfo2.fighter_guid);
+				CCMsgFighterStateInfo monsterStateInfo = msgReConnRegionInfo.monsters.region_monster_state[l];
+				Unit monsterUnit = GetUnit(monsterStateInfo.fighter_guid);
 				Monster monster = null;
-				if (unit2 != null)
+				if (monsterUnit != null)
 				{
-					monster = (unit2 as Monster);
+					monster = (monsterUnit as Monster);
 				}
 				if (monster != null)
 				{
-					monster.Attribute.mCurHp = cCMsgFighterStateInfo2.curHp;
-					if (0f != cCMsgFighterStateInfo2.pos.x || 0f != cCMsgFighterStateInfo2.pos.y || 0f != cCMsgFighterStateInfo2.pos.z)
+					monster.Attribute.mCurHp = monsterStateInfo.curHp;
+					if (0f != monsterStateInfo.pos.x || 0f != monsterStateInfo.pos.y || 0f != monsterStateInfo.pos.z)
 					{
-						monster.SetPosition(new Vector3(cCMsgFighterStateInfo2.pos.x, cCMsgFighterStateInfo2.pos.y, cCMsgFighterStateInfo2.pos.z));
-						monster.SetRotation(Quaternion.Euler(0f, cCMsgFighterStateInfo2.yaw, 0f));
+						monster.SetPosition(new Vector3(monsterStateInfo.pos.x, monsterStateInfo.pos.y, monsterStateInfo.pos.z));
+						monster.SetRotation(Quaternion.Euler(0f, monsterStateInfo.yaw, 0f));
 					}
 					monster.RemoveAllBuffEffect();
-					for (int m = 0; m < cCMsgFighterStateInfo2.bufeffect.Count; m++)
+					for (int m = 0; m < monsterStateInfo.bufeffect.Count; m++)
 					{
-						OnFight_BuffEffect_Sync(cCMsgFighterStateInfo2.bufeffect[m], false);
+						OnFight_BuffEffect_Sync(monsterStateInfo.bufeffect[m], false);
 					}
-					OnFight_Sync_RunSpeed(cCMsgFighterStateInfo2.speed, false);
-					OnFight_Sync_RunSpeedInc(cCMsgFighterStateInfo2.speedinc, false);
+					OnFight_Sync_RunSpeed(monsterStateInfo.speed, false);
+					OnFight_Sync_RunSpeedInc(monsterStateInfo.speedinc, false);
 				}
 			}
 			if (BattleController != null)
@@ -510,8 +510,8 @@ namespace PridaTec
 				{
 					CommonUtils.SyncServerTime(cCMsgReConnect_Ret.svrCurTime);
 				}
-				Event evt2 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_NET_RECONNECT_SUCCESS_SERVER);
-				Singleton<EventManager>.GetSingleton().PostEvent(evt2);
+				Event evt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_NET_RECONNECT_SUCCESS_SERVER);
+				Singleton<EventManager>.GetSingleton().PostEvent(evt);
 			}
 			return true;
 		}
@@ -568,8 +568,8 @@ namespace PridaTec
 				{
 					// The config lookup result is not used.
 					Singleton<DailyTaskPropertyCfgMgr>.GetSingleton().GetPropertyCfg(key);
-					DailyTaskInfo dailyTaskInfo2 = new DailyTaskInfo(key, (uint)cCMsgRequestDailyTask_Ret.dailyTaskInfo[i].finishTimes, cCMsgRequestDailyTask_Ret.dailyTaskInfo[i].isPrized);
-					mainPlayer.mCompleteMember.mAllDailyTaskInfo.Add(key, dailyTaskInfo2);
+					DailyTaskInfo newDailyTaskInfo = new DailyTaskInfo(key, (uint)cCMsgRequestDailyTask_Ret.dailyTaskInfo[i].finishTimes, cCMsgRequestDailyTask_Ret.dailyTaskInfo[i].isPrized);
+					mainPlayer.mCompleteMember.mAllDailyTaskInfo.Add(key, newDailyTaskInfo);
 				}
 			}
 			if (list.Count != 0)

@@ -198,23 +198,23 @@ namespace PridaTec
         //不需要更新protobuff里的战力值，在SCMsgWujiangOne里已经完成更新
         public bool SCMsgUpdateWJFightPower(object inputStream)
         {
-            MsgUpdateWJFightPower tmp = inputStream as MsgUpdateWJFightPower;
+            MsgUpdateWJFightPower fightPowerMsg = inputStream as MsgUpdateWJFightPower;
 
             // When both values are zero, MaxFightPow is left unchanged, but the event is still
             // posted with the full message. When only before_fight_power is non-zero, MaxFightPow
             // becomes 0.
-            if (tmp.after_fight_power != 0 || tmp.before_fight_power != 0)
+            if (fightPowerMsg.after_fight_power != 0 || fightPowerMsg.before_fight_power != 0)
             {
                 // The server value is scaled by 100, and the int cast drops the fraction. For
                 // example, 123456 becomes 1234.56 and is stored as 1234.
-                float tmpAttr = tmp.after_fight_power/100.0f;
+                float tmpAttr = fightPowerMsg.after_fight_power/100.0f;
                 mainPlayer.mCompleteMember.MaxFightPow = (int)tmpAttr;
             }
 
             Event eve = Singleton<EventManager>.GetSingleton()
                 .CreateEvent(EEventName.UPDATEWJFIGHTPOWER);
 
-            eve.AddParam("cfg", tmp);
+            eve.AddParam("cfg", fightPowerMsg);
 
             Singleton<EventManager>.GetSingleton().PostEvent(eve);
             
