@@ -722,8 +722,8 @@ namespace PridaTec
                 {
                     // Each row gets the activity's vipLevel together with its own entry from
                     // gradeAwardInfoList.
-                    GradeAwardItem tmp_SignInAwardItem = new GradeAwardItem(NodeTable.gameObject, ActivityPropertyMgr.GetSingleton().gradeAwardInfo.gradeAwardInfoList[i],ActivityPropertyMgr.GetSingleton().gradeAwardInfo.vipLevel);
-                    mGradeAwardItemList.Add(tmp_SignInAwardItem);
+                    GradeAwardItem gradeAwardItem = new GradeAwardItem(NodeTable.gameObject, ActivityPropertyMgr.GetSingleton().gradeAwardInfo.gradeAwardInfoList[i],ActivityPropertyMgr.GetSingleton().gradeAwardInfo.vipLevel);
+                    mGradeAwardItemList.Add(gradeAwardItem);
                 }
                 // Reposition has to lay out the new rows first. ResetPosition then scrolls back to
                 // the top using the bounds of that new layout.

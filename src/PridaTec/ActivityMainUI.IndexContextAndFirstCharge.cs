@@ -89,19 +89,19 @@ namespace PridaTec
 								break;
 							}
 					       itemGo = panel.FindChild("Table/" + i.ToString() + "/Item" + count.ToString());
-                            GoodsPropertyCfg temp = GoodsPropertyCfgMgr.GetSingleton().GetPropertyCfg(awardItem.OriName);
-                            if (temp != null)
+                            GoodsPropertyCfg goodsCfg = GoodsPropertyCfgMgr.GetSingleton().GetPropertyCfg(awardItem.OriName);
+                            if (goodsCfg != null)
                             {
-                                CommonUtils.SetGoodsQualityIcon(itemGo.FindChild(DiKuang).gameObject.GetComponent<UISprite>(), temp);
+                                CommonUtils.SetGoodsQualityIcon(itemGo.FindChild(DiKuang).gameObject.GetComponent<UISprite>(), goodsCfg);
 
-                                CommonUtils.SetIcon(itemGo.FindChild(mItemIcon).gameObject.GetComponent<UISprite>(), temp.mIconAtlasName, temp.mIconSpriteName);
+                                CommonUtils.SetIcon(itemGo.FindChild(mItemIcon).gameObject.GetComponent<UISprite>(), goodsCfg.mIconAtlasName, goodsCfg.mIconSpriteName);
                                  
                                 itemGo.FindChild(mCount).gameObject.GetComponent<UILabel>().text = awardItem.nCount.ToString();
                                 for (int jStar = 1; jStar <= 5; ++jStar)
                                 {
                                     itemGo.FindChild(mStar + jStar.ToString()).gameObject.SetActive(false);
                                 }
-                                CommonUtils.UpdateSuiPianIcon(temp, itemGo.FindChild(mSuiPianIcon).gameObject, false);
+                                CommonUtils.UpdateSuiPianIcon(goodsCfg, itemGo.FindChild(mSuiPianIcon).gameObject, false);
                                 // Registered goods frames are looked up by OnPressGoods to show
                                 // the pressed item.
                                 mAllGoods.Add(itemGo.FindChild(DiKuang).gameObject, awardItem.OriName);
@@ -210,23 +210,23 @@ namespace PridaTec
                     tweenAlpha.PlayForward();
                     // Builds the period as hours and minutes with two digits each, for example
                     // 12:00~14:00.
-                    string str = string.Format("{0:D2}:{1:D2}~{2:D2}:{3:D2}", award.beginTime.Hour, award.beginTime.Minute, award.endTime.Hour, award.endTime.Minute);
+                    string period = string.Format("{0:D2}:{1:D2}~{2:D2}:{3:D2}", award.beginTime.Hour, award.beginTime.Minute, award.endTime.Hour, award.endTime.Minute);
                     if (isEnd)
                     {
-                        go.FindChild(mTalkContext).gameObject.GetComponent<UILabel>().text = string.Format(StrTable.getStr(100854), str, award.name);
+                        go.FindChild(mTalkContext).gameObject.GetComponent<UILabel>().text = string.Format(StrTable.getStr(100854), period, award.name);
                     }
                     else
                     {
-                        go.FindChild(mTalkContext).gameObject.GetComponent<UILabel>().text = string.Format(StrTable.getStr(100855), (str), (award.name));
+                        go.FindChild(mTalkContext).gameObject.GetComponent<UILabel>().text = string.Format(StrTable.getStr(100855), (period), (award.name));
                     }
 
                     if (isEnd)
                     {
-                        go.FindChild(mTalkContextShadow).gameObject.GetComponent<UILabel>().text = string.Format(StrTable.getStr(100856), str, award.name);
+                        go.FindChild(mTalkContextShadow).gameObject.GetComponent<UILabel>().text = string.Format(StrTable.getStr(100856), period, award.name);
                     }
                     else
                     {
-                        go.FindChild(mTalkContextShadow).gameObject.GetComponent<UILabel>().text = string.Format(StrTable.getStr(100857), (str), (award.name));
+                        go.FindChild(mTalkContextShadow).gameObject.GetComponent<UILabel>().text = string.Format(StrTable.getStr(100857), (period), (award.name));
                     }
                 }
             }
@@ -237,18 +237,18 @@ namespace PridaTec
                 // The remaining-count label shows a fixed text here; the page's data is requested
                 // from the server just below.
                 go.FindChild(mQFLB_RestCount).gameObject.GetComponent<UILabel>().text = StrTable.getStr(100110);
-                CCMsgRequestQuanFuXianGouLiBaoInfo by = new CCMsgRequestQuanFuXianGouLiBaoInfo();
-                by.subID = subID;
+                CCMsgRequestQuanFuXianGouLiBaoInfo request = new CCMsgRequestQuanFuXianGouLiBaoInfo();
+                request.subID = subID;
                 // This page, and the pages in the branches below that only send a message, are
                 // filled when the server answers, not by this method.
-                NetworkManager.GetSingleton().Send(NET_MSG_C2S.NET_CCMsgRequestQuanFuXianGouLiBaoInfo, by);
+                NetworkManager.GetSingleton().Send(NET_MSG_C2S.NET_CCMsgRequestQuanFuXianGouLiBaoInfo, request);
 
             }
             else if (type == ActivityType.ACT_EXCHANGE)
             {
-                CCMsgRequestXianShiDuiHuanInfo cw = new CCMsgRequestXianShiDuiHuanInfo();
-                cw.subID = subID;
-                NetworkManager.GetSingleton().Send(NET_MSG_C2S.NET_CCMsgRequestXianShiDuiHuanInfo, cw);
+                CCMsgRequestXianShiDuiHuanInfo request = new CCMsgRequestXianShiDuiHuanInfo();
+                request.subID = subID;
+                NetworkManager.GetSingleton().Send(NET_MSG_C2S.NET_CCMsgRequestXianShiDuiHuanInfo, request);
             }
             else if (type == ActivityType.ACT_DAILY_CHONGZHI)
             {
@@ -450,8 +450,8 @@ namespace PridaTec
                 {
                     if ("0" != award.oriName[m] && award.count[m] > 0)
                     {
-                        GoodsPropertyCfg temp = GoodsPropertyCfgMgr.GetSingleton().GetPropertyCfg(award.oriName[m]);
-                        if (temp == null)
+                        GoodsPropertyCfg goodsCfg = GoodsPropertyCfgMgr.GetSingleton().GetPropertyCfg(award.oriName[m]);
+                        if (goodsCfg == null)
                         {
                             Debug.LogException(new Exception("找不到物品:" + award.oriName[m]));
                             // A missing config is logged and skipped without advancing j, so the
@@ -460,15 +460,15 @@ namespace PridaTec
                         }
                         GameObject itemGo = go.FindChild(mSC_JP + "/" + i.ToString() + "/" + j.ToString()).gameObject;
                         CommonUtils.UpdatePinJieKuang(award.oriName[m], itemGo.GetComponent<UISprite>());
-                        string iconAtlas = temp != null ? temp.mIconAtlasName : "";
-                        string iconSprite = temp != null ? temp.mIconSpriteName : "";
+                        string iconAtlas = goodsCfg != null ? goodsCfg.mIconAtlasName : "";
+                        string iconSprite = goodsCfg != null ? goodsCfg.mIconSpriteName : "";
 
                         CommonUtils.SetIcon(itemGo.transform.FindChild(mSC_JP_TB).GetComponent<UISprite>(), iconAtlas, iconSprite);
                         itemGo.transform.FindChild(mSC_JP_ShuLiang).GetComponent<UILabel>().text = "x" + award.count[m].ToString();
                         itemGo.transform.FindChild(mSC_JP_WenHao).gameObject.SetActive(false);
-                        if (temp != null)
+                        if (goodsCfg != null)
                         {
-                            CommonUtils.UpdateSuiPianIcon(temp, itemGo.transform.FindChild(mSC_JP_SuiPian).gameObject, false);
+                            CommonUtils.UpdateSuiPianIcon(goodsCfg, itemGo.transform.FindChild(mSC_JP_SuiPian).gameObject, false);
                         }
                         // Lights stars 1 to mStart and hides the rest up to five; with 3 stars,
                         // 1–3 show and 4–5 are hidden.

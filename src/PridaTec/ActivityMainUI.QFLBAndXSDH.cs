@@ -122,14 +122,14 @@ namespace PridaTec
                 {
                     continue;
                 }
-                string txt = "";
+                string countDownTemplate = "";
                 // The label's first text is cached per activity type as the countdown template.
                 // Later refreshes overwrite the label, so the template must be kept from before
                 // the first overwrite.
-                if (!countDownTimeFlagString.TryGetValue(panel.mType, out txt))
+                if (!countDownTimeFlagString.TryGetValue(panel.mType, out countDownTemplate))
                 {
                     countDownTimeFlagString.Add(panel.mType, countDownLabel.text);
-                    if (!countDownTimeFlagString.TryGetValue(panel.mType, out txt))
+                    if (!countDownTimeFlagString.TryGetValue(panel.mType, out countDownTemplate))
                     {
                         continue;
                     }
@@ -143,7 +143,7 @@ namespace PridaTec
                     countDownLabel.gameObject.SetActive(false);
                     continue;
                 }
-                countDownLabel.text = activityEndTime.GetEndTimeCountDown(txt);//更新倒计时
+                countDownLabel.text = activityEndTime.GetEndTimeCountDown(countDownTemplate);//更新倒计时
             }
         }
 
@@ -256,13 +256,13 @@ namespace PridaTec
         /// <param name="obj"></param>
         public void QFLB_Buy(GameObject obj)
         {
-            QFLB_Item temp = null;
+            QFLB_Item clickedGift = null;
             int key = 0;            
             // The clicked button could belong to any sub-activity, so every per-ID map is
             // searched. The ID and item found identify the request.
             foreach (var list in mQFLB_BuyID)
             {
-                if (key != 0 && temp != null)
+                if (key != 0 && clickedGift != null)
                 {
                     break;
                 }
@@ -271,13 +271,13 @@ namespace PridaTec
                     if (item.Key == obj)
                     {
                         key = list.Key;
-                        temp = item.Value;
+                        clickedGift = item.Value;
                         break;
                     }
                 }
             }
             // A button not found in any map, or an ID of 0 or less, sends nothing.
-            if (temp == null || key <= 0)
+            if (clickedGift == null || key <= 0)
             {
                 return;
             }
@@ -302,13 +302,13 @@ namespace PridaTec
             }
             // Price and current currency are checked on the client before sending. Not enough
             // currency shows the shortfall prompt and sends no request.
-            if (temp.mPrice > PlayState.mainPlayer.Attribute.mCurRMB)
+            if (clickedGift.mPrice > PlayState.mainPlayer.Attribute.mCurRMB)
             {
-                CommonUtils.RMBLackMsg(temp.mPrice, PridaTec.UI2DBase.DepthLevel.Level_1900);
+                CommonUtils.RMBLackMsg(clickedGift.mPrice, PridaTec.UI2DBase.DepthLevel.Level_1900);
                 return;
             }
             CCMsgBuyQuanFuXianGouLiBao req = new CCMsgBuyQuanFuXianGouLiBao();
-            req.liBaoIndex = temp.mID;
+            req.liBaoIndex = clickedGift.mID;
             req.subID = key;
             Singleton<NetworkManager>.GetSingleton().Send(NET_MSG_C2S.NET_CCMsgBuyQuanFuXianGouLiBao, req, ENetSession.ENS_C2S);
         }
@@ -431,12 +431,12 @@ namespace PridaTec
         /// <param name="obj"></param>
         public void XSDH_DuiHuan(GameObject obj)
         {
-            XSDH_Item temp = null;
+            XSDH_Item clickedExchange = null;
             int key = 0;            
             // Every sub-activity map is searched for the clicked exchange button.
             foreach (var list in mXSDH_DuiHuanID)
             {
-                if (null != temp && key >= 0)
+                if (null != clickedExchange && key >= 0)
                 {
                     break;
                 }
@@ -444,19 +444,19 @@ namespace PridaTec
                 {
                     if (item.Key == obj)
                     {
-                        temp = item.Value;
+                        clickedExchange = item.Value;
                         key = list.Key;
                         break;
                     }
                 }
             }
             // Nothing is sent for a button that is not in any map or for an ID of 0 or less.
-            if (temp == null || key <= 0)
+            if (clickedExchange == null || key <= 0)
             {
                 return;
             }
             // When no exchanges are left, a short prompt is posted instead of sending a request.
-            if (temp.mRestCount <= 0)
+            if (clickedExchange.mRestCount <= 0)
             {
                 Event evt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
                 evt.AddParam("MSG", StrTable.getStr(100111, "Code.txt"));
@@ -464,13 +464,13 @@ namespace PridaTec
                 return;
             }
             // Not enough currency shows the shortfall prompt instead of sending a request.
-            if (temp.mCostRMB > PlayState.mainPlayer.Attribute.mCurRMB)
+            if (clickedExchange.mCostRMB > PlayState.mainPlayer.Attribute.mCurRMB)
             {
-                CommonUtils.RMBLackMsg(temp.mCostRMB, PridaTec.UI2DBase.DepthLevel.Level_1900);
+                CommonUtils.RMBLackMsg(clickedExchange.mCostRMB, PridaTec.UI2DBase.DepthLevel.Level_1900);
                 return;
             }
             CCMsgBuyXianShiDuiHuanItem req = new CCMsgBuyXianShiDuiHuanItem();
-            req.ItemIndex = temp.mID;
+            req.ItemIndex = clickedExchange.mID;
             req.subID = key;
             Singleton<NetworkManager>.GetSingleton().Send(NET_MSG_C2S.NET_CCMsgBuyXianShiDuiHuanItem, req, ENetSession.ENS_C2S);
         }

@@ -286,8 +286,8 @@ namespace PridaTec {
                 int maxvalue = itemCount > 5 ? 5 : itemCount;
                 for (int index = 0; index < maxvalue; ++index)
                 {
-                    GameObject obj = GameObject.Instantiate(item) as GameObject;
-                    CommonUtils.AddChild(Wrap, obj);
+                    GameObject row = GameObject.Instantiate(item) as GameObject;
+                    CommonUtils.AddChild(Wrap, row);
                 }
             }
             void WrapCallBack(GameObject go, int wrapIndex, int realIndex)
@@ -334,13 +334,13 @@ namespace PridaTec {
                 // order.
                 mMsgYYActCondCfgItem.Sort((a, b) =>
                 {
-                    int a2 = CurContIsFinish(a);
-                    int b2 = CurContIsFinish(b);
-                    if (a2 > b2)
+                    int aStatus = CurContIsFinish(a);
+                    int bStatus = CurContIsFinish(b);
+                    if (aStatus > bStatus)
                     {
                         return -1;
                     }
-                    else if (a2 < b2)
+                    else if (aStatus < bStatus)
                     {
                         return 1;
                     }
@@ -472,13 +472,13 @@ namespace PridaTec {
 
                     case msg_php.E_YYAct_TargetType.E_YY_TT_FB_SUCCESS:
                         //开通普通副本和精英副本
-                        int dev = mData.target_param % 10;
+                        int difficulty = mData.target_param % 10;
                         int id = mData.target_param / 10;
                         int ChapterId = id / 1000;
                         int InstanceId = id % 1000;
 
                         string trNameFB;
-                        if (dev == 1)
+                        if (difficulty == 1)
                             trNameFB = StrTable.getStr(100083);
                         else
                             trNameFB = StrTable.getStr(100102);

@@ -159,13 +159,13 @@ namespace PridaTec
                    UITable mUITable2 = go.transform.FindChild("ScrollViewList/Table").GetComponent<UITable>();
                    for (int k = 0; k < Reward.Count; k++)
                      {
-                         GameObject go2 = NGUITools.AddChild(mUITable2.gameObject, ZiItemJiangLi);
+                         GameObject rewardIcon = NGUITools.AddChild(mUITable2.gameObject, ZiItemJiangLi);
                          MsgActGoodsCfg ActGoodsCfgItems = Reward[k];
                          // Reward icons are scaled down slightly to fit inside the row.
-                         go2.transform.localScale = new Vector3(0.9f, 0.9f, 0.9f);
+                         rewardIcon.transform.localScale = new Vector3(0.9f, 0.9f, 0.9f);
                          // Lets a drag on a reward icon scroll the surrounding list; this assumes
                          // the table's parent holds the UIScrollView.
-                         go2.AddComponent<UIDragScrollView>().scrollView = mUITable2.transform.parent.GetComponent<UIScrollView>();
+                         rewardIcon.AddComponent<UIDragScrollView>().scrollView = mUITable2.transform.parent.GetComponent<UIScrollView>();
                          AnyItemInfo mAnyItemInfo = Singleton<AnyItemInfoManager>.GetSingleton().CreateAnyItemInfo();
                          // Reward type 1 is a WuJiang, 2 is Goods, and every other value falls
                          // back to DaiBi.
@@ -179,7 +179,7 @@ namespace PridaTec
                         //设置为空不显示数量
                         mAnyItemInfo.mName=null;
 
-                         AnyItemUI mAnyItemUI = new AnyItemUI(mBaseUI, go2, mAnyItemInfo);
+                         AnyItemUI mAnyItemUI = new AnyItemUI(mBaseUI, rewardIcon, mAnyItemInfo);
                      }
                 }
 
@@ -191,19 +191,19 @@ namespace PridaTec
                 // The previous data is held so it can be compared with the incoming data; this
                 // method must run before the old snapshot is lost, and a null old snapshot is
                 // treated as having no entries.
-                MsgYYActCondPlayerData mRechargeData0 = mRechargeData;
+                MsgYYActCondPlayerData previousData = mRechargeData;
                 mRechargeData = RechargeData;
                 //取出新领取的值
-                int Getvalue=0;
-                for (int i = 0; mRechargeData0 != null && i < mRechargeData0.finish_data_list.Count; i++)
+                int newlyClaimedId=0;
+                for (int i = 0; previousData != null && i < previousData.finish_data_list.Count; i++)
                 {
                     // Indexes the new list by the old list's positions, so this assumes the
                     // refreshed finish_data_list keeps the same order and is at least as long as
                     // the previous one. If several tiers flip to claimed in one update, only the
                     // last one found is kept.
-                    if (mRechargeData.finish_data_list[i].is_get == true&&mRechargeData0.finish_data_list[i].is_get==false)
+                    if (mRechargeData.finish_data_list[i].is_get == true&&previousData.finish_data_list[i].is_get==false)
                     {
-                        Getvalue = mRechargeData.finish_data_list[i].id;
+                        newlyClaimedId = mRechargeData.finish_data_list[i].id;
                     }
                 }
                 //判断是否领取     
@@ -211,9 +211,9 @@ namespace PridaTec
                 List<MsgActGoodsCfg> ActGoods = new List<MsgActGoodsCfg>();
                 for (int i = 0; i < RewardEverydayInfo.Count; i++)
                 {
-                    // Getvalue stays 0 when nothing changed, so no reward dialog opens unless some
-                    // tier has an id of 0.
-                    if (Getvalue == RewardEverydayInfo[i].id)
+                    // newlyClaimedId stays 0 when nothing changed, so no reward dialog opens unless
+                    // some tier has an id of 0.
+                    if (newlyClaimedId == RewardEverydayInfo[i].id)
                     {
                         if (RewardEverydayInfo[i].award_list_2.Count > 0)
                         {
@@ -564,8 +564,8 @@ namespace PridaTec
                     go.name = RewardEverydayInfo[i].goodid.ToString();
                     int type = getType(RewardEverydayInfo[i].goodid);
                     string Name = getOriName(RewardEverydayInfo[i].goodid);
-                    int Countttt = getCount(RewardEverydayInfo[i].goodid);
-                    go.transform.FindChild(mCount).GetComponent<UILabel>().text = Countttt.ToString();
+                    int goodsCount = getCount(RewardEverydayInfo[i].goodid);
+                    go.transform.FindChild(mCount).GetComponent<UILabel>().text = goodsCount.ToString();
                     if (type == 1)
                     {
                         // For type 1 the name field holds a numeric WuJiang id; a non-numeric name
@@ -619,19 +619,19 @@ namespace PridaTec
                     else
                     {
                         go.transform.FindChild(mQuanFu).gameObject.SetActive(true);
-                        int Num = 0;
+                        int globalSoldCount = 0;
                         // Purchase counts are matched by item id; a good with no entry counts as 0
                         // sold. This assumes the player data is not null.
                         for (int j = 0; j < mRechargeData.yy_act_timeoffshop.Count; j++)
                         {
                             if (RewardEverydayInfo[i].goodid == mRechargeData.yy_act_timeoffshop[j].item)
                             {
-                                Num = mRechargeData.yy_act_timeoffshop[j].global_cnt;
+                                globalSoldCount = mRechargeData.yy_act_timeoffshop[j].global_cnt;
                             }
                         }
                         // Shows the remaining server-wide stock, e.g. a limit of 100 with 30 sold
                         // shows 70.
-                        go.transform.FindChild(mQuanFuCount).GetComponent<UILabel>().text = (RewardEverydayInfo[i].globalLimit - Num).ToString();
+                        go.transform.FindChild(mQuanFuCount).GetComponent<UILabel>().text = (RewardEverydayInfo[i].globalLimit - globalSoldCount).ToString();
                     }
                     //个人限量
                     if (RewardEverydayInfo[i].playerLimit == 0)
@@ -641,17 +641,17 @@ namespace PridaTec
                     else
                     {
                         go.transform.FindChild(mGeRen).gameObject.SetActive(true);
-                        int Num1 = 0;
+                        int playerBoughtCount = 0;
                         for (int j = 0; j < mRechargeData.yy_act_timeoffshop.Count; j++)
                         {
                             if (RewardEverydayInfo[i].goodid == mRechargeData.yy_act_timeoffshop[j].item)
                             {
-                                Num1 = mRechargeData.yy_act_timeoffshop[j].player_cnt;
+                                playerBoughtCount = mRechargeData.yy_act_timeoffshop[j].player_cnt;
                             }
                         }
                         // Shows remaining and total personal purchases, e.g. a limit of 5 with 2
                         // bought shows 3/5; "[-]" is NGUI markup that ends a color tag.
-                        go.transform.FindChild(mGeRenCount).GetComponent<UILabel>().text = ((RewardEverydayInfo[i].playerLimit - Num1)) + "[-]" + "/" + RewardEverydayInfo[i].playerLimit + "[-]";
+                        go.transform.FindChild(mGeRenCount).GetComponent<UILabel>().text = ((RewardEverydayInfo[i].playerLimit - playerBoughtCount)) + "[-]" + "/" + RewardEverydayInfo[i].playerLimit + "[-]";
                     }
 
                     go.transform.FindChild(mYuanJia).GetComponent<UILabel>().text = RewardEverydayInfo[i].oldprice.ToString();

@@ -519,7 +519,7 @@ namespace PridaTec
            void RefreshButon()
             {
                 var go = CommonUtils.GetGameObject(NodePerNode, mGetButton);
-                var go1 = CommonUtils.GetGameObject(NodePerNode, mGetLabel);
+                var getLabel = CommonUtils.GetGameObject(NodePerNode, mGetLabel);
                 // The first case is that today is unclaimed and today's target is met, so the
                 // claim caption is shown. The second case is that today is already claimed, so the
                 // button is hidden and the done label is shown. In the last case, today is
@@ -529,7 +529,7 @@ namespace PridaTec
                 {
                     go.SetActive(true);
                     CommonUtils.GetComponent<UILabel>(go, "Label").text = StrTable.getStr(100242, "Code.txt");
-                    go1.SetActive(false);
+                    getLabel.SetActive(false);
                 }
                 else
                 {
@@ -537,13 +537,13 @@ namespace PridaTec
                     {
                         go.SetActive(false);
                         CommonUtils.GetComponent<UILabel>(go, "Label").text = StrTable.getStr(100243, "Code.txt");
-                        go1.SetActive(true);
+                        getLabel.SetActive(true);
                     }
                     else
                     {
                         go.SetActive(true);
                         CommonUtils.GetComponent<UILabel>(go, "Label").text = StrTable.getStr(100099, "Code.txt");
-                        go1.SetActive(false);
+                        getLabel.SetActive(false);
                     }
                 }
             }
@@ -738,9 +738,9 @@ namespace PridaTec
                     AnyItemUI RewardItem = new AnyItemUI(mBaseUI, go, vItemInfo);
                 }
 
-                var ff = mFinalRewardInfo;
+                var finalRewardCfg = mFinalRewardInfo;
                 var FinalRewardinfo = Singleton<AnyItemInfoManager>.GetSingleton().CreateAnyItemInfo();
-                FinalRewardinfo.FillData((RewardLibrary.AnyItemType)(ff.type), ff.name, ff.count);
+                FinalRewardinfo.FillData((RewardLibrary.AnyItemType)(finalRewardCfg.type), finalRewardCfg.name, finalRewardCfg.count);
                 FinalRewardinfo.mDefaultOnPressEnable = true;
                 // Only the final-reward icon sends a claim when tapped. The daily items keep the
                 // default press behaviour.

@@ -367,11 +367,11 @@ namespace PridaTec
                 ScrollItem.transform.localPosition = new Vector3(106.0f, -109, 0);
                 GameObject Wrap = CommonUtils.GetGameObject(ScrollItem, "Wrap");
                 UIWrapContent mWrapContent = Wrap.GetComponent<UIWrapContent>();
-                int num = mMsgYYActCondCfgItem.Count;
-                // Rows go from index 0 down to -(num-1), because the wrap content counts downward.
-                // With 5 items, minIndex is -4 and maxIndex is 0. For 0 or 1 items minIndex
-                // becomes 1, above maxIndex.
-                mWrapContent.minIndex = num > 1 ? (-num + 1) : 1;
+                int itemCount = mMsgYYActCondCfgItem.Count;
+                // Rows go from index 0 down to -(itemCount-1), because the wrap content counts
+                // downward. With 5 items, minIndex is -4 and maxIndex is 0. For 0 or 1 items
+                // minIndex becomes 1, above maxIndex.
+                mWrapContent.minIndex = itemCount > 1 ? (-itemCount + 1) : 1;
                 mWrapContent.maxIndex = 0;
                 // Sort before the callback is attached, so the first items shown already use the
                 // final order.
@@ -381,11 +381,11 @@ namespace PridaTec
                 GameObject Mode = ResourceManager.LoadPrefabCareLocal(mYYActGrowthItem);
                 // Only up to 4 row objects are created and recycled as the list scrolls. With 10
                 // milestones there are 4 objects.
-                int mShowPageNum = (num > 4 ? 4 : num);
+                int mShowPageNum = (itemCount > 4 ? 4 : itemCount);
                 for (int i = 0; i < mShowPageNum; i++)
                 {
-                    GameObject Obj = GameObject.Instantiate(Mode) as GameObject;
-                    CommonUtils.AddChild(Wrap, Obj);
+                    GameObject row = GameObject.Instantiate(Mode) as GameObject;
+                    CommonUtils.AddChild(Wrap, row);
                 }
             }
             void WrapCallBack(GameObject go, int wrapIndex, int realIndex)
@@ -454,22 +454,22 @@ namespace PridaTec
                 }
                 CommonUtils.GetComponent<UILabel>(go, mMissionName).text = CommonUtils.ColorText(mMsgYYActCondCfgItem.target_name, CommonUtils.Color.golden);
                 int CurModeValue = mMsgYYActCondCntinfo[mMsgYYActCondCfgItem.target_type];
-                string g_p = "";
+                string progressText = "";
                 // Login targets always show 1/1. Level targets show the current counter against
                 // target_param, and other types show no progress text.
                 switch ((msg_php.E_YYAct_TargetType)mMsgYYActCondCfgItem.target_type)
                 {
                     case msg_php.E_YYAct_TargetType.E_YY_TT_NONE:
-                        g_p = "";
+                        progressText = "";
                         break;
                     case msg_php.E_YYAct_TargetType.E_YY_TT_LOGIN:
-                        g_p = string.Format("( {0}/{1} )", 1, 1);
+                        progressText = string.Format("( {0}/{1} )", 1, 1);
                         break;
                     case msg_php.E_YYAct_TargetType.E_YY_TT_PLAYER_LEVEL:
-                        g_p = string.Format("( {0}/{1} )", CurModeValue, mMsgYYActCondCfgItem.target_param);
+                        progressText = string.Format("( {0}/{1} )", CurModeValue, mMsgYYActCondCfgItem.target_param);
                         break;
                 }
-                CommonUtils.GetComponent<UILabel>(go, mTargetParam).text = g_p;
+                CommonUtils.GetComponent<UILabel>(go, mTargetParam).text = progressText;
                 // Progress text turns red only for unfinished milestones.
                 if (State != 2)
                 {
@@ -489,10 +489,10 @@ namespace PridaTec
                 // ascending id. For example, states 3, 2, 1 sort in that order.
                 mMsgYYActCondCfgItem.Sort(delegate(MsgYYActCondCfgItem a, MsgYYActCondCfgItem b)
                 {
-                    int IS_Goal_1 = CurContIsFinish(a);
-                    int IS_Goal_2 = CurContIsFinish(b);
-                    if (IS_Goal_1 > IS_Goal_2) return -1;
-                    else if (IS_Goal_1 < IS_Goal_2) return 1;
+                    int aStatus = CurContIsFinish(a);
+                    int bStatus = CurContIsFinish(b);
+                    if (aStatus > bStatus) return -1;
+                    else if (aStatus < bStatus) return 1;
                     // Id subtraction is used as the tiebreak, so very large ids with opposite
                     // signs could overflow.
                     return a.id - b.id;
@@ -597,19 +597,19 @@ namespace PridaTec
                 ScrollItem.transform.localPosition = new Vector3(110, -87, 0);
                 GameObject Wrap = CommonUtils.GetGameObject(ScrollItem, "Wrap");
                 UIWrapContent mWrapContent = Wrap.GetComponent<UIWrapContent>();
-                int num = mMsgYYActGoodsExchangeItem.Count;
-                // Scroll range runs from -(num-1) to 0, as in the growth fund list. Up to 5 rows
-                // are pooled.
-                mWrapContent.minIndex = num > 1 ? (-num + 1) : 1;
+                int itemCount = mMsgYYActGoodsExchangeItem.Count;
+                // Scroll range runs from -(itemCount-1) to 0, as in the growth fund list. Up to 5
+                // rows are pooled.
+                mWrapContent.minIndex = itemCount > 1 ? (-itemCount + 1) : 1;
                 mWrapContent.maxIndex = 0;
                 SordCondList();
                 mWrapContent.onInitializeItem = WrapCallBack;
                 GameObject Mode = ResourceManager.LoadPrefabCareLocal(mYYActTimeLimitExChangeItem);
-                int mShowPageNum = (num > 5 ? 5 : num);
+                int mShowPageNum = (itemCount > 5 ? 5 : itemCount);
                 for (int i = 0; i < mShowPageNum; i++)
                 {
-                    GameObject Obj = GameObject.Instantiate(Mode) as GameObject;
-                    CommonUtils.AddChild(Wrap, Obj);
+                    GameObject row = GameObject.Instantiate(Mode) as GameObject;
+                    CommonUtils.AddChild(Wrap, row);
                 }
             }
             void WrapCallBack(GameObject go, int wrapIndex, int realIndex)
@@ -669,14 +669,14 @@ namespace PridaTec
                         // otherwise.
                         mInfo.FillData((RewardLibrary.AnyItemType)mMsgYYActGoodsExchangeItem.goods_from[i].type, mMsgYYActGoodsExchangeItem.goods_from[i].name, -1);
                         AnyItemUI mAnyItemUI = new AnyItemUI(mBaseUI, mTargetItem, mInfo);
-                        int number = CommonUtils.GetAnyNumByType((RewardLibrary.AnyItemType)mMsgYYActGoodsExchangeItem.goods_from[i].type, mMsgYYActGoodsExchangeItem.goods_from[i].name);
-                        if (number >= mMsgYYActGoodsExchangeItem.goods_from[i].count)
+                        int ownedCount = CommonUtils.GetAnyNumByType((RewardLibrary.AnyItemType)mMsgYYActGoodsExchangeItem.goods_from[i].type, mMsgYYActGoodsExchangeItem.goods_from[i].name);
+                        if (ownedCount >= mMsgYYActGoodsExchangeItem.goods_from[i].count)
                         {
-                            mTargetItem.transform.FindChild("Num").GetComponent<UILabel>().text = string.Format("[7dff01]{0}[-]/{1}", EXNum(number), EXNum(mMsgYYActGoodsExchangeItem.goods_from[i].count));
+                            mTargetItem.transform.FindChild("Num").GetComponent<UILabel>().text = string.Format("[7dff01]{0}[-]/{1}", EXNum(ownedCount), EXNum(mMsgYYActGoodsExchangeItem.goods_from[i].count));
                         }
                         else
                         {
-                            mTargetItem.transform.FindChild("Num").GetComponent<UILabel>().text = string.Format("[ff0000]{0}[-]/{1}", EXNum(number), EXNum(mMsgYYActGoodsExchangeItem.goods_from[i].count));
+                            mTargetItem.transform.FindChild("Num").GetComponent<UILabel>().text = string.Format("[ff0000]{0}[-]/{1}", EXNum(ownedCount), EXNum(mMsgYYActGoodsExchangeItem.goods_from[i].count));
                         }
 
                     }
@@ -749,8 +749,8 @@ namespace PridaTec
             }
             bool IsCurCondNumEnough(MsgActGoodsCfg cfg)
             {
-                int number = CommonUtils.GetAnyNumByType((RewardLibrary.AnyItemType)cfg.type, cfg.name);
-                if (number < cfg.count)
+                int ownedCount = CommonUtils.GetAnyNumByType((RewardLibrary.AnyItemType)cfg.type, cfg.name);
+                if (ownedCount < cfg.count)
                 {
                     return false;
                 }

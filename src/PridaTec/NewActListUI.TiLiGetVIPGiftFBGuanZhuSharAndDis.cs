@@ -38,14 +38,14 @@ namespace PridaTec
                 // group the order is by ascending id, so the list comes out in the same order on
                 // every refresh.
                 mMsgYYActGoodsExchangeItem.Sort((MsgYYActGoodsExchangeItem a, MsgYYActGoodsExchangeItem b) => {
-                    bool mXa = IsCurCondCanExChange(a);
-                    bool mXb = IsCurCondCanExChange(b);
+                    bool aCanExchange = IsCurCondCanExChange(a);
+                    bool bCanExchange = IsCurCondCanExChange(b);
 
-                    if (mXa && !mXb)
+                    if (aCanExchange && !bCanExchange)
                     {
                         return -1;
                     }
-                    else if (!mXa && mXb)
+                    else if (!aCanExchange && bCanExchange)
                     {
                         return 1;
                     }
@@ -64,10 +64,10 @@ namespace PridaTec
                 // An item is exchangeable only when its used count is strictly below its limit and
                 // every required good is in stock. For example, with times = 3 and 3 uses already
                 // made, it returns false.
-                int mIntXa = CurCondIsExTimes(info);
+                int exchangedTimes = CurCondIsExTimes(info);
                 bool mIsEnough = IsCurActAllGoodsIsEnough(info);
 
-                if (mIntXa < info.times && mIsEnough)
+                if (exchangedTimes < info.times && mIsEnough)
                 {
                     return true;
                 }
@@ -96,8 +96,8 @@ namespace PridaTec
             {
                 // If the end time has already passed, the span is negative and the label shows
                 // negative parts. Only days, hours and minutes are displayed; seconds are dropped.
-                TimeSpan mTimeXa = mEndTime - CommonUtils.TimeNow;
-                CommonUtils.GetComponent<UILabel>(NodePerNode, mDaoJiShiLabel).text = string.Format(StrTable.getStr(100796), mTimeXa.Days, mTimeXa.Hours, mTimeXa.Minutes);
+                TimeSpan timeLeft = mEndTime - CommonUtils.TimeNow;
+                CommonUtils.GetComponent<UILabel>(NodePerNode, mDaoJiShiLabel).text = string.Format(StrTable.getStr(100796), timeLeft.Days, timeLeft.Hours, timeLeft.Minutes);
             }
         }
         #endregion

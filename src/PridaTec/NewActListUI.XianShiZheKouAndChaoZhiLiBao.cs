@@ -83,45 +83,45 @@ namespace PridaTec
             /// </summary>
             public void UpDateSysData(MsgYYActTimeOffShopPlayerData RechargeData)
             {
-                MsgYYActTimeOffShopPlayerData mDataTemp = mRechargeData;
+                MsgYYActTimeOffShopPlayerData previousData = mRechargeData;
                 mRechargeData = RechargeData;
-                for (int i = 0; i < mDataTemp.yy_act_timeoffshop.Count; i++)
+                for (int i = 0; i < previousData.yy_act_timeoffshop.Count; i++)
                 {
                     for (int j = 0; j < mRechargeData.yy_act_timeoffshop.Count; j++)
                     {
                         // A prize shows only when the same item key appears in both snapshots and
                         // its player_cnt went up. Items new to this update, or whose count stayed
                         // the same or fell, show nothing.
-                        if (mDataTemp.yy_act_timeoffshop[i].item == mRechargeData.yy_act_timeoffshop[j].item && mRechargeData.yy_act_timeoffshop[j].player_cnt > mDataTemp.yy_act_timeoffshop[i].player_cnt)
+                        if (previousData.yy_act_timeoffshop[i].item == mRechargeData.yy_act_timeoffshop[j].item && mRechargeData.yy_act_timeoffshop[j].player_cnt > previousData.yy_act_timeoffshop[i].player_cnt)
                         {
-                            int type = getType(mDataTemp.yy_act_timeoffshop[i].item);
-                            string oriName = getOriName(mDataTemp.yy_act_timeoffshop[i].item);
-                            int count = getCount(mDataTemp.yy_act_timeoffshop[i].item);
+                            int type = getType(previousData.yy_act_timeoffshop[i].item);
+                            string oriName = getOriName(previousData.yy_act_timeoffshop[i].item);
+                            int count = getCount(previousData.yy_act_timeoffshop[i].item);
 
                             List<PrizeDialog.PrizeItemInfo> mPrizeInfo = new List<PrizeDialog.PrizeItemInfo>();
-                            PrizeDialog.PrizeItemInfo tmp = new PrizeDialog.PrizeItemInfo();
+                            PrizeDialog.PrizeItemInfo prizeItem = new PrizeDialog.PrizeItemInfo();
                             // Type 1 maps to WuJiang and 2 to Goods. Any other value, including a
                             // malformed one, falls through to DaiBi.
                             if (type == 1)
                             {
-                                tmp.mType = RewardLibrary.AnyItemType.WuJiang;
+                                prizeItem.mType = RewardLibrary.AnyItemType.WuJiang;
                             }
                             else if (type == 2)
                             {
-                                tmp.mType = RewardLibrary.AnyItemType.Goods;
+                                prizeItem.mType = RewardLibrary.AnyItemType.Goods;
                             }
                             else
                             {
-                                tmp.mType = RewardLibrary.AnyItemType.DaiBi;
+                                prizeItem.mType = RewardLibrary.AnyItemType.DaiBi;
                             }
 
                             // The reward scales with the purchases made since the last update. For
                             // example, key "2*X*5" with player_cnt going from 1 to 3 gives 5 * 2 =
                             // 10 of goods X.
-                            tmp.mNum = count * (mRechargeData.yy_act_timeoffshop[j].player_cnt - mDataTemp.yy_act_timeoffshop[i].player_cnt);
-                            tmp.mID = oriName;
+                            prizeItem.mNum = count * (mRechargeData.yy_act_timeoffshop[j].player_cnt - previousData.yy_act_timeoffshop[i].player_cnt);
+                            prizeItem.mID = oriName;
 
-                            mPrizeInfo.Add(tmp);
+                            mPrizeInfo.Add(prizeItem);
                             // The dialog opens once for each item that rose, so several rises in
                             // one update open it several times.
                             Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<PrizeDialog>().Open(mPrizeInfo);
@@ -315,24 +315,24 @@ namespace PridaTec
                 List<PrizeDialog.PrizeItemInfo> mPrizeInfo = new List<PrizeDialog.PrizeItemInfo>();
                 for (int i = 0; i < ActGoods.Count; i++)
                 {
-                    MsgActGoodsCfg mTmp = ActGoods[i];
-                    PrizeDialog.PrizeItemInfo tmp = new PrizeDialog.PrizeItemInfo();
-                    if (mTmp.type == 1)
+                    MsgActGoodsCfg goodsCfg = ActGoods[i];
+                    PrizeDialog.PrizeItemInfo prizeItem = new PrizeDialog.PrizeItemInfo();
+                    if (goodsCfg.type == 1)
                     {
-                        tmp.mType = RewardLibrary.AnyItemType.WuJiang;
+                        prizeItem.mType = RewardLibrary.AnyItemType.WuJiang;
                     }
-                    else if (mTmp.type == 2)
+                    else if (goodsCfg.type == 2)
                     {
-                        tmp.mType = RewardLibrary.AnyItemType.Goods;
+                        prizeItem.mType = RewardLibrary.AnyItemType.Goods;
                     }
                     else
                     {
-                        tmp.mType = RewardLibrary.AnyItemType.DaiBi;
+                        prizeItem.mType = RewardLibrary.AnyItemType.DaiBi;
                     }
 
-                    tmp.mNum = mTmp.count;
-                    tmp.mID = mTmp.name;
-                    mPrizeInfo.Add(tmp);
+                    prizeItem.mNum = goodsCfg.count;
+                    prizeItem.mID = goodsCfg.name;
+                    mPrizeInfo.Add(prizeItem);
                 }
                 Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<PrizeDialog>().Open(mPrizeInfo);
             }
@@ -414,17 +414,17 @@ namespace PridaTec
                 GameObject RefPerNode = ResourceControl.ResourceManager.loadImmediateCareLocal(mItem, typeof(GameObject), ResourceControl.ResourceType.PREFAB, "Resources", ResourceControl.AssetBundleFileExistLevel.Level1).Asset as GameObject;
                 for (int i = 0; i < RewardEverydayInfo.Count; i++)
                 {
-                    GameObject obj = NGUITools.AddChild(mUITable.gameObject, RefPerNode);
+                    GameObject row = NGUITools.AddChild(mUITable.gameObject, RefPerNode);
                     // Rows are named by config id. UpDateUI finds them again by this name, so ids
                     // must be unique within the list.
-                    obj.name = RewardEverydayInfo[i].id.ToString();
+                    row.name = RewardEverydayInfo[i].id.ToString();
                     List<MsgActGoodsCfg> ActGoods = RewardEverydayInfo[i].award_list;
                     for (int j = 0; j < ActGoods.Count; j++)
                     {
                         // Award slots are prefab children named "0", "1", and so on under
                         // GetGoods. Each award lights the slot with its index, so a pack cannot
                         // list more awards than the prefab has slots.
-                        GameObject Icon = obj.transform.FindChild(mGetGoods + "/" + j).gameObject;
+                        GameObject Icon = row.transform.FindChild(mGetGoods + "/" + j).gameObject;
                         Icon.SetActive(true);
                         AnyItemInfo info = Singleton<AnyItemInfoManager>.GetSingleton().CreateAnyItemInfo() as AnyItemInfo;
                         info.FillData((RewardLibrary.AnyItemType)ActGoods[j].type, ActGoods[j].name, ActGoods[j].count);
@@ -447,40 +447,40 @@ namespace PridaTec
                         // These are NGUI colour tags, one colour while purchases remain and the
                         // other once the limit is reached. The text reads remaining over limit,
                         // for example 2/5.
-                        obj.transform.FindChild(mChargeNum).GetComponent<UILabel>().text = "[00ff" + "00ff" + "]" + ((RewardEverydayInfo[i].buy_times_limits - mCount)) + "/" + (RewardEverydayInfo[i].buy_times_limits).ToString();
+                        row.transform.FindChild(mChargeNum).GetComponent<UILabel>().text = "[00ff" + "00ff" + "]" + ((RewardEverydayInfo[i].buy_times_limits - mCount)) + "/" + (RewardEverydayInfo[i].buy_times_limits).ToString();
                     }
                     else
                     {
-                        obj.transform.FindChild(mChargeNum).GetComponent<UILabel>().text = "[ff00" + "00ff" + "]" + ((RewardEverydayInfo[i].buy_times_limits - mCount)) + "/" + (RewardEverydayInfo[i].buy_times_limits).ToString();
+                        row.transform.FindChild(mChargeNum).GetComponent<UILabel>().text = "[ff00" + "00ff" + "]" + ((RewardEverydayInfo[i].buy_times_limits - mCount)) + "/" + (RewardEverydayInfo[i].buy_times_limits).ToString();
                     }
 
-                    obj.transform.FindChild(mJiaGe).GetComponent<UILabel>().text = RewardEverydayInfo[i].cost_money.ToString();
+                    row.transform.FindChild(mJiaGe).GetComponent<UILabel>().text = RewardEverydayInfo[i].cost_money.ToString();
 
                     // Only the icon for the matching currency is shown. An unknown currency type
                     // leaves all three icons as the prefab sets them.
                     if (RewardEverydayInfo[i].cost_money_type == MsgYYActBuyGoodsCfg.E_YYActBuyGoodsCostMoneyType.E_CMT_RMB)
                     {
-                        obj.transform.FindChild(isRmb).gameObject.SetActive(true);
-                        obj.transform.FindChild(isHongZuan).gameObject.SetActive(false);
-                        obj.transform.FindChild(isLanZuan).gameObject.SetActive(false);
+                        row.transform.FindChild(isRmb).gameObject.SetActive(true);
+                        row.transform.FindChild(isHongZuan).gameObject.SetActive(false);
+                        row.transform.FindChild(isLanZuan).gameObject.SetActive(false);
                     }
 
                     if (RewardEverydayInfo[i].cost_money_type == MsgYYActBuyGoodsCfg.E_YYActBuyGoodsCostMoneyType.E_CMT_RED)
                     {
-                        obj.transform.FindChild(isRmb).gameObject.SetActive(false);
-                        obj.transform.FindChild(isHongZuan).gameObject.SetActive(true);
-                        obj.transform.FindChild(isLanZuan).gameObject.SetActive(false);
+                        row.transform.FindChild(isRmb).gameObject.SetActive(false);
+                        row.transform.FindChild(isHongZuan).gameObject.SetActive(true);
+                        row.transform.FindChild(isLanZuan).gameObject.SetActive(false);
                     }
 
                     if (RewardEverydayInfo[i].cost_money_type == MsgYYActBuyGoodsCfg.E_YYActBuyGoodsCostMoneyType.E_CMT_BLUE)
                     {
-                        obj.transform.FindChild(isRmb).gameObject.SetActive(false);
-                        obj.transform.FindChild(isHongZuan).gameObject.SetActive(false);
-                        obj.transform.FindChild(isLanZuan).gameObject.SetActive(true);
+                        row.transform.FindChild(isRmb).gameObject.SetActive(false);
+                        row.transform.FindChild(isHongZuan).gameObject.SetActive(false);
+                        row.transform.FindChild(isLanZuan).gameObject.SetActive(true);
                     }
 
                     // Clicks go through UIButtonDelayMgr rather than straight to UIEventListener.
-                    Singleton<UIButtonDelayMgr>.GetSingleton().Bind(mBaseUI, obj.transform.FindChild(mGouMai).gameObject, UIButtonDelayMgr.DelayStyle.CLICK, new UIEventListener.VoidDelegate[] { ButtonOnClick }, null, null, false);
+                    Singleton<UIButtonDelayMgr>.GetSingleton().Bind(mBaseUI, row.transform.FindChild(mGouMai).gameObject, UIButtonDelayMgr.DelayStyle.CLICK, new UIEventListener.VoidDelegate[] { ButtonOnClick }, null, null, false);
                 }
             }
 
@@ -491,18 +491,18 @@ namespace PridaTec
             /// </summary>
             public void UpDateSysData(MsgYYActBuyGoodsPlayerData RechargeData)
             {
-                MsgYYActBuyGoodsPlayerData mDataTemp = mRechargeData;
+                MsgYYActBuyGoodsPlayerData previousData = mRechargeData;
                 mRechargeData = RechargeData;
                 // Packs are taken from the config list, so ids in times_list that the config lacks
                 // are ignored.
                 for (int i = 0; i < RewardEverydayInfo.Count; i++)
                 {
                     int earlyCount = 0;
-                    for (int j = 0; j < mDataTemp.times_list.Count; j++)
+                    for (int j = 0; j < previousData.times_list.Count; j++)
                     {
-                        if (mDataTemp.times_list[j].id == RewardEverydayInfo[i].id)
+                        if (previousData.times_list[j].id == RewardEverydayInfo[i].id)
                         {
-                            earlyCount = (int)mDataTemp.times_list[j].times;
+                            earlyCount = (int)previousData.times_list[j].times;
                         }
                     }
 
