@@ -51,13 +51,13 @@ namespace PridaTec
             // reads their names to mark which owned seals are already placed.
             this.mNonPersistenLogicMember = new PyxComposeUI.NonPersistenLogicMember();
             this.mUI2DBase = Singleton<UIManager>.GetSingleton().Create2DUI(this.mUIName, UI2DBase.DepthLevel.Level_1500,UI2DBase.IntractiveWhitSceneType.Default);
-            Transform transform = this.mUI2DBase.GameObject.transform.FindChild(this.mComposeRoot);
-            this.mNonPersistenLogicMember.mTargetItem = new PyxComposeTargetItem(this, ((Component)transform.FindChild("0")).gameObject, new PyxComposeTargetItem.RemoveItem(this.OnClickRemove));
+            Transform composeRoot = this.mUI2DBase.GameObject.transform.FindChild(this.mComposeRoot);
+            this.mNonPersistenLogicMember.mTargetItem = new PyxComposeTargetItem(this, ((Component)composeRoot.FindChild("0")).gameObject, new PyxComposeTargetItem.RemoveItem(this.OnClickRemove));
             // Four material slots. Their children are named "1" to "4", and each slot gets index i
             // + 1 so that index 0 always means the target.
             for (int i = 0; i < 4; i++)
             {
-                this.mNonPersistenLogicMember.mSourceItem[i] = new PyxComposeSourceItem(this, ((Component)transform.FindChild(Convert.ToString(i + 1))).gameObject, i + 1, new PyxComposeSourceItem.RemoveItem(this.OnClickRemove));
+                this.mNonPersistenLogicMember.mSourceItem[i] = new PyxComposeSourceItem(this, ((Component)composeRoot.FindChild(Convert.ToString(i + 1))).gameObject, i + 1, new PyxComposeSourceItem.RemoveItem(this.OnClickRemove));
             }
             // Fills mOwned now because the wrap bounds below are computed from its count.
             this.mNonPersistenLogicMember.Refresh();
@@ -66,19 +66,19 @@ namespace PridaTec
             // gives its index in mItems.
             for (int k = 0; k < 5; k++)
             {
-                GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(original);
-                gameObject.name = k.ToString();
-                PyxComposeUIItem item = new PyxComposeUIItem(this, gameObject, new PyxComposeUIItem.OnClickDelegate(this.OnClickPackageItem));
+                GameObject row = UnityEngine.Object.Instantiate<GameObject>(original);
+                row.name = k.ToString();
+                PyxComposeUIItem item = new PyxComposeUIItem(this, row, new PyxComposeUIItem.OnClickDelegate(this.OnClickPackageItem));
                 this.mNonPersistenLogicMember.mItems.Add(item);
             }
             this.mNonPersistenLogicMember.mScrollView = ((Component)this.mUI2DBase.FindChild(this.mScrollView)).gameObject.GetComponent<UIScrollView>();
-            UIWrapContent component = ((Component)this.mUI2DBase.GameObject.transform.FindChild(this.mWrapRoot)).gameObject.GetComponent<UIWrapContent>();
-            this.mNonPersistenLogicMember.mWrap = component;
+            UIWrapContent wrap = ((Component)this.mUI2DBase.GameObject.transform.FindChild(this.mWrapRoot)).gameObject.GetComponent<UIWrapContent>();
+            this.mNonPersistenLogicMember.mWrap = wrap;
             // The wrap uses zero and negative indices, so -realIndex is the index into mOwned. For
             // example, 7 owned seals give minIndex -6 and maxIndex 0.
-            component.minIndex = -this.mNonPersistenLogicMember.mOwned.Count + 1;
-            component.maxIndex = 0;
-            component.onInitializeItem = new UIWrapContent.OnInitializeItem(this.WrapCallBack);
+            wrap.minIndex = -this.mNonPersistenLogicMember.mOwned.Count + 1;
+            wrap.maxIndex = 0;
+            wrap.onInitializeItem = new UIWrapContent.OnInitializeItem(this.WrapCallBack);
             UIEventListener.Get(((Component)this.mUI2DBase.FindChild(this.mAutoAdd)).gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClickPyxAutoAdd);
             UIEventListener.Get(((Component)this.mUI2DBase.FindChild(this.mComposeBtn)).gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClickPyxCompose);
             Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, ((Component)this.mUI2DBase.FindChild("Help")).gameObject, 1, new UIEventListener.VoidDelegate[]
@@ -92,7 +92,7 @@ namespace PridaTec
             // Coin changes refresh the target item, which shows the coin cost of the upgrade.
             this.mEventReceiver.RegisterEvent(EEventName.EN_MAINPLAYER_JINBI_UPDATE);
             this.RefreshPackage();
-            TopUI uIModules = Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<TopUI>();
+            TopUI topUI = Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<TopUI>();
             UIEventListener.VoidDelegate callBack = new UIEventListener.VoidDelegate(this.OnClickClose);
             string ruleStr = StrTable.getStr(100921u, "Code.txt");
             List<PublicEnum.MoneyType> moneyList = new List<PublicEnum.MoneyType>
@@ -102,7 +102,7 @@ namespace PridaTec
                 PublicEnum.MoneyType.MT_BlueDiamond,
                 PublicEnum.MoneyType.MT_JinBi
             };
-            uIModules.RegisterBackEvent(callBack, ruleStr, moneyList);
+            topUI.RegisterBackEvent(callBack, ruleStr, moneyList);
         }
 
         /// <summary>
@@ -140,31 +140,31 @@ namespace PridaTec
             }
             // Counts how many copies of each name already sit in the material slots. The auto fill
             // then subtracts these so the same owned copy is not placed twice.
-            int num = 0; // 材料魔印，镶嵌的个数
-            Dictionary<string, int> dictionary = new Dictionary<string, int>();
+            int filledSlotCount = 0; // 材料魔印，镶嵌的个数
+            Dictionary<string, int> slottedCountByName = new Dictionary<string, int>();
             for (int i = 0; i < this.mNonPersistenLogicMember.mSourceItem.Length; i++)
             {
                 if (!string.IsNullOrEmpty(this.mNonPersistenLogicMember.mSourceItem[i].mOriName))
                 {
-                    if (dictionary.ContainsKey(this.mNonPersistenLogicMember.mSourceItem[i].mOriName))
+                    if (slottedCountByName.ContainsKey(this.mNonPersistenLogicMember.mSourceItem[i].mOriName))
                     {
-                        dictionary[this.mNonPersistenLogicMember.mSourceItem[i].mOriName]++;
+                        slottedCountByName[this.mNonPersistenLogicMember.mSourceItem[i].mOriName]++;
                     }
                     else
                     {
-                        dictionary.Add(this.mNonPersistenLogicMember.mSourceItem[i].mOriName, 1);
+                        slottedCountByName.Add(this.mNonPersistenLogicMember.mSourceItem[i].mOriName, 1);
                     }
-                    num++;
+                    filledSlotCount++;
                 }
             }
             // All four slots are already full.
-            if (num == 4) //镶嵌4个魔印
+            if (filledSlotCount == 4) //镶嵌4个魔印
             {
                 Singleton<ShortPromptInDaTingSystem>.GetSingleton().PopShortPrompt(StrTable.getStr(100923u, "Code.txt"));
                 return;
             }
-            bool flag = false;
-            int num2 = 0; // 用到的镶嵌位置的个数
+            bool placedAny = false;
+            int slotIndex = 0; // 用到的镶嵌位置的个数
             // 把背包的魔印排好序列表，循环
             for (int j = this.mNonPersistenLogicMember.mOwned.Count - 1; j >= 0; j--)
             {
@@ -179,38 +179,38 @@ namespace PridaTec
                         // Copies still free to place are the owned count minus copies already in
                         // slots and minus the copy used as target. For example, owning 3 with 1 in
                         // a slot leaves 2.
-                        int num3 = dictionary.ContainsKey(mainPlayerGoodsInfo.mOriName) ? (mainPlayerGoodsInfo.mCount - dictionary[mainPlayerGoodsInfo.mOriName]) : mainPlayerGoodsInfo.mCount;
-                        if (this.mNonPersistenLogicMember.mTargetItem.mOriName == mainPlayerGoodsInfo.mOriName) num3--;
-                        for (int k = 0; k < num3; k++)
+                        int freeCount = slottedCountByName.ContainsKey(mainPlayerGoodsInfo.mOriName) ? (mainPlayerGoodsInfo.mCount - slottedCountByName[mainPlayerGoodsInfo.mOriName]) : mainPlayerGoodsInfo.mCount;
+                        if (this.mNonPersistenLogicMember.mTargetItem.mOriName == mainPlayerGoodsInfo.mOriName) freeCount--;
+                        for (int k = 0; k < freeCount; k++)
                         {
-                            // Moves num2 forward to the next empty slot. Slots filled earlier, or
+                            // Moves slotIndex forward to the next empty slot. Slots filled earlier, or
                             // by hand, are skipped.
-                            while (num2 < 4)
+                            while (slotIndex < 4)
                             {
-                                if (string.IsNullOrEmpty(this.mNonPersistenLogicMember.mSourceItem[num2].mOriName))
+                                if (string.IsNullOrEmpty(this.mNonPersistenLogicMember.mSourceItem[slotIndex].mOriName))
                                 {
                                     break;
                                 }
-                                num2++;
+                                slotIndex++;
                             }
-                            if (num2 >= 4)
+                            if (slotIndex >= 4)
                             {
                                 break;
                             }
                             // 把魔印放到镶嵌位置
-                            this.mNonPersistenLogicMember.mSourceItem[num2].PutPyx(mainPlayerGoodsInfo.mOriName, (k == num3 - 1) && (this.mNonPersistenLogicMember.mTargetItem.mOriName != mainPlayerGoodsInfo.mOriName));
-                            flag = true;
+                            this.mNonPersistenLogicMember.mSourceItem[slotIndex].PutPyx(mainPlayerGoodsInfo.mOriName, (k == freeCount - 1) && (this.mNonPersistenLogicMember.mTargetItem.mOriName != mainPlayerGoodsInfo.mOriName));
+                            placedAny = true;
                         }
                     }
                     // Stops scanning the package once every slot is taken.
-                    if (num2 >= 4)
+                    if (slotIndex >= 4)
                     {
                         break;
                     }
                 }
             }
             // Nothing could be placed, so a prompt is shown. The views below are still refreshed.
-            if (!flag)
+            if (!placedAny)
             {
                 Singleton<ShortPromptInDaTingSystem>.GetSingleton().PopShortPrompt(StrTable.getStr(100924u, "Code.txt"));
             }
@@ -250,13 +250,13 @@ namespace PridaTec
                 Singleton<ShortPromptInDaTingSystem>.GetSingleton().PopShortPrompt(StrTable.getStr(100925u, "Code.txt"));
                 return;
             }
-            int num = 0;
+            int firstFilledSlot = 0;
             // Finds the first filled slot. Reaching the array length means every slot is empty.
-            while (num < this.mNonPersistenLogicMember.mSourceItem.Length && string.IsNullOrEmpty(this.mNonPersistenLogicMember.mSourceItem[num].mOriName))
+            while (firstFilledSlot < this.mNonPersistenLogicMember.mSourceItem.Length && string.IsNullOrEmpty(this.mNonPersistenLogicMember.mSourceItem[firstFilledSlot].mOriName))
             {
-                num++;
+                firstFilledSlot++;
             }
-            if (num == this.mNonPersistenLogicMember.mSourceItem.Length)
+            if (firstFilledSlot == this.mNonPersistenLogicMember.mSourceItem.Length)
             {
                 Singleton<ShortPromptInDaTingSystem>.GetSingleton().PopShortPrompt(StrTable.getStr(100926u, "Code.txt"));
                 return;
@@ -269,26 +269,26 @@ namespace PridaTec
             {
                 if (!string.IsNullOrEmpty(this.mNonPersistenLogicMember.mSourceItem[i].mOriName))
                 {
-                    int count = 0;
-                    string str= this.mNonPersistenLogicMember.mSourceItem[i].mOriName;
-                    for (; count < msgMoWenUpgradeByExp.src_mw_cnt_list.Count; count++)
+                    int entryIndex = 0;
+                    string sourceName= this.mNonPersistenLogicMember.mSourceItem[i].mOriName;
+                    for (; entryIndex < msgMoWenUpgradeByExp.src_mw_cnt_list.Count; entryIndex++)
                     {
-                        if(msgMoWenUpgradeByExp.src_mw_cnt_list[count].mw_name == str)
+                        if(msgMoWenUpgradeByExp.src_mw_cnt_list[entryIndex].mw_name == sourceName)
                         {
-                            msgMoWenUpgradeByExp.src_mw_cnt_list[count].mw_cnt++;
+                            msgMoWenUpgradeByExp.src_mw_cnt_list[entryIndex].mw_cnt++;
                             break;
                         }
                     }
-                    if(count== msgMoWenUpgradeByExp.src_mw_cnt_list.Count)
+                    if(entryIndex== msgMoWenUpgradeByExp.src_mw_cnt_list.Count)
                     {
                         MsgMoWenUpgradeByExp.MoWenCnt mw = new MsgMoWenUpgradeByExp.MoWenCnt();
-                        mw.mw_name = str;
+                        mw.mw_name = sourceName;
                         mw.mw_cnt = 1;
                         msgMoWenUpgradeByExp.src_mw_cnt_list.Add(mw);
                     }
                 }
             }
-            bool flag = false;
+            bool needsConfirm = false;
             // An empty player variable means the player has not chosen to skip the confirmation.
             if (string.IsNullOrEmpty(PlayState.mainPlayer.GetPlayerVaris("PyxComposeUI")))
             {
@@ -300,11 +300,11 @@ namespace PridaTec
                     // recorded for that name, or when the name is missing from the list.
                     if (mainPlayerGoodsInfo == null || (long)mainPlayerGoodsInfo.mCount < msgMoWenUpgradeByExp.src_mw_cnt_list[j].mw_cnt)
                     {
-                        flag = true;
+                        needsConfirm = true;
                     }
                 }
             }
-            if (!flag)
+            if (!needsConfirm)
             {
                 Singleton<NetworkManager>.GetSingleton().Send(NET_MSG_C2S.NET_CSMsgMoWenUpdate, msgMoWenUpgradeByExp, ENetSession.ENS_C2S);
                 // Puts the button in its waiting state. ServerReturnCompose releases it with
@@ -376,7 +376,7 @@ namespace PridaTec
                 this.RefreshPackageFromPre();
                 return;
             }
-            bool flag = false;
+            bool placedAny = false;
             if (string.IsNullOrEmpty(this.mNonPersistenLogicMember.mTargetItem.mOriName))
             {
                 GoodsPropertyCfg propertyCfg = Singleton<GoodsPropertyCfgMgr>.GetSingleton().GetPropertyCfg(goodsInfo.mOriName);
@@ -390,7 +390,7 @@ namespace PridaTec
                     return;
                 }
                 this.mNonPersistenLogicMember.mTargetItem.PutPyx(goodsInfo.mOriName);
-                flag = true;
+                placedAny = true;
             }
             else // 有目标魔印
             {
@@ -401,10 +401,10 @@ namespace PridaTec
                     return;
                 }
                 // 镶嵌遍历
-                int num = goodsInfo.mCount;
+                int copiesLeft = goodsInfo.mCount;
                 for (int i = 0; i < this.mNonPersistenLogicMember.mSourceItem.Length; i++)
                 {
-                    if (num <= 0)
+                    if (copiesLeft <= 0)
                     {
                         break;
                     }
@@ -412,17 +412,17 @@ namespace PridaTec
                     {
                         // The flag is true only on the last owned copy, and only when its name
                         // differs from the target's.
-                        this.mNonPersistenLogicMember.mSourceItem[i].PutPyx(goodsInfo.mOriName, (num == 1) && (this.mNonPersistenLogicMember.mTargetItem.mOriName != goodsInfo.mOriName));
-                        num--;
-                        flag = true;
+                        this.mNonPersistenLogicMember.mSourceItem[i].PutPyx(goodsInfo.mOriName, (copiesLeft == 1) && (this.mNonPersistenLogicMember.mTargetItem.mOriName != goodsInfo.mOriName));
+                        copiesLeft--;
+                        placedAny = true;
                     }
                 }
-                if (flag)
+                if (placedAny)
                 {
                     this.mNonPersistenLogicMember.mTargetItem.Refresh();
                 }
             }
-            if (flag)
+            if (placedAny)
             {
                 this.mNonPersistenLogicMember.Refresh();
                 this.RefreshPackageFromPre();
@@ -459,20 +459,20 @@ namespace PridaTec
                 this.mNonPersistenLogicMember.mWrapMap.Add(go, realIndex);
             }
             // Uses the inlaid count of this name across all formations, or 0 if none.
-            int num = this.mNonPersistenLogicMember.mInlayed.ContainsKey(this.mNonPersistenLogicMember.mOwned[-realIndex].mOriName) ? this.mNonPersistenLogicMember.mInlayed[this.mNonPersistenLogicMember.mOwned[-realIndex].mOriName] : 0;
+            int inlaidCount = this.mNonPersistenLogicMember.mInlayed.ContainsKey(this.mNonPersistenLogicMember.mOwned[-realIndex].mOriName) ? this.mNonPersistenLogicMember.mInlayed[this.mNonPersistenLogicMember.mOwned[-realIndex].mOriName] : 0;
             // The split-off target entry shows 1. Other entries with the target's name show one
             // less than the inlaid count, and all other entries show the count as it is.
-            if (num > 0 && this.mNonPersistenLogicMember.mOwned[-realIndex].mIndex == 0)
+            if (inlaidCount > 0 && this.mNonPersistenLogicMember.mOwned[-realIndex].mIndex == 0)
             {
                 this.mNonPersistenLogicMember.mItems[Convert.ToInt32(go.name)].Refresh(this.mNonPersistenLogicMember.mOwned[-realIndex], 1);
             }
-            else if (num > 0 && this.mNonPersistenLogicMember.mTargetItem.mOriName == this.mNonPersistenLogicMember.mOwned[-realIndex].mOriName)
+            else if (inlaidCount > 0 && this.mNonPersistenLogicMember.mTargetItem.mOriName == this.mNonPersistenLogicMember.mOwned[-realIndex].mOriName)
             {
-                this.mNonPersistenLogicMember.mItems[Convert.ToInt32(go.name)].Refresh(this.mNonPersistenLogicMember.mOwned[-realIndex], num - 1);
+                this.mNonPersistenLogicMember.mItems[Convert.ToInt32(go.name)].Refresh(this.mNonPersistenLogicMember.mOwned[-realIndex], inlaidCount - 1);
             }
             else
             {
-                this.mNonPersistenLogicMember.mItems[Convert.ToInt32(go.name)].Refresh(this.mNonPersistenLogicMember.mOwned[-realIndex], num);
+                this.mNonPersistenLogicMember.mItems[Convert.ToInt32(go.name)].Refresh(this.mNonPersistenLogicMember.mOwned[-realIndex], inlaidCount);
             }
         }
 
@@ -537,28 +537,28 @@ namespace PridaTec
             mWrap.maxIndex = 0;
             for (int i = 0; i < mWrap.gameObject.transform.childCount; i++)
             {
-                GameObject gameObject = mWrap.gameObject.transform.GetChild(i).gameObject;
-                if (this.mNonPersistenLogicMember.mWrapMap.ContainsKey(gameObject))
+                GameObject row = mWrap.gameObject.transform.GetChild(i).gameObject;
+                if (this.mNonPersistenLogicMember.mWrapMap.ContainsKey(row))
                 {
-                    int num = this.mNonPersistenLogicMember.mWrapMap[gameObject];
+                    int realIndex = this.mNonPersistenLogicMember.mWrapMap[row];
                     // A row mapped past the shortened list forces a full rebuild.
-                    if (-num >= this.mNonPersistenLogicMember.mOwned.Count)
+                    if (-realIndex >= this.mNonPersistenLogicMember.mOwned.Count)
                     {
                         this.RefreshPackage();
                         return;
                     }
-                    int num2 = this.mNonPersistenLogicMember.mInlayed.ContainsKey(this.mNonPersistenLogicMember.mOwned[-num].mOriName) ? this.mNonPersistenLogicMember.mInlayed[this.mNonPersistenLogicMember.mOwned[-num].mOriName] : 0;
-                    if (num2 > 0 && this.mNonPersistenLogicMember.mOwned[-num].mIndex == 0)
+                    int inlaidCount = this.mNonPersistenLogicMember.mInlayed.ContainsKey(this.mNonPersistenLogicMember.mOwned[-realIndex].mOriName) ? this.mNonPersistenLogicMember.mInlayed[this.mNonPersistenLogicMember.mOwned[-realIndex].mOriName] : 0;
+                    if (inlaidCount > 0 && this.mNonPersistenLogicMember.mOwned[-realIndex].mIndex == 0)
                     {
-                        this.mNonPersistenLogicMember.mItems[Convert.ToInt32(gameObject.name)].Refresh(this.mNonPersistenLogicMember.mOwned[-num], 1);
+                        this.mNonPersistenLogicMember.mItems[Convert.ToInt32(row.name)].Refresh(this.mNonPersistenLogicMember.mOwned[-realIndex], 1);
                     }
-                    else if (num2 > 0 && this.mNonPersistenLogicMember.mTargetItem.mOriName == this.mNonPersistenLogicMember.mOwned[-num].mOriName)
+                    else if (inlaidCount > 0 && this.mNonPersistenLogicMember.mTargetItem.mOriName == this.mNonPersistenLogicMember.mOwned[-realIndex].mOriName)
                     {
-                        this.mNonPersistenLogicMember.mItems[Convert.ToInt32(gameObject.name)].Refresh(this.mNonPersistenLogicMember.mOwned[-num], num2 - 1);
+                        this.mNonPersistenLogicMember.mItems[Convert.ToInt32(row.name)].Refresh(this.mNonPersistenLogicMember.mOwned[-realIndex], inlaidCount - 1);
                     }
                     else
                     {
-                        this.mNonPersistenLogicMember.mItems[Convert.ToInt32(gameObject.name)].Refresh(this.mNonPersistenLogicMember.mOwned[-num], num2);
+                        this.mNonPersistenLogicMember.mItems[Convert.ToInt32(row.name)].Refresh(this.mNonPersistenLogicMember.mOwned[-realIndex], inlaidCount);
                     }
                 }
             }
@@ -571,24 +571,24 @@ namespace PridaTec
         private void RefreshPackage()
         {
             UIWrapContent mWrap = this.mNonPersistenLogicMember.mWrap;
-            int num = Mathf.Min(5, this.mNonPersistenLogicMember.mOwned.Count);
+            int shownCount = Mathf.Min(5, this.mNonPersistenLogicMember.mOwned.Count);
             for (int i = 0; i < 5; i++)
             {
-                if (i < num)
+                if (i < shownCount)
                 {
                     CommonUtils.AddChild(mWrap.gameObject, this.mNonPersistenLogicMember.mItems[i].mRoot);
-                    int num2 = this.mNonPersistenLogicMember.mInlayed.ContainsKey(this.mNonPersistenLogicMember.mOwned[i].mOriName) ? this.mNonPersistenLogicMember.mInlayed[this.mNonPersistenLogicMember.mOwned[i].mOriName] : 0;
-                    if (num2 > 0 && this.mNonPersistenLogicMember.mOwned[i].mIndex == 0)
+                    int inlaidCount = this.mNonPersistenLogicMember.mInlayed.ContainsKey(this.mNonPersistenLogicMember.mOwned[i].mOriName) ? this.mNonPersistenLogicMember.mInlayed[this.mNonPersistenLogicMember.mOwned[i].mOriName] : 0;
+                    if (inlaidCount > 0 && this.mNonPersistenLogicMember.mOwned[i].mIndex == 0)
                     {
                         this.mNonPersistenLogicMember.mItems[i].Refresh(this.mNonPersistenLogicMember.mOwned[i], 1);
                     }
-                    else if (num2 > 0 && this.mNonPersistenLogicMember.mTargetItem.mOriName == this.mNonPersistenLogicMember.mOwned[i].mOriName)
+                    else if (inlaidCount > 0 && this.mNonPersistenLogicMember.mTargetItem.mOriName == this.mNonPersistenLogicMember.mOwned[i].mOriName)
                     {
-                        this.mNonPersistenLogicMember.mItems[i].Refresh(this.mNonPersistenLogicMember.mOwned[i], num2 - 1);
+                        this.mNonPersistenLogicMember.mItems[i].Refresh(this.mNonPersistenLogicMember.mOwned[i], inlaidCount - 1);
                     }
                     else
                     {
-                        this.mNonPersistenLogicMember.mItems[i].Refresh(this.mNonPersistenLogicMember.mOwned[i], num2);
+                        this.mNonPersistenLogicMember.mItems[i].Refresh(this.mNonPersistenLogicMember.mOwned[i], inlaidCount);
                     }
                 }
                 else
@@ -674,10 +674,10 @@ namespace PridaTec
                         if (curFormationCanInlay[i].mCount >= 2)
                         {
                             pyxGoodsInfo.mCount--;
-                            PyxGoodsInfo pyxGoodsInfo2 = new PyxGoodsInfo(curFormationCanInlay[i]);
-                            pyxGoodsInfo2.mCount = 1;
-                            pyxGoodsInfo2.mIndex = 0;
-                            this.mOwned.Add(pyxGoodsInfo2);
+                            PyxGoodsInfo targetCopy = new PyxGoodsInfo(curFormationCanInlay[i]);
+                            targetCopy.mCount = 1;
+                            targetCopy.mIndex = 0;
+                            this.mOwned.Add(targetCopy);
                             pyxGoodsInfo.isHasExp = false;
                         }
                         else
@@ -717,41 +717,41 @@ namespace PridaTec
                     {
                         return 1;
                     }
-                    GoodsPropertyCfg propertyCfg = Singleton<GoodsPropertyCfgMgr>.GetSingleton().GetPropertyCfg(a.mOriName);
-                    GoodsPropertyCfg propertyCfg2 = Singleton<GoodsPropertyCfgMgr>.GetSingleton().GetPropertyCfg(b.mOriName);
-                    if (propertyCfg.mMoYinCfg.level > propertyCfg2.mMoYinCfg.level)
+                    GoodsPropertyCfg aPropertyCfg = Singleton<GoodsPropertyCfgMgr>.GetSingleton().GetPropertyCfg(a.mOriName);
+                    GoodsPropertyCfg bPropertyCfg = Singleton<GoodsPropertyCfgMgr>.GetSingleton().GetPropertyCfg(b.mOriName);
+                    if (aPropertyCfg.mMoYinCfg.level > bPropertyCfg.mMoYinCfg.level)
                     {
                         return -1;
                     }
-                    if (propertyCfg.mMoYinCfg.level < propertyCfg2.mMoYinCfg.level)
+                    if (aPropertyCfg.mMoYinCfg.level < bPropertyCfg.mMoYinCfg.level)
                     {
                         return 1;
                     }
-                    int num = 0;
+                    int aInlaidOfCategory = 0;
                     // Totals how many seals of this category are inlaid across all formation
                     // positions, to compare with the category's limit.
                     foreach (KeyValuePair<eFormationJob, KengWei> current in PlayState.mainPlayer.mCompleteMember.KengWeiData)
                     {
-                        num += current.Value.KengWeiInfo.GetPyxInlayNumByType(propertyCfg.mMoYinCfg.category, eFormationType.FORMATION_TYPE_NONE);
+                        aInlaidOfCategory += current.Value.KengWeiInfo.GetPyxInlayNumByType(aPropertyCfg.mMoYinCfg.category, eFormationType.FORMATION_TYPE_NONE);
                     }
-                    int num2 = 0;
+                    int bInlaidOfCategory = 0;
                     foreach (KeyValuePair<eFormationJob, KengWei> current2 in PlayState.mainPlayer.mCompleteMember.KengWeiData)
                     {
-                        num2 += current2.Value.KengWeiInfo.GetPyxInlayNumByType(propertyCfg2.mMoYinCfg.category, eFormationType.FORMATION_TYPE_NONE);
+                        bInlaidOfCategory += current2.Value.KengWeiInfo.GetPyxInlayNumByType(bPropertyCfg.mMoYinCfg.category, eFormationType.FORMATION_TYPE_NONE);
                     }
-                    if (propertyCfg.mMoYinCfg.limit > num && propertyCfg2.mMoYinCfg.limit < num2)
+                    if (aPropertyCfg.mMoYinCfg.limit > aInlaidOfCategory && bPropertyCfg.mMoYinCfg.limit < bInlaidOfCategory)
                     {
                         return -1;
                     }
-                    if (propertyCfg.mMoYinCfg.limit < num && propertyCfg2.mMoYinCfg.limit > num2)
+                    if (aPropertyCfg.mMoYinCfg.limit < aInlaidOfCategory && bPropertyCfg.mMoYinCfg.limit > bInlaidOfCategory)
                     {
                         return 1;
                     }
-                    if (propertyCfg.mMoYinCfg.category > propertyCfg2.mMoYinCfg.category)
+                    if (aPropertyCfg.mMoYinCfg.category > bPropertyCfg.mMoYinCfg.category)
                     {
                         return 1;
                     }
-                    if (propertyCfg.mMoYinCfg.category < propertyCfg2.mMoYinCfg.category)
+                    if (aPropertyCfg.mMoYinCfg.category < bPropertyCfg.mMoYinCfg.category)
                     {
                         return -1;
                     }
