@@ -77,29 +77,29 @@ namespace PridaTec
         {
             // Win rate as a whole percent, truncated. 7 wins of 9 total gives 700/9 = 77.7, shown
             // as 77. A total of zero shows 0 instead of dividing by zero.
-            int num = (PlayState.mainPlayer.mCompleteMember.mArenaInfo.mTotalCount == 0) ? 0 : ((int) (((PlayState.mainPlayer.mCompleteMember.mArenaInfo.mWinCount * 100f) / ((float) PlayState.mainPlayer.mCompleteMember.mArenaInfo.mTotalCount))));
-            DateTime mResonBeginTime = Singleton<ArenaProperty>.GetSingleton().mResonBeginTime;
-            DateTime time2 = CommonUtils.TimeNow;
+            int winRate = (PlayState.mainPlayer.mCompleteMember.mArenaInfo.mTotalCount == 0) ? 0 : ((int) (((PlayState.mainPlayer.mCompleteMember.mArenaInfo.mWinCount * 100f) / ((float) PlayState.mainPlayer.mCompleteMember.mArenaInfo.mTotalCount))));
+            DateTime seasonBegin = Singleton<ArenaProperty>.GetSingleton().mResonBeginTime;
+            DateTime now = CommonUtils.TimeNow;
             // Moves the season start forward by whole season lengths, so it lands on the start of
             // the season containing now. With a 14-day season and 30 days elapsed, 30/14 = 2, so
             // the start moves 28 days. A season length under one day makes the integer divisor
             // zero.
-            mResonBeginTime = mResonBeginTime.AddDays((double) ((((int) (time2 - mResonBeginTime).TotalDays) / ((int) Singleton<ArenaProperty>.GetSingleton().mResonLongTime.TotalDays)) * ((int) Singleton<ArenaProperty>.GetSingleton().mResonLongTime.TotalDays)));
+            seasonBegin = seasonBegin.AddDays((double) ((((int) (now - seasonBegin).TotalDays) / ((int) Singleton<ArenaProperty>.GetSingleton().mResonLongTime.TotalDays)) * ((int) Singleton<ArenaProperty>.GetSingleton().mResonLongTime.TotalDays)));
             // The last day of the season is start + length - 1. A 14-day season starting on the
             // 1st ends on the 14th.
-            DateTime time3 = mResonBeginTime.AddDays((double) (((int) Singleton<ArenaProperty>.GetSingleton().mResonLongTime.TotalDays) - 1));
-            this.mUI2DBase.GetComponent<UILabel>(this.mUI2DBase.GameObject.transform, this.mSeasonTime).text = string.Format(StrTable.getStr(0x187b0, "Code.txt"), new object[] { mResonBeginTime.Year, mResonBeginTime.Month, mResonBeginTime.Day, time3.Year, time3.Month, time3.Day });
-            this.mUI2DBase.GetComponent<UILabel>(this.mUI2DBase.GameObject.transform, this.mZhanJi).text = string.Format(StrTable.getStr(0x187c1, "Code.txt"), new object[] { PlayState.mainPlayer.mCompleteMember.mArenaInfo.mWinCount, PlayState.mainPlayer.mCompleteMember.mArenaInfo.mFailCount, PlayState.mainPlayer.mCompleteMember.mArenaInfo.mPinJuCount, num });
+            DateTime seasonEnd = seasonBegin.AddDays((double) (((int) Singleton<ArenaProperty>.GetSingleton().mResonLongTime.TotalDays) - 1));
+            this.mUI2DBase.GetComponent<UILabel>(this.mUI2DBase.GameObject.transform, this.mSeasonTime).text = string.Format(StrTable.getStr(0x187b0, "Code.txt"), new object[] { seasonBegin.Year, seasonBegin.Month, seasonBegin.Day, seasonEnd.Year, seasonEnd.Month, seasonEnd.Day });
+            this.mUI2DBase.GetComponent<UILabel>(this.mUI2DBase.GameObject.transform, this.mZhanJi).text = string.Format(StrTable.getStr(0x187c1, "Code.txt"), new object[] { PlayState.mainPlayer.mCompleteMember.mArenaInfo.mWinCount, PlayState.mainPlayer.mCompleteMember.mArenaInfo.mFailCount, PlayState.mainPlayer.mCompleteMember.mArenaInfo.mPinJuCount, winRate });
             ArenaStageProperty arenaStageById = Singleton<ArenaStagePropertyMgr>.GetSingleton().GetArenaStageById(PlayState.mainPlayer.mCompleteMember.mArenaInfo.mCurStage);
-            int mBigTeamID = arenaStageById.mBigTeamID;
-            int mSmallTeamID = arenaStageById.mSmallTeamID;
-            Transform transform = this.mUI2DBase.GameObject.transform.FindChild(this.mStage);
-            Transform transform2 = transform.FindChild(this.mCur);
+            int curBigTeamId = arenaStageById.mBigTeamID;
+            int curSmallTeamId = arenaStageById.mSmallTeamID;
+            Transform stageNode = this.mUI2DBase.GameObject.transform.FindChild(this.mStage);
+            Transform curMarker = stageNode.FindChild(this.mCur);
             // Tiers are numbered 1 to 9 and map to child nodes "0" to "8" under Stage.
             for (int i = 1; i <= 9; i++)
             {
-                ArenaStageProperty property2 = null;
-                int num6 = 0;
+                ArenaStageProperty tierIconStage = null;
+                int stageCount = 0;
                 // Counts the stages in tier i, which sets how many sub-stage pips are used, and
                 // picks a stage whose texture serves as that tier's icon. Below the current tier
                 // each match overwrites the previous one, so the last stage seen is used.
@@ -108,42 +108,42 @@ namespace PridaTec
                 {
                     if (pair.Value.mBigTeamID == i)
                     {
-                        if ((property2 == null) || (i < mBigTeamID))
+                        if ((tierIconStage == null) || (i < curBigTeamId))
                         {
-                            property2 = pair.Value;
+                            tierIconStage = pair.Value;
                         }
-                        num6++;
+                        stageCount++;
                     }
                 }
-                UITexture component = transform.FindChild((i - 1).ToString()).FindChild("Icon").gameObject.GetComponent<UITexture>();
-                UISprite sprite = transform.FindChild((i - 1).ToString()).gameObject.GetComponent<UISprite>();
-                if ((i < mBigTeamID) || (i > mBigTeamID))
+                UITexture icon = stageNode.FindChild((i - 1).ToString()).FindChild("Icon").gameObject.GetComponent<UITexture>();
+                UISprite sprite = stageNode.FindChild((i - 1).ToString()).gameObject.GetComponent<UISprite>();
+                if ((i < curBigTeamId) || (i > curBigTeamId))
                 {
-                    CommonUtils.SetUIMainTexture(component, property2.mTeamTex);
-                    CommonUtils.SetUIAlphaTexture(component, ArenaInfo.ArenaStageIconAlpha[i - 1]);
+                    CommonUtils.SetUIMainTexture(icon, tierIconStage.mTeamTex);
+                    CommonUtils.SetUIAlphaTexture(icon, ArenaInfo.ArenaStageIconAlpha[i - 1]);
                     CommonUtils.SetIcon(sprite, mSpriteRes[0]);
                 }
-                if (i == mBigTeamID)
+                if (i == curBigTeamId)
                 {
                     CommonUtils.SetIcon(sprite, mSpriteRes[1]);
                     // Shifts the current-tier marker 100 units per tier from its starting
                     // position. The shift adds to the existing x, so it assumes the marker starts
                     // at its original position.
-                    transform2.localPosition = new Vector3(transform2.localPosition.x + ((i - 1) * 100f), transform2.localPosition.y, transform2.localPosition.z);
-                    CommonUtils.SetUIMainTexture(component, arenaStageById.mTeamTex);
-                    CommonUtils.SetUIAlphaTexture(component, ArenaInfo.ArenaStageIconAlpha[i - 1]);
-                    // The marker holds 5 pip slots. With num6 sub-stages, the first 5 - num6 slots
-                    // are hidden, so the visible pips are right-aligned.
+                    curMarker.localPosition = new Vector3(curMarker.localPosition.x + ((i - 1) * 100f), curMarker.localPosition.y, curMarker.localPosition.z);
+                    CommonUtils.SetUIMainTexture(icon, arenaStageById.mTeamTex);
+                    CommonUtils.SetUIAlphaTexture(icon, ArenaInfo.ArenaStageIconAlpha[i - 1]);
+                    // The marker holds 5 pip slots. With stageCount sub-stages, the first 5 - stageCount
+                    // slots are hidden, so the visible pips are right-aligned.
                     for (int j = 0; j < 5; j++)
                     {
-                        sprite = transform2.FindChild(j.ToString()).gameObject.GetComponent<UISprite>();
-                        if (j < (5 - num6))
+                        sprite = curMarker.FindChild(j.ToString()).gameObject.GetComponent<UISprite>();
+                        if (j < (5 - stageCount))
                         {
                             sprite.gameObject.SetActive(false);
                         }
                         // Sub-stage IDs start at 1, offset by the hidden slots. With 3 sub-stages
                         // and sub-stage 2, slot 1 + 2 = 3 is highlighted.
-                        if (j == ((mSmallTeamID - 1) + (5 - num6)))
+                        if (j == ((curSmallTeamId - 1) + (5 - stageCount)))
                         {
                             CommonUtils.SetIcon(sprite, mSpriteRes[3]);
                         }

@@ -136,12 +136,12 @@ namespace PridaTec {
 			TopUI uIModules = Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<TopUI>();
 			UIEventListener.VoidDelegate backClickHandle = new UIEventListener.VoidDelegate(this.CloseClik);
 			string backStrText = StrTable.getStr(100350u, "Code.txt");
-			List<PublicEnum.MoneyType> list = new List<PublicEnum.MoneyType>();
-			list.Add(PublicEnum.MoneyType.MT_TILI);
-			list.Add(PublicEnum.MoneyType.MT_RedDiamond);
-			list.Add(PublicEnum.MoneyType.MT_BlueDiamond);
-			list.Add(PublicEnum.MoneyType.MT_JinBi);
-			uIModules.RegisterBackEvent(backClickHandle, backStrText, list);
+			List<PublicEnum.MoneyType> moneyTypes = new List<PublicEnum.MoneyType>();
+			moneyTypes.Add(PublicEnum.MoneyType.MT_TILI);
+			moneyTypes.Add(PublicEnum.MoneyType.MT_RedDiamond);
+			moneyTypes.Add(PublicEnum.MoneyType.MT_BlueDiamond);
+			moneyTypes.Add(PublicEnum.MoneyType.MT_JinBi);
+			uIModules.RegisterBackEvent(backClickHandle, backStrText, moneyTypes);
 			this.mState = UIModulesState.open;
 			// The tab objects must be named by their integer BeStrongEnum value. OpenCutLeft
 			// parses go.name to learn which tab was clicked.
@@ -217,8 +217,8 @@ namespace PridaTec {
 			// so a list of 30 entries still uses 5 objects.
 			itemCreateCount = ((itemCount <= 5) ? itemCount : 5);
 			for (int i = 0; i < itemCreateCount; i++) {
-				GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(item);
-				CommonUtils.AddChild(originWrap, gameObject);
+				GameObject rowObject = UnityEngine.Object.Instantiate<GameObject>(item);
+				CommonUtils.AddChild(originWrap, rowObject);
 			}
 		}
 		private void WrapCallBack(GameObject go, int wrapIndex, int realIndex) {
@@ -229,24 +229,24 @@ namespace PridaTec {
 			}
 			// realIndex 0, -1, -2 maps to entries 0, 1, 2. Indices past the end hide the row
 			// instead of reading outside the list.
-			int num = -realIndex;
-			if (num >= this.mNonPersistenLogicMember.mOpenTypeID.Count) {
+			int index = -realIndex;
+			if (index >= this.mNonPersistenLogicMember.mOpenTypeID.Count) {
 				go.SetActive(false);
 				return;
 			}
 			go.SetActive(true);
-			this.RefreshItem(go, num);
+			this.RefreshItem(go, index);
 			// The map must be overwritten on every recycle, because the same object shows
 			// different entries as the list scrolls.
-			this.mNonPersistenLogicMember.mCurSysTem[go] = num;
+			this.mNonPersistenLogicMember.mCurSysTem[go] = index;
 		}
 		private void RefreshItem(GameObject go, int index) {
 			BeStrongPropery infoBySystemID = Singleton<BeStrongProperyMgr>.GetSingleton().GetInfoBySystemID((int)this.mNonPersistenLogicMember.mOpenType, this.mNonPersistenLogicMember.mOpenTypeID[index]);
 			OpeningCondition openingConditionById = Singleton<OpeningConditionProperty>.GetSingleton().GetOpeningConditionById(this.mNonPersistenLogicMember.mOpenTypeID[index]);
-			UITexture component = CommonUtils.GetComponent<UITexture>(go, this.mItemIcon);
-			CommonUtils.SetUIMainTexture(component, openingConditionById.logTex);
-			UILabel component2 = CommonUtils.GetComponent<UILabel>(go, this.mItemSystemName);
-			component2.text = infoBySystemID.SystemName;
+			UITexture iconTexture = CommonUtils.GetComponent<UITexture>(go, this.mItemIcon);
+			CommonUtils.SetUIMainTexture(iconTexture, openingConditionById.logTex);
+			UILabel nameLabel = CommonUtils.GetComponent<UILabel>(go, this.mItemSystemName);
+			nameLabel.text = infoBySystemID.SystemName;
 			// Binding happens again each time a row is refilled. The handler does not capture the
 			// index; GoOnClick looks it up through mCurSysTem.
 			Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, CommonUtils.GetGameObject(go, this.mItemGoBtn), 9, new UIEventListener.VoidDelegate[]{
@@ -258,39 +258,39 @@ namespace PridaTec {
 				CommonUtils.GetGameObject(go, this.mItemMiaoSuObj).SetActive(false);
 				CommonUtils.GetGameObject(go, this.mItemJinDuObj).SetActive(true);
 				string sliderValueBySystemID = this.GetSliderValueBySystemID(infoBySystemID.SystemID);
-				UISlider component3 = CommonUtils.GetComponent<UISlider>(go, this.mSlider);
-				UILabel component4 = CommonUtils.GetComponent<UILabel>(go, this.mItemSliderValue);
-				UILabel component5 = CommonUtils.GetComponent<UILabel>(go, this.mItemJinDuPingJiValue);
+				UISlider slider = CommonUtils.GetComponent<UISlider>(go, this.mSlider);
+				UILabel sliderValueLabel = CommonUtils.GetComponent<UILabel>(go, this.mItemSliderValue);
+				UILabel gradeLabel = CommonUtils.GetComponent<UILabel>(go, this.mItemJinDuPingJiValue);
 				// The value is always "current_max". For example, "3_10" gives a slider value of
 				// 0.3, a label of "3 / 10", and grade B.
-				string[] array = sliderValueBySystemID.Split(new char[]{
+				string[] parts = sliderValueBySystemID.Split(new char[]{
 					'_'
 				});
-				component3.value = (float)int.Parse(array[0]) / (float)int.Parse(array[1]);
-				component4.text = string.Format("{0} / {1}", array[0], array[1]);
-				component5.text = this.GetPinJieStr(component3.value);
+				slider.value = (float)int.Parse(parts[0]) / (float)int.Parse(parts[1]);
+				sliderValueLabel.text = string.Format("{0} / {1}", parts[0], parts[1]);
+				gradeLabel.text = this.GetPinJieStr(slider.value);
 				return;
 			}
 			CommonUtils.GetGameObject(go, this.mItemMiaoSuObj).SetActive(true);
 			CommonUtils.GetGameObject(go, this.mItemJinDuObj).SetActive(false);
-			UILabel component6 = CommonUtils.GetComponent<UILabel>(go, this.mItemMiaoSuDes);
-			component6.text = infoBySystemID.SystemDes;
+			UILabel desLabel = CommonUtils.GetComponent<UILabel>(go, this.mItemMiaoSuDes);
+			desLabel.text = infoBySystemID.SystemDes;
 		}
 		/// <summary>
 		/// Grades use half-open ranges. Values below 0.25 give C, below 0.5 give B, below 0.8 give
 		/// A, and below 0.99 give S. Anything from 0.99 up gives SS, so 99/100 already reaches SS.
 		/// </summary>
 		private string GetPinJieStr(float value) {
-			if ((double)value < 0.25) {
+			if (value < 0.25) {
 				return "[ff0000]C[-]";
 			}
-			if ((double)value >= 0.25 && (double)value < 0.5) {
+			if (value >= 0.25 && value < 0.5) {
 				return "[7dff01]B[-]";
 			}
-			if ((double)value >= 0.5 && (double)value < 0.8) {
+			if (value >= 0.5 && value < 0.8) {
 				return "[1eb5fc]A[-]";
 			}
-			if ((double)value >= 0.8 && (double)value < 0.99) {
+			if (value >= 0.8 && value < 0.99) {
 				return "[bf2aff]S[-]";
 			}
 			return "[ffd700]SS[-]";
@@ -301,38 +301,38 @@ namespace PridaTec {
 		/// </summary>
 		private string GetSliderValueBySystemID(int systemid) {
 			if (systemid == 5) {
-				int num = 0;
+				int totalLevel = 0;
 				// The loop covers formation jobs 1 to 5. A job with no slot info adds nothing.
 				for (int i = 1; i <= 5; i++) {
 					KengWeiInfo kengWeiInfoByJob = PlayState.mainPlayer.GetKengWeiInfoByJob((NetProto.eFormationJob)i);
 					if (kengWeiInfoByJob != null) {
-						num += (int)kengWeiInfoByJob.mLevel;
+						totalLevel += (int)kengWeiInfoByJob.mLevel;
 					}
 				}
 				// The maximum is the player level times 5. At level 20 it is 100, which would be
 				// all five slot levels summed.
-				return string.Format("{0}_{1}", num, PlayState.mainPlayer.Attribute.mLevel * 5u);
+				return string.Format("{0}_{1}", totalLevel, PlayState.mainPlayer.Attribute.mLevel * 5u);
 			}
 			if (systemid == 1) {
 				int canJinJieTimes = Singleton<KengWeiUnlockMrg>.GetSingleton().GetCanJinJieTimes((int)PlayState.mainPlayer.Attribute.mLevel);
-				int num2 = 0;
+				int totalJinJieTimes = 0;
 				for (int j = 1; j <= 5; j++) {
-					num2 += Singleton<KengWeiUnlockMrg>.GetSingleton().GetCurKengWeiJinJieTimes(j);
+					totalJinJieTimes += Singleton<KengWeiUnlockMrg>.GetSingleton().GetCurKengWeiJinJieTimes(j);
 				}
-				return string.Format("{0}_{1}", num2, canJinJieTimes);
+				return string.Format("{0}_{1}", totalJinJieTimes, canJinJieTimes);
 			}
 			if (systemid == 20) {
-				int num3 = Singleton<EquipMentStarUpCfgMgr>.GetSingleton().GetCurLevelMaxStars(PlayState.mainPlayer.Attribute.mLevel);
-				int num4 = 0;
+				int maxStars = Singleton<EquipMentStarUpCfgMgr>.GetSingleton().GetCurLevelMaxStars(PlayState.mainPlayer.Attribute.mLevel);
+				int totalStars = 0;
 				for (int k = 1; k <= 5; k++) {
 					KengWeiInfo kengWeiInfoByJob2 = PlayState.mainPlayer.GetKengWeiInfoByJob((NetProto.eFormationJob)k);
 					if (kengWeiInfoByJob2 != null) {
 						for (int l = 0; l < kengWeiInfoByJob2.Equipments.Length; l++) {
-							num4 += (int)kengWeiInfoByJob2.Equipments[l].star_level;
+							totalStars += (int)kengWeiInfoByJob2.Equipments[l].star_level;
 						}
 					}
 				}
-				return string.Format("{0}_{1}", num4, num3);
+				return string.Format("{0}_{1}", totalStars, maxStars);
 			}
 			if (systemid == 21) {
 				return string.Format("{0}_{1}", Singleton<KengWeiEquipmentJinJieMgr>.GetSingleton().GetCURinJieTimes(), Singleton<KengWeiEquipmentJinJieMgr>.GetSingleton().GetCanJinJieTimes());
@@ -359,8 +359,8 @@ namespace PridaTec {
 			if (!this.mNonPersistenLogicMember.mCurSysTem.TryGetValue(go.transform.parent.gameObject, out index)) {
 				return;
 			}
-			int num = this.mNonPersistenLogicMember.mOpenTypeID[index];
-			switch (num) {
+			int systemId = this.mNonPersistenLogicMember.mOpenTypeID[index];
+			switch (systemId) {
 			case 1:
 				Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<JieyinUI>().Open(1, 1);
 				return;
@@ -379,12 +379,12 @@ namespace PridaTec {
 				// DaTingController. Any other state would give null here.
 				Vector3 pVEDestination = ((Singleton<GameStateManager>.GetSingleton().CurrentState as PlayState).BattleController as DaTingController).GetPVEDestination();
 				float pVEDestinationRadius = ((Singleton<GameStateManager>.GetSingleton().CurrentState as PlayState).BattleController as DaTingController).GetPVEDestinationRadius();
-				Vector3 vector = position - pVEDestination;
+				Vector3 offset = position - pVEDestination;
 				// Squared lengths are compared so no square root is needed. Multiplying the
 				// squared radius by 1.5 widens the reach to about 1.22 times the radius. With a
 				// radius of 4, the limit is 16*1.5 = 24, so any distance under about 4.9 opens
 				// directly.
-				if (vector.sqrMagnitude < pVEDestinationRadius * pVEDestinationRadius * 1.5f) {
+				if (offset.sqrMagnitude < pVEDestinationRadius * pVEDestinationRadius * 1.5f) {
 					ChapterGuanKaControl.OpenGuanKa(ChapterGuanKaControl.OpenGuanKaType.Normal, 1, 1, NetProto.EFBRegionLevel.EFBRL_NORMAL);
 				} else {
 					// If the player is inactive, the screen is already closed and no navigation
@@ -444,8 +444,8 @@ namespace PridaTec {
 				Vector3 position2 = PlayState.mainPlayer.GetPosition();
 				Vector3 pVPDestination = ((Singleton<GameStateManager>.GetSingleton().CurrentState as PlayState).BattleController as DaTingController).GetPVPDestination();
 				float pVPDestinationRadius = ((Singleton<GameStateManager>.GetSingleton().CurrentState as PlayState).BattleController as DaTingController).GetPVPDestinationRadius();
-				Vector3 vector2 = position2 - pVPDestination;
-				if (vector2.sqrMagnitude < pVPDestinationRadius * pVPDestinationRadius * 1.5f) {
+				Vector3 offset = position2 - pVPDestination;
+				if (offset.sqrMagnitude < pVPDestinationRadius * pVPDestinationRadius * 1.5f) {
 					Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<ArenaEnter>().Open(true);
 				} else {
 					if (!PlayState.mainPlayer.GetActive()) {
@@ -464,8 +464,8 @@ namespace PridaTec {
 				Vector3 position3 = PlayState.mainPlayer.GetPosition();
 				Vector3 pVPDestination2 = ((Singleton<GameStateManager>.GetSingleton().CurrentState as PlayState).BattleController as DaTingController).GetPVPDestination();
 				float pVPDestinationRadius2 = ((Singleton<GameStateManager>.GetSingleton().CurrentState as PlayState).BattleController as DaTingController).GetPVPDestinationRadius();
-				Vector3 vector3 = position3 - pVPDestination2;
-				if (vector3.sqrMagnitude < pVPDestinationRadius2 * pVPDestinationRadius2 * 1.5f) {
+				Vector3 offset = position3 - pVPDestination2;
+				if (offset.sqrMagnitude < pVPDestinationRadius2 * pVPDestinationRadius2 * 1.5f) {
 					Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<ArenaEnter>().Open(true);
 				} else {
 					if (!PlayState.mainPlayer.GetActive()) {
@@ -493,13 +493,13 @@ namespace PridaTec {
 		private int GetNeedJinJieKWindex() {
 			// The search starts at 18. Only a slot whose mJinJieLevel is below 18 can be picked,
 			// and the lowest one wins. If none qualifies, the result is 1.
-			int num = 18;
+			int lowestJinJieLevel = 18;
 			int result = 1;
 			// This loop covers jobs 1 to 5; i < 6 matches the 1 to 5 range used elsewhere.
 			for (int i = 1; i < 6; i++) {
 				KengWeiInfo kengWeiInfoByJob = PlayState.mainPlayer.GetKengWeiInfoByJob((NetProto.eFormationJob)i);
-				if (kengWeiInfoByJob != null && (int)kengWeiInfoByJob.mJinJieLevel < num) {
-					num = (int)kengWeiInfoByJob.mJinJieLevel;
+				if (kengWeiInfoByJob != null && (int)kengWeiInfoByJob.mJinJieLevel < lowestJinJieLevel) {
+					lowestJinJieLevel = (int)kengWeiInfoByJob.mJinJieLevel;
 					result = i;
 				}
 			}
@@ -539,33 +539,33 @@ namespace PridaTec {
 		}
 		public void UpdateTouXiang() {
 			PlayerHeadImg headImg = Player.GetHeadImg((uint)PlayState.mainPlayer.Attribute.mRes_id);
-			UISprite component = CommonUtils.GetComponent<UISprite>(this.mUI2DBase, this.mPlayerIcon);
-			CommonUtils.SetIcon(component, headImg.headImgAltas, headImg.headImg);
+			UISprite iconSprite = CommonUtils.GetComponent<UISprite>(this.mUI2DBase, this.mPlayerIcon);
+			CommonUtils.SetIcon(iconSprite, headImg.headImgAltas, headImg.headImg);
 			CommonUtils.GetComponent<UILabel>(this.mUI2DBase, this.mID).text = PlayState.mainPlayer.Attribute.mGuid.ToString();
 		}
 		public void UpDateVipIconFrame() {
-			UISprite component = CommonUtils.GetComponent<UISprite>(this.mUI2DBase, this.mVipIcon);
-			string text = NewDaTingMainUISystem.VipIconSprName();
+			UISprite vipIcon = CommonUtils.GetComponent<UISprite>(this.mUI2DBase, this.mVipIcon);
+			string frameSpriteName = NewDaTingMainUISystem.VipIconSprName();
 			// "0" from VipIconSprName means there is no VIP frame, so the sprite is hidden rather
 			// than left showing an old name.
-			if (text != "0") {
-				component.gameObject.SetActive(true);
-				component.spriteName = text;
+			if (frameSpriteName != "0") {
+				vipIcon.gameObject.SetActive(true);
+				vipIcon.spriteName = frameSpriteName;
 			} else {
-				component.gameObject.SetActive(false);
+				vipIcon.gameObject.SetActive(false);
 			}
 		}
 		public void UpdateVip() {
 			CommonUtils.GetComponent<UILabel>(this.mUI2DBase, this.mVipLevel).text = PlayState.mainPlayer.Attribute.mVIPLevel.ToString();
 		}
 		private void UpDateVipTouXiang() {
-			UISprite component = CommonUtils.GetComponent<UISprite>(this.mUI2DBase, this.mVipIcon);
-			string text = NewDaTingMainUISystem.VipIconSprName();
-			if (text != "0") {
-				component.gameObject.SetActive(true);
-				component.spriteName = text;
+			UISprite vipIcon = CommonUtils.GetComponent<UISprite>(this.mUI2DBase, this.mVipIcon);
+			string frameSpriteName = NewDaTingMainUISystem.VipIconSprName();
+			if (frameSpriteName != "0") {
+				vipIcon.gameObject.SetActive(true);
+				vipIcon.spriteName = frameSpriteName;
 			} else {
-				component.gameObject.SetActive(false);
+				vipIcon.gameObject.SetActive(false);
 			}
 		}
 		public override void Close() {

@@ -172,13 +172,13 @@ namespace PridaTec
         /// </summary>
         public override void OnDelegateCameraNodeUpdate(CameraDummyNode node)
         {
-            float num = Mathf.Sin((0.017453292f) * node.m_MultiSmooth_Pitch);
-            float num2 = Mathf.Cos((0.017453292f) * node.m_MultiSmooth_Pitch);
+            float sinPitch = Mathf.Sin((0.017453292f) * node.m_MultiSmooth_Pitch);
+            float cosPitch = Mathf.Cos((0.017453292f) * node.m_MultiSmooth_Pitch);
             // The added 180 degrees puts the camera behind the yaw direction; with pitch 30, yaw 0
             // and zoom 10 the offset is about (0, 5, -8.66).
-            this.mBaseOffset.x = (node.m_MultiSmooth_Zoom * num2) * Mathf.Sin((0.017453292f) * ((180f + node.m_Yaw) + this.m_OffSetYaw));
-            this.mBaseOffset.y = node.m_MultiSmooth_Zoom * num;
-            this.mBaseOffset.z = (node.m_MultiSmooth_Zoom * num2) * Mathf.Cos((0.017453292f) * ((180f + node.m_Yaw) + this.m_OffSetYaw));
+            this.mBaseOffset.x = (node.m_MultiSmooth_Zoom * cosPitch) * Mathf.Sin((0.017453292f) * ((180f + node.m_Yaw) + this.m_OffSetYaw));
+            this.mBaseOffset.y = node.m_MultiSmooth_Zoom * sinPitch;
+            this.mBaseOffset.z = (node.m_MultiSmooth_Zoom * cosPitch) * Mathf.Cos((0.017453292f) * ((180f + node.m_Yaw) + this.m_OffSetYaw));
             // Snaps both current and target offset, so any zoom easing in progress is discarded.
             this.mCurOffset = this.mBaseOffset;
             this.mTargetOffset = this.mBaseOffset;
@@ -215,36 +215,36 @@ namespace PridaTec
             {
                 // Positions are taken in camera space so x and y are screen-aligned and z is
                 // depth.
-                Vector3 v = this.mCameraManager.CameraTransform.worldToLocalMatrix.MultiplyPoint3x4(this.mCurLookatPos);
-                float a = this.mCameraManager.CameraDummy.m_MultiSmooth_Zoom;
+                Vector3 lookatInCamera = this.mCameraManager.CameraTransform.worldToLocalMatrix.MultiplyPoint3x4(this.mCurLookatPos);
+                float requiredZoom = this.mCameraManager.CameraDummy.m_MultiSmooth_Zoom;
                 for (int i = 0; i < this.mTarget.Count; i++)
                 {
-                    Vector3 vector2 = this.mCameraManager.CameraTransform.worldToLocalMatrix.MultiplyPoint3x4(this.mTarget[i].position);
-                    float b = 0f;
+                    Vector3 targetInCamera = this.mCameraManager.CameraTransform.worldToLocalMatrix.MultiplyPoint3x4(this.mTarget[i].position);
+                    float depthGap = 0f;
                     // A target nearer the camera than the look-at point adds the depth gap as
                     // extra distance, and one farther away subtracts it.
-                    if (vector2.z < v.z)
+                    if (targetInCamera.z < lookatInCamera.z)
                     {
-                        b = Mathf.Max(b, v.z - vector2.z);
+                        depthGap = Mathf.Max(depthGap, lookatInCamera.z - targetInCamera.z);
                     }
-                    else if (vector2.z > v.z)
+                    else if (targetInCamera.z > lookatInCamera.z)
                     {
-                        b = Mathf.Min(b, v.z - vector2.z);
+                        depthGap = Mathf.Min(depthGap, lookatInCamera.z - targetInCamera.z);
                     }
-                    float f = Mathf.Abs(vector2.x) + this.mOffsetEdge;
-                    float num5 = Mathf.Abs(vector2.y) + this.mOffsetEdge;
+                    float horizontalExtent = Mathf.Abs(targetInCamera.x) + this.mOffsetEdge;
+                    float num5 = Mathf.Abs(targetInCamera.y) + this.mOffsetEdge;
                     // Half the vertical field of view in radians; at a 60 degree FOV this tangent
                     // is about 0.577.
-                    float num6 = Mathf.Tan(((this.mCameraManager.Camera.fieldOfView * 3.1415927f) / 360f));
+                    float tanHalfFov = Mathf.Tan(((this.mCameraManager.Camera.fieldOfView * 3.1415927f) / 360f));
                     // Horizontal extent is divided by aspect times the tangent; a target 5 units
                     // to the side at aspect 1.5 needs about 5.77 units of distance.
-                    float num7 = (f / (this.mCameraManager.Camera.aspect * num6)) + b;
-                    num5 = (num5 / num6) + b;
-                    a = Mathf.Max(Mathf.Max(num7, num5), a);
+                    float horizontalDistance = (horizontalExtent / (this.mCameraManager.Camera.aspect * tanHalfFov)) + depthGap;
+                    num5 = (num5 / tanHalfFov) + depthGap;
+                    requiredZoom = Mathf.Max(Mathf.Max(horizontalDistance, num5), requiredZoom);
                 }
                 // Only the length of the target offset changes, so the viewing direction set by
                 // pitch and yaw is kept.
-                this.mTargetOffset = this.mTargetOffset.normalized * a;
+                this.mTargetOffset = this.mTargetOffset.normalized * requiredZoom;
             }
         }
 
@@ -272,36 +272,36 @@ namespace PridaTec
                 {
                     // Starting bounds of plus and minus 100000 assume targets lie inside that
                     // range on every axis.
-                    Vector3 vector = new Vector3(100000f, 100000f, 100000f);
-                    Vector3 vector2 = new Vector3(-100000f, -100000f, -100000f);
+                    Vector3 boundsMin = new Vector3(100000f, 100000f, 100000f);
+                    Vector3 boundsMax = new Vector3(-100000f, -100000f, -100000f);
                     for (int j = 0; j < this.mTarget.Count; j++)
                     {
-                        if (this.mTarget[j].position.x < vector.x)
+                        if (this.mTarget[j].position.x < boundsMin.x)
                         {
-                            vector.x = this.mTarget[j].position.x;
+                            boundsMin.x = this.mTarget[j].position.x;
                         }
-                        if (this.mTarget[j].position.y < vector.y)
+                        if (this.mTarget[j].position.y < boundsMin.y)
                         {
-                            vector.y = this.mTarget[j].position.y;
+                            boundsMin.y = this.mTarget[j].position.y;
                         }
-                        if (this.mTarget[j].position.z < vector.z)
+                        if (this.mTarget[j].position.z < boundsMin.z)
                         {
-                            vector.z = this.mTarget[j].position.z;
+                            boundsMin.z = this.mTarget[j].position.z;
                         }
-                        if (this.mTarget[j].position.x > vector2.x)
+                        if (this.mTarget[j].position.x > boundsMax.x)
                         {
-                            vector2.x = this.mTarget[j].position.x;
+                            boundsMax.x = this.mTarget[j].position.x;
                         }
-                        if (this.mTarget[j].position.y > vector2.y)
+                        if (this.mTarget[j].position.y > boundsMax.y)
                         {
-                            vector2.y = this.mTarget[j].position.y;
+                            boundsMax.y = this.mTarget[j].position.y;
                         }
-                        if (this.mTarget[j].position.z > vector2.z)
+                        if (this.mTarget[j].position.z > boundsMax.z)
                         {
-                            vector2.z = this.mTarget[j].position.z;
+                            boundsMax.z = this.mTarget[j].position.z;
                         }
                     }
-                    this.mTargetLookatPos = (vector + vector2) / 2f;
+                    this.mTargetLookatPos = (boundsMin + boundsMax) / 2f;
                 }
                 if ((this.mCurLookatPos - this.mTargetLookatPos).magnitude > (CameraManager.FLT_EPSILON))
                 {
@@ -352,36 +352,36 @@ namespace PridaTec
             }
             else if (this.focusType == FocusType.center)
             {
-                Vector3 vector = new Vector3(100000f, 100000f, 100000f);
-                Vector3 vector2 = new Vector3(-100000f, -100000f, -100000f);
+                Vector3 boundsMin = new Vector3(100000f, 100000f, 100000f);
+                Vector3 boundsMax = new Vector3(-100000f, -100000f, -100000f);
                 for (int j = 0; j < this.mTarget.Count; j++)
                 {
-                    if (this.mTarget[j].position.x < vector.x)
+                    if (this.mTarget[j].position.x < boundsMin.x)
                     {
-                        vector.x = this.mTarget[j].position.x;
+                        boundsMin.x = this.mTarget[j].position.x;
                     }
-                    if (this.mTarget[j].position.y < vector.y)
+                    if (this.mTarget[j].position.y < boundsMin.y)
                     {
-                        vector.y = this.mTarget[j].position.y;
+                        boundsMin.y = this.mTarget[j].position.y;
                     }
-                    if (this.mTarget[j].position.z < vector.z)
+                    if (this.mTarget[j].position.z < boundsMin.z)
                     {
-                        vector.z = this.mTarget[j].position.z;
+                        boundsMin.z = this.mTarget[j].position.z;
                     }
-                    if (this.mTarget[j].position.x > vector2.x)
+                    if (this.mTarget[j].position.x > boundsMax.x)
                     {
-                        vector2.x = this.mTarget[j].position.x;
+                        boundsMax.x = this.mTarget[j].position.x;
                     }
-                    if (this.mTarget[j].position.y > vector2.y)
+                    if (this.mTarget[j].position.y > boundsMax.y)
                     {
-                        vector2.y = this.mTarget[j].position.y;
+                        boundsMax.y = this.mTarget[j].position.y;
                     }
-                    if (this.mTarget[j].position.z > vector2.z)
+                    if (this.mTarget[j].position.z > boundsMax.z)
                     {
-                        vector2.z = this.mTarget[j].position.z;
+                        boundsMax.z = this.mTarget[j].position.z;
                     }
                 }
-                this.mTargetLookatPos = (vector + vector2) / 2f;
+                this.mTargetLookatPos = (boundsMin + boundsMax) / 2f;
             }
             this.mCurLookatPos = this.mTargetLookatPos;
             this.mCurOffset = this.mBaseOffset;

@@ -15,10 +15,10 @@ namespace PridaTec
 	{
 		public GongHuiModelCfg(string[] items)
 		{
-			int num = 1;
-			this.mLevel = Convert.ToInt32(items[num++]);
-			this.mSceneModelName = items[num++].Split(new char[] { '|' });
-			this.mJianZhuModelName = items[num++].Split(new char[] { '|' });
+			int index = 1;
+			this.mLevel = Convert.ToInt32(items[index++]);
+			this.mSceneModelName = items[index++].Split(new char[] { '|' });
+			this.mJianZhuModelName = items[index++].Split(new char[] { '|' });
 			// The building list must have at least seven names, in the fixed order of hall, task,
 			// mine, shop, notice, engine and port. Fewer names throw here.
 			this.mDaTingName = this.mJianZhuModelName[0];
@@ -50,16 +50,15 @@ namespace PridaTec
 		{
 			Stream file = ResourceManager.Open(@"GameData/GongHuiModel.txt");
 			StreamReader reader = new StreamReader(file, Encoding.UTF8);
-			for (string text1 = reader.ReadLine(); text1 != null; text1 = reader.ReadLine())
+			for (string line = reader.ReadLine(); line != null; line = reader.ReadLine())
 			{
 				// Fields can be split by spaces or tabs, so model names cannot contain either.
-				char[] chArray1 = new char[] { ' ', '\t' };
-				string[] textArray1 = text1.Split(chArray1, StringSplitOptions.RemoveEmptyEntries);
-				if ((textArray1.Length != 0) && ("#" == textArray1[0]))
+				string[] fields = line.Split(new char[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+				if ((fields.Length != 0) && ("#" == fields[0]))
 				{
-					GongHuiModelCfg item = new GongHuiModelCfg(textArray1);
+					GongHuiModelCfg cfg = new GongHuiModelCfg(fields);
 					// One entry per level. A repeated level overwrites the earlier row.
-					this.mGongHuiCfg[item.mLevel] = item;
+					this.mGongHuiCfg[cfg.mLevel] = cfg;
 				}
 			}
 
@@ -88,7 +87,7 @@ namespace PridaTec
 		/// </summary>
 		public List<string> GetModelByList(List<int> level)
 		{
-			List<string> temp1 = new List<string>();
+			List<string> modelNames = new List<string>();
 			
 			for (int i = 0; i < level.Count; i++)
 			{
@@ -97,9 +96,9 @@ namespace PridaTec
 					UnityEngine.Debug.LogError("not find the key in GongHuiModel.txt");
 					return null;
 				}
-				temp1.Add(this.mGongHuiCfg[level[i]].mJianZhuModelName[i]);
+				modelNames.Add(this.mGongHuiCfg[level[i]].mJianZhuModelName[i]);
 			}
-			return temp1;
+			return modelNames;
 		}
 	}
 }

@@ -62,20 +62,20 @@ namespace PridaTec
                 this.mNonPersistenLogicMember.ItemcountEveryLine = 1;
                 // Ceiling division of players by items per line. With one item per line this
                 // equals the player count, for example 20 players → 20 lines.
-                int num = ((this.mNonPersistenLogicMember.playerCount - 1) / this.mNonPersistenLogicMember.ItemcountEveryLine) + 1;
-                GameObject gameObject = base.mUI2DBase.GetTransform(base.mUI2DBase.GameObject.transform, this.mWrap).gameObject;
+                int lineCount = ((this.mNonPersistenLogicMember.playerCount - 1) / this.mNonPersistenLogicMember.ItemcountEveryLine) + 1;
+                GameObject wrapObject = base.mUI2DBase.GetTransform(base.mUI2DBase.GameObject.transform, this.mWrap).gameObject;
                 this.mNonPersistenLogicMember.wrap = base.mUI2DBase.GetComponent<UIWrapContent>(base.mUI2DBase.GameObject.transform, this.mWrap);
                 // A single line is given the range 0..1. Otherwise the range runs from -(lines -
                 // 1) up to 0, for example 20 lines → -19..0, which matches the negative realIndex
                 // convention.
-                if (num == 1)
+                if (lineCount == 1)
                 {
                     this.mNonPersistenLogicMember.wrap.minIndex = 0;
                     this.mNonPersistenLogicMember.wrap.maxIndex = 1;
                 }
                 else
                 {
-                    this.mNonPersistenLogicMember.wrap.minIndex = -num + 1;
+                    this.mNonPersistenLogicMember.wrap.minIndex = -lineCount + 1;
                     this.mNonPersistenLogicMember.wrap.maxIndex = 0;
                 }
                 // The callback is attached before the children are added, so it is in place when
@@ -84,14 +84,14 @@ namespace PridaTec
                 GameObject item = ResourceControl.ResourceManager.LoadPrefabCareLocal(this.mItemName);
                 // At most 13 row objects are created. The wrap reuses them while scrolling, so 20
                 // players still only need 13 rows.
-                int num2 = (num <= 13) ? num : 13;
-                for (int i = 0; i < num2; i++)
+                int rowCount = (lineCount <= 13) ? lineCount : 13;
+                for (int i = 0; i < rowCount; i++)
                 {
                     GameObject child = Object.Instantiate<GameObject>(item);
-                    CommonUtils.AddChild(gameObject, child);
+                    CommonUtils.AddChild(wrapObject, child);
                     // A lone row is pinned to the origin so it sits at the top instead of wherever
                     // the prefab placed it.
-                    if (num2 == 1)
+                    if (rowCount == 1)
                     {
                         child.transform.localPosition = new Vector3(0f, 0f, 0f);
                     }

@@ -132,9 +132,9 @@ namespace PridaTec
 				new UIEventListener.VoidDelegate(this.CloseOnClick)
 			}, null, null, false);
 			GameObject gameObject = this.mUI2DBase.GetTransform(this.mUI2DBase.GameObject.transform, this.mWrapName).gameObject;
-			UIWrapContent component = this.mUI2DBase.GetComponent<UIWrapContent>(this.mUI2DBase.GameObject.transform, this.mWrapName);
+			UIWrapContent wrapContent = this.mUI2DBase.GetComponent<UIWrapContent>(this.mUI2DBase.GameObject.transform, this.mWrapName);
 			// Rows are filled lazily through WrapCallBack as the scroll view recycles them.
-			component.onInitializeItem = new UIWrapContent.OnInitializeItem(this.WrapCallBack);
+			wrapContent.onInitializeItem = new UIWrapContent.OnInitializeItem(this.WrapCallBack);
 			this.mUI2DBase.Show("");
 			this.mState = UIModulesState.open;
 			this.RegistUpdate();
@@ -161,8 +161,8 @@ namespace PridaTec
 				Singleton<UIManager>.GetSingleton().Destory2DUI(this.mUI2DBase);
 				this.mUI2DBase = null;
 				this.mState = UIModulesState.close;
-				Event event2 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.HUOQUTUJINGCLOSE, null);
-				Singleton<EventManager>.GetSingleton().PostEvent(event2);
+				Event closeEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.HUOQUTUJINGCLOSE, null);
+				Singleton<EventManager>.GetSingleton().PostEvent(closeEvent);
 				Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<GoodsComposeUI>().Close();
 				this.ClosePost("");
 			}
@@ -183,18 +183,18 @@ namespace PridaTec
 			case EEventName.EN_MAINPLAYER_ADD_GOODS:
 			case EEventName.EN_MAINPLAYER_SET_GOODS:
 			{
-				string a = Convert.ToString(evt.GetParam("oriName"));
+				string oriName = Convert.ToString(evt.GetParam("oriName"));
 				// The count parameter is converted but not used. The held count is re-read from
 				// the player's goods list instead.
 				Convert.ToInt32(evt.GetParam("count"));
-				if (this.mNonPersistenLogicMember.mOriName.Equals(a))
+				if (this.mNonPersistenLogicMember.mOriName.Equals(oriName))
 				{
 					// The needed count drops by however much the held count rose. The value is
 					// clamped at 0. Example: need 5, held 2 goes to 4, need becomes 3. If the held
 					// count falls, the need grows.
-					int mOldHoldCount = this.mNonPersistenLogicMember.mOldHoldCount;
+					int oldHoldCount = this.mNonPersistenLogicMember.mOldHoldCount;
 					this.GetOldHoldCount();
-					this.mNonPersistenLogicMember.mNeedCount -= this.mNonPersistenLogicMember.mOldHoldCount - mOldHoldCount;
+					this.mNonPersistenLogicMember.mNeedCount -= this.mNonPersistenLogicMember.mOldHoldCount - oldHoldCount;
 					if (this.mNonPersistenLogicMember.mNeedCount < 0)
 					{
 						this.mNonPersistenLogicMember.mNeedCount = 0;
@@ -214,9 +214,9 @@ namespace PridaTec
 				if (Convert.ToBoolean(evt.GetParam("IsReset")))
 				{
 					Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<BuyPlayTimesUI>().Close();
-					Event event2 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
-					event2.AddParam("MSG", string.Format(StrTable.getStr(100584u, "Code.txt"), new object[0]));
-					Singleton<EventManager>.GetSingleton().PostEvent(event2);
+					Event promptEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
+					promptEvent.AddParam("MSG", string.Format(StrTable.getStr(100584u, "Code.txt"), new object[0]));
+					Singleton<EventManager>.GetSingleton().PostEvent(promptEvent);
 				}
 				break;
 			case EEventName.EN_SAODANG_RET:
@@ -256,15 +256,15 @@ namespace PridaTec
 				Debug.LogError(string.Format("在配置：GoodsList.txt中找不到物品：{0}", oriName));
 				return;
 			}
-			GameObject gameObject = this.mUI2DBase.GetTransform(this.mUI2DBase.GameObject.transform, this.mWrapName).gameObject;
-			UIWrapContent component = this.mUI2DBase.GetComponent<UIWrapContent>(this.mUI2DBase.GameObject.transform, this.mWrapName);
+			GameObject wrapObject = this.mUI2DBase.GetTransform(this.mUI2DBase.GameObject.transform, this.mWrapName).gameObject;
+			UIWrapContent wrapContent = this.mUI2DBase.GetComponent<UIWrapContent>(this.mUI2DBase.GameObject.transform, this.mWrapName);
 			this.mNonPersistenLogicMember.mItemRealIndex.Clear();
 			this.mNonPersistenLogicMember.mRealIndexOutLocation.Clear();
 			this.mNonPersistenLogicMember.mRealIndexItemInfo.Clear();
 			this.mNonPersistenLogicMember.mRealIndexOutDoorDes.Clear();
 			// Children are detached before they are destroyed, so the wrap content does not keep
 			// references to dead rows.
-			gameObject.transform.DetachChildren();
+			wrapObject.transform.DetachChildren();
 			for (int i = 0; i < this.mNonPersistenLogicMember.mItems.Count; i++)
 			{
 				UnityEngine.Object.DestroyImmediate(this.mNonPersistenLogicMember.mItems[i]);
@@ -280,17 +280,17 @@ namespace PridaTec
 			// The fragment marker shows only for the two fragment goods types.
 			CommonUtils.GetGameObject(this.mUI2DBase, this.mWuPingSuiPian).SetActive(propertyCfg.mAttribute == PublicEnum.EGoodsPropertyType.EPT_WUJIANG_SUIPIAN || propertyCfg.mAttribute == PublicEnum.EGoodsPropertyType.EPT_EQUIPMENT_JUEXING_MATERIAL_SUIPIAN);
 			this.RefreshCount();
-			// num is the next row index. Rows follow the order of mOutPutLocation, and each source
+			// nextRow is the next row index. Rows follow the order of mOutPutLocation, and each source
 			// adds zero or more rows.
-			int num = 0;
+			int nextRow = 0;
 			for (int j = 0; j < propertyCfg.mOutPutLocation.Count; j++)
 			{
-				uint num2 = propertyCfg.mOutPutLocation[j];
-				switch (num2)
+				uint outLocation = propertyCfg.mOutPutLocation[j];
+				switch (outLocation)
 				{
 				case 1u:
 				{
-					List<int> list = new List<int>();
+					List<int> stageIds = new List<int>();
 					List<int> dropList = Singleton<RegionDropPropertyCfgMgr>.GetSingleton().GetDropList(propertyCfg.mOriginalName);
 					// Stage drops are ordered in three groups. Opened three-star stages come
 					// first, then opened stages below three stars, then unopened stages. Stages
@@ -301,33 +301,33 @@ namespace PridaTec
 						{
 							if (ChapterGuanKaCommonInfo.GuanKaOpen(dropList[k]) && ChapterGuanKaCommonInfo.GetGuanKaXinJi(dropList[k]) == 3 && HuoQuTuJingUI.GKValid(propertyCfg, dropList[k]))
 							{
-								list.Add(dropList[k]);
+								stageIds.Add(dropList[k]);
 							}
 						}
 						for (int l = 0; l < dropList.Count; l++)
 						{
 							if (ChapterGuanKaCommonInfo.GuanKaOpen(dropList[l]) && ChapterGuanKaCommonInfo.GetGuanKaXinJi(dropList[l]) != 3 && HuoQuTuJingUI.GKValid(propertyCfg, dropList[l]))
 							{
-								list.Add(dropList[l]);
+								stageIds.Add(dropList[l]);
 							}
 						}
 						for (int m = 0; m < dropList.Count; m++)
 						{
 							if (!ChapterGuanKaCommonInfo.GuanKaOpen(dropList[m]) && HuoQuTuJingUI.GKValid(propertyCfg, dropList[m]))
 							{
-								list.Add(dropList[m]);
+								stageIds.Add(dropList[m]);
 							}
 						}
 					}
-					for (int n = 0; n < list.Count; n++)
+					for (int n = 0; n < stageIds.Count; n++)
 					{
-						int num3 = num++;
-						this.mNonPersistenLogicMember.mRealIndexOutLocation[num3] = propertyCfg.mOutPutLocation[j];
-						this.mNonPersistenLogicMember.mRealIndexItemInfo[num3] = list[n];
+						int row = nextRow++;
+						this.mNonPersistenLogicMember.mRealIndexOutLocation[row] = propertyCfg.mOutPutLocation[j];
+						this.mNonPersistenLogicMember.mRealIndexItemInfo[row] = stageIds[n];
 					}
 					// The no-output marker reflects only the stage-drop source. It is set only
 					// when the item lists source 1.
-					CommonUtils.GetGameObject(this.mUI2DBase, this.mNoOutPut).SetActive(list.Count == 0);
+					CommonUtils.GetGameObject(this.mUI2DBase, this.mNoOutPut).SetActive(stageIds.Count == 0);
 					continue;
 				}
 				// These sources take exactly one row, with no extra data.
@@ -343,7 +343,7 @@ namespace PridaTec
 				case 18u:
 				case 19u:
 				case 20u:
-					this.mNonPersistenLogicMember.mRealIndexOutLocation[num++] = propertyCfg.mOutPutLocation[j];
+					this.mNonPersistenLogicMember.mRealIndexOutLocation[nextRow++] = propertyCfg.mOutPutLocation[j];
 					continue;
 				// Source 6 leaves the switch and runs the field-region code below. Unknown source
 				// types add no row.
@@ -352,53 +352,53 @@ namespace PridaTec
 				default:
 					continue;
 				}
-				List<int> list2 = new List<int>();
-				List<string> list3 = new List<string>();
-				List<int> list4 = new List<int>();
-				List<string> list5 = new List<string>();
-				Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<OutDoorMainUI>().GoodsZhuiZong(this.mNonPersistenLogicMember.mOriName, list3, list2);
+				List<int> regionIds = new List<int>();
+				List<string> descriptions = new List<string>();
+				List<int> uniqueRegionIds = new List<int>();
+				List<string> uniqueDescriptions = new List<string>();
+				Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<OutDoorMainUI>().GoodsZhuiZong(this.mNonPersistenLogicMember.mOriName, descriptions, regionIds);
 				// Region ids are deduplicated. Entries with an empty description go first, then
 				// the rest. When an id appears more than once, the first description kept for it
 				// wins.
-				for (int num4 = 0; num4 < list2.Count; num4++)
+				for (int num4 = 0; num4 < regionIds.Count; num4++)
 				{
-					if (list3[num4].Equals("") && !CommonUtils.Contains<int>(list4, list2[num4]))
+					if (descriptions[num4].Equals("") && !CommonUtils.Contains<int>(uniqueRegionIds, regionIds[num4]))
 					{
-						list4.Add(list2[num4]);
-						list5.Add(list3[num4]);
+						uniqueRegionIds.Add(regionIds[num4]);
+						uniqueDescriptions.Add(descriptions[num4]);
 					}
 				}
-				for (int num5 = 0; num5 < list2.Count; num5++)
+				for (int num5 = 0; num5 < regionIds.Count; num5++)
 				{
-					if (!list3[num5].Equals("") && !CommonUtils.Contains<int>(list4, list2[num5]))
+					if (!descriptions[num5].Equals("") && !CommonUtils.Contains<int>(uniqueRegionIds, regionIds[num5]))
 					{
-						list4.Add(list2[num5]);
-						list5.Add(list3[num5]);
+						uniqueRegionIds.Add(regionIds[num5]);
+						uniqueDescriptions.Add(descriptions[num5]);
 					}
 				}
-				for (int num6 = 0; num6 < list4.Count; num6++)
+				for (int num6 = 0; num6 < uniqueRegionIds.Count; num6++)
 				{
-					int num7 = num++;
-					this.mNonPersistenLogicMember.mRealIndexOutLocation[num7] = propertyCfg.mOutPutLocation[j];
-					this.mNonPersistenLogicMember.mRealIndexItemInfo[num7] = list4[num6];
-					this.mNonPersistenLogicMember.mRealIndexOutDoorDes[num7] = list5[num6];
+					int row = nextRow++;
+					this.mNonPersistenLogicMember.mRealIndexOutLocation[row] = propertyCfg.mOutPutLocation[j];
+					this.mNonPersistenLogicMember.mRealIndexItemInfo[row] = uniqueRegionIds[num6];
+					this.mNonPersistenLogicMember.mRealIndexOutDoorDes[row] = uniqueDescriptions[num6];
 				}
 			}
 			// The wrap content uses realIndex values from 0 down to -(count-1). Example: count 4
 			// gives minIndex -3 and maxIndex 0, and realIndex 0 to -3 maps to rows 0 to 3.
 			int count = this.mNonPersistenLogicMember.mRealIndexOutLocation.Count;
-			component.minIndex = ((count > 1) ? (-count + 1) : 1);
-			component.maxIndex = 0;
+			wrapContent.minIndex = ((count > 1) ? (-count + 1) : 1);
+			wrapContent.maxIndex = 0;
 			// At most 5 row objects are created. The wrap content recycles them for longer lists.
-			int num8 = (count > 5) ? 5 : count;
-			for (int num9 = 0; num9 < num8; num9++)
+			int rowObjectCount = (count > 5) ? 5 : count;
+			for (int num9 = 0; num9 < rowObjectCount; num9++)
 			{
-				GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(ResourceManager.LoadPrefabCareLocal(this.mDropItemName));
-				CommonUtils.AddChild(gameObject, gameObject2);
-				gameObject2.transform.localScale = new Vector3(0.8703902f, 0.8703902f, 1f);
-				this.mNonPersistenLogicMember.mItems.Add(gameObject2);
+				GameObject rowObject = UnityEngine.Object.Instantiate<GameObject>(ResourceManager.LoadPrefabCareLocal(this.mDropItemName));
+				CommonUtils.AddChild(wrapObject, rowObject);
+				rowObject.transform.localScale = new Vector3(0.8703902f, 0.8703902f, 1f);
+				this.mNonPersistenLogicMember.mItems.Add(rowObject);
 				// Each row is bound for clicks with a small press-scale effect.
-				Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, gameObject2, 20, new UIEventListener.VoidDelegate[]
+				Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, rowObject, 20, new UIEventListener.VoidDelegate[]
 				{
 					new UIEventListener.VoidDelegate(this.DropItemOnClick)
 				}, null, null, false).mScaleTypeStyle = new object[]
@@ -408,7 +408,7 @@ namespace PridaTec
 				};
 			}
 			// Triggers WrapCallBack for the new rows and scrolls back to the top.
-			component.SortBasedOnScrollMovement();
+			wrapContent.SortBasedOnScrollMovement();
 			this.mUI2DBase.GetComponent<UIScrollView>(this.mUI2DBase.GameObject.transform, this.mScrollView).ResetPosition();
 		}
 		/// <summary>
@@ -445,11 +445,11 @@ namespace PridaTec
 				return;
 			}
 			this.mNonPersistenLogicMember.mItemRealIndex[go] = realIndex;
-			uint num = this.mNonPersistenLogicMember.mRealIndexOutLocation[-realIndex];
+			uint outLocation = this.mNonPersistenLogicMember.mRealIndexOutLocation[-realIndex];
 			// Only types 1 to 4 have their own icon. Every other type falls back to the main-line
 			// icon.
-			CommonUtils.GetComponent<UISprite>(go, this.mDropItemIcon).spriteName = HuoQuTuJingUI.GetOutLocationTypeSpriteName(num);
-			switch (num)
+			CommonUtils.GetComponent<UISprite>(go, this.mDropItemIcon).spriteName = HuoQuTuJingUI.GetOutLocationTypeSpriteName(outLocation);
+			switch (outLocation)
 			{
 			case 1u:
 			{
@@ -651,42 +651,42 @@ namespace PridaTec
 			}
 			// Ends any guide step bound to this row object before anything else happens.
 			GuideUI.Instance().GuideEnd(obj.GetInstanceID());
-			int num;
-			if (!this.mNonPersistenLogicMember.mItemRealIndex.TryGetValue(obj, out num))
+			int realIndex;
+			if (!this.mNonPersistenLogicMember.mItemRealIndex.TryGetValue(obj, out realIndex))
 			{
 				return;
 			}
-			uint num2 = this.mNonPersistenLogicMember.mRealIndexOutLocation[-num];
-			switch (num2)
+			uint outLocation = this.mNonPersistenLogicMember.mRealIndexOutLocation[-realIndex];
+			switch (outLocation)
 			{
 			case 1u:
 			{
-				int num3;
-				if (!this.mNonPersistenLogicMember.mRealIndexItemInfo.TryGetValue(-num, out num3))
+				int gkId;
+				if (!this.mNonPersistenLogicMember.mRealIndexItemInfo.TryGetValue(-realIndex, out gkId))
 				{
 					break;
 				}
 				// A stage id packs the region id and difficulty. Example: 10021 gives region 1002
 				// and difficulty 1, and region 1002 gives chapter 1, stage 2.
-				int num4 = num3 / 10;
-				int num5 = num3 % 10;
-				if (!ChapterGuanKaCommonInfo.GuanKaOpen(num3))
+				int regionId = gkId / 10;
+				int difficulty = gkId % 10;
+				if (!ChapterGuanKaCommonInfo.GuanKaOpen(gkId))
 				{
 					break;
 				}
 				// A three-star stage opens quick clear, or the buy-times flow when no attempts are
 				// left. The row is remembered so the play-times and quick-clear events can redraw
 				// it.
-				if (3 == ChapterGuanKaCommonInfo.GetGuanKaXinJi(num3))
+				if (3 == ChapterGuanKaCommonInfo.GetGuanKaXinJi(gkId))
 				{
 					this.mNonPersistenLogicMember.mCurSelectItem = obj;
-					this.mNonPersistenLogicMember.mCurId = num3;
-					if (!GuanKaXiangXiUI.HasPlayTimes(num3))
+					this.mNonPersistenLogicMember.mCurId = gkId;
+					if (!GuanKaXiangXiUI.HasPlayTimes(gkId))
 					{
-						GuanKaXiangXiUI.BuyPlayTimes(num3);
+						GuanKaXiangXiUI.BuyPlayTimes(gkId);
 						break;
 					}
-					Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<KuaiSuSaoDang>().Open(num4, num5, this.mNonPersistenLogicMember.mOriName, this.mNonPersistenLogicMember.mNeedCount);
+					Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<KuaiSuSaoDang>().Open(regionId, difficulty, this.mNonPersistenLogicMember.mOriName, this.mNonPersistenLogicMember.mNeedCount);
 				}
 				else
 				{
@@ -702,7 +702,7 @@ namespace PridaTec
 					Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<KengWeiEquipmentUI>().Close();
 					Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<KengWeiPeiYang>().Close();
 					Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<NewZhangJieUI>().Close();
-					ChapterGuanKaControl.OpenGuanKa(ChapterGuanKaControl.OpenGuanKaType.HuoQuWuPing, num4 / 1000, num4 % 1000, (NetProto.EFBRegionLevel)num5);
+					ChapterGuanKaControl.OpenGuanKa(ChapterGuanKaControl.OpenGuanKaType.HuoQuWuPing, regionId / 1000, regionId % 1000, (NetProto.EFBRegionLevel)difficulty);
 				}
 				break;
 			}
@@ -712,11 +712,11 @@ namespace PridaTec
 				break;
 			case 6u:
 			{
-				int num6;
-				if (this.mNonPersistenLogicMember.mRealIndexItemInfo.TryGetValue(-num, out num6) && CommonUtils.GetComponent<UILabel>(obj, this.mDropItemLabel3).text.Equals(""))
+				int regionId;
+				if (this.mNonPersistenLogicMember.mRealIndexItemInfo.TryGetValue(-realIndex, out regionId) && CommonUtils.GetComponent<UILabel>(obj, this.mDropItemLabel3).text.Equals(""))
 				{
 					this.Close();
-					Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<OutDoorMainUI>().Open(num6);
+					Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<OutDoorMainUI>().Open(regionId);
 				}
 				break;
 			}
@@ -837,27 +837,27 @@ namespace PridaTec
 		/// </summary>
 		private void RefreshGKItem(GameObject go, int gkID)
 		{
-			int num = gkID / 10;
-			int num2 = gkID % 10;
-			CommonUtils.GetComponent<UILabel>(go, this.mDropItemLabel1).text = ((1 == num2) ? StrTable.getStr(100627u, "Code.txt") : StrTable.getStr(100628u, "Code.txt"));
-			RegionPropertyCfg propertyCfg = Singleton<RegionPropertyCfgMgr>.GetSingleton().GetPropertyCfg((uint)num);
-			if (1 == num2)
+			int regionId = gkID / 10;
+			int difficulty = gkID % 10;
+			CommonUtils.GetComponent<UILabel>(go, this.mDropItemLabel1).text = ((1 == difficulty) ? StrTable.getStr(100627u, "Code.txt") : StrTable.getStr(100628u, "Code.txt"));
+			RegionPropertyCfg propertyCfg = Singleton<RegionPropertyCfgMgr>.GetSingleton().GetPropertyCfg((uint)regionId);
+			if (1 == difficulty)
 			{
-				CommonUtils.GetComponent<UILabel>(go, this.mDropItemLabel2).text = string.Format("{0}-{1}    {2}", num / 1000, num % 1000, (propertyCfg == null) ? "" : propertyCfg.mName);
+				CommonUtils.GetComponent<UILabel>(go, this.mDropItemLabel2).text = string.Format("{0}-{1}    {2}", regionId / 1000, regionId % 1000, (propertyCfg == null) ? "" : propertyCfg.mName);
 			}
 			else
 			{
-				List<int> jinYingGuanKaID = Singleton<RegionPropertyCfgMgr>.GetSingleton().GetJinYingGuanKaID(num / 1000);
-				int num3 = 1;
+				List<int> jinYingGuanKaID = Singleton<RegionPropertyCfgMgr>.GetSingleton().GetJinYingGuanKaID(regionId / 1000);
+				int stageNo = 1;
 				for (int i = 0; i < jinYingGuanKaID.Count; i++)
 				{
-					if (jinYingGuanKaID[i] == num)
+					if (jinYingGuanKaID[i] == regionId)
 					{
-						num3 = i + 1;
+						stageNo = i + 1;
 						break;
 					}
 				}
-				CommonUtils.GetComponent<UILabel>(go, this.mDropItemLabel2).text = string.Format("{0}-{1}    {2}", num / 1000, num3, (propertyCfg == null) ? "" : propertyCfg.mName);
+				CommonUtils.GetComponent<UILabel>(go, this.mDropItemLabel2).text = string.Format("{0}-{1}    {2}", regionId / 1000, stageNo, (propertyCfg == null) ? "" : propertyCfg.mName);
 			}
 			// For opened three-star stages, the stored attempts left are shown. If there is no
 			// stored entry, the configured maximum is shown. A maximum of 0 uses its own text.
@@ -870,7 +870,7 @@ namespace PridaTec
 				}
 				else
 				{
-					int maxPlayTime = FBStarInfo.GetMaxPlayTime(num, (NetProto.EFBRegionLevel)num2);
+					int maxPlayTime = FBStarInfo.GetMaxPlayTime(regionId, (NetProto.EFBRegionLevel)difficulty);
 					CommonUtils.GetComponent<UILabel>(go, this.mDropItemLabel3).text = ((maxPlayTime == 0) ? StrTable.getStr(100629u, "Code.txt") : string.Format(StrTable.getStr(100630u, "Code.txt"), maxPlayTime));
 				}
 			}
@@ -883,7 +883,7 @@ namespace PridaTec
 				CommonUtils.GetComponent<UILabel>(go, this.mDropItemLabel3).text = StrTable.getStr(100632u, "Code.txt");
 			}
 			// The elite marker shows only for difficulty 2.
-			CommonUtils.GetGameObject(go, this.mJingYinMark).SetActive(2 == num2);
+			CommonUtils.GetGameObject(go, this.mJingYinMark).SetActive(2 == difficulty);
 		}
 		/// <summary>
 		/// Maps a source type to its row icon. Types without their own icon use the main-line icon.
@@ -915,23 +915,23 @@ namespace PridaTec
 		/// </summary>
 		public static bool GKValid(GoodsPropertyCfg cfg, int id)
 		{
-			int num = id / 10;
-			int num2 = id % 10;
-			int num3 = num / 1000;
-			if (!Singleton<RegionPropertyCfgMgr>.GetSingleton().hasJinYingGuanKaIDChapter(num3))
+			int regionId = id / 10;
+			int difficulty = id % 10;
+			int chapter = regionId / 1000;
+			if (!Singleton<RegionPropertyCfgMgr>.GetSingleton().hasJinYingGuanKaIDChapter(chapter))
 			{
-				Debug.LogError(string.Format("物品:{0}配置在RegionDropList中,配置在章节：{1},但实际并没有{2}章。 找策划！！！", cfg.mOriginalName, num3, num3));
+				Debug.LogError(string.Format("物品:{0}配置在RegionDropList中,配置在章节：{1},但实际并没有{2}章。 找策划！！！", cfg.mOriginalName, chapter, chapter));
 			}
-			if (2 == num2)
+			if (2 == difficulty)
 			{
-				List<int> jinYingGuanKaID = Singleton<RegionPropertyCfgMgr>.GetSingleton().GetJinYingGuanKaID(num3);
+				List<int> jinYingGuanKaID = Singleton<RegionPropertyCfgMgr>.GetSingleton().GetJinYingGuanKaID(chapter);
 				if (jinYingGuanKaID.Count == 0)
 				{
 					return false;
 				}
 				for (int i = 0; i < jinYingGuanKaID.Count; i++)
 				{
-					if (jinYingGuanKaID[i] == num)
+					if (jinYingGuanKaID[i] == regionId)
 					{
 						return true;
 					}
@@ -940,10 +940,10 @@ namespace PridaTec
 			}
 			else
 			{
-				RegionPropertyCfg propertyCfg = Singleton<RegionPropertyCfgMgr>.GetSingleton().GetPropertyCfg((uint)num);
+				RegionPropertyCfg propertyCfg = Singleton<RegionPropertyCfgMgr>.GetSingleton().GetPropertyCfg((uint)regionId);
 				if (propertyCfg == null)
 				{
-					Debug.LogError(string.Format("物品:{0}配置的产出关卡为:{1}。但是在RegionList.txt中又没{2}章节配置。", cfg.mOriginalName, num, num));
+					Debug.LogError(string.Format("物品:{0}配置的产出关卡为:{1}。但是在RegionList.txt中又没{2}章节配置。", cfg.mOriginalName, regionId, regionId));
 					return false;
 				}
 				return propertyCfg.mJieDian;

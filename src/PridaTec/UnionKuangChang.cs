@@ -245,10 +245,10 @@ namespace PridaTec
                                     if (info.war_of_ore.act_data.tx_info != null)
                                     {
                                         mNonPersistenLogicMember.mTuXiCount = info.war_of_ore.act_data.tx_info.count;
-                                        int num = Singleton<VipManager>.GetSingleton().GetVIPCfg(PlayState.mainPlayer.Attribute.mVIPLevel).SuddenStrike;
+                                        int vipBonus = Singleton<VipManager>.GetSingleton().GetVIPCfg(PlayState.mainPlayer.Attribute.mVIPLevel).SuddenStrike;
                                         // Remaining raids = configured base + VIP SuddenStrike
                                         // bonus - used. For example, 3 + 2 - 1 shows "4 /5".
-                                        refreshTXCount(Singleton<WarOfOreCfg>.GetSingleton().NotZKWJTuXiCount + num - mNonPersistenLogicMember.mTuXiCount);
+                                        refreshTXCount(Singleton<WarOfOreCfg>.GetSingleton().NotZKWJTuXiCount + vipBonus - mNonPersistenLogicMember.mTuXiCount);
                                     }
                                 }
 
@@ -287,10 +287,10 @@ namespace PridaTec
         {
             // Net ore is clamped at zero. For example, mined 100 + raided 30 - lost 150 gives 0,
             // not -20.
-            float tnum = info.mine_ore + info.tuxi_ore - info.lost_ore >= 0 ? info.mine_ore + info.tuxi_ore - info.lost_ore : 0;
-            WarOfOreLevelCfg u = Singleton<WarOfOreLevelCfgMgr>.GetSingleton().GetByLevel(info.ore_level);
+            float netOre = info.mine_ore + info.tuxi_ore - info.lost_ore >= 0 ? info.mine_ore + info.tuxi_ore - info.lost_ore : 0;
+            WarOfOreLevelCfg levelCfg = Singleton<WarOfOreLevelCfgMgr>.GetSingleton().GetByLevel(info.ore_level);
             // Reward tier for the net ore, capped by the union level's MaxJiangLiLevel.
-            WarOfOreHongLi o = Singleton<WarOfOreCfg>.GetSingleton().GetHongLiByNumber((int)tnum, u.MaxJiangLiLevel);
+            WarOfOreHongLi hongLi = Singleton<WarOfOreCfg>.GetSingleton().GetHongLiByNumber((int)netOre, levelCfg.MaxJiangLiLevel);
             mUI2DBase.GetComponent<UILabel>(mUI2DBase.GameObject.transform, mXiaoLv).text = string.Format(StrTable.getStr(101438), info.restore);
             mUI2DBase.GetComponent<UILabel>(mUI2DBase.GameObject.transform, mJinRiCaiJi).text = info.mine_ore.ToString();
             mUI2DBase.GetComponent<UILabel>(mUI2DBase.GameObject.transform, mTuXiShouYi).text = info.tuxi_ore.ToString();
@@ -303,20 +303,20 @@ namespace PridaTec
             {
                 mUI2DBase.GetComponent<UILabel>(mUI2DBase.GameObject.transform, mShunShi).text = info.lost_ore.ToString();
             }
-            mUI2DBase.GetComponent<UILabel>(mUI2DBase.GameObject.transform, mLeftLevel).text = "Lv." + o.Level;
-            mUI2DBase.GetComponent<UILabel>(mUI2DBase.GameObject.transform, mLeftCount).text = o.MonJingShu.ToString();
-            mUI2DBase.GetComponent<UILabel>(mUI2DBase.GameObject.transform, mRightLevel).text = "Lv." + o.NextLevel;
-            mUI2DBase.GetComponent<UILabel>(mUI2DBase.GameObject.transform, mRightCount).text = o.NextMonJingShu.ToString();
+            mUI2DBase.GetComponent<UILabel>(mUI2DBase.GameObject.transform, mLeftLevel).text = "Lv." + hongLi.Level;
+            mUI2DBase.GetComponent<UILabel>(mUI2DBase.GameObject.transform, mLeftCount).text = hongLi.MonJingShu.ToString();
+            mUI2DBase.GetComponent<UILabel>(mUI2DBase.GameObject.transform, mRightLevel).text = "Lv." + hongLi.NextLevel;
+            mUI2DBase.GetComponent<UILabel>(mUI2DBase.GameObject.transform, mRightCount).text = hongLi.NextMonJingShu.ToString();
 
-            mUI2DBase.GetComponent<UILabel>(mUI2DBase.GameObject.transform, mKuangShiZongLiang).text = StrTable.getStr(101109) + tnum.ToString();
+            mUI2DBase.GetComponent<UILabel>(mUI2DBase.GameObject.transform, mKuangShiZongLiang).text = StrTable.getStr(101109) + netOre.ToString();
             // Progress runs from this tier's threshold to the next, capped at 1 but not at 0. For
             // example, net 150 between 100 and 200 gives 0.5. Equal thresholds divide by zero.
-            mUI2DBase.GetComponent<UISlider>(mUI2DBase.GameObject.transform, mKuangShiJinDu).value = ((tnum - o.MonJingShu) / (o.NextMonJingShu - (float)o.MonJingShu)) > 1.0f ? 1 : (tnum - o.MonJingShu) / (o.NextMonJingShu - (float)o.MonJingShu);
+            mUI2DBase.GetComponent<UISlider>(mUI2DBase.GameObject.transform, mKuangShiJinDu).value = ((netOre - hongLi.MonJingShu) / (hongLi.NextMonJingShu - (float)hongLi.MonJingShu)) > 1.0f ? 1 : (netOre - hongLi.MonJingShu) / (hongLi.NextMonJingShu - (float)hongLi.MonJingShu);
             // Bonus = base × (1 + (level - 1) × coefficient). For example, base 100, level 3,
             // coefficient 0.1 gives 120.
-            float hl = Singleton<WarOfOreCfg>.GetSingleton().FuWenJingHuaJiChuZhi * (1 + (o.Level - 1) * Singleton<WarOfOreCfg>.GetSingleton().FuWenJingHuaXiShu);
-            mUI2DBase.GetComponent<UILabel>(mUI2DBase.GameObject.transform, mHongLiJL).text = hl.ToString();
-            mUI2DBase.GetComponent<UILabel>(mUI2DBase.GameObject.transform, mZuiDaJLDengJi).text = "Lv." + u.MaxJiangLiLevel;
+            float hongLiBonus = Singleton<WarOfOreCfg>.GetSingleton().FuWenJingHuaJiChuZhi * (1 + (hongLi.Level - 1) * Singleton<WarOfOreCfg>.GetSingleton().FuWenJingHuaXiShu);
+            mUI2DBase.GetComponent<UILabel>(mUI2DBase.GameObject.transform, mHongLiJL).text = hongLiBonus.ToString();
+            mUI2DBase.GetComponent<UILabel>(mUI2DBase.GameObject.transform, mZuiDaJLDengJi).text = "Lv." + levelCfg.MaxJiangLiLevel;
             mUI2DBase.GetComponent<UILabel>(mUI2DBase.GameObject.transform, mYouXiangTiShi).text = string.Format(StrTable.getStr(101110), Singleton<WarOfOreCfg>.GetSingleton().TuXiJiangLiTime.Remove(Singleton<WarOfOreCfg>.GetSingleton().TuXiJiangLiTime.Length - 4, 3));
 
             // Current Unix seconds, compared with the server's restore_time.
@@ -360,8 +360,8 @@ namespace PridaTec
         /// </summary>
         public void refreshTXCount(int count)
         {
-            int num = Singleton<VipManager>.GetSingleton().GetVIPCfg(PlayState.mainPlayer.Attribute.mVIPLevel).SuddenStrike;
-            mUI2DBase.GetComponent<UILabel>(mUI2DBase.GameObject.transform, mTuXiCount).text = count.ToString() + " /" + (Singleton<WarOfOreCfg>.GetSingleton().NotZKWJTuXiCount + num).ToString();
+            int vipBonus = Singleton<VipManager>.GetSingleton().GetVIPCfg(PlayState.mainPlayer.Attribute.mVIPLevel).SuddenStrike;
+            mUI2DBase.GetComponent<UILabel>(mUI2DBase.GameObject.transform, mTuXiCount).text = count.ToString() + " /" + (Singleton<WarOfOreCfg>.GetSingleton().NotZKWJTuXiCount + vipBonus).ToString();
         }
 
         public void refreshGeReJL(int myrank)
@@ -378,17 +378,17 @@ namespace PridaTec
         }
         
         /// <summary>
-        /// Raiding is allowed only inside today's window. s1 pads the date parts and s2 does not.
-        /// DateTime.Parse accepts both, using the current culture.
+        /// Raiding is allowed only inside today's window. startText pads the date parts and endText
+        /// does not. DateTime.Parse accepts both, using the current culture.
         /// </summary>
         public void TuXiClick(GameObject obj)
         {
             GuideUI.Instance().GuideEnd(obj.GetInstanceID());
             System.DateTime moment = CommonUtils.TimeNow;
-            string s1 = moment.Year.ToString("d4") + "-" + moment.Month.ToString("d2") + "-" + moment.Day.ToString("d2") + " " + Singleton<WarOfOreCfg>.GetSingleton().TuXiStartTime;
-            string s2 = moment.Year.ToString() + "-" + moment.Month.ToString() + "-" + moment.Day.ToString() + " " + Singleton<WarOfOreCfg>.GetSingleton().TuXiEndTime;
-            System.DateTime startTime = System.DateTime.Parse(s1);
-            System.DateTime endTime = System.DateTime.Parse(s2);
+            string startText = moment.Year.ToString("d4") + "-" + moment.Month.ToString("d2") + "-" + moment.Day.ToString("d2") + " " + Singleton<WarOfOreCfg>.GetSingleton().TuXiStartTime;
+            string endText = moment.Year.ToString() + "-" + moment.Month.ToString() + "-" + moment.Day.ToString() + " " + Singleton<WarOfOreCfg>.GetSingleton().TuXiEndTime;
+            System.DateTime startTime = System.DateTime.Parse(startText);
+            System.DateTime endTime = System.DateTime.Parse(endText);
             if (startTime < CommonUtils.TimeNow && CommonUtils.TimeNow < endTime)
             {
                 // Open returns early when the screen is already open, so on a click from this
@@ -402,10 +402,10 @@ namespace PridaTec
                 Singleton<EventManager>.GetSingleton().PostEvent(evt1);
                 return;
             }
-            int num = Singleton<VipManager>.GetSingleton().GetVIPCfg(PlayState.mainPlayer.Attribute.mVIPLevel).SuddenStrike + Singleton<WarOfOreCfg>.GetSingleton().NotZKWJTuXiCount;
+            int maxTuXiCount = Singleton<VipManager>.GetSingleton().GetVIPCfg(PlayState.mainPlayer.Attribute.mVIPLevel).SuddenStrike + Singleton<WarOfOreCfg>.GetSingleton().NotZKWJTuXiCount;
             // mTuXiCount is used raids. The raid list opens only while that count is below base +
             // VIP bonus.
-            if (mNonPersistenLogicMember.mTuXiCount < num)
+            if (mNonPersistenLogicMember.mTuXiCount < maxTuXiCount)
             {
                 Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<UnionTuXiList>().Open();
             }
@@ -424,10 +424,10 @@ namespace PridaTec
         public void GongXianPaiMingClick(GameObject obj)
         {
             System.DateTime moment = CommonUtils.TimeNow;
-            string s1 = moment.Year.ToString("d4") + "-" + moment.Month.ToString("d2") + "-" + moment.Day.ToString("d2") + " " + Singleton<WarOfOreCfg>.GetSingleton().TuXiStartTime;
-            string s2 = moment.Year.ToString() + "-" + moment.Month.ToString() + "-" + moment.Day.ToString() + " " + Singleton<WarOfOreCfg>.GetSingleton().TuXiEndTime;
-            System.DateTime startTime = System.DateTime.Parse(s1);
-            System.DateTime endTime = System.DateTime.Parse(s2);
+            string startText = moment.Year.ToString("d4") + "-" + moment.Month.ToString("d2") + "-" + moment.Day.ToString("d2") + " " + Singleton<WarOfOreCfg>.GetSingleton().TuXiStartTime;
+            string endText = moment.Year.ToString() + "-" + moment.Month.ToString() + "-" + moment.Day.ToString() + " " + Singleton<WarOfOreCfg>.GetSingleton().TuXiEndTime;
+            System.DateTime startTime = System.DateTime.Parse(startText);
+            System.DateTime endTime = System.DateTime.Parse(endText);
             if (startTime < CommonUtils.TimeNow && CommonUtils.TimeNow < endTime)
             {
                 Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<UnionCaiKuangPaiHang>().Open();
