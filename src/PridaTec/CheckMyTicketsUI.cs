@@ -151,8 +151,8 @@ namespace PridaTec
 
             // At most 7 row objects are created. UIWrapContent reuses them as the list scrolls, so
             // longer lists do not add objects.
-            int l = rowCount > 7 ? 7 : rowCount;
-            for (int i = 0; i < l; i++)
+            int createCount = rowCount > 7 ? 7 : rowCount;
+            for (int i = 0; i < createCount; i++)
             {
                 GameObject go = GameObject.Instantiate(PlayerItem) as GameObject;
                 CommonUtils.AddChild(Table, go);
@@ -223,33 +223,33 @@ namespace PridaTec
         }
         private void Refersh()
         {
-            GameObject mTable = CommonUtils.GetGameObject(mUI2DBase, ScrollTable);
+            GameObject table = CommonUtils.GetGameObject(mUI2DBase, ScrollTable);
 
             for (int i = 0; i < mNonPersistenLogicMember.Tickets.Count; i++)
             {
-                GameObject obj = GameObject.Instantiate(Lottery) as GameObject;
+                GameObject row = GameObject.Instantiate(Lottery) as GameObject;
                 char[] Chars = string.Format("{0:D3}", mNonPersistenLogicMember.Tickets[i]).ToCharArray();
                 for (int y = 0; y < Chars.Length; y++)
                 {
-                    CommonUtils.GetComponent<UILabel>(obj, string.Format(Nums, y)).text = Chars[y].ToString();
+                    CommonUtils.GetComponent<UILabel>(row, string.Format(Nums, y)).text = Chars[y].ToString();
                 }
-                CommonUtils.AddChild(mTable, obj);
+                CommonUtils.AddChild(table, row);
             }
 
             if (mNonPersistenLogicMember.TicketsNum.Count > 0)
             {
-                GameObject obj = GameObject.Instantiate(Lottery) as GameObject;
+                GameObject row = GameObject.Instantiate(Lottery) as GameObject;
                 for (int i = 0; i < mNonPersistenLogicMember.TicketsNum.Count; i++)
                 {
-                    CommonUtils.GetComponent<UILabel>(obj, string.Format(Nums, i)).text = mNonPersistenLogicMember.TicketsNum[i].ToString();
-                    CommonUtils.NewBrightIcon(CommonUtils.GetComponent<UISprite>(obj, i.ToString()));
+                    CommonUtils.GetComponent<UILabel>(row, string.Format(Nums, i)).text = mNonPersistenLogicMember.TicketsNum[i].ToString();
+                    CommonUtils.NewBrightIcon(CommonUtils.GetComponent<UISprite>(row, i.ToString()));
                 }
                 for (int i = mNonPersistenLogicMember.TicketsNum.Count; i < 3; i++)
                 {
-                    CommonUtils.GetComponent<UILabel>(obj, string.Format(Nums, i)).text = "?";
-                    CommonUtils.NewGreyIcon(CommonUtils.GetComponent<UISprite>(obj, i.ToString()));
+                    CommonUtils.GetComponent<UILabel>(row, string.Format(Nums, i)).text = "?";
+                    CommonUtils.NewGreyIcon(CommonUtils.GetComponent<UISprite>(row, i.ToString()));
                 }
-                CommonUtils.AddChild(mTable, obj);
+                CommonUtils.AddChild(table, row);
 
             }
         }

@@ -127,7 +127,7 @@ namespace PridaTec
         /// Turns raw damage into a score. Once the countdown label reads 0:00, damage is no longer
         /// recorded.
         /// </summary>
-        public void refreshShangHai(int num)
+        public void refreshShangHai(int damage)
         {
 
             if (mState == UIModulesState.open)
@@ -140,14 +140,14 @@ namespace PridaTec
                 {
                     return;
                 }
-                mNonPersistenLogicMember.ShangHai.text = num.ToString();
+                mNonPersistenLogicMember.ShangHai.text = damage.ToString();
                 // The mark key is entry type * 10 + difficulty, so type 2 on difficulty 3 gives
                 // key 23.
                 int shuju = (int)Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<NELYSystemUI>().mPersistenLogicMember.JinRuLeiXing * 10
                           + (int)Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<NELYSystemUI>().mPersistenLogicMember.JinRuNanDu;
                 int maxhurt = Singleton<DailyMarkMgr>.GetSingleton().GetMarkByShuJu(shuju).jichuparm;
                 // Damage as a percent of the mark's base value, so 5000 out of 20000 gives 25.
-                float damagePercent = ((float)num / (float)maxhurt) * 100;
+                float damagePercent = ((float)damage / (float)maxhurt) * 100;
                 System.Collections.Generic.List<float> parm3bili = new System.Collections.Generic.List<float>();
                 System.Collections.Generic.List<float> parm3value = new System.Collections.Generic.List<float>();
                 // parm3 holds ascending "threshold_rate" pairs separated by '|', where thresholds
@@ -162,7 +162,7 @@ namespace PridaTec
                 float gongxianPercent = 0.0f;
                 // Damage above maxhurt leaves the score at 0, and no threshold match also leaves
                 // bili at 0.
-                if (num <= maxhurt)
+                if (damage <= maxhurt)
                 {
                     for (int z = 0; z < parm3bili.Count; ++z)
                     {
@@ -209,13 +209,13 @@ namespace PridaTec
                 }
             }
         }
-        public void refreshFenShu(float num)
+        public void refreshFenShu(float score)
         {
             if (mState == UIModulesState.open)
             {
                 // Rounds to a whole number, since TexNumberUI takes an int.
-                int num2 = (int)Math.Round(num, 0);
-                mNonPersistenLogicMember.texNumber = new TexNumberUI(this, mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mFenShu).gameObject, num2);
+                int roundedScore = (int)Math.Round(score, 0);
+                mNonPersistenLogicMember.texNumber = new TexNumberUI(this, mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mFenShu).gameObject, roundedScore);
             }
         }
         /// <summary>
@@ -333,7 +333,7 @@ namespace PridaTec
                         float numperms = Singleton<DailyMarkMgr>.GetSingleton().GetMarkByShuJu(shuju).parm1;
                         // Time score is 100 minus (ms over parm2, in seconds) times parm1, minus
                         // 5. With 47500 ms, parm2 40000 and parm1 2, that gives 100 - 15 - 5 = 80.
-                        float num = 100 - (int)Math.Round((((usetime * 1000) - maxusetime) / 1000) * numperms, 1) - 5;
+                        float timeScore = 100 - (int)Math.Round((((usetime * 1000) - maxusetime) / 1000) * numperms, 1) - 5;
                         break;
                     }
                 default:

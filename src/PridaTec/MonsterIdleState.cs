@@ -56,10 +56,10 @@ namespace PridaTec
                 int count = idleHanHuaStrs.Count;
                 if (count > 0)
                 {
-                    int num2 = 40;
+                    int talkThreshold = 40;
                     if (!this.mHanHuaFailed)
                     {
-                        if (UnityEngine.Random.Range(0, 0x63) > num2)
+                        if (UnityEngine.Random.Range(0, 0x63) > talkThreshold)
                         {
                             int index = UnityEngine.Random.Range(0, count);
                             monster.CreateTalkUI(idleHanHuaStrs[index], 1f);

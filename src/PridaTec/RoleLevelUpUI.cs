@@ -490,35 +490,35 @@ namespace PridaTec
         #region 经验书初始化
         private void ExpBookInit()
         {
-            List<GoodsPropertyCfg> list = GoodsPropertyCfgMgr.GetSingleton().GetPropertyCfgsByAttri(PublicEnum.EGoodsPropertyType.EPT_EXP_BAR);
+            List<GoodsPropertyCfg> expBookCfgs = GoodsPropertyCfgMgr.GetSingleton().GetPropertyCfgsByAttri(PublicEnum.EGoodsPropertyType.EPT_EXP_BAR);
 
             // Assumes at least six exp-book configs, in slot order; index i ties the config,
             // ExpItemLists, AnyItemInfos and the Goods/RewardGoodsItem_i paths together.
             for (int i = 0; i < 6; i++)//6种经验书
             {
                 ExpItemInfo mExpItemInfo = new ExpItemInfo();
-                mExpItemInfo.id = list[i].mOriginalName;
-                mExpItemInfo.count = CommonUtils.GetGoodsCount(list[i].mOriginalName);
-                mExpItemInfo.dis = list[i].mDisplayName;
-                mExpItemInfo.price = list[i].mPrice;
+                mExpItemInfo.id = expBookCfgs[i].mOriginalName;
+                mExpItemInfo.count = CommonUtils.GetGoodsCount(expBookCfgs[i].mOriginalName);
+                mExpItemInfo.dis = expBookCfgs[i].mDisplayName;
+                mExpItemInfo.price = expBookCfgs[i].mPrice;
                 // The exp per book comes from the config's custom text field; non-numeric text
                 // throws here and stops the screen from opening.
-                mExpItemInfo.addexp = Int32.Parse(list[i].mCustomParam1);
-                mExpItemInfo.levellimit = list[i].mLevelLimt;
-                mExpItemInfo.moneytype = list[i].mMoneyType;
-                mExpItemInfo.shopprice = list[i].mShopPrice;
+                mExpItemInfo.addexp = Int32.Parse(expBookCfgs[i].mCustomParam1);
+                mExpItemInfo.levellimit = expBookCfgs[i].mLevelLimt;
+                mExpItemInfo.moneytype = expBookCfgs[i].mMoneyType;
+                mExpItemInfo.shopprice = expBookCfgs[i].mShopPrice;
                 ExpItemLists.Add(mExpItemInfo);
 
                 AnyItemInfo mInfo = new AnyItemInfo();
-                mInfo.mID = list[i].mOriginalName;
-                mInfo.mPinZhi = (NetProto.PinZhi)(int)list[i].mQuality;
+                mInfo.mID = expBookCfgs[i].mOriginalName;
+                mInfo.mPinZhi = (NetProto.PinZhi)(int)expBookCfgs[i].mQuality;
                 mInfo.mNum = mExpItemInfo.count;
                 mInfo.mName = mExpItemInfo.dis;
                 mInfo.mOnClick = this.ExpBookClick;
                 mInfo.mOnPress = OnPressed;
                 mInfo.mDefaultOnPressEnable = false;
-                mInfo.Icon[0] = list[i].mIconAtlasName;
-                mInfo.Icon[1] = list[i].mIconSpriteName;
+                mInfo.Icon[0] = expBookCfgs[i].mIconAtlasName;
+                mInfo.Icon[1] = expBookCfgs[i].mIconSpriteName;
                 AnyItemInfos.Add(mInfo);
 
                 GameObject goodsObj = CommonUtils.GetGameObject(mUI2DBase.GameObject, mGoods[i]);
@@ -592,8 +592,8 @@ namespace PridaTec
                 int moneytype = Convert.ToInt32(GoodsPropertyCfgMgr.GetSingleton().GetPropertyCfg(ExpItemLists[GoodsIndex].id).mMoneyType);
                 int value = PlayState.mainPlayer.Attribute.GetPlayerTypeByMoney(moneytype);
                 int goldprice = (int)GoodsPropertyCfgMgr.GetSingleton().GetPropertyCfg(ExpItemLists[GoodsIndex].id).mShopPrice;
-                int num = value / goldprice;
-                if(num <= 0) //购买资源不足
+                int affordableCount = value / goldprice;
+                if(affordableCount <= 0) //购买资源不足
                 {
                     if(moneytype ==1)//金币
                     {
@@ -641,10 +641,10 @@ namespace PridaTec
         #endregion
 
         #region 长按-送协议
-        private void ExpBookClicks(int num)
+        private void ExpBookClicks(int useCount)
         {
             // A press released before the first timer tick uses nothing and sends no message.
-            if (num <= 0)//只长按了，无变化
+            if (useCount <= 0)//只长按了，无变化
             {
                 return;
             }
@@ -652,7 +652,7 @@ namespace PridaTec
             MsgAddKengWeiExp addKengWeiExp = new MsgAddKengWeiExp();
             CMsgGoods goods = new CMsgGoods();
             goods.oriName = ExpItemLists[GoodsIndex].id;
-            goods.count = num;
+            goods.count = useCount;
 
             addKengWeiExp.kw_index = (eFormationJob)KengweiIndex;
             addKengWeiExp.use_goods_list.Add(goods);

@@ -124,17 +124,17 @@ namespace PridaTec
         public void YiDong(float time)
         {
             TweenPosition tp = mJianZhuModelRootObj.GetComponent<TweenPosition>();
-            Vector3 p = mJianZhuModelRootObj.transform.position;
-            tp.from = p;
+            Vector3 startPos = mJianZhuModelRootObj.transform.position;
+            tp.from = startPos;
             // Slides the ore row by exactly one slot spacing (8 units), matching the gap set in
             // RefreshJianZhu.
-            tp.to = p + new Vector3(8, 0, 0);
+            tp.to = startPos + new Vector3(8, 0, 0);
             tp.duration = time;
             // Flat tangents at both ends give an ease-in, ease-out slide from 0 to 1.
-            Keyframe[] v = new Keyframe[2];
-            v[0] = new Keyframe(0f, 0f, 0f, 0f);
-            v[1] = new Keyframe(1f, 1f, 0f, 0f);
-            tp.animationCurve = new AnimationCurve(v);
+            Keyframe[] keys = new Keyframe[2];
+            keys[0] = new Keyframe(0f, 0f, 0f, 0f);
+            keys[1] = new Keyframe(1f, 1f, 0f, 0f);
+            tp.animationCurve = new AnimationCurve(keys);
             tp.ResetToBeginning();
             tp.PlayForward();
         }
@@ -378,10 +378,10 @@ namespace PridaTec
                     mTouchBegainTime = Time.realtimeSinceStartup;
                     mMovedDistAfterTouch = 0.0f;
 
-                    GameObject obj = GetOveredBuilding();
-                    if (obj)
+                    GameObject building = GetOveredBuilding();
+                    if (building)
                     {
-                        OnBuildEdgeEffect(true, obj);
+                        OnBuildEdgeEffect(true, building);
                     }
                 }
                 else if (Input.GetMouseButton(0))
@@ -463,7 +463,7 @@ namespace PridaTec
          
             return null;
         }
-        public void OnBuildEdgeEffect(bool valid, GameObject obj)
+        public void OnBuildEdgeEffect(bool valid, GameObject building)
         {
             if (valid == false)
             {
@@ -473,7 +473,7 @@ namespace PridaTec
             bool isValidBuilding = false;
             // Outlines are only drawn for objects whose parent name contains "JianZhuGongHui"; the
             // object must have a parent, or this throws.
-            if (obj.transform.parent.name.Contains("JianZhuGongHui"))
+            if (building.transform.parent.name.Contains("JianZhuGongHui"))
             {
                 isValidBuilding = true;
             }
@@ -481,7 +481,7 @@ namespace PridaTec
             if (isValidBuilding)
             {
                 List<GameObject> targets = new List<GameObject>();
-                targets.Add(obj);
+                targets.Add(building);
                 Singleton<SceneEffectManager>.GetSingleton().EnableEdgeEffect(true, targets);
             }
         }

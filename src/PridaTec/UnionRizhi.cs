@@ -104,24 +104,24 @@ namespace PridaTec
             Close();
         }
 
-        public void refresh(NetProto.MsgUnionLogList info1)
+        public void refresh(NetProto.MsgUnionLogList logList)
         {
             bool isEmpty = true;
             // Sorts newest first by timestamp, descending. Equal stamps compare as 0, so their
             // order is not defined.
-            info1.union_log_list.Sort((a, b) => a.log_time_stamp > b.log_time_stamp ? -1 : a.log_time_stamp == b.log_time_stamp ? 0 : 1);
+            logList.union_log_list.Sort((a, b) => a.log_time_stamp > b.log_time_stamp ? -1 : a.log_time_stamp == b.log_time_stamp ? 0 : 1);
 
             // One prefab is loaded once and cloned for every row.
             GameObject objRiZhi = ResourceControl.ResourceManager.loadImmediateCareLocal(mItem,
                     typeof(GameObject), ResourceControl.ResourceType.PREFAB, "Resources", ResourceControl.AssetBundleFileExistLevel.Level1).Asset as GameObject;
 
-            for (int i = 0; i < info1.union_log_list.Count; i++)
+            for (int i = 0; i < logList.union_log_list.Count; i++)
             {
                 string times="";
                 // The current time is read again for each entry. Age = now in Unix seconds - the
                 // log stamp.
                 System.TimeSpan timeSpan = System.DateTime.UtcNow - new System.DateTime(1970, 1, 1, 0, 0, 0, 0);
-                double margin = timeSpan.TotalSeconds - (double)info1.union_log_list[i].log_time_stamp;
+                double margin = timeSpan.TotalSeconds - (double)logList.union_log_list[i].log_time_stamp;
                 int h = (int)(margin) / 3600;
                 int m = (int)((margin - h * 3600))/60 ;
                 // Age buckets: over 24 hours shows days, then hours, then minutes, else the "just
@@ -146,61 +146,61 @@ namespace PridaTec
 
                 // A single log entry can add up to three rows, one for each non-empty field.
                 // isEmpty stays true only if no entry adds any row.
-                if (info1.union_log_list[i].common_msg != "")
+                if (logList.union_log_list[i].common_msg != "")
                 {
                     isEmpty = false;
-                    GameObject obj = global::NGUITools.AddChild(mNonPersistenLogicMember.mUITable.gameObject, objRiZhi);
-                    obj.GetComponent<UILabel>().text = times + info1.union_log_list[i].common_msg;
-                    float height = obj.GetComponent<UIWidget>().localSize.y;
+                    GameObject row = global::NGUITools.AddChild(mNonPersistenLogicMember.mUITable.gameObject, objRiZhi);
+                    row.GetComponent<UILabel>().text = times + logList.union_log_list[i].common_msg;
+                    float height = row.GetComponent<UIWidget>().localSize.y;
                     // The collider is sized to the label's height so taller wrapped rows stay
                     // clickable. It uses a fixed width of 337 and is centred at x = 168, with 10
                     // units of vertical padding.
-                    obj.GetComponent<BoxCollider>().center = new Vector3(168, -height / 2, 0);
-                    obj.GetComponent<BoxCollider>().size = new Vector3(337, height + 10, 1);
+                    row.GetComponent<BoxCollider>().center = new Vector3(168, -height / 2, 0);
+                    row.GetComponent<BoxCollider>().size = new Vector3(337, height + 10, 1);
                 }
                 
-                if (info1.union_log_list[i].change_job != null)
+                if (logList.union_log_list[i].change_job != null)
                 {
                     isEmpty = false;
-                    GameObject obj = global::NGUITools.AddChild(mNonPersistenLogicMember.mUITable.gameObject, objRiZhi);
+                    GameObject row = global::NGUITools.AddChild(mNonPersistenLogicMember.mUITable.gameObject, objRiZhi);
                     string refreshJob = "";
                     // A job outside these four leaves refreshJob empty.
-                    if (info1.union_log_list[i].change_job.new_job == EUnionJob.EUJ_Leader)
+                    if (logList.union_log_list[i].change_job.new_job == EUnionJob.EUJ_Leader)
                     {
                         refreshJob = StrTable.getStr(101053);
                     }
-                    if (info1.union_log_list[i].change_job.new_job == EUnionJob.EUJ_CoLeader)
+                    if (logList.union_log_list[i].change_job.new_job == EUnionJob.EUJ_CoLeader)
                     {
                         refreshJob = StrTable.getStr(101054);
                     }
-                    if (info1.union_log_list[i].change_job.new_job == EUnionJob.EUJ_Elder)
+                    if (logList.union_log_list[i].change_job.new_job == EUnionJob.EUJ_Elder)
                     {
                         refreshJob = StrTable.getStr(101121);
                     }
-                    if (info1.union_log_list[i].change_job.new_job == EUnionJob.EUJ_Member)
+                    if (logList.union_log_list[i].change_job.new_job == EUnionJob.EUJ_Member)
                     {
                         refreshJob = StrTable.getStr(101122);
                     }
                     // The age prefix is joined to the first format argument, the source player's
                     // name.
-                    obj.GetComponent<UILabel>().text = string.Format(StrTable.getStr(101123), times + info1.union_log_list[i].change_job.src_player_name, info1.union_log_list[i].change_job.target_player_name, refreshJob);
-                    float height = obj.GetComponent<UIWidget>().localSize.y;
-                    obj.GetComponent<BoxCollider>().center = new Vector3(168, -height / 2, 0);
-                    obj.GetComponent<BoxCollider>().size = new Vector3(337, height + 10, 1);
+                    row.GetComponent<UILabel>().text = string.Format(StrTable.getStr(101123), times + logList.union_log_list[i].change_job.src_player_name, logList.union_log_list[i].change_job.target_player_name, refreshJob);
+                    float height = row.GetComponent<UIWidget>().localSize.y;
+                    row.GetComponent<BoxCollider>().center = new Vector3(168, -height / 2, 0);
+                    row.GetComponent<BoxCollider>().size = new Vector3(337, height + 10, 1);
                 }
                 
-                if (info1.union_log_list[i].support != null)
+                if (logList.union_log_list[i].support != null)
                 {
                     isEmpty = false;
-                    GameObject objOne = global::NGUITools.AddChild(mNonPersistenLogicMember.mUITable.gameObject, objRiZhi);
+                    GameObject row = global::NGUITools.AddChild(mNonPersistenLogicMember.mUITable.gameObject, objRiZhi);
                     // The card's name and quality come from config by wj_index. The two lookups
                     // repeat the same query.
-                    string name = Singleton<WuJiangPropertyCfgMgr>.GetSingleton().GetPropertyCfg((uint)info1.union_log_list[i].support.wj_index).strName;
-                    PinZhi pz = Singleton<WuJiangPropertyCfgMgr>.GetSingleton().GetPropertyCfg((uint)info1.union_log_list[i].support.wj_index).mPinZhi;
-                    objOne.GetComponent<UILabel>().text = string.Format(StrTable.getStr(101124),times + info1.union_log_list[i].support.supportor, info1.union_log_list[i].support.requester, info1.union_log_list[i].support.card_cnt, CommonUtils.QualityTextColor(name, pz));
-                    float height = objOne.GetComponent<UIWidget>().localSize.y;
-                    objOne.GetComponent<BoxCollider>().center = new Vector3(168, -height / 2, 0);
-                    objOne.GetComponent<BoxCollider>().size = new Vector3(337, height + 10, 1);
+                    string name = Singleton<WuJiangPropertyCfgMgr>.GetSingleton().GetPropertyCfg((uint)logList.union_log_list[i].support.wj_index).strName;
+                    PinZhi pz = Singleton<WuJiangPropertyCfgMgr>.GetSingleton().GetPropertyCfg((uint)logList.union_log_list[i].support.wj_index).mPinZhi;
+                    row.GetComponent<UILabel>().text = string.Format(StrTable.getStr(101124),times + logList.union_log_list[i].support.supportor, logList.union_log_list[i].support.requester, logList.union_log_list[i].support.card_cnt, CommonUtils.QualityTextColor(name, pz));
+                    float height = row.GetComponent<UIWidget>().localSize.y;
+                    row.GetComponent<BoxCollider>().center = new Vector3(168, -height / 2, 0);
+                    row.GetComponent<BoxCollider>().size = new Vector3(337, height + 10, 1);
                 }
             }
             if (isEmpty)
@@ -242,11 +242,11 @@ namespace PridaTec
             switch (name)
             {
                 case EEventName.UNION_LOGLIST:
-                    MsgUnionLogList info3 = evt.GetParam("info") as MsgUnionLogList;
+                    MsgUnionLogList logList = evt.GetParam("info") as MsgUnionLogList;
                     // The table is resolved on each reply because mNonPersistenLogicMember is
                     // recreated on every open.
                     mNonPersistenLogicMember.mUITable = mUI2DBase.GetComponent<UITable>(mUI2DBase.GameObject.transform, mTable);
-                    refresh(info3);
+                    refresh(logList);
                     break;
             }
             return false;

@@ -119,11 +119,11 @@ namespace PridaTec
                 // An entry counts only when the player meets both its level and VIP minimums.
                 if (PlayState.mainPlayer.Attribute.mLevel >= cfg.need_level && PlayState.mainPlayer.Attribute.mVIPLevel >= cfg.need_vip)
                 {
-                    int num = CurCondIsExTimes(cfg);
+                    int usedTimes = CurCondIsExTimes(cfg);
                     bool isEnough = IsCurActAllGoodsIsEnough(cfg);
                     // An entry is claimable when the used count is below its limit and every
                     // required item is held. Example: times 3, used 2, items held gives a dot.
-                    if (num < cfg.times && isEnough)
+                    if (usedTimes < cfg.times && isEnough)
                     {
                         return true;
                     }

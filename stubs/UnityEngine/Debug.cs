@@ -42,11 +42,11 @@ namespace UnityEngine
 
         static void Write(LogType type, object message, string stackTrace)
         {
-            string text = message != null ? message.ToString() : "Null";
+            string messageText = message != null ? message.ToString() : "Null";
             if (stackTrace == null) stackTrace = "";
-            if (type == LogType.Log) Console.Error.WriteLine(text);
-            else Console.Error.WriteLine(type + ": " + text + (stackTrace.Length > 0 ? "\n" + stackTrace : ""));
-            Application.RaiseLog(text, stackTrace, type);
+            if (type == LogType.Log) Console.Error.WriteLine(messageText);
+            else Console.Error.WriteLine(type + ": " + messageText + (stackTrace.Length > 0 ? "\n" + stackTrace : ""));
+            Application.RaiseLog(messageText, stackTrace, type);
         }
     }
 }
