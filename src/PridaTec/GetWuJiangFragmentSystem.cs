@@ -169,7 +169,7 @@ namespace PridaTec
 			// Keeps the y and z of the plane and only applies the stored x.
 			mUI2DBase.GameObject.transform.FindChild(mViewPlane).localPosition = new UnityEngine.Vector3(CurrentInfo.mPlanePosX, mUI2DBase.GameObject.transform.FindChild(mViewPlane).localPosition.y, mUI2DBase.GameObject.transform.FindChild(mViewPlane).localPosition.z);
 
-			((UnityEngine.Component)mUI2DBase.GameObject.transform.FindChild(mFullScreenCloseButton)).gameObject.SetActive(CurrentInfo.mEnableScreenClose);
+			mUI2DBase.GameObject.transform.FindChild(mFullScreenCloseButton).gameObject.SetActive(CurrentInfo.mEnableScreenClose);
 			((UnityEngine.Behaviour)mUI2DBase.GameObject.GetComponentsInChildren<GreyBackScreenControl>()[0]).enabled = (CurrentInfo.mEnableScreenBack);
 		}
 
@@ -213,10 +213,10 @@ namespace PridaTec
 		{
 			mNonPersistenLogicMember.Clear();
 		
-			((UnityEngine.Component)mUI2DBase.GameObject.transform.FindChild(mSuiPianLocationJJCShop)).gameObject.SetActive(false);
-			((UnityEngine.Component)mUI2DBase.GameObject.transform.FindChild(mSuiPianLocationSMShop)).gameObject.SetActive(false);
-			((UnityEngine.Component)mUI2DBase.GameObject.transform.FindChild(mSuiPianLocationGHShop)).gameObject.SetActive(false);
-			((UnityEngine.Component)mUI2DBase.GameObject.transform.FindChild(mSuiPianLocationHuoDong)).gameObject.SetActive(false);
+			mUI2DBase.GameObject.transform.FindChild(mSuiPianLocationJJCShop).gameObject.SetActive(false);
+			mUI2DBase.GameObject.transform.FindChild(mSuiPianLocationSMShop).gameObject.SetActive(false);
+			mUI2DBase.GameObject.transform.FindChild(mSuiPianLocationGHShop).gameObject.SetActive(false);
+			mUI2DBase.GameObject.transform.FindChild(mSuiPianLocationHuoDong).gameObject.SetActive(false);
 
 			//填充信息
 			string icoAltasName = "";
@@ -412,7 +412,7 @@ namespace PridaTec
 				{
 					if (UIModulesState.open == mState)
 					{
-						UnityEngine.GameObject obj = mUI2DBase.GameObject.transform.FindChild(mViewPlane).gameObject;
+						UnityEngine.GameObject viewPlane = mUI2DBase.GameObject.transform.FindChild(mViewPlane).gameObject;
 
 						int moveDir = Convert.ToInt32(evt.GetParam("Dir"));
 						// Directions 1 and 3 return to centre from left or right; 2 and 4 move out
@@ -422,28 +422,28 @@ namespace PridaTec
 							case 1:
 								if (curPositionState != PosState.CENTRE)
 								{
-									TweenTransform.Begin(obj, 0.3f, mUI2DBase.GameObject.transform.FindChild(mLocationLeft).gameObject.transform, mUI2DBase.GameObject.transform.FindChild(mLocationCenter).gameObject.transform);
+									TweenTransform.Begin(viewPlane, 0.3f, mUI2DBase.GameObject.transform.FindChild(mLocationLeft).gameObject.transform, mUI2DBase.GameObject.transform.FindChild(mLocationCenter).gameObject.transform);
 									curPositionState = PosState.CENTRE;
 								}
 								break;
 							case 2:
 								if (curPositionState !=PosState.RIGHT)
 								{
-									TweenTransform.Begin(obj, 0.3f, mUI2DBase.GameObject.transform.FindChild(mLocationCenter).gameObject.transform, mUI2DBase.GameObject.transform.FindChild(mLocationRight).gameObject.transform);
+									TweenTransform.Begin(viewPlane, 0.3f, mUI2DBase.GameObject.transform.FindChild(mLocationCenter).gameObject.transform, mUI2DBase.GameObject.transform.FindChild(mLocationRight).gameObject.transform);
 									curPositionState = PosState.RIGHT;
 								}
 								break;
 							case 3:
 								if (curPositionState != PosState.CENTRE)
 								{
-									TweenTransform.Begin(obj, 0.3f, mUI2DBase.GameObject.transform.FindChild(mLocationRight).gameObject.transform, mUI2DBase.GameObject.transform.FindChild(mLocationCenter).gameObject.transform);
+									TweenTransform.Begin(viewPlane, 0.3f, mUI2DBase.GameObject.transform.FindChild(mLocationRight).gameObject.transform, mUI2DBase.GameObject.transform.FindChild(mLocationCenter).gameObject.transform);
 									curPositionState = PosState.CENTRE;
 								}
 								break;
 							case 4:
 								if (curPositionState != PosState.LEFT)
 								{
-									TweenTransform.Begin(obj, 0.3f, mUI2DBase.GameObject.transform.FindChild(mLocationCenter).gameObject.transform, mUI2DBase.GameObject.transform.FindChild(mLocationLeft).gameObject.transform);
+									TweenTransform.Begin(viewPlane, 0.3f, mUI2DBase.GameObject.transform.FindChild(mLocationCenter).gameObject.transform, mUI2DBase.GameObject.transform.FindChild(mLocationLeft).gameObject.transform);
 									curPositionState = PosState.LEFT;
 								}
 								break;
@@ -451,7 +451,7 @@ namespace PridaTec
 
 						// Assumes the plane has a tweener; the grid is repositioned after the move
 						// ends.
-						obj.GetComponent<UITweener>().SetOnFinished(delegate()
+						viewPlane.GetComponent<UITweener>().SetOnFinished(delegate()
 						{
 							mUI2DBase.GameObject.transform.FindChild(mSuiPianLocationFBGrid).GetComponent<UIGrid>().repositionNow = true;
 						});
@@ -462,7 +462,7 @@ namespace PridaTec
 				{
 					if (UIModulesState.open == mState)
 					{
-						((UnityEngine.Component)mUI2DBase.GameObject.transform.FindChild(mFullScreenCloseButton)).gameObject.SetActive(Convert.ToBoolean(evt.GetParam("Enable")));
+						mUI2DBase.GameObject.transform.FindChild(mFullScreenCloseButton).gameObject.SetActive(Convert.ToBoolean(evt.GetParam("Enable")));
 					}
 				}
 					break;

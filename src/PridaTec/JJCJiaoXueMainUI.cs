@@ -225,7 +225,7 @@ namespace PridaTec
                 cont++;
             }
 
-            GameObject obj = ResourceControl.ResourceManager.LoadPrefabCareLocal(mItemName);
+            GameObject itemPrefab = ResourceControl.ResourceManager.LoadPrefabCareLocal(mItemName);
 
             //填充Item数据
             cont = 0;
@@ -238,7 +238,7 @@ namespace PridaTec
                     continue;
                 }
 
-                GameObject item = Object.Instantiate<GameObject>(obj);
+                GameObject item = Object.Instantiate<GameObject>(itemPrefab);
                 // Items are named 1, 2, 3 ... in display order, counting only shown stages.
                 item.name = (cont + 1).ToString();
                 JJCJiaoXueItem itemData = new JJCJiaoXueItem(this, item);

@@ -372,10 +372,10 @@ namespace PridaTec
 
             mState = UIModulesState.open;
 
-            var obj = GameObject.Find("UI Root");
-			if (null != obj)
+            var uiRoot = GameObject.Find("UI Root");
+			if (null != uiRoot)
 			{
-				UnityEngine.Object.DestroyImmediate(obj);
+				UnityEngine.Object.DestroyImmediate(uiRoot);
 			}
 
 			// 读取语言键值
@@ -807,11 +807,11 @@ namespace PridaTec
 
                 ServerInfoList.Sort(delegate(ServerInfo a, ServerInfo b)
                 {
-                    UInt32 xxxx = Convert.ToUInt32(a.strServerId);
-                    UInt32 yyyy = Convert.ToUInt32(b.strServerId);
-                    if (xxxx > yyyy)
+                    UInt32 idA = Convert.ToUInt32(a.strServerId);
+                    UInt32 idB = Convert.ToUInt32(b.strServerId);
+                    if (idA > idB)
                         return -1;
-                    else if (xxxx < yyyy)
+                    else if (idA < idB)
                         return 1;
                     else
                         return 0;
@@ -937,13 +937,13 @@ namespace PridaTec
 
                         if (ServerInfo.CurChoiceServerInfo == null)
                         {
-                            var tmp = ServerInfoList.FindAll(x =>
+                            var newServers = ServerInfoList.FindAll(x =>
                                 !x.IsTesting() &&
                                 !x.IsForbidden(mSdkNumber)
                                 ).FindAll(x => x.IsNew());
-                            if (tmp.Count > 0)
+                            if (newServers.Count > 0)
                             {
-                                ServerInfo.CurChoiceServerInfo = tmp[UnityEngine.Random.Range(0, tmp.Count)];
+                                ServerInfo.CurChoiceServerInfo = newServers[UnityEngine.Random.Range(0, newServers.Count)];
                             }
                         }
                         

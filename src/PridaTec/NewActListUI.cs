@@ -104,13 +104,13 @@ namespace PridaTec
             RegistUpdate();
             for (int i = 0; i < Singleton<ActivityManager>.GetSingleton().m_lisYYActCfg.Count; i++)//后端的真实活动
             {
-                MsgYYActCfg temp = Singleton<ActivityManager>.GetSingleton().m_lisYYActCfg[i];
+                MsgYYActCfg actCfg = Singleton<ActivityManager>.GetSingleton().m_lisYYActCfg[i];
                 // A server event is listed only if it is flagged for this list, has begun, and has
                 // not ended. This is checked once when the screen opens, so an event that ends
                 // while the screen is open stays in the list.
-                if (temp.InActList && Singleton<ActivityManager>.GetSingleton().IsBeginThisActivity(temp) && (!Singleton<ActivityManager>.GetSingleton().IsEndThisActivity(temp)))
+                if (actCfg.InActList && Singleton<ActivityManager>.GetSingleton().IsBeginThisActivity(actCfg) && (!Singleton<ActivityManager>.GetSingleton().IsEndThisActivity(actCfg)))
                 {
-                    mNonPersistenLogicMember.ActId.Add(temp);
+                    mNonPersistenLogicMember.ActId.Add(actCfg);
                 }
             }
             //每天登陆领取体力
@@ -151,7 +151,7 @@ namespace PridaTec
             // This is a ceiling division giving the number of rows. For example, 5 entries and 1
             // per line give (5-1)/1+1 = 5. With 3 per line the result would be (5-1)/3+1 = 2.
             int actmaxindex = (mNonPersistenLogicMember.ActCount - 1) / mNonPersistenLogicMember.itemCountEveryLine + 1;
-            GameObject newacttemp = mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mScrollWrap).gameObject;
+            GameObject wrapObject = mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mScrollWrap).gameObject;
             mNonPersistenLogicMember.wrap = mUI2DBase.GetComponent<UIWrapContent>(mUI2DBase.GameObject.transform, mScrollWrap);
             if (actmaxindex == 1)
             {
@@ -170,12 +170,12 @@ namespace PridaTec
             mNonPersistenLogicMember.wrap.onInitializeItem = WrapCallBack;
             GameObject mActItemOne = ResourceManager.LoadPrefabCareLocal(mNewActListActItem);
             //init all
-            int num = actmaxindex > 8 ? 8 : actmaxindex;
-            for (int i = 0; i < num; i++)
+            int createCount = actmaxindex > 8 ? 8 : actmaxindex;
+            for (int i = 0; i < createCount; i++)
             {
-                GameObject tempact = (GameObject)GameObject.Instantiate(mActItemOne);
-                CommonUtils.AddChild(newacttemp, tempact);
-                UIEventListener.Get(tempact).onClick = ActItemOnClick;
+                GameObject actItem = (GameObject)GameObject.Instantiate(mActItemOne);
+                CommonUtils.AddChild(wrapObject, actItem);
+                UIEventListener.Get(actItem).onClick = ActItemOnClick;
             }
             OpenRightActInfo(mNonPersistenLogicMember.mXuanZhongIndex);
             RegistNonPersistenEvent();

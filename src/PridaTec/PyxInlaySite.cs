@@ -139,16 +139,16 @@ namespace PridaTec
                     // A limit of 0 means no cap, so the usage count is left out of the text.
                     if(goodsC.mMoYinCfg.limit != 0)
                     {
-                        int num = 0;
+                        int inlayCount = 0;
                         // The count adds up copies of this gem over all jobs on the current
                         // formation page, shown against the limit, such as 1 of 2.
                         foreach(KeyValuePair<eFormationJob, KengWei> kengweiKv in PlayState.mainPlayer.mCompleteMember.KengWeiData)
                         {
-                            num += kengweiKv.Value.KengWeiInfo.GetPyxInlayNum(mOriName, PlayState.CurZhenRong);
+                            inlayCount += kengweiKv.Value.KengWeiInfo.GetPyxInlayNum(mOriName, PlayState.CurZhenRong);
                         }
                         mSkillEffRoot.FindChild(mEffLabel).gameObject.GetComponent<UILabel>().text = string.Format(StrTable.getStr(100440), 
                             cfg.GetSkillDesc(),
-                            num, goodsC.mMoYinCfg.limit);
+                            inlayCount, goodsC.mMoYinCfg.limit);
                     }
                     else
                     {
