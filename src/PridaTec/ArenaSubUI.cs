@@ -258,27 +258,27 @@ namespace PridaTec
 
 			// Capped at six reusable rows. Extra rows are destroyed first, missing ones are
 			// created, and the rest are rebound.
-			int num = info.items.Count > 6 ? 6 : info.items.Count;
+			int rowCount = info.items.Count > 6 ? 6 : info.items.Count;
 
-			while (mNonPersistenLogicMember.mItems.Count > num)
+			while (mNonPersistenLogicMember.mItems.Count > rowCount)
 			{
 				mNonPersistenLogicMember.mItems[mNonPersistenLogicMember.mItems.Count - 1].Destory();
 				mNonPersistenLogicMember.mItems.RemoveAt(mNonPersistenLogicMember.mItems.Count - 1);
 			}
 
-			for (int i = 0; i < num; ++i)
+			for (int i = 0; i < rowCount; ++i)
 			{
 				ArenaRankListItem rankListItem = null;
 
 				if (mNonPersistenLogicMember.mItems.Count <= i)
 				{
-					GameObject gameObject = (GameObject)GameObject.Instantiate(rootItem);
+					GameObject rowObject = (GameObject)GameObject.Instantiate(rootItem);
 					// The name holds the rank of the first page. WrapCallBack reads it back to
 					// find the slot, and SortAlphabetically orders the rows by it.
-					gameObject.name = info.items[i].rank.ToString();
-					rankListItem = new ArenaRankListItem(mBaseUI,gameObject);
+					rowObject.name = info.items[i].rank.ToString();
+					rankListItem = new ArenaRankListItem(mBaseUI,rowObject);
 
-					CommonUtils.AddChild(rootLink.gameObject, gameObject);
+					CommonUtils.AddChild(rootLink.gameObject, rowObject);
 					mNonPersistenLogicMember.mItems.Add(rankListItem);
 				}
 				else

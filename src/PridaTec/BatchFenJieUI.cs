@@ -249,10 +249,10 @@ namespace PridaTec
         void OnClickOK(GameObject go)
         {
             MsgMoWenResolve pMsg = new MsgMoWenResolve();
-            foreach (KeyValuePair<string, MainPlayerGoodsInfo> item in PlayState.mainPlayer.Attribute.mGoodsList)
+            foreach (KeyValuePair<string, MainPlayerGoodsInfo> goods in PlayState.mainPlayer.Attribute.mGoodsList)
             {
-                GoodsPropertyCfg pGoodsCfg = GoodsPropertyCfgMgr.GetSingleton().GetPropertyCfg(item.Key);
-                if (item.Value.mCount <= 0 || pGoodsCfg == null || pGoodsCfg.mMoYinCfg == null)
+                GoodsPropertyCfg pGoodsCfg = GoodsPropertyCfgMgr.GetSingleton().GetPropertyCfg(goods.Key);
+                if (goods.Value.mCount <= 0 || pGoodsCfg == null || pGoodsCfg.mMoYinCfg == null)
                     continue;
                 // A level of 0 means all levels. The filters here must match RefreshSelect so that
                 // what is sent matches the count and gain shown.
@@ -270,10 +270,10 @@ namespace PridaTec
                 }
 
                 MsgMoWenResolve.MsgMoWenResolveItem pSendItem = new MsgMoWenResolve.MsgMoWenResolveItem();
-                pSendItem.mw_name = item.Key;
+                pSendItem.mw_name = goods.Key;
                 // The player's whole stack of each matching item is sent for breakdown. No partial
                 // amounts are sent.
-                pSendItem.mw_count = item.Value.mCount;
+                pSendItem.mw_count = goods.Value.mCount;
                 pMsg.resolve_list.Add(pSendItem);
             }
 
@@ -408,10 +408,10 @@ namespace PridaTec
                     mPersistenLogicMember.allCount += mPersistenLogicMember.mListLimitItemInfo[i].count;
             }
 
-            foreach (KeyValuePair<string, MainPlayerGoodsInfo> item in PlayState.mainPlayer.Attribute.mGoodsList)
+            foreach (KeyValuePair<string, MainPlayerGoodsInfo> goods in PlayState.mainPlayer.Attribute.mGoodsList)
             {
-                GoodsPropertyCfg pGoodsCfg = GoodsPropertyCfgMgr.GetSingleton().GetPropertyCfg(item.Key);
-                if (item.Value.mCount <= 0 || pGoodsCfg == null || pGoodsCfg.mMoYinCfg == null)
+                GoodsPropertyCfg pGoodsCfg = GoodsPropertyCfgMgr.GetSingleton().GetPropertyCfg(goods.Key);
+                if (goods.Value.mCount <= 0 || pGoodsCfg == null || pGoodsCfg.mMoYinCfg == null)
                     continue;
                 if (mPersistenLogicMember.mSelectLevel != 0 && mPersistenLogicMember.mSelectLevel != pGoodsCfg.mMoYinCfg.level)
                     continue;
@@ -429,7 +429,7 @@ namespace PridaTec
                 // items, at the item's level. Gain is computed per item as toJinCui times the
                 // stack count, for example 3 items worth 5 each add 15.
                 KWPyxUpgradeProperty pPropertyCfg = KengWeiPyxPropertyMgr.GetSingleton().GetKWFuMoUpgradeProperty(pGoodsCfg.mMoYinCfg.limit == 0 ? 1 : 2, pGoodsCfg.mMoYinCfg.level);
-                mPersistenLogicMember.toJinCui += pPropertyCfg.toJinCui * item.Value.mCount;
+                mPersistenLogicMember.toJinCui += pPropertyCfg.toJinCui * goods.Value.mCount;
             }
 
             mUI2DBase.FindChild(mNeedFenJie).gameObject.GetComponent<UILabel>().text = string.Format(StrTable.getStr(100295), mPersistenLogicMember.allCount);
@@ -454,10 +454,10 @@ namespace PridaTec
             }
             listItemInfo.Clear();
 
-            foreach (KeyValuePair<string, MainPlayerGoodsInfo> item in PlayState.mainPlayer.Attribute.mGoodsList)
+            foreach (KeyValuePair<string, MainPlayerGoodsInfo> goods in PlayState.mainPlayer.Attribute.mGoodsList)
             {
-                GoodsPropertyCfg goodsCfg = GoodsPropertyCfgMgr.GetSingleton().GetPropertyCfg(item.Key);
-                if (item.Value.mCount <= 0 || goodsCfg == null || goodsCfg.mMoYinCfg == null)
+                GoodsPropertyCfg goodsCfg = GoodsPropertyCfgMgr.GetSingleton().GetPropertyCfg(goods.Key);
+                if (goods.Value.mCount <= 0 || goodsCfg == null || goodsCfg.mMoYinCfg == null)
                     continue;
                 // The common list holds only limit <= 0 and the limit list only limit > 0. The
                 // isAll pass below inverts this test so that it fills the other list.
@@ -469,16 +469,16 @@ namespace PridaTec
                 // Items are grouped by category, so each list has one entry per category with the
                 // stock counts summed. The entry takes the name of the first item found in that
                 // category.
-                BatchFenJieItem.ItemInfo info = listItemInfo.Find(delegate(BatchFenJieItem.ItemInfo xxx) { return xxx.category == goodsCfg.mMoYinCfg.category;});
+                BatchFenJieItem.ItemInfo info = listItemInfo.Find(delegate(BatchFenJieItem.ItemInfo itemInfo) { return itemInfo.category == goodsCfg.mMoYinCfg.category;});
                 if (info != null)
                 {
-                    info.count += item.Value.mCount;
+                    info.count += goods.Value.mCount;
                 }
                 else
                 {
                     // A new entry starts out selected if its category was already chosen, so a
                     // rebuild keeps the player's choices.
-                    listItemInfo.Add(new BatchFenJieItem.ItemInfo(goodsCfg.mOriginalName, item.Value.mCount, goodsCfg.mMoYinCfg.category, vCategory.Contains(goodsCfg.mMoYinCfg.category)));
+                    listItemInfo.Add(new BatchFenJieItem.ItemInfo(goodsCfg.mOriginalName, goods.Value.mCount, goodsCfg.mMoYinCfg.category, vCategory.Contains(goodsCfg.mMoYinCfg.category)));
                 }
             }
 
@@ -499,24 +499,24 @@ namespace PridaTec
                 }
                 listItemInfo.Clear();
 
-                foreach (KeyValuePair<string, MainPlayerGoodsInfo> item in PlayState.mainPlayer.Attribute.mGoodsList)
+                foreach (KeyValuePair<string, MainPlayerGoodsInfo> goods in PlayState.mainPlayer.Attribute.mGoodsList)
                 {
-                    GoodsPropertyCfg goodsCfg = GoodsPropertyCfgMgr.GetSingleton().GetPropertyCfg(item.Key);
-                    if (item.Value.mCount <= 0 || goodsCfg == null || goodsCfg.mMoYinCfg == null)
+                    GoodsPropertyCfg goodsCfg = GoodsPropertyCfgMgr.GetSingleton().GetPropertyCfg(goods.Key);
+                    if (goods.Value.mCount <= 0 || goodsCfg == null || goodsCfg.mMoYinCfg == null)
                         continue;
                     if (mPersistenLogicMember.mCurIsLimit ? goodsCfg.mMoYinCfg.limit > 0 : goodsCfg.mMoYinCfg.limit <= 0)
                         continue;
                     if (mPersistenLogicMember.mSelectLevel != 0 && mPersistenLogicMember.mSelectLevel != goodsCfg.mMoYinCfg.level)
                         continue;
 
-                    BatchFenJieItem.ItemInfo info = listItemInfo.Find(delegate(BatchFenJieItem.ItemInfo xxx) { return xxx.category == goodsCfg.mMoYinCfg.category; });
+                    BatchFenJieItem.ItemInfo info = listItemInfo.Find(delegate(BatchFenJieItem.ItemInfo itemInfo) { return itemInfo.category == goodsCfg.mMoYinCfg.category; });
                     if (info != null)
                     {
-                        info.count += item.Value.mCount;
+                        info.count += goods.Value.mCount;
                     }
                     else
                     {
-                        listItemInfo.Add(new BatchFenJieItem.ItemInfo(goodsCfg.mOriginalName, item.Value.mCount, goodsCfg.mMoYinCfg.category, vCategory.Contains(goodsCfg.mMoYinCfg.category)));
+                        listItemInfo.Add(new BatchFenJieItem.ItemInfo(goodsCfg.mOriginalName, goods.Value.mCount, goodsCfg.mMoYinCfg.category, vCategory.Contains(goodsCfg.mMoYinCfg.category)));
                     }
                 }
             }
@@ -527,12 +527,12 @@ namespace PridaTec
             // subset of its list. The loops run backwards so that RemoveAt does not skip entries.
             for (int i = mPersistenLogicMember.mSelectLimitCategory.Count - 1; i >= 0; --i)
             {
-                if (mPersistenLogicMember.mListLimitItemInfo.Find(delegate(BatchFenJieItem.ItemInfo xxx) { return xxx.category == mPersistenLogicMember.mSelectLimitCategory[i]; }) == null)
+                if (mPersistenLogicMember.mListLimitItemInfo.Find(delegate(BatchFenJieItem.ItemInfo itemInfo) { return itemInfo.category == mPersistenLogicMember.mSelectLimitCategory[i]; }) == null)
                     mPersistenLogicMember.mSelectLimitCategory.RemoveAt(i);
             }
             for (int i = mPersistenLogicMember.mSelectCommonCategory.Count - 1; i >= 0; --i)
             {
-                if (mPersistenLogicMember.mListCommonItemInfo.Find(delegate(BatchFenJieItem.ItemInfo xxx) { return xxx.category == mPersistenLogicMember.mSelectCommonCategory[i]; }) == null)
+                if (mPersistenLogicMember.mListCommonItemInfo.Find(delegate(BatchFenJieItem.ItemInfo itemInfo) { return itemInfo.category == mPersistenLogicMember.mSelectCommonCategory[i]; }) == null)
                     mPersistenLogicMember.mSelectCommonCategory.RemoveAt(i);
             }
         }
@@ -581,25 +581,25 @@ namespace PridaTec
             mPersistenLogicMember.mWrap.onInitializeItem = WrapCallBack;
 
             // 最多八个 多了continue 滚动
-            int num = listItemInfo.Count > 8 ? 8 : listItemInfo.Count;
+            int shownCount = listItemInfo.Count > 8 ? 8 : listItemInfo.Count;
 
             // 根据个数设定大小 默认一个38
-            if (num > 1)
-                mPersistenLogicMember.mSelectContent.gameObject.GetComponent<UISprite>().height = 38 + (num - 1) * 30;
+            if (shownCount > 1)
+                mPersistenLogicMember.mSelectContent.gameObject.GetComponent<UISprite>().height = 38 + (shownCount - 1) * 30;
 
-            BatchFenJieItem item = mPersistenLogicMember.mOriItem;
-            item.Refresh(listItemInfo[0]);
-            item.mRoot.name = "0";
-            mPersistenLogicMember.mListSelectItem.Add(item);
-            for (int i = 1; i < num; ++i)
+            BatchFenJieItem firstItem = mPersistenLogicMember.mOriItem;
+            firstItem.Refresh(listItemInfo[0]);
+            firstItem.mRoot.name = "0";
+            mPersistenLogicMember.mListSelectItem.Add(firstItem);
+            for (int i = 1; i < shownCount; ++i)
             {
-                GameObject go1 = GameObject.Instantiate(mPersistenLogicMember.mOriItem.mRoot);
-                go1.name = Convert.ToString(i);
+                GameObject rowObject = GameObject.Instantiate(mPersistenLogicMember.mOriItem.mRoot);
+                rowObject.name = Convert.ToString(i);
 
-                BatchFenJieItem item1 = new BatchFenJieItem(this, go1, new BatchFenJieItem.SelectCategoryDelegate(OnClickSelect));
-                item1.Refresh(listItemInfo[i]);
-                CommonUtils.AddChild(mPersistenLogicMember.mWrap.gameObject, go1);
-                mPersistenLogicMember.mListSelectItem.Add(item1);
+                BatchFenJieItem rowItem = new BatchFenJieItem(this, rowObject, new BatchFenJieItem.SelectCategoryDelegate(OnClickSelect));
+                rowItem.Refresh(listItemInfo[i]);
+                CommonUtils.AddChild(mPersistenLogicMember.mWrap.gameObject, rowObject);
+                mPersistenLogicMember.mListSelectItem.Add(rowItem);
             }
             // Sorting is invoked by name through Unity messaging so that children are ordered by
             // their numeric names "0".."7". This lines row order up with mListSelectItem.
@@ -669,12 +669,12 @@ namespace PridaTec
         void RefreshPopupList()
         {
             List<int> vLevel = new List<int>();
-            foreach (KeyValuePair<string, MainPlayerGoodsInfo> item in PlayState.mainPlayer.Attribute.mGoodsList)
+            foreach (KeyValuePair<string, MainPlayerGoodsInfo> goods in PlayState.mainPlayer.Attribute.mGoodsList)
             {
-                GoodsPropertyCfg goodsCfg = GoodsPropertyCfgMgr.GetSingleton().GetPropertyCfg(item.Key);
+                GoodsPropertyCfg goodsCfg = GoodsPropertyCfgMgr.GetSingleton().GetPropertyCfg(goods.Key);
                 // Only levels of rune items the player still holds are listed, with each level
                 // added once.
-                if(goodsCfg != null && goodsCfg.mMoYinCfg != null && !vLevel.Contains(goodsCfg.mMoYinCfg.level) && item.Value.mCount > 0)
+                if(goodsCfg != null && goodsCfg.mMoYinCfg != null && !vLevel.Contains(goodsCfg.mMoYinCfg.level) && goods.Value.mCount > 0)
                     vLevel.Add(goodsCfg.mMoYinCfg.level);
             }
             mPersistenLogicMember.mUIPopupList.Clear();

@@ -106,8 +106,8 @@ namespace PridaTec
             float x = float.Parse(result[0]);
             float y = float.Parse(result[1]);
             float z = float.Parse(result[2]);
-            float v = float.Parse(result[3]);
-            return new Quaternion(x, y, z, v);
+            float w = float.Parse(result[3]);
+            return new Quaternion(x, y, z, w);
         }
 
         public static float StrToFloat(string FloatString)
@@ -180,33 +180,33 @@ namespace PridaTec
                     break;
                 }
 
-                float r = UnityEngine.Random.Range(radiusInner, radiusOut);
+                float distance = UnityEngine.Random.Range(radiusInner, radiusOut);
                 if (useForward)
                 {
-                    float v = 0;
+                    float yaw = 0;
                     if (angle >= 0)
                     {
-                        v = UnityEngine.Random.Range(-angle, angle);
+                        yaw = UnityEngine.Random.Range(-angle, angle);
                     }
                     else
                     {
                         // A negative angle samples around the back instead of the front. For
                         // example, angle = -30 draws from 150..210 degrees.
-                        v = UnityEngine.Random.Range(180 + angle, 180 - angle);
+                        yaw = UnityEngine.Random.Range(180 + angle, 180 - angle);
                     }
 
                     // The result is written back into forward, so the rotations add up from one
                     // try to the next rather than always starting from the caller's direction.
-                    forward = Quaternion.AngleAxis(v, Vector3.up) * forward;
+                    forward = Quaternion.AngleAxis(yaw, Vector3.up) * forward;
                     forward.Normalize();
-                    ran = toPos + forward * r;
+                    ran = toPos + forward * distance;
                 }
                 else
                 {
-                    // The int overload of Random.Range excludes its upper bound, so v is 0..359.
-                    float v = UnityEngine.Random.Range(0, 360);
-                    ran.x = toPos.x + (float)Math.Cos(v) * r;
-                    ran.z = toPos.z + (float)Math.Sin(v) * r;
+                    // The int overload of Random.Range excludes its upper bound, so yaw is 0..359.
+                    float yaw = UnityEngine.Random.Range(0, 360);
+                    ran.x = toPos.x + (float)Math.Cos(yaw) * distance;
+                    ran.z = toPos.z + (float)Math.Sin(yaw) * distance;
                     // Lifts the candidate above toPos before the downward probe below, so ground
                     // slightly higher than toPos can still be hit.
                     ran.y = toPos.y + 2;
@@ -667,23 +667,23 @@ namespace PridaTec
         /// </summary>
         public static string GetLoumaNumber(int n)
         {
-            int[] num = new int[13];
+            int[] values = new int[13];
             string[] RomaNumber = new string[13];
             int i = 0;
-            string str = "";
-            num[0] = 1000;
-            num[1] = 900;
-            num[2] = 500;
-            num[3] = 400;
-            num[4] = 100;
-            num[5] = 90;
-            num[6] = 50;
-            num[7] = 40;
-            num[8] = 10;
-            num[9] = 9;
-            num[10] = 5;
-            num[11] = 4;
-            num[12] = 1;
+            string roman = "";
+            values[0] = 1000;
+            values[1] = 900;
+            values[2] = 500;
+            values[3] = 400;
+            values[4] = 100;
+            values[5] = 90;
+            values[6] = 50;
+            values[7] = 40;
+            values[8] = 10;
+            values[9] = 9;
+            values[10] = 5;
+            values[11] = 4;
+            values[12] = 1;
             RomaNumber[0] = "M";
             RomaNumber[1] = "CM";
             RomaNumber[2] = "D";
@@ -700,14 +700,14 @@ namespace PridaTec
 
             while (n > 0)
             {
-                while (n >= num[i])
+                while (n >= values[i])
                 {
-                    n -= num[i];
-                    str += RomaNumber[i];
+                    n -= values[i];
+                    roman += RomaNumber[i];
                 }
                 i++;
             }
-            return str;
+            return roman;
         }
 
         public static int LoumaNumberConvertData(string roman)
@@ -724,12 +724,12 @@ namespace PridaTec
             // example, "XII" gives 10 + 1 + 1 = 12. Letters that are not in the table add 0.
             int result = 0, now = 0;
             int index = roman.Length - 1;
-            char[] array = roman.ToCharArray();
+            char[] letters = roman.ToCharArray();
             while (index >= 0)
             {
                 int next = 0;
                 now = index;
-                result += InnerLoumaNumberConvertData(array[now]);
+                result += InnerLoumaNumberConvertData(letters[now]);
                 index--;
             }
             return result;
@@ -1701,20 +1701,20 @@ namespace PridaTec
                 for (int i = 0; i < loadingTips.Length; i++)
                 {
                     char[] devider2 = { ' ', '\t' };
-                    string[] temp = loadingTips[i].Split(devider2, StringSplitOptions.RemoveEmptyEntries);
+                    string[] fields = loadingTips[i].Split(devider2, StringSplitOptions.RemoveEmptyEntries);
                     if (Application.isPlaying)
                     {
-                        if (temp.Length > 1)
+                        if (fields.Length > 1)
                         {
                             uint id = 0;
-                            id = Convert.ToUInt32(temp[temp.Length - 1]);
+                            id = Convert.ToUInt32(fields[fields.Length - 1]);
                             if (id != 0)
                             {
-                                temp[0] = StrTable.getStr(id, "LoadingTips.txt");
+                                fields[0] = StrTable.getStr(id, "LoadingTips.txt");
                             }
                         }
                     }
-                    loadingTips[i] = temp[0];
+                    loadingTips[i] = fields[0];
                 }
 
                 reader.Close();
@@ -1742,15 +1742,15 @@ namespace PridaTec
             // given, the native size is used.
             if (width != 0)
             {
-                float tmp = (float)texture.mainTexture.height / (float)texture.mainTexture.width;
-                texture.height = (int)(tmp * width);
+                float heightPerWidth = (float)texture.mainTexture.height / (float)texture.mainTexture.width;
+                texture.height = (int)(heightPerWidth * width);
                 texture.width = width;
             }
             else if (height != 0)
             {
-                float tmp = (float)texture.mainTexture.width / (float)texture.mainTexture.height;
+                float widthPerHeight = (float)texture.mainTexture.width / (float)texture.mainTexture.height;
                 texture.height = height;
-                texture.width = (int)(tmp * height);
+                texture.width = (int)(widthPerHeight * height);
             }
             else
             {
@@ -1770,15 +1770,15 @@ namespace PridaTec
                 {
                     if (width != 0)
                     {
-                        float tmp = (float)picSpriteData.height / (float)picSpriteData.width;
-                        sprite.height = (int)(tmp * width);
+                        float heightPerWidth = (float)picSpriteData.height / (float)picSpriteData.width;
+                        sprite.height = (int)(heightPerWidth * width);
                         sprite.width = width;
                     }
                     else if (height != 0)
                     {
-                        float tmp = (float)picSpriteData.width / (float)picSpriteData.height;
+                        float widthPerHeight = (float)picSpriteData.width / (float)picSpriteData.height;
                         sprite.height = height;
-                        sprite.width = (int)(tmp * height);
+                        sprite.width = (int)(widthPerHeight * height);
                     }
                     else
                     {
@@ -1860,12 +1860,12 @@ namespace PridaTec
         /// </summary>
         public static string GetSecondTimeFormat(TimeSpan timeSpan, int level = 5, bool asce = true)
         {
-            string str = "";
+            string result = "";
             if (timeSpan.Days > 0)
             {
                 if (asce ? level >= 5 : level >= 1)
                 {
-                    str += String.Format(StrTable.getStr(100089, "Code.txt"), timeSpan.Days);
+                    result += String.Format(StrTable.getStr(100089, "Code.txt"), timeSpan.Days);
                 }
 
             }
@@ -1873,32 +1873,32 @@ namespace PridaTec
             {
                 if (asce ? level >= 4 : level >= 2)
                 {
-                    str += String.Format(StrTable.getStr(100092, "Code.txt"), timeSpan.Hours);
+                    result += String.Format(StrTable.getStr(100092, "Code.txt"), timeSpan.Hours);
                 }
             }
             if (timeSpan.Minutes > 0)
             {
                 if (asce ? level >= 3 : level >= 3)
                 {
-                    str += String.Format(StrTable.getStr(100067, "Code.txt"), timeSpan.Minutes);
+                    result += String.Format(StrTable.getStr(100067, "Code.txt"), timeSpan.Minutes);
                 }
             }
             if (timeSpan.Seconds > 0)
             {
                 if (asce ? level >= 2 : level >= 4)
                 {
-                    str += String.Format(StrTable.getStr(100068, "Code.txt"), timeSpan.Seconds);
+                    result += String.Format(StrTable.getStr(100068, "Code.txt"), timeSpan.Seconds);
                 }
             }
             if (timeSpan.Milliseconds > 0)
             {
                 if (asce ? level >= 1 : level >= 5)
                 {
-                    str += String.Format(StrTable.getStr(100093, "Code.txt"), timeSpan.Milliseconds);
+                    result += String.Format(StrTable.getStr(100093, "Code.txt"), timeSpan.Milliseconds);
                 }
             }
 
-            return str;
+            return result;
         }
         public static DateTime TimeNow
         {
@@ -2403,9 +2403,9 @@ namespace PridaTec
             // Both times are shifted back by the daily reset hour so the day changes at the reset
             // hour instead of midnight. For example, with a reset at 5, 04:00 counts as the
             // previous day.
-            DateTime time12 = time1.AddHours(-(int)Singleton<GlobalSetup>.GetSingleton().dailyRestTimeNotZero);
-            DateTime time22 = time2.AddHours(-(int)Singleton<GlobalSetup>.GetSingleton().dailyRestTimeNotZero);
-            return time12.DayOfYear == time22.DayOfYear;
+            DateTime shiftedTime1 = time1.AddHours(-(int)Singleton<GlobalSetup>.GetSingleton().dailyRestTimeNotZero);
+            DateTime shiftedTime2 = time2.AddHours(-(int)Singleton<GlobalSetup>.GetSingleton().dailyRestTimeNotZero);
+            return shiftedTime1.DayOfYear == shiftedTime2.DayOfYear;
         }
 
         public static void JinBiLackMsg(int jinbiCnt, UI2DBase.DepthLevel depth = UI2DBase.DepthLevel.Level_1920)
@@ -2475,9 +2475,9 @@ namespace PridaTec
 
         public static string SBGetString()
         {
-            string str = StrB.ToString();
+            string result = StrB.ToString();
             StrB.Remove(0, StrB.Length);
-            return str;
+            return result;
         }
 
         public static string GetDefaultLanguageStr()
@@ -2878,19 +2878,19 @@ namespace PridaTec
 
         public static List<GoodsPropertyCfg> GetGoodsTypeList(PublicEnum.EGoodsPropertyType type)
         {
-            List<GoodsPropertyCfg> list = new List<GoodsPropertyCfg>();
+            List<GoodsPropertyCfg> goodsCfgs = new List<GoodsPropertyCfg>();
             foreach (var good in PlayState.mainPlayer.Attribute.mGoodsList)
             {
-                GoodsPropertyCfg item = Singleton<GoodsPropertyCfgMgr>.GetSingleton().GetPropertyCfg(good.Key);
-                if (item != null)
+                GoodsPropertyCfg cfg = Singleton<GoodsPropertyCfgMgr>.GetSingleton().GetPropertyCfg(good.Key);
+                if (cfg != null)
                 {
-                    if (item.mAttribute == type)
+                    if (cfg.mAttribute == type)
                     {
-                        list.Add(item);
+                        goodsCfgs.Add(cfg);
                     }
                 }
             }
-            return list;
+            return goodsCfgs;
         }
 
         public static int GetGoodsCount(string goodname)
@@ -3054,116 +3054,116 @@ namespace PridaTec
 
         public static int GetTotalBattleEfftByType(eFormationType type)
         {
-            double num = 0;
+            double totalFightPower = 0;
             switch (type)
             {
                 case eFormationType.FORMATION_TYPE_NORMAL:
-                    num = 0;
+                    totalFightPower = 0;
                     for (int i = 0; i < PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_NORMALBattleEffectiveness.Count; i++)
                     {
-                        num += GetRealFightPower(PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_NORMALBattleEffectiveness[i].fight_power);
+                        totalFightPower += GetRealFightPower(PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_NORMALBattleEffectiveness[i].fight_power);
                     }
                     // The total is summed in double and truncated once at the end, so fractional
                     // parts are kept until then.
-                    return (int)num;
+                    return (int)totalFightPower;
                 case eFormationType.FORMATION_TYPE_QIECUO:
-                    num = 0;
+                    totalFightPower = 0;
                     for (int i = 0; i < PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_QIECUOBattleEffectiveness.Count; i++)
                     {
-                        num += GetRealFightPower(PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_QIECUOBattleEffectiveness[i].fight_power);
+                        totalFightPower += GetRealFightPower(PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_QIECUOBattleEffectiveness[i].fight_power);
                     }
-                    return (int)num;
+                    return (int)totalFightPower;
                 case eFormationType.FORMATION_TYPE_TEAM_FB:
-                    num = 0;
+                    totalFightPower = 0;
                     for (int i = 0; i < PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_TEAM_FBBattleEffectiveness.Count; i++)
                     {
-                        num += GetRealFightPower(PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_TEAM_FBBattleEffectiveness[i].fight_power);
+                        totalFightPower += GetRealFightPower(PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_TEAM_FBBattleEffectiveness[i].fight_power);
                     }
-                    return (int)num;
+                    return (int)totalFightPower;
                 case eFormationType.FORMATION_TYPE_BATTLE:
-                    num = 0;
+                    totalFightPower = 0;
                     for (int i = 0; i < PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_BATTLEBattleEffectiveness.Count; i++)
                     {
-                        num += GetRealFightPower(PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_BATTLEBattleEffectiveness[i].fight_power);
+                        totalFightPower += GetRealFightPower(PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_BATTLEBattleEffectiveness[i].fight_power);
                     }
-                    return (int)num;
+                    return (int)totalFightPower;
                 case eFormationType.FORMATION_TYPE_DAZHUANG:
-                    num = 0;
+                    totalFightPower = 0;
                     for (int i = 0; i < PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_DAZHUANGBattleEffectiveness.Count; i++)
                     {
-                        num += GetRealFightPower(PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_DAZHUANGBattleEffectiveness[i].fight_power);
+                        totalFightPower += GetRealFightPower(PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_DAZHUANGBattleEffectiveness[i].fight_power);
                     }
-                    return (int)num;
+                    return (int)totalFightPower;
                 case eFormationType.FORMATION_TYPE_OUTDOOR:
-                    num = 0;
+                    totalFightPower = 0;
                     for (int i = 0; i < PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_OUTDOORBattleEffectiveness.Count; i++)
                     {
-                        num += GetRealFightPower(PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_OUTDOORBattleEffectiveness[i].fight_power);
+                        totalFightPower += GetRealFightPower(PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_OUTDOORBattleEffectiveness[i].fight_power);
                     }
-                    return (int)num;
+                    return (int)totalFightPower;
                 case eFormationType.FORMATION_TYPE_PAOKU:
-                    num = 0;
+                    totalFightPower = 0;
                     for (int i = 0; i < PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_PAOKUBattleEffectiveness.Count; i++)
                     {
-                        num += GetRealFightPower(PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_PAOKUBattleEffectiveness[i].fight_power);
+                        totalFightPower += GetRealFightPower(PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_PAOKUBattleEffectiveness[i].fight_power);
                     }
-                    return (int)num;
+                    return (int)totalFightPower;
                 case eFormationType.FORMATION_TYPE_ZHAOCHA:
-                    num = 0;
+                    totalFightPower = 0;
                     for (int i = 0; i < PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_ZHAOCHABattleEffectiveness.Count; i++)
                     {
-                        num += GetRealFightPower(PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_ZHAOCHABattleEffectiveness[i].fight_power);
+                        totalFightPower += GetRealFightPower(PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_ZHAOCHABattleEffectiveness[i].fight_power);
                     }
-                    return (int)num;
+                    return (int)totalFightPower;
                 case eFormationType.FORMATION_TYPE_ARENA_1:
-                    num = 0;
+                    totalFightPower = 0;
                     for (int i = 0; i < PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_ARENA_1BattleEffectiveness.Count; i++)
                     {
-                        num += GetRealFightPower(PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_ARENA_1BattleEffectiveness[i].fight_power);
+                        totalFightPower += GetRealFightPower(PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_ARENA_1BattleEffectiveness[i].fight_power);
                     }
-                    return (int)num;
+                    return (int)totalFightPower;
                 case eFormationType.FORMATION_TYPE_ARENA_2:
-                    num = 0;
+                    totalFightPower = 0;
                     for (int i = 0; i < PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_ARENA_2BattleEffectiveness.Count; i++)
                     {
-                        num += GetRealFightPower(PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_ARENA_2BattleEffectiveness[i].fight_power);
+                        totalFightPower += GetRealFightPower(PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_ARENA_2BattleEffectiveness[i].fight_power);
                     }
-                    return (int)num;
+                    return (int)totalFightPower;
                 case eFormationType.FORMATION_TYPE_ARENA_3:
-                    num = 0;
+                    totalFightPower = 0;
                     for (int i = 0; i < PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_ARENA_3BattleEffectiveness.Count; i++)
                     {
-                        num += GetRealFightPower(PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_ARENA_3BattleEffectiveness[i].fight_power);
+                        totalFightPower += GetRealFightPower(PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_ARENA_3BattleEffectiveness[i].fight_power);
                     }
-                    return (int)num;
+                    return (int)totalFightPower;
                 case eFormationType.FORMATION_TYPE_BATTLE_XIAGU:
-                    num = 0;
+                    totalFightPower = 0;
                     for (int i = 0; i < PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_XIAGUBattleEffectiveness.Count; i++)
                     {
-                        num += GetRealFightPower(PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_XIAGUBattleEffectiveness[i].fight_power);
+                        totalFightPower += GetRealFightPower(PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_XIAGUBattleEffectiveness[i].fight_power);
                     }
-                    return (int)num;
+                    return (int)totalFightPower;
                 case eFormationType.FORMATION_TYPE_SHI_LIAN:
-                    num = 0;
+                    totalFightPower = 0;
                     for (int i = 0; i < PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_ShiLianBattleEffectiveness.Count; i++)
                     {
-                        num += GetRealFightPower(PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_ShiLianBattleEffectiveness[i].fight_power);
+                        totalFightPower += GetRealFightPower(PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_ShiLianBattleEffectiveness[i].fight_power);
                     }
-                    return (int)num;
+                    return (int)totalFightPower;
                 case eFormationType.FORAMTION_TYPE_ARENA_OFFLINE_DEF:
-                    num = 0;
+                    totalFightPower = 0;
                     for (int i = 0; i < PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_LXJJCFangShouBattleEffectiveness.Count; i++)
                     {
-                        num += GetRealFightPower(PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_LXJJCFangShouBattleEffectiveness[i].fight_power);
+                        totalFightPower += GetRealFightPower(PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_LXJJCFangShouBattleEffectiveness[i].fight_power);
                     }
-                    return (int)num;
+                    return (int)totalFightPower;
                 case eFormationType.FORMATION_TYPE_ARENA_OFFLINE_ATK:
-                    num = 0;
+                    totalFightPower = 0;
                     for (int i = 0; i < PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_LXJJCJinGongBattleEffectiveness.Count; i++)
                     {
-                        num += GetRealFightPower(PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_LXJJCJinGongBattleEffectiveness[i].fight_power);
+                        totalFightPower += GetRealFightPower(PlayState.mainPlayer.mCompleteMember.mFORMATION_TYPE_LXJJCJinGongBattleEffectiveness[i].fight_power);
                     }
-                    return (int)num;
+                    return (int)totalFightPower;
                 default:
                     return 0;
             }
