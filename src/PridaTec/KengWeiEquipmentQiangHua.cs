@@ -1151,16 +1151,16 @@ namespace PridaTec
         /// </summary>
         public static bool IsCanLevelUpByEquipment(eFormationJob KengWeiId, int EquipmentIndex)
         {
-            KengWeiInfo kengweiInfo = PlayState.mainPlayer.GetKengWeiInfoByJob((eFormationJob)KengWeiId);
+            KengWeiInfo kengweiInfo = PlayState.mainPlayer.GetKengWeiInfoByJob(KengWeiId);
             if (kengweiInfo == null)
             {
                 return false;
             }
             // Opening condition 3 gates both upgrade and reinforce.
             var openG = Singleton<OpeningConditionProperty>.GetSingleton().GetOpeningConditionById(3);
-            var flag = CommonUtils.ReachCondition(openG.gKCondition, openG.levelCondition, openG.arenaStage,
+            var featureOpen = CommonUtils.ReachCondition(openG.gKCondition, openG.levelCondition, openG.arenaStage,
                 openG.victoryCount, true, 0);
-            if (!flag)
+            if (!featureOpen)
             {
                 return false;
             }
@@ -1208,15 +1208,15 @@ namespace PridaTec
         /// </summary>
         public static bool IsCanJiaGuByEquipment(eFormationJob KengWeiId ,int EquipmentIndex)
         {
-            KengWeiInfo kengweiInfo = PlayState.mainPlayer.GetKengWeiInfoByJob((eFormationJob) KengWeiId);
+            KengWeiInfo kengweiInfo = PlayState.mainPlayer.GetKengWeiInfoByJob(KengWeiId);
             if (kengweiInfo == null)
             {
                 return false;
             }
             var openG = Singleton<OpeningConditionProperty>.GetSingleton().GetOpeningConditionById(3);
-            var flag = CommonUtils.ReachCondition(openG.gKCondition, openG.levelCondition, openG.arenaStage,
+            var featureOpen = CommonUtils.ReachCondition(openG.gKCondition, openG.levelCondition, openG.arenaStage,
                 openG.victoryCount, true, 0);
-            if (!flag)
+            if (!featureOpen)
             {
                 return false;
             }
@@ -1284,16 +1284,16 @@ namespace PridaTec
         /// </summary>
         public static bool IsCanStarUpByEquipment(eFormationJob KengWeiId, int EquipmentIndex)
         {
-            KengWeiInfo kengweiInfo = PlayState.mainPlayer.GetKengWeiInfoByJob((eFormationJob) KengWeiId);
+            KengWeiInfo kengweiInfo = PlayState.mainPlayer.GetKengWeiInfoByJob(KengWeiId);
 
             if (kengweiInfo == null)
             {
                 return false;
             }
             var openG = Singleton<OpeningConditionProperty>.GetSingleton().GetOpeningConditionById(20);
-            var flag = CommonUtils.ReachCondition(openG.gKCondition, openG.levelCondition, openG.arenaStage,
+            var featureOpen = CommonUtils.ReachCondition(openG.gKCondition, openG.levelCondition, openG.arenaStage,
                 openG.victoryCount, true, 0);
-            if (!flag)
+            if (!featureOpen)
             {
                 return false;
             }
@@ -1338,16 +1338,16 @@ namespace PridaTec
         /// </summary>
         public static int GetKengWeiEquipStar(eFormationJob KengWeiId, int EquipmentIndex)
         {
-            KengWeiInfo kengweiInfo = PlayState.mainPlayer.GetKengWeiInfoByJob((eFormationJob)KengWeiId);
+            KengWeiInfo kengweiInfo = PlayState.mainPlayer.GetKengWeiInfoByJob(KengWeiId);
 
             if (kengweiInfo == null)
             {
                 return 0;
             }
             var openG = Singleton<OpeningConditionProperty>.GetSingleton().GetOpeningConditionById(20);
-            var flag = CommonUtils.ReachCondition(openG.gKCondition, openG.levelCondition, openG.arenaStage,
+            var featureOpen = CommonUtils.ReachCondition(openG.gKCondition, openG.levelCondition, openG.arenaStage,
                 openG.victoryCount, true, 0);
-            if (!flag)
+            if (!featureOpen)
             {
                 return 0;
             }

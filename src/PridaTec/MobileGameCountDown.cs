@@ -179,7 +179,7 @@ namespace PridaTec
             {
 				if(1 == mToStringType)
 				{
-		                string text = "";
+		                string timeText = "";
 		                // mViewLevel 1..4 picks how many fields are shown, counting from seconds
 		                // upward. Level 2 gives "MM:SS" and level 4 gives "DD:HH:MM:SS". Each
 		                // field is padded to two digits.
@@ -187,55 +187,55 @@ namespace PridaTec
 		                {
 		                    if (this.mRestDay < 10)
 		                    {
-		                        text = text + "0" + this.mRestDay + ":";
+		                        timeText = timeText + "0" + this.mRestDay + ":";
 		                    }
 		                    else
 		                    {
 		                        // This branch assigns instead of appending. That is fine only
-		                        // because days come first and text is still empty here.
-		                        text = this.mRestDay + ":";
+		                        // because days come first and timeText is still empty here.
+		                        timeText = this.mRestDay + ":";
 		                    }
 		                }
 		                if (this.mViewLevel >= 3)
 		                {
 		                    if (this.mRestHour < 10)
 		                    {
-		                        text = text + "0" + this.mRestHour + ":";
+		                        timeText = timeText + "0" + this.mRestHour + ":";
 		                    }
 		                    else
 		                    {
-		                        text = text + this.mRestHour + ":";
+		                        timeText = timeText + this.mRestHour + ":";
 		                    }
 		                }
 		                if (this.mViewLevel >= 2)
 		                {
 		                    if (this.mRestMinute < 10)
 		                    {
-		                        text = text + "0" + this.mRestMinute + ":";
+		                        timeText = timeText + "0" + this.mRestMinute + ":";
 		                    }
 		                    else
 		                    {
-		                        text = text + this.mRestMinute + ":";
+		                        timeText = timeText + this.mRestMinute + ":";
 		                    }
 		                }
 		                if (this.mViewLevel >= 1)
 		                {
 		                    if (this.mRestSecond < 10)
 		                    {
-		                        text = text + "0" + this.mRestSecond;
+		                        timeText = timeText + "0" + this.mRestSecond;
 		                    }
 		                    else
 		                    {
-		                        text = text + this.mRestSecond;
+		                        timeText = timeText + this.mRestSecond;
 		                    }
 		                }
 		                // mLabelFormat must contain a {0} placeholder to show the time. A format
 		                // with a higher index makes string.Format throw.
-		                return string.Format(this.mLabelFormat, text);
+		                return string.Format(this.mLabelFormat, timeText);
 				}
 				else if(2 == mToStringType)
 				{
-					string text1 ="";
+					string timeText ="";
 				
 					// Style 2 skips leading zero fields using localized unit strings from
 					// StrTable. For example, with 0 days and 0 hours only minutes and seconds are
@@ -244,33 +244,33 @@ namespace PridaTec
                     {
 						if(this.mRestDay > 0)
 						{
-				            text1 = string.Format(StrTable.getStr(100089,"Code.txt"), this.mRestDay);
+				            timeText = string.Format(StrTable.getStr(100089,"Code.txt"), this.mRestDay);
 						}
                     }
                     if (this.mViewLevel >= 3)
                     {
 						if(this.mRestHour > 0||this.mRestDay > 0)
 						{
-		                    text1 = text1 + string.Format(StrTable.getStr(100090,"Code.txt"), ((mRestHour < 10) ? "0" : "") + this.mRestHour.ToString());
+		                    timeText = timeText + string.Format(StrTable.getStr(100090,"Code.txt"), ((mRestHour < 10) ? "0" : "") + this.mRestHour.ToString());
 						}
                     }
                     if (this.mViewLevel >= 2)
                     {
 						if(this.mRestMinute > 0||this.mRestHour >0)
 						{
-		                    text1 = text1 + string.Format(StrTable.getStr(100067,"Code.txt"), ((mRestMinute < 10) ? "0" : "") + this.mRestMinute.ToString());
+		                    timeText = timeText + string.Format(StrTable.getStr(100067,"Code.txt"), ((mRestMinute < 10) ? "0" : "") + this.mRestMinute.ToString());
 						}
                     }
                     if (this.mViewLevel >= 1)
                     {
 						if(this.mRestSecond > 0||this.mRestMinute >0)
 						{
-		                    text1 = text1 + string.Format(StrTable.getStr(100068,"Code.txt"), ((mRestSecond < 10) ? "0" : "") + this.mRestSecond.ToString());
+		                    timeText = timeText + string.Format(StrTable.getStr(100068,"Code.txt"), ((mRestSecond < 10) ? "0" : "") + this.mRestSecond.ToString());
 						}
                     }
-					// Once everything reaches zero, text1 is empty and the label shows only the
+					// Once everything reaches zero, timeText is empty and the label shows only the
 					// format's own text.
-					return string.Format(mLabelFormat,  text1);
+					return string.Format(mLabelFormat,  timeText);
 				}
 				else
 				{
@@ -978,16 +978,16 @@ namespace PridaTec
             int count = 0;
             foreach (FxSkillPhase phase in skillPhaseList)
             {
-                int num = 0;
-                num += phase.actionElemList.Count;
-                num += phase.effectElemList.Count;
-                num += phase.soundElemList.Count;
+                int elemCount = 0;
+                elemCount += phase.actionElemList.Count;
+                elemCount += phase.effectElemList.Count;
+                elemCount += phase.soundElemList.Count;
           
                 // Folded phases are not counted. mDrawData must already exist, which means
                 // BuildDrawData has run.
-                if (count < num && !phase.mDrawData.mIsFold)
+                if (count < elemCount && !phase.mDrawData.mIsFold)
                 {
-                    count = num;
+                    count = elemCount;
                 }
             }
             return count;
@@ -1039,11 +1039,11 @@ namespace PridaTec
             return null;
         }
 
-        public void ExpandAllSkillPhase(bool flag)
+        public void ExpandAllSkillPhase(bool expand)
         {
             foreach (FxSkillPhase phase in skillPhaseList)
             {
-                phase.mDrawData.mIsFold = !flag;
+                phase.mDrawData.mIsFold = !expand;
             }
         }
 

@@ -265,39 +265,39 @@ namespace PridaTec
             }
             // Tab names are the category ids from PaimaiType, split on '|'. Each id must parse as
             // an int and must match a PublicEnum.EGoodsPropertyType value.
-            string[] s = Singleton<AHCfg>.GetSingleton().PaimaiType.Split('|');
+            string[] typeIds = Singleton<AHCfg>.GetSingleton().PaimaiType.Split('|');
             IsFirst.Clear();
-            for (int i = 0; i < s.Length; i++)
+            for (int i = 0; i < typeIds.Length; i++)
             {
                 LeftGrid.GetChild(i).gameObject.SetActive(true);
-                LeftGrid.GetChild(i).name = s[i];
+                LeftGrid.GetChild(i).name = typeIds[i];
                 UIButtonDelayMgr.GetSingleton().Bind(this, LeftGrid.GetChild(i).gameObject, UIButtonDelayMgr.EButtonType.ENotChange, ClickTag, null, null);
-                LeftGrid.GetChild(i).FindChild(lable).GetComponent<UILabel>().text = CommonUtils.GetTypeByGoods(int.Parse(s[i]));
+                LeftGrid.GetChild(i).FindChild(lable).GetComponent<UILabel>().text = CommonUtils.GetTypeByGoods(int.Parse(typeIds[i]));
 
                 // The scroll view for each category is named after its id. ClickTag finds the
                 // matching view by comparing names with the tab button.
-                GameObject obj = mUI2DBase.AddSubModule(GoodsScroll, s[i]);
-                obj.SetActive(false);
-                CommonUtils.AddChild(ScrollType.gameObject,obj);
-                obj.transform.localScale = Vector3.one;
-                obj.transform.localPosition = new Vector3(-185.2f,-33f,0f);
-                UIWrapContent wrap = obj.transform.FindChild(mwrap).GetComponent<UIWrapContent>();
+                GameObject scrollObj = mUI2DBase.AddSubModule(GoodsScroll, typeIds[i]);
+                scrollObj.SetActive(false);
+                CommonUtils.AddChild(ScrollType.gameObject,scrollObj);
+                scrollObj.transform.localScale = Vector3.one;
+                scrollObj.transform.localPosition = new Vector3(-185.2f,-33f,0f);
+                UIWrapContent wrap = scrollObj.transform.FindChild(mwrap).GetComponent<UIWrapContent>();
                 // Row count is the ceiling of items divided by four, using integer division. For
                 // example, 9 items gives (9-1)/4+1 = 3 rows. An empty category gives (-1)/4+1 = 1,
                 // because C# truncates toward zero.
-                int line = (CommonUtils.GetGoodsTypeList((PublicEnum.EGoodsPropertyType)int.Parse(s[i])).Count - 1) / 4 + 1;
+                int line = (CommonUtils.GetGoodsTypeList((PublicEnum.EGoodsPropertyType)int.Parse(typeIds[i])).Count - 1) / 4 + 1;
                 // At most six row objects are built per category. UIWrapContent recycles them as
                 // the list scrolls, so longer lists reuse the same six rows.
                 int create = line>=6?6:line;
                 GameObject goods = ResourceManager.LoadPrefabCareLocal(mGoodsItem);
                 for (int m = 0; m < create; m++)
                 {
-                    GameObject Obj = GameObject.Instantiate(goods) as GameObject;
-                    CommonUtils.AddChild(wrap.gameObject, Obj);
+                    GameObject rowObj = GameObject.Instantiate(goods) as GameObject;
+                    CommonUtils.AddChild(wrap.gameObject, rowObj);
                     for (int n = 1; n <= linecont; n++)
                     {
-                        UIButtonDelayMgr.GetSingleton().Bind(this, (mUI2DBase.GetTransform(Obj.transform, n.ToString())).gameObject, UIButtonDelayMgr.EButtonType.ENotChange, ClickGoods, null, null);
-                        (mUI2DBase.GetTransform(Obj.transform, n.ToString())).GetComponent<UIDragScrollView>().scrollView = obj.GetComponent<UIScrollView>();
+                        UIButtonDelayMgr.GetSingleton().Bind(this, (mUI2DBase.GetTransform(rowObj.transform, n.ToString())).gameObject, UIButtonDelayMgr.EButtonType.ENotChange, ClickGoods, null, null);
+                        (mUI2DBase.GetTransform(rowObj.transform, n.ToString())).GetComponent<UIDragScrollView>().scrollView = scrollObj.GetComponent<UIScrollView>();
                     }
                 }
                 // Rows are indexed downward from 0 to -(line-1), which is why the minimum is
@@ -311,7 +311,7 @@ namespace PridaTec
                 // GetChild(i) is used for each entry.
                 wrap.onInitializeItem = WrapList[i];
                 // False means this category's first item has not been auto-selected yet.
-                IsFirst.Add(s[i], false);
+                IsFirst.Add(typeIds[i], false);
             }
         }
 
@@ -328,7 +328,7 @@ namespace PridaTec
                         // This maps a slot to an item index. For example, realIndex -2 and slot i
                         // = 1 give 2*4+1 = 9, the tenth item in the sorted list.
                         int index = -realIndex * linecont + i;
-                        GameObject obj = (mUI2DBase.GetTransform(go.transform, (i + 1).ToString())).gameObject;
+                        GameObject slotObj = (mUI2DBase.GetTransform(go.transform, (i + 1).ToString())).gameObject;
                         List<GoodsPropertyCfg> propertyCfg = CommonUtils.GetGoodsTypeList((PublicEnum.EGoodsPropertyType)int.Parse(Singleton<AHCfg>.GetSingleton().PaimaiType.Split('|')[0]));
                         // This tab sorts by reserve price from highest to lowest, while the other
                         // four tabs sort from lowest to highest. The list is fetched and sorted
@@ -336,18 +336,18 @@ namespace PridaTec
                         propertyCfg.Sort((a, b) => { return a.PaimaiDijia <= b.PaimaiDijia? (a.PaimaiDijia < b.PaimaiDijia ?1:0):-1; });
                         if (index < propertyCfg.Count)
                         {
-                            obj.SetActive(true);
+                            slotObj.SetActive(true);
                             GoodsPropertyCfg cfg = propertyCfg[index];
-                            RefreshItem(obj, cfg);
+                            RefreshItem(slotObj, cfg);
                             // Slot objects are recycled, so the same GameObject may already be a
                             // key. In that case it is repointed to the item it now shows.
                             if (!ItemDic.ContainsKey(((Transform)(mUI2DBase.GetTransform(go.transform, (i + 1).ToString()))).gameObject))
                             {
-                                ItemDic.Add(obj, cfg.mOriginalName);
+                                ItemDic.Add(slotObj, cfg.mOriginalName);
                             }
                             else
                             {
-                                ItemDic[obj] = cfg.mOriginalName;
+                                ItemDic[slotObj] = cfg.mOriginalName;
                             }
 
                             // This runs only the first time item 0 of this tab is laid out. It
@@ -356,7 +356,7 @@ namespace PridaTec
                             // instead of here.
                             if (index == 0 && !IsFirst[Singleton<AHCfg>.GetSingleton().PaimaiType.Split('|')[0]])
                             {
-                                ClickGoods(obj);
+                                ClickGoods(slotObj);
                                 // The highlight is switched off and then on, so its disable and
                                 // enable handlers run again after ClickGoods has moved it.
                                 Clicking.gameObject.SetActive(false);
@@ -364,7 +364,7 @@ namespace PridaTec
                                 IsFirst[Singleton<AHCfg>.GetSingleton().PaimaiType.Split('|')[0]] = true;
                                 if(!FirstObj.ContainsKey(Singleton<AHCfg>.GetSingleton().PaimaiType.Split('|')[0]))
                                 {
-                                    FirstObj.Add(Singleton<AHCfg>.GetSingleton().PaimaiType.Split('|')[0], obj);
+                                    FirstObj.Add(Singleton<AHCfg>.GetSingleton().PaimaiType.Split('|')[0], slotObj);
                                 }                                
                             }
 
@@ -372,9 +372,9 @@ namespace PridaTec
                             // reuses the selected slot for a different item, the highlight is
                             // hidden. It is shown again once the slot returns to the selected
                             // item.
-                            if (CurClickObj==obj)
+                            if (CurClickObj==slotObj)
                             {
-                                if(CurClickGoods==ItemDic[obj])
+                                if(CurClickGoods==ItemDic[slotObj])
                                 {
                                     Clicking.gameObject.SetActive(true);
                                 }
@@ -388,7 +388,7 @@ namespace PridaTec
                         {
                             // Slots past the end of the list are hidden. This covers the last
                             // partial row, and every slot when the category is empty.
-                            obj.SetActive(false);
+                            slotObj.SetActive(false);
                         }
                     }
                     break;
@@ -409,39 +409,39 @@ namespace PridaTec
                     for (int i = 0; i < linecont; i++)
                     {
                         int index = -realIndex * linecont + i;
-                        GameObject obj = (mUI2DBase.GetTransform(go.transform, (i + 1).ToString())).gameObject;
+                        GameObject slotObj = (mUI2DBase.GetTransform(go.transform, (i + 1).ToString())).gameObject;
                         List<GoodsPropertyCfg> propertyCfg = CommonUtils.GetGoodsTypeList((PublicEnum.EGoodsPropertyType)int.Parse(Singleton<AHCfg>.GetSingleton().PaimaiType.Split('|')[1]));
                         propertyCfg.Sort((a, b) => { return a.PaimaiDijia <= b.PaimaiDijia ? (a.PaimaiDijia < b.PaimaiDijia ? -1 : 0) : 1; });
                         if (index < propertyCfg.Count)
                         {
-                            obj.SetActive(true);
+                            slotObj.SetActive(true);
                             GoodsPropertyCfg cfg = propertyCfg[index];
-                            RefreshItem(obj, cfg);
+                            RefreshItem(slotObj, cfg);
                             if (!ItemDic.ContainsKey(((Transform)(mUI2DBase.GetTransform(go.transform, (i + 1).ToString()))).gameObject))
                             {
-                                ItemDic.Add(obj, cfg.mOriginalName);
+                                ItemDic.Add(slotObj, cfg.mOriginalName);
                             }
                             else
                             {
-                                ItemDic[obj] = cfg.mOriginalName;
+                                ItemDic[slotObj] = cfg.mOriginalName;
                             }
 
                             if (index == 0 && !IsFirst[Singleton<AHCfg>.GetSingleton().PaimaiType.Split('|')[1]])
                             {
-                                ClickGoods(obj);
+                                ClickGoods(slotObj);
                                 Clicking.gameObject.SetActive(false);
                                 Clicking.gameObject.SetActive(true);
 
                                 IsFirst[Singleton<AHCfg>.GetSingleton().PaimaiType.Split('|')[1]] = true;
                                 if (!FirstObj.ContainsKey(Singleton<AHCfg>.GetSingleton().PaimaiType.Split('|')[1]))
                                 {
-                                    FirstObj.Add(Singleton<AHCfg>.GetSingleton().PaimaiType.Split('|')[1], obj);
+                                    FirstObj.Add(Singleton<AHCfg>.GetSingleton().PaimaiType.Split('|')[1], slotObj);
                                 }  
                             }
 
-                            if(CurClickObj==obj)
+                            if(CurClickObj==slotObj)
                             {
-                                if(CurClickGoods==ItemDic[obj])
+                                if(CurClickGoods==ItemDic[slotObj])
                                 {
                                     Clicking.gameObject.SetActive(true);
                                 }
@@ -453,7 +453,7 @@ namespace PridaTec
                         }
                         else
                         {
-                            obj.SetActive(false);
+                            slotObj.SetActive(false);
                         }
                     }
                     break;
@@ -474,38 +474,38 @@ namespace PridaTec
                     for (int i = 0; i < linecont; i++)
                     {
                         int index = -realIndex * linecont + i;
-                        GameObject obj = (mUI2DBase.GetTransform(go.transform, (i + 1).ToString())).gameObject;
+                        GameObject slotObj = (mUI2DBase.GetTransform(go.transform, (i + 1).ToString())).gameObject;
                         List<GoodsPropertyCfg> propertyCfg = CommonUtils.GetGoodsTypeList((PublicEnum.EGoodsPropertyType)int.Parse(Singleton<AHCfg>.GetSingleton().PaimaiType.Split('|')[2]));
                         propertyCfg.Sort((a, b) => { return a.PaimaiDijia <= b.PaimaiDijia ? (a.PaimaiDijia < b.PaimaiDijia ? -1 : 0) : 1; });
                         if (index < propertyCfg.Count)
                         {
-                            obj.SetActive(true);
+                            slotObj.SetActive(true);
                             GoodsPropertyCfg cfg = propertyCfg[index];
-                            RefreshItem(obj, cfg);
+                            RefreshItem(slotObj, cfg);
                             if (!ItemDic.ContainsKey(((Transform)(mUI2DBase.GetTransform(go.transform, (i + 1).ToString()))).gameObject))
                             {
-                                ItemDic.Add(obj, cfg.mOriginalName);
+                                ItemDic.Add(slotObj, cfg.mOriginalName);
                             }
                             else
                             {
-                                ItemDic[obj] = cfg.mOriginalName;
+                                ItemDic[slotObj] = cfg.mOriginalName;
                             }
                             if (index == 0 && !IsFirst[Singleton<AHCfg>.GetSingleton().PaimaiType.Split('|')[2]])
                             {
-                                ClickGoods(obj);
+                                ClickGoods(slotObj);
                                 Clicking.gameObject.SetActive(false);
                                 Clicking.gameObject.SetActive(true);
 
                                 IsFirst[Singleton<AHCfg>.GetSingleton().PaimaiType.Split('|')[2]] = true;
                                 if (!FirstObj.ContainsKey(Singleton<AHCfg>.GetSingleton().PaimaiType.Split('|')[2]))
                                 {
-                                    FirstObj.Add(Singleton<AHCfg>.GetSingleton().PaimaiType.Split('|')[2], obj);
+                                    FirstObj.Add(Singleton<AHCfg>.GetSingleton().PaimaiType.Split('|')[2], slotObj);
                                 }  
                             }
 
-                            if(CurClickObj==obj)
+                            if(CurClickObj==slotObj)
                             {
-                                if(CurClickGoods==ItemDic[obj])
+                                if(CurClickGoods==ItemDic[slotObj])
                                 {
                                     Clicking.gameObject.SetActive(true);
                                 }
@@ -517,7 +517,7 @@ namespace PridaTec
                         }
                         else
                         {
-                            obj.SetActive(false);
+                            slotObj.SetActive(false);
                         }
                     }
                     break;
@@ -538,39 +538,39 @@ namespace PridaTec
                     for (int i = 0; i < linecont; i++)
                     {
                         int index = -realIndex * linecont + i;
-                        GameObject obj = (mUI2DBase.GetTransform(go.transform, (i + 1).ToString())).gameObject;
+                        GameObject slotObj = (mUI2DBase.GetTransform(go.transform, (i + 1).ToString())).gameObject;
                         List<GoodsPropertyCfg> propertyCfg = CommonUtils.GetGoodsTypeList((PublicEnum.EGoodsPropertyType)int.Parse(Singleton<AHCfg>.GetSingleton().PaimaiType.Split('|')[3]));
                         propertyCfg.Sort((a, b) => { return a.PaimaiDijia <= b.PaimaiDijia ? (a.PaimaiDijia < b.PaimaiDijia ? -1 : 0) : 1; });
                         if (index < propertyCfg.Count)
                         {
-                            obj.SetActive(true);
+                            slotObj.SetActive(true);
                             GoodsPropertyCfg cfg = propertyCfg[index];
-                            RefreshItem(obj, cfg);
+                            RefreshItem(slotObj, cfg);
                             if (!ItemDic.ContainsKey(((Transform)(mUI2DBase.GetTransform(go.transform, (i + 1).ToString()))).gameObject))
                             {
-                                ItemDic.Add(obj, cfg.mOriginalName);
+                                ItemDic.Add(slotObj, cfg.mOriginalName);
                             }
                             else
                             {
-                                ItemDic[obj] = cfg.mOriginalName;
+                                ItemDic[slotObj] = cfg.mOriginalName;
                             }
 
                             if (index == 0 && !IsFirst[Singleton<AHCfg>.GetSingleton().PaimaiType.Split('|')[3]])
                             {
-                                ClickGoods(obj);
+                                ClickGoods(slotObj);
                                 Clicking.gameObject.SetActive(false);
                                 Clicking.gameObject.SetActive(true);
 
                                 IsFirst[Singleton<AHCfg>.GetSingleton().PaimaiType.Split('|')[3]] = true;
                                 if (!FirstObj.ContainsKey(Singleton<AHCfg>.GetSingleton().PaimaiType.Split('|')[3]))
                                 {
-                                    FirstObj.Add(Singleton<AHCfg>.GetSingleton().PaimaiType.Split('|')[3], obj);
+                                    FirstObj.Add(Singleton<AHCfg>.GetSingleton().PaimaiType.Split('|')[3], slotObj);
                                 }  
                             }
 
-                            if(CurClickObj==obj)
+                            if(CurClickObj==slotObj)
                             {
-                                if(CurClickGoods==ItemDic[obj])
+                                if(CurClickGoods==ItemDic[slotObj])
                                 {
                                     Clicking.gameObject.SetActive(true);
                                 }
@@ -582,7 +582,7 @@ namespace PridaTec
                         }
                         else
                         {
-                            obj.SetActive(false);
+                            slotObj.SetActive(false);
                         }
                     }
                     break;
@@ -603,39 +603,39 @@ namespace PridaTec
                     for (int i = 0; i < linecont; i++)
                     {
                         int index = -realIndex * linecont + i;
-                        GameObject obj = (mUI2DBase.GetTransform(go.transform, (i + 1).ToString())).gameObject;
+                        GameObject slotObj = (mUI2DBase.GetTransform(go.transform, (i + 1).ToString())).gameObject;
                         List<GoodsPropertyCfg> propertyCfg = CommonUtils.GetGoodsTypeList((PublicEnum.EGoodsPropertyType)int.Parse(Singleton<AHCfg>.GetSingleton().PaimaiType.Split('|')[4]));
                         propertyCfg.Sort((a, b) => { return a.PaimaiDijia <= b.PaimaiDijia ? (a.PaimaiDijia < b.PaimaiDijia ? -1 : 0) : 1; });
                         if (index < propertyCfg.Count)
                         {
-                            obj.SetActive(true);
+                            slotObj.SetActive(true);
                             GoodsPropertyCfg cfg = propertyCfg[index];
-                            RefreshItem(obj, cfg);
+                            RefreshItem(slotObj, cfg);
                             if (!ItemDic.ContainsKey(((Transform)(mUI2DBase.GetTransform(go.transform, (i + 1).ToString()))).gameObject))
                             {
-                                ItemDic.Add(obj, cfg.mOriginalName);
+                                ItemDic.Add(slotObj, cfg.mOriginalName);
                             }
                             else
                             {
-                                ItemDic[obj] = cfg.mOriginalName;
+                                ItemDic[slotObj] = cfg.mOriginalName;
                             }
 
                             if (index == 0 && !IsFirst[Singleton<AHCfg>.GetSingleton().PaimaiType.Split('|')[4]])
                             {
-                                ClickGoods(obj);
+                                ClickGoods(slotObj);
                                 Clicking.gameObject.SetActive(false);
                                 Clicking.gameObject.SetActive(true);
 
                                 IsFirst[Singleton<AHCfg>.GetSingleton().PaimaiType.Split('|')[4]] = true;
                                 if (!FirstObj.ContainsKey(Singleton<AHCfg>.GetSingleton().PaimaiType.Split('|')[4]))
                                 {
-                                    FirstObj.Add(Singleton<AHCfg>.GetSingleton().PaimaiType.Split('|')[4], obj);
+                                    FirstObj.Add(Singleton<AHCfg>.GetSingleton().PaimaiType.Split('|')[4], slotObj);
                                 }  
                             }
 
-                            if(CurClickObj==obj)
+                            if(CurClickObj==slotObj)
                             {
-                                if(CurClickGoods==ItemDic[obj])
+                                if(CurClickGoods==ItemDic[slotObj])
                                 {
                                     Clicking.gameObject.SetActive(true);
                                 }
@@ -647,7 +647,7 @@ namespace PridaTec
                         }
                         else
                         {
-                            obj.SetActive(false);
+                            slotObj.SetActive(false);
                         }
                     }
                     break;
@@ -659,33 +659,33 @@ namespace PridaTec
         }
 
 
-        private void RefreshItem(GameObject obj, GoodsPropertyCfg cfg)
+        private void RefreshItem(GameObject slotObj, GoodsPropertyCfg cfg)
         {
-            CommonUtils.SetIcon(CommonUtils.GetComponent<UISprite>(obj.transform),
+            CommonUtils.SetIcon(CommonUtils.GetComponent<UISprite>(slotObj.transform),
                 AnyItemUI.GetPinJieAltasName((NetProto.PinZhi)((int)cfg.mQuality)), AnyItemUI.GetPinJieSpriteName((NetProto.PinZhi)((int)cfg.mQuality)));
-            UISprite sprite = (obj.transform.FindChild("Icon")).GetComponent<UISprite>();
+            UISprite sprite = (slotObj.transform.FindChild("Icon")).GetComponent<UISprite>();
             UIAssetDelayCommandMgr.GetSingleton().SetDelayIcon(this, sprite, cfg.mIconAtlasName, cfg.mIconSpriteName);
-            (obj.transform.FindChild("Num")).GetComponent<UILabel>().text = CommonUtils.GetGoodsCount(cfg.mOriginalName).ToString();
+            (slotObj.transform.FindChild("Num")).GetComponent<UILabel>().text = CommonUtils.GetGoodsCount(cfg.mOriginalName).ToString();
         }
 
 
-        private void ClickTag(GameObject obj)
+        private void ClickTag(GameObject tabObj)
         {
             // Clicking the tab that is already current does nothing, which keeps the current
             // selection and quantity.
-            if(obj.name==CurTag)
+            if(tabObj.name==CurTag)
             {
                 return;
             }
-            CurTag = obj.name;
+            CurTag = tabObj.name;
             for (int i = 0; i < ScrollType.transform.childCount; i++)
             {
-                if (obj.name == ScrollType.transform.GetChild(i).name)
+                if (tabObj.name == ScrollType.transform.GetChild(i).name)
                 {
                     // An empty category hides its list, shows the "no goods" panel, and clears the
                     // detail side. Clearing also disables the detail buttons, which prevents
                     // selling with nothing selected.
-                    if (CommonUtils.GetGoodsTypeList((PublicEnum.EGoodsPropertyType)(int.Parse(obj.name))).Count != 0)
+                    if (CommonUtils.GetGoodsTypeList((PublicEnum.EGoodsPropertyType)(int.Parse(tabObj.name))).Count != 0)
                     {
                         ScrollType.transform.GetChild(i).gameObject.SetActive(true);
                         NotPaimaiGoods.SetActive(false);
@@ -703,31 +703,31 @@ namespace PridaTec
                     ScrollType.transform.GetChild(i).gameObject.SetActive(false);
                 }
             }
-            if(CommonUtils.GetGoodsTypeList((PublicEnum.EGoodsPropertyType)(int.Parse(obj.name))).Count==0)
+            if(CommonUtils.GetGoodsTypeList((PublicEnum.EGoodsPropertyType)(int.Parse(tabObj.name))).Count==0)
             {
                 return;
             }
             // On the first visit IsFirst is still false. The selection then happens in the wrap
             // callback once item 0 is laid out, not here.
-            if (IsFirst[obj.name])
+            if (IsFirst[tabObj.name])
             {
-                ClickGoods(FirstObj[obj.name]);
+                ClickGoods(FirstObj[tabObj.name]);
             }
         }
 
-        private void ClickGoods(GameObject obj)
+        private void ClickGoods(GameObject slotObj)
         {
             // The highlight is reparented under the clicked slot, so it scrolls with that slot. It
             // is then reset to sit exactly on it.
-            Clicking.parent = obj.transform;
+            Clicking.parent = slotObj.transform;
             Clicking.gameObject.SetActive(true);
             Clicking.localPosition = Vector3.zero;
             Clicking.localScale = Vector3.one;
-            CurClickObj = obj;
+            CurClickObj = slotObj;
             // ItemDic must already contain this slot. Every slot reaching this method has been
             // filled by a wrap callback, which adds it first.
-            CurClickGoods = ItemDic[obj];
-            RefreshRightUI(ItemDic[obj]);
+            CurClickGoods = ItemDic[slotObj];
+            RefreshRightUI(ItemDic[slotObj]);
         }
 
         private void RefreshRightUI(string goodsid)
@@ -842,12 +842,12 @@ namespace PridaTec
             PaimaiMax.GetComponent<BoxCollider>().enabled = false;
         }
 
-        private void SendPiamiInfo(GameObject obj)
+        private void SendPiamiInfo(GameObject sellBtn)
         {
             // The grey label color marks a request that was already sent. A short prompt is shown
             // instead of sending again. The color is reset by the next item selection through
             // BrightGreyIcon.
-            if (obj.GetComponentInChildren<UILabel>().color == Color.grey)
+            if (sellBtn.GetComponentInChildren<UILabel>().color == Color.grey)
             {
                 Event evt = EventManager.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
                 evt.AddParam("MSG", string.Format(StrTable.getStr(100334)));
@@ -868,7 +868,7 @@ namespace PridaTec
             // The button is greyed right after sending, so the check at the top of this method
             // blocks a repeat send.
             CommonUtils.BrightGreyIcon(PaimaiBtn, false);
-            obj.GetComponentInChildren<UILabel>().color = Color.grey;
+            sellBtn.GetComponentInChildren<UILabel>().color = Color.grey;
         }
 
         /// <summary>

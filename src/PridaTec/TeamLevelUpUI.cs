@@ -105,8 +105,7 @@ namespace PridaTec
             // An empty chapter name means no chapter unlocks at this level; the layout below
             // branches on that and on the task count.
             string chapterName = Singleton<ChapterConfigManager>.singleton.GetLockNewChapterName((int)PlayState.mainPlayer.Attribute.mLevel);
-            List<string> taskList = new List<string>();
-            taskList = Singleton<DailyTaskPropertyCfgMgr>.singleton.GetLockNewTask((int)PlayState.mainPlayer.Attribute.mLevel);
+            List<string> taskList = Singleton<DailyTaskPropertyCfgMgr>.singleton.GetLockNewTask((int)PlayState.mainPlayer.Attribute.mLevel);
             // Without a new chapter, Title1 carries the task list and the Title2 row is blanked;
             // with no tasks either, the whole XianShi block is hidden.
             if (chapterName == "")
@@ -174,8 +173,7 @@ namespace PridaTec
             // Repeats the same lookups as RefreshShow so the layout offset matches whether the
             // info block is shown.
             string chapterName = Singleton<ChapterConfigManager>.singleton.GetLockNewChapterName((int)PlayState.mainPlayer.Attribute.mLevel);
-            List<string> taskList = new List<string>();
-            taskList = Singleton<DailyTaskPropertyCfgMgr>.singleton.GetLockNewTask((int)PlayState.mainPlayer.Attribute.mLevel);
+            List<string> taskList = Singleton<DailyTaskPropertyCfgMgr>.singleton.GetLockNewTask((int)PlayState.mainPlayer.Attribute.mLevel);
            
             // With nothing unlocked, the level row moves down 45 units and the divider is hidden
             // to close the empty space.
@@ -196,11 +194,11 @@ namespace PridaTec
             CommonUtils.GetComponent<UILabel>(mUI2DBase, mLevelBefore).alpha = 0f;
             CommonUtils.GetComponent<UILabel>(mUI2DBase, mLevelNow).alpha = 0f;
             CommonUtils.GetComponent<UISprite>(mUI2DBase, mJianTou).alpha = 0f;
-            var obj = CommonUtils.GetGameObject(mUI2DBase,mLevelBefore);
+            var levelBeforeObj = CommonUtils.GetGameObject(mUI2DBase,mLevelBefore);
             // Tweens are added on every open; this relies on the UI being destroyed in Close, so
             // each open starts from fresh objects.
-            obj.AddComponent<TweenAlpha>();
-            var tweenAlpha = obj.GetComponent<TweenAlpha>();
+            levelBeforeObj.AddComponent<TweenAlpha>();
+            var tweenAlpha = levelBeforeObj.GetComponent<TweenAlpha>();
             tweenAlpha.from = 0f;
             tweenAlpha.to = 1f;
             tweenAlpha.style = UITweener.Style.Once;
@@ -216,17 +214,17 @@ namespace PridaTec
             Keyframe keyFrame1 = new Keyframe(1, 1);
             keyFrames[1] = keyFrame1;
             tweenAlpha.animationCurve = new AnimationCurve(keyFrames);
-            var obj2 = CommonUtils.GetGameObject(mUI2DBase,mLevelNow);
-            obj2.AddComponent<TweenAlpha>();
-            var tweenAlpha2 = obj2.GetComponent<TweenAlpha>();
+            var levelNowObj = CommonUtils.GetGameObject(mUI2DBase,mLevelNow);
+            levelNowObj.AddComponent<TweenAlpha>();
+            var tweenAlpha2 = levelNowObj.GetComponent<TweenAlpha>();
             tweenAlpha2.from = 0f;
             tweenAlpha2.to = 1f;
             tweenAlpha2.style = UITweener.Style.Once;
             tweenAlpha2.duration = 0.5f;
             tweenAlpha2.delay = 0.7f;
             tweenAlpha2.animationCurve = new AnimationCurve(keyFrames);
-            obj2.AddComponent<TweenPosition>();
-            var tweenPos = obj2.GetComponent<TweenPosition>();
+            levelNowObj.AddComponent<TweenPosition>();
+            var tweenPos = levelNowObj.GetComponent<TweenPosition>();
             // The new level slides 50 units to the right while fading in, in step with the arrow's
             // slide.
             tweenPos.from = new Vector3(76, 32, 0);
@@ -240,17 +238,17 @@ namespace PridaTec
             Keyframe keyFrame3 = new Keyframe(1, 1);
             keyFrames1[1] = keyFrame3;
             tweenPos.animationCurve = new AnimationCurve(keyFrames1);
-            var obj3 = CommonUtils.GetGameObject(mUI2DBase,mJianTou);
-            obj3.AddComponent<TweenAlpha>();
-            var tweenAlpha3 = obj3.GetComponent<TweenAlpha>();
+            var arrowObj = CommonUtils.GetGameObject(mUI2DBase,mJianTou);
+            arrowObj.AddComponent<TweenAlpha>();
+            var tweenAlpha3 = arrowObj.GetComponent<TweenAlpha>();
             tweenAlpha3.from = 0f;
             tweenAlpha3.to = 1f;
             tweenAlpha3.style = UITweener.Style.Once;
             tweenAlpha3.duration = 0.5f;
             tweenAlpha3.delay = 0.7f;
             tweenAlpha3.animationCurve = new AnimationCurve(keyFrames);
-            obj3.AddComponent<TweenPosition>();
-            var tweenPos2 = obj3.GetComponent<TweenPosition>();
+            arrowObj.AddComponent<TweenPosition>();
+            var tweenPos2 = arrowObj.GetComponent<TweenPosition>();
             // The arrow slides 52 units to the right over the same 0.7s to 1.2s window as the new
             // level.
             tweenPos2.from = new Vector3(-51, 35, 0);

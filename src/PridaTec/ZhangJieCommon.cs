@@ -29,16 +29,16 @@ namespace PridaTec
 		/// </summary>
 		public static int GetChapterXinJi(int chapterID, EFBRegionLevel puTongOrJinYing)
 		{
-			int num = 0;
+			int totalStars = 0;
 			if (EFBRegionLevel.EFBRL_NORMAL == puTongOrJinYing)
 			{
 				for (int i = 1; i <= RegionPropertyCfgMgr.GetSingleton().GetPuTongGuanKaCount(chapterID); i++)
 				{
-					int num2 = (chapterID * 1000 + i) * 10 + 1;
+					int levelID = (chapterID * 1000 + i) * 10 + 1;
 					FBStarInfo fBStarInfo;
-					if (PlayState.mainPlayer.Attribute.mFBStarList.TryGetValue(num2, out fBStarInfo))
+					if (PlayState.mainPlayer.Attribute.mFBStarList.TryGetValue(levelID, out fBStarInfo))
 					{
-						num += fBStarInfo.Stars;
+						totalStars += fBStarInfo.Stars;
 					}
 				}
 			}
@@ -47,15 +47,15 @@ namespace PridaTec
                 System.Collections.Generic.List<int> jinYingGuanKaID = RegionPropertyCfgMgr.GetSingleton().GetJinYingGuanKaID(chapterID);
 				for (int j = 0; j < jinYingGuanKaID.Count; j++)
 				{
-					int num3 = jinYingGuanKaID[j] * 10 + 2;
+					int levelID = jinYingGuanKaID[j] * 10 + 2;
 					FBStarInfo fBStarInfo2;
-					if (PlayState.mainPlayer.Attribute.mFBStarList.TryGetValue(num3, out fBStarInfo2))
+					if (PlayState.mainPlayer.Attribute.mFBStarList.TryGetValue(levelID, out fBStarInfo2))
 					{
-						num += fBStarInfo2.Stars;
+						totalStars += fBStarInfo2.Stars;
 					}
 				}
 			}
-			return num;
+			return totalStars;
 		}
 		
 		/// <summary>
@@ -69,12 +69,12 @@ namespace PridaTec
 			{
 				return true;
 			}
-			int num = gaunKaId / 10;
+			int stageID = gaunKaId / 10;
 			if (1 == gaunKaId % 10)
 			{
-				return num <= PlayState.mainPlayer.Attribute.LastMainFBNormal;
+				return stageID <= PlayState.mainPlayer.Attribute.LastMainFBNormal;
 			}
-			return 2 == gaunKaId % 10 && num <= PlayState.mainPlayer.Attribute.LastMainFBDifficult;
+			return 2 == gaunKaId % 10 && stageID <= PlayState.mainPlayer.Attribute.LastMainFBDifficult;
 		}
 		
 		/// <summary>
@@ -84,43 +84,43 @@ namespace PridaTec
 		/// </summary>
 		public static int GetPuTongLastOpenChapterGuanKaID()
 		{
-			int num = PlayState.mainPlayer.Attribute.LastMainFBNormal / 1000;
-			int num2 = PlayState.mainPlayer.Attribute.LastMainFBNormal % 1000;
+			int chapter = PlayState.mainPlayer.Attribute.LastMainFBNormal / 1000;
+			int stage = PlayState.mainPlayer.Attribute.LastMainFBNormal % 1000;
 			// No progress yet, so start at chapter 1, stage 1.
-			if (num <= 0)
+			if (chapter <= 0)
 			{
 				return 1001;
 			}
 			// The chapter is finished. Move on only if the next chapter exists within
 			// ChapterMaxOpenedID and its level and arena-stage requirements are met; otherwise
 			// stay on the last stage.
-			if (RegionPropertyCfgMgr.GetSingleton().GetPuTongGuanKaCount(num) == num2)
+			if (RegionPropertyCfgMgr.GetSingleton().GetPuTongGuanKaCount(chapter) == stage)
 			{
-				if (num < ChapterConfigManager.GetSingleton().ChapterMaxOpenedID)
+				if (chapter < ChapterConfigManager.GetSingleton().ChapterMaxOpenedID)
 				{
-                    ChapterConfig chapterConfig = ChapterConfigManager.GetSingleton().GetChapterConfig(num + 1);
+                    ChapterConfig chapterConfig = ChapterConfigManager.GetSingleton().GetChapterConfig(chapter + 1);
 					if ((PlayState.mainPlayer.Attribute.mLevel >= chapterConfig.mOpenLevel) && (PlayState.mainPlayer.mCompleteMember.mArenaInfo.mMaxStage + 1 >= chapterConfig.mOpenDuanWei))
 					{
-						num++;
-						num2 = 1;
+						chapter++;
+						stage = 1;
 					}
 				}
 			}
-			else if (RegionPropertyCfgMgr.GetSingleton().GetPuTongGuanKaCount(num) > num2 && num2 > 0)
+			else if (RegionPropertyCfgMgr.GetSingleton().GetPuTongGuanKaCount(chapter) > stage && stage > 0)
 			{
-				num2++;
+				stage++;
 			}
 			// Clamped to 1001 and to stage 10 of the highest opened chapter.
-			int num3 = num * 1000 + num2;
-			if (num3 < 1001)
+			int stageID = chapter * 1000 + stage;
+			if (stageID < 1001)
 			{
-				num3 = 1001;
+				stageID = 1001;
 			}
-			if (num3 > ChapterConfigManager.GetSingleton().ChapterMaxOpenedID * 1000 + 10)
+			if (stageID > ChapterConfigManager.GetSingleton().ChapterMaxOpenedID * 1000 + 10)
 			{
-				num3 = ChapterConfigManager.GetSingleton().ChapterMaxOpenedID * 1000 + 10;
+				stageID = ChapterConfigManager.GetSingleton().ChapterMaxOpenedID * 1000 + 10;
 			}
-			return num3;
+			return stageID;
 		}
 		
 		/// <summary>
@@ -133,48 +133,48 @@ namespace PridaTec
 			if (CommonUtils.ReachCondition(openingConditionById.gKCondition, openingConditionById.levelCondition, openingConditionById.arenaStage, openingConditionById.victoryCount, true, 0))
 			{
 				int lastMainFBNormal = PlayState.mainPlayer.Attribute.LastMainFBNormal;
-				int num = lastMainFBNormal / 1000;
-				int num2 = lastMainFBNormal % 1000;
-				int num3 = PlayState.mainPlayer.Attribute.LastMainFBDifficult / 1000;
-				int num4 = PlayState.mainPlayer.Attribute.LastMainFBDifficult % 1000;
-				if (num3 >= 1)
+				int normalChapter = lastMainFBNormal / 1000;
+				int normalStage = lastMainFBNormal % 1000;
+				int eliteChapter = PlayState.mainPlayer.Attribute.LastMainFBDifficult / 1000;
+				int eliteStage = PlayState.mainPlayer.Attribute.LastMainFBDifficult % 1000;
+				if (eliteChapter >= 1)
 				{
-                    System.Collections.Generic.List<int> jinYingGuanKaID = RegionPropertyCfgMgr.GetSingleton().GetJinYingGuanKaID(num3);
-					int num5 = jinYingGuanKaID.FindIndex((int x) => x == PlayState.mainPlayer.Attribute.LastMainFBDifficult);
+                    System.Collections.Generic.List<int> jinYingGuanKaID = RegionPropertyCfgMgr.GetSingleton().GetJinYingGuanKaID(eliteChapter);
+					int eliteIndex = jinYingGuanKaID.FindIndex((int x) => x == PlayState.mainPlayer.Attribute.LastMainFBDifficult);
 					// The last elite stage of a chapter is passed. The next elite chapter opens
 					// only when normal progress is ahead: more than one chapter ahead, or exactly
 					// one ahead with that normal chapter fully passed. Example: elite done in
 					// chapter 2, normal at 3010 with 10 stages gives the first elite stage of
 					// chapter 3.
-					if (num5 == jinYingGuanKaID.Count - 1)
+					if (eliteIndex == jinYingGuanKaID.Count - 1)
 					{
-						bool flag = false;
-						if (num3 < num - 1)
+						bool openNextChapter = false;
+						if (eliteChapter < normalChapter - 1)
 						{
-							flag = true;
+							openNextChapter = true;
 						}
-						if (num3 == num - 1 && RegionPropertyCfgMgr.GetSingleton().GetPuTongGuanKaCount(num) == num2)
+						if (eliteChapter == normalChapter - 1 && RegionPropertyCfgMgr.GetSingleton().GetPuTongGuanKaCount(normalChapter) == normalStage)
 						{
-							flag = true;
+							openNextChapter = true;
 						}
-						if (flag)
+						if (openNextChapter)
 						{
-							num3++;
-							jinYingGuanKaID = RegionPropertyCfgMgr.GetSingleton().GetJinYingGuanKaID(num3);
-							num4 = jinYingGuanKaID[0] % 1000;
+							eliteChapter++;
+							jinYingGuanKaID = RegionPropertyCfgMgr.GetSingleton().GetJinYingGuanKaID(eliteChapter);
+							eliteStage = jinYingGuanKaID[0] % 1000;
 						}
 					}
 					else
 					{
 						// Not at the end, so take the next elite stage in the config order.
-						num4 = jinYingGuanKaID[num5 + 1] % 1000;
+						eliteStage = jinYingGuanKaID[eliteIndex + 1] % 1000;
 					}
-					int num6 = num3 * 1000 + num4;
-					if (num6 < RegionPropertyCfgMgr.GetSingleton().GetJinYingGuanKaID(1)[0])
+					int stageID = eliteChapter * 1000 + eliteStage;
+					if (stageID < RegionPropertyCfgMgr.GetSingleton().GetJinYingGuanKaID(1)[0])
 					{
-						num6 = RegionPropertyCfgMgr.GetSingleton().GetJinYingGuanKaID(1)[0];
+						stageID = RegionPropertyCfgMgr.GetSingleton().GetJinYingGuanKaID(1)[0];
 					}
-					return num6;
+					return stageID;
 				}
 				// No elite progress yet, so return the first elite stage of chapter 1.
 				return RegionPropertyCfgMgr.GetSingleton().GetJinYingGuanKaID(1)[0];
@@ -202,8 +202,7 @@ namespace PridaTec
 		
 		public static bool JinYingChapterOpen(int chapterID)
 		{
-			int num = ChapterGuanKaCommonInfo.JinYinChapterOpenCount();
-			return chapterID <= num;
+			return chapterID <= ChapterGuanKaCommonInfo.JinYinChapterOpenCount();
 		}
 		
 		public static bool ChapterOpen(int chapterID, int nanDu)
@@ -221,12 +220,12 @@ namespace PridaTec
 		/// </summary>
 		public static bool GuanKaOpen(int guanKaID)
 		{
-			int num = guanKaID / 10;
+			int stageID = guanKaID / 10;
 			if (1 == guanKaID % 10)
 			{
-                return num <= ChapterGuanKaCommonInfo.GetPuTongLastOpenChapterGuanKaID();
+                return stageID <= ChapterGuanKaCommonInfo.GetPuTongLastOpenChapterGuanKaID();
 			}
-            return 2 == guanKaID % 10 && num <= ChapterGuanKaCommonInfo.GetJinYingLastOpenChapterGuanKaID();
+            return 2 == guanKaID % 10 && stageID <= ChapterGuanKaCommonInfo.GetJinYingLastOpenChapterGuanKaID();
 		}
 
 
@@ -294,8 +293,7 @@ namespace PridaTec
 		/// </summary>
 		public static int GetGlobalSelectedRegionID()
 		{
-            PlayState playState = null;
-			playState = (GameStateManager.GetSingleton().getState(GameStateType.GS_Play) as PlayState);
+            PlayState playState = GameStateManager.GetSingleton().getState(GameStateType.GS_Play) as PlayState;
 			if (playState != null && playState.Region != null && Region.getRegionType(playState.Region.ID) == PublicEnum.ERegionType.ERT_NEWUSER_FB)
 			{
 				return 1000;
@@ -414,18 +412,18 @@ namespace PridaTec
 				if (nanDu == EFBRegionLevel.EFBRL_DIFFICET)
 				{
 					System.Collections.Generic.List<int> jinYingGuanKaID = RegionPropertyCfgMgr.GetSingleton().GetJinYingGuanKaID(chapterID);
-					bool flag = false;
+					bool stageInChapter = false;
 					for (int i = 0; i < jinYingGuanKaID.Count; i++)
 					{
 						if (jinYingGuanKaID[i] % 1000 == guanKaID)
 						{
-							flag = true;
+							stageInChapter = true;
 							break;
 						}
 					}
 					// An elite stage not in the chapter's list logs an error and returns before
 					// the UI opens. The selection arrays have already been overwritten by then.
-					if (!flag)
+					if (!stageInChapter)
 					{
 						Debug.LogError(string.Format("OpenGuanKa Error Param : openType : {0}   chapterID : {1}     guanKaID : {2}  nanDu : {3}", new object[]
 						{
@@ -450,16 +448,16 @@ namespace PridaTec
 				if (nanDu == EFBRegionLevel.EFBRL_DIFFICET)
 				{
 					System.Collections.Generic.List<int> jinYingGuanKaID2 = RegionPropertyCfgMgr.GetSingleton().GetJinYingGuanKaID(chapterID);
-					bool flag2 = false;
+					bool stageInChapter = false;
 					for (int j = 0; j < jinYingGuanKaID2.Count; j++)
 					{
 						if (jinYingGuanKaID2[j] % 1000 == guanKaID)
 						{
-							flag2 = true;
+							stageInChapter = true;
 							break;
 						}
 					}
-					if (!flag2)
+					if (!stageInChapter)
 					{
 						Debug.LogError(string.Format("OpenGuanKa Error Param : openType : {0}   chapterID : {1}     guanKaID : {2}  nanDu : {3}", new object[]
 						{
@@ -496,16 +494,16 @@ namespace PridaTec
                 if (!ChapterGuanKaCommonInfo.GuanKaHasPassed(chapterGuanKaID * 10 + ((HunsiEnterUI.OpenSys.NormalFB == type) ? 1 : 2)))
 				{
 					long curTiLi = PlayState.mainPlayer.Attribute.mCurTiLi;
-					long num;
+					long cost;
 					if (type == HunsiEnterUI.OpenSys.NormalFB)
 					{
-                        num = (long)GlobalSetup.GetSingleton().mNormalCostEnery;
+                        cost = GlobalSetup.GetSingleton().mNormalCostEnery;
 					}
 					else
 					{
-                        num = (long)GlobalSetup.GetSingleton().mHardCostEnery;
+                        cost = GlobalSetup.GetSingleton().mHardCostEnery;
 					}
-					if (curTiLi >= num)
+					if (curTiLi >= cost)
 					{
 						return true;
 					}
@@ -531,15 +529,15 @@ namespace PridaTec
 			{
 				if (HunsiEnterUI.OpenSys.NormalFB == type)
 				{
-                    int num = ChapterGuanKaCommonInfo.PuTongChapterOpenCount();
-                    if (!ChapterGuanKaCommonInfo.GuanKaHasPassed((num * 1000 + 1) * 10 + 1))
+                    int openCount = ChapterGuanKaCommonInfo.PuTongChapterOpenCount();
+                    if (!ChapterGuanKaCommonInfo.GuanKaHasPassed((openCount * 1000 + 1) * 10 + 1))
 					{
-						int num2;
-						if (!int.TryParse(PlayState.mainPlayer.GetPlayerVaris("ZJHD_1"), out num2))
+						int announcedCount;
+						if (!int.TryParse(PlayState.mainPlayer.GetPlayerVaris("ZJHD_1"), out announcedCount))
 						{
-							num2 = 0;
+							announcedCount = 0;
 						}
-						if (num > num2)
+						if (openCount > announcedCount)
 						{
 							return true;
 						}
@@ -547,18 +545,18 @@ namespace PridaTec
 				}
 				else
 				{
-                    int num3 = ChapterGuanKaCommonInfo.JinYinChapterOpenCount();
-					System.Collections.Generic.List<int> jinYingGuanKaID = RegionPropertyCfgMgr.GetSingleton().GetJinYingGuanKaID(num3);
+                    int openCount = ChapterGuanKaCommonInfo.JinYinChapterOpenCount();
+					System.Collections.Generic.List<int> jinYingGuanKaID = RegionPropertyCfgMgr.GetSingleton().GetJinYingGuanKaID(openCount);
                     // The count check guards against an empty list, for example chapter 0 when
                     // elite progress returns -1.
                     if (jinYingGuanKaID.Count > 0 && !ChapterGuanKaCommonInfo.GuanKaHasPassed(jinYingGuanKaID[0] * 10 + 2))
 					{
-						int num4;
-						if (!int.TryParse(PlayState.mainPlayer.GetPlayerVaris("ZJHD_2"), out num4))
+						int announcedCount;
+						if (!int.TryParse(PlayState.mainPlayer.GetPlayerVaris("ZJHD_2"), out announcedCount))
 						{
-							num4 = 0;
+							announcedCount = 0;
 						}
-						if (num3 > num4)
+						if (openCount > announcedCount)
 						{
 							return true;
 						}
