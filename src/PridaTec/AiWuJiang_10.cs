@@ -149,10 +149,10 @@ namespace PridaTec
 				// The objective position is recomputed every frame, so a moving boss is followed
 				// rather than its spawn point.
 				this.MuBiaoPos = this.GetMuBiaoPos();
-				Vector3 vector = this.mWuJiang.GetPosition() - this.MuBiaoPos;
+				Vector3 offset = this.mWuJiang.GetPosition() - this.MuBiaoPos;
 				// Squared distances are compared to avoid a square root. For example, with
 				// CurMinDistance 5, arrival means sqrMagnitude of 25 or less.
-				if (vector.sqrMagnitude <= this.CurMinDistance * this.CurMinDistance)
+				if (offset.sqrMagnitude <= this.CurMinDistance * this.CurMinDistance)
 				{
 					this.MuBiaoState = WJ_AI10_STATE.GoToOver;
 					return;
@@ -405,14 +405,14 @@ namespace PridaTec
 			{
 				return;
 			}
-			Vector3 vector = this.mWuJiang.Target.GetPosition() - this.mWuJiang.GetPosition();
+			Vector3 toTarget = this.mWuJiang.Target.GetPosition() - this.mWuJiang.GetPosition();
 			// The y component is removed so the hero turns only around the vertical axis. A target
 			// straight above or below gives a zero vector, and the facing is left unchanged.
-			vector.y = 0f;
-			vector.Normalize();
-			if (vector != Vector3.zero)
+			toTarget.y = 0f;
+			toTarget.Normalize();
+			if (toTarget != Vector3.zero)
 			{
-				this.mWuJiang.SetRotation(vector);
+				this.mWuJiang.SetRotation(toTarget);
 			}
 			this.mWuJiang.UseSkill(this.mCurSkill.SkillIndex, false);
 			// Clearing the pick makes the next AiRandomSkill call choose again instead of reusing
@@ -483,7 +483,7 @@ namespace PridaTec
 				// The sign of the x offset gives the direction of the target. An enemy monster
 				// with this OriName lying between the hero and the target on the x axis blocks the
 				// target and clears it.
-				float num = this.mWuJiang.Target.GetDynamicModel().GetTransform().position.x - this.mWuJiang.GetDynamicModel().GetTransform().position.x;
+				float targetOffsetX = this.mWuJiang.Target.GetDynamicModel().GetTransform().position.x - this.mWuJiang.GetDynamicModel().GetTransform().position.x;
 				foreach (KeyValuePair<int, Unit> current in aroundUnit)
 				{
 					if (current.Value.GetType() == UnitType.UT_Monster)
@@ -491,12 +491,12 @@ namespace PridaTec
 						MonsterPropertyCfg mMonsterProperty = (current.Value as Monster).Attribute.mMonsterProperty;
 						if (current.Value.mTeam != this.mWuJiang.mTeam && mMonsterProperty.OriName == "67_C07_03")
 						{
-							if (num > 0f && current.Value.GetDynamicModel().GetTransform().position.x > this.mWuJiang.GetDynamicModel().GetTransform().position.x && current.Value.GetDynamicModel().GetTransform().position.x < this.mWuJiang.Target.GetDynamicModel().GetTransform().position.x)
+							if (targetOffsetX > 0f && current.Value.GetDynamicModel().GetTransform().position.x > this.mWuJiang.GetDynamicModel().GetTransform().position.x && current.Value.GetDynamicModel().GetTransform().position.x < this.mWuJiang.Target.GetDynamicModel().GetTransform().position.x)
 							{
 								this.mWuJiang.Target = null;
 								break;
 							}
-							if (num < 0f && current.Value.GetDynamicModel().GetTransform().position.x < this.mWuJiang.GetDynamicModel().GetTransform().position.x && current.Value.GetDynamicModel().GetTransform().position.x > this.mWuJiang.Target.GetDynamicModel().GetTransform().position.x)
+							if (targetOffsetX < 0f && current.Value.GetDynamicModel().GetTransform().position.x < this.mWuJiang.GetDynamicModel().GetTransform().position.x && current.Value.GetDynamicModel().GetTransform().position.x > this.mWuJiang.Target.GetDynamicModel().GetTransform().position.x)
 							{
 								this.mWuJiang.Target = null;
 								break;
@@ -526,7 +526,7 @@ namespace PridaTec
 			if (this.mWuJiang.Target != null)
 			{
 				Dictionary<int, Unit> aroundUnit = Singleton<UnitManager>.GetSingleton().GetAroundUnit();
-				float num = this.mWuJiang.Target.GetDynamicModel().GetTransform().position.x - this.mWuJiang.GetDynamicModel().GetTransform().position.x;
+				float targetOffsetX = this.mWuJiang.Target.GetDynamicModel().GetTransform().position.x - this.mWuJiang.GetDynamicModel().GetTransform().position.x;
 				foreach (KeyValuePair<int, Unit> current in aroundUnit)
 				{
 					if (current.Value.GetType() == UnitType.UT_Monster)
@@ -534,12 +534,12 @@ namespace PridaTec
 						MonsterPropertyCfg mMonsterProperty = (current.Value as Monster).Attribute.mMonsterProperty;
 						if (current.Value.mTeam != this.mWuJiang.mTeam && mMonsterProperty.OriName == "67_C07_03")
 						{
-							if (num > 0f && current.Value.GetDynamicModel().GetTransform().position.x > this.mWuJiang.GetDynamicModel().GetTransform().position.x && current.Value.GetDynamicModel().GetTransform().position.x < this.mWuJiang.Target.GetDynamicModel().GetTransform().position.x)
+							if (targetOffsetX > 0f && current.Value.GetDynamicModel().GetTransform().position.x > this.mWuJiang.GetDynamicModel().GetTransform().position.x && current.Value.GetDynamicModel().GetTransform().position.x < this.mWuJiang.Target.GetDynamicModel().GetTransform().position.x)
 							{
 								this.mWuJiang.Target = null;
 								break;
 							}
-							if (num < 0f && current.Value.GetDynamicModel().GetTransform().position.x < this.mWuJiang.GetDynamicModel().GetTransform().position.x && current.Value.GetDynamicModel().GetTransform().position.x > this.mWuJiang.Target.GetDynamicModel().GetTransform().position.x)
+							if (targetOffsetX < 0f && current.Value.GetDynamicModel().GetTransform().position.x < this.mWuJiang.GetDynamicModel().GetTransform().position.x && current.Value.GetDynamicModel().GetTransform().position.x > this.mWuJiang.Target.GetDynamicModel().GetTransform().position.x)
 							{
 								this.mWuJiang.Target = null;
 								break;

@@ -62,13 +62,13 @@ namespace PridaTec
         {
             mName = mTemplateName;
 
-            GameObject obj = null;
+            GameObject effectObj = null;
 
             // In play mode the object comes from the particle pool. Outside play mode the prefab
             // is loaded and instantiated directly.
             if (Application.isPlaying)
             {
-                obj = Singleton<ParticlePoolManager>.GetSingleton().getParticleGameModelInstant(mTemplateName).ParticleGO;
+                effectObj = Singleton<ParticlePoolManager>.GetSingleton().getParticleGameModelInstant(mTemplateName).ParticleGO;
             }
             else
             {
@@ -77,13 +77,13 @@ namespace PridaTec
                 {
                     Debug.LogError("prefab " + mTemplateName + " is not existed");
                 }
-                obj = GameObject.Instantiate<GameObject>(prefab);
-                if (!obj)
+                effectObj = GameObject.Instantiate<GameObject>(prefab);
+                if (!effectObj)
                 {
                     Debug.LogError("Instantiate " + mTemplateName + " failed");
                 }
             }
-            mEffectObj = obj;
+            mEffectObj = effectObj;
             mEffectObj.name = mName;
 
             // Particle objects are gathered for manual stepping only outside play mode or while a
@@ -325,33 +325,33 @@ namespace PridaTec
                 if (typeName == "UnityEngine.BoxCollider")
                 {
                     BoxCollider boxCollider = mCollider as BoxCollider;
-                    GameObject obj = GameObject.CreatePrimitive(PrimitiveType.Cube);
-                    UnityEngine.Object.DestroyImmediate(obj.GetComponent<Collider>());
-                    obj.transform.parent = mEffectObj.transform;
-                    obj.transform.localPosition = boxCollider.center;
-                    obj.transform.localRotation = Quaternion.identity;
-                    obj.transform.localScale = boxCollider.size;
+                    GameObject cube = GameObject.CreatePrimitive(PrimitiveType.Cube);
+                    UnityEngine.Object.DestroyImmediate(cube.GetComponent<Collider>());
+                    cube.transform.parent = mEffectObj.transform;
+                    cube.transform.localPosition = boxCollider.center;
+                    cube.transform.localRotation = Quaternion.identity;
+                    cube.transform.localScale = boxCollider.size;
                     Material mat = ResourceManager.loadImmediate("PhysicsRender", typeof(Material), ResourceType.ASSET, "Resources").Asset as Material;
                     if (mat != null)
                     {
-                        obj.GetComponent<Renderer>().sharedMaterial = mat;
+                        cube.GetComponent<Renderer>().sharedMaterial = mat;
                     }
                 }
                 else if (typeName == "UnityEngine.SphereCollider")
                 {
                     SphereCollider sphereCollider = mCollider as SphereCollider;
                     float r = sphereCollider.radius;
-                    GameObject obj = GameObject.CreatePrimitive(PrimitiveType.Sphere);
-                    UnityEngine.Object.DestroyImmediate(obj.GetComponent<Collider>());
-                    obj.transform.parent = mEffectObj.transform;
-                    obj.transform.localPosition = sphereCollider.center;
-                    obj.transform.localRotation = Quaternion.identity;
+                    GameObject sphere = GameObject.CreatePrimitive(PrimitiveType.Sphere);
+                    UnityEngine.Object.DestroyImmediate(sphere.GetComponent<Collider>());
+                    sphere.transform.parent = mEffectObj.transform;
+                    sphere.transform.localPosition = sphereCollider.center;
+                    sphere.transform.localRotation = Quaternion.identity;
                     // The sphere primitive has a diameter of 1, so scale 2r gives radius r.
-                    obj.transform.localScale = new Vector3(r * 2, r * 2, r * 2);
+                    sphere.transform.localScale = new Vector3(r * 2, r * 2, r * 2);
                     Material mat = ResourceManager.loadImmediate("PhysicsRender", typeof(Material), ResourceType.ASSET, "Resources").Asset as Material;
                     if (mat != null)
                     {
-                        obj.GetComponent<Renderer>().sharedMaterial = mat;
+                        sphere.GetComponent<Renderer>().sharedMaterial = mat;
                     }
                 }
             }

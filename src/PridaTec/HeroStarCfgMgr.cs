@@ -205,144 +205,144 @@ namespace PridaTec
         public int GetStarsBySkill(int pinzhi, SkillForStar type)
         {
             int starsnum = 0;
-            int num = 0;
-            int isnum = 0;
+            int star = 0;
+            int unlockFlag = 0;
             switch (type)
             {
                 case SkillForStar.SkillA_2:
                     do
                     {
-                        num = num + 1;
-                        HeroStarUpCfg config = GetHeroStarUpCfg(pinzhi, num);
+                        star = star + 1;
+                        HeroStarUpCfg config = GetHeroStarUpCfg(pinzhi, star);
                         if (config != null)
                         {
 
-                            isnum = config.hSkillA_2;
+                            unlockFlag = config.hSkillA_2;
                             starsnum = config.hStar;
                         }
                         else
                         {
-                            isnum = 1;
+                            unlockFlag = 1;
                             // The 1000 result comes from the rows running out. It does not come
                             // from any table value.
                             starsnum = 1000;
                         }
                     }
-                    while (isnum != 1);
+                    while (unlockFlag != 1);
 
                     break;
                 case SkillForStar.SkillA_3:
                     do
                     {
-                        num = num + 1;
-                        HeroStarUpCfg config = GetHeroStarUpCfg(pinzhi, num);
+                        star = star + 1;
+                        HeroStarUpCfg config = GetHeroStarUpCfg(pinzhi, star);
                         if (config != null)
                         {
-                            isnum = config.hSkillA_3;
+                            unlockFlag = config.hSkillA_3;
                             starsnum = config.hStar;
                         }
                         else
                         {
-                            isnum = 1;
+                            unlockFlag = 1;
                             starsnum = 1000;
                         }
                     }
-                    while (isnum != 1);
+                    while (unlockFlag != 1);
 
                     break;
                 case SkillForStar.SkillB_2:
                     do
                     {
-                        num = num + 1;
-                        HeroStarUpCfg config = GetHeroStarUpCfg(pinzhi, num);
+                        star = star + 1;
+                        HeroStarUpCfg config = GetHeroStarUpCfg(pinzhi, star);
                         if (config != null)
                         {
-                            isnum = config.hSkillB_2;
+                            unlockFlag = config.hSkillB_2;
                             starsnum = config.hStar;
                         }
                         else
                         {
-                            isnum = 1;
+                            unlockFlag = 1;
                             starsnum = 1000;
                         }
                     }
-                    while (isnum != 1);
+                    while (unlockFlag != 1);
 
                     break;
                 case SkillForStar.SkillB_3:
                     do
                     {
-                        num = num + 1;
-                        HeroStarUpCfg config = GetHeroStarUpCfg(pinzhi, num);
+                        star = star + 1;
+                        HeroStarUpCfg config = GetHeroStarUpCfg(pinzhi, star);
                         if (config != null)
                         {
-                            isnum = config.hSkillB_3;
+                            unlockFlag = config.hSkillB_3;
                             starsnum = config.hStar;
                         }
                         else
                         {
-                            isnum = 1;
+                            unlockFlag = 1;
                             starsnum = 1000;
                         }
                     }
-                    while (isnum != 1);
+                    while (unlockFlag != 1);
 
                     break;
                 case SkillForStar.SkillAoYi:
                     do
                     {
-                        num = num + 1;
-                        HeroStarUpCfg config = GetHeroStarUpCfg(pinzhi, num);
+                        star = star + 1;
+                        HeroStarUpCfg config = GetHeroStarUpCfg(pinzhi, star);
                         if (config != null)
                         {
-                            isnum = config.hAoYi;
+                            unlockFlag = config.hAoYi;
                             starsnum = config.hStar;
                         }
                         else
                         {
-                            isnum = 1;
+                            unlockFlag = 1;
                             starsnum = 1000;
                         }
                     }
-                    while (isnum != 1);
+                    while (unlockFlag != 1);
 
                     break;
                 case SkillForStar.SkillAoYi_2:
                     do
                     {
-                        num = num + 1;
-                        HeroStarUpCfg config = GetHeroStarUpCfg(pinzhi, num);
+                        star = star + 1;
+                        HeroStarUpCfg config = GetHeroStarUpCfg(pinzhi, star);
                         if (config != null)
                         {
-                            isnum = config.hSkillAoYi_2;
+                            unlockFlag = config.hSkillAoYi_2;
                             starsnum = config.hStar;
                         }
                         else
                         {
-                            isnum = 1;
+                            unlockFlag = 1;
                             starsnum = 1000;
                         }
                     }
-                    while (isnum != 1);
+                    while (unlockFlag != 1);
 
                     break;
                 case SkillForStar.SkllBeiDong:
                     do
                     {
-                        num = num + 1;
-                        HeroStarUpCfg config = GetHeroStarUpCfg(pinzhi, num);
+                        star = star + 1;
+                        HeroStarUpCfg config = GetHeroStarUpCfg(pinzhi, star);
                         if (config != null)
                         {
-                            isnum = config.hSkillPassive;
+                            unlockFlag = config.hSkillPassive;
                             starsnum = config.hStar;
                         }
                         else
                         {
-                            isnum = 1;
+                            unlockFlag = 1;
                             starsnum = 1000;
                         }
                     }
-                    while (isnum != 1);
+                    while (unlockFlag != 1);
 
                     break;
             }
@@ -356,29 +356,29 @@ namespace PridaTec
         /// </summary>
         public int GetWNCardChangeNumByPinZhi(NetProto.PinZhi mpinzhi)
         {
-            int num = 0;
+            int changeNum = 0;
             switch (mpinzhi)
             {
                 case NetProto.PinZhi.None:
-                    num = 0;
+                    changeNum = 0;
                     break;
                 case NetProto.PinZhi.White:
-                    num = 0;
+                    changeNum = 0;
                     break;
                 case NetProto.PinZhi.Green:
-                    num = int.Parse(UniversalCardChange[1]);
+                    changeNum = int.Parse(UniversalCardChange[1]);
                     break;
                 case NetProto.PinZhi.Blue:
-                    num = int.Parse(UniversalCardChange[2]);
+                    changeNum = int.Parse(UniversalCardChange[2]);
                     break;
                 case NetProto.PinZhi.Purple:
-                    num = int.Parse(UniversalCardChange[3]);
+                    changeNum = int.Parse(UniversalCardChange[3]);
                     break;
                 case NetProto.PinZhi.Golden:
-                    num = int.Parse(UniversalCardChange[4]);
+                    changeNum = int.Parse(UniversalCardChange[4]);
                     break;
             }
-            return num;
+            return changeNum;
         }
         #endregion
 

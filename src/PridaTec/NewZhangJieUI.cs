@@ -463,12 +463,12 @@ namespace PridaTec
         }
 
         #region 章节宝箱动画
-        void AddBaoXiangCanGetTween(GameObject obj)
+        void AddBaoXiangCanGetTween(GameObject boxObj)
         {
             // Clears any existing tweens first, so repeated calls never stack components.
-            DeleteBaoXiangCanGetTween(obj);
+            DeleteBaoXiangCanGetTween(boxObj);
             {
-                TweenRotation tween = obj.AddComponent<TweenRotation>();
+                TweenRotation tween = boxObj.AddComponent<TweenRotation>();
                 tween.from = new Vector3(0.0f, 0.0f, -30.0f);
                 tween.to = new Vector3(0.0f, 0.0f, 30.0f);
                 tween.style = UITweener.Style.Loop;
@@ -487,7 +487,7 @@ namespace PridaTec
             }
 
             {
-                TweenScale tween = obj.AddComponent<TweenScale>();
+                TweenScale tween = boxObj.AddComponent<TweenScale>();
                 tween.from = new Vector3(1f, 1f, 1f);
                 tween.to = new Vector3(0.8f, 0.8f, 0.8f);
                 tween.style = UITweener.Style.Loop;
@@ -504,22 +504,22 @@ namespace PridaTec
             }
         }
 
-        void DeleteBaoXiangCanGetTween(GameObject obj)
+        void DeleteBaoXiangCanGetTween(GameObject boxObj)
         {
-            TweenRotation tween = obj.GetComponent<TweenRotation>();
+            TweenRotation tween = boxObj.GetComponent<TweenRotation>();
             if (null != tween)
             {
                 UnityEngine.Object.DestroyImmediate(tween);
             }
-            TweenScale tween2 = obj.GetComponent<TweenScale>();
+            TweenScale tween2 = boxObj.GetComponent<TweenScale>();
             if (null != tween2)
             {
                 UnityEngine.Object.DestroyImmediate(tween2);
             }
             // Removing a tween leaves the object wherever it stopped, so rotation and scale are
             // reset here.
-            obj.transform.localRotation = Quaternion.identity;
-            obj.transform.localScale = Vector3.one;
+            boxObj.transform.localRotation = Quaternion.identity;
+            boxObj.transform.localScale = Vector3.one;
         }
         #endregion
         #region 难度
@@ -542,10 +542,10 @@ namespace PridaTec
             RefreshJingYingTiShi();
         }
 
-        void NanDuOnClick(GameObject obj)
+        void NanDuOnClick(GameObject nanDuBtn)
         {
-            GuideUI.Instance().GuideEnd(obj.GetInstanceID());
-            NanDuOnClick(obj.name);
+            GuideUI.Instance().GuideEnd(nanDuBtn.GetInstanceID());
+            NanDuOnClick(nanDuBtn.name);
         }
 
         public void NanDuOnClick(string name)
@@ -663,8 +663,8 @@ namespace PridaTec
                 GameObject itemPrefab = ResourceManager.LoadPrefabCareLocal(mChapterItem);
                 for (int i = 0; i < visableIndex; ++i)
                 {
-                    GameObject obj = UnityEngine.Object.Instantiate(itemPrefab) as GameObject;
-                    CommonUtils.AddChild(clonChildGORoot, obj);
+                    GameObject chapterItem = UnityEngine.Object.Instantiate(itemPrefab) as GameObject;
+                    CommonUtils.AddChild(clonChildGORoot, chapterItem);
                 }
 
                 //滚动定位
@@ -707,7 +707,7 @@ namespace PridaTec
             RefreshChapterItem(go, -realIndex + 1);
         }
 
-        void RefreshChapterItem(GameObject obj, int chapterID)
+        void RefreshChapterItem(GameObject chapterItem, int chapterID)
         {
             ChapterConfig cfg = Singleton<ChapterConfigManager>.GetSingleton().GetChapterConfig(chapterID);
             if (null == cfg)
@@ -716,12 +716,12 @@ namespace PridaTec
                 return;
             }
             //图片
-            Singleton<UIAssetDelayCommandMgr>.GetSingleton().SetDelayTexture(this, mUI2DBase.GetComponent<UITexture>(obj.transform, null)
+            Singleton<UIAssetDelayCommandMgr>.GetSingleton().SetDelayTexture(this, mUI2DBase.GetComponent<UITexture>(chapterItem.transform, null)
                 , cfg.mZhuTiTuPian, "ZJ_01_Alpha", 2);
             bool chapterOpened = ChapterGuanKaCommonInfo.ChapterOpen(chapterID, (int)ChapterGuanKaControl.mCurSelectNanDu);
-            CommonUtils.BrightGreyTexture(mUI2DBase.GetComponent<UITexture>(obj.transform, null), chapterOpened);
-            CommonUtils.GetComponent<UILabel>(obj, mChapterItemName).text = cfg.mName;
-            CommonUtils.GetGameObject(obj, mChapterItemJinYingMark).SetActive(EFBRegionLevel.EFBRL_DIFFICET == ChapterGuanKaControl.mCurSelectNanDu);
+            CommonUtils.BrightGreyTexture(mUI2DBase.GetComponent<UITexture>(chapterItem.transform, null), chapterOpened);
+            CommonUtils.GetComponent<UILabel>(chapterItem, mChapterItemName).text = cfg.mName;
+            CommonUtils.GetGameObject(chapterItem, mChapterItemJinYingMark).SetActive(EFBRegionLevel.EFBRL_DIFFICET == ChapterGuanKaControl.mCurSelectNanDu);
 
             // Bit 1, bit 2 and bit 3 are set for the three activity drop kinds. Only activities
             // between their start and end times count.
@@ -775,8 +775,8 @@ namespace PridaTec
             }
             UISprite[] sprites = new UISprite[] { 
                 null
-                , CommonUtils.GetComponent<UISprite>(obj, string.Format(mChapterItemHuoDong,1))
-                , CommonUtils.GetComponent<UISprite>(obj, string.Format(mChapterItemHuoDong, 2)) };
+                , CommonUtils.GetComponent<UISprite>(chapterItem, string.Format(mChapterItemHuoDong,1))
+                , CommonUtils.GetComponent<UISprite>(chapterItem, string.Format(mChapterItemHuoDong, 2)) };
             sprites[1].gameObject.SetActive(false);
             sprites[2].gameObject.SetActive(false);
             CommonUtils.BrightGreyIcon(sprites[1], chapterOpened);
@@ -817,17 +817,17 @@ namespace PridaTec
             int baoxiangState = PlayState.mainPlayer.ChapterPassBaoXiangState(chapterID, ChapterGuanKaControl.mCurSelectNanDu);
             if (0 == baoxiangState || !chapterOpened)
             {
-                CommonUtils.GetGameObject(obj, mChapterItemJiangLi).SetActive(false);
+                CommonUtils.GetGameObject(chapterItem, mChapterItemJiangLi).SetActive(false);
             }
             else
             {
-                CommonUtils.GetGameObject(obj, mChapterItemJiangLi).SetActive(true);
-                CommonUtils.BrightGreyIcon(mUI2DBase.GetComponent<UISprite>(obj.transform, mChapterItemJiangLiBaoXiang), -1 != baoxiangState);
-                CommonUtils.BrightGreyIcon(CommonUtils.GetComponent<UISprite>(obj.transform, mChapterItemJiangLiBack), -1 != baoxiangState);
-                CommonUtils.GetComponent<UILabel>(obj.transform, mChapterItemJiangLiName).color = -1 != baoxiangState ? Color.white : Color.grey;
-                CommonUtils.SetIcon(mUI2DBase.GetComponent<UISprite>(obj.transform, mChapterItemJiangLiBaoXiang), 2 == baoxiangState ? "JiChuTuBiao5" : "JiChuTuBiao3", 2 == baoxiangState ? "JJC_baoxiang3" : "JJC_baoxiang1");
+                CommonUtils.GetGameObject(chapterItem, mChapterItemJiangLi).SetActive(true);
+                CommonUtils.BrightGreyIcon(mUI2DBase.GetComponent<UISprite>(chapterItem.transform, mChapterItemJiangLiBaoXiang), -1 != baoxiangState);
+                CommonUtils.BrightGreyIcon(CommonUtils.GetComponent<UISprite>(chapterItem.transform, mChapterItemJiangLiBack), -1 != baoxiangState);
+                CommonUtils.GetComponent<UILabel>(chapterItem.transform, mChapterItemJiangLiName).color = -1 != baoxiangState ? Color.white : Color.grey;
+                CommonUtils.SetIcon(mUI2DBase.GetComponent<UISprite>(chapterItem.transform, mChapterItemJiangLiBaoXiang), 2 == baoxiangState ? "JiChuTuBiao5" : "JiChuTuBiao3", 2 == baoxiangState ? "JJC_baoxiang3" : "JJC_baoxiang1");
             }
-            GameObject boxOBJ =  mUI2DBase.GetTransform(obj.transform, mChapterItemJiangLiBaoXiang).gameObject;
+            GameObject boxOBJ =  mUI2DBase.GetTransform(chapterItem.transform, mChapterItemJiangLiBaoXiang).gameObject;
             // Items are reused by the wrap, so any tween left from a previous chapter is cleared
             // before one is added.
             DeleteBaoXiangCanGetTween(boxOBJ);//复用
@@ -841,7 +841,7 @@ namespace PridaTec
                 if (EFBRegionLevel.EFBRL_NORMAL == ChapterGuanKaControl.mCurSelectNanDu)
                 {
                     ChapterGuanKaCommonInfo.PuTongChapterOpenCount();
-                    CommonUtils.GetGameObject(obj, mChapterItemLock).SetActive(true);
+                    CommonUtils.GetGameObject(chapterItem, mChapterItemLock).SetActive(true);
                     // Builds the key of the last normal stage of the previous chapter, on normal
                     // difficulty (suffix 1). For example, chapter 4 with 12 stages in chapter 3
                     // gives (3000 + 12) * 10 + 1 = 30121. The lock text names the previous chapter
@@ -849,18 +849,18 @@ namespace PridaTec
                     // level requirement.
                     if (!ChapterGuanKaCommonInfo.GuanKaHasPassed((((chapterID - 1) * 1000 + Singleton<RegionPropertyCfgMgr>.GetSingleton().GetPuTongGuanKaCount(chapterID - 1)) * 10 + 1)))
                     {
-                        CommonUtils.GetComponent<UILabel>(obj, mChapterItemLockLabel).text = string.Format(StrTable.getStr(100850, "Code.txt"), CommonUtils.GetChineseNumber(chapterID - 1));
+                        CommonUtils.GetComponent<UILabel>(chapterItem, mChapterItemLockLabel).text = string.Format(StrTable.getStr(100850, "Code.txt"), CommonUtils.GetChineseNumber(chapterID - 1));
                     }
                     else
                     {
                         ChapterConfig o = Singleton<ChapterConfigManager>.GetSingleton().GetChapterConfig(chapterID);
                         if (PlayState.mainPlayer.mCompleteMember.mArenaInfo.mMaxStage + 1 < o.mOpenDuanWei)
                         {
-                            CommonUtils.GetComponent<UILabel>(obj, mChapterItemLockLabel).text = string.Format(StrTable.getStr(100851, "Code.txt"), Singleton<ArenaStagePropertyMgr>.GetSingleton().GetArenaStageById(o.mOpenDuanWei).mName);
+                            CommonUtils.GetComponent<UILabel>(chapterItem, mChapterItemLockLabel).text = string.Format(StrTable.getStr(100851, "Code.txt"), Singleton<ArenaStagePropertyMgr>.GetSingleton().GetArenaStageById(o.mOpenDuanWei).mName);
                         }
                         else if ((long)PlayState.mainPlayer.Attribute.mLevel < o.mOpenLevel)
                         {
-                            CommonUtils.GetComponent<UILabel>(obj, mChapterItemLockLabel).text = string.Format(StrTable.getStr(100852, "Code.txt"), o.mOpenLevel);
+                            CommonUtils.GetComponent<UILabel>(chapterItem, mChapterItemLockLabel).text = string.Format(StrTable.getStr(100852, "Code.txt"), o.mOpenLevel);
                         }
                         else
                         {
@@ -871,28 +871,28 @@ namespace PridaTec
                 else
                 {
                     int ll = ChapterGuanKaCommonInfo.JinYinChapterOpenCount();
-                    CommonUtils.GetGameObject(obj, mChapterItemLock).SetActive(true);
+                    CommonUtils.GetGameObject(chapterItem, mChapterItemLock).SetActive(true);
                     List<int> guankas = Singleton<RegionPropertyCfgMgr>.GetSingleton().GetJinYingGuanKaID(ll);
                     // For elite, the lock checks the last elite stage of the latest opened elite
                     // chapter (suffix 2), not the chapter being drawn.
                     if (!ChapterGuanKaCommonInfo.GuanKaHasPassed(guankas[guankas.Count - 1] * 10 + 2))
                     {
-                        CommonUtils.GetComponent<UILabel>(obj, mChapterItemLockLabel).text = string.Format(StrTable.getStr(100853, "Code.txt"), CommonUtils.GetChineseNumber(chapterID - 1));
+                        CommonUtils.GetComponent<UILabel>(chapterItem, mChapterItemLockLabel).text = string.Format(StrTable.getStr(100853, "Code.txt"), CommonUtils.GetChineseNumber(chapterID - 1));
                     }
                     else
                     {
-                        CommonUtils.GetComponent<UILabel>(obj, mChapterItemLockLabel).text = string.Format(StrTable.getStr(100850, "Code.txt"), CommonUtils.GetChineseNumber(chapterID));
+                        CommonUtils.GetComponent<UILabel>(chapterItem, mChapterItemLockLabel).text = string.Format(StrTable.getStr(100850, "Code.txt"), CommonUtils.GetChineseNumber(chapterID));
                     }
                 }
             }
             else
             {
-                CommonUtils.GetGameObject(obj, mChapterItemLock).SetActive(false);
+                CommonUtils.GetGameObject(chapterItem, mChapterItemLock).SetActive(false);
             }
 
             if (-1 == baoxiangState)
             {
-                BoxCollider box = CommonUtils.GetComponent<BoxCollider>(obj, mChapterItemJiangLiBaoXiang);
+                BoxCollider box = CommonUtils.GetComponent<BoxCollider>(chapterItem, mChapterItemJiangLiBaoXiang);
                 if (null != box)
                 {
                     GameObject.DestroyImmediate(box);
@@ -900,30 +900,30 @@ namespace PridaTec
             }
             else
             {
-                Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, CommonUtils.GetGameObject(obj, mChapterItemJiangLiBaoXiang)
+                Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, CommonUtils.GetGameObject(chapterItem, mChapterItemJiangLiBaoXiang)
                     , UIButtonDelayMgr.MEventCDType.ECType_4, new UIEventListener.VoidDelegate[1] { ZhangJieBaoXiangOnClick }, new UIEventListener.BoolDelegate[1], null, false);
             }
 
 
             if (chapterOpened)
             {
-                CommonUtils.GetGameObject(obj, mChapterItemStar).SetActive(true);
+                CommonUtils.GetGameObject(chapterItem, mChapterItemStar).SetActive(true);
                 int star = ChapterGuanKaCommonInfo.GetChapterXinJi(chapterID, ChapterGuanKaControl.mCurSelectNanDu);
                 // Same 3-stars-per-stage rule as the box thresholds. The count is shown in red
                 // until every star is earned.
                 int totalStar = ChapterGuanKaControl.mCurSelectNanDu == EFBRegionLevel.EFBRL_NORMAL ?
                     Singleton<RegionPropertyCfgMgr>.GetSingleton().GetPuTongGuanKaCount(chapterID) * 3
                     : Singleton<RegionPropertyCfgMgr>.GetSingleton().GetJinYingGuanKaID(chapterID).Count * 3;
-                CommonUtils.GetComponent<UILabel>(obj, mChapterItemStarCount).text = string.Format("{0}{1}[-]/{2}"
+                CommonUtils.GetComponent<UILabel>(chapterItem, mChapterItemStarCount).text = string.Format("{0}{1}[-]/{2}"
                     , star == totalStar ? "" : "[ff0000]", star, totalStar);
             }
             else
             {
-                CommonUtils.GetGameObject(obj, mChapterItemStar).SetActive(false);
+                CommonUtils.GetGameObject(chapterItem, mChapterItemStar).SetActive(false);
             }
-            CommonUtils.GetGameObject(obj, mChapterItemSelected).SetActive(ChapterGuanKaControl.GetGlobalSelectedChapterID() == chapterID);
+            CommonUtils.GetGameObject(chapterItem, mChapterItemSelected).SetActive(ChapterGuanKaControl.GetGlobalSelectedChapterID() == chapterID);
 
-            CommonUtils.GetGameObject(obj, mCanFight).SetActive(!(ChapterGuanKaControl.GetGlobalSelectedChapterID() == chapterID));
+            CommonUtils.GetGameObject(chapterItem, mCanFight).SetActive(!(ChapterGuanKaControl.GetGlobalSelectedChapterID() == chapterID));
             bool canFight = false;
             if (chapterOpened)
             {
@@ -946,43 +946,43 @@ namespace PridaTec
             }
             if (!canFight)
             {
-                CommonUtils.GetComponent<NGUIParticle>(obj, mCanFight).HandleDelete();
+                CommonUtils.GetComponent<NGUIParticle>(chapterItem, mCanFight).HandleDelete();
             }
             else
             {
-                NGUIParticle particle = CommonUtils.GetComponent<NGUIParticle>(obj, mCanFight);
+                NGUIParticle particle = CommonUtils.GetComponent<NGUIParticle>(chapterItem, mCanFight);
                 if (null == particle.mInstance)
                 {
                     particle.HandleCreate("eff_ui_hx_pipeiduishou_10");
                 }
             }
 
-            Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, obj, UIButtonDelayMgr.MEventCDType.ECType_16, new UIEventListener.VoidDelegate[1] { ChapterOnClick }, new UIEventListener.BoolDelegate[1], null,true);
-            RefreshChapterTiShi(obj, chapterID);
+            Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, chapterItem, UIButtonDelayMgr.MEventCDType.ECType_16, new UIEventListener.VoidDelegate[1] { ChapterOnClick }, new UIEventListener.BoolDelegate[1], null,true);
+            RefreshChapterTiShi(chapterItem, chapterID);
 
             // Maps the reused item object to the chapter it now shows. Click handlers and reward
             // replies resolve the chapter through this map.
-            mNonPersistenLogicMember.mChapterObj[(int)ChapterGuanKaControl.mCurSelectNanDu][obj] = chapterID;
-            mNonPersistenLogicMember.mChapterJiangLiObj[(int)ChapterGuanKaControl.mCurSelectNanDu][CommonUtils.GetGameObject(obj, mChapterItemJiangLiBaoXiang)] = chapterID;
+            mNonPersistenLogicMember.mChapterObj[(int)ChapterGuanKaControl.mCurSelectNanDu][chapterItem] = chapterID;
+            mNonPersistenLogicMember.mChapterJiangLiObj[(int)ChapterGuanKaControl.mCurSelectNanDu][CommonUtils.GetGameObject(chapterItem, mChapterItemJiangLiBaoXiang)] = chapterID;
         }
 
-        void ZhangJieBaoXiangOnClick(GameObject obj)
+        void ZhangJieBaoXiangOnClick(GameObject boxObj)
         {
-            mNonPersistenLogicMember.mBoxInstanceID = obj.GetInstanceID();
-            NetProto.MsgRequestChapterBaoXiang o = new NetProto.MsgRequestChapterBaoXiang();
-            o.ChapterID = mNonPersistenLogicMember.mChapterJiangLiObj[(int)ChapterGuanKaControl.mCurSelectNanDu][obj];
-            Singleton<NetworkManager>.GetSingleton().Send(NetProto.NET_MSG_C2S.NET_CCMsgRequestOneChapterBaoXiang, o, ENetSession.ENS_C2S);
+            mNonPersistenLogicMember.mBoxInstanceID = boxObj.GetInstanceID();
+            NetProto.MsgRequestChapterBaoXiang msg = new NetProto.MsgRequestChapterBaoXiang();
+            msg.ChapterID = mNonPersistenLogicMember.mChapterJiangLiObj[(int)ChapterGuanKaControl.mCurSelectNanDu][boxObj];
+            Singleton<NetworkManager>.GetSingleton().Send(NetProto.NET_MSG_C2S.NET_CCMsgRequestOneChapterBaoXiang, msg, ENetSession.ENS_C2S);
         }
 
-        void ChapterOnClick(GameObject obj)
+        void ChapterOnClick(GameObject chapterItem)
         {
-            GuideUI.Instance().GuideEnd(obj.GetInstanceID());
+            GuideUI.Instance().GuideEnd(chapterItem.GetInstanceID());
             // Clicks on items not yet drawn for the current difficulty are ignored.
-            if (!mNonPersistenLogicMember.mChapterObj[(int)ChapterGuanKaControl.mCurSelectNanDu].ContainsKey(obj))
+            if (!mNonPersistenLogicMember.mChapterObj[(int)ChapterGuanKaControl.mCurSelectNanDu].ContainsKey(chapterItem))
             {
                 return;
             }
-            int chapterID = mNonPersistenLogicMember.mChapterObj[(int)ChapterGuanKaControl.mCurSelectNanDu][obj];
+            int chapterID = mNonPersistenLogicMember.mChapterObj[(int)ChapterGuanKaControl.mCurSelectNanDu][chapterItem];
             if (chapterID == ChapterGuanKaControl.mCurSelectChapterID[(int)ChapterGuanKaControl.mCurSelectNanDu])
             {
                 return;
@@ -1002,7 +1002,7 @@ namespace PridaTec
                         break;
                     }
                 }
-                RefreshChapterItem(obj, ChapterGuanKaControl.GetGlobalSelectedChapterID());
+                RefreshChapterItem(chapterItem, ChapterGuanKaControl.GetGlobalSelectedChapterID());
 
                 if (EFBRegionLevel.EFBRL_NORMAL == ChapterGuanKaControl.mCurSelectNanDu)
                 {
@@ -1067,9 +1067,9 @@ namespace PridaTec
             return false;
         }
 
-        void RefreshChapterTiShi(GameObject obj, int chapterID)
+        void RefreshChapterTiShi(GameObject chapterItem, int chapterID)
         {
-            CommonUtils.GetGameObject(obj, mChapterItemTiShi).SetActive(0 < PlayState.mainPlayer.ChapterStarBaoXiangCanGetCount(chapterID, ChapterGuanKaControl.mCurSelectNanDu) || 1 == PlayState.mainPlayer.ChapterPassBaoXiangState(chapterID, ChapterGuanKaControl.mCurSelectNanDu));
+            CommonUtils.GetGameObject(chapterItem, mChapterItemTiShi).SetActive(0 < PlayState.mainPlayer.ChapterStarBaoXiangCanGetCount(chapterID, ChapterGuanKaControl.mCurSelectNanDu) || 1 == PlayState.mainPlayer.ChapterPassBaoXiangState(chapterID, ChapterGuanKaControl.mCurSelectNanDu));
         }
         #endregion
         #region 关卡
@@ -1139,8 +1139,8 @@ namespace PridaTec
             GameObject itemPrefab = ResourceManager.LoadPrefabCareLocal(mGuanKaItem);
             for (int i = 0; i < visableIndex; ++i)
             {
-                GameObject obj = UnityEngine.Object.Instantiate(itemPrefab) as GameObject;
-                CommonUtils.AddChild(clonChildGORoot, obj);
+                GameObject guanKaItem = UnityEngine.Object.Instantiate(itemPrefab) as GameObject;
+                CommonUtils.AddChild(clonChildGORoot, guanKaItem);
             }
 
             //滚动定位
@@ -1196,7 +1196,7 @@ namespace PridaTec
             RefreshGuanKaItem(go, gkID);
         }
 
-        void RefreshGuanKaItem(GameObject obj, int gkID)
+        void RefreshGuanKaItem(GameObject guanKaItem, int gkID)
         {
             RegionPropertyCfg cfg = Singleton<RegionPropertyCfgMgr>.GetSingleton().GetPropertyCfg((uint)gkID);
             if (null == cfg)
@@ -1214,12 +1214,12 @@ namespace PridaTec
             // gives the displayed position number.
             List<int> jingyingGuankaTemp = Singleton<RegionPropertyCfgMgr>.GetSingleton().GetJinYingGuanKaID(gkID / 1000);
 
-            CommonUtils.BrightGreyIcon(CommonUtils.GetComponent<UISprite>(obj, mGuanKaItemBack), opened);
-            CommonUtils.SetIcon(CommonUtils.GetComponent<UISprite>(obj, mGuanKaItemBack), selected ? "PHB_liebiaoanniu02" : "PHB_liebiaoanniu01");
-            CommonUtils.BrightGreyIcon(CommonUtils.GetComponent<UISprite>(obj, mGuanKaItemLeft), opened);
-            CommonUtils.SetIcon(CommonUtils.GetComponent<UISprite>(obj, mGuanKaItemLeft), passed ? "GKXZ_baioshi" : selected ? "GKXZ_fuhao" : "GKXZ_fuhao2");
+            CommonUtils.BrightGreyIcon(CommonUtils.GetComponent<UISprite>(guanKaItem, mGuanKaItemBack), opened);
+            CommonUtils.SetIcon(CommonUtils.GetComponent<UISprite>(guanKaItem, mGuanKaItemBack), selected ? "PHB_liebiaoanniu02" : "PHB_liebiaoanniu01");
+            CommonUtils.BrightGreyIcon(CommonUtils.GetComponent<UISprite>(guanKaItem, mGuanKaItemLeft), opened);
+            CommonUtils.SetIcon(CommonUtils.GetComponent<UISprite>(guanKaItem, mGuanKaItemLeft), passed ? "GKXZ_baioshi" : selected ? "GKXZ_fuhao" : "GKXZ_fuhao2");
 
-            CommonUtils.GetGameObject(obj, mGuanKaItemFinishMark).SetActive(passed);
+            CommonUtils.GetGameObject(guanKaItem, mGuanKaItemFinishMark).SetActive(passed);
 
             bool isBossGuanKa = false;
             if (ChapterGuanKaControl.mCurSelectNanDu == EFBRegionLevel.EFBRL_DIFFICET)
@@ -1237,24 +1237,24 @@ namespace PridaTec
             {
                 isBossGuanKa = cfg.mJieDian;
             }
-            CommonUtils.VisableIconByAlpha(CommonUtils.GetComponent<UISprite>(obj, mGuanKaItemJieDianMark), isBossGuanKa);
-            CommonUtils.BrightGreyIcon(CommonUtils.GetComponent<UISprite>(obj, mGuanKaItemJieDianMark), opened);
+            CommonUtils.VisableIconByAlpha(CommonUtils.GetComponent<UISprite>(guanKaItem, mGuanKaItemJieDianMark), isBossGuanKa);
+            CommonUtils.BrightGreyIcon(CommonUtils.GetComponent<UISprite>(guanKaItem, mGuanKaItemJieDianMark), opened);
 
             if (opened)
             {
-                CommonUtils.GetGameObject(obj, mGuanKaItemStarNode).SetActive(true);
+                CommonUtils.GetGameObject(guanKaItem, mGuanKaItemStarNode).SetActive(true);
                 int star = ChapterGuanKaCommonInfo.GetGuanKaXinJi(gkSYSID);
                 for (int i = 1; i <= 3; ++i)
                 {
-                    CommonUtils.BrightGreyIcon(CommonUtils.GetComponent<UISprite>(obj, string.Format(mGuanKaItemStar, i)), i <= star);
+                    CommonUtils.BrightGreyIcon(CommonUtils.GetComponent<UISprite>(guanKaItem, string.Format(mGuanKaItemStar, i)), i <= star);
                 }
             }
             else
             {
-                CommonUtils.GetGameObject(obj, mGuanKaItemStarNode).SetActive(false);
+                CommonUtils.GetGameObject(guanKaItem, mGuanKaItemStarNode).SetActive(false);
             }
 
-            CommonUtils.GetGameObject(obj, mGuanKaItemLock).SetActive(!opened);
+            CommonUtils.GetGameObject(guanKaItem, mGuanKaItemLock).SetActive(!opened);
 
             int guankaIndex = 1;
             if (ChapterGuanKaControl.mCurSelectNanDu == EFBRegionLevel.EFBRL_NORMAL)
@@ -1272,23 +1272,23 @@ namespace PridaTec
                     }
                 }
             }
-            CommonUtils.GetComponent<UILabel>(obj, mGuanKaItemName).text = string.Format("{0}.{1}", guankaIndex, cfg.mName);
-            CommonUtils.GetComponent<UILabel>(obj, mGuanKaItemName).color = opened ? Color.white : Color.grey;
+            CommonUtils.GetComponent<UILabel>(guanKaItem, mGuanKaItemName).text = string.Format("{0}.{1}", guankaIndex, cfg.mName);
+            CommonUtils.GetComponent<UILabel>(guanKaItem, mGuanKaItemName).color = opened ? Color.white : Color.grey;
 
             if (selected)
             {
-                CommonUtils.GetGameObject(obj, mGuanKaItemSelected).SetActive(true);
-                CommonUtils.GetGameObject(obj, mGuanKaItemWuPingNode).SetActive(true);
+                CommonUtils.GetGameObject(guanKaItem, mGuanKaItemSelected).SetActive(true);
+                CommonUtils.GetGameObject(guanKaItem, mGuanKaItemWuPingNode).SetActive(true);
             }
             else
             {
-                CommonUtils.GetGameObject(obj, mGuanKaItemSelected).SetActive(false);
-                CommonUtils.GetGameObject(obj, mGuanKaItemWuPingNode).SetActive(false);
+                CommonUtils.GetGameObject(guanKaItem, mGuanKaItemSelected).SetActive(false);
+                CommonUtils.GetGameObject(guanKaItem, mGuanKaItemWuPingNode).SetActive(false);
             }
 
             if (selected)
             {
-                GameObject parentObj = CommonUtils.GetGameObject(obj, mGuanKaItemWuPingNode);
+                GameObject parentObj = CommonUtils.GetGameObject(guanKaItem, mGuanKaItemWuPingNode);
                 RegionDropPropertyCfg DropCfg = Singleton<RegionDropPropertyCfgMgr>.GetSingleton().GetPropertyCfg(gkSYSID);
                 if (null != DropCfg)
                 {
@@ -1308,8 +1308,8 @@ namespace PridaTec
                         {
                             if (mNonPersistenLogicMember.mDropItemUI.Count <= i)
                             {
-                                GameObject t = UnityEngine.Object.Instantiate(ResourceManager.LoadPrefabCareLocal(mGuanKaItemWuPingItem)) as GameObject;
-                                mNonPersistenLogicMember.mDropItemUI.Add(new AnyItemUI(this, t, null));
+                                GameObject dropItemObj = UnityEngine.Object.Instantiate(ResourceManager.LoadPrefabCareLocal(mGuanKaItemWuPingItem)) as GameObject;
+                                mNonPersistenLogicMember.mDropItemUI.Add(new AnyItemUI(this, dropItemObj, null));
                             }
                             mNonPersistenLogicMember.mDropItemUI[i].mRoot.transform.parent = parentObj.transform;
                             // Drops are right-aligned, 53.5 units apart, with at most 4 shown. For
@@ -1331,17 +1331,17 @@ namespace PridaTec
                     Debug.LogError(string.Format("关卡:{0} 找不到掉落配置。", gkSYSID));
                 }
             }
-            Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, obj, UIButtonDelayMgr.MEventCDType.ECType_16, new UIEventListener.VoidDelegate[1] { GuanKaOnClick }, new UIEventListener.BoolDelegate[1], null,true);
+            Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, guanKaItem, UIButtonDelayMgr.MEventCDType.ECType_16, new UIEventListener.VoidDelegate[1] { GuanKaOnClick }, new UIEventListener.BoolDelegate[1], null,true);
 
             // Maps the reused stage item to the stage ID it shows. GuanKaOnClick reads this to
             // build the stage key.
-            mNonPersistenLogicMember.mGuanKaObj[obj] = gkID;
+            mNonPersistenLogicMember.mGuanKaObj[guanKaItem] = gkID;
         }
 
-        void GuanKaOnClick(GameObject obj)
+        void GuanKaOnClick(GameObject guanKaItem)
         {
-            GuideUI.Instance().GuideEnd(obj.GetInstanceID());
-            int gkSYSID = mNonPersistenLogicMember.mGuanKaObj[obj] * 10 + (int)ChapterGuanKaControl.mCurSelectNanDu;
+            GuideUI.Instance().GuideEnd(guanKaItem.GetInstanceID());
+            int gkSYSID = mNonPersistenLogicMember.mGuanKaObj[guanKaItem] * 10 + (int)ChapterGuanKaControl.mCurSelectNanDu;
             if (gkSYSID == ChapterGuanKaControl.GetGlobalSelectedRegionLevelID())
             {
                 return;
@@ -1361,7 +1361,7 @@ namespace PridaTec
                         break;
                     }
                 }
-                RefreshGuanKaItem(obj, ChapterGuanKaControl.GetGlobalSelectedRegionID());
+                RefreshGuanKaItem(guanKaItem, ChapterGuanKaControl.GetGlobalSelectedRegionID());
                 RefreshGuanKaXiang();
             }
         }
@@ -1870,17 +1870,17 @@ namespace PridaTec
         }
 
 
-        void StarTreasureOnClick(GameObject obj)
+        void StarTreasureOnClick(GameObject boxObj)
         {
-            mNonPersistenLogicMember.mBoxInstanceID = obj.GetInstanceID();
+            mNonPersistenLogicMember.mBoxInstanceID = boxObj.GetInstanceID();
             // Box objects are named Box1 to Box3, and the number is the box index.
-            int boxBitIndex = System.Convert.ToInt32(obj.name.Replace("Box", ""));
+            int boxBitIndex = System.Convert.ToInt32(boxObj.name.Replace("Box", ""));
             MainPlayer.ChapterBaoXiangState boxState = PlayState.mainPlayer.GetChapterStarBaoXiangState(ChapterGuanKaControl.mCurSelectChapterID[(int)ChapterGuanKaControl.mCurSelectNanDu], ChapterGuanKaControl.mCurSelectNanDu, boxBitIndex);
             switch (boxState)
             {
                 case MainPlayer.ChapterBaoXiangState.can_not_get:
                     {
-                        GuideUI.Instance().GuideEnd(obj.GetInstanceID());
+                        GuideUI.Instance().GuideEnd(boxObj.GetInstanceID());
                         Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<TreasureRewardUI>().Open(TreasureRewardUI.TreasureType.Star,
                             ChapterGuanKaControl.mCurSelectChapterID[(int)ChapterGuanKaControl.mCurSelectNanDu],ChapterGuanKaControl.mCurSelectGuanKaID[(int)ChapterGuanKaControl.mCurSelectNanDu],
                             ChapterGuanKaControl.mCurSelectNanDu,boxBitIndex);
@@ -1888,19 +1888,19 @@ namespace PridaTec
                     }
                 case MainPlayer.ChapterBaoXiangState.can_get:
                     {
-                        CMsgPrizeCapterBaoXiang o = new CMsgPrizeCapterBaoXiang();
-                        o.capterid = ChapterGuanKaControl.mCurSelectChapterID[(int)ChapterGuanKaControl.mCurSelectNanDu];
+                        CMsgPrizeCapterBaoXiang msg = new CMsgPrizeCapterBaoXiang();
+                        msg.capterid = ChapterGuanKaControl.mCurSelectChapterID[(int)ChapterGuanKaControl.mCurSelectNanDu];
                         // Shift precedence is lower than + and -, so this computes 1 <<
                         // (boxBitIndex - 1 + offset). Normal boxes 1–3 map to bits 0–2 (values 1,
                         // 2, 4). Elite boxes use an offset of 3 and map to bits 3–5. For example,
                         // elite box 2 is 1 << 4 = 16.
-                        o.baoxiangid = (NetProto.ECapterBaoXiangID)(1<<boxBitIndex - 1 + (EFBRegionLevel.EFBRL_NORMAL == ChapterGuanKaControl.mCurSelectNanDu ? 0 : 3));
-                        Singleton<NetworkManager>.GetSingleton().Send(NetProto.NET_MSG_C2S.NET_CCMsgPrizeFBCapterBaoXiang, o, ENetSession.ENS_C2S);
+                        msg.baoxiangid = (NetProto.ECapterBaoXiangID)(1<<boxBitIndex - 1 + (EFBRegionLevel.EFBRL_NORMAL == ChapterGuanKaControl.mCurSelectNanDu ? 0 : 3));
+                        Singleton<NetworkManager>.GetSingleton().Send(NetProto.NET_MSG_C2S.NET_CCMsgPrizeFBCapterBaoXiang, msg, ENetSession.ENS_C2S);
                         break;
                     }
                 case MainPlayer.ChapterBaoXiangState.getted:
                     {
-                        GuideUI.Instance().GuideEnd(obj.GetInstanceID());
+                        GuideUI.Instance().GuideEnd(boxObj.GetInstanceID());
                         Event evt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
                         evt.AddParam("MSG", StrTable.getStr(100856, "Code.txt"));
                         Singleton<EventManager>.GetSingleton().PostEvent(evt);

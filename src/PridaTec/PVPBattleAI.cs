@@ -157,7 +157,7 @@ namespace PridaTec
                     break;
                 case EEventName.EN_ENTER_MINGJIANG_SUCCESS:
                     WuJiang wujiang = evt.GetParam("wujiang") as WuJiang;
-                    bool flag = false;
+                    bool addTrigger = false;
                     // Only enemy heroes that start a special skill create reaction triggers. Each
                     // skill uId gets at most one trigger, however often the skill is used.
                     if (wujiang != null && wujiang.ParentPlayerGUID != this.mRobotPlayer.TargetGuid)
@@ -176,7 +176,7 @@ namespace PridaTec
                                     return false;
                                 })) == null)
                                     this.mListSkillTrigger.Add(new TriggerInfo(wujiang, wujiang.Target as WuJiang, skillCd.Skill, (float)skillCd.Skill.BreakBegin, (float)skillCd.Skill.BreakEnd));
-                                flag = true;
+                                addTrigger = true;
                             }
                             // The defense roll runs on its own, after the break roll. Its flag
                             // decides only whether a defense trigger is added, because the break
@@ -184,15 +184,15 @@ namespace PridaTec
                             if (skillCd.Skill.AIDefenseType != 0 && (int)skillCd.Skill.AIDefenseDamageRate >= UnityEngine.Random.Range(0, 100))
                             {
                                 WuJiang target = wujiang.Target as WuJiang;
-                                flag = false;
+                                addTrigger = false;
                                 if (skillCd.Skill.AIDefenseType == 1)
                                 {
-                                    flag = true;
+                                    addTrigger = true;
                                 }
                                 else
                                 {
                                     if (skillCd.Skill.AITargetType == 1 && target != null)
-                                        flag = true;
+                                        addTrigger = true;
                                     else if (skillCd.Skill.AITargetType == 2 && target != null)
                                     {
                                         int index;
@@ -202,10 +202,10 @@ namespace PridaTec
                                                 break;
                                         }
                                         if (index != 3)
-                                            flag = false;
+                                            addTrigger = false;
                                     }
                                 }
-                                if (flag && this.mListSkillTrigger.Find((Predicate<TriggerInfo>)(xxx =>
+                                if (addTrigger && this.mListSkillTrigger.Find((Predicate<TriggerInfo>)(xxx =>
                                 {
                                     if (xxx.mSkillCfg != null)
                                         return xxx.mSkillCfg.uId == skillCd.Skill.uId;
@@ -526,7 +526,7 @@ namespace PridaTec
                                             if (aiProperty.GetSkillAIType() == SkillAIType.SingleDefense)
                                             {
                                                 SingleDefense singleDefense = aiProperty as SingleDefense;
-                                                bool flag = false;
+                                                bool inDefenseRange = false;
                                                 int defenseTarget = (int)singleDefense.mDefenseTarget;
                                                 // Defense targets 1 and 2 always test distance to
                                                 // the attacked hero. Target 3 tests it only when the
@@ -536,15 +536,15 @@ namespace PridaTec
                                                     if (defenseTarget == 3 && trigger.mSkillCfg.AITargetType == 2)
                                                     {
                                                         if ((double)(this.mController.matchWuJiang[index1].GetPosition() - trigger.target.GetPosition()).sqrMagnitude <= (double)singleDefense.mDefenseRange)
-                                                            flag = true;
+                                                            inDefenseRange = true;
                                                     }
                                                 }
                                                 else
                                                 {
                                                     if ((double)(this.mController.matchWuJiang[index1].GetPosition() - trigger.target.GetPosition()).sqrMagnitude <= (double)singleDefense.mDefenseRange)
-                                                        flag = true;
+                                                        inDefenseRange = true;
                                                 }
-                                                if (flag && UnityEngine.Random.Range(0, 100) < (int)singleDefense.mRate)
+                                                if (inDefenseRange && UnityEngine.Random.Range(0, 100) < (int)singleDefense.mRate)
                                                 {
                                                     triggerPending = 1;
                                                     if (!this.mController.matchWuJiang[index1].mIsChangeWJWait && !this.mController.matchWuJiang[index1].GetAI().ParamIsTrue("EnableMingJiang") && (this.mController.matchWuJiang[index1].GetFSM().CurrentState().StateType() != 5 && !this.mController.matchWuJiang[index1].IsChenMo) && (!this.mController.matchWuJiang[index1].IsInYingKong() && skill.IsReady) && (double)freeEnergy >= (double)skill.SkillEnergyValue)
@@ -672,7 +672,7 @@ namespace PridaTec
                                             wuJiang = this.mController.matchWuJiang[index2].Target as WuJiang;
                                         if (wuJiang != null)
                                         {
-                                            bool flag = false;
+                                            bool buffTestPassed = false;
                                             // In server-run PVP the buff stacks come from the
                                             // controller, because the local buff list is not used
                                             // there.
@@ -680,15 +680,15 @@ namespace PridaTec
                                             {
                                                 Buff buff = wuJiang.Buffs.Find((Predicate<Buff>)(xxx => (long)(ulong)xxx.mResId == (long)skillAiBuffTest.mBuffId));
                                                 if (buff != null && ((int)skillAiBuffTest.mTestGuiZe == 1 && (int)buff.mCurrentStack > (int)skillAiBuffTest.mTestCeng || (int)skillAiBuffTest.mTestGuiZe == 2 && (int)buff.mCurrentStack < (int)skillAiBuffTest.mTestCeng))
-                                                    flag = true;
+                                                    buffTestPassed = true;
                                             }
                                             else
                                             {
                                                 int aiBuffStack = this.mController.GetAIBuffStack(skillAiBuffTest.mBuffId);
                                                 if ((int)skillAiBuffTest.mTestGuiZe == 1 && aiBuffStack > (int)skillAiBuffTest.mTestCeng || (int)skillAiBuffTest.mTestGuiZe == 2 && aiBuffStack < (int)skillAiBuffTest.mTestCeng)
-                                                    flag = true;
+                                                    buffTestPassed = true;
                                             }
-                                            if (flag && (UnityEngine.Random.Range(0, 100) < (int)skillAiBuffTest.mRate || (double)freeEnergy >= 10.0) && (!this.mController.matchWuJiang[index2].mIsChangeWJWait && !this.mController.matchWuJiang[index2].GetAI().ParamIsTrue("EnableMingJiang") && (this.mController.matchWuJiang[index2].GetFSM().CurrentState().StateType() != 5 && !this.mController.matchWuJiang[index2].IsChenMo) && (!this.mController.matchWuJiang[index2].IsInYingKong() && skill.IsReady)) && (double)freeEnergy >= (double)skill.SkillEnergyValue)
+                                            if (buffTestPassed && (UnityEngine.Random.Range(0, 100) < (int)skillAiBuffTest.mRate || (double)freeEnergy >= 10.0) && (!this.mController.matchWuJiang[index2].mIsChangeWJWait && !this.mController.matchWuJiang[index2].GetAI().ParamIsTrue("EnableMingJiang") && (this.mController.matchWuJiang[index2].GetFSM().CurrentState().StateType() != 5 && !this.mController.matchWuJiang[index2].IsChenMo) && (!this.mController.matchWuJiang[index2].IsInYingKong() && skill.IsReady)) && (double)freeEnergy >= (double)skill.SkillEnergyValue)
                                             {
                                                 this.mController.matchWuJiang[index2].GetAI().SetParam("EnableMingJiang", (object)true);
                                                 return;

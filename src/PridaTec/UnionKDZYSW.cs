@@ -158,10 +158,10 @@ namespace PridaTec
 
                             // Buy-win cost = HuiLuJiChuZhi + PingJunShouWeiHuJiaoCiShu * current
                             // help cost, truncated to int. For example, 50 + 2.5 * 10 gives 75.
-                            float count = Singleton<WarOfOreCfg>.GetSingleton().HuiLuJiChuZhi + Singleton<WarOfOreCfg>.GetSingleton().PingJunShouWeiHuJiaoCiShu * ZhiYuanCount;
-                            mUI2DBase.GetComponent<UILabel>(mUI2DBase.GameObject.transform, mMaiTongNumber).text = ((int)count).ToString();
+                            float buyWinCost = Singleton<WarOfOreCfg>.GetSingleton().HuiLuJiChuZhi + Singleton<WarOfOreCfg>.GetSingleton().PingJunShouWeiHuJiaoCiShu * ZhiYuanCount;
+                            mUI2DBase.GetComponent<UILabel>(mUI2DBase.GameObject.transform, mMaiTongNumber).text = ((int)buyWinCost).ToString();
                             
-                                mNonPersistenLogicMember.mCurMaiTongXiaoHao = (int)(count);
+                                mNonPersistenLogicMember.mCurMaiTongXiaoHao = (int)(buyWinCost);
                             
                            
                         }
@@ -204,10 +204,10 @@ namespace PridaTec
             // Stored before the wait, so a second animation that starts meanwhile measures from
             // this value.
             mNonPersistenLogicMember.mLaoZhangLi = newzhanli;
-            NumberTextGrowScript b = mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mWeFight).gameObject.AddComponent<NumberTextGrowScript>();
-            b.Reset();
-            b.deltaValue = 1;            //数字跳跃的间隔时间
-            b.value = newzhanli;
+            NumberTextGrowScript growScript = mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mWeFight).gameObject.AddComponent<NumberTextGrowScript>();
+            growScript.Reset();
+            growScript.deltaValue = 1;            //数字跳跃的间隔时间
+            growScript.value = newzhanli;
 
             mUI2DBase.GetComponent<UILabel>(mUI2DBase.GameObject.transform, mAddFight).text = "+" + addFight.ToString();
 
@@ -404,10 +404,10 @@ new UIEventListener.VoidDelegate[] { GongJiClick });
             {
                 int ZhiYuanCount = Singleton<WarOfOreCfg>.GetSingleton().GetHJZYbyCiShu((int)mNonPersistenLogicMember.mTuXiInfo.wk.call_help_count);
                 mUI2DBase.GetComponent<UILabel>(mUI2DBase.GameObject.transform, mZhiYuanNumber).text = ZhiYuanCount.ToString();
-                float count1 = Singleton<WarOfOreCfg>.GetSingleton().HuiLuJiChuZhi + Singleton<WarOfOreCfg>.GetSingleton().PingJunShouWeiHuJiaoCiShu * ZhiYuanCount;
-                mUI2DBase.GetComponent<UILabel>(mUI2DBase.GameObject.transform, mMaiTongNumber).text = ((int)count1).ToString();
+                float buyWinCost = Singleton<WarOfOreCfg>.GetSingleton().HuiLuJiChuZhi + Singleton<WarOfOreCfg>.GetSingleton().PingJunShouWeiHuJiaoCiShu * ZhiYuanCount;
+                mUI2DBase.GetComponent<UILabel>(mUI2DBase.GameObject.transform, mMaiTongNumber).text = ((int)buyWinCost).ToString();
 
-                    mNonPersistenLogicMember.mCurMaiTongXiaoHao = (int)(count1);
+                    mNonPersistenLogicMember.mCurMaiTongXiaoHao = (int)(buyWinCost);
                    
                 // The remaining buy-win count is shown as remaining/max. NGUI color tags make it
                 // green while some remain and red at 0 or below.
@@ -438,21 +438,20 @@ new UIEventListener.VoidDelegate[] { GongJiClick });
         }
 
         /// <summary>
-        /// Slot names start at 0 here. Both branches enable slots 0 to num.
+        /// Slot names start at 0 here. Both branches enable slots 0 to count.
         /// </summary>
         public void refreshRenShu(int count)
         {
-            int num = count;
-            if (num <= 5)
+            if (count <= 5)
             {
-                for (int i = 0; i <= num; i++)
+                for (int i = 0; i <= count; i++)
                 {
                     mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mWe + "/" + i.ToString()).gameObject.SetActive(true);
                 }
             }
             else
             {
-                for (int i = 0; i <= num; i++)
+                for (int i = 0; i <= count; i++)
                 {
                     mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mWe + "/" + i.ToString()).gameObject.SetActive(true);
                 }

@@ -186,7 +186,7 @@ namespace PridaTec
                 // 100, 099, 098, so their string order matches their numeric order.
                 gO.name = (100-i).ToString("D3");
                 gO.transform.FindChild("Label").GetComponent<UILabel>().text = string.Format(StrTable.getStr(101190), mPersistenLogicMember.mDangCiJinE[i]);
-                int num = 0;
+                int ticketCount = 0;
                 for(int j=0;j<mPersistenLogicMember.mCfg.daliyPrize.Count;j++)
                 {
                     // Each tier row adds up the coupon count of every daily prize whose
@@ -202,13 +202,13 @@ namespace PridaTec
                             {
                                 if(mPersistenLogicMember.mCfg.daliyPrize[j].goodslist[k].goodsname == ((int)RewardLibrary.EConstItemID.COIN_TICKET).ToString())
                                 {
-                                    num += mPersistenLogicMember.mCfg.daliyPrize[j].goodslist[k].goodscount;
+                                    ticketCount += mPersistenLogicMember.mCfg.daliyPrize[j].goodslist[k].goodscount;
                                 }
                             }
                         }
                     }
                 }
-                gO.transform.FindChild("Count").GetComponent<UILabel>().text = "x"+num;
+                gO.transform.FindChild("Count").GetComponent<UILabel>().text = "x"+ticketCount;
             }
             // Reset the scroll view after the rows are added so the list starts from its top.
             mNonPersistenLogicMember.mUITable.gameObject.transform.parent.GetComponent<UIScrollView>().ResetPosition();
@@ -243,17 +243,17 @@ namespace PridaTec
 
                 mUI2DBase.GetComponent<Transform>(mUI2DBase.GameObject.transform, mShengYuTime).parent.gameObject.SetActive(true);
                 mUI2DBase.GetComponent<UILabel>(mUI2DBase.GameObject.transform, mTiShi).text = StrTable.getStr(101191);
-                int num = 0;
+                int claimableDays = 0;
                 for (int j = 0; j < mPersistenLogicMember.mCfg.daliyPrize.Count; j++)
                 {
                     // Every daily prize whose chargevalue is at or below the total counts as one
                     // claimable day.
                     if (mPersistenLogicMember.mCfg.daliyPrize[j].chargevalue <= mPersistenLogicMember.mInfo.totalchargedvalue)
                     {
-                        num += 1;
+                        claimableDays += 1;
                     }
                 }
-                mUI2DBase.GetComponent<UILabel>(mUI2DBase.GameObject.transform, mLingQuCiShu).text = string.Format(StrTable.getStr(101192), num);
+                mUI2DBase.GetComponent<UILabel>(mUI2DBase.GameObject.transform, mLingQuCiShu).text = string.Format(StrTable.getStr(101192), claimableDays);
                 // The total is shown divided by 10 with integer division, so 1234 shows as 123.
                 mUI2DBase.GetComponent<UILabel>(mUI2DBase.GameObject.transform, mCurChongZhi).text = string.Format(StrTable.getStr(101193), mPersistenLogicMember.mInfo.totalchargedvalue / 10);
                 // Find the first tier in list order that is above the current total, and show how
@@ -342,24 +342,24 @@ namespace PridaTec
                     // slot is hidden. With two, the first slot moves left.
                     if (item.goodslist.Count == 1)
                     {
-                        AnyItemInfo yy = AnyItemInfoManager.GetSingleton().CreateAnyItemInfo();
-                        yy.FillData((RewardLibrary.AnyItemType)item.goodslist[0].goodstype, item.goodslist[0].goodsname, item.goodslist[0].goodscount);
-                        yy.mName = null;
-                        new AnyItemUI(this, mUI2DBase.GetComponent<Transform>(mUI2DBase.GameObject.transform, mCurPrize1).gameObject, yy);
+                        AnyItemInfo prizeInfo = AnyItemInfoManager.GetSingleton().CreateAnyItemInfo();
+                        prizeInfo.FillData((RewardLibrary.AnyItemType)item.goodslist[0].goodstype, item.goodslist[0].goodsname, item.goodslist[0].goodscount);
+                        prizeInfo.mName = null;
+                        new AnyItemUI(this, mUI2DBase.GetComponent<Transform>(mUI2DBase.GameObject.transform, mCurPrize1).gameObject, prizeInfo);
                         mUI2DBase.GetComponent<Transform>(mUI2DBase.GameObject.transform, mCurPrize1).localPosition = new Vector3(0f, 67.7f, 0f);
                         mUI2DBase.GetComponent<Transform>(mUI2DBase.GameObject.transform, mCurPrize2).gameObject.SetActive(false);
                     }
                     if (item.goodslist.Count == 2)
                     {
-                        AnyItemInfo aa = AnyItemInfoManager.GetSingleton().CreateAnyItemInfo();
-                        aa.FillData((RewardLibrary.AnyItemType)item.goodslist[0].goodstype, item.goodslist[0].goodsname, item.goodslist[0].goodscount);
-                        aa.mName = null;
-                        new AnyItemUI(this, mUI2DBase.GetComponent<Transform>(mUI2DBase.GameObject.transform, mCurPrize1).gameObject, aa);
+                        AnyItemInfo firstPrizeInfo = AnyItemInfoManager.GetSingleton().CreateAnyItemInfo();
+                        firstPrizeInfo.FillData((RewardLibrary.AnyItemType)item.goodslist[0].goodstype, item.goodslist[0].goodsname, item.goodslist[0].goodscount);
+                        firstPrizeInfo.mName = null;
+                        new AnyItemUI(this, mUI2DBase.GetComponent<Transform>(mUI2DBase.GameObject.transform, mCurPrize1).gameObject, firstPrizeInfo);
 
-                        AnyItemInfo bb = AnyItemInfoManager.GetSingleton().CreateAnyItemInfo();
-                        bb.FillData((RewardLibrary.AnyItemType)item.goodslist[1].goodstype, item.goodslist[1].goodsname, item.goodslist[1].goodscount);
-                        bb.mName = null;
-                        new AnyItemUI(this, mUI2DBase.GetComponent<Transform>(mUI2DBase.GameObject.transform, mCurPrize2).gameObject, bb);
+                        AnyItemInfo secondPrizeInfo = AnyItemInfoManager.GetSingleton().CreateAnyItemInfo();
+                        secondPrizeInfo.FillData((RewardLibrary.AnyItemType)item.goodslist[1].goodstype, item.goodslist[1].goodsname, item.goodslist[1].goodscount);
+                        secondPrizeInfo.mName = null;
+                        new AnyItemUI(this, mUI2DBase.GetComponent<Transform>(mUI2DBase.GameObject.transform, mCurPrize2).gameObject, secondPrizeInfo);
                         mUI2DBase.GetComponent<Transform>(mUI2DBase.GameObject.transform, mCurPrize1).localPosition = new Vector3(-59f, 67.7f, 0f);
                         mUI2DBase.GetComponent<Transform>(mUI2DBase.GameObject.transform, mCurPrize2).gameObject.SetActive(true);
 
@@ -444,7 +444,7 @@ namespace PridaTec
                         mPersistenLogicMember.mDangCiJinE.Clear();
                         // Starting at -1 lets the first prize always open a new tier, unless its
                         // chargevalue is itself -1.
-                        int num = -1;
+                        int lastChargeValue = -1;
                         int dangci = 0;
                         // Build the tier list from runs of equal chargevalue in day order. For
                         // example, days with values 60,60,300,300 give the tiers [60,300] named
@@ -452,9 +452,9 @@ namespace PridaTec
                         // becomes a new tier.
                         for (int i=0;i <mPersistenLogicMember.mCfg.daliyPrize.Count;i++)
                         {
-                            if (mPersistenLogicMember.mCfg.daliyPrize[i].chargevalue != num)
+                            if (mPersistenLogicMember.mCfg.daliyPrize[i].chargevalue != lastChargeValue)
                             {
-                                num = mPersistenLogicMember.mCfg.daliyPrize[i].chargevalue;
+                                lastChargeValue = mPersistenLogicMember.mCfg.daliyPrize[i].chargevalue;
                                 dangci += 1;
                                 mPersistenLogicMember.mDangCi[mPersistenLogicMember.mCfg.daliyPrize[i].chargevalue] = string.Format(StrTable.getStr(101198), dangci);
                                 mPersistenLogicMember.mDangCiJinE.Add(mPersistenLogicMember.mCfg.daliyPrize[i].chargevalue);

@@ -442,9 +442,9 @@ namespace ResourceControl
             // The bool is always the first token, even with no dependencies. import reads index 0
             // without checking, so it depends on this.
             string upDirectDeps = mUseUpDirectDeps.ToString() + ";";
-            foreach (string str in mAllUpDirectDeps)
+            foreach (string dep in mAllUpDirectDeps)
             {
-                upDirectDeps += str.ToLower().Replace("/resources/", "/absresources/") + ";";
+                upDirectDeps += dep.ToLower().Replace("/resources/", "/absresources/") + ";";
             }
             element.SetAttribute("upDirectDeps", upDirectDeps);
         }
@@ -459,8 +459,8 @@ namespace ResourceControl
         public void import(XmlElement element)
         {
             #region 资源的包含信息解析
-            string text = element.GetAttribute("extraInfo");
-            parseAssetExtraInfo(ref text, ref mCanDeleteAssetBundleByPrefab, ref mCanDeleteAssetbundleByAssetDeps, ref mCanDeleteAssetbundleByPackage,
+            string extraInfo = element.GetAttribute("extraInfo");
+            parseAssetExtraInfo(ref extraInfo, ref mCanDeleteAssetBundleByPrefab, ref mCanDeleteAssetbundleByAssetDeps, ref mCanDeleteAssetbundleByPackage,
                                           ref mAllPackageMaterialTextureInfo, ref mSpecialAssetBundleFileExistLevel, ref mAllPackageMaterialInfo,
                                           ref mAllPackageMeshInfo, ref mAllPackageAnimatorControllerInfo, ref mAllPackageShaderInfo,
                                           ref mAllPackageUITextureInfo, ref mAllPackageUIAtlasInfo, ref mAllPackageEasyJoystickAreaTextureInfo, 
@@ -527,7 +527,7 @@ namespace ResourceControl
         /// a string length. The mPackageX flags are set directly on this object; the rest go
         /// through the ref parameters.
         /// </summary>
-        private void parseAssetExtraInfo(ref string text,
+        private void parseAssetExtraInfo(ref string extraInfo,
                                          ref bool canDeleteAssetBundleByPrefab,
                                          ref bool canDeleteAssetbundleByAssetDeps,
                                          ref bool canDeleteAssetbundleByPackage,
@@ -548,11 +548,11 @@ namespace ResourceControl
 
             // Each pass handles the token ending at index. A section with extra tokens moves index
             // to its last token, so the shared step at the bottom lands on the next field.
-            int index = text.IndexOf(";");
+            int index = extraInfo.IndexOf(";");
             char[] splitSpan = { '|' };
             while (-1 != index)
             {
-                string temp = text.Substring(beginIndex, index - beginIndex);
+                string temp = extraInfo.Substring(beginIndex, index - beginIndex);
 
                 if (0 == length)
                 {
@@ -572,19 +572,19 @@ namespace ResourceControl
                     if (mPackageMaterialTexture)
                     {
                         beginIndex = index + 1;
-                        index = text.IndexOf(";", beginIndex);
-                        temp = text.Substring(beginIndex, index - beginIndex);
+                        index = extraInfo.IndexOf(";", beginIndex);
+                        temp = extraInfo.Substring(beginIndex, index - beginIndex);
                         // A count of 0 reads nothing. An input with fewer tokens than the count
                         // makes IndexOf return -1, and Substring then throws.
                         for (int i = System.Convert.ToInt32(temp); i > 0; --i)
                         {
                             beginIndex = index + 1;
-                            index = text.IndexOf(";", beginIndex);
-                            string textureName = text.Substring(beginIndex, index - beginIndex);
+                            index = extraInfo.IndexOf(";", beginIndex);
+                            string textureName = extraInfo.Substring(beginIndex, index - beginIndex);
 
                             beginIndex = index + 1;
-                            index = text.IndexOf(";", beginIndex);
-                            string properityName = text.Substring(beginIndex, index - beginIndex);
+                            index = extraInfo.IndexOf(";", beginIndex);
+                            string properityName = extraInfo.Substring(beginIndex, index - beginIndex);
 
                             PackageMaterialTexture info = new PackageMaterialTexture();
                             info.mTextureName = textureName;
@@ -597,7 +597,7 @@ namespace ResourceControl
                             }
                             else
                             {
-                                Debug.LogError(mAssetName + "\n打包资源错误 : 解析组装纹理信息 : " + text);
+                                Debug.LogError(mAssetName + "\n打包资源错误 : 解析组装纹理信息 : " + extraInfo);
                             }
 
                         }
@@ -614,13 +614,13 @@ namespace ResourceControl
                     if (mPackageMaterial)
                     {
                         beginIndex = index + 1;
-                        index = text.IndexOf(";", beginIndex);
-                        temp = text.Substring(beginIndex, index - beginIndex);
+                        index = extraInfo.IndexOf(";", beginIndex);
+                        temp = extraInfo.Substring(beginIndex, index - beginIndex);
                         for (int i = System.Convert.ToInt32(temp); i > 0; --i)
                         {
                             beginIndex = index + 1;
-                            index = text.IndexOf(";", beginIndex);
-                            string materialName = text.Substring(beginIndex, index - beginIndex);
+                            index = extraInfo.IndexOf(";", beginIndex);
+                            string materialName = extraInfo.Substring(beginIndex, index - beginIndex);
 
                             allPackageMaterialInfo.Add(materialName);
                         }
@@ -632,13 +632,13 @@ namespace ResourceControl
                     if (mPackageMesh)
                     {
                         beginIndex = index + 1;
-                        index = text.IndexOf(";", beginIndex);
-                        temp = text.Substring(beginIndex, index - beginIndex);
+                        index = extraInfo.IndexOf(";", beginIndex);
+                        temp = extraInfo.Substring(beginIndex, index - beginIndex);
                         for (int i = System.Convert.ToInt32(temp); i > 0; --i)
                         {
                             beginIndex = index + 1;
-                            index = text.IndexOf(";", beginIndex);
-                            string mesh_info = text.Substring(beginIndex, index - beginIndex);
+                            index = extraInfo.IndexOf(";", beginIndex);
+                            string mesh_info = extraInfo.Substring(beginIndex, index - beginIndex);
 
                             // The path and index come from one token, "path|index"; an empty part
                             // is removed by the split.
@@ -658,13 +658,13 @@ namespace ResourceControl
                     if (mPackageAnimatorController)
                     {
                         beginIndex = index + 1;
-                        index = text.IndexOf(";", beginIndex);
-                        temp = text.Substring(beginIndex, index - beginIndex);
+                        index = extraInfo.IndexOf(";", beginIndex);
+                        temp = extraInfo.Substring(beginIndex, index - beginIndex);
                         for (int i = System.Convert.ToInt32(temp); i > 0; --i)
                         {
                             beginIndex = index + 1;
-                            index = text.IndexOf(";", beginIndex);
-                            string animatorController = text.Substring(beginIndex, index - beginIndex);
+                            index = extraInfo.IndexOf(";", beginIndex);
+                            string animatorController = extraInfo.Substring(beginIndex, index - beginIndex);
 
                             allPackageAnimatorControllerInfo.Add(animatorController);
                         }
@@ -676,12 +676,12 @@ namespace ResourceControl
                     if (mPackageShader)
                     {
                         beginIndex = index + 1;
-                        index = text.IndexOf(";", beginIndex);
+                        index = extraInfo.IndexOf(";", beginIndex);
                         // This section has no count; the token straight after the flag is the
                         // shader name.
-                        temp = text.Substring(beginIndex, index - beginIndex);
+                        temp = extraInfo.Substring(beginIndex, index - beginIndex);
 
-                        string shaderName = text.Substring(beginIndex, index - beginIndex);
+                        string shaderName = extraInfo.Substring(beginIndex, index - beginIndex);
                         allPackageShaderInfo = shaderName;
                     }
                 }
@@ -691,13 +691,13 @@ namespace ResourceControl
                     if (mPackageUITexture)
                     {
                         beginIndex = index + 1;
-                        index = text.IndexOf(";", beginIndex);
-                        temp = text.Substring(beginIndex, index - beginIndex);
+                        index = extraInfo.IndexOf(";", beginIndex);
+                        temp = extraInfo.Substring(beginIndex, index - beginIndex);
                         for (int i = System.Convert.ToInt32(temp); i > 0; --i)
                         {
                             beginIndex = index + 1;
-                            index = text.IndexOf(";", beginIndex);
-                            string texture = text.Substring(beginIndex, index - beginIndex);
+                            index = extraInfo.IndexOf(";", beginIndex);
+                            string texture = extraInfo.Substring(beginIndex, index - beginIndex);
 
                             allPackageUITextureInfo.Add(texture);
                         }
@@ -709,13 +709,13 @@ namespace ResourceControl
                     if (mPackageUIAtlas)
                     {
                         beginIndex = index + 1;
-                        index = text.IndexOf(";", beginIndex);
-                        temp = text.Substring(beginIndex, index - beginIndex);
+                        index = extraInfo.IndexOf(";", beginIndex);
+                        temp = extraInfo.Substring(beginIndex, index - beginIndex);
                         for (int i = System.Convert.ToInt32(temp); i > 0; --i)
                         {
                             beginIndex = index + 1;
-                            index = text.IndexOf(";", beginIndex);
-                            string atlas = text.Substring(beginIndex, index - beginIndex);
+                            index = extraInfo.IndexOf(";", beginIndex);
+                            string atlas = extraInfo.Substring(beginIndex, index - beginIndex);
 
                             allPackageUIAtlasInfo.Add(atlas);
                         }
@@ -727,10 +727,10 @@ namespace ResourceControl
                     if (mPackageEasyJoystickAreaTexture)
                     {
                         beginIndex = index + 1;
-                        index = text.IndexOf(";", beginIndex);
-                        temp = text.Substring(beginIndex, index - beginIndex);
+                        index = extraInfo.IndexOf(";", beginIndex);
+                        temp = extraInfo.Substring(beginIndex, index - beginIndex);
 
-                        allPackageEasyJoystickAreaTextureInfo = text.Substring(beginIndex, index - beginIndex); ;
+                        allPackageEasyJoystickAreaTextureInfo = extraInfo.Substring(beginIndex, index - beginIndex); ;
                     }
                 }
 				else if (12 == length)
@@ -739,10 +739,10 @@ namespace ResourceControl
                     if (mPackageEasyJoystickTouchTexture)
                     {
                         beginIndex = index + 1;
-                        index = text.IndexOf(";", beginIndex);
-                        temp = text.Substring(beginIndex, index - beginIndex);
+                        index = extraInfo.IndexOf(";", beginIndex);
+                        temp = extraInfo.Substring(beginIndex, index - beginIndex);
 
-                        allPackageEasyJoystickTouchTextureInfo = text.Substring(beginIndex, index - beginIndex); ;
+                        allPackageEasyJoystickTouchTextureInfo = extraInfo.Substring(beginIndex, index - beginIndex); ;
                     }
                 }
                 else if (13 == length)
@@ -751,13 +751,13 @@ namespace ResourceControl
                     if (mPackageSound)
                     {
                         beginIndex = index + 1;
-                        index = text.IndexOf(";", beginIndex);
-                        temp = text.Substring(beginIndex, index - beginIndex);
+                        index = extraInfo.IndexOf(";", beginIndex);
+                        temp = extraInfo.Substring(beginIndex, index - beginIndex);
                         for (int i = System.Convert.ToInt32(temp); i > 0; --i)
                         {
                             beginIndex = index + 1;
-                            index = text.IndexOf(";", beginIndex);
-                            string sound = text.Substring(beginIndex, index - beginIndex);
+                            index = extraInfo.IndexOf(";", beginIndex);
+                            string sound = extraInfo.Substring(beginIndex, index - beginIndex);
 
                             allPackageSoundInfo.Add(sound);
                         }
@@ -767,7 +767,7 @@ namespace ResourceControl
                 // Fields past index 13 are skipped without error. A missing trailing ';' drops the
                 // last field, because IndexOf returns -1.
                 beginIndex = index + 1;
-                index = text.IndexOf(";", beginIndex);
+                index = extraInfo.IndexOf(";", beginIndex);
                 ++length;
             }
         }
@@ -850,10 +850,10 @@ namespace ResourceControl
         {
             // Reads the published XML produced by exportAssetExtraInfo. LoadXml throws if the text
             // is not well-formed.
-            string text = TextFileManager.OpenText("client/gameres/publish/assetextrainfo.txt");
+            string xmlText = TextFileManager.OpenText("client/gameres/publish/assetextrainfo.txt");
 
             XmlDocument xmlDoc = new XmlDocument();
-            xmlDoc.LoadXml(text);
+            xmlDoc.LoadXml(xmlText);
 
             IEnumerator ie = xmlDoc.DocumentElement.GetEnumerator();
             while (ie.MoveNext())

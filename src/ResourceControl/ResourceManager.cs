@@ -387,12 +387,12 @@ namespace ResourceControl
             // instances can report construction and destruction against the right unit.
             if (ResourceType.PREFAB == resourceUnit.resourceType)
             {
-                GameObject obj = asset as GameObject;
-                if (null == obj)
+                GameObject prefab = asset as GameObject;
+                if (null == prefab)
                 {
                     Debug.LogError("资源 : " + pathHelper + " 加载成功了,但它不是预制件类型,你却输入了预制件类型哦.");
                 }
-                ResourceUnitMonitor resourceUnitMonitor = obj.AddComponent<ResourceUnitMonitor>();
+                ResourceUnitMonitor resourceUnitMonitor = prefab.AddComponent<ResourceUnitMonitor>();
                 resourceUnitMonitor.mResourceUnitKey = pathHelper;
             }
 
@@ -1148,8 +1148,8 @@ namespace ResourceControl
             FileStream fsWrite = new FileStream(Application.dataPath.Replace("Assets", "") + typeName + "_" + System.DateTime.Today.ToString("yyyy_MM_dd") + ".txt",
                 FileMode.Append);
             StreamWriter wsWrite = new StreamWriter(fsWrite);
-            string str = System.DateTime.Now.ToString("hh:mm:ss") + " : " + msg + "\n";
-            wsWrite.Write(str);
+            string line = System.DateTime.Now.ToString("hh:mm:ss") + " : " + msg + "\n";
+            wsWrite.Write(line);
             wsWrite.Close();
             fsWrite.Close();
         }
