@@ -105,11 +105,11 @@ namespace PridaTec
             mNonPersistenLogicMember.mCurJiangLiCfg=Singleton<JJCPaiMingCfgMgr>.GetSingleton().GetMeiRiCfgByPaiMing(PlayState.mainPlayer.mCompleteMember.mArenaInfo.mLiXianJJCRank);
             if (mNonPersistenLogicMember.mCurJiangLiCfg != null)
             {
-                int num = mNonPersistenLogicMember.mCurJiangLiCfg.jiangli.Count;
+                int rewardCount = mNonPersistenLogicMember.mCurJiangLiCfg.jiangli.Count;
                 // This shifts the reward row right by 50 for each slot under four so fewer icons
                 // stay centred. For example, 2 rewards give x = -50 + 2*50 = 50, and 4 rewards
                 // give x = -50.
-                mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mCurJiangLi).localPosition = new Vector3(-50 + (4 - num) * 50,112, 0);
+                mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mCurJiangLi).localPosition = new Vector3(-50 + (4 - rewardCount) * 50,112, 0);
                 for (int loop = 0; loop < mNonPersistenLogicMember.mCurJiangLiCfg.jiangli.Count; loop++)
                 {
                     AnyItemInfo tempItemInfo = Singleton<AnyItemInfoManager>.GetSingleton().CreateAnyItemInfo();
@@ -167,25 +167,25 @@ namespace PridaTec
             mWrapContent.maxIndex = 0;
             mWrapContent.onInitializeItem = WrapCallBack;
 
-            GameObject summmyObj = ResourceControl.ResourceManager.LoadPrefabCareLocal(mItem);
+            GameObject itemPrefab = ResourceControl.ResourceManager.LoadPrefabCareLocal(mItem);
 
             // At most 10 row objects are instantiated no matter how many tiers there are.
             // UIWrapContent recycles them while scrolling and WrapCallBack refills them.
-            int count1 = ((mJiangLiList.Count > 10) ? 10 : mJiangLiList.Count);
+            int rowCount = ((mJiangLiList.Count > 10) ? 10 : mJiangLiList.Count);
             // Rows beyond the needed count are trimmed from the end so the list matches the index
             // range. An empty tier list removes every row.
-            while (mNonPersistenLogicMember.mItemsMeiRi.Count > count1)
+            while (mNonPersistenLogicMember.mItemsMeiRi.Count > rowCount)
             {
                 mNonPersistenLogicMember.mItemsMeiRi[mNonPersistenLogicMember.mItemsMeiRi.Count - 1].Destory();
                 mNonPersistenLogicMember.mItemsMeiRi.RemoveAt(mNonPersistenLogicMember.mItemsMeiRi.Count - 1);
             }
 
-            for (int i = 0; i < count1; i++)
+            for (int i = 0; i < rowCount; i++)
             {
                 JJCPaiMingJiangLiItem item = null;
                 if (mNonPersistenLogicMember.mItemsMeiRi.Count <= i)
                 {
-                    GameObject go = (GameObject)GameObject.Instantiate(summmyObj);
+                    GameObject go = (GameObject)GameObject.Instantiate(itemPrefab);
                     // The row name is its 1-based slot. WrapCallBack parses this name back to find
                     // the matching item, and SortAlphabetically orders the rows by it.
                     go.name = (i + 1).ToString();
@@ -233,21 +233,21 @@ namespace PridaTec
             mWrapContent.maxIndex = 0;
             mWrapContent.onInitializeItem = WrapCallBack1;
 
-            GameObject summmyObj1 = ResourceControl.ResourceManager.LoadPrefabCareLocal(mItem);
+            GameObject itemPrefab = ResourceControl.ResourceManager.LoadPrefabCareLocal(mItem);
 
-            int count1 = ((mJiangLiList1.Count > 10) ? 10 : mJiangLiList1.Count);
-            while (mNonPersistenLogicMember.mItemsSaiJi.Count > count1)
+            int rowCount = ((mJiangLiList1.Count > 10) ? 10 : mJiangLiList1.Count);
+            while (mNonPersistenLogicMember.mItemsSaiJi.Count > rowCount)
             {
                 mNonPersistenLogicMember.mItemsSaiJi[mNonPersistenLogicMember.mItemsSaiJi.Count - 1].Destory();
                 mNonPersistenLogicMember.mItemsSaiJi.RemoveAt(mNonPersistenLogicMember.mItemsSaiJi.Count - 1);
             }
 
-            for (int i = 0; i < count1; i++)
+            for (int i = 0; i < rowCount; i++)
             {
                 JJCPaiMingJiangLiItem item = null;
                 if (mNonPersistenLogicMember.mItemsSaiJi.Count <= i)
                 {
-                    GameObject go = (GameObject)GameObject.Instantiate(summmyObj1);
+                    GameObject go = (GameObject)GameObject.Instantiate(itemPrefab);
                     go.name = (i + 1).ToString();
                     item = new JJCPaiMingJiangLiItem(this, go);
                     CommonUtils.AddChild(mTransform1.gameObject, go);

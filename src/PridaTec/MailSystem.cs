@@ -561,9 +561,9 @@ namespace PridaTec
         /// <summary>
         /// 刷新Item内容
         /// </summary>
-        /// <param name="obj"></param>
+        /// <param name="mailItem"></param>
         /// <param name="index"></param>
-        void RefreshItem(Transform obj, int index)
+        void RefreshItem(Transform mailItem, int index)
         {
             NetProto.CSysMail FindSys = null;
 
@@ -578,7 +578,7 @@ namespace PridaTec
 
             if (FindSys != null)
             {
-                RefreshSysItem(obj, FindSys);//刷新邮箱中系统邮件的数据
+                RefreshSysItem(mailItem, FindSys);//刷新邮箱中系统邮件的数据
             }
 
 
@@ -592,7 +592,7 @@ namespace PridaTec
             }
             if (FindGm != null)
             {
-                RefreshGmItem(obj, FindGm);//刷新邮箱中GM邮件的数据
+                RefreshGmItem(mailItem, FindGm);//刷新邮箱中GM邮件的数据
             }
 
             NetProto.MsgPersonalMailInfo FindPer = null;
@@ -605,43 +605,43 @@ namespace PridaTec
             }
             if (FindPer != null)
             {
-                RefreshPerItem(obj, FindPer);//刷新邮箱中玩家邮件的数据
+                RefreshPerItem(mailItem, FindPer);//刷新邮箱中玩家邮件的数据
             }
         }
 
         /// <summary>
         /// 刷新玩家邮件
         /// </summary>
-        /// <param name="obj"></param>
+        /// <param name="mailItem"></param>
         /// <param name="per"></param>
-        void RefreshPerItem(Transform obj, NetProto.MsgPersonalMailInfo per)
+        void RefreshPerItem(Transform mailItem, NetProto.MsgPersonalMailInfo per)
         {
             //设置邮件名
-            obj.FindChild(mailTitleBox).GetComponent<UILabel>().text = per.title;
+            mailItem.FindChild(mailTitleBox).GetComponent<UILabel>().text = per.title;
             //设置邮件寄送人
-            obj.FindChild(mailSender).GetComponent<UILabel>().text = per.sender_name;
+            mailItem.FindChild(mailSender).GetComponent<UILabel>().text = per.sender_name;
             //设置邮件时间
-            obj.FindChild(mailTime).GetComponent<UILabel>().text = per.send_time;
+            mailItem.FindChild(mailTime).GetComponent<UILabel>().text = per.send_time;
 
             //邮件处理标识
-            Transform mhun = obj.FindChild(mhandle);
-            Transform mn = obj.FindChild(mnothandle);
+            Transform mhun = mailItem.FindChild(mhandle);
+            Transform mn = mailItem.FindChild(mnothandle);
             if (per.is_handle)
             {
                 mhun.gameObject.SetActive(true);
                 mn.gameObject.SetActive(false);
-                CommonUtils.SetIcon(obj.FindChild(mailIcon).GetComponent<UISprite>(), "WuPinTuBiao3", sysIconHander);
+                CommonUtils.SetIcon(mailItem.FindChild(mailIcon).GetComponent<UISprite>(), "WuPinTuBiao3", sysIconHander);
             }
             else
             {
                 mhun.gameObject.SetActive(false);
                 mn.gameObject.SetActive(true);
-                CommonUtils.SetIcon(obj.FindChild(mailIcon).GetComponent<UISprite>(), "WuPinTuBiao3", sysIconNotHander);
+                CommonUtils.SetIcon(mailItem.FindChild(mailIcon).GetComponent<UISprite>(), "WuPinTuBiao3", sysIconNotHander);
             }
 
-            UILabel Goldnum = obj.FindChild(godsnum).GetComponent<UILabel>();
-            UISprite GoldType = obj.FindChild(mailTypeIcon).GetComponent<UISprite>();
-            UISprite mailIconSprite = obj.FindChild(mailIcon).GetComponent<UISprite>();
+            UILabel Goldnum = mailItem.FindChild(godsnum).GetComponent<UILabel>();
+            UISprite GoldType = mailItem.FindChild(mailTypeIcon).GetComponent<UISprite>();
+            UISprite mailIconSprite = mailItem.FindChild(mailIcon).GetComponent<UISprite>();
             GoldType.gameObject.SetActive(true);
             Goldnum.text = string.Empty;
             Goldnum.gameObject.SetActive(true);
@@ -656,37 +656,37 @@ namespace PridaTec
         /// 刷新系统邮件
         /// </summary>
         /// <param name="SysMail"></param>
-        void RefreshSysItem(Transform obj, NetProto.CSysMail sys)
+        void RefreshSysItem(Transform mailItem, NetProto.CSysMail sys)
         {
             // 解析系统邮箱模板
             SysMailCfg mailTemplate = mSysMailCfg.Find((SysMailCfg m) => { return m.ID == (int)sys.mailType; });
 
             //设置邮件名
-            obj.FindChild(mailTitleBox).GetComponent<UILabel>().text = null != mailTemplate ? mailTemplate.GetTitle(sys.TitleParm) : "";
+            mailItem.FindChild(mailTitleBox).GetComponent<UILabel>().text = null != mailTemplate ? mailTemplate.GetTitle(sys.TitleParm) : "";
             //设置邮件寄送人
-            obj.FindChild(mailSender).GetComponent<UILabel>().text = null != mailTemplate ? mailTemplate.sender : "";
+            mailItem.FindChild(mailSender).GetComponent<UILabel>().text = null != mailTemplate ? mailTemplate.sender : "";
             //设置邮件时间
-            obj.FindChild(mailTime).GetComponent<UILabel>().text = sys.sendTime;
+            mailItem.FindChild(mailTime).GetComponent<UILabel>().text = sys.sendTime;
 
             //邮件处理标识
-            Transform mhun = obj.FindChild(mhandle);
-            Transform mn = obj.FindChild(mnothandle);
+            Transform mhun = mailItem.FindChild(mhandle);
+            Transform mn = mailItem.FindChild(mnothandle);
             if (sys.IsHandle)
             {
                 mhun.gameObject.SetActive(true);
                 mn.gameObject.SetActive(false);
-                CommonUtils.SetIcon(obj.FindChild(mailIcon).GetComponent<UISprite>(), "WuPinTuBiao3", sysIconHander);
+                CommonUtils.SetIcon(mailItem.FindChild(mailIcon).GetComponent<UISprite>(), "WuPinTuBiao3", sysIconHander);
             }
             else
             {
                 mhun.gameObject.SetActive(false);
                 mn.gameObject.SetActive(true);
-                CommonUtils.SetIcon(obj.FindChild(mailIcon).GetComponent<UISprite>(), "WuPinTuBiao3", sysIconNotHander);
+                CommonUtils.SetIcon(mailItem.FindChild(mailIcon).GetComponent<UISprite>(), "WuPinTuBiao3", sysIconNotHander);
             }
 
-            UILabel Goldnum = obj.FindChild(godsnum).GetComponent<UILabel>();
-            UISprite GoldType = obj.FindChild(mailTypeIcon).GetComponent<UISprite>();
-            UISprite mailIconSprite = obj.FindChild(mailIcon).GetComponent<UISprite>();
+            UILabel Goldnum = mailItem.FindChild(godsnum).GetComponent<UILabel>();
+            UISprite GoldType = mailItem.FindChild(mailTypeIcon).GetComponent<UISprite>();
+            UISprite mailIconSprite = mailItem.FindChild(mailIcon).GetComponent<UISprite>();
             GoldType.gameObject.SetActive(true);
             Goldnum.text = string.Empty;
             Goldnum.gameObject.SetActive(true);
@@ -724,34 +724,34 @@ namespace PridaTec
         /// 刷新Gm邮件
         /// </summary>
         /// <param name="SysMail"></param>
-        void RefreshGmItem(Transform obj, NetProto.CGMMail gm)
+        void RefreshGmItem(Transform mailItem, NetProto.CGMMail gm)
         {
             //设置邮件名
-            obj.FindChild(mailTitleBox).GetComponent<UILabel>().text = gm.mailName;
+            mailItem.FindChild(mailTitleBox).GetComponent<UILabel>().text = gm.mailName;
             //设置邮件寄送人
-            obj.FindChild(mailSender).GetComponent<UILabel>().text = gm.senderName;
+            mailItem.FindChild(mailSender).GetComponent<UILabel>().text = gm.senderName;
             //设置邮件时间
-            obj.FindChild(mailTime).GetComponent<UILabel>().text = gm.SendTime;
+            mailItem.FindChild(mailTime).GetComponent<UILabel>().text = gm.SendTime;
 
             //邮件处理标识
-            Transform mhun = obj.FindChild(mhandle);
-            Transform mn = obj.FindChild(mnothandle);
+            Transform mhun = mailItem.FindChild(mhandle);
+            Transform mn = mailItem.FindChild(mnothandle);
             if (gm.IsHandle)
             {
                 mhun.gameObject.SetActive(true);
                 mn.gameObject.SetActive(false);
-                obj.FindChild(mailIcon).GetComponent<UISprite>().spriteName = sysIconHander;
+                mailItem.FindChild(mailIcon).GetComponent<UISprite>().spriteName = sysIconHander;
             }
             else
             {
                 mhun.gameObject.SetActive(false);
                 mn.gameObject.SetActive(true);
-                obj.FindChild(mailIcon).GetComponent<UISprite>().spriteName = sysIconNotHander;
+                mailItem.FindChild(mailIcon).GetComponent<UISprite>().spriteName = sysIconNotHander;
             }
 
-            UILabel Goldnum = obj.FindChild(godsnum).GetComponent<UILabel>();
-            UISprite GoldType = obj.FindChild(mailTypeIcon).GetComponent<UISprite>();
-            UISprite mailIconSprite = obj.FindChild(mailIcon).GetComponent<UISprite>();
+            UILabel Goldnum = mailItem.FindChild(godsnum).GetComponent<UILabel>();
+            UISprite GoldType = mailItem.FindChild(mailTypeIcon).GetComponent<UISprite>();
+            UISprite mailIconSprite = mailItem.FindChild(mailIcon).GetComponent<UISprite>();
             GoldType.gameObject.SetActive(true);
             Goldnum.text = string.Empty;
             Goldnum.gameObject.SetActive(true);
@@ -899,12 +899,12 @@ namespace PridaTec
         /// <returns></returns>
         int GetNotHandlerNum()
         {
-            int num = 0;
+            int notHandledCount = 0;
             for (int i = 0; i < GmMailList.Count; i++)
             {
                 if (GmMailList[i].IsHandle == false)
                 {
-                    num++;
+                    notHandledCount++;
                 }
             }
 
@@ -912,7 +912,7 @@ namespace PridaTec
             {
                 if (SysMailList[i].IsHandle == false)
                 {
-                    num++;
+                    notHandledCount++;
                 }
             }
 
@@ -920,14 +920,14 @@ namespace PridaTec
             {
                 if (PersonMailList[i].is_handle == false)
                 {
-                    num++;
+                    notHandledCount++;
                 }
             }
 
             // Kept in a static field so the number can be read while this UI is closed.
-            mNotHandlerNum = num;
+            mNotHandlerNum = notHandledCount;
 
-            return num;
+            return notHandledCount;
         }
         public static int mNotHandlerNum = 0;
         /// <summary>
@@ -982,10 +982,10 @@ namespace PridaTec
         /// <summary>
         /// 接收玩家请求已添加邮件数量
         /// </summary>
-        /// <param name="info1"></param>
-        public void UpdateMailPerCount(NetProto.MsgPersonalMailInfo info1)
+        /// <param name="mailInfo"></param>
+        public void UpdateMailPerCount(NetProto.MsgPersonalMailInfo mailInfo)
         {
-            if (info1 != null)
+            if (mailInfo != null)
             {
                 // A null notification still refreshes the badge without raising the count.
                 mailCount ++;
@@ -1001,18 +1001,18 @@ namespace PridaTec
         /// <summary>
         /// 单击邮箱的Item显示邮件详情
         /// </summary>
-        /// <param name="obj"></param>
-        public void ShowMailDetail(GameObject obj)
+        /// <param name="mailItem"></param>
+        public void ShowMailDetail(GameObject mailItem)
         {
             // MailDic must contain this row. The lookup throws for a row that CallBack never
             // filled.
-            NetProto.CSysMail FindSys = SysMailList.Find(m => m.mailDynID == MailDic[obj]);
-            NetProto.CGMMail FindGm = GmMailList.Find(m => m.mailDynID == MailDic[obj]);
-            NetProto.MsgPersonalMailInfo FindPer = GetPersonMailByID(MailDic[obj]);
+            NetProto.CSysMail FindSys = SysMailList.Find(m => m.mailDynID == MailDic[mailItem]);
+            NetProto.CGMMail FindGm = GmMailList.Find(m => m.mailDynID == MailDic[mailItem]);
+            NetProto.MsgPersonalMailInfo FindPer = GetPersonMailByID(MailDic[mailItem]);
 
             // Remembered so the claim button and NoticeSeverHandleOneMail act on this mail after
             // the click.
-            mCurShowDetailMail = MailDic[obj];
+            mCurShowDetailMail = MailDic[mailItem];
 
 
             if (FindSys != null)//处理系统邮件
@@ -1109,7 +1109,7 @@ namespace PridaTec
                         return;
                     }
                     NetProto.CMailDynID DynID = new NetProto.CMailDynID();
-                    DynID.mailDynID = MailDic[obj];
+                    DynID.mailDynID = MailDic[mailItem];
 
                     //通知邮件系统告知已处理后台会修改该已处理
                     Singleton<NetworkManager>.GetSingleton().Send(NetProto.NET_MSG_C2S.NET_CCMsgHandleOneMail, DynID);
@@ -1167,7 +1167,7 @@ namespace PridaTec
                     // A mark-handled message is sent here for every GM mail without rewards,
                     // handled or not. The check below only decides whether a second one is sent.
                     NetProto.CMailDynID DynID = new NetProto.CMailDynID();
-                    DynID.mailDynID = MailDic[obj];
+                    DynID.mailDynID = MailDic[mailItem];
                     Singleton<NetworkManager>.GetSingleton().Send(NetProto.NET_MSG_C2S.NET_CCMsgHandleOneMail, DynID);
 
                     mMailDetail.transform.FindChild(lingQuBtn).gameObject.SetActive(false);
@@ -1178,7 +1178,7 @@ namespace PridaTec
                         return;
                     }
                     NetProto.CMailDynID DynGm = new NetProto.CMailDynID();
-                    DynGm.mailDynID = MailDic[obj];
+                    DynGm.mailDynID = MailDic[mailItem];
 
                     //通知邮件系统告知已处理后台会修改该已处理
                     Singleton<NetworkManager>.GetSingleton().Send(NetProto.NET_MSG_C2S.NET_CCMsgHandleOneMail, DynGm);
@@ -1200,7 +1200,7 @@ namespace PridaTec
                 NetProto.MsgPersonalMailIndex DynMailIndex = new NetProto.MsgPersonalMailIndex();
                 // Removes the 10000 offset added in UpdateMail. For example, row id 10042 is sent
                 // back as guid 42.
-                DynMailIndex.mail_guid = (ulong)(MailDic[obj] - 10000);
+                DynMailIndex.mail_guid = (ulong)(MailDic[mailItem] - 10000);
                 Singleton<NetworkManager>.GetSingleton().Send(NetProto.NET_MSG_C2S.NET_CSMsgHandlePersonalMail, DynMailIndex);
 
             }

@@ -915,7 +915,7 @@ namespace PridaTec
                 mNonPersistenLogicMember.SysOpenUI.transform.FindChild(mSysName).GetComponent<UILabel>().text = mUpcomingList.SysName;
                 OpeningCondition tOpeningCondition = Singleton<OpeningConditionProperty>.GetSingleton().GetOpeningConditionById(mUpcomingList.Opnelevel);
 
-                string text = "";
+                string conditionText = "";
                 // Only the first non-zero condition is described, checked in the order stage,
                 // level, arena stage, victory count.
                 if (tOpeningCondition.gKCondition != 0)
@@ -933,22 +933,22 @@ namespace PridaTec
                     string name = tRegionPropertyCfg.mName;
                     // Drops the last digit, then splits into chapter and stage. For example, 10051
                     // gives 1005, which is shown as "1-5".
-                    string str = string.Format("{0}-{1}", id / 10 / 1000, id / 10 % 1000);
-                    text = string.Format(StrTable.getStr(100827), tString, str);
+                    string stageText = string.Format("{0}-{1}", id / 10 / 1000, id / 10 % 1000);
+                    conditionText = string.Format(StrTable.getStr(100827), tString, stageText);
                 }
                 else if (tOpeningCondition.levelCondition != 0)
                 {
-                    text = string.Format(StrTable.getStr(100263), tOpeningCondition.levelCondition);
+                    conditionText = string.Format(StrTable.getStr(100263), tOpeningCondition.levelCondition);
                 }
                 else if (tOpeningCondition.arenaStage != 0)
                 {
-                    text = string.Format(StrTable.getStr(101432), Singleton<ArenaStagePropertyMgr>.GetSingleton().GetArenaStageName(tOpeningCondition.arenaStage));
+                    conditionText = string.Format(StrTable.getStr(101432), Singleton<ArenaStagePropertyMgr>.GetSingleton().GetArenaStageName(tOpeningCondition.arenaStage));
                 }
                 else
                 {
-                    text = string.Format(StrTable.getStr(100828), tOpeningCondition.victoryCount);
+                    conditionText = string.Format(StrTable.getStr(100828), tOpeningCondition.victoryCount);
                 }
-                mNonPersistenLogicMember.SysOpenUI.transform.FindChild(mOpenLvel).GetComponent<UILabel>().text = text;
+                mNonPersistenLogicMember.SysOpenUI.transform.FindChild(mOpenLvel).GetComponent<UILabel>().text = conditionText;
 
                 Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, mNonPersistenLogicMember.SysOpenUI.gameObject, 4, new UIEventListener.VoidDelegate[] { SysOpenClick }, null, null, false);
                 mNonPersistenLogicMember.SysOpenUI.gameObject.SetActive(true);

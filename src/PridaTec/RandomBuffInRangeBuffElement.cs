@@ -20,10 +20,10 @@ namespace PridaTec
             public int buffID;
         }
 
-        public RandomBuffInRangeBuffElement(Buff parent, Buff_Enum buffType, List<BuffRatio> list)
+        public RandomBuffInRangeBuffElement(Buff parent, Buff_Enum buffType, List<BuffRatio> buffList)
             : base(parent, buffType, 0)
         {
-            mBuffList = list;
+            mBuffList = buffList;
         }
 
         public override BuffElement Clone()
@@ -37,14 +37,14 @@ namespace PridaTec
             mCurState = BuffElementState.RUNING;
 
             uint buffid = 0;
-            int num = Random.Range(0, 10000);
-            foreach (var value in mBuffList)
+            int roll = Random.Range(0, 10000);
+            foreach (var ratio in mBuffList)
             {
                 // If ranges overlap the last matching entry wins; a roll in no range grants
                 // nothing.
-                if (num >= value.low && num < value.high)
+                if (roll >= ratio.low && roll < ratio.high)
                 {
-                    buffid = (uint)value.buffID;
+                    buffid = (uint)ratio.buffID;
                 }
             }
             if (buffid != 0)

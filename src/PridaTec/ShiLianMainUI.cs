@@ -407,15 +407,15 @@ namespace PridaTec
 		/// </summary>
 		private void FightOnClick(GameObject obj)
 		{
-			int value = System.Convert.ToInt32(CommonUtils.GetComponent<UILabel>(mUI2DBase, mXiangXiFightZSValue).text);
+			int cost = System.Convert.ToInt32(CommonUtils.GetComponent<UILabel>(mUI2DBase, mXiangXiFightZSValue).text);
 			// mCurRMB is one balance and GetAllRMB is the total. When only the total covers the
 			// cost, the player is asked to confirm unless that prompt has been turned off.
-			if (PlayState.mainPlayer.Attribute.mCurRMB < value
-				&& PlayState.mainPlayer.Attribute.GetAllRMB() >= value)
+			if (PlayState.mainPlayer.Attribute.mCurRMB < cost
+				&& PlayState.mainPlayer.Attribute.GetAllRMB() >= cost)
 			{
 				if (PlayState.mainPlayer.mCompleteMember.CurUsRDTips)
 				{
-					Singleton<MsgBox>.GetSingleton().ShowTwoButtonCancleAndBaoCunForBuyGoods(StrTable.getStr(100026u, "Code.txt"), value, value - PlayState.mainPlayer.Attribute.mCurRMB, StrTable.getStr(100096u, "Code.txt"), StrTable.getStr(100176u, "Code.txt"),
+					Singleton<MsgBox>.GetSingleton().ShowTwoButtonCancleAndBaoCunForBuyGoods(StrTable.getStr(100026u, "Code.txt"), cost, cost - PlayState.mainPlayer.Attribute.mCurRMB, StrTable.getStr(100096u, "Code.txt"), StrTable.getStr(100176u, "Code.txt"),
 						delegate(UI2DBase self)
 						{
 							Singleton<MsgBox>.GetSingleton().Hide(self);
@@ -446,9 +446,9 @@ namespace PridaTec
 				}
 
 			}
-			else if (PlayState.mainPlayer.Attribute.GetAllRMB() < value)
+			else if (PlayState.mainPlayer.Attribute.GetAllRMB() < cost)
 			{
-				CommonUtils.RMBLackMsg(value, UI2DBase.DepthLevel.Level_1900);
+				CommonUtils.RMBLackMsg(cost, UI2DBase.DepthLevel.Level_1900);
 			}
 			else
 			{
@@ -514,8 +514,8 @@ namespace PridaTec
             GameObject pItemT = ResourceManager.LoadPrefabCareLocal(mTaItem);
 			for (int i = 0; i < itemCount; ++i)
             {
-                GameObject obj = (GameObject)GameObject.Instantiate(pItemT);
-                CommonUtils.AddChild(TaWrap, obj);
+                GameObject taItem = (GameObject)GameObject.Instantiate(pItemT);
+                CommonUtils.AddChild(TaWrap, taItem);
             }
 			mUI2DBase.MarkPlaneChange(false);
 		}
@@ -543,7 +543,7 @@ namespace PridaTec
 		/// floor. forceRefresh redraws even when the floor is already cached.
 		/// forceRefreshOpenAnimation re-runs the unlock animation check.
 		/// </summary>
-		private void TaItemRefresh(GameObject obj, int levelIndex, bool needSyc = true, bool forceRefresh = false, bool forceRefreshOpenAnimation = false)
+		private void TaItemRefresh(GameObject taItem, int levelIndex, bool needSyc = true, bool forceRefresh = false, bool forceRefreshOpenAnimation = false)
 		{
 			GameObject oldObj;
 			// A floor already mapped to a live object is not redrawn unless forced. This keeps
@@ -552,13 +552,13 @@ namespace PridaTec
 			{
 				// Resets the row to its closed-door state first. Pooled rows may still carry the
 				// state of the floor they showed before.
-				GameObject LockLeft = CommonUtils.GetGameObject(obj, mTaItemLockLeft);
+				GameObject LockLeft = CommonUtils.GetGameObject(taItem, mTaItemLockLeft);
 				LockLeft.transform.localPosition = new Vector3(-66.4f, 0, 0);
 				LockLeft.GetComponent<UITexture>().color = Color.white;
-				GameObject LockRight = CommonUtils.GetGameObject(obj, mTaItemLockRight);
+				GameObject LockRight = CommonUtils.GetGameObject(taItem, mTaItemLockRight);
 				LockRight.transform.localPosition = new Vector3(45.8f, 0, 0);
 				LockRight.GetComponent<UITexture>().color = Color.white;
-				CommonUtils.GetComponent<UILabel>(obj, mTaItemLockCountTime).enabled = false;
+				CommonUtils.GetComponent<UILabel>(taItem, mTaItemLockCountTime).enabled = false;
                 CountDownManager.CountDownWithLabel oldCountDownWithLabel;
                 // Each floor has at most one countdown, so any existing one is deleted before it
                 // may be recreated.
@@ -586,7 +586,7 @@ namespace PridaTec
 							// zero before the floor actually opens. Example: 9.4 s left becomes
 							// 10.
 							CountDownManager.CountDownWithLabel cwl = Singleton<CountDownManager>.GetSingleton().CreateCountDownLabel(
-								(int)(endTime - aTime).TotalSeconds + 1, CommonUtils.GetComponent<UILabel>(obj, mTaItemLockCountTime),
+								(int)(endTime - aTime).TotalSeconds + 1, CommonUtils.GetComponent<UILabel>(taItem, mTaItemLockCountTime),
 								null, TaCountDownFinishHandle, StrTable.getStr(100981u, "Code.txt"), 4, false);
                             // Only one floor index is remembered for the finish callback. That is
                             // enough because only the highest reachable floor gets a countdown.
@@ -598,7 +598,7 @@ namespace PridaTec
 					{
 						LockLeft.GetComponent<UITexture>().color = Color.grey;
 						LockRight.GetComponent<UITexture>().color = Color.grey;
-						CommonUtils.GetComponent<UILabel>(obj, mTaItemLockCountTime).enabled = true;
+						CommonUtils.GetComponent<UILabel>(taItem, mTaItemLockCountTime).enabled = true;
 					}
 					else
 					{
@@ -619,7 +619,7 @@ namespace PridaTec
 							Debug.LogError(string.Format("RegionList.txt中找不到key为：{0}的项", shiLianLevelCfg.mResID));
 							return;
 						}
-						CommonUtils.GetComponent<UILabel>(obj, mTaItemUnLockName).text = string.Format(StrTable.getStr(100977u, "Code.txt"), levelIndex, regionPropertyCfg.mName);
+						CommonUtils.GetComponent<UILabel>(taItem, mTaItemUnLockName).text = string.Format(StrTable.getStr(100977u, "Code.txt"), levelIndex, regionPropertyCfg.mName);
 						NetProto.MsgShiLianData.MsgShiLianLevelData msg = null;
                         if (PlayState.mainPlayer.mCompleteMember.mMsgShiLianPlayerData.act_data.level_data.Count > (levelIndex - 1))
                         {
@@ -627,9 +627,9 @@ namespace PridaTec
                         }
                         // The fastest-clear name and time are shown only when a first clearer name
                         // exists. Otherwise the "none" string from 100983 is shown.
-                        CommonUtils.GetComponent<UILabel>(obj, mTaItemUnLockKaiTuoZhe).text = StrTable.getStr(100982u, "Code.txt") + (msg != null && !msg.first_player_name.Equals("") ? string.Format("[4a0f01]{0}[-]", msg.first_player_name) : StrTable.getStr(100983u, "Code.txt"));
-                        CommonUtils.GetComponent<UILabel>(obj, mTaItemUnLockJiSuTongGuan).text = StrTable.getStr(100984u, "Code.txt") + (msg != null && !msg.first_player_name.Equals("") ? string.Format("[4a0f01]{0}[-]", msg.fastest_player_name) : StrTable.getStr(100983u, "Code.txt"));
-                        CommonUtils.GetComponent<UILabel>(obj, mTaItemUnLockJiSuTongGuanTime).text = (msg != null && !msg.first_player_name.Equals("")) ? string.Format("[f30000]({0})[-]", msg.fastest_pass_time.ToString("F3")+"s") : "";
+                        CommonUtils.GetComponent<UILabel>(taItem, mTaItemUnLockKaiTuoZhe).text = StrTable.getStr(100982u, "Code.txt") + (msg != null && !msg.first_player_name.Equals("") ? string.Format("[4a0f01]{0}[-]", msg.first_player_name) : StrTable.getStr(100983u, "Code.txt"));
+                        CommonUtils.GetComponent<UILabel>(taItem, mTaItemUnLockJiSuTongGuan).text = StrTable.getStr(100984u, "Code.txt") + (msg != null && !msg.first_player_name.Equals("") ? string.Format("[4a0f01]{0}[-]", msg.fastest_player_name) : StrTable.getStr(100983u, "Code.txt"));
+                        CommonUtils.GetComponent<UILabel>(taItem, mTaItemUnLockJiSuTongGuanTime).text = (msg != null && !msg.first_player_name.Equals("")) ? string.Format("[f30000]({0})[-]", msg.fastest_pass_time.ToString("F3")+"s") : "";
                     }
 				}
 				else
@@ -640,18 +640,18 @@ namespace PridaTec
 					{
 						LockLeft.GetComponent<UITexture>().color = Color.grey;
 						LockRight.GetComponent<UITexture>().color = Color.grey;
-						CommonUtils.GetComponent<UILabel>(obj, mTaItemLockCountTime).enabled = true;
-						CommonUtils.GetComponent<UILabel>(obj, mTaItemLockCountTime).text = StrTable.getStr(100985u, "Code.txt");
+						CommonUtils.GetComponent<UILabel>(taItem, mTaItemLockCountTime).enabled = true;
+						CommonUtils.GetComponent<UILabel>(taItem, mTaItemLockCountTime).text = StrTable.getStr(100985u, "Code.txt");
 					}
 				}
 
-				CommonUtils.GetGameObject(obj, mTaItemSelected).SetActive(mPersistenLogicMember.mCurChallengeLevel == levelIndex);
+				CommonUtils.GetGameObject(taItem, mTaItemSelected).SetActive(mPersistenLogicMember.mCurChallengeLevel == levelIndex);
 				// Rebinds the click handler every redraw because pooled rows move between floors.
-				Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, obj, 16, new UIEventListener.VoidDelegate[] { TaItemOnClick }, new UIEventListener.BoolDelegate[1], null, true);
+				Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, taItem, 16, new UIEventListener.VoidDelegate[] { TaItemOnClick }, new UIEventListener.BoolDelegate[1], null, true);
 
 				if ((!mNonPersistenLogicMember.mTaItemObj.TryGetValue(levelIndex, out oldObj) || null == oldObj) || forceRefreshOpenAnimation)
 				{
-					DeleteTaOpenAnimation(obj);
+					DeleteTaOpenAnimation(taItem);
 					int oldMaxChallengeLevel;
 					// RYSLT holds the highest floor whose door animation has already played. Each
 					// floor animates only once across sessions, and an unparsable or missing value
@@ -660,7 +660,7 @@ namespace PridaTec
 						oldMaxChallengeLevel = 0;
 					if (levelIndex > oldMaxChallengeLevel && isUseNormalPosition)
 					{
-						AddTaOpenAnimation(obj);
+						AddTaOpenAnimation(taItem);
 						PlayState.mainPlayer.SetPlayerVaris("RYSLT", levelIndex.ToString());
 					}
 				}
@@ -672,7 +672,7 @@ namespace PridaTec
 				List<int> keysToDel = new List<int>();
 				foreach (KeyValuePair<int, GameObject> kvp in mNonPersistenLogicMember.mTaItemObj)
 				{
-					if (kvp.Value == obj)
+					if (kvp.Value == taItem)
 						keysToDel.Add(kvp.Key);
 				}
 
@@ -680,7 +680,7 @@ namespace PridaTec
 				{
 					mNonPersistenLogicMember.mTaItemObj[keysToDel[i]] = null;
 				}
-				mNonPersistenLogicMember.mTaItemObj[levelIndex] = obj;
+				mNonPersistenLogicMember.mTaItemObj[levelIndex] = taItem;
 			}
 		}
 
@@ -707,14 +707,14 @@ namespace PridaTec
 		/// DestroyImmediate removes the tweens right away, so a follow-up AddComponent in the same
 		/// frame does not find the old one.
 		/// </summary>
-		private void DeleteTaOpenAnimation(GameObject obj)
+		private void DeleteTaOpenAnimation(GameObject taItem)
 		{
-			TweenPosition tweenPos = CommonUtils.GetGameObject(obj, mTaItemLockLeft).GetComponent<TweenPosition>();
+			TweenPosition tweenPos = CommonUtils.GetGameObject(taItem, mTaItemLockLeft).GetComponent<TweenPosition>();
 			if (null != tweenPos)
 			{
 				GameObject.DestroyImmediate(tweenPos);
 			}
-			tweenPos = CommonUtils.GetGameObject(obj, mTaItemLockRight).GetComponent<TweenPosition>();
+			tweenPos = CommonUtils.GetGameObject(taItem, mTaItemLockRight).GetComponent<TweenPosition>();
 			if (null != tweenPos)
 			{
 				GameObject.DestroyImmediate(tweenPos);
@@ -724,18 +724,18 @@ namespace PridaTec
 		/// Slides both door halves from closed to open over one second. The key tangents of 2 make
 		/// the motion ease out. The left target is -203 here, while static open rows use -203.7.
 		/// </summary>
-		private void AddTaOpenAnimation(GameObject obj)
+		private void AddTaOpenAnimation(GameObject taItem)
 		{
-			GameObject gameObj = null;
+			GameObject door = null;
 			TweenPosition tweenPos = null;
-            gameObj = CommonUtils.GetGameObject(obj, mTaItemLockLeft);
-            gameObj.transform.localPosition = new Vector3(-66.4f, 0, 0);
-            tweenPos = gameObj.GetComponent<TweenPosition>();
+            door = CommonUtils.GetGameObject(taItem, mTaItemLockLeft);
+            door.transform.localPosition = new Vector3(-66.4f, 0, 0);
+            tweenPos = door.GetComponent<TweenPosition>();
             if (null != tweenPos)
             {
                 GameObject.DestroyImmediate(tweenPos);
             }
-            tweenPos = gameObj.AddComponent<TweenPosition>();
+            tweenPos = door.AddComponent<TweenPosition>();
             tweenPos.from = new Vector3(-66.4f, 0, 0);
             tweenPos.to = new Vector3(-203, 0, 0);
             tweenPos.style = UITweener.Style.Once;
@@ -744,14 +744,14 @@ namespace PridaTec
             ks[0] = new Keyframe(0, 0, 0, 0);
             ks[1] = new Keyframe(1, 1, 2, 2);
             tweenPos.animationCurve = new AnimationCurve(ks);
-            gameObj = CommonUtils.GetGameObject(obj, mTaItemLockRight);
-            gameObj.transform.localPosition = new Vector3(45.8f, 0, 0);
-            tweenPos = gameObj.GetComponent<TweenPosition>();
+            door = CommonUtils.GetGameObject(taItem, mTaItemLockRight);
+            door.transform.localPosition = new Vector3(45.8f, 0, 0);
+            tweenPos = door.GetComponent<TweenPosition>();
             if (null != tweenPos)
             {
                 GameObject.DestroyImmediate(tweenPos);
             }
-            tweenPos = gameObj.AddComponent<TweenPosition>();
+            tweenPos = door.AddComponent<TweenPosition>();
             tweenPos.from = new Vector3(45.8f, 0, 0);
             tweenPos.to = new Vector3(211.8f, 0, 0);
             tweenPos.style = UITweener.Style.Once;
@@ -766,11 +766,11 @@ namespace PridaTec
 		/// Only rows for reachable floors react, and a floor still inside its open delay cannot be
 		/// selected.
 		/// </summary>
-		private void TaItemOnClick(GameObject obj)
+		private void TaItemOnClick(GameObject taItem)
 		{
 			foreach (KeyValuePair<int, GameObject> kvp in mNonPersistenLogicMember.mTaItemObj)
 			{
-				if (kvp.Value == obj && mNonPersistenLogicMember.mMaxChallengeLevel >= kvp.Key)
+				if (kvp.Value == taItem && mNonPersistenLogicMember.mMaxChallengeLevel >= kvp.Key)
 				{
 					bool isLock = false;
 					if (mNonPersistenLogicMember.mMaxChallengeLevel == kvp.Key)
@@ -791,7 +791,7 @@ namespace PridaTec
                             if (tkvp.Value != null && !tkvp.Value.Equals(null))
 							    CommonUtils.GetGameObject(tkvp.Value, mTaItemSelected).SetActive(false);
 						}
-                        CommonUtils.GetGameObject(obj, mTaItemSelected).SetActive(true);
+                        CommonUtils.GetGameObject(taItem, mTaItemSelected).SetActive(true);
 
 						mPersistenLogicMember.mCurChallengeLevel = kvp.Key;
 
