@@ -319,10 +319,10 @@ namespace PridaTec
 
             if (-1 != mAynItemInfo.mStarCount)
             {
-				GameObject obj = CommonUtils.GetGameObject(mRoot, mStar);
-				if (null != obj)
+				GameObject objStar = CommonUtils.GetGameObject(mRoot, mStar);
+				if (null != objStar)
 				{
-					obj.GetComponent<UILabel>().text = mAynItemInfo.mStarCount.ToString();
+					objStar.GetComponent<UILabel>().text = mAynItemInfo.mStarCount.ToString();
 				}
             }
 
@@ -358,15 +358,15 @@ namespace PridaTec
         /// Counts of 1000 and above are shown in thousands through a localised format. For example,
         /// 12500 passes 12.5 to the format string.
         /// </summary>
-        private string EXNum(int num)
+        private string EXNum(int count)
         {
-            if (num < 1000)
+            if (count < 1000)
             {
-                return num.ToString();
+                return count.ToString();
             }
             else
             {
-                return string.Format(StrTable.getStr(100809U), num/1000.0f);
+                return string.Format(StrTable.getStr(100809U), count/1000.0f);
             }
         }
         private void ItemOnClick(GameObject obj)

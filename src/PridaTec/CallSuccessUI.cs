@@ -225,12 +225,12 @@ namespace PridaTec
                 GameObject kbs = CommonUtils.GetGameObject(this.mUI2DBase, this.mPinzhiKuangKb);
                 UITexture tex = pinzhikuang.GetComponent<UITexture>();
                 UITexture hero = CommonUtils.GetComponent<UITexture>(this.mUI2DBase, this.mHeroTexture);
-                UITexture tex2 = kbs.GetComponent<UITexture>();
+                UITexture cardBackTex = kbs.GetComponent<UITexture>();
                 // Shows the card back (Kb) with the lowest-quality frame during the flip. The real
                 // quality frame is applied only when the face is revealed.
                 kbs.SetActive(true);
                 Singleton<UIAssetDelayCommandMgr>.GetSingleton().SetDelayTexture(this, tex, "CYX_KPK_05", "CYX_KPK_TY_Alpha", 0, null);
-                Singleton<UIAssetDelayCommandMgr>.GetSingleton().SetDelayTexture(this, tex2, "KB_05", "KB_TY_Alpha", 0, null);
+                Singleton<UIAssetDelayCommandMgr>.GetSingleton().SetDelayTexture(this, cardBackTex, "KB_05", "KB_TY_Alpha", 0, null);
                 CommonUtils.GetComponent<UILabel>(this.mUI2DBase, this.nNums).gameObject.SetActive(false);
                 if (isfirst)
                 {
@@ -241,23 +241,23 @@ namespace PridaTec
                     positionarriveswhite.to = new Vector3(0f, 0f, 0f);
                     positionarriveswhite.style = UITweener.Style.Once;
                     positionarriveswhite.duration = 0.2f;
-                    Keyframe[] value = new Keyframe[]
+                    Keyframe[] riseKeys = new Keyframe[]
                     {
                         new Keyframe(0f, 0f, 1.199967f, 1.199967f),
                         new Keyframe(1f, 1f, -1.154166f, -1.154166f)
                     };
-                    positionarriveswhite.animationCurve = new AnimationCurve(value);
+                    positionarriveswhite.animationCurve = new AnimationCurve(riseKeys);
                     TweenScale whiteshake = pinzhikuang.AddComponent<TweenScale>();
                     whiteshake.from = new Vector3(0.5f, 0.5f, 1f);
                     whiteshake.to = new Vector3(1f, 1f, 1f);
                     whiteshake.style = UITweener.Style.Once;
                     whiteshake.duration = 0.4f;
-                    Keyframe[] value2 = new Keyframe[]
+                    Keyframe[] shakeKeys = new Keyframe[]
                     {
                         new Keyframe(0f, 0f, 1.199967f, 1.199967f),
                         new Keyframe(1f, 1f, -1.154166f, -1.154166f)
                     };
-                    whiteshake.animationCurve = new AnimationCurve(value2);
+                    whiteshake.animationCurve = new AnimationCurve(shakeKeys);
                     if (wjinfo.WuJiangCfg.mPinZhi == PinZhi.Golden || wjinfo.WuJiangCfg.mPinZhi == PinZhi.Purple)
                     {
                         // On the first card the burst particles sit at the centre, where the card
@@ -292,13 +292,13 @@ namespace PridaTec
                     positionwhite.to = new Vector3(-235f, 0f, 0f);
                     positionwhite.style = UITweener.Style.Once;
                     positionwhite.duration = 0.5f;
-                    Keyframe[] value3 = new Keyframe[]
+                    Keyframe[] flipKeys = new Keyframe[]
                     {
                         new Keyframe(0f, 0f, 0f, 0f),
                         new Keyframe(1f, 1f, 0f, 0f)
                     };
-                    positionwhite.animationCurve = new AnimationCurve(value3);
-                    whiteheand.animationCurve = new AnimationCurve(value3);
+                    positionwhite.animationCurve = new AnimationCurve(flipKeys);
+                    whiteheand.animationCurve = new AnimationCurve(flipKeys);
                     if (Mathf.Abs(pinzhikuang.transform.localRotation.y) <= 100f)
                     {
                         CommonUtils.GetComponent<UILabel>(this.mUI2DBase, this.nNums).gameObject.SetActive(true);
@@ -369,12 +369,12 @@ namespace PridaTec
                     headhind.to = new Vector3(0f, 0f, 0f);
                     headhind.style = UITweener.Style.Once;
                     headhind.duration = 0.5f;
-                    Keyframe[] value4 = new Keyframe[]
+                    Keyframe[] flipKeys = new Keyframe[]
                     {
                         new Keyframe(0f, 0f, 0f, 0f),
                         new Keyframe(1f, 1f, 0f, 0f)
                     };
-                    headhind.animationCurve = new AnimationCurve(value4);
+                    headhind.animationCurve = new AnimationCurve(flipKeys);
                     // The face is swapped partway through the 0.5s flip, after 0.2s.
                     yield return new WaitForSecondsRealtime(0.2f);
                     if (Mathf.Abs(pinzhikuang.transform.localRotation.y) <= 100f)
@@ -487,14 +487,14 @@ namespace PridaTec
                 // Pauses 0.4s on the starting value before the bar grows, so the player sees the
                 // before and after.
                 yield return new WaitForSecondsRealtime(0.4f);
-                int nowcardnum2 = 0;
+                int shownCardNum = 0;
                 if (info.type == 1)
                 {
-                    nowcardnum2 = ((wjinfo.WuJiangCardNum - cardnum - this.mNonPersistenLogicMember.BrothQiYuanIDNum < 0) ? 0 : (wjinfo.WuJiangCardNum - cardnum - this.mNonPersistenLogicMember.BrothQiYuanIDNum));
+                    shownCardNum = ((wjinfo.WuJiangCardNum - cardnum - this.mNonPersistenLogicMember.BrothQiYuanIDNum < 0) ? 0 : (wjinfo.WuJiangCardNum - cardnum - this.mNonPersistenLogicMember.BrothQiYuanIDNum));
                 }
                 else
                 {
-                    nowcardnum2 = ((wjinfo.WuJiangCardNum - cardnum < 0) ? 0 : (wjinfo.WuJiangCardNum - cardnum));
+                    shownCardNum = ((wjinfo.WuJiangCardNum - cardnum < 0) ? 0 : (wjinfo.WuJiangCardNum - cardnum));
                 }
                 GameObject jindutiao = CommonUtils.GetGameObject(this.mUI2DBase, this.mScrollvalue);
                 AutoGrowSlider grSlider = jindutiao.AddComponent<AutoGrowSlider>();
@@ -507,37 +507,37 @@ namespace PridaTec
                 // Two short squash tweens alternate on the bar: the first widens it and the second
                 // restores it, 0.05s each. Both start disabled, so they only play when the loop
                 // triggers them.
-                TweenScale twscal = jindutiao.AddComponent<TweenScale>();
-                twscal.enabled = false;
-                twscal.from = new Vector3(1f, 1.18f, 1f);
-                twscal.to = new Vector3(1.08f, 1f, 1f);
-                twscal.style = UITweener.Style.Once;
-                twscal.duration = 0.05f;
-                Keyframe[] value5 = new Keyframe[]
+                TweenScale widenTween = jindutiao.AddComponent<TweenScale>();
+                widenTween.enabled = false;
+                widenTween.from = new Vector3(1f, 1.18f, 1f);
+                widenTween.to = new Vector3(1.08f, 1f, 1f);
+                widenTween.style = UITweener.Style.Once;
+                widenTween.duration = 0.05f;
+                Keyframe[] widenKeys = new Keyframe[]
                 {
                     new Keyframe(0f, 0f, -0.8508855f, -0.8508855f),
                     new Keyframe(1f, 1f, -0.8437014f, -0.8437014f)
                 };
-                twscal.animationCurve = new AnimationCurve(value5);
-                TweenScale twscal2 = jindutiao.AddComponent<TweenScale>();
-                twscal2.enabled = false;
-                twscal2.from = new Vector3(1.08f, 1f, 1f);
-                twscal2.to = new Vector3(1f, 1.18f, 1f);
-                twscal2.style = UITweener.Style.Once;
-                twscal2.duration = 0.05f;
-                Keyframe[] value6 = new Keyframe[]
+                widenTween.animationCurve = new AnimationCurve(widenKeys);
+                TweenScale restoreTween = jindutiao.AddComponent<TweenScale>();
+                restoreTween.enabled = false;
+                restoreTween.from = new Vector3(1.08f, 1f, 1f);
+                restoreTween.to = new Vector3(1f, 1.18f, 1f);
+                restoreTween.style = UITweener.Style.Once;
+                restoreTween.duration = 0.05f;
+                Keyframe[] restoreKeys = new Keyframe[]
                 {
                     new Keyframe(0f, 0f, -0.8508855f, -0.8508855f),
                     new Keyframe(1f, 1f, -0.8437014f, -0.8437014f)
                 };
-                twscal2.animationCurve = new AnimationCurve(value6);
+                restoreTween.animationCurve = new AnimationCurve(restoreKeys);
                 // One step per copy drawn, taking 0.2s each. Example: 5 copies take 1s and the
                 // count label rises from the start value by 5.
                 for (int i = 0; i < cardnum; i++)
                 {
-                    twscal.enabled = true;
-                    twscal.ResetToBeginning();
-                    twscal.PlayForward();
+                    widenTween.enabled = true;
+                    widenTween.ResetToBeginning();
+                    widenTween.PlayForward();
                     grSlider.AddValue(1f / (float)cardneed);
                     // The sprite switches to the full-bar look once the slider reaches 1.
                     if (CommonUtils.GetComponent<UISlider>(this.mUI2DBase, this.mScrollvalue).value < 1f)
@@ -549,10 +549,10 @@ namespace PridaTec
                         CommonUtils.SetIcon(CommonUtils.GetComponent<UISprite>(this.mUI2DBase, this.mjindutiao), this.mJinDuTiao01sprite);
                     }
                     yield return new WaitForSecondsRealtime(0.1f);
-                    CommonUtils.GetComponent<UILabel>(this.mUI2DBase, this.mCardNum).text = (nowcardnum2 += 1).ToString();
-                    twscal2.enabled = true;
-                    twscal2.ResetToBeginning();
-                    twscal2.PlayForward();
+                    CommonUtils.GetComponent<UILabel>(this.mUI2DBase, this.mCardNum).text = (shownCardNum += 1).ToString();
+                    restoreTween.enabled = true;
+                    restoreTween.ResetToBeginning();
+                    restoreTween.PlayForward();
                     yield return new WaitForSecondsRealtime(0.1f);
                 }
                 // Only the first TweenScale and the AutoGrowSlider are destroyed here.
@@ -775,8 +775,7 @@ namespace PridaTec
         public static string GetKP(uint id)
         {
             string result = string.Format("KP_{0:D2}", id);
-            bool flag = !ResourceManager.GetSingleton().CanLoad(result, typeof(Texture2D), ResourceType.ASSET, "Resources", AssetBundleFileExistLevel.Level1);
-            if (flag)
+            if (!ResourceManager.GetSingleton().CanLoad(result, typeof(Texture2D), ResourceType.ASSET, "Resources", AssetBundleFileExistLevel.Level1))
             {
                 result = "KP_linshi";
             }
@@ -876,7 +875,7 @@ namespace PridaTec
         /// </summary>
         private void RefreshSkillUI(WuJiangPropertyCfg wjcfg)
         {
-            uint[] array = new uint[]
+            uint[] skillIds = new uint[]
             {
                 wjcfg.mSkillA[0],
                 wjcfg.mSkillB[0],
@@ -885,14 +884,14 @@ namespace PridaTec
             };
             // The last slot is passive and its icon comes from the passive-skill config. The other
             // three use SkillPropertyCfg.
-            SkillBeiDongPropertyCfg propertyCfg = Singleton<SkillBeiDongPropertyCfgMgr>.GetSingleton().GetPropertyCfg(array[array.Length - 1]);
-            for (int i = 0; i < array.Length; i++)
+            SkillBeiDongPropertyCfg propertyCfg = Singleton<SkillBeiDongPropertyCfgMgr>.GetSingleton().GetPropertyCfg(skillIds[skillIds.Length - 1]);
+            for (int i = 0; i < skillIds.Length; i++)
             {
-                SkillPropertyCfg cfg = Singleton<SkillPropertyCfgMgr>.GetSingleton().GetPropertyCfg(array[i]);
+                SkillPropertyCfg cfg = Singleton<SkillPropertyCfgMgr>.GetSingleton().GetPropertyCfg(skillIds[i]);
                 // The slot index is i+1 inside the path. SkillTypeOnClick parses that folder name
                 // back into its 1-based tag.
                 UISprite icon = CommonUtils.GetComponent<UISprite>(this.mUI2DBase, string.Format(this.mSkill, i + 1));
-                if (i < array.Length - 1)
+                if (i < skillIds.Length - 1)
                 {
                     Singleton<UIAssetDelayCommandMgr>.GetSingleton().SetDelayIcon(this, icon, cfg.uIconAtlasName, cfg.uIconSpriteName, 2, null);
                 }
@@ -953,11 +952,11 @@ namespace PridaTec
             // Damage = (attribute × bonus rate + 1) × commander power + attribute × cost factor.
             // Example: ManLi 10, rate 0.02, attack 1000, cost factor 5 gives 1.2 × 1000 + 50 =
             // 1250.
-            float herodamage = (shuxingzhi[0] * mAddAttackPowerByManLi + 1f) * mainattack + shuxingzhi[0] * Singleton<FightCfg>.GetSingleton().mManLiForCostAttack;
-            float herodamage2 = (shuxingzhi[1] * mAddMagicByLingWu + 1f) * mainmagic + shuxingzhi[1] * Singleton<FightCfg>.GetSingleton().mLingWuForCostMagic;
+            float attackDamage = (shuxingzhi[0] * mAddAttackPowerByManLi + 1f) * mainattack + shuxingzhi[0] * Singleton<FightCfg>.GetSingleton().mManLiForCostAttack;
+            float magicDamage = (shuxingzhi[1] * mAddMagicByLingWu + 1f) * mainmagic + shuxingzhi[1] * Singleton<FightCfg>.GetSingleton().mLingWuForCostMagic;
             float[] result = new float[2];
-            result[0] = herodamage;
-            result[1] = herodamage2;
+            result[0] = attackDamage;
+            result[1] = magicDamage;
             return result;
         }
 
@@ -967,7 +966,7 @@ namespace PridaTec
         /// </summary>
         private void SkillTypeOnClick(GameObject go, bool state)
         {
-            uint[] array = new uint[]
+            uint[] skillIds = new uint[]
             {
                 this.mNonPersistenLogicMember.wjinfo.WuJiangCfg.mSkillA[0],
                 this.mNonPersistenLogicMember.wjinfo.WuJiangCfg.mSkillB[0],
@@ -980,15 +979,15 @@ namespace PridaTec
             this.mNonPersistenLogicMember.shuxingzhi[1] = this.mNonPersistenLogicMember.wjinfo.WuJiangCfg.fLingWu + (float)(this.mNonPersistenLogicMember.wjinfo.Stars - 1) * this.mNonPersistenLogicMember.wjinfo.WuJiangCfg.fLingWuGrow;
             this.mNonPersistenLogicMember.shuxingzhi[2] = this.mNonPersistenLogicMember.wjinfo.WuJiangCfg.fJianRen + (float)(this.mNonPersistenLogicMember.wjinfo.Stars - 1) * this.mNonPersistenLogicMember.wjinfo.WuJiangCfg.fJianRenGrow;
             this.mNonPersistenLogicMember.shuxingzhi[3] = this.mNonPersistenLogicMember.wjinfo.WuJiangCfg.fMinRui + (float)(this.mNonPersistenLogicMember.wjinfo.Stars - 1) * this.mNonPersistenLogicMember.wjinfo.WuJiangCfg.fMinRuiGrow;
-            float herodamage = (this.mNonPersistenLogicMember.shuxingzhi[0] * this.heroattack + 1f) * this.mNonPersistenLogicMember.attack + this.mNonPersistenLogicMember.shuxingzhi[0] * Singleton<FightCfg>.GetSingleton().mManLiForCostAttack;
-            float herodamage2 = (this.mNonPersistenLogicMember.shuxingzhi[1] * this.mAddMagicByLingWu + 1f) * this.mNonPersistenLogicMember.magic + this.mNonPersistenLogicMember.shuxingzhi[1] * Singleton<FightCfg>.GetSingleton().mLingWuForCostMagic;
+            float attackDamage = (this.mNonPersistenLogicMember.shuxingzhi[0] * this.heroattack + 1f) * this.mNonPersistenLogicMember.attack + this.mNonPersistenLogicMember.shuxingzhi[0] * Singleton<FightCfg>.GetSingleton().mManLiForCostAttack;
+            float magicDamage = (this.mNonPersistenLogicMember.shuxingzhi[1] * this.mAddMagicByLingWu + 1f) * this.mNonPersistenLogicMember.magic + this.mNonPersistenLogicMember.shuxingzhi[1] * Singleton<FightCfg>.GetSingleton().mLingWuForCostMagic;
             // The parent name is the 1-based slot number from mSkill. Tag 4 is the passive slot,
             // and the tag also indexes SkillTypeStr.
             int Tag = int.Parse(go.transform.parent.name);
             this.IsOnPress = state;
             if (Tag == 4)
             {
-                SkillBeiDongPropertyCfg cfg = Singleton<SkillBeiDongPropertyCfgMgr>.GetSingleton().GetPropertyCfg(array[Tag - 1]);
+                SkillBeiDongPropertyCfg cfg = Singleton<SkillBeiDongPropertyCfgMgr>.GetSingleton().GetPropertyCfg(skillIds[Tag - 1]);
                 string skillDesc;
                 // The second description entry is preferred when present, otherwise the first.
                 if (cfg.mStrSkillDesc2.Count > 1)
@@ -999,16 +998,16 @@ namespace PridaTec
                 {
                     skillDesc = cfg.mStrSkillDesc2[0];
                 }
-                int numeric = 0;
+                int buffId = 0;
                 if (state)
                 {
                     // A description that is only a number is a buff id. The tooltip then uses that
                     // buff's text, formatted with damage × the buff's attack and magic
                     // coefficients.
-                    if (int.TryParse(skillDesc, out numeric))
+                    if (int.TryParse(skillDesc, out buffId))
                     {
-                        Buff buff = Singleton<BuffManager>.GetSingleton().GetBuffTemplate((uint)numeric);
-                        Singleton<UIModulesManager>.GetSingleton().CommonTooltip.Showjineng(MovieManager.MovieTextFormatConvertToView(string.Format(buff.mBuffDesc, Mathf.Abs((int)(herodamage * buff.attackxishu)), Mathf.Abs((int)(herodamage2 * buff.magicxishu)))), cfg.mStrSkillName, CallSuccessUI.SkillTypeStr[Tag], new Vector2(Input.mousePosition.x, Input.mousePosition.y), 0f);
+                        Buff buff = Singleton<BuffManager>.GetSingleton().GetBuffTemplate((uint)buffId);
+                        Singleton<UIModulesManager>.GetSingleton().CommonTooltip.Showjineng(MovieManager.MovieTextFormatConvertToView(string.Format(buff.mBuffDesc, Mathf.Abs((int)(attackDamage * buff.attackxishu)), Mathf.Abs((int)(magicDamage * buff.magicxishu)))), cfg.mStrSkillName, CallSuccessUI.SkillTypeStr[Tag], new Vector2(Input.mousePosition.x, Input.mousePosition.y), 0f);
                     }
                     else
                     {
@@ -1020,10 +1019,10 @@ namespace PridaTec
                 {
                     Singleton<UIModulesManager>.GetSingleton().CommonTooltip.Close();
                 }
-                else if (int.TryParse(skillDesc, out numeric))
+                else if (int.TryParse(skillDesc, out buffId))
                 {
-                    Buff buff2 = Singleton<BuffManager>.GetSingleton().GetBuffTemplate((uint)numeric);
-                    Singleton<UIModulesManager>.GetSingleton().CommonTooltip.Showjineng(MovieManager.MovieTextFormatConvertToView(string.Format(buff2.mBuffDesc, Mathf.Abs((int)(herodamage * buff2.attackxishu)), Mathf.Abs((int)(herodamage2 * buff2.magicxishu)))), cfg.mStrSkillName, CallSuccessUI.SkillTypeStr[Tag], new Vector2(Input.mousePosition.x, Input.mousePosition.y), 1f);
+                    Buff buff = Singleton<BuffManager>.GetSingleton().GetBuffTemplate((uint)buffId);
+                    Singleton<UIModulesManager>.GetSingleton().CommonTooltip.Showjineng(MovieManager.MovieTextFormatConvertToView(string.Format(buff.mBuffDesc, Mathf.Abs((int)(attackDamage * buff.attackxishu)), Mathf.Abs((int)(magicDamage * buff.magicxishu)))), cfg.mStrSkillName, CallSuccessUI.SkillTypeStr[Tag], new Vector2(Input.mousePosition.x, Input.mousePosition.y), 1f);
                 }
                 else
                 {
@@ -1034,23 +1033,23 @@ namespace PridaTec
             }
             else
             {
-                SkillPropertyCfg cfg2 = Singleton<SkillPropertyCfgMgr>.GetSingleton().GetPropertyCfg(array[Tag - 1]);
+                SkillPropertyCfg skillCfg = Singleton<SkillPropertyCfgMgr>.GetSingleton().GetPropertyCfg(skillIds[Tag - 1]);
                 string skillDesc;
                 if (state)
                 {
-                    if (cfg2.strSkillDesc1.Count > 1)
+                    if (skillCfg.strSkillDesc1.Count > 1)
                     {
-                        skillDesc = cfg2.strSkillDesc1[1];
+                        skillDesc = skillCfg.strSkillDesc1[1];
                     }
                     else
                     {
-                        skillDesc = cfg2.strSkillDesc1[0];
+                        skillDesc = skillCfg.strSkillDesc1[0];
                     }
-                    int numeric2 = 0;
-                    if (int.TryParse(skillDesc, out numeric2))
+                    int buffId = 0;
+                    if (int.TryParse(skillDesc, out buffId))
                     {
-                        Buff buff3 = Singleton<BuffManager>.GetSingleton().GetBuffTemplate((uint)numeric2);
-                        Singleton<UIModulesManager>.GetSingleton().CommonTooltip.Showjineng(MovieManager.MovieTextFormatConvertToView(string.Format(buff3.mBuffDesc, Mathf.Abs((int)(herodamage * buff3.attackxishu)), Mathf.Abs((int)(herodamage2 * buff3.magicxishu)))), cfg2.strSkillName, CallSuccessUI.SkillTypeStr[Tag], new Vector2(Input.mousePosition.x, Input.mousePosition.y), 0f);
+                        Buff buff = Singleton<BuffManager>.GetSingleton().GetBuffTemplate((uint)buffId);
+                        Singleton<UIModulesManager>.GetSingleton().CommonTooltip.Showjineng(MovieManager.MovieTextFormatConvertToView(string.Format(buff.mBuffDesc, Mathf.Abs((int)(attackDamage * buff.attackxishu)), Mathf.Abs((int)(magicDamage * buff.magicxishu)))), skillCfg.strSkillName, CallSuccessUI.SkillTypeStr[Tag], new Vector2(Input.mousePosition.x, Input.mousePosition.y), 0f);
                     }
                     else
                     {
@@ -1059,11 +1058,11 @@ namespace PridaTec
                         // count, truncated to int and made positive.
                         Singleton<UIModulesManager>.GetSingleton().CommonTooltip.Showjineng(MovieManager.MovieTextFormatConvertToView(string.Format(skillDesc, new object[]
                         {
-                            Mathf.Abs((int)(herodamage * cfg2.mAttackPowerInc_1 * (float)cfg2.iDamageCount)),
-                            Mathf.Abs((int)(herodamage2 * cfg2.mMagicPowerInc_1 * (float)cfg2.iDamageCount)),
-                            Mathf.Abs((int)(herodamage * cfg2.mAttackPowerInc_2 * (float)cfg2.iDamageCount)),
-                            Mathf.Abs((int)(herodamage2 * cfg2.mMagicPowerInc_2 * (float)cfg2.iDamageCount))
-                        })), cfg2.strSkillName, CallSuccessUI.SkillTypeStr[Tag], new Vector2(Input.mousePosition.x, Input.mousePosition.y), 0f);
+                            Mathf.Abs((int)(attackDamage * skillCfg.mAttackPowerInc_1 * (float)skillCfg.iDamageCount)),
+                            Mathf.Abs((int)(magicDamage * skillCfg.mMagicPowerInc_1 * (float)skillCfg.iDamageCount)),
+                            Mathf.Abs((int)(attackDamage * skillCfg.mAttackPowerInc_2 * (float)skillCfg.iDamageCount)),
+                            Mathf.Abs((int)(magicDamage * skillCfg.mMagicPowerInc_2 * (float)skillCfg.iDamageCount))
+                        })), skillCfg.strSkillName, CallSuccessUI.SkillTypeStr[Tag], new Vector2(Input.mousePosition.x, Input.mousePosition.y), 0f);
                     }
                     return;
                 }
@@ -1073,29 +1072,29 @@ namespace PridaTec
                 }
                 else
                 {
-                    if (cfg2.strSkillDesc1.Count > 1)
+                    if (skillCfg.strSkillDesc1.Count > 1)
                     {
-                        skillDesc = cfg2.strSkillDesc1[1];
+                        skillDesc = skillCfg.strSkillDesc1[1];
                     }
                     else
                     {
-                        skillDesc = cfg2.strSkillDesc1[0];
+                        skillDesc = skillCfg.strSkillDesc1[0];
                     }
-                    int numeric3 = 0;
-                    if (int.TryParse(skillDesc, out numeric3))
+                    int buffId = 0;
+                    if (int.TryParse(skillDesc, out buffId))
                     {
-                        Buff buff4 = Singleton<BuffManager>.GetSingleton().GetBuffTemplate((uint)numeric3);
-                        Singleton<UIModulesManager>.GetSingleton().CommonTooltip.Showjineng(MovieManager.MovieTextFormatConvertToView(string.Format(buff4.mBuffDesc, Mathf.Abs((int)(herodamage * buff4.attackxishu)), Mathf.Abs((int)(herodamage2 * buff4.magicxishu)))), cfg2.strSkillName, CallSuccessUI.SkillTypeStr[Tag], new Vector2(Input.mousePosition.x, Input.mousePosition.y), 1f);
+                        Buff buff = Singleton<BuffManager>.GetSingleton().GetBuffTemplate((uint)buffId);
+                        Singleton<UIModulesManager>.GetSingleton().CommonTooltip.Showjineng(MovieManager.MovieTextFormatConvertToView(string.Format(buff.mBuffDesc, Mathf.Abs((int)(attackDamage * buff.attackxishu)), Mathf.Abs((int)(magicDamage * buff.magicxishu)))), skillCfg.strSkillName, CallSuccessUI.SkillTypeStr[Tag], new Vector2(Input.mousePosition.x, Input.mousePosition.y), 1f);
                     }
                     else
                     {
                         Singleton<UIModulesManager>.GetSingleton().CommonTooltip.Showjineng(MovieManager.MovieTextFormatConvertToView(string.Format(skillDesc, new object[]
                         {
-                            Mathf.Abs((int)(herodamage * cfg2.mAttackPowerInc_1 * (float)cfg2.iDamageCount)),
-                            Mathf.Abs((int)(herodamage2 * cfg2.mMagicPowerInc_1 * (float)cfg2.iDamageCount)),
-                            Mathf.Abs((int)(herodamage * cfg2.mAttackPowerInc_2 * (float)cfg2.iDamageCount)),
-                            Mathf.Abs((int)(herodamage2 * cfg2.mMagicPowerInc_2 * (float)cfg2.iDamageCount))
-                        })), cfg2.strSkillName, CallSuccessUI.SkillTypeStr[Tag], new Vector2(Input.mousePosition.x, Input.mousePosition.y), 1f);
+                            Mathf.Abs((int)(attackDamage * skillCfg.mAttackPowerInc_1 * (float)skillCfg.iDamageCount)),
+                            Mathf.Abs((int)(magicDamage * skillCfg.mMagicPowerInc_1 * (float)skillCfg.iDamageCount)),
+                            Mathf.Abs((int)(attackDamage * skillCfg.mAttackPowerInc_2 * (float)skillCfg.iDamageCount)),
+                            Mathf.Abs((int)(magicDamage * skillCfg.mMagicPowerInc_2 * (float)skillCfg.iDamageCount))
+                        })), skillCfg.strSkillName, CallSuccessUI.SkillTypeStr[Tag], new Vector2(Input.mousePosition.x, Input.mousePosition.y), 1f);
                     }
                 }
                 this.timesOnPress = 0f;

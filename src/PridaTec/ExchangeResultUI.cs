@@ -120,76 +120,76 @@ namespace PridaTec
             mIsUpdate = true;
             mUI2DBase.GameObject.transform.FindChild(mClose).gameObject.SetActive(false);
             GameObject parentObj = mUI2DBase.GameObject.transform.FindChild(mTable).gameObject;
-            GameObject obj = ResourceManager.LoadPrefabCareLocal(mItme);
+            GameObject itemPrefab = ResourceManager.LoadPrefabCareLocal(mItme);
 
             for (int i = 0; i < info.Prize.Count; i++)
             {
-                CMsgUpdateLTSJPrize temp = info.Prize[i];
+                CMsgUpdateLTSJPrize prize = info.Prize[i];
 
-                GameObject itemObj = GameObject.Instantiate(obj) as GameObject;
+                GameObject itemObj = GameObject.Instantiate(itemPrefab) as GameObject;
                 itemObj.transform.FindChild(TimesName).gameObject.GetComponent<UILabel>().text = string.Format(StrTable.getStr(100287, "Code.txt"), CommonUtils.GetChineseNumber(i + 1));
                 itemObj.transform.FindChild(TimesNameShadow).gameObject.GetComponent<UILabel>().text = string.Format(StrTable.getStr(100287, "Code.txt"), CommonUtils.GetChineseNumber(i + 1));
                 // Slots in the row prefab are named "1", "2", ... and filled in order; propCount
                 // is the next free slot name. Currencies take slots first, then item awards.
                 int propCount = 1;
                 List<GameObject> mListChild = new List<GameObject>();
-                if (temp.jinBi >= 1)
+                if (prize.jinBi >= 1)
                 {
                     Transform itemChild = itemObj.transform.FindChild(propCount.ToString());
                     string[] iconName = Singleton<PublicIconPropertyCfg>.GetSingleton().mPingJiePurpleIconName;
                     CommonUtils.SetIcon(itemChild.gameObject.GetComponent<UISprite>(), iconName[0], iconName[1]);
                     CommonUtils.SetIcon(itemChild.FindChild(mIcon).gameObject.GetComponent<UISprite>(), Singleton<PublicIconPropertyCfg>.GetSingleton().mGoldIconName[0], Singleton<PublicIconPropertyCfg>.GetSingleton().mGoldIconName[1]);
-                    itemChild.FindChild(mNum).gameObject.GetComponent<UILabel>().text = temp.jinBi.ToString();
-                    itemChild.FindChild(mNumShadow).gameObject.GetComponent<UILabel>().text = temp.jinBi.ToString();
+                    itemChild.FindChild(mNum).gameObject.GetComponent<UILabel>().text = prize.jinBi.ToString();
+                    itemChild.FindChild(mNumShadow).gameObject.GetComponent<UILabel>().text = prize.jinBi.ToString();
                     itemChild.FindChild(mSuiPian).gameObject.SetActive(false);
                     mListChild.Add(itemChild.gameObject);
                     propCount++;
                 }
                 // Diamonds take the next free slot and are animated like the other currencies.
-                if (temp.zuanShi >= 1)
+                if (prize.zuanShi >= 1)
                 {
                     Transform itemChild = itemObj.transform.FindChild(propCount.ToString());
                     string[] iconName = Singleton<PublicIconPropertyCfg>.GetSingleton().mPingJiePurpleIconName;
                     CommonUtils.SetIcon(itemChild.gameObject.GetComponent<UISprite>(), iconName[0], iconName[1]);
-                    itemChild.FindChild(mNum).gameObject.GetComponent<UILabel>().text = temp.zuanShi.ToString();
-                    itemChild.FindChild(mNumShadow).gameObject.GetComponent<UILabel>().text = temp.zuanShi.ToString();
+                    itemChild.FindChild(mNum).gameObject.GetComponent<UILabel>().text = prize.zuanShi.ToString();
+                    itemChild.FindChild(mNumShadow).gameObject.GetComponent<UILabel>().text = prize.zuanShi.ToString();
                     itemChild.FindChild(mSuiPian).gameObject.SetActive(false);
                     mListChild.Add(itemChild.gameObject);
                     propCount++;
                 }
-                if (temp.tiLi >= 1)
+                if (prize.tiLi >= 1)
                 {
                     Transform itemChild = itemObj.transform.FindChild(propCount.ToString());
                     string[] iconName = Singleton<PublicIconPropertyCfg>.GetSingleton().mPingJieBlueIconName;
                     CommonUtils.SetIcon(itemChild.gameObject.GetComponent<UISprite>(), iconName[0], iconName[1]);
                     CommonUtils.SetIcon(itemChild.FindChild(mIcon).gameObject.GetComponent<UISprite>(), Singleton<PublicIconPropertyCfg>.GetSingleton().mTiliItem[0], Singleton<PublicIconPropertyCfg>.GetSingleton().mTiliItem[1]);
 
-                    itemChild.FindChild(mNum).gameObject.GetComponent<UILabel>().text = temp.tiLi.ToString();
-                    itemChild.FindChild(mNumShadow).gameObject.GetComponent<UILabel>().text = temp.tiLi.ToString();
+                    itemChild.FindChild(mNum).gameObject.GetComponent<UILabel>().text = prize.tiLi.ToString();
+                    itemChild.FindChild(mNumShadow).gameObject.GetComponent<UILabel>().text = prize.tiLi.ToString();
                     itemChild.FindChild(mSuiPian).gameObject.SetActive(false);
                     mListChild.Add(itemChild.gameObject);
                     propCount++;
                 }
-                if (temp.wnsp >= 1)
+                if (prize.wnsp >= 1)
                 {
                     Transform itemChild = itemObj.transform.FindChild(propCount.ToString());
                     string[] iconName = Singleton<PublicIconPropertyCfg>.GetSingleton().mPingJieBlueIconName;
                     CommonUtils.SetIcon(itemChild.gameObject.GetComponent<UISprite>(), iconName[0], iconName[1]);
                     CommonUtils.SetIcon(itemChild.FindChild(mIcon).gameObject.GetComponent<UISprite>(), Singleton<PublicIconPropertyCfg>.GetSingleton().mWeaponResolveIconDataName[0], Singleton<PublicIconPropertyCfg>.GetSingleton().mWeaponResolveIconDataName[1]);
-                    itemChild.FindChild(mNum).gameObject.GetComponent<UILabel>().text = temp.wnsp.ToString();
-                    itemChild.FindChild(mNumShadow).gameObject.GetComponent<UILabel>().text = temp.wnsp.ToString();
+                    itemChild.FindChild(mNum).gameObject.GetComponent<UILabel>().text = prize.wnsp.ToString();
+                    itemChild.FindChild(mNumShadow).gameObject.GetComponent<UILabel>().text = prize.wnsp.ToString();
                     itemChild.FindChild(mSuiPian).gameObject.SetActive(false);
                     mListChild.Add(itemChild.gameObject);
                     propCount++;
                 }
-                if (temp.yingPo >= 1)
+                if (prize.yingPo >= 1)
                 {
                     Transform itemChild = itemObj.transform.FindChild(propCount.ToString());
                     string[] iconName = Singleton<PublicIconPropertyCfg>.GetSingleton().mPingJieBlueIconName;
                     CommonUtils.SetIcon(itemChild.gameObject.GetComponent<UISprite>(), iconName[0], iconName[1]);
                     CommonUtils.SetIcon(itemChild.FindChild(mIcon).gameObject.GetComponent<UISprite>(), Singleton<PublicIconPropertyCfg>.GetSingleton().mYinPoIconName[0], Singleton<PublicIconPropertyCfg>.GetSingleton().mYinPoIconName[1]);
-                    itemChild.FindChild(mNum).gameObject.GetComponent<UILabel>().text = temp.yingPo.ToString();
-                    itemChild.FindChild(mNumShadow).gameObject.GetComponent<UILabel>().text = temp.yingPo.ToString();
+                    itemChild.FindChild(mNum).gameObject.GetComponent<UILabel>().text = prize.yingPo.ToString();
+                    itemChild.FindChild(mNumShadow).gameObject.GetComponent<UILabel>().text = prize.yingPo.ToString();
                     itemChild.FindChild(mSuiPian).gameObject.SetActive(false);
                     mListChild.Add(itemChild.gameObject);
                     propCount++;
@@ -198,10 +198,10 @@ namespace PridaTec
                 // Item awards fill slots from propCount up to slot 5. Example: gold and stamina
                 // present gives propCount 3, so at most awards[0..2] go to slots 3, 4, 5.
                 int propBegin = propCount;
-                for (int j = propBegin; j < (propBegin + temp.awards.Count) && j <= 5; j++)
+                for (int j = propBegin; j < (propBegin + prize.awards.Count) && j <= 5; j++)
                 {
 
-                    CCMsgDrawBaoXiangAwrad award = temp.awards[(j - propBegin)];
+                    CCMsgDrawBaoXiangAwrad award = prize.awards[(j - propBegin)];
                     Transform itemChild = itemObj.transform.FindChild(propCount.ToString());
                     // Type 2 posts an event to open the hero viewer instead of filling a slot;
                     // propCount is not advanced, so the slot stays free for the next award.

@@ -248,9 +248,9 @@ namespace PridaTec
             // 200 * 0.1 / 0.2778 ≈ -28.
             float pos_x = mNonPersistenLogicMember.pos_x_min + ((mNonPersistenLogicMember.pos_x_max - mNonPersistenLogicMember.pos_x_min) * (temp_bk_screen_radio - 1.5f) / 0.2778f);
             
-            GameObject obj = mUI2DBase.GameObject.transform.FindChild(mPressArea).gameObject;
-            obj.transform.localPosition = new Vector3(pos_x, mNonPersistenLogicMember.pos_y, 0);
-            UIWidget widget = obj.GetComponent<UIWidget>();
+            GameObject pressArea = mUI2DBase.GameObject.transform.FindChild(mPressArea).gameObject;
+            pressArea.transform.localPosition = new Vector3(pos_x, mNonPersistenLogicMember.pos_y, 0);
+            UIWidget widget = pressArea.GetComponent<UIWidget>();
             widget.width = (int)mNonPersistenLogicMember.width;
             widget.height= (int)mNonPersistenLogicMember.height;
             mUI2DBase.GameObject.GetComponent<GuidePressArea>().Reset(ScreenAdapterSystem.AdapterHeight, ScreenAdapterSystem.AdapterWidth);
@@ -360,7 +360,7 @@ namespace PridaTec
             this.mUserData = int.MaxValue;
         }
 
-		private void PressAreaOnClick(GameObject obj, string funcName)
+		private void PressAreaOnClick(GameObject pressedObj, string funcName)
 		{
 			if(!mUI2DBase.GameObject.activeSelf || !UIManager.GetSingleton().GetUI2DRootVisible())
             {
@@ -393,7 +393,7 @@ namespace PridaTec
 			
 			//如果最终点击对象比自己深
 			int temp_depth = -1;
-			GetDepth(obj, ref temp_depth);
+			GetDepth(pressedObj, ref temp_depth);
 			
 			GetDepth(mNonPersistenLogicMember.mHodeColliderUp, ref mNonPersistenLogicMember.mCurColliderHolderDepth);
 			// Only act when the hit object's panel is shallower than the blocker panel. Anything
