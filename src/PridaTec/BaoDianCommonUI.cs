@@ -104,14 +104,14 @@ namespace PridaTec
         {
             CommonUtils.DestoryAllChildGameObject(this.mNonPersistenLogicMember.GameObjTable);
             CommonUtils.GetComponent<UILabel>(this.mUI2DBase, this.mYeQianLabel).text = string.Format("{0}/{1}", page, this.mNonPersistenLogicMember.mBaoDianXiangQing.Count);
-            List<BaoDianCommonInfo> list = new List<BaoDianCommonInfo>();
-            if (!this.mNonPersistenLogicMember.mBaoDianXiangQing.TryGetValue(page - 1, out list))
+            List<BaoDianCommonInfo> entries = new List<BaoDianCommonInfo>();
+            if (!this.mNonPersistenLogicMember.mBaoDianXiangQing.TryGetValue(page - 1, out entries))
             {
-                list = new List<BaoDianCommonInfo>();
+                entries = new List<BaoDianCommonInfo>();
             }
-            for (int i = 0; i < list.Count; i++)
+            for (int i = 0; i < entries.Count; i++)
             {
-                this.RefreshItem(list[i]);
+                this.RefreshItem(entries[i]);
             }
             // Reposition must run after every child is added so NGUI lays out the new rows.
             this.mNonPersistenLogicMember.GameObjTable.GetComponent<UITable>().Reposition();
@@ -122,33 +122,33 @@ namespace PridaTec
         /// </summary>
         private void RefreshItem(BaoDianCommonInfo info)
         {
-            GameObject obj2;
+            GameObject entry;
             if (info.ShuXingType == 1)
             {
-                obj2 = UnityEngine.Object.Instantiate(this.mNonPersistenLogicMember.BaoDianTitle) as GameObject;
-                obj2.GetComponent<UILabel>().text = info.CommonInfo;
+                entry = UnityEngine.Object.Instantiate(this.mNonPersistenLogicMember.BaoDianTitle) as GameObject;
+                entry.GetComponent<UILabel>().text = info.CommonInfo;
             }
             else if (info.ShuXingType == 2)
             {
-                obj2 = UnityEngine.Object.Instantiate(this.mNonPersistenLogicMember.BaoDianTexture) as GameObject;
-                UITexture componentInChildren = obj2.GetComponentInChildren<UITexture>();
-                CommonUtils.SetUIMainTexture(componentInChildren, info.CommonInfo);
+                entry = UnityEngine.Object.Instantiate(this.mNonPersistenLogicMember.BaoDianTexture) as GameObject;
+                UITexture texture = entry.GetComponentInChildren<UITexture>();
+                CommonUtils.SetUIMainTexture(texture, info.CommonInfo);
                 // Size is "width_height", for example "400_300". A Size without '_' or with a
                 // non-numeric part throws.
-                string[] strArray = info.Size.Split(new char[] { '_' });
-                componentInChildren.width = int.Parse(strArray[0]);
-                componentInChildren.height = int.Parse(strArray[1]);
+                string[] sizeParts = info.Size.Split(new char[] { '_' });
+                texture.width = int.Parse(sizeParts[0]);
+                texture.height = int.Parse(sizeParts[1]);
             }
             else if (info.ShuXingType == 3)
             {
-                obj2 = UnityEngine.Object.Instantiate(this.mNonPersistenLogicMember.ShowWenZi) as GameObject;
-                obj2.GetComponent<UILabel>().text = info.CommonInfo;
+                entry = UnityEngine.Object.Instantiate(this.mNonPersistenLogicMember.ShowWenZi) as GameObject;
+                entry.GetComponent<UILabel>().text = info.CommonInfo;
             }
             else
             {
-                obj2 = UnityEngine.Object.Instantiate(this.mNonPersistenLogicMember.FenGeXian) as GameObject;
+                entry = UnityEngine.Object.Instantiate(this.mNonPersistenLogicMember.FenGeXian) as GameObject;
             }
-            CommonUtils.AddChild(this.mNonPersistenLogicMember.GameObjTable, obj2);
+            CommonUtils.AddChild(this.mNonPersistenLogicMember.GameObjTable, entry);
         }
 
         private void CheckBtnOnClick(GameObject go)

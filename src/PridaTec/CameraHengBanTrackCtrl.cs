@@ -130,12 +130,12 @@ namespace PridaTec
                 this.mCameraManager.CameraTransform.rotation = Quaternion.Euler(this.mDaTingCameraRotation);
                 // Rotates the configured x and z offset around the vertical axis; with yaw 90 an
                 // offset (0, y, -10) becomes about (-10, y, 0).
-                float num = (this.mDaTingCameraPosition.x * this.mCosYaw) - (this.mDaTingCameraPosition.z * this.mSinYaw);
-                float num2 = (this.mDaTingCameraPosition.x * this.mSinYaw) + (this.mDaTingCameraPosition.z * this.mCosYaw);
+                float offsetX = (this.mDaTingCameraPosition.x * this.mCosYaw) - (this.mDaTingCameraPosition.z * this.mSinYaw);
+                float offsetZ = (this.mDaTingCameraPosition.x * this.mSinYaw) + (this.mDaTingCameraPosition.z * this.mCosYaw);
                 Vector3 position = this.mCameraManager.CameraTransform.position;
-                position.x = this.m_Target.position.x + num;
+                position.x = this.m_Target.position.x + offsetX;
                 position.y = this.m_Target.position.y + this.mDaTingCameraPosition.y;
-                position.z = this.m_Target.position.z + num2;
+                position.z = this.m_Target.position.z + offsetZ;
                 this.mCameraManager.CameraTransform.position = position;
             }
         }

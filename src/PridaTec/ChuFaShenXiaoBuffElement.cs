@@ -27,16 +27,16 @@ namespace PridaTec
         {
             // Example: 5 stacks with a max of 3 grant buffs with 3 stacks and leave 2 if deletion
             // is on.
-            int num = Math.Min(mParent.mCurrentStack, mChuFaShenXiao.mMaxStack);
+            int grantedStacks = Math.Min(mParent.mCurrentStack, mChuFaShenXiao.mMaxStack);
             foreach (int item in mChuFaShenXiao.mBuffIDs)
             {
                 // The granted buffs take their source from the triggering buff, not from the
                 // parent.
-                mParent.mUnit.AddBuff((uint)item, 0, 1, triggerBuff.mSrcUnit, null, num,null);
+                mParent.mUnit.AddBuff((uint)item, 0, 1, triggerBuff.mSrcUnit, null, grantedStacks,null);
             }
             if (mChuFaShenXiao.mIsDelete)
             {
-                mParent.mCurrentStack = Math.Max(mParent.mCurrentStack - num, 0);
+                mParent.mCurrentStack = Math.Max(mParent.mCurrentStack - grantedStacks, 0);
                 if (mParent.mCurrentStack <= 0)
                 {
                     // The parent removes itself once its stacks are spent.

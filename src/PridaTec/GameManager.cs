@@ -134,12 +134,12 @@ namespace PridaTec
         /// </summary>
         public GameObject InstanceDontDestroyOnLoadGameObject(GameObject prefab)
         {
-            GameObject obj = Instantiate(prefab) as GameObject;
+            GameObject clone = Instantiate(prefab) as GameObject;
             if (null!= DontDestroyOnLoadRootNode)
             {
-                obj.transform.parent = DontDestroyOnLoadRootNode.transform;
+                clone.transform.parent = DontDestroyOnLoadRootNode.transform;
             }
-            return obj;
+            return clone;
         }
 
         /// <summary>

@@ -15,13 +15,13 @@ namespace PridaTec
 	{
 		public GongHuiBuildCfg(string[] items)
 		{
-			int num = 1;
-			this.mType = Convert.ToInt32(items[num++]);
-			this.mLevel = Convert.ToInt32(items[num++]);
-			this.mJingYan = Convert.ToInt32(items[num++]);
-			this.mTime = Convert.ToInt32(items[num++]);
-			this.mNeedDaTingLevel = Convert.ToInt32(items[num++]);
-			this.mParm = Convert.ToInt32(items[num++]);
+			int column = 1;
+			this.mType = Convert.ToInt32(items[column++]);
+			this.mLevel = Convert.ToInt32(items[column++]);
+			this.mJingYan = Convert.ToInt32(items[column++]);
+			this.mTime = Convert.ToInt32(items[column++]);
+			this.mNeedDaTingLevel = Convert.ToInt32(items[column++]);
+			this.mParm = Convert.ToInt32(items[column++]);
 		}
 
 		public int mType;
@@ -40,13 +40,13 @@ namespace PridaTec
 		{
 			Stream file = ResourceManager.Open(@"GameData/UnionBuildingUpgrade.txt");
 			StreamReader reader = new StreamReader(file, Encoding.UTF8);
-			for (string text1 = reader.ReadLine(); text1 != null; text1 = reader.ReadLine())
+			for (string line = reader.ReadLine(); line != null; line = reader.ReadLine())
 			{
-				char[] chArray1 = new char[] { ' ', '\t' };
-				string[] textArray1 = text1.Split(chArray1, StringSplitOptions.RemoveEmptyEntries);
-				if ((textArray1.Length != 0) && ("#" == textArray1[0]))
+				char[] separators = new char[] { ' ', '\t' };
+				string[] columns = line.Split(separators, StringSplitOptions.RemoveEmptyEntries);
+				if ((columns.Length != 0) && ("#" == columns[0]))
 				{
-					GongHuiBuildCfg item = new GongHuiBuildCfg(textArray1);
+					GongHuiBuildCfg item = new GongHuiBuildCfg(columns);
 					// The key is type*10+level, so type 3 level 2 becomes 32. Levels must stay
 					// within 0–9, or keys from different types collide. For example, type 1 level
 					// 12 and type 2 level 2 both give 22.

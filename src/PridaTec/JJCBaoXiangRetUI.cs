@@ -101,7 +101,7 @@ namespace PridaTec
             mState = UIModulesState.unInit;
         }
 
-        public void Open(List<CCMsgCardInfo> list ,CCMsgOpenBaoXiang_Ret goodsinfo)
+        public void Open(List<CCMsgCardInfo> heroCards ,CCMsgOpenBaoXiang_Ret goodsinfo)
         {
 			// A second Open while already open is ignored, so the current cards and their state
 			// are kept.
@@ -121,7 +121,7 @@ namespace PridaTec
 				new UIEventListener.VoidDelegate[]{mCloseOnClick});
 			// Update polls the card rotations from now until Close unregisters it.
 			RegistUpdate();
-			mNonPersistenLogicMember.mRewardList = list;
+			mNonPersistenLogicMember.mRewardList = heroCards;
 			GetGoodsInfo(goodsinfo);
 			
 			// Goods fill slots from 0 up; with three or more awards they use every slot and the
@@ -149,9 +149,9 @@ namespace PridaTec
 		{
 			// The quality frame starts hidden and is shown by Update when the flip passes 89
 			// degrees.
-			GameObject obj = CommonUtils.GetGameObject(mUI2DBase, string.Format(mPinZhiKuang, index));
-			obj.SetActive(false);
-			Singleton<UIAssetDelayCommandMgr>.GetSingleton().SetDelayTexture(this,obj.GetComponent<UITexture>() ,CallSuccessUI.GetPinZhiKuang(info.mPinZhi),null);
+			GameObject qualityFrame = CommonUtils.GetGameObject(mUI2DBase, string.Format(mPinZhiKuang, index));
+			qualityFrame.SetActive(false);
+			Singleton<UIAssetDelayCommandMgr>.GetSingleton().SetDelayTexture(this,qualityFrame.GetComponent<UITexture>() ,CallSuccessUI.GetPinZhiKuang(info.mPinZhi),null);
 		
 			Singleton<UIAssetDelayCommandMgr>.GetSingleton().SetDelayTexture(this,CommonUtils.GetComponent<UITexture>(
 				mUI2DBase, string.Format(mHeroIcon,index)) ,"CK_diban",null);
@@ -174,9 +174,9 @@ namespace PridaTec
 		private void FillDataForItems(int index,CCMsgCardInfo info)
 		{
 			WuJiangPropertyCfg wujiangcfg = Singleton<WuJiangPropertyCfgMgr>.GetSingleton().GetPropertyCfg((uint)info.WuJiangID);
-			GameObject obj = CommonUtils.GetGameObject(mUI2DBase, string.Format(mPinZhiKuang, index));
-			obj.SetActive(false);
-			Singleton<UIAssetDelayCommandMgr>.GetSingleton().SetDelayTexture(this,obj.GetComponent<UITexture>() ,CallSuccessUI.GetPinZhiKuang(wujiangcfg.mPinZhi),null);
+			GameObject qualityFrame = CommonUtils.GetGameObject(mUI2DBase, string.Format(mPinZhiKuang, index));
+			qualityFrame.SetActive(false);
+			Singleton<UIAssetDelayCommandMgr>.GetSingleton().SetDelayTexture(this,qualityFrame.GetComponent<UITexture>() ,CallSuccessUI.GetPinZhiKuang(wujiangcfg.mPinZhi),null);
 		
 			Singleton<UIAssetDelayCommandMgr>.GetSingleton().SetDelayTexture(this,CommonUtils.GetComponent<UITexture>(
 				mUI2DBase, string.Format(mHeroIcon,index)) ,CallSuccessUI.GetKP((uint)info.WuJiangID),null);

@@ -673,19 +673,19 @@ namespace PridaTec
 
 		public void Effect(string resourceName, string location, float time)
 		{
-			GameObject obj = Object.Instantiate<GameObject>(ResourceManager.LoadPrefab(resourceName));
+			GameObject effect = Object.Instantiate<GameObject>(ResourceManager.LoadPrefab(resourceName));
 			float height = mFxDynamicModel.GetGameObject().GetComponent<CharacterController>().height;
 			// Any location other than "foot" puts the effect 0.4 units above the controller
 			// height.
 			Vector3 localPos = location == "foot" ? new Vector3(0, 0, 0) : new Vector3(0, height + 0.4f, 0);
-			obj.transform.parent = mFxDynamicModel.GetGameObject().transform;
-			obj.transform.localPosition = localPos;
+			effect.transform.parent = mFxDynamicModel.GetGameObject().transform;
+			effect.transform.localPosition = localPos;
 
-			ActiveOtherGameObject aogo = obj.AddComponent<ActiveOtherGameObject>();
-			aogo.NeedActiveObjects = new GameObject[] { obj };
+			ActiveOtherGameObject aogo = effect.AddComponent<ActiveOtherGameObject>();
+			aogo.NeedActiveObjects = new GameObject[] { effect };
 			aogo.mActived = new bool[1];
 			aogo.DelayTime = new float[] { time };
-			mAllEffects.Add(obj);
+			mAllEffects.Add(effect);
 		}
 
 		public void ChangeColor(Color col, float time)

@@ -41,8 +41,8 @@ namespace PridaTec
 
             var rewardPrefab = ResourceControl.ResourceManager.LoadPrefabCareLocal(mRewardItem);
             //仅实例化前6个，最下方的显示需要隐藏，不然内容物会进行整体偏移
-            int num = mRewardGoodsInfos.Count > 6 ? 6 : mRewardGoodsInfos.Count;
-            for (int i = 0; i < num; ++i)
+            int itemCount = mRewardGoodsInfos.Count > 6 ? 6 : mRewardGoodsInfos.Count;
+            for (int i = 0; i < itemCount; ++i)
             {
                 GameObject item = UnityEngine.Object.Instantiate(rewardPrefab);
                 CommonUtils.AddChild(Wrap, item);

@@ -166,34 +166,34 @@ namespace PridaTec
 				// sprite's local units.
 				float orthographicSize = mUiCamera.orthographicSize / ts.transform.parent.lossyScale.y;
 				// Pixels per local unit, e.g. a 720 px high screen with size 1 gives 360.
-				float num = ((float)Screen.height) * 0.5f / orthographicSize;
+				float pixelsPerUnit = ((float)Screen.height) * 0.5f / orthographicSize;
 				// Tooltip size as a fraction of the screen, e.g. 200 local units at 360 px/unit on
 				// a 1280 px wide screen gives 56.25.
-				Vector2 vector2 = new Vector2(num * pivotOffset.x / ((float)Screen.width), num * pivotOffset.y / ((float)Screen.height));
+				Vector2 tooltipSize = new Vector2(pixelsPerUnit * pivotOffset.x / ((float)Screen.width), pixelsPerUnit * pivotOffset.y / ((float)Screen.height));
 				// Shifts the tooltip 150 pixels right of the tap and centres it on that point
 				// horizontally.
-				tooltipPos.x = (nowPos.x + 150f) / (float)Screen.width - vector2.x / 2f;
+				tooltipPos.x = (nowPos.x + 150f) / (float)Screen.width - tooltipSize.x / 2f;
 				
 				{
-					tooltipPos.y =  nowPos.y / (float)Screen.height + vector2.y;
+					tooltipPos.y =  nowPos.y / (float)Screen.height + tooltipSize.y;
 				}
 				
 				loc = mOffsetY;
-				float num2 = 1f - vector2.x;
+				float maxX = 1f - tooltipSize.x;
 				
 				// Keeps the left edge from 0 up to one tooltip width short of the right edge.
-				tooltipPos.x = Mathf.Clamp(tooltipPos.x, 0f, num2);	
+				tooltipPos.x = Mathf.Clamp(tooltipPos.x, 0f, maxX);	
 					
 				tooltipPos.y += loc;
 					
 				float temp  = tooltipPos.y;	
 				
-				tooltipPos.y = Mathf.Clamp(tooltipPos.y,vector2.y, 1f);		
+				tooltipPos.y = Mathf.Clamp(tooltipPos.y,tooltipSize.y, 1f);		
 				// If the clamp pulled it down, it would overlap the top; it is flipped below the
 				// tap point instead.
 				if(tooltipPos.y < temp)
 				{
-					tooltipPos.y = temp - vector2.y - loc*2;
+					tooltipPos.y = temp - tooltipSize.y - loc*2;
 				}
 				
 				ts.transform.position = mUiCamera.ViewportToWorldPoint(tooltipPos);
