@@ -403,10 +403,10 @@ namespace PridaTec
                 for (int j = mNonPersistenLogicMember.mListShuXian.Count; j < total - 1; j++)
                 {
                     
-                    GameObject obj = GameObject.Instantiate(mNonPersistenLogicMember.mListShuXian[0]);
-                    obj.name = j.ToString();
-                    CommonUtils.AddChild(jindu.gameObject, obj);
-                    mNonPersistenLogicMember.mListShuXian.Add(obj);
+                    GameObject mark = GameObject.Instantiate(mNonPersistenLogicMember.mListShuXian[0]);
+                    mark.name = j.ToString();
+                    CommonUtils.AddChild(jindu.gameObject, mark);
+                    mNonPersistenLogicMember.mListShuXian.Add(mark);
                 }
             }
             // Mark k shows only when k < cur and k < total, so the marks show how many whole
@@ -477,12 +477,12 @@ namespace PridaTec
             // yet. Taking them off mCurScore draws the bar at its value before those points. For
             // example, a score of 7 with 3 new points draws 4/10 first, and the tweens then step
             // it up to 7.
-            int mCur = PlayState.mainPlayer.mCompleteMember.mArenaInfo.mCurScore - PlayState.mainPlayer.mCompleteMember.mArenaInfo.mCurBattleScore;
-            transRoot.FindChild("JinDu").gameObject.GetComponent<UISprite>().fillAmount = (float)mCur / (float)Singleton<ArenaProperty>.GetSingleton().MaxJFForBaoXiang;
+            int shownScore = PlayState.mainPlayer.mCompleteMember.mArenaInfo.mCurScore - PlayState.mainPlayer.mCompleteMember.mArenaInfo.mCurBattleScore;
+            transRoot.FindChild("JinDu").gameObject.GetComponent<UISprite>().fillAmount = (float)shownScore / (float)Singleton<ArenaProperty>.GetSingleton().MaxJFForBaoXiang;
 
-            transRoot.FindChild("JinDu/Label").gameObject.GetComponent<UILabel>().text = string.Format("{0}/{1}", mCur, Singleton<ArenaProperty>.GetSingleton().MaxJFForBaoXiang);
-            SetShuXian(mCur, Singleton<ArenaProperty>.GetSingleton().MaxJFForBaoXiang);
-            if(mCur >= Singleton<ArenaProperty>.GetSingleton().MaxJFForBaoXiang)
+            transRoot.FindChild("JinDu/Label").gameObject.GetComponent<UILabel>().text = string.Format("{0}/{1}", shownScore, Singleton<ArenaProperty>.GetSingleton().MaxJFForBaoXiang);
+            SetShuXian(shownScore, Singleton<ArenaProperty>.GetSingleton().MaxJFForBaoXiang);
+            if(shownScore >= Singleton<ArenaProperty>.GetSingleton().MaxJFForBaoXiang)
             {
                 if(mNonPersistenLogicMember.mFullEffect.mInstance != null)
                 {
@@ -501,23 +501,23 @@ namespace PridaTec
             {
                 // mTempJinDu is the value shown during the animation. Each finished TweenScale
                 // adds one point and redraws the fill, the label and the tick marks.
-                mNonPersistenLogicMember.mTempJinDu = mCur;
+                mNonPersistenLogicMember.mTempJinDu = shownScore;
                 // At most five flying icons exist, named "0" to "4" under JiFenAward. Points past
                 // five are never animated, so the bar only shows the full score at the next
                 // refresh.
                 for (int i = 0; i < PlayState.mainPlayer.mCompleteMember.mArenaInfo.mCurBattleScore && i < 5; i++)
                 {
-                    Component obj = transRoot.FindChild(i.ToString());
-                    obj.gameObject.SetActive(true);
+                    Component icon = transRoot.FindChild(i.ToString());
+                    icon.gameObject.SetActive(true);
                     Vector3 tempPos = new Vector3(UnityEngine.Random.Range(ArenaMainUI.mRect.xMin, ArenaMainUI.mRect.xMax), UnityEngine.Random.Range(ArenaMainUI.mRect.yMin, ArenaMainUI.mRect.yMax), 0);
-                    TweenPosition[] tams = obj.gameObject.GetComponents<TweenPosition>();
+                    TweenPosition[] positionTweens = icon.gameObject.GetComponents<TweenPosition>();
                     // The first TweenPosition flies to a random point inside ArenaMainUI.mRect,
                     // and the second starts from that same point. Each icon therefore takes its
                     // own path, and the two tweens must stay in this order on the object.
-                    tams[0].to = tempPos;
-                    tams[1].from = tempPos;
+                    positionTweens[0].to = tempPos;
+                    positionTweens[1].from = tempPos;
 
-                    obj.gameObject.GetComponent<TweenScale>().SetOnFinished(()
+                    icon.gameObject.GetComponent<TweenScale>().SetOnFinished(()
                     =>
                     {
                         mNonPersistenLogicMember.mTempJinDu ++;
@@ -620,18 +620,18 @@ namespace PridaTec
                     // The preview slides in from x = 0 to where it already sits. The particle is
                     // created again only after the rotation ends, so it does not play during the
                     // animation.
-                    TweenPosition tpe = trans.gameObject.GetComponent<TweenPosition>();
-                    tpe.enabled = true;
-                    tpe.to = trans.localPosition;
-                    tpe.from = new Vector3(0, tpe.to.y, 0);
-                    tpe.ResetToBeginning();
-                    tpe.PlayForward();
+                    TweenPosition slideTween = trans.gameObject.GetComponent<TweenPosition>();
+                    slideTween.enabled = true;
+                    slideTween.to = trans.localPosition;
+                    slideTween.from = new Vector3(0, slideTween.to.y, 0);
+                    slideTween.ResetToBeginning();
+                    slideTween.PlayForward();
 
-                    TweenRotation ttian = trans.gameObject.GetComponent<TweenRotation>();
-                    ttian.enabled = true;
-                    ttian.ResetToBeginning();
-                    ttian.PlayForward();
-                    ttian.SetOnFinished(() =>
+                    TweenRotation rotateTween = trans.gameObject.GetComponent<TweenRotation>();
+                    rotateTween.enabled = true;
+                    rotateTween.ResetToBeginning();
+                    rotateTween.PlayForward();
+                    rotateTween.SetOnFinished(() =>
                     {
                         if (trans.FindChild("Particle").GetComponent<NGUIParticle>().mInstance == null)
                         {
@@ -639,10 +639,10 @@ namespace PridaTec
                         }
                     });
 
-                    TweenScale tse = trans.gameObject.GetComponent<TweenScale>();
-                    tse.enabled = true;
-                    tse.ResetToBeginning();
-                    tse.PlayForward();
+                    TweenScale scaleTween = trans.gameObject.GetComponent<TweenScale>();
+                    scaleTween.enabled = true;
+                    scaleTween.ResetToBeginning();
+                    scaleTween.PlayForward();
 
                 }
                 else
@@ -666,13 +666,13 @@ namespace PridaTec
 				{
 					// The next chest is due mBaoXiangRecoverTime seconds after the last recovery
 					// time, counted from 1970.
-					System.DateTime t1 = CommonUtils.GetTime1970(PlayState.mainPlayer.mCompleteMember.mArenaInfo.mRestoreBaoXiangTime).AddSeconds(Singleton<ArenaProperty>.GetSingleton().mBaoXiangRecoverTime);
-					System.DateTime t2 = CommonUtils.TimeNow;
-					TimeSpan t3 = t1 - t2;
+					System.DateTime nextChestTime = CommonUtils.GetTime1970(PlayState.mainPlayer.mCompleteMember.mArenaInfo.mRestoreBaoXiangTime).AddSeconds(Singleton<ArenaProperty>.GetSingleton().mBaoXiangRecoverTime);
+					System.DateTime now = CommonUtils.TimeNow;
+					TimeSpan timeLeft = nextChestTime - now;
 					// The label is rewritten only when the whole number of seconds left changes.
-					if (mNonPersistenLogicMember.mRestoreTime != t3.TotalSeconds)
+					if (mNonPersistenLogicMember.mRestoreTime != timeLeft.TotalSeconds)
 					{
-						mNonPersistenLogicMember.mRestoreTime = (int)t3.TotalSeconds;
+						mNonPersistenLogicMember.mRestoreTime = (int)timeLeft.TotalSeconds;
                         // When the recovery time has passed, one data update is requested, and
                         // mRestoreSendTime then holds back repeat requests for about 3 seconds
                         // until the server reply moves mRestoreBaoXiangTime forward.

@@ -150,22 +150,22 @@ namespace PridaTec
 
             // At most 4 row objects are instantiated, and the wrap content recycles them while
             // scrolling. Fewer rows than that create only as many objects as there are rows.
-            int num = pageSum > 4 ? 4 : pageSum;
+            int rowObjectCount = pageSum > 4 ? 4 : pageSum;
 
-            GameObject tempObj = ResourceManager.LoadPrefabCareLocal(item);
+            GameObject rowPrefab = ResourceManager.LoadPrefabCareLocal(item);
             
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < rowObjectCount; i++)
             {
-                GameObject tmp = (GameObject)UnityEngine.Object.Instantiate(tempObj);
-                CommonUtils.AddChild(wrapObj, tmp);
+                GameObject row = (GameObject)UnityEngine.Object.Instantiate(rowPrefab);
+                CommonUtils.AddChild(wrapObj, row);
                 // Child cells are named "1" to "6" in the prefab. GoodsOnClick turns that name
                 // back into a column with Convert.ToInt32, so the names must stay numeric and
                 // 1-based.
                 for (int j = 1; j <= mNonPersistenLogicMember.itemCountEveryLine; j++)
                 {
-                    GameObject icon = mUI2DBase.GetTransform(tmp.transform, j.ToString()).gameObject;
+                    GameObject icon = mUI2DBase.GetTransform(row.transform, j.ToString()).gameObject;
                     new UnionIconItem(this, icon);
-                    UIEventListener.Get(mUI2DBase.GetTransform(tmp.transform, j.ToString()).gameObject).onClick = GoodsOnClick;
+                    UIEventListener.Get(mUI2DBase.GetTransform(row.transform, j.ToString()).gameObject).onClick = GoodsOnClick;
                 }
             }
         }
@@ -186,11 +186,11 @@ namespace PridaTec
             {
                 // realIndex is zero or negative, so negating it gives the row number. For example,
                 // realIndex -2, column 3 gives 2 * 6 + 3 = 15.
-                int num = - realIndex * mNonPersistenLogicMember.itemCountEveryLine + j;
-                if (num < mNonPersistenLogicMember.names.Count)
+                int nameIndex = - realIndex * mNonPersistenLogicMember.itemCountEveryLine + j;
+                if (nameIndex < mNonPersistenLogicMember.names.Count)
                 {
                     mUI2DBase.GetComponent<UISprite>(go.transform, (j + 1).ToString()).alpha = 1;
-                        RefreshGoods(mUI2DBase.GetTransform(go.transform, (j + 1).ToString()).gameObject, num);
+                        RefreshGoods(mUI2DBase.GetTransform(go.transform, (j + 1).ToString()).gameObject, nameIndex);
                 }
                 else
                 {
@@ -201,31 +201,31 @@ namespace PridaTec
             }
         }
 
-        private void RefreshGoods(GameObject obj, int index)
+        private void RefreshGoods(GameObject cell, int index)
         {
-            Singleton<UIAssetDelayCommandMgr>.GetSingleton().SetDelayIcon(this, mUI2DBase.GetComponent<UISprite>(obj.transform, "Icon"), mNonPersistenLogicMember.atlas, mNonPersistenLogicMember.names[index], 2, null);
+            Singleton<UIAssetDelayCommandMgr>.GetSingleton().SetDelayIcon(this, mUI2DBase.GetComponent<UISprite>(cell.transform, "Icon"), mNonPersistenLogicMember.atlas, mNonPersistenLogicMember.names[index], 2, null);
             // A recycled cell shows the highlight only when it now holds the selected index.
             // Otherwise the highlight would stay on whichever cell was reused.
             if (index != mNonPersistenLogicMember.xuanzhong)
             {
-                CommonUtils.GetComponent<UISprite>(obj, "XuanZhong").transform.gameObject.SetActive(false);
+                CommonUtils.GetComponent<UISprite>(cell, "XuanZhong").transform.gameObject.SetActive(false);
             }
             else
             {
-                CommonUtils.GetComponent<UISprite>(obj, "XuanZhong").transform.gameObject.SetActive(true);
+                CommonUtils.GetComponent<UISprite>(cell, "XuanZhong").transform.gameObject.SetActive(true);
             }
         }
 
-        private void GoodsOnClick(GameObject obj)
+        private void GoodsOnClick(GameObject cell)
         {
             // Ignores clicks on a row that the wrap content has not yet reported through
             // WrapCallBack, because its real index is still unknown.
-            if (mState == UIModulesState.open&&mNonPersistenLogicMember.mItemRealIndex.ContainsKey(obj.transform.parent.gameObject))
+            if (mState == UIModulesState.open&&mNonPersistenLogicMember.mItemRealIndex.ContainsKey(cell.transform.parent.gameObject))
             {
 
                 // Applies the same mapping as WrapCallBack, with the 1-based cell name moved to a
                 // 0-based column. For example, realIndex -1 and cell "2" give 1 * 6 + 2 - 1 = 7.
-                int index = -mNonPersistenLogicMember.mItemRealIndex[obj.transform.parent.gameObject] * mNonPersistenLogicMember.itemCountEveryLine + Convert.ToInt32(obj.name) - 1;
+                int index = -mNonPersistenLogicMember.mItemRealIndex[cell.transform.parent.gameObject] * mNonPersistenLogicMember.itemCountEveryLine + Convert.ToInt32(cell.name) - 1;
                 if (index >= mNonPersistenLogicMember.names.Count)
                 {
                     return;
@@ -238,8 +238,8 @@ namespace PridaTec
                     mNonPersistenLogicMember.oldselect.transform.FindChild("XuanZhong").gameObject.SetActive(false);
                 }
 
-                mNonPersistenLogicMember.oldselect = obj;
-                obj.transform.FindChild("XuanZhong").gameObject.SetActive(true);
+                mNonPersistenLogicMember.oldselect = cell;
+                cell.transform.FindChild("XuanZhong").gameObject.SetActive(true);
 
                 mNonPersistenLogicMember.xuanzhong = index;
                 mNonPersistenLogicMember.mCurIcon = mNonPersistenLogicMember.names[index];

@@ -509,7 +509,7 @@ namespace PridaTec
                 HunsiEnterUI.BoxMsg(StrTable.getStr(100617u, "Code.txt"));
                 return;
             }
-            bool flag = true;
+            bool allSlotsUnlocked = true;
             // The check below reads entry Count - 1, so this list needs at least one entry for the
             // player's level.
             List<KengWeiUnlock> kengWeiUnlockListInfo = Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockListInfo(PlayState.mainPlayer.Attribute.mLevel);
@@ -517,11 +517,11 @@ namespace PridaTec
             {
                 if (PlayState.mainPlayer.GetKengWeiInfoByJob((NetProto.eFormationJob)i) != null && !PlayState.mainPlayer.GetKengWeiInfoByJob((NetProto.eFormationJob)i).mFYUnlockPos[kengWeiUnlockListInfo.Count - 1])
                 {
-                    flag = false;
+                    allSlotsUnlocked = false;
                     break;
                 }
             }
-            if (flag)
+            if (allSlotsUnlocked)
             {
                 Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<JinjiePintuUI>().Open();
             }
@@ -597,9 +597,9 @@ namespace PridaTec
         /// KengweiIndex is updated before the existence check, so clicking a locked slot still
         /// changes it. CurKengweiIndex and the selection effect stay on the last valid slot.
         /// </summary>
-        private void KengWeiBtnClick(GameObject obj)
+        private void KengWeiBtnClick(GameObject slotBtn)
         {
-            HunsiEnterUI.KengweiIndex = int.Parse(obj.name.Substring(obj.name.IndexOf("_") + 1));
+            HunsiEnterUI.KengweiIndex = int.Parse(slotBtn.name.Substring(slotBtn.name.IndexOf("_") + 1));
             KengWei kengweiByJob = PlayState.mainPlayer.GetKengWeiByJob((NetProto.eFormationJob)HunsiEnterUI.KengweiIndex);
             if (kengweiByJob == null)
             {

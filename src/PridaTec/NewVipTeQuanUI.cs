@@ -207,9 +207,9 @@ namespace PridaTec
 
             mNonPersistenLogicMember.ScrollItem.transform.localPosition = new Vector3(41f,0,0f);
 
-            GameObject obj = CommonUtils.GetGameObject(mNonPersistenLogicMember.ScrollItem, "Wrap");
+            GameObject wrapObj = CommonUtils.GetGameObject(mNonPersistenLogicMember.ScrollItem, "Wrap");
 
-            UIWrapContent mTmpTeamContent = obj.GetComponent<UIWrapContent>();
+            UIWrapContent wrapContent = wrapObj.GetComponent<UIWrapContent>();
 
 
             int Count = mNonPersistenLogicMember.mVipDesCfg.mVIPDes.Count;
@@ -217,23 +217,23 @@ namespace PridaTec
             // UIWrapContent here counts down, so the indices run from -(Count-1) to 0 and
             // realIndex 0 maps to the first line. Example: Count 5 gives minIndex -4. With Count 0
             // or 1, minIndex is 1, which is above maxIndex 0.
-            mTmpTeamContent.minIndex = Count > 1 ? -(Count-1) : 1;
-            mTmpTeamContent.maxIndex = 0;
-            mTmpTeamContent.onInitializeItem = WrapCallBack;
+            wrapContent.minIndex = Count > 1 ? -(Count-1) : 1;
+            wrapContent.maxIndex = 0;
+            wrapContent.onInitializeItem = WrapCallBack;
 
 
-            GameObject mTemP2 = ResourceControl.ResourceManager.LoadPrefabCareLocal(mNewVIPDesItem);
+            GameObject itemPrefab = ResourceControl.ResourceManager.LoadPrefabCareLocal(mNewVIPDesItem);
 
 
 
             // At most 8 pooled item objects are instantiated. The wrap content recycles them for
             // longer perk lists.
-            int JJCcount = Count > 8 ? 8 : Count;
+            int itemCount = Count > 8 ? 8 : Count;
 
-            for (int i = 0; i < JJCcount; i++)
+            for (int i = 0; i < itemCount; i++)
             {
-                GameObject mTem = GameObject.Instantiate(mTemP2);
-                CommonUtils.AddChild(obj, mTem);
+                GameObject item = GameObject.Instantiate(itemPrefab);
+                CommonUtils.AddChild(wrapObj, item);
             }
 
 
@@ -242,10 +242,10 @@ namespace PridaTec
             VipCfg mVIPCfg = VipManager.GetSingleton().GetVIPCfg(mlevel);
 
             mNonPersistenLogicMember.mVIPCfg = mVIPCfg;
-            int MailID = mVIPCfg.mVipGiftGoodsLibraryID;
+            int giftLibraryId = mVIPCfg.mVipGiftGoodsLibraryID;
 
             List<AnyItemInfo> goods = new List<AnyItemInfo>();
-            goods = RewardLibrary.GetSingleton().GetRewardGoodsInfo(MailID);
+            goods = RewardLibrary.GetSingleton().GetRewardGoodsInfo(giftLibraryId);
 
             CommonUtils.GetComponent<UILabel>(mUI2DBase, mCurVIPInfo).text = string.Format(StrTable.getStr(100843u),mlevel);
             CommonUtils.GetComponent<UILabel>(mUI2DBase, mLiBao).text = string.Format(StrTable.getStr(100844u), mlevel); 
@@ -257,16 +257,16 @@ namespace PridaTec
             // unused slots are hidden.
             for (int i = 0; i < mGoodsInfo.Length; i++)
             {
-                GameObject mtem = CommonUtils.GetGameObject(mUI2DBase, mGoodsInfo[i]);
+                GameObject slot = CommonUtils.GetGameObject(mUI2DBase, mGoodsInfo[i]);
 
                 if (i < goods.Count)
                 {
-                    mtem.SetActive(true);
-                    new AnyItemUI(this, mtem, goods[i]);
+                    slot.SetActive(true);
+                    new AnyItemUI(this, slot, goods[i]);
                 }
                 else
                 {
-                    mtem.SetActive(false);
+                    slot.SetActive(false);
                 }
             }
 
@@ -298,9 +298,9 @@ namespace PridaTec
 
         private void RefreshItem(GameObject go, int index)
         {
-            UILabel mDes = go.GetComponent<UILabel>();
+            UILabel desLabel = go.GetComponent<UILabel>();
 
-            mDes.text = mNonPersistenLogicMember.mVipDesCfg.mVIPDes[index];
+            desLabel.text = mNonPersistenLogicMember.mVipDesCfg.mVIPDes[index];
         }
 
         /// <summary>

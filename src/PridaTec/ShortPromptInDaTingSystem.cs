@@ -116,8 +116,8 @@ namespace PridaTec
                         mUI2DBase.GameObject.SetActive(true);
                     }
 
-                    GameObject obj = GetFreeMsg();
-                    if (null == obj)
+                    GameObject msgObject = GetFreeMsg();
+                    if (null == msgObject)
                     {
                         // Every slot busy; the message stays queued and is tried again next frame.
                         return;
@@ -125,18 +125,18 @@ namespace PridaTec
 
                     string msg = mAllMsg.Dequeue();
                     IconInfo info = mAllIconInfo.Dequeue();
-                    obj.transform.FindChild(mMsgLable).gameObject.GetComponent<UILabel>().text = msg;
+                    msgObject.transform.FindChild(mMsgLable).gameObject.GetComponent<UILabel>().text = msg;
                     // Only three icon children exist, so an IconInfo with more than three sprites
                     // cannot be shown.
                     for (int i = 0; i < 3; ++i )
                     {
-                        obj.transform.FindChild(string.Format(mMsgIcon, i + 1)).gameObject.SetActive(false);
+                        msgObject.transform.FindChild(string.Format(mMsgIcon, i + 1)).gameObject.SetActive(false);
                     }
                     if (null != info)
                     {
                         for (int i = 0; i < info.mSpriteName.Length;++i )
                         {
-                            UISprite sprite = obj.transform.FindChild(string.Format(mMsgIcon, i + 1)).GetComponent<UISprite>();
+                            UISprite sprite = msgObject.transform.FindChild(string.Format(mMsgIcon, i + 1)).GetComponent<UISprite>();
                             CommonUtils.SetIcon(sprite, info.mAtlasName[i], info.mSpriteName[i]);
                             sprite.height = info.SizeHight[i];
                             sprite.width = info.SizeWidth[i];
@@ -173,8 +173,8 @@ namespace PridaTec
                             tween.PlayForward();
                         }
                     }
-                    mActiveMsgGameObject.Add(obj);
-                    ActiveMsg(obj);
+                    mActiveMsgGameObject.Add(msgObject);
+                    ActiveMsg(msgObject);
 
                     mExeTime = 0;
                 }
@@ -200,12 +200,12 @@ namespace PridaTec
             return null;
         }
 
-        private void ActiveMsg(GameObject obj)
+        private void ActiveMsg(GameObject msgObject)
         {
-            obj.SetActive(true);
-            obj.GetComponent<TweenPosition>().PlayForward();
-            obj.GetComponents<TweenAlpha>()[0].PlayForward();
-            obj.GetComponents<TweenAlpha>()[1].PlayForward();
+            msgObject.SetActive(true);
+            msgObject.GetComponent<TweenPosition>().PlayForward();
+            msgObject.GetComponents<TweenAlpha>()[0].PlayForward();
+            msgObject.GetComponents<TweenAlpha>()[1].PlayForward();
         }
 
         /// <summary>
@@ -215,16 +215,16 @@ namespace PridaTec
         private void PromptOnAlphaFinish()
         {
             //retrive
-            GameObject obj = mActiveMsgGameObject[0];
-            obj.GetComponent<TweenPosition>().ResetToBeginning();
-            obj.transform.localPosition = new Vector3(0, 116, 0);
-            obj.GetComponent<TweenPosition>().from = new Vector3(0, 116, 0);
-            obj.GetComponent<TweenPosition>().to = new Vector3(0, 159, 0);
-            obj.GetComponents<TweenAlpha>()[0].ResetToBeginning();
+            GameObject oldest = mActiveMsgGameObject[0];
+            oldest.GetComponent<TweenPosition>().ResetToBeginning();
+            oldest.transform.localPosition = new Vector3(0, 116, 0);
+            oldest.GetComponent<TweenPosition>().from = new Vector3(0, 116, 0);
+            oldest.GetComponent<TweenPosition>().to = new Vector3(0, 159, 0);
+            oldest.GetComponents<TweenAlpha>()[0].ResetToBeginning();
             // A one second delay is set on the fade-out before it is reset.
-            obj.GetComponents<TweenAlpha>()[1].delay = 1;
-            obj.GetComponents<TweenAlpha>()[1].ResetToBeginning();
-            obj.SetActive(false);
+            oldest.GetComponents<TweenAlpha>()[1].delay = 1;
+            oldest.GetComponents<TweenAlpha>()[1].ResetToBeginning();
+            oldest.SetActive(false);
             mActiveMsgGameObject.RemoveAt(0);
             if (0 == mActiveMsgGameObject.Count)
             {
