@@ -35,11 +35,11 @@ namespace PridaTec
             {
                 this.mFxSkillPool.Add(skillLevelsTM, new List<PreFxSkill>());
             }
-            List<PreFxSkill> list = this.mFxSkillPool[skillLevelsTM];
+            List<PreFxSkill> pool = this.mFxSkillPool[skillLevelsTM];
             // A count of zero means "grow by one". PreLoadSkill passes larger counts to fill the
             // pool in a single step.
-            int num = (count == 0) ? 1 : count;
-            for (int i = 0; i < num; i++)
+            int addCount = (count == 0) ? 1 : count;
+            for (int i = 0; i < addCount; i++)
             {
                 // GetSkill may return null; the error is logged but execution continues, so the
                 // next line then throws on the null skill.
@@ -49,17 +49,17 @@ namespace PridaTec
                     UnityEngine.Debug.LogError("Can not find the skill:" + skillLevelsTM.skillName);
                 }
                 skill.skillName = skillLevelsTM.skillName;
-                FxSkill o = new FxSkill();
+                FxSkill clone = new FxSkill();
                 // Each pooled instance is a deep clone of the level template, so running skills
                 // never change the shared definition held in mSkillLevelMap.
-                skill.CloneTo(ref o);
-                o.BuildRelation();
-                PreFxSkill item = new PreFxSkill(o);
+                skill.CloneTo(ref clone);
+                clone.BuildRelation();
+                PreFxSkill item = new PreFxSkill(clone);
                 item.mIsMonster = isMonster;
                 this.mFxSkillPool[skillLevelsTM].Add(item);
                 // The clone is the key for RetrieveFxSkillToPool and getPreFxSkillFromPool. Adding
                 // the same FxSkill twice would throw, but every clone here is a new object.
-                this.mQuickFindFxSkillPool.Add(o, item);
+                this.mQuickFindFxSkillPool.Add(clone, item);
             }
         }
 
@@ -122,9 +122,9 @@ namespace PridaTec
                 {
                     Singleton<BuffManager>.GetSingleton().GetBuffPrefabNameFromTempLates(cfg.uSkillEndBuff[m], ref buffLst);
                 }
-                foreach (string str4 in buffLst)
+                foreach (string prefabName in buffLst)
                 {
-                    Singleton<PreLoadManager>.GetSingleton().addParticlePrefab(modelName, str4, 5);
+                    Singleton<PreLoadManager>.GetSingleton().addParticlePrefab(modelName, prefabName, 5);
                 }
                 if (cfg.iSummonWujiangID != 0)
                 {
@@ -143,9 +143,9 @@ namespace PridaTec
                     }
                     this.mSkillLevelMap.Add(skillName, skillLevelsNew);
                     Singleton<PreLoadManager>.GetSingleton().addSkill(modelName, skillLevelsNew);
-                    foreach (KeyValuePair<string, int> pair2 in skillLevelsNew.GetAllParticlePrefab())
+                    foreach (KeyValuePair<string, int> particlePrefab in skillLevelsNew.GetAllParticlePrefab())
                     {
-                        Singleton<PreLoadManager>.GetSingleton().addParticlePrefab(modelName, pair2.Key, pair2.Value);
+                        Singleton<PreLoadManager>.GetSingleton().addParticlePrefab(modelName, particlePrefab.Key, particlePrefab.Value);
                     }
                     List<string> skillSounds = skillLevelsNew.GetAllSoundName();
                     for (int n = 0; n < skillSounds.Count; n++)
@@ -191,21 +191,21 @@ namespace PridaTec
                     string path = skillPath + "SkillCfg/" + skillName + ".xml";
                     try
                     {
-                        FxSkillLevels levels2 = new FxSkillLevels();
-                        if (LoadSkillLevels(path, ref levels2, null))
+                        FxSkillLevels actionSkillLevels = new FxSkillLevels();
+                        if (LoadSkillLevels(path, ref actionSkillLevels, null))
                         {
                             // Add throws if the name was already loaded by the first loop. The
                             // catch then logs it as "can not find", even though it is a duplicate.
-                            this.mSkillLevelMap.Add(skillName, levels2);
-                            Singleton<PreLoadManager>.GetSingleton().addSkill(modelName, levels2);
-                            foreach (KeyValuePair<string, int> pair3 in levels2.GetAllParticlePrefab())
+                            this.mSkillLevelMap.Add(skillName, actionSkillLevels);
+                            Singleton<PreLoadManager>.GetSingleton().addSkill(modelName, actionSkillLevels);
+                            foreach (KeyValuePair<string, int> particlePrefab in actionSkillLevels.GetAllParticlePrefab())
                             {
-                                Singleton<PreLoadManager>.GetSingleton().addParticlePrefab(modelName, pair3.Key, pair3.Value);
+                                Singleton<PreLoadManager>.GetSingleton().addParticlePrefab(modelName, particlePrefab.Key, particlePrefab.Value);
                             }
-                            List<string> list4 = levels2.GetAllSoundName();
-                            for (int j = 0; j < list4.Count; j++)
+                            List<string> skillSounds = actionSkillLevels.GetAllSoundName();
+                            for (int j = 0; j < skillSounds.Count; j++)
                             {
-                                Singleton<SoundPreLoadManager>.GetSingleton().AddModelSound(modelName, list4[j]);
+                                Singleton<SoundPreLoadManager>.GetSingleton().AddModelSound(modelName, skillSounds[j]);
                             }
                         }
                     }
@@ -260,10 +260,10 @@ namespace PridaTec
                     {
                         // Skills that have a hit phase get extra instances up to mHitCount. For
                         // example, mCount 2 and mHitCount 5 add 3 more, for 5 pooled in total.
-                        int num2 = pair.Value.mHitCount - pair.Value.mCount;
-                        if (num2 > 0)
+                        int extraCount = pair.Value.mHitCount - pair.Value.mCount;
+                        if (extraCount > 0)
                         {
-                            this.increasePool(pair.Key, pair.Key.skillList[i].level, num2, true);
+                            this.increasePool(pair.Key, pair.Key.skillList[i].level, extraCount, true);
                         }
                     }
                 }
@@ -317,10 +317,10 @@ namespace PridaTec
 
         public PreFxSkill getPreFxSkillFromPool(FxSkill skill)
         {
-            PreFxSkill skill2 = null;
-            if (this.mQuickFindFxSkillPool.TryGetValue(skill, out skill2))
+            PreFxSkill preSkill = null;
+            if (this.mQuickFindFxSkillPool.TryGetValue(skill, out preSkill))
             {
-                return skill2;
+                return preSkill;
             }
             return null;
         }
@@ -354,15 +354,15 @@ namespace PridaTec
 
         public FxSkill getFxSkillFromPool(FxSkillLevels skillLevelsTM, int level, int count = 0, bool isMonster = true)
         {
-            List<PreFxSkill> list = null;
-            if (this.mFxSkillPool.TryGetValue(skillLevelsTM, out list))
+            List<PreFxSkill> pool = null;
+            if (this.mFxSkillPool.TryGetValue(skillLevelsTM, out pool))
             {
                 PreFxSkill skill = null;
-                foreach (PreFxSkill skill2 in list)
+                foreach (PreFxSkill candidate in pool)
                 {
-                    if (!skill2.used && (skill2.fxskill.level == level))
+                    if (!candidate.used && (candidate.fxskill.level == level))
                     {
-                        skill = skill2;
+                        skill = candidate;
                         break;
                     }
                 }
@@ -451,7 +451,7 @@ namespace PridaTec
             this.skillFileNameSB.Append("SkillCfg/");
             this.skillFileNameSB.Append(skillModelName);
             this.skillFileNameSB.Append(".xml");
-            string item = this.skillFileNameSB.ToString();
+            string skillFilePath = this.skillFileNameSB.ToString();
             FxSkillLevels skillLevels = null;
             // In play mode, definitions are cached in mSkillLevelMap. In the editor, the file is
             // re-read on every call so edits show up right away.
@@ -463,7 +463,7 @@ namespace PridaTec
                     if (skillLevels == null)
                     {
                         skillLevels = new FxSkillLevels();
-                        if (LoadSkillLevels(item, ref skillLevels, null))
+                        if (LoadSkillLevels(skillFilePath, ref skillLevels, null))
                         {
                             this.mSkillLevelMap.Add(skillModelName, skillLevels);
                         }
@@ -480,11 +480,11 @@ namespace PridaTec
                 try
                 {
                     skillLevels = new FxSkillLevels();
-                    LoadSkillLevels(item, ref skillLevels, null);
+                    LoadSkillLevels(skillFilePath, ref skillLevels, null);
                 }
-                catch (Exception exception2)
+                catch (Exception exception)
                 {
-                    Debug.LogError(exception2.Message);
+                    Debug.LogError(exception.Message);
                     return null;
                 }
             }
@@ -495,22 +495,22 @@ namespace PridaTec
                 // non-empty list reaches increasePool, which then throws.
                 if (skillLevels.skillList.Count == 0)
                 {
-                    Debug.LogError("Can not find the skill:" + item);
+                    Debug.LogError("Can not find the skill:" + skillFilePath);
                     return null;
                 }
                 skill = this.getFxSkillFromPool(skillLevels, level, 0, true);
             }
             else
             {
-                FxSkill skill2 = skillLevels.GetSkill(level);
-                if (skill2 == null)
+                FxSkill levelTemplate = skillLevels.GetSkill(level);
+                if (levelTemplate == null)
                 {
-                    Debug.LogError("Can not find the skill:" + item);
+                    Debug.LogError("Can not find the skill:" + skillFilePath);
                     return null;
                 }
-                skill2.skillName = skillLevels.skillName;
+                levelTemplate.skillName = skillLevels.skillName;
                 skill = new FxSkill();
-                skill2.CloneTo(ref skill);
+                levelTemplate.CloneTo(ref skill);
                 skill.BuildRelation();
             }
             skill.doEffectEvent = doEffectEvent;
@@ -617,7 +617,7 @@ namespace PridaTec
                 return null;
             }
             string skillConfigDirectory = GetSkillDirectory();
-            string str2;
+            string templateName;
             // Unlike PlaySkill, FollowUpHit uses the source's template here and no config lookup
             // is made.
             if (phaseType == SkillPhaseType.hit)
@@ -626,14 +626,14 @@ namespace PridaTec
                 {
                     return null;
                 }
-                str2 = dest.mTemplateName;
+                templateName = dest.mTemplateName;
             }
             else
             {
-                str2 = source.mTemplateName;
+                templateName = source.mTemplateName;
             }
-            string str3 = skillConfigDirectory + "SkillCfg/" + str2 + "/" + skillName + ".xml";
-            string skillModelName = str2 + "/" + skillName;
+            string skillFilePath = skillConfigDirectory + "SkillCfg/" + templateName + "/" + skillName + ".xml";
+            string skillModelName = templateName + "/" + skillName;
             FxSkillLevels skillLevels = null;
             try
             {
@@ -641,7 +641,7 @@ namespace PridaTec
                 if (skillLevels == null)
                 {
                     skillLevels = new FxSkillLevels();
-                    if (LoadSkillLevels(str3, ref skillLevels, null))
+                    if (LoadSkillLevels(skillFilePath, ref skillLevels, null))
                     {
                         this.mSkillLevelMap.Add(skillModelName, skillLevels);
                     }
@@ -655,7 +655,7 @@ namespace PridaTec
             FxSkill skill = null;
             if (skillLevels.skillList.Count == 0)
             {
-                UnityEngine.Debug.LogError("Can not find the skill:" + str3);
+                UnityEngine.Debug.LogError("Can not find the skill:" + skillFilePath);
                 return null;
             }
             skill = this.getFxSkillFromPool(skillLevels, level, 0, true);
@@ -747,25 +747,25 @@ namespace PridaTec
             }
             // Cache entries are removed after the enumeration, because changing a Dictionary while
             // enumerating it throws.
-            foreach (int num in this.addedSkillIDs)
+            foreach (int skillId in this.addedSkillIDs)
             {
-                this.mCacheSkills.Remove(num);
+                this.mCacheSkills.Remove(skillId);
             }
             this.addedSkillIDs.Clear();
 
-            foreach (FxSkill skill2 in this.mRunningSkillsTemp)
+            foreach (FxSkill newSkill in this.mRunningSkillsTemp)
             {
-                this.mRunningSkills.Add(skill2);
+                this.mRunningSkills.Add(newSkill);
             }
             this.mRunningSkillsTemp.Clear();
             // mDeadSkills is only filled here. The caller is expected to call HandleDelete
             // afterwards to actually remove and recycle the dead skills.
-            foreach (FxSkill skill3 in this.mRunningSkills)
+            foreach (FxSkill runningSkill in this.mRunningSkills)
             {
-                skill3.Update(deltaTime);
-                if (skill3.isDead)
+                runningSkill.Update(deltaTime);
+                if (runningSkill.isDead)
                 {
-                    this.mDeadSkills.Add(skill3);
+                    this.mDeadSkills.Add(runningSkill);
                 }
             }
         }
@@ -805,43 +805,43 @@ namespace PridaTec
             Dictionary<PreFxSkill, FxSkillLevels> removeList = new Dictionary<PreFxSkill, FxSkillLevels>();
             foreach (KeyValuePair<FxSkillLevels, List<PreFxSkill>> pair in this.mFxSkillPool)
             {
-                List<PreFxSkill> list = pair.Value;
-                int count = list.Count;
+                List<PreFxSkill> pool = pair.Value;
+                int count = pool.Count;
                 for (int i = 0; i < count; i++)
                 {
                     // With mClearAll set, every idle instance is freed. Otherwise only idle
                     // monster instances are freed, so player skills stay pooled.
                     if (Singleton<PreLoadManager>.GetSingleton().mClearAll)
                     {
-                        if (!list[i].used)
+                        if (!pool[i].used)
                         {
-                            removeList.Add(list[i], pair.Key);
+                            removeList.Add(pool[i], pair.Key);
                         }
                     }
-                    else if (!list[i].used && list[i].mIsMonster)
+                    else if (!pool[i].used && pool[i].mIsMonster)
                     {
-                        removeList.Add(list[i], pair.Key);
+                        removeList.Add(pool[i], pair.Key);
                     }
                 }
             }
             // Removal happens in a second pass because lists inside mFxSkillPool cannot be changed
             // while they are being enumerated.
-            foreach (KeyValuePair<PreFxSkill, FxSkillLevels> pair2 in removeList)
+            foreach (KeyValuePair<PreFxSkill, FxSkillLevels> removeEntry in removeList)
             {
                 List<PreFxSkill> poolList;
-                if (this.mFxSkillPool.TryGetValue(pair2.Value, out poolList))
+                if (this.mFxSkillPool.TryGetValue(removeEntry.Value, out poolList))
                 {
-                    pair2.Key.Dispose();
-                    poolList.Remove(pair2.Key);
+                    removeEntry.Key.Dispose();
+                    poolList.Remove(removeEntry.Key);
                     // An empty list is dropped so the next request rebuilds it through
                     // increasePool.
                     if (poolList.Count == 0)
                     {
-                        this.mFxSkillPool.Remove(pair2.Value);
+                        this.mFxSkillPool.Remove(removeEntry.Value);
                     }
                     // The quick-find entry is removed as well, so a disposed instance can no
                     // longer be retrieved.
-                    this.mQuickFindFxSkillPool.Remove(pair2.Key.fxskill);
+                    this.mQuickFindFxSkillPool.Remove(removeEntry.Key.fxskill);
                 }
             }
         }

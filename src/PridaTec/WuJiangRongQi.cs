@@ -199,21 +199,21 @@ namespace PridaTec
             mNonPersistenLogicMember.wrap.maxIndex = 0;
             mNonPersistenLogicMember.wrap.onInitializeItem = WrapCallBack;
 
-            GameObject obj = ResourceControl.ResourceManager.LoadPrefabCareLocal(mItemName);
+            GameObject rowPrefab = ResourceControl.ResourceManager.LoadPrefabCareLocal(mItemName);
 
             // At most 3 row prefabs are built. UIWrapContent recycles them as the list scrolls, so
             // every visible cell is reused for different heroes.
-            int min = Line > 3 ? 3 : Line;
-            for (int i = 0; i < min; i++)
+            int rowObjectCount = Line > 3 ? 3 : Line;
+            for (int i = 0; i < rowObjectCount; i++)
             {
-                GameObject item = GameObject.Instantiate(obj) as GameObject;
-                CommonUtils.AddChild(scrollView, item);
+                GameObject row = GameObject.Instantiate(rowPrefab) as GameObject;
+                CommonUtils.AddChild(scrollView, row);
 
                 // Each row holds child cells named "0" to "4". The click handler parses that name
                 // back into the column, so the names must stay plain digits.
                 for (int j = 0; j < mNonPersistenLogicMember.itemCountEveryLine; j++)
                 {
-                    UIEventListener.Get(mUI2DBase.GetTransform(item.transform, (j).ToString()).gameObject).onClick = WuJiangItemOnClick;
+                    UIEventListener.Get(mUI2DBase.GetTransform(row.transform, (j).ToString()).gameObject).onClick = WuJiangItemOnClick;
                 }
             }
 
@@ -310,27 +310,27 @@ namespace PridaTec
             }
         }
 
-        void RefreshAllWuJiang(GameObject obj, WuJiangPropertyCfg cfg)
+        void RefreshAllWuJiang(GameObject cell, WuJiangPropertyCfg cfg)
         {
-            UITexture mUIPinZhiKuang = CommonUtils.GetComponent<UITexture>(obj, mPinZhiKuang);
-            UITexture mUIItemIcon = CommonUtils.GetComponent<UITexture>(obj, mItemIcon);
+            UITexture mUIPinZhiKuang = CommonUtils.GetComponent<UITexture>(cell, mPinZhiKuang);
+            UITexture mUIItemIcon = CommonUtils.GetComponent<UITexture>(cell, mItemIcon);
 
             CommonUtils.SetUIMainTexture(mUIPinZhiKuang, cfg.NewGetHeroPinzhiKuang());
             CommonUtils.SetUIMainTexture(mUIItemIcon, cfg.NewGetHeroTexTure());
 
-            UILabel heroname = CommonUtils.GetComponent<UILabel>(obj, mHreoName);
-            UILabel heroDingWei = CommonUtils.GetComponent<UILabel>(obj, mWujiangDingWei);
+            UILabel heroname = CommonUtils.GetComponent<UILabel>(cell, mHreoName);
+            UILabel heroDingWei = CommonUtils.GetComponent<UILabel>(cell, mWujiangDingWei);
 
             // Only the part of the name before the first '·' is shown. A name without '·' is shown
             // whole.
-            string[] temp = cfg.strName.Split('·');
+            string[] nameParts = cfg.strName.Split('·');
 
-            heroname.text = temp[0];
+            heroname.text = nameParts[0];
             heroDingWei.text = cfg.NewGetHeroDingWei();
             // The energy label is taken from the hero's first entry in mMingJiang.
-            SkillPropertyCfg it = Singleton<SkillPropertyCfgMgr>.GetSingleton().GetPropertyCfg(cfg.mMingJiang[0]);
+            SkillPropertyCfg skillCfg = Singleton<SkillPropertyCfgMgr>.GetSingleton().GetPropertyCfg(cfg.mMingJiang[0]);
 
-            CommonUtils.GetComponent<UILabel>(obj, mWujiangAoYiLable).text = ((int)it.uEnergyValue).ToString();
+            CommonUtils.GetComponent<UILabel>(cell, mWujiangAoYiLable).text = ((int)skillCfg.uEnergyValue).ToString();
 
 
             // Owned heroes get bright textures and quality-coloured labels. Unowned heroes are
@@ -344,7 +344,7 @@ namespace PridaTec
                 CommonUtils.LabelColorGradient(heroDingWei, cfg.mPinZhi);
                 CommonUtils.LabelColorOutLine(heroname, cfg.mPinZhi);
 
-                GetCardNumAndStarUpNeed(obj, winfo.Stars, winfo.WuJiangCardNum, winfo.WuJiangCfg);
+                GetCardNumAndStarUpNeed(cell, winfo.Stars, winfo.WuJiangCardNum, winfo.WuJiangCfg);
 
                 bool isShangZhen = PlayState.mainPlayer.mCompleteMember.EmBattles[1].ContainWuJiang((int)cfg.uId);
 
@@ -352,41 +352,41 @@ namespace PridaTec
                 // two is ever shown.
                 if (PlayState.mainPlayer.IsNewHero(cfg))
                 {
-                    CommonUtils.GetGameObject(obj, mNewHero).SetActive(true);
-                    CommonUtils.GetGameObject(obj, mShangZhen).SetActive(false);
+                    CommonUtils.GetGameObject(cell, mNewHero).SetActive(true);
+                    CommonUtils.GetGameObject(cell, mShangZhen).SetActive(false);
                 }
                 else
                 {
                     if (isShangZhen)
                     {
-                        CommonUtils.GetGameObject(obj, mNewHero).SetActive(false);
-                        CommonUtils.GetGameObject(obj, mShangZhen).SetActive(true);
+                        CommonUtils.GetGameObject(cell, mNewHero).SetActive(false);
+                        CommonUtils.GetGameObject(cell, mShangZhen).SetActive(true);
                     }
                     else
                     {
-                        CommonUtils.GetGameObject(obj, mNewHero).SetActive(false);
-                        CommonUtils.GetGameObject(obj, mShangZhen).SetActive(false);
+                        CommonUtils.GetGameObject(cell, mNewHero).SetActive(false);
+                        CommonUtils.GetGameObject(cell, mShangZhen).SetActive(false);
                     }
                 }
             }
             else
             {
-                CommonUtils.GetGameObject(obj, mNewHero).SetActive(false);
-                CommonUtils.GetGameObject(obj, mShangZhen).SetActive(false);
+                CommonUtils.GetGameObject(cell, mNewHero).SetActive(false);
+                CommonUtils.GetGameObject(cell, mShangZhen).SetActive(false);
 
                 CommonUtils.NewGreyTexture(mUIPinZhiKuang);
                 CommonUtils.NewGreyTexture(mUIItemIcon);
                 // For an unowned hero, the star count is the base star value for its quality and
                 // the card count is 0. The progress bar therefore starts empty.
-                GetCardNumAndStarUpNeed(obj, Singleton<HeroStarCfgMgr>.GetSingleton().GetHeroStarbyPinzhi((int)cfg.mPinZhi), 0, cfg);
+                GetCardNumAndStarUpNeed(cell, Singleton<HeroStarCfgMgr>.GetSingleton().GetHeroStarbyPinzhi((int)cfg.mPinZhi), 0, cfg);
                 heroname.color = Color.grey;
                 heroDingWei.color = Color.white;
 
                 heroname.effectColor = Color.black;
                 heroDingWei.gradientTop = Color.grey;
                 heroDingWei.gradientBottom = Color.grey;
-                CommonUtils.GetComponent<NGUIParticle>(obj.transform, mParticl).HandleDelete();
-                CommonUtils.GetComponent<UISprite>(obj.transform, mRedPoint).gameObject.SetActive(false);
+                CommonUtils.GetComponent<NGUIParticle>(cell.transform, mParticl).HandleDelete();
+                CommonUtils.GetComponent<UISprite>(cell.transform, mRedPoint).gameObject.SetActive(false);
             }
         }
 
