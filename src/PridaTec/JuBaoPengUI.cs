@@ -212,23 +212,23 @@ namespace PridaTec
             int costNum = msgJuBaoPenCfgItem.cost_money;
             // Starting at zero means an empty ratio list, or one with only negative ends, shows
             // the cost itself as the maximum.
-            float num = 0f;
-            List<NetProto.MsgJuBaoPenCfgItem.MsgAddRatioInfo> list =
+            float topRatio = 0f;
+            List<NetProto.MsgJuBaoPenCfgItem.MsgAddRatioInfo> ratioList =
                 new List<NetProto.MsgJuBaoPenCfgItem.MsgAddRatioInfo>(msgJuBaoPenCfgItem.add_ratio_list);
-            for (int i = 0; i < list.Count; i++)
+            for (int i = 0; i < ratioList.Count; i++)
             {
-                if (num < list[i].end)
+                if (topRatio < ratioList[i].end)
                 {
-                    num = list[i].end;
+                    topRatio = ratioList[i].end;
                 }
             }
 
             // The largest add_ratio end is a percentage bonus; with cost 100 and a top end of 150
             // this gives 1 + 1.5 = 2.5, so the maximum shown is CeilToInt(250) = 250.
-            num = 1f + num / 100f;
+            topRatio = 1f + topRatio / 100f;
             mNonPersistenLogicMember.NeedNumLabel.text = costNum.ToString();
             mNonPersistenLogicMember.NowCanGetMax.text =
-                Mathf.CeilToInt(costNum * num).ToString();
+                Mathf.CeilToInt(costNum * topRatio).ToString();
             mNonPersistenLogicMember.LastNumLabel.text =
                 PlayState.mainPlayer.Attribute.mCurRMB.ToString();
             if (msgJuBaoPenCfgItem.need_vip > PlayState.mainPlayer.Attribute.mVIPLevel)
@@ -517,9 +517,9 @@ namespace PridaTec
             }
         }
 
-        private string GetSprNameByNum(int num)
+        private string GetSprNameByNum(int digit)
         {
-            switch (num)
+            switch (digit)
             {
                 case 0:
                     return "HD_ZSFS_puke_no";
@@ -591,10 +591,10 @@ namespace PridaTec
 
             if (config.need_vip > PlayState.mainPlayer.Attribute.mVIPLevel)
             {
-                Event evt2 = Singleton<EventManager>.GetSingleton()
+                Event evt = Singleton<EventManager>.GetSingleton()
                     .CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
-                evt2.AddParam("MSG", StrTable.getStr(100662u));
-                Singleton<EventManager>.GetSingleton().PostEvent(evt2);
+                evt.AddParam("MSG", StrTable.getStr(100662u));
+                Singleton<EventManager>.GetSingleton().PostEvent(evt);
                 return;
             }
 
@@ -602,10 +602,10 @@ namespace PridaTec
             // offered when the combined balance covers the cost but mCurRMB alone does not.
             if (config.cost_money > PlayState.mainPlayer.Attribute.GetAllRMB())
             {
-                Event evt3 = Singleton<EventManager>.GetSingleton()
+                Event evt = Singleton<EventManager>.GetSingleton()
                     .CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
-                evt3.AddParam("MSG", StrTable.getStr(100455u));
-                Singleton<EventManager>.GetSingleton().PostEvent(evt3);
+                evt.AddParam("MSG", StrTable.getStr(100455u));
+                Singleton<EventManager>.GetSingleton().PostEvent(evt);
                 return;
             }
 
@@ -644,23 +644,23 @@ namespace PridaTec
                 // Cards are turned face down before sending so the old digits are not visible
                 // while the reply is pending.
                 ClearCardsOnBack();
-                MsgYYActProto msgYYActProto2 = new MsgYYActProto();
-                msgYYActProto2.id = mNonPersistenLogicMember.mYYACTJuBaoPeng.ActCfg.actid;
-                MsgYYActJuBaoPenPlayerData msgYYActJuBaoPenPlayerData2 =
+                MsgYYActProto msgYYActProto = new MsgYYActProto();
+                msgYYActProto.id = mNonPersistenLogicMember.mYYACTJuBaoPeng.ActCfg.actid;
+                MsgYYActJuBaoPenPlayerData msgYYActJuBaoPenPlayerData =
                     new MsgYYActJuBaoPenPlayerData();
-                msgYYActJuBaoPenPlayerData2.id = config.id;
-                msgYYActProto2.yy_ju_bao_pen = msgYYActJuBaoPenPlayerData2;
+                msgYYActJuBaoPenPlayerData.id = config.id;
+                msgYYActProto.yy_ju_bao_pen = msgYYActJuBaoPenPlayerData;
                 Singleton<NetworkManager>.GetSingleton().Send(
-                    NetProto.NET_MSG_C2S.NET_C2SMSG_YY_ACT, msgYYActProto2);
+                    NetProto.NET_MSG_C2S.NET_C2SMSG_YY_ACT, msgYYActProto);
             }
         }
 
         private void ClearDelegate()
         {
             // Only the first card's tweens are cleared, and both must exist or this throws.
-            UISprite component = CommonUtils.GetComponent<UISprite>(mUI2DBase, mCards[0]);
-            component.gameObject.GetComponent<TweenPosition>().onFinished.Clear();
-            component.gameObject.GetComponent<TweenAlpha>().onFinished.Clear();
+            UISprite firstCard = CommonUtils.GetComponent<UISprite>(mUI2DBase, mCards[0]);
+            firstCard.gameObject.GetComponent<TweenPosition>().onFinished.Clear();
+            firstCard.gameObject.GetComponent<TweenAlpha>().onFinished.Clear();
         }
 
         /// <summary>

@@ -109,9 +109,9 @@ namespace PridaTec
 		/// Accepting leaves the row in place until the server's join result arrives. Rejecting
 		/// removes it locally at once through UNION_BENDIJUJUE.
 		/// </summary>
-		public void OnClick(GameObject obj)
+		public void OnClick(GameObject button)
 		{
-			if (obj.name == "TongYi")
+			if (button.name == "TongYi")
 			{
 				// Accepting is refused on the client while the member count is at or above the
 				// cap, so no request is sent for a full guild.
@@ -125,12 +125,12 @@ namespace PridaTec
 				cCMsgHandleUnionRequester.Agree = true;
 				Singleton<NetworkManager>.GetSingleton().Send(NET_MSG_C2S.NET_CCMsgHandleUnionRequester, cCMsgHandleUnionRequester, ENetSession.ENS_C2S);
 			}
-			if (obj.name == "JuJue")
+			if (button.name == "JuJue")
 			{
-				CCMsgHandleUnionRequester cCMsgHandleUnionRequester2 = new CCMsgHandleUnionRequester();
-				cCMsgHandleUnionRequester2.RequesterGuid = this.mInfo.Guid;
-				cCMsgHandleUnionRequester2.Agree = false;
-				Singleton<NetworkManager>.GetSingleton().Send(NET_MSG_C2S.NET_CCMsgHandleUnionRequester, cCMsgHandleUnionRequester2, ENetSession.ENS_C2S);
+				CCMsgHandleUnionRequester cCMsgHandleUnionRequester = new CCMsgHandleUnionRequester();
+				cCMsgHandleUnionRequester.RequesterGuid = this.mInfo.Guid;
+				cCMsgHandleUnionRequester.Agree = false;
+				Singleton<NetworkManager>.GetSingleton().Send(NET_MSG_C2S.NET_CCMsgHandleUnionRequester, cCMsgHandleUnionRequester, ENetSession.ENS_C2S);
 				Event rejectEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.UNION_BENDIJUJUE);
 				// The handler for this event casts the parameter back to int, so Guid is posted as
 				// is.
@@ -414,12 +414,12 @@ namespace PridaTec
 			TopUI uIModules = Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<TopUI>();
 			UIEventListener.VoidDelegate event_ = new UIEventListener.VoidDelegate(this.OnClose);
 			string title = StrTable.getStr(101131u, "Code.txt");
-			List<PublicEnum.MoneyType> list = new List<PublicEnum.MoneyType>();
-			list.Add(PublicEnum.MoneyType.MT_RedDiamond);
-			list.Add(PublicEnum.MoneyType.MT_BlueDiamond);
-			list.Add(PublicEnum.MoneyType.MT_UNIONBI);
-			list.Add(PublicEnum.MoneyType.MT_JinBi);
-			uIModules.RegisterBackEvent(event_, title, list);
+			List<PublicEnum.MoneyType> moneyTypes = new List<PublicEnum.MoneyType>();
+			moneyTypes.Add(PublicEnum.MoneyType.MT_RedDiamond);
+			moneyTypes.Add(PublicEnum.MoneyType.MT_BlueDiamond);
+			moneyTypes.Add(PublicEnum.MoneyType.MT_UNIONBI);
+			moneyTypes.Add(PublicEnum.MoneyType.MT_JinBi);
+			uIModules.RegisterBackEvent(event_, title, moneyTypes);
 			// The applicant list comes back asynchronously through EN_UNION_REQUESTPLAYERS, which
 			// then calls ShowRequestItem. The info argument is not read here.
 			Singleton<NetworkManager>.GetSingleton().Send(NET_MSG_C2S.NET_CCMsgGetUnionRequestPlayers, null, ENetSession.ENS_C2S);
@@ -438,36 +438,36 @@ namespace PridaTec
 				}
 			}
 			this.UnionRember.text = PlayState.mainPlayer.mCompleteMember.mUnionDetailInfo.MemberInfo.Count.ToString() + "/" + gongHuiBuildCfg.mParm.ToString();
-			string text = string.Empty;
+			string joinTypeText = string.Empty;
 			switch (PlayState.mainPlayer.mCompleteMember.mUnionDetailInfo.JoinType)
 			{
 			case EUnionJoinType.EUJT_ALL:
-				text = StrTable.getStr(101132u, "Code.txt");
+				joinTypeText = StrTable.getStr(101132u, "Code.txt");
 				break;
 			case EUnionJoinType.EUJT_Verify:
-				text = StrTable.getStr(101133u, "Code.txt");
+				joinTypeText = StrTable.getStr(101133u, "Code.txt");
 				break;
 			case EUnionJoinType.EUJT_NONE:
-				text = StrTable.getStr(101134u, "Code.txt");
+				joinTypeText = StrTable.getStr(101134u, "Code.txt");
 				break;
 			}
-			string text2 = string.Empty;
+			string levelLimitText = string.Empty;
 			OpeningCondition openingConditionById = Singleton<OpeningConditionProperty>.GetSingleton().GetOpeningConditionById(14);
 			// The level requirement is appended only when it is at or above the level in opening
 			// condition 14.
 			if (PlayState.mainPlayer.mCompleteMember.mUnionDetailInfo.JoinLevelLimit >= openingConditionById.levelCondition)
 			{
-				text2 = string.Format(StrTable.getStr(101135u, "Code.txt"), PlayState.mainPlayer.mCompleteMember.mUnionDetailInfo.JoinLevelLimit);
+				levelLimitText = string.Format(StrTable.getStr(101135u, "Code.txt"), PlayState.mainPlayer.mCompleteMember.mUnionDetailInfo.JoinLevelLimit);
 			}
 			// When joining is closed, only the join-type text is shown, without the red level
 			// line.
 			if (PlayState.mainPlayer.mCompleteMember.mUnionDetailInfo.JoinType == EUnionJoinType.EUJT_NONE)
 			{
-				this.UnionShenQingTj.text = text;
+				this.UnionShenQingTj.text = joinTypeText;
 			}
 			else
 			{
-				this.UnionShenQingTj.text = text + CommonUtils.ColorText(text2, CommonUtils.Color.red);
+				this.UnionShenQingTj.text = joinTypeText + CommonUtils.ColorText(levelLimitText, CommonUtils.Color.red);
 			}
 		}
 
@@ -506,22 +506,22 @@ namespace PridaTec
 				this.mUI2DBase.GetTransform(this.mUI2DBase.GameObject.transform, this.mIsKong).gameObject.SetActive(false);
 			}
 			Transform transform = this.mUI2DBase.GetTransform(this.mUI2DBase.GameObject.transform, this.mContentRoot);
-			UIWrapContent component = transform.gameObject.GetComponent<UIWrapContent>();
-			component.minIndex = -UnionShenHeUI.RequsetList.Count + 1;
-			component.maxIndex = 0;
-			component.onInitializeItem = new UIWrapContent.OnInitializeItem(this.WrapCallBack1);
+			UIWrapContent wrapContent = transform.gameObject.GetComponent<UIWrapContent>();
+			wrapContent.minIndex = -UnionShenHeUI.RequsetList.Count + 1;
+			wrapContent.maxIndex = 0;
+			wrapContent.onInitializeItem = new UIWrapContent.OnInitializeItem(this.WrapCallBack1);
 			GameObject original = ResourceManager.LoadPrefabCareLocal(this.mShenqingItem);
 			// At most 10 row objects exist. Longer lists are shown by the wrap content recycling
 			// them through WrapCallBack1.
-			int num = (UnionShenHeUI.RequsetList.Count <= 10) ? UnionShenHeUI.RequsetList.Count : 10;
+			int rowObjectCount = (UnionShenHeUI.RequsetList.Count <= 10) ? UnionShenHeUI.RequsetList.Count : 10;
 			// Extra rows are destroyed from the end, so the remaining names still match their
 			// indices.
-			while (this.mNonPersistenLogicMember.mItems.Count > num)
+			while (this.mNonPersistenLogicMember.mItems.Count > rowObjectCount)
 			{
 				this.mNonPersistenLogicMember.mItems[this.mNonPersistenLogicMember.mItems.Count - 1].Destory();
 				this.mNonPersistenLogicMember.mItems.RemoveAt(this.mNonPersistenLogicMember.mItems.Count - 1);
 			}
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < rowObjectCount; i++)
 			{
 				UnionShenHeItem unionShenHeItem = null;
 				if (this.mNonPersistenLogicMember.mItems.Count <= i)
@@ -542,8 +542,8 @@ namespace PridaTec
 			}
 			// Sorting runs now and again via Invoke with no delay, which NGUI runs on a later
 			// frame after the new children are laid out.
-			component.SortAlphabetically();
-			component.Invoke("SortAlphabetically", 0f);
+			wrapContent.SortAlphabetically();
+			wrapContent.Invoke("SortAlphabetically", 0f);
 			transform.parent.gameObject.GetComponent<UIScrollView>().ResetPosition();
 			// A single row is pinned to the origin after the scroll view resets.
 			if (this.mNonPersistenLogicMember.mItems.Count == 1)

@@ -124,8 +124,8 @@ namespace PridaTec
 						{
 							// Reading row level - 1 assumes a level of at least 1 at the top. With
 							// level 1, this reads row type * 10.
-							int mJingYan = Singleton<GongHuiBuildCfgMgr>.GetSingleton().GetCfgByLevel((int)UnionJuanXian.mNonPersistenLogicMember.mInfo.type * 10 + UnionJuanXian.mNonPersistenLogicMember.mInfo.level - 1).mJingYan;
-							this.mUI2DBase.GetComponent<UILabel>(this.mUI2DBase.GameObject.transform, this.mCurJingYan).text = mJingYan + "/" + mJingYan;
+							int prevLevelExp = Singleton<GongHuiBuildCfgMgr>.GetSingleton().GetCfgByLevel((int)UnionJuanXian.mNonPersistenLogicMember.mInfo.type * 10 + UnionJuanXian.mNonPersistenLogicMember.mInfo.level - 1).mJingYan;
+							this.mUI2DBase.GetComponent<UILabel>(this.mUI2DBase.GameObject.transform, this.mCurJingYan).text = prevLevelExp + "/" + prevLevelExp;
 							this.mUI2DBase.GetComponent<UISlider>(this.mUI2DBase.GameObject.transform, this.mJinDuDi).value = 1f;
 						}
 						else
@@ -146,8 +146,8 @@ namespace PridaTec
 					UnionJuanXian.mNonPersistenLogicMember.mInfo.curExp = msgUnionBuildingInvest.building_cur_exp;
 					if (UnionJuanXian.mNonPersistenLogicMember.mCfg.mJingYan == 0)
 					{
-						int mJingYan2 = Singleton<GongHuiBuildCfgMgr>.GetSingleton().GetCfgByLevel((int)UnionJuanXian.mNonPersistenLogicMember.mInfo.type * 10 + UnionJuanXian.mNonPersistenLogicMember.mInfo.level - 1).mJingYan;
-						this.mUI2DBase.GetComponent<UILabel>(this.mUI2DBase.GameObject.transform, this.mCurJingYan).text = mJingYan2 + "/" + mJingYan2;
+						int prevLevelExp = Singleton<GongHuiBuildCfgMgr>.GetSingleton().GetCfgByLevel((int)UnionJuanXian.mNonPersistenLogicMember.mInfo.type * 10 + UnionJuanXian.mNonPersistenLogicMember.mInfo.level - 1).mJingYan;
+						this.mUI2DBase.GetComponent<UILabel>(this.mUI2DBase.GameObject.transform, this.mCurJingYan).text = prevLevelExp + "/" + prevLevelExp;
 						this.mUI2DBase.GetComponent<UISlider>(this.mUI2DBase.GameObject.transform, this.mJinDuDi).value = 1f;
 					}
 					else
@@ -222,8 +222,8 @@ namespace PridaTec
 			// level's requirement as full, for example "800/800" with the slider at 1.
 			if (UnionJuanXian.mNonPersistenLogicMember.mCfg.mJingYan == 0)
 			{
-				int mJingYan = Singleton<GongHuiBuildCfgMgr>.GetSingleton().GetCfgByLevel((int)UnionJuanXian.mNonPersistenLogicMember.mInfo.type * 10 + UnionJuanXian.mNonPersistenLogicMember.mInfo.level - 1).mJingYan;
-				this.mUI2DBase.GetComponent<UILabel>(this.mUI2DBase.GameObject.transform, this.mCurJingYan).text = mJingYan + "/" + mJingYan;
+				int prevLevelExp = Singleton<GongHuiBuildCfgMgr>.GetSingleton().GetCfgByLevel((int)UnionJuanXian.mNonPersistenLogicMember.mInfo.type * 10 + UnionJuanXian.mNonPersistenLogicMember.mInfo.level - 1).mJingYan;
+				this.mUI2DBase.GetComponent<UILabel>(this.mUI2DBase.GameObject.transform, this.mCurJingYan).text = prevLevelExp + "/" + prevLevelExp;
 				this.mUI2DBase.GetComponent<UISlider>(this.mUI2DBase.GameObject.transform, this.mJinDuDi).value = 1f;
 			}
 			else
@@ -330,17 +330,17 @@ namespace PridaTec
 		/// </summary>
 		public void JinBiClick(GameObject obj)
 		{
-			int num = 0;
+			int donatedToday = 0;
 			// The count defaults to 0 when the player is not in MemberInfo, so the limit check
 			// passes in that case.
 			for (int i = 0; i < PlayState.mainPlayer.mCompleteMember.mUnionDetailInfo.MemberInfo.Count; i++)
 			{
 				if (PlayState.mainPlayer.Attribute.mGuid == PlayState.mainPlayer.mCompleteMember.mUnionDetailInfo.MemberInfo[i].Guid)
 				{
-					num = PlayState.mainPlayer.mCompleteMember.mUnionDetailInfo.MemberInfo[i].JuanXian_Today;
+					donatedToday = PlayState.mainPlayer.mCompleteMember.mUnionDetailInfo.MemberInfo[i].JuanXian_Today;
 				}
 			}
-			if (num < Singleton<VipManager>.GetSingleton().GetVIPCfg(PlayState.mainPlayer.Attribute.mVIPLevel).mUnionDonationMaxCount)
+			if (donatedToday < Singleton<VipManager>.GetSingleton().GetVIPCfg(PlayState.mainPlayer.Attribute.mVIPLevel).mUnionDonationMaxCount)
 			{
 				// Only gold on hand is compared with the gold cost; there is no substitute
 				// currency here, unlike the gem path.
@@ -382,8 +382,8 @@ namespace PridaTec
 							}
 							// UNION_JUANXIANCOUNT lets other screens refresh their own donation
 							// counters from the value just changed.
-							Event event3 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.UNION_JUANXIANCOUNT);
-							Singleton<EventManager>.GetSingleton().PostEvent(event3);
+							Event countEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.UNION_JUANXIANCOUNT);
+							Singleton<EventManager>.GetSingleton().PostEvent(countEvent);
 						}
 					}
 					// The particle effect plays on every sent donation, whatever the server later
@@ -395,41 +395,41 @@ namespace PridaTec
 					{
 						// The name stays empty for any type other than the three listed, and the
 						// message is formatted with an empty name.
-						string text = "";
+						string buildingName = "";
 						if (UnionJuanXian.mNonPersistenLogicMember.mInfo.type == EUnionBuildingType.E_UBT_HALL)
 						{
-							text = StrTable.getStr(100429u, "Code.txt");
+							buildingName = StrTable.getStr(100429u, "Code.txt");
 						}
 						if (UnionJuanXian.mNonPersistenLogicMember.mInfo.type == EUnionBuildingType.E_UBT_MINE)
 						{
-							text = StrTable.getStr(100430u, "Code.txt");
+							buildingName = StrTable.getStr(100430u, "Code.txt");
 						}
 						if (UnionJuanXian.mNonPersistenLogicMember.mInfo.type == EUnionBuildingType.E_UBT_TASK)
 						{
-							text = StrTable.getStr(100431u, "Code.txt");
+							buildingName = StrTable.getStr(100431u, "Code.txt");
 						}
-						Event event4 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
-						event4.AddParam("MSG", string.Format(StrTable.getStr(100432u, "Code.txt"), text));
-						Singleton<EventManager>.GetSingleton().PostEvent(event4);
+						Event maxLevelEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
+						maxLevelEvent.AddParam("MSG", string.Format(StrTable.getStr(100432u, "Code.txt"), buildingName));
+						Singleton<EventManager>.GetSingleton().PostEvent(maxLevelEvent);
 					}
 					else if (UnionJuanXian.mNonPersistenLogicMember.mInfo.type != EUnionBuildingType.E_UBT_HALL && UnionJuanXian.mNonPersistenLogicMember.mInfo.level >= PlayState.mainPlayer.mCompleteMember.mUnionDetailInfo.Level && UnionJuanXian.mNonPersistenLogicMember.mInfo.curExp >= UnionJuanXian.mNonPersistenLogicMember.mCfg.mJingYan)
 					{
-						string text2 = "";
+						string buildingName = "";
 						if (UnionJuanXian.mNonPersistenLogicMember.mInfo.type == EUnionBuildingType.E_UBT_HALL)
 						{
-							text2 = StrTable.getStr(100429u, "Code.txt");
+							buildingName = StrTable.getStr(100429u, "Code.txt");
 						}
 						if (UnionJuanXian.mNonPersistenLogicMember.mInfo.type == EUnionBuildingType.E_UBT_MINE)
 						{
-							text2 = StrTable.getStr(100430u, "Code.txt");
+							buildingName = StrTable.getStr(100430u, "Code.txt");
 						}
 						if (UnionJuanXian.mNonPersistenLogicMember.mInfo.type == EUnionBuildingType.E_UBT_TASK)
 						{
-							text2 = StrTable.getStr(100431u, "Code.txt");
+							buildingName = StrTable.getStr(100431u, "Code.txt");
 						}
-						Event event5 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
-						event5.AddParam("MSG", string.Format(StrTable.getStr(100433u, "Code.txt"), text2));
-						Singleton<EventManager>.GetSingleton().PostEvent(event5);
+						Event overHallLevelEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
+						overHallLevelEvent.AddParam("MSG", string.Format(StrTable.getStr(100433u, "Code.txt"), buildingName));
+						Singleton<EventManager>.GetSingleton().PostEvent(overHallLevelEvent);
 					}
 				}
 				else
@@ -443,9 +443,9 @@ namespace PridaTec
 			{
 				// The same message is used for the gold and gem paths when the daily limit is used
 				// up.
-				Event event6 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
-				event6.AddParam("MSG", StrTable.getStr(100434u, "Code.txt"));
-				Singleton<EventManager>.GetSingleton().PostEvent(event6);
+				Event limitEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
+				limitEvent.AddParam("MSG", StrTable.getStr(100434u, "Code.txt"));
+				Singleton<EventManager>.GetSingleton().PostEvent(limitEvent);
 			}
 		}
 
@@ -455,15 +455,15 @@ namespace PridaTec
 		/// </summary>
 		public void BaoShiClick(GameObject obj)
 		{
-			int num = 0;
+			int donatedToday = 0;
 			for (int i = 0; i < PlayState.mainPlayer.mCompleteMember.mUnionDetailInfo.MemberInfo.Count; i++)
 			{
 				if (PlayState.mainPlayer.Attribute.mGuid == PlayState.mainPlayer.mCompleteMember.mUnionDetailInfo.MemberInfo[i].Guid)
 				{
-					num = PlayState.mainPlayer.mCompleteMember.mUnionDetailInfo.MemberInfo[i].JuanXian_Today;
+					donatedToday = PlayState.mainPlayer.mCompleteMember.mUnionDetailInfo.MemberInfo[i].JuanXian_Today;
 				}
 			}
-			if (num < Singleton<VipManager>.GetSingleton().GetVIPCfg(PlayState.mainPlayer.Attribute.mVIPLevel).mUnionDonationMaxCount)
+			if (donatedToday < Singleton<VipManager>.GetSingleton().GetVIPCfg(PlayState.mainPlayer.Attribute.mVIPLevel).mUnionDonationMaxCount)
 			{
 				// The affordability check uses GetAllRMB; the split against mCurRMB comes next.
 				if (PlayState.mainPlayer.Attribute.GetAllRMB() >= Singleton<Union>.GetSingleton().ZSTZXiaoHaoZS)
@@ -486,19 +486,19 @@ namespace PridaTec
 							msgUnionBuildingInvest.building_index = UnionJuanXian.mNonPersistenLogicMember.mInfo.type;
 							msgUnionBuildingInvest.is_jinbi = false;
 							Singleton<NetworkManager>.GetSingleton().Send(NetProto.NET_MSG_C2S.NET_CSMsgUnionBuildingInvest, msgUnionBuildingInvest, ENetSession.ENS_C2S);
-							for (int i2 = 0; i2 < PlayState.mainPlayer.mCompleteMember.mUnionDetailInfo.MemberInfo.Count; i2++)
+							for (int j = 0; j < PlayState.mainPlayer.mCompleteMember.mUnionDetailInfo.MemberInfo.Count; j++)
 							{
-								if (PlayState.mainPlayer.Attribute.mGuid == PlayState.mainPlayer.mCompleteMember.mUnionDetailInfo.MemberInfo[i2].Guid)
+								if (PlayState.mainPlayer.Attribute.mGuid == PlayState.mainPlayer.mCompleteMember.mUnionDetailInfo.MemberInfo[j].Guid)
 								{
 									// This increment happens only on confirm; cancelling the box
 									// leaves the count unchanged.
-									PlayState.mainPlayer.mCompleteMember.mUnionDetailInfo.MemberInfo[i2].JuanXian_Today++;
-									if (Singleton<VipManager>.GetSingleton().GetVIPCfg(PlayState.mainPlayer.Attribute.mVIPLevel).mUnionDonationMaxCount <= PlayState.mainPlayer.mCompleteMember.mUnionDetailInfo.MemberInfo[i2].JuanXian_Today)
+									PlayState.mainPlayer.mCompleteMember.mUnionDetailInfo.MemberInfo[j].JuanXian_Today++;
+									if (Singleton<VipManager>.GetSingleton().GetVIPCfg(PlayState.mainPlayer.Attribute.mVIPLevel).mUnionDonationMaxCount <= PlayState.mainPlayer.mCompleteMember.mUnionDetailInfo.MemberInfo[j].JuanXian_Today)
 									{
 										this.mUI2DBase.GetComponent<UILabel>(this.mUI2DBase.GameObject.transform, this.mJuanXianCount).text = string.Concat(new object[]
 										{
 											"[FF0000FF]",
-											Singleton<VipManager>.GetSingleton().GetVIPCfg(PlayState.mainPlayer.Attribute.mVIPLevel).mUnionDonationMaxCount - PlayState.mainPlayer.mCompleteMember.mUnionDetailInfo.MemberInfo[i2].JuanXian_Today,
+											Singleton<VipManager>.GetSingleton().GetVIPCfg(PlayState.mainPlayer.Attribute.mVIPLevel).mUnionDonationMaxCount - PlayState.mainPlayer.mCompleteMember.mUnionDetailInfo.MemberInfo[j].JuanXian_Today,
 											"/",
 											Singleton<VipManager>.GetSingleton().GetVIPCfg(PlayState.mainPlayer.Attribute.mVIPLevel).mUnionDonationMaxCount
 										});
@@ -508,52 +508,52 @@ namespace PridaTec
 										this.mUI2DBase.GetComponent<UILabel>(this.mUI2DBase.GameObject.transform, this.mJuanXianCount).text = string.Concat(new object[]
 										{
 											"[00FF00FF]",
-											Singleton<VipManager>.GetSingleton().GetVIPCfg(PlayState.mainPlayer.Attribute.mVIPLevel).mUnionDonationMaxCount - PlayState.mainPlayer.mCompleteMember.mUnionDetailInfo.MemberInfo[i2].JuanXian_Today,
+											Singleton<VipManager>.GetSingleton().GetVIPCfg(PlayState.mainPlayer.Attribute.mVIPLevel).mUnionDonationMaxCount - PlayState.mainPlayer.mCompleteMember.mUnionDetailInfo.MemberInfo[j].JuanXian_Today,
 											"/",
 											Singleton<VipManager>.GetSingleton().GetVIPCfg(PlayState.mainPlayer.Attribute.mVIPLevel).mUnionDonationMaxCount
 										});
 									}
-									Event event3 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.UNION_JUANXIANCOUNT);
-									Singleton<EventManager>.GetSingleton().PostEvent(event3);
+									Event countEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.UNION_JUANXIANCOUNT);
+									Singleton<EventManager>.GetSingleton().PostEvent(countEvent);
 								}
 							}
 							if (UnionJuanXian.mNonPersistenLogicMember.mInfo.level >= Singleton<GongHuiBuildCfgMgr>.GetSingleton().GetMaxLevelByType((int)UnionJuanXian.mNonPersistenLogicMember.mInfo.type))
 							{
-								string text = "";
+								string buildingName = "";
 								if (UnionJuanXian.mNonPersistenLogicMember.mInfo.type == EUnionBuildingType.E_UBT_HALL)
 								{
-									text = StrTable.getStr(100429u, "Code.txt");
+									buildingName = StrTable.getStr(100429u, "Code.txt");
 								}
 								if (UnionJuanXian.mNonPersistenLogicMember.mInfo.type == EUnionBuildingType.E_UBT_MINE)
 								{
-									text = StrTable.getStr(100430u, "Code.txt");
+									buildingName = StrTable.getStr(100430u, "Code.txt");
 								}
 								if (UnionJuanXian.mNonPersistenLogicMember.mInfo.type == EUnionBuildingType.E_UBT_TASK)
 								{
-									text = StrTable.getStr(100431u, "Code.txt");
+									buildingName = StrTable.getStr(100431u, "Code.txt");
 								}
-								Event event4 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
-								event4.AddParam("MSG", string.Format(StrTable.getStr(100432u, "Code.txt"), text));
-								Singleton<EventManager>.GetSingleton().PostEvent(event4);
+								Event maxLevelEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
+								maxLevelEvent.AddParam("MSG", string.Format(StrTable.getStr(100432u, "Code.txt"), buildingName));
+								Singleton<EventManager>.GetSingleton().PostEvent(maxLevelEvent);
 							}
 							else if (UnionJuanXian.mNonPersistenLogicMember.mInfo.type != EUnionBuildingType.E_UBT_HALL && UnionJuanXian.mNonPersistenLogicMember.mInfo.level >= PlayState.mainPlayer.mCompleteMember.mUnionDetailInfo.Level && UnionJuanXian.mNonPersistenLogicMember.mInfo.curExp >= UnionJuanXian.mNonPersistenLogicMember.mCfg.mJingYan)
 							{
-								string text2 = "";
+								string buildingName = "";
 								if (UnionJuanXian.mNonPersistenLogicMember.mInfo.type == EUnionBuildingType.E_UBT_HALL)
 								{
-									text2 = StrTable.getStr(100429u, "Code.txt");
+									buildingName = StrTable.getStr(100429u, "Code.txt");
 								}
 								if (UnionJuanXian.mNonPersistenLogicMember.mInfo.type == EUnionBuildingType.E_UBT_MINE)
 								{
-									text2 = StrTable.getStr(100430u, "Code.txt");
+									buildingName = StrTable.getStr(100430u, "Code.txt");
 								}
 								if (UnionJuanXian.mNonPersistenLogicMember.mInfo.type == EUnionBuildingType.E_UBT_TASK)
 								{
-									text2 = StrTable.getStr(100431u, "Code.txt");
+									buildingName = StrTable.getStr(100431u, "Code.txt");
 								}
-								Event event5 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
-								event5.AddParam("MSG", string.Format(StrTable.getStr(100433u, "Code.txt"), text2));
-								Singleton<EventManager>.GetSingleton().PostEvent(event5);
+								Event overHallLevelEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
+								overHallLevelEvent.AddParam("MSG", string.Format(StrTable.getStr(100433u, "Code.txt"), buildingName));
+								Singleton<EventManager>.GetSingleton().PostEvent(overHallLevelEvent);
 							}
 							Singleton<MsgBox>.GetSingleton().Hide(self);
 						}, delegate(UI2DBase self)
@@ -599,47 +599,47 @@ namespace PridaTec
 										Singleton<VipManager>.GetSingleton().GetVIPCfg(PlayState.mainPlayer.Attribute.mVIPLevel).mUnionDonationMaxCount
 									});
 								}
-								Event event3 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.UNION_JUANXIANCOUNT);
-								Singleton<EventManager>.GetSingleton().PostEvent(event3);
+								Event countEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.UNION_JUANXIANCOUNT);
+								Singleton<EventManager>.GetSingleton().PostEvent(countEvent);
 							}
 						}
 						if (UnionJuanXian.mNonPersistenLogicMember.mInfo.level >= Singleton<GongHuiBuildCfgMgr>.GetSingleton().GetMaxLevelByType((int)UnionJuanXian.mNonPersistenLogicMember.mInfo.type))
 						{
-							string text = "";
+							string buildingName = "";
 							if (UnionJuanXian.mNonPersistenLogicMember.mInfo.type == EUnionBuildingType.E_UBT_HALL)
 							{
-								text = StrTable.getStr(100429u, "Code.txt");
+								buildingName = StrTable.getStr(100429u, "Code.txt");
 							}
 							if (UnionJuanXian.mNonPersistenLogicMember.mInfo.type == EUnionBuildingType.E_UBT_MINE)
 							{
-								text = StrTable.getStr(100430u, "Code.txt");
+								buildingName = StrTable.getStr(100430u, "Code.txt");
 							}
 							if (UnionJuanXian.mNonPersistenLogicMember.mInfo.type == EUnionBuildingType.E_UBT_TASK)
 							{
-								text = StrTable.getStr(100431u, "Code.txt");
+								buildingName = StrTable.getStr(100431u, "Code.txt");
 							}
-							Event event4 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
-							event4.AddParam("MSG", string.Format(StrTable.getStr(100432u, "Code.txt"), text));
-							Singleton<EventManager>.GetSingleton().PostEvent(event4);
+							Event maxLevelEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
+							maxLevelEvent.AddParam("MSG", string.Format(StrTable.getStr(100432u, "Code.txt"), buildingName));
+							Singleton<EventManager>.GetSingleton().PostEvent(maxLevelEvent);
 						}
 						else if (UnionJuanXian.mNonPersistenLogicMember.mInfo.type != EUnionBuildingType.E_UBT_HALL && UnionJuanXian.mNonPersistenLogicMember.mInfo.level >= PlayState.mainPlayer.mCompleteMember.mUnionDetailInfo.Level && UnionJuanXian.mNonPersistenLogicMember.mInfo.curExp >= UnionJuanXian.mNonPersistenLogicMember.mCfg.mJingYan)
 						{
-							string text2 = "";
+							string buildingName = "";
 							if (UnionJuanXian.mNonPersistenLogicMember.mInfo.type == EUnionBuildingType.E_UBT_HALL)
 							{
-								text2 = StrTable.getStr(100429u, "Code.txt");
+								buildingName = StrTable.getStr(100429u, "Code.txt");
 							}
 							if (UnionJuanXian.mNonPersistenLogicMember.mInfo.type == EUnionBuildingType.E_UBT_MINE)
 							{
-								text2 = StrTable.getStr(100430u, "Code.txt");
+								buildingName = StrTable.getStr(100430u, "Code.txt");
 							}
 							if (UnionJuanXian.mNonPersistenLogicMember.mInfo.type == EUnionBuildingType.E_UBT_TASK)
 							{
-								text2 = StrTable.getStr(100431u, "Code.txt");
+								buildingName = StrTable.getStr(100431u, "Code.txt");
 							}
-							Event event5 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
-							event5.AddParam("MSG", string.Format(StrTable.getStr(100433u, "Code.txt"), text2));
-							Singleton<EventManager>.GetSingleton().PostEvent(event5);
+							Event overHallLevelEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
+							overHallLevelEvent.AddParam("MSG", string.Format(StrTable.getStr(100433u, "Code.txt"), buildingName));
+							Singleton<EventManager>.GetSingleton().PostEvent(overHallLevelEvent);
 						}
 					}
 				}
@@ -654,9 +654,9 @@ namespace PridaTec
 						Singleton<MsgBox>.GetSingleton().Hide(self);
 						// Opening the VIP page also closes this panel, so it does not stay under
 						// the pay screen.
-						Event event3 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_OPEN_VIP_UI);
-						event3.AddParam("type", VIPUIType.PAY);
-						Singleton<EventManager>.GetSingleton().PostEvent(event3);
+						Event vipEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_OPEN_VIP_UI);
+						vipEvent.AddParam("type", VIPUIType.PAY);
+						Singleton<EventManager>.GetSingleton().PostEvent(vipEvent);
 						Singleton<MsgBox>.GetSingleton().Hide(self);
 						this.Close();
 					}, delegate(UI2DBase self)
@@ -667,9 +667,9 @@ namespace PridaTec
 			}
 			else
 			{
-				Event event6 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
-				event6.AddParam("MSG", StrTable.getStr(100434u, "Code.txt"));
-				Singleton<EventManager>.GetSingleton().PostEvent(event6);
+				Event limitEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
+				limitEvent.AddParam("MSG", StrTable.getStr(100434u, "Code.txt"));
+				Singleton<EventManager>.GetSingleton().PostEvent(limitEvent);
 			}
 		}
 
