@@ -371,14 +371,14 @@ namespace PridaTec
                     {
                         int goodsCount = CommonUtils.GetGoodsCount(this.GoodsIdList[m]);
                         (this.mUI2DBase.GetTransform(this.mUI2DBase.GameObject.transform, this.mCurGoodsNum[m])).GetComponent<UILabel>().text = CommonUtils.NumberChangeKilo(goodsCount).ToString() + "/" + CommonUtils.NumberChangeKilo(this.GoodsNumList[m]).ToString();
-                        UISprite comp = CommonUtils.GetComponent<UISprite>(this.mUI2DBase, this.mNeedGoodsIcon[m]);
+                        UISprite goodsIcon = CommonUtils.GetComponent<UISprite>(this.mUI2DBase, this.mNeedGoodsIcon[m]);
                         if (goodsCount < this.GoodsNumList[m])
                         {
                             (this.mUI2DBase.GetTransform(this.mUI2DBase.GameObject.transform, this.mCurGoodsNum[m]).GetComponent<UILabel>()).color = Color.red;
                             (this.mUI2DBase.GetTransform(this.mUI2DBase.GameObject.transform, this.mNeedGoodsNum[m]).GetComponent<UILabel>()).color = Color.red;
                             CommonUtils.GetGameObject(this.mUI2DBase, this.mNeedGoodsWeiHuoQu[m]).SetActive(true);
 
-                            KengWeiEquipmentQiangHua.BrightGreyIcon(comp, false);
+                            KengWeiEquipmentQiangHua.BrightGreyIcon(goodsIcon, false);
 
                             this.GoodsIsOK[m] = false;
                         }
@@ -388,7 +388,7 @@ namespace PridaTec
                             (this.mUI2DBase.GetTransform(this.mUI2DBase.GameObject.transform, this.mNeedGoodsNum[m]).GetComponent<UILabel>()).color = Color.green;
                             CommonUtils.GetGameObject(this.mUI2DBase, this.mNeedGoodsWeiHuoQu[m]).SetActive(false);
 
-                            KengWeiEquipmentQiangHua.BrightGreyIcon(comp, true);
+                            KengWeiEquipmentQiangHua.BrightGreyIcon(goodsIcon, true);
 
                             this.GoodsIsOK[m] = true;
                         }
@@ -397,12 +397,12 @@ namespace PridaTec
                     break;
                 case EEventName.EN_SkillEND_CMD:
                     {
-                        string text = evt.GetParam("SkillName") as string;
+                        string skillName = evt.GetParam("SkillName") as string;
                         // "Come" is the clip started in CreatHsJJScene. The camera-module check
                         // limits this to a scene this screen created. Teardown comes before the
                         // advancement request, so camera, render settings and input are restored
                         // whatever the reply is.
-                        if (text == "Come" && this.mNonPersistenLogicMember.mCameraChangeMoudle != null)
+                        if (skillName == "Come" && this.mNonPersistenLogicMember.mCameraChangeMoudle != null)
                         {
                             this.DestoryScene();
                             Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<TopUI>().mUI2DBase.SetActive(true);
@@ -417,18 +417,18 @@ namespace PridaTec
                         // CurrentKengweiIndex is updated only after the existence check, so after
                         // the message it still points at the shown position. Open thresholds are
                         // read at position - 1.
-                        int num = (int)evt.GetParam("mJob");
-                        KengWeiInfo kengWeiInfoByJob = PlayState.mainPlayer.GetKengWeiInfoByJob((eFormationJob)num);
+                        int jobIndex = (int)evt.GetParam("mJob");
+                        KengWeiInfo kengWeiInfoByJob = PlayState.mainPlayer.GetKengWeiInfoByJob((eFormationJob)jobIndex);
                         if (kengWeiInfoByJob == null)
                         {
                             // The message is built from the arena, instance and level thresholds
                             // for this position, taken in Open from GetHsOpen(3), (1) and (2).
-                            this.BoxMsg(CommonUtils.KengweiOpenTiaojian(this.JJCWin[num - 1], this.FB[num - 1], this.Le[num - 1]));
+                            this.BoxMsg(CommonUtils.KengweiOpenTiaojian(this.JJCWin[jobIndex - 1], this.FB[jobIndex - 1], this.Le[jobIndex - 1]));
                             return false;
                         }
                         if (kengWeiInfoByJob != null)
                         {
-                            this.CurrentKengweiIndex = num;
+                            this.CurrentKengweiIndex = jobIndex;
                             this.GetKnngweiFuyinInfo(this.CurrentKengweiIndex);
                             this.RefreshShuXing();
                             this.EnterJinjiePintu();
@@ -504,9 +504,9 @@ namespace PridaTec
             this.RegistNonPersistenEvent();
             TopUI uIModules = Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<TopUI>();
             UIEventListener.VoidDelegate cb = new UIEventListener.VoidDelegate(this.CliseClick);
-            string text = StrTable.getStr(100637u, "Code.txt");
+            string title = StrTable.getStr(100637u, "Code.txt");
             List<PublicEnum.MoneyType> moneyType = new List<PublicEnum.MoneyType> { PublicEnum.MoneyType.MT_TILI, PublicEnum.MoneyType.MT_RedDiamond, PublicEnum.MoneyType.MT_BlueDiamond, PublicEnum.MoneyType.MT_JinBi };
-            uIModules.RegisterBackEvent(cb, text, moneyType);
+            uIModules.RegisterBackEvent(cb, title, moneyType);
             this.mNonPersistenLogicMember.needgolds = (this.mUI2DBase.GetTransform(this.mUI2DBase.GameObject.transform, this.jieyinGolds)).GetComponent<UILabel>();
             this.mNonPersistenLogicMember.levelLimit = (this.mUI2DBase.GetTransform(this.mUI2DBase.GameObject.transform, this.LevelLimit)).GetComponent<UILabel>();
             this.mNonPersistenLogicMember.attack = (this.mUI2DBase.GetTransform(this.mUI2DBase.GameObject.transform, this.mattack)).GetComponent<UILabel>();
@@ -527,11 +527,11 @@ namespace PridaTec
             this.AllFuyinLine.Clear();
             // Slot objects are collected 0-based in the same order as mFyin. Index j is slot j + 1
             // throughout.
-            for (int num = 0; num < this.mFyin.Length; num++)
+            for (int i = 0; i < this.mFyin.Length; i++)
             {
-                this.AllFuyin.Add(this.mUI2DBase.GetTransform(this.mUI2DBase.GameObject.transform, this.mFyin[num]).GetComponent<UISprite>());
-                this.AllFuyinLine.Add(this.mUI2DBase.GetTransform(this.mUI2DBase.GameObject.transform, this.mFyinline[num]).GetComponent<UISprite>());
-                Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, (this.mUI2DBase.GetTransform(this.mUI2DBase.GameObject.transform, this.mFyin[num])).gameObject, 0, new UIEventListener.VoidDelegate[] { this.FuCaoCutOnClick }, null, null, false);
+                this.AllFuyin.Add(this.mUI2DBase.GetTransform(this.mUI2DBase.GameObject.transform, this.mFyin[i]).GetComponent<UISprite>());
+                this.AllFuyinLine.Add(this.mUI2DBase.GetTransform(this.mUI2DBase.GameObject.transform, this.mFyinline[i]).GetComponent<UISprite>());
+                Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, (this.mUI2DBase.GetTransform(this.mUI2DBase.GameObject.transform, this.mFyin[i])).gameObject, 0, new UIEventListener.VoidDelegate[] { this.FuCaoCutOnClick }, null, null, false);
             }
             // Six sprite sets, picked by colortype - 1 (1 to 6).
             this.Fuyin.Clear();
@@ -568,12 +568,12 @@ namespace PridaTec
             // Slot number is the text after the first '_' in the clicked object's name (e.g.
             // "fuyin_3" gives 3), 1-based. Clicking the current slot, or one past
             // mCurCanLockFuCao, does nothing.
-            int num = int.Parse(go.name.Split('_')[1]);
-            if (num == this.currentActiveFuyin || num > this.mNonPersistenLogicMember.mCurCanLockFuCao)
+            int slot = int.Parse(go.name.Split('_')[1]);
+            if (slot == this.currentActiveFuyin || slot > this.mNonPersistenLogicMember.mCurCanLockFuCao)
             {
                 return;
             }
-            this.currentActiveFuyin = num;
+            this.currentActiveFuyin = slot;
             this.RrfreshUI(this.currentActiveFuyin);
             CommonUtils.AddChild(go, this.mNonPersistenLogicMember.mXuanZhongParticle);
             this.mNonPersistenLogicMember.mXuanZhongParticle.transform.localPosition = new Vector3(0f, -8f, 0f);
@@ -614,9 +614,9 @@ namespace PridaTec
             this.mNonPersistenLogicMember.mXuanZhongParticle.GetComponent<NGUIParticle>().HandleCreate(null);
             for (int j = 0; j < this.CanActiveFuyin.Length; j++)
             {
-                GameObject gameObject = CommonUtils.GetGameObject(this.mUI2DBase, this.mFuYinLockLevel[j]);
-                UILabel component = CommonUtils.GetComponent<UILabel>(this.mUI2DBase, this.mFuYinLockValue[j]);
-                component.gameObject.SetActive(true);
+                GameObject lockLevelObj = CommonUtils.GetGameObject(this.mUI2DBase, this.mFuYinLockLevel[j]);
+                UILabel valueLabel = CommonUtils.GetComponent<UILabel>(this.mUI2DBase, this.mFuYinLockValue[j]);
+                valueLabel.gameObject.SetActive(true);
                 if (j < allfuyin.Count)
                 {
                     this.AllFuyin[j].gameObject.SetActive(true);
@@ -639,14 +639,14 @@ namespace PridaTec
                         this.AllFuyin[j].transform.FindChild(this.pat).GetComponent<NGUIParticle>().HandleCreate(this.EffJieSuo[kengWeiJinJieInfo.colortype - 1]);
                         // ParticleName indexes EffJiHuoNew directly, so it must be 0 to 3.
                         this.AllFuyin[j].transform.FindChild(this.ParticleCenter).GetComponent<NGUIParticle>().HandleCreate(this.EffJiHuoNew[kengWeiJinJieInfo.ParticleName]);
-                        gameObject.SetActive(false);
-                        component.color = Color.green;
+                        lockLevelObj.SetActive(false);
+                        valueLabel.color = Color.green;
                     }
                     else
                     {
                         this.AllFuyin[j].spriteName = this.Fuyin[kengWeiJinJieInfo.colortype - 1][2];
-                        gameObject.SetActive(false);
-                        component.color = Color.green;
+                        lockLevelObj.SetActive(false);
+                        valueLabel.color = Color.green;
                         // Set only here and cleared only in Close, so a flag stays true across
                         // position switches while the screen is open.
                         this.CanActiveFuyin[j] = true;
@@ -658,31 +658,31 @@ namespace PridaTec
                     // is zero too.
                     if ((double)allfuyin[j].attack != 0.0)
                     {
-                        component.text = string.Format(StrTable.getStr(100638u, "Code.txt"), (int)allfuyin[j].attack);
+                        valueLabel.text = string.Format(StrTable.getStr(100638u, "Code.txt"), (int)allfuyin[j].attack);
                     }
                     else if ((double)allfuyin[j].spell != 0.0)
                     {
-                        component.text = string.Format(StrTable.getStr(100639u, "Code.txt"), (int)allfuyin[j].spell);
+                        valueLabel.text = string.Format(StrTable.getStr(100639u, "Code.txt"), (int)allfuyin[j].spell);
                     }
                     else if ((double)allfuyin[j].armor != 0.0)
                     {
-                        component.text = string.Format(StrTable.getStr(100640u, "Code.txt"), (int)allfuyin[j].armor);
+                        valueLabel.text = string.Format(StrTable.getStr(100640u, "Code.txt"), (int)allfuyin[j].armor);
                     }
                     else if ((double)allfuyin[j].spellRes != 0.0)
                     {
-                        component.text = string.Format(StrTable.getStr(100641u, "Code.txt"), (int)allfuyin[j].spellRes);
+                        valueLabel.text = string.Format(StrTable.getStr(100641u, "Code.txt"), (int)allfuyin[j].spellRes);
                     }
                     else
                     {
-                        component.text = string.Format(StrTable.getStr(100642u, "Code.txt"), (int)allfuyin[j].hp);
+                        valueLabel.text = string.Format(StrTable.getStr(100642u, "Code.txt"), (int)allfuyin[j].hp);
                     }
                 }
                 else
                 {
                     this.AllFuyin[j].gameObject.SetActive(false);
                     this.AllFuyin[j].spriteName = "HSJY_bai_kong";
-                    gameObject.SetActive(false);
-                    component.gameObject.SetActive(false);
+                    lockLevelObj.SetActive(false);
+                    valueLabel.gameObject.SetActive(false);
                 }
             }
             // RrfreshUI runs after the selection is settled, so the cost panel describes the slot
@@ -696,16 +696,16 @@ namespace PridaTec
             KengWeiInfo kengWeiInfoByJob = PlayState.mainPlayer.GetKengWeiInfoByJob((eFormationJob)this.CurrentKengweiIndex);
             KengWeiJinJie kengWeiJinJieInfo = Singleton<KengWeiJinJieMrg>.GetSingleton().GetKengWeiJinJieInfo(kengWeiInfoByJob.mJinJieLevel);
             List<KengWeiUnlock> kengWeiUnlockListInfo = Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockListInfo((uint)kengWeiInfoByJob.mJinJieLevel);
-            UISprite component = CommonUtils.GetComponent<UISprite>(this.mUI2DBase, this.mlianjiexiannew[0]);
-            UISprite component2 = CommonUtils.GetComponent<UISprite>(this.mUI2DBase, this.mlianjiexiannew[1]);
-            bool[] array = kengWeiInfoByJob.mFYUnlockPos;
+            UISprite altLine1 = CommonUtils.GetComponent<UISprite>(this.mUI2DBase, this.mlianjiexiannew[0]);
+            UISprite altLine2 = CommonUtils.GetComponent<UISprite>(this.mUI2DBase, this.mlianjiexiannew[1]);
+            bool[] unlockedPos = kengWeiInfoByJob.mFYUnlockPos;
             if (kengWeiInfoByJob.mJinJieLevel >= this.mNonPersistenLogicMember.mMAXJinJieLevel)
             {
                 // At max level every link is drawn lit. The local copy keeps the player's real
                 // flags unchanged.
-                array = new bool[5] { true, true, true, true, true};
+                unlockedPos = new bool[5] { true, true, true, true, true};
             }
-            if (array[0] && array[1])
+            if (unlockedPos[0] && unlockedPos[1])
             {
                 // The alternate link sprites are used only for the 3-slot layout at level 1 or
                 // below, matching the moved slot positions. The usual link for that pair is then
@@ -713,58 +713,58 @@ namespace PridaTec
                 if (kengWeiInfoByJob.mJinJieLevel <= 1 && kengWeiUnlockListInfo.Count == 3)
                 {
                     this.AllFuyinLine[1].gameObject.SetActive(false);
-                    component.gameObject.SetActive(true);
-                    component.spriteName = this.FuyinLine[kengWeiJinJieInfo.colortype - 1][1];
+                    altLine1.gameObject.SetActive(true);
+                    altLine1.spriteName = this.FuyinLine[kengWeiJinJieInfo.colortype - 1][1];
                 }
                 else
                 {
                     this.AllFuyinLine[1].gameObject.SetActive(true);
-                    component.gameObject.SetActive(false);
+                    altLine1.gameObject.SetActive(false);
                     this.AllFuyinLine[1].spriteName = this.FuyinLine[kengWeiJinJieInfo.colortype - 1][1];
                 }
             }
             else if (kengWeiInfoByJob.mJinJieLevel <= 1 && kengWeiUnlockListInfo.Count == 3)
             {
                 this.AllFuyinLine[1].gameObject.SetActive(false);
-                component.gameObject.SetActive(true);
-                component.spriteName = this.FuyinLine[kengWeiJinJieInfo.colortype - 1][0];
+                altLine1.gameObject.SetActive(true);
+                altLine1.spriteName = this.FuyinLine[kengWeiJinJieInfo.colortype - 1][0];
             }
             else
             {
                 this.AllFuyinLine[1].gameObject.SetActive(true);
-                component.gameObject.SetActive(false);
+                altLine1.gameObject.SetActive(false);
                 this.AllFuyinLine[1].spriteName = this.FuyinLine[kengWeiJinJieInfo.colortype - 1][0];
             }
-            if (array[1] && array[2])
+            if (unlockedPos[1] && unlockedPos[2])
             {
                 if (kengWeiInfoByJob.mJinJieLevel <= 1 && kengWeiUnlockListInfo.Count == 3)
                 {
                     this.AllFuyinLine[2].gameObject.SetActive(false);
-                    component2.gameObject.SetActive(true);
-                    component2.spriteName = this.FuyinLine[kengWeiJinJieInfo.colortype - 1][1];
+                    altLine2.gameObject.SetActive(true);
+                    altLine2.spriteName = this.FuyinLine[kengWeiJinJieInfo.colortype - 1][1];
                 }
                 else
                 {
                     this.AllFuyinLine[2].gameObject.SetActive(true);
-                    component2.gameObject.SetActive(false);
+                    altLine2.gameObject.SetActive(false);
                     this.AllFuyinLine[2].spriteName = this.FuyinLine[kengWeiJinJieInfo.colortype - 1][1];
                 }
             }
             else if (kengWeiInfoByJob.mJinJieLevel <= 1 && kengWeiUnlockListInfo.Count == 3)
             {
                 this.AllFuyinLine[2].gameObject.SetActive(false);
-                component2.gameObject.SetActive(true);
-                component2.spriteName = this.FuyinLine[kengWeiJinJieInfo.colortype - 1][0];
+                altLine2.gameObject.SetActive(true);
+                altLine2.spriteName = this.FuyinLine[kengWeiJinJieInfo.colortype - 1][0];
             }
             else
             {
                 this.AllFuyinLine[2].gameObject.SetActive(true);
-                component2.gameObject.SetActive(false);
+                altLine2.gameObject.SetActive(false);
                 this.AllFuyinLine[2].spriteName = this.FuyinLine[kengWeiJinJieInfo.colortype - 1][0];
             }
             // Links 3 and 4 have no alternate form and only switch sprite between index 0 (unlit)
             // and index 1 (lit).
-            if (array[2] && array[3])
+            if (unlockedPos[2] && unlockedPos[3])
             {
                 this.AllFuyinLine[3].spriteName = this.FuyinLine[kengWeiJinJieInfo.colortype - 1][1];
             }
@@ -772,7 +772,7 @@ namespace PridaTec
             {
                 this.AllFuyinLine[3].spriteName = this.FuyinLine[kengWeiJinJieInfo.colortype - 1][0];
             }
-            if (array[3] && array[4])
+            if (unlockedPos[3] && unlockedPos[4])
             {
                 this.AllFuyinLine[4].spriteName = this.FuyinLine[kengWeiJinJieInfo.colortype - 1][1];
             }
@@ -804,25 +804,25 @@ namespace PridaTec
                     this.mUI2DBase.GetTransform(this.mUI2DBase.GameObject.transform, this.jihuoPanel).gameObject.SetActive(true);
                     // True when every slot available at this level is unlocked. The panel text
                     // then switches to the variant shown once nothing is left to unlock.
-                    bool flag = true;
+                    bool allUnlocked = true;
                     for (int i = 0; i < kengWeiInfoByJob.mFYUnlockPos.Length; i++)
                     {
                         if (i < this.mNonPersistenLogicMember.mCurCanLockFuCao && !kengWeiInfoByJob.mFYUnlockPos[i])
                         {
-                            flag = false;
+                            allUnlocked = false;
                             break;
                         }
                     }
-                    string text;
-                    if (flag)
+                    string unlockedText;
+                    if (allUnlocked)
                     {
-                        text = StrTable.getStr(100643u, "Code.txt");
+                        unlockedText = StrTable.getStr(100643u, "Code.txt");
                     }
                     else
                     {
-                        text = StrTable.getStr(100644u, "Code.txt");
+                        unlockedText = StrTable.getStr(100644u, "Code.txt");
                     }
-                    this.mUI2DBase.GetTransform(this.mUI2DBase.GameObject.transform, this.jihuoText).GetComponent<UILabel>().text = text;
+                    this.mUI2DBase.GetTransform(this.mUI2DBase.GameObject.transform, this.jihuoText).GetComponent<UILabel>().text = unlockedText;
                 }
                 else
                 {
@@ -867,13 +867,13 @@ namespace PridaTec
                         anyItemInfo.Icon[1] = propertyCfg.mIconSpriteName;
                         anyItemInfo.mDefaultOnPressEnable = false;
                         new AnyItemUI(this, CommonUtils.GetGameObject(this.mUI2DBase.GameObject, this.mJieyinGoods[j]), anyItemInfo);
-                        UISprite component = CommonUtils.GetComponent<UISprite>(this.mUI2DBase, this.mNeedGoodsIcon[j]);
+                        UISprite goodsIcon = CommonUtils.GetComponent<UISprite>(this.mUI2DBase, this.mNeedGoodsIcon[j]);
                         if (goodsCount < this.GoodsNumList[j])
                         {
                             (this.mUI2DBase.GetTransform(this.mUI2DBase.GameObject.transform, this.mCurGoodsNum[j]).GetComponent<UILabel>()).color = Color.red;
                             (this.mUI2DBase.GetTransform(this.mUI2DBase.GameObject.transform, this.mNeedGoodsNum[j]).GetComponent<UILabel>()).color = Color.red;
                             CommonUtils.GetGameObject(this.mUI2DBase, this.mNeedGoodsWeiHuoQu[j]).SetActive(true);
-                            KengWeiEquipmentQiangHua.BrightGreyIcon(component, false);
+                            KengWeiEquipmentQiangHua.BrightGreyIcon(goodsIcon, false);
                             this.GoodsIsOK[j] = false;
                         }
                         else
@@ -881,7 +881,7 @@ namespace PridaTec
                             (this.mUI2DBase.GetTransform(this.mUI2DBase.GameObject.transform, this.mCurGoodsNum[j]).GetComponent<UILabel>()).color = Color.green;
                             (this.mUI2DBase.GetTransform(this.mUI2DBase.GameObject.transform, this.mNeedGoodsNum[j]).GetComponent<UILabel>()).color = Color.green;
                             CommonUtils.GetGameObject(this.mUI2DBase, this.mNeedGoodsWeiHuoQu[j]).SetActive(false);
-                            KengWeiEquipmentQiangHua.BrightGreyIcon(component, true);
+                            KengWeiEquipmentQiangHua.BrightGreyIcon(goodsIcon, true);
                             this.GoodsIsOK[j] = true;
                         }
                     }
@@ -951,8 +951,8 @@ namespace PridaTec
                     }
                     
                     PlayState.mainPlayer.GetKengWeiInfoByJob((eFormationJob)this.CurrentKengweiIndex);
-                    string text2 = string.Format(StrTable.getStr(100646u, "Code.txt"), kengWeiUnlockDictInfo.levellimit);
-                    this.mNonPersistenLogicMember.levelLimit.text = text2;
+                    string levelLimitText = string.Format(StrTable.getStr(100646u, "Code.txt"), kengWeiUnlockDictInfo.levellimit);
+                    this.mNonPersistenLogicMember.levelLimit.text = levelLimitText;
                     if (PlayState.mainPlayer.Attribute.mLevel < kengWeiUnlockDictInfo.levellimit)
                     {
                         this.mNonPersistenLogicMember.levelLimit.color = Color.red;
@@ -1019,26 +1019,26 @@ namespace PridaTec
                 };
             }
             int mJinJieLevel = kengWeiInfoByJob.mJinJieLevel;
-            float num = 0f;
-            float num2 = 0f;
-            float num3 = 0f;
-            float num4 = 0f;
-            float num5 = 0f;
+            float advanceAttack = 0f;
+            float advanceSpell = 0f;
+            float advanceArmor = 0f;
+            float advanceSpellRes = 0f;
+            float advanceHp = 0f;
             // Advancement bonuses are summed for levels 2 through the current level, so level 1
             // adds none. For example, at level 3 the entries for levels 2 and 3 are added.
             for (int i = 2; i <= mJinJieLevel; i++)
             {
-                num += Singleton<KengWeiJinJieMrg>.GetSingleton().GetKengWeiJinJieInfo(i).jieAttack;
-                num2 += Singleton<KengWeiJinJieMrg>.GetSingleton().GetKengWeiJinJieInfo(i).jieSpell;
-                num3 += Singleton<KengWeiJinJieMrg>.GetSingleton().GetKengWeiJinJieInfo(i).jieArmor;
-                num4 += Singleton<KengWeiJinJieMrg>.GetSingleton().GetKengWeiJinJieInfo(i).jieSpellRes;
-                num5 += Singleton<KengWeiJinJieMrg>.GetSingleton().GetKengWeiJinJieInfo(i).jieHp;
+                advanceAttack += Singleton<KengWeiJinJieMrg>.GetSingleton().GetKengWeiJinJieInfo(i).jieAttack;
+                advanceSpell += Singleton<KengWeiJinJieMrg>.GetSingleton().GetKengWeiJinJieInfo(i).jieSpell;
+                advanceArmor += Singleton<KengWeiJinJieMrg>.GetSingleton().GetKengWeiJinJieInfo(i).jieArmor;
+                advanceSpellRes += Singleton<KengWeiJinJieMrg>.GetSingleton().GetKengWeiJinJieInfo(i).jieSpellRes;
+                advanceHp += Singleton<KengWeiJinJieMrg>.GetSingleton().GetKengWeiJinJieInfo(i).jieHp;
             }
-            float num6 = 0f;
-            float num7 = 0f;
-            float num8 = 0f;
-            float num9 = 0f;
-            float num10 = 0f;
+            float unlockAttack = 0f;
+            float unlockSpell = 0f;
+            float unlockArmor = 0f;
+            float unlockSpellRes = 0f;
+            float unlockHp = 0f;
             // Every level below the current one is treated as fully unlocked, so all of its slot
             // bonuses count. Slots run from 1 to that level's list count. At level 1 this loop
             // does not run.
@@ -1046,11 +1046,11 @@ namespace PridaTec
             {
                 for (int k = 1; k <= Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockListInfo((uint)j).Count; k++)
                 {
-                    num6 += Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockDictInfo(j, k).attack;
-                    num7 += Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockDictInfo(j, k).spell;
-                    num8 += Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockDictInfo(j, k).armor;
-                    num9 += Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockDictInfo(j, k).spellRes;
-                    num10 += Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockDictInfo(j, k).hp;
+                    unlockAttack += Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockDictInfo(j, k).attack;
+                    unlockSpell += Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockDictInfo(j, k).spell;
+                    unlockArmor += Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockDictInfo(j, k).armor;
+                    unlockSpellRes += Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockDictInfo(j, k).spellRes;
+                    unlockHp += Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockDictInfo(j, k).hp;
                 }
             }
             // At the current level, only slots whose flag is set add their bonus. The dictionary
@@ -1061,11 +1061,11 @@ namespace PridaTec
                 {
                     if (Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockDictInfo(mJinJieLevel, l) != null)
                     {
-                        num6 += Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockDictInfo(mJinJieLevel, l).attack;
-                        num7 += Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockDictInfo(mJinJieLevel, l).spell;
-                        num8 += Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockDictInfo(mJinJieLevel, l).armor;
-                        num9 += Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockDictInfo(mJinJieLevel, l).spellRes;
-                        num10 += Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockDictInfo(mJinJieLevel, l).hp;
+                        unlockAttack += Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockDictInfo(mJinJieLevel, l).attack;
+                        unlockSpell += Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockDictInfo(mJinJieLevel, l).spell;
+                        unlockArmor += Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockDictInfo(mJinJieLevel, l).armor;
+                        unlockSpellRes += Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockDictInfo(mJinJieLevel, l).spellRes;
+                        unlockHp += Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockDictInfo(mJinJieLevel, l).hp;
                     }
                     else
                     {
@@ -1078,17 +1078,17 @@ namespace PridaTec
             // shows which stat.
             return new List<float>
             {
-                num + num6,
-                num2 + num7,
-                num3 + num8,
-                num4 + num9,
-                num5 + num10
+                advanceAttack + unlockAttack,
+                advanceSpell + unlockSpell,
+                advanceArmor + unlockArmor,
+                advanceSpellRes + unlockSpellRes,
+                advanceHp + unlockHp
             };
         }
 
         private void EnterJinjiePintu()
         {
-            bool flag = true;
+            bool allUnlocked = true;
             List<KengWeiUnlock> kengWeiUnlockListInfo = Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockListInfo((uint)this.mNonPersistenLogicMember.mKengWei.mJinJieLevel);
             if (this.mNonPersistenLogicMember.mKengWei.mJinJieLevel >= this.mNonPersistenLogicMember.mMAXJinJieLevel)
             {
@@ -1100,11 +1100,11 @@ namespace PridaTec
             {
                 if (i < kengWeiUnlockListInfo.Count && !this.mNonPersistenLogicMember.mKengWei.mFYUnlockPos[i])
                 {
-                    flag = false;
+                    allUnlocked = false;
                     break;
                 }
             }
-            if (flag)
+            if (allUnlocked)
             {
                 // The advancement scene plays only when both pioneer positions exist. Otherwise
                 // the screen stays as is, even with every slot unlocked.
@@ -1167,19 +1167,19 @@ namespace PridaTec
             Singleton<InputManager>.GetSingleton().mEasyTouchEnable = true;
         }
 
-        private void HuoquTujin(GameObject obj)
+        private void HuoquTujin(GameObject goodsItem)
         {
-            GuideUI.Instance().GuideEnd(obj.GetInstanceID());
+            GuideUI.Instance().GuideEnd(goodsItem.GetInstanceID());
 
             // The number after the first '_' in the clicked item's name (e.g. "RewardGoodsItem_2"
             // gives 2) is the 1-based index into GoodsIdList. This matches the packed order built
             // in RrfreshUI.
-            int num = int.Parse(obj.name.Substring(obj.name.IndexOf('_') + 1));
+            int itemNumber = int.Parse(goodsItem.name.Substring(goodsItem.name.IndexOf('_') + 1));
             Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<HuoQuTuJingUI>().Open(false);
             // Shortfall is need minus owned, floored at 0. For example, need 10 and own 4 gives 6;
             // own 12 gives 0.
-            int num2 = (CommonUtils.GetGoodsCount(this.GoodsIdList[num - 1]) >= this.GoodsNumList[num - 1]) ? 0 : (this.GoodsNumList[num - 1] - CommonUtils.GetGoodsCount(this.GoodsIdList[num - 1]));
-            Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<HuoQuTuJingUI>().Refresh(this.GoodsIdList[num - 1], num2);
+            int shortfall = (CommonUtils.GetGoodsCount(this.GoodsIdList[itemNumber - 1]) >= this.GoodsNumList[itemNumber - 1]) ? 0 : (this.GoodsNumList[itemNumber - 1] - CommonUtils.GetGoodsCount(this.GoodsIdList[itemNumber - 1]));
+            Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<HuoQuTuJingUI>().Refresh(this.GoodsIdList[itemNumber - 1], shortfall);
         }
 
         private void SendMsgByFuyinActive(GameObject obj)
@@ -1291,14 +1291,14 @@ namespace PridaTec
                 {
                     this.mNonPersistenLogicMember.attack.gameObject.AddComponent<NumberTextGrowScript>();
                 }
-                NumberTextGrowScript component = this.mNonPersistenLogicMember.attack.gameObject.GetComponent<NumberTextGrowScript>();
+                NumberTextGrowScript attackGrow = this.mNonPersistenLogicMember.attack.gameObject.GetComponent<NumberTextGrowScript>();
                 // Reset runs before the new target is set, so the count restarts from the script's
                 // own start toward the new total, stepping by 1.
-                component.Reset();
-                component.value = (int)curShuXing[0];
-                component.deltaValue = 1;
-                component.prefixStr = "+";
-                component.enabled = true;
+                attackGrow.Reset();
+                attackGrow.value = (int)curShuXing[0];
+                attackGrow.deltaValue = 1;
+                attackGrow.prefixStr = "+";
+                attackGrow.enabled = true;
             }
             else if ((double)allfuyin[this.currentActiveFuyin - 1].spell != 0.0)
             {
@@ -1306,12 +1306,12 @@ namespace PridaTec
                 {
                     this.mNonPersistenLogicMember.spell.gameObject.AddComponent<NumberTextGrowScript>();
                 }
-                NumberTextGrowScript component2 = this.mNonPersistenLogicMember.spell.gameObject.GetComponent<NumberTextGrowScript>();
-                component2.Reset();
-                component2.value = (int)curShuXing[1];
-                component2.deltaValue = 1;
-                component2.prefixStr = "+";
-                component2.enabled = true;
+                NumberTextGrowScript spellGrow = this.mNonPersistenLogicMember.spell.gameObject.GetComponent<NumberTextGrowScript>();
+                spellGrow.Reset();
+                spellGrow.value = (int)curShuXing[1];
+                spellGrow.deltaValue = 1;
+                spellGrow.prefixStr = "+";
+                spellGrow.enabled = true;
             }
             else if ((double)allfuyin[this.currentActiveFuyin - 1].armor != 0.0)
             {
@@ -1319,12 +1319,12 @@ namespace PridaTec
                 {
                     this.mNonPersistenLogicMember.armor.gameObject.AddComponent<NumberTextGrowScript>();
                 }
-                NumberTextGrowScript component3 = this.mNonPersistenLogicMember.armor.gameObject.GetComponent<NumberTextGrowScript>();
-                component3.Reset();
-                component3.value = (int)curShuXing[2];
-                component3.deltaValue = 1;
-                component3.prefixStr = "+";
-                component3.enabled = true;
+                NumberTextGrowScript armorGrow = this.mNonPersistenLogicMember.armor.gameObject.GetComponent<NumberTextGrowScript>();
+                armorGrow.Reset();
+                armorGrow.value = (int)curShuXing[2];
+                armorGrow.deltaValue = 1;
+                armorGrow.prefixStr = "+";
+                armorGrow.enabled = true;
             }
             else if ((double)allfuyin[this.currentActiveFuyin - 1].spellRes != 0.0)
             {
@@ -1332,12 +1332,12 @@ namespace PridaTec
                 {
                     this.mNonPersistenLogicMember.spellres.gameObject.AddComponent<NumberTextGrowScript>();
                 }
-                NumberTextGrowScript component4 = this.mNonPersistenLogicMember.spellres.gameObject.GetComponent<NumberTextGrowScript>();
-                component4.Reset();
-                component4.value = (int)curShuXing[3];
-                component4.deltaValue = 1;
-                component4.prefixStr = "+";
-                component4.enabled = true;
+                NumberTextGrowScript spellResGrow = this.mNonPersistenLogicMember.spellres.gameObject.GetComponent<NumberTextGrowScript>();
+                spellResGrow.Reset();
+                spellResGrow.value = (int)curShuXing[3];
+                spellResGrow.deltaValue = 1;
+                spellResGrow.prefixStr = "+";
+                spellResGrow.enabled = true;
             }
             else
             {
@@ -1345,12 +1345,12 @@ namespace PridaTec
                 {
                     this.mNonPersistenLogicMember.hp.gameObject.AddComponent<NumberTextGrowScript>();
                 }
-                NumberTextGrowScript component5 = this.mNonPersistenLogicMember.hp.gameObject.GetComponent<NumberTextGrowScript>();
-                component5.Reset();
-                component5.value = (int)curShuXing[4];
-                component5.deltaValue = 1;
-                component5.prefixStr = "+";
-                component5.enabled = true;
+                NumberTextGrowScript hpGrow = this.mNonPersistenLogicMember.hp.gameObject.GetComponent<NumberTextGrowScript>();
+                hpGrow.Reset();
+                hpGrow.value = (int)curShuXing[4];
+                hpGrow.deltaValue = 1;
+                hpGrow.prefixStr = "+";
+                hpGrow.enabled = true;
             }
             // GetKnngweiFuyinInfo does not call RefreshShuXing, so the grow script set up above
             // stays and keeps animating. Calling RefreshShuXing here would destroy it at once.
@@ -1416,17 +1416,17 @@ namespace PridaTec
                 return false;
             }
             int mJinJieLevel = kengWeiInfoByJob.mJinJieLevel;
-            int num = 0;
+            int unlockedCount = 0;
             for (int i = 0; i < kengWeiInfoByJob.mFYUnlockPos.Length; i++)
             {
                 if (kengWeiInfoByJob.mFYUnlockPos[i])
                 {
-                    num++;
+                    unlockedCount++;
                 }
             }
             List<KengWeiUnlock> kengWeiUnlockListInfo = Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockListInfo((uint)mJinJieLevel);
             // An empty list at this level makes this true at once.
-            if (num >= kengWeiUnlockListInfo.Count)
+            if (unlockedCount >= kengWeiUnlockListInfo.Count)
             {
                 return true;
             }
@@ -1460,7 +1460,7 @@ namespace PridaTec
                 {
                     if (!kengWeiInfoByJob.mFYUnlockPos[i])
                     {
-                        KengWeiUnlock kengWeiUnlockDictInfo = Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockDictInfo(mJinJieLevel, (int)(i + 1));
+                        KengWeiUnlock kengWeiUnlockDictInfo = Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockDictInfo(mJinJieLevel, i + 1);
                         if (kengWeiUnlockDictInfo != null)
                         {
                             // A dot shows only when all four goods, the gold and the level are met
@@ -1514,7 +1514,7 @@ namespace PridaTec
             {
                 if (i < kengWeiUnlockListInfo.Count && !kengWeiInfoByJob.mFYUnlockPos[i])
                 {
-                    KengWeiUnlock kengWeiUnlockDictInfo = Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockDictInfo(mJinJieLevel, (int)(i + 1));
+                    KengWeiUnlock kengWeiUnlockDictInfo = Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockDictInfo(mJinJieLevel, i + 1);
                     // A missing entry for a locked slot ends the search with false, even if later
                     // slots could be paid for.
                     if (kengWeiUnlockDictInfo == null)
@@ -1551,19 +1551,19 @@ namespace PridaTec
                 List<KengWeiUnlock> kengWeiUnlockListInfo = Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockListInfo((uint)kengWeiInfoByJob.mJinJieLevel);
                 if (kengWeiUnlockListInfo.Count <= 1)
                 {
-                    int num = 0;
+                    int unlockedCount = 0;
                     for (int j = 0; j < kengWeiInfoByJob.mFYUnlockPos.Length; j++)
                     {
                         if (kengWeiInfoByJob.mFYUnlockPos[j])
                         {
-                            num++;
+                            unlockedCount++;
                         }
                     }
                     // The next slot is taken as the number of set flags plus 1, so this assumes
                     // slots are unlocked in order.
-                    if (num < kengWeiUnlockListInfo.Count)
+                    if (unlockedCount < kengWeiUnlockListInfo.Count)
                     {
-                        KengWeiUnlock kengWeiUnlockDictInfo = Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockDictInfo(kengWeiInfoByJob.mJinJieLevel, num + 1);
+                        KengWeiUnlock kengWeiUnlockDictInfo = Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockDictInfo(kengWeiInfoByJob.mJinJieLevel, unlockedCount + 1);
                         // Goods and gold needs are multiplied by the position number i. For
                         // example, at i = 3 a need of 5 goods must be met with 15. The level limit
                         // is not multiplied.
@@ -1614,12 +1614,11 @@ namespace PridaTec
                 return 2;
             }
             List<KengWeiUnlock> kengWeiUnlockListInfo = Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockListInfo((uint)kengWeiInfoByJob.mJinJieLevel);
-            int num = curfucao;
             if (kengWeiInfoByJob.mFYUnlockPos[curfucao - 1])
             {
                 return 1;
             }
-            KengWeiUnlock kengWeiUnlockDictInfo = Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockDictInfo(kengWeiInfoByJob.mJinJieLevel, num);
+            KengWeiUnlock kengWeiUnlockDictInfo = Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockDictInfo(kengWeiInfoByJob.mJinJieLevel, curfucao);
             if (CommonUtils.GetGoodsCount(kengWeiUnlockDictInfo.needgoods1id) >= kengWeiUnlockDictInfo.needgoods1cnum &&
                 CommonUtils.GetGoodsCount(kengWeiUnlockDictInfo.needgoods2id) >= kengWeiUnlockDictInfo.needgoods2cnum &&
                 CommonUtils.GetGoodsCount(kengWeiUnlockDictInfo.needgoods3id) >= kengWeiUnlockDictInfo.needgoods3cnum &&
