@@ -455,8 +455,8 @@ namespace PridaTec
                     }
                 case EEventName.EN_MAINPLAYER_LEVELUP:
                     {
-                        KengWeiUnlock kengWeiUnlockDictInfo2 = Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockDictInfo((this.mNonPersistenLogicMember.mKengWei.mJinJieLevel >= this.mNonPersistenLogicMember.mMAXJinJieLevel) ? (this.mNonPersistenLogicMember.mMAXJinJieLevel - 1) : this.mNonPersistenLogicMember.mKengWei.mJinJieLevel, this.currentActiveFuyin);
-                        if (PlayState.mainPlayer.Attribute.mLevel < kengWeiUnlockDictInfo2.levellimit)
+                        KengWeiUnlock kengWeiUnlockDictInfo = Singleton<KengWeiUnlockMrg>.GetSingleton().GetKengWeiUnlockDictInfo((this.mNonPersistenLogicMember.mKengWei.mJinJieLevel >= this.mNonPersistenLogicMember.mMAXJinJieLevel) ? (this.mNonPersistenLogicMember.mMAXJinJieLevel - 1) : this.mNonPersistenLogicMember.mKengWei.mJinJieLevel, this.currentActiveFuyin);
+                        if (PlayState.mainPlayer.Attribute.mLevel < kengWeiUnlockDictInfo.levellimit)
                         {
                             this.mNonPersistenLogicMember.levelLimit.color = Color.red;
                         }

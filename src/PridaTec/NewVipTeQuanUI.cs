@@ -404,7 +404,7 @@ namespace PridaTec
 
             UILabel LeiJiChongZhiNum = CommonUtils.GetComponent<UILabel>(mUI2DBase, mLeiJiChongZhiNum);
 
-            UILabel mNexVipLevel1 = CommonUtils.GetComponent<UILabel>(mUI2DBase, mNexVipLevel);
+            UILabel nextVipLevelLabel = CommonUtils.GetComponent<UILabel>(mUI2DBase, mNexVipLevel);
             
             if (PlayState.mainPlayer.Attribute.mVIPLevel < maxVipLevel)
             {
@@ -412,8 +412,8 @@ namespace PridaTec
                 // This shows the amount still needed. Example: 300 bought against 500 needed shows
                 // 200 and the text "300 / 500", with the slider at 0.6.
                 CommonUtils.GetComponent<UILabel>(mUI2DBase, mChongZhiNum).text = (mCurLeveNeeds - mCurLevelAllCount).ToString();
-                mNexVipLevel1.gameObject.SetActive(true);
-                mNexVipLevel1.text = (PlayState.mainPlayer.Attribute.mVIPLevel + 1).ToString();
+                nextVipLevelLabel.gameObject.SetActive(true);
+                nextVipLevelLabel.text = (PlayState.mainPlayer.Attribute.mVIPLevel + 1).ToString();
 
                 LeiJiChongZhiNum.text = string.Format("{0} / {1}", mCurLevelAllCount, mCurLeveNeeds);
 
@@ -424,7 +424,7 @@ namespace PridaTec
             }
             else
             {
-                mNexVipLevel1.gameObject.SetActive(false);
+                nextVipLevelLabel.gameObject.SetActive(false);
                 LeiJiChongZhiNum.text = string.Format("{0}", mCurLevelAllCount);
                 mTips.SetActive(true);
                 mTiao.value = 1f;

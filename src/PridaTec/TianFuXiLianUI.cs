@@ -823,8 +823,8 @@ namespace PridaTec
                         break;
                     case EEventName.EN_GUIDE_BUILDING_ONCLICK:
                         {
-                            GameObject obj = evt.GetParam("Building") as GameObject;
-                            StarOnClick(obj);
+                            GameObject building = evt.GetParam("Building") as GameObject;
+                            StarOnClick(building);
                         }
                         break;
                     case EEventName.EN_TIANFU_OPEN_SUCCESS:
@@ -1362,24 +1362,24 @@ namespace PridaTec
             if (listStr[0] != "")
             {
                 int qiyuan = int.Parse(listStr[0]);
-                string str = "";
+                string originRequirement = "";
                 switch (qiyuan)
                 {
                     case 1:
-                        str = StrTable.getStr(101044u, "Code.txt");
+                        originRequirement = StrTable.getStr(101044u, "Code.txt");
                         break;
                     case 2:
-                        str = StrTable.getStr(101045u, "Code.txt");
+                        originRequirement = StrTable.getStr(101045u, "Code.txt");
                         break;
                     case 3:
-                        str = StrTable.getStr(101046u, "Code.txt");
+                        originRequirement = StrTable.getStr(101046u, "Code.txt");
                         break;
                     case 4:
-                        str = StrTable.getStr(101047u, "Code.txt");
+                        originRequirement = StrTable.getStr(101047u, "Code.txt");
                         break;
                 }
                 mUI2DBase.GameObject.transform.FindChild(mQiYuanXuQiu).gameObject.SetActive(true);
-                mUI2DBase.GameObject.transform.FindChild(mQiYuanXuQiu).GetComponent<UILabel>().text = str;
+                mUI2DBase.GameObject.transform.FindChild(mQiYuanXuQiu).GetComponent<UILabel>().text = originRequirement;
                 return;
             }
             if (listStr[1] != "")
@@ -1425,37 +1425,37 @@ namespace PridaTec
             }
             if (listStr[2] != "")
             {
-                int type2 = 0;
-                int count2 = 0;
-                int nowCount2 = 0;
+                int type = 0;
+                int count = 0;
+                int nowCount = 0;
                 if (listStr[2].Contains("_"))
                 {
-                    string[] strs2 = listStr[2].Split('_');
-                    type2 = int.Parse(strs2[0]);
-                    count2 = int.Parse(strs2[1]);
+                    string[] strs = listStr[2].Split('_');
+                    type = int.Parse(strs[0]);
+                    count = int.Parse(strs[1]);
                 }
-                switch (type2)
+                switch (type)
                 {
                     case 1:
-                        nowCount2 = xinYang.shen;
+                        nowCount = xinYang.shen;
                         break;
                     case 2:
-                        nowCount2 = xinYang.mo;
+                        nowCount = xinYang.mo;
                         break;
                     case 3:
-                        nowCount2 = xinYang.man;
+                        nowCount = xinYang.man;
                         break;
                     case 4:
-                        nowCount2 = xinYang.ling;
+                        nowCount = xinYang.ling;
                         break;
                     default:
                         Debug.LogError("信仰类型异常");
                         break;
                 }
                 mUI2DBase.GameObject.transform.FindChild(mXinYangTuBiao2).gameObject.SetActive(true);
-                CommonUtils.SetIcon(mUI2DBase.GameObject.transform.FindChild(mXinYangTuBiao2).GetComponent<UISprite>(), listXinYangSpriteName[type2]);
-                mUI2DBase.GameObject.transform.FindChild(mXinYangTuBiao2 + "/Label").GetComponent<UILabel>().text = string.Format("{0}/{1}", nowCount2, count2);
-                if (nowCount2 >= count2)
+                CommonUtils.SetIcon(mUI2DBase.GameObject.transform.FindChild(mXinYangTuBiao2).GetComponent<UISprite>(), listXinYangSpriteName[type]);
+                mUI2DBase.GameObject.transform.FindChild(mXinYangTuBiao2 + "/Label").GetComponent<UILabel>().text = string.Format("{0}/{1}", nowCount, count);
+                if (nowCount >= count)
                 {
                     mUI2DBase.GameObject.transform.FindChild(mXinYangTuBiao2 + "/Label").GetComponent<UILabel>().color = green;
                 }
@@ -2088,26 +2088,26 @@ namespace PridaTec
 
         private string GetPinZhiOfStar(NetProto.PinZhi pinzhi)
         {
-            string str = "";
+            string qualityText = "";
             switch (pinzhi)
             {
                 case NetProto.PinZhi.White:
-                    str = CommonUtils.ColorText(StrTable.getStr(101036u, "Code.txt"), CommonUtils.Color.white);
+                    qualityText = CommonUtils.ColorText(StrTable.getStr(101036u, "Code.txt"), CommonUtils.Color.white);
                     break;
                 case NetProto.PinZhi.Green:
-                    str = CommonUtils.ColorText(StrTable.getStr(101037u, "Code.txt"), CommonUtils.Color.green);
+                    qualityText = CommonUtils.ColorText(StrTable.getStr(101037u, "Code.txt"), CommonUtils.Color.green);
                     break;
                 case NetProto.PinZhi.Blue:
-                    str = CommonUtils.ColorText(StrTable.getStr(101038u, "Code.txt"), CommonUtils.Color.bule);
+                    qualityText = CommonUtils.ColorText(StrTable.getStr(101038u, "Code.txt"), CommonUtils.Color.bule);
                     break;
                 case NetProto.PinZhi.Purple:
-                    str = CommonUtils.ColorText(StrTable.getStr(101039u, "Code.txt"), CommonUtils.Color.purple);
+                    qualityText = CommonUtils.ColorText(StrTable.getStr(101039u, "Code.txt"), CommonUtils.Color.purple);
                     break;
                 case NetProto.PinZhi.Golden:
-                    str = CommonUtils.ColorText(StrTable.getStr(101040u, "Code.txt"), CommonUtils.Color.golden);
+                    qualityText = CommonUtils.ColorText(StrTable.getStr(101040u, "Code.txt"), CommonUtils.Color.golden);
                     break;
             }
-            return str;
+            return qualityText;
         }
 
         private void OnCloseShengpin(GameObject go)
