@@ -251,14 +251,14 @@ namespace PridaTec
             // reminder switches live in PersistenLogicMember, created once in Init, so they
             // survive a close.
             mNonPersistenLogicMember = new NonPersistenLogicMember();
-            TopUI uIModules = Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<TopUI>();
-            UIEventListener.VoidDelegate method = ExistOnClick;
-            string @string = StrTable.getStr(100389u, "Code.txt");
-            List<PublicEnum.MoneyType> list = new List<PublicEnum.MoneyType>();
-            list.Add(PublicEnum.MoneyType.MT_RedDiamond);
-            list.Add(PublicEnum.MoneyType.MT_BlueDiamond);
-            list.Add(PublicEnum.MoneyType.MT_JinBi);
-            uIModules.RegisterBackEvent(method, @string, list);
+            TopUI topUI = Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<TopUI>();
+            UIEventListener.VoidDelegate backHandler = ExistOnClick;
+            string title = StrTable.getStr(100389u, "Code.txt");
+            List<PublicEnum.MoneyType> moneyTypes = new List<PublicEnum.MoneyType>();
+            moneyTypes.Add(PublicEnum.MoneyType.MT_RedDiamond);
+            moneyTypes.Add(PublicEnum.MoneyType.MT_BlueDiamond);
+            moneyTypes.Add(PublicEnum.MoneyType.MT_JinBi);
+            topUI.RegisterBackEvent(backHandler, title, moneyTypes);
             // The screen's UI must exist before HideAll, so it can be passed as the one view to
             // keep visible.
             mUI2DBase = Singleton<UIManager>.GetSingleton().Create2DUI(mUIname, UI2DBase.DepthLevel.Level_1500, UI2DBase.IntractiveWhitSceneType.Default);
@@ -327,10 +327,10 @@ namespace PridaTec
             // is truncated to an int.
             mNonPersistenLogicMember.mTenCallForRedMoney = (int)((float)mNonPersistenLogicMember.cardpoolprty.BaseConsumeForRed[mNonPersistenLogicMember.cardpoolprty.BaseConsumeForRed.Count - 1] * (float)mNonPersistenLogicMember.cardpoolprty.RedCheckTimes * (float)((float)mNonPersistenLogicMember.cardpoolprty.RedCheckZheKou / 10000.0));
             // Only the first '|' separated value is shown as the number of callable cards.
-            string[] array = mNonPersistenLogicMember.cardpoolprty.BuleCheckNumsRound.Split('|');
-            string[] array2 = mNonPersistenLogicMember.cardpoolprty.RedCheckNumsRound.Split('|');
-            CommonUtils.GetComponent<UILabel>(mUI2DBase, mMoonCanCalledNum).text = $"{array[0]}";
-            CommonUtils.GetComponent<UILabel>(mUI2DBase, mSunCanCalledNum).text = $"{array2[0]}";
+            string[] blueCallNums = mNonPersistenLogicMember.cardpoolprty.BuleCheckNumsRound.Split('|');
+            string[] redCallNums = mNonPersistenLogicMember.cardpoolprty.RedCheckNumsRound.Split('|');
+            CommonUtils.GetComponent<UILabel>(mUI2DBase, mMoonCanCalledNum).text = $"{blueCallNums[0]}";
+            CommonUtils.GetComponent<UILabel>(mUI2DBase, mSunCanCalledNum).text = $"{redCallNums[0]}";
             // Refresh must run before RefreshQiYuanInfo, because it shows or hides the slot
             // objects that the latter updates.
             Refresh();
@@ -458,9 +458,9 @@ namespace PridaTec
 
         private void OnFinishJinDuTiao()
         {
-            NGUIParticle component = CommonUtils.GetComponent<NGUIParticle>(mUI2DBase, mParticle_jindutiao);
-            component.HandleCreate();
-            component.mInstance.transform.localScale = new Vector3(0.64f, 1f, 1f);
+            NGUIParticle barParticle = CommonUtils.GetComponent<NGUIParticle>(mUI2DBase, mParticle_jindutiao);
+            barParticle.HandleCreate();
+            barParticle.mInstance.transform.localScale = new Vector3(0.64f, 1f, 1f);
             // mFinsh is cleared first, so this runs only once per growth.
             mNonPersistenLogicMember.mGrowSlider.mFinsh = null;
             CommonUtils.GetComponent<UILabel>(mUI2DBase, Level).text = $"Lv.{PlayState.mainPlayer.Attribute.mBDPoolLevel}";
@@ -500,30 +500,30 @@ namespace PridaTec
 
         private void RefreshQiYuanInfo()
         {
-            int supTimesByType = Singleton<CardPoolCfgMgr>.GetSingleton().GetSupTimesByType(1);
-            int supTimesByType2 = Singleton<CardPoolCfgMgr>.GetSingleton().GetSupTimesByType(2);
-            WuJiangPropertyCfg propertyCfg = Singleton<WuJiangPropertyCfgMgr>.GetSingleton().GetPropertyCfg((uint)mPersistenLogicMember.mMoonSupHeroID);
-            int curPinZhiSupTimesByType = Singleton<CardPoolCfgMgr>.GetSingleton().GetCurPinZhiSupTimesByType(1, (int)((propertyCfg != null) ? propertyCfg.mPinZhi : NetProto.PinZhi.None));
-            WuJiangPropertyCfg propertyCfg2 = Singleton<WuJiangPropertyCfgMgr>.GetSingleton().GetPropertyCfg((uint)mPersistenLogicMember.mSunSupHeroID);
+            int moonSupTimes = Singleton<CardPoolCfgMgr>.GetSingleton().GetSupTimesByType(1);
+            int sunSupTimes = Singleton<CardPoolCfgMgr>.GetSingleton().GetSupTimesByType(2);
+            WuJiangPropertyCfg moonHeroCfg = Singleton<WuJiangPropertyCfgMgr>.GetSingleton().GetPropertyCfg((uint)mPersistenLogicMember.mMoonSupHeroID);
+            int moonPinZhiSupTimes = Singleton<CardPoolCfgMgr>.GetSingleton().GetCurPinZhiSupTimesByType(1, (int)((moonHeroCfg != null) ? moonHeroCfg.mPinZhi : NetProto.PinZhi.None));
+            WuJiangPropertyCfg sunHeroCfg = Singleton<WuJiangPropertyCfgMgr>.GetSingleton().GetPropertyCfg((uint)mPersistenLogicMember.mSunSupHeroID);
             Singleton<VipManager>.GetSingleton().GetVIPCfg(PlayState.mainPlayer.Attribute.mVIPLevel);
             Singleton<TeQuanKaPropertyMgr>.GetSingleton().GetQiYuanCount();
-            int curPinZhiSupTimesByType2 = Singleton<CardPoolCfgMgr>.GetSingleton().GetCurPinZhiSupTimesByType(2, (int)((propertyCfg2 != null) ? propertyCfg2.mPinZhi : NetProto.PinZhi.None));
-            int num = 0;
+            int sunPinZhiSupTimes = Singleton<CardPoolCfgMgr>.GetSingleton().GetCurPinZhiSupTimesByType(2, (int)((sunHeroCfg != null) ? sunHeroCfg.mPinZhi : NetProto.PinZhi.None));
+            int usedSupTimes = 0;
             for (int i = 0; i < PlayState.mainPlayer.Attribute.mBDSupCard.Count; i++)
             {
-                num += PlayState.mainPlayer.Attribute.mBDSupCard[i].count;
+                usedSupTimes += PlayState.mainPlayer.Attribute.mBDSupCard[i].count;
                 // Each entry in mBDSupCard adds its count to the used total. If the chosen moon
                 // hero's quality has already reached its per-quality cap, the choice is cleared so
-                // it is not sent with the next draw. propertyCfg is read here only when a hero is
+                // it is not sent with the next draw. moonHeroCfg is read here only when a hero is
                 // chosen.
-                if (mPersistenLogicMember.mMoonSupHeroID != 0 && PlayState.mainPlayer.Attribute.mBDSupCard[i].pinzhi == (int)propertyCfg.mPinZhi && PlayState.mainPlayer.Attribute.mBDSupCard[i].count >= curPinZhiSupTimesByType)
+                if (mPersistenLogicMember.mMoonSupHeroID != 0 && PlayState.mainPlayer.Attribute.mBDSupCard[i].pinzhi == (int)moonHeroCfg.mPinZhi && PlayState.mainPlayer.Attribute.mBDSupCard[i].count >= moonPinZhiSupTimes)
                 {
                     mPersistenLogicMember.mMoonSupHeroID = 0;
                 }
             }
             // The remaining favoured-hero uses equal the configured total minus everything already
             // used. This can go negative, which is shown in red and also clears the choice.
-            mNonPersistenLogicMember.mBDTimes = supTimesByType - num;
+            mNonPersistenLogicMember.mBDTimes = moonSupTimes - usedSupTimes;
             if (mNonPersistenLogicMember.mBDTimes > 0)
             {
                 mNonPersistenLogicMember.mMoonSupTimesLabel.color = Color.green;
@@ -533,19 +533,19 @@ namespace PridaTec
                 mNonPersistenLogicMember.mMoonSupTimesLabel.color = Color.red;
                 mPersistenLogicMember.mMoonSupHeroID = 0;
             }
-            mNonPersistenLogicMember.mMoonSupTimesLabel.text = (supTimesByType - num).ToString();
-            num = 0;
+            mNonPersistenLogicMember.mMoonSupTimesLabel.text = (moonSupTimes - usedSupTimes).ToString();
+            usedSupTimes = 0;
             for (int j = 0; j < PlayState.mainPlayer.Attribute.mRDSupCard.Count; j++)
             {
-                num += PlayState.mainPlayer.Attribute.mRDSupCard[j].count;
+                usedSupTimes += PlayState.mainPlayer.Attribute.mRDSupCard[j].count;
                 // The same per-quality cap rule applies to the sun pool's chosen hero, using
                 // mRDSupCard.
-                if (mPersistenLogicMember.mSunSupHeroID != 0 && PlayState.mainPlayer.Attribute.mRDSupCard[j].pinzhi == (int)propertyCfg2.mPinZhi && PlayState.mainPlayer.Attribute.mRDSupCard[j].count >= curPinZhiSupTimesByType2)
+                if (mPersistenLogicMember.mSunSupHeroID != 0 && PlayState.mainPlayer.Attribute.mRDSupCard[j].pinzhi == (int)sunHeroCfg.mPinZhi && PlayState.mainPlayer.Attribute.mRDSupCard[j].count >= sunPinZhiSupTimes)
                 {
                     mPersistenLogicMember.mSunSupHeroID = 0;
                 }
             }
-            mNonPersistenLogicMember.mRDTimes = supTimesByType2 - num;
+            mNonPersistenLogicMember.mRDTimes = sunSupTimes - usedSupTimes;
             if (mNonPersistenLogicMember.mRDTimes > 0)
             {
                 mNonPersistenLogicMember.mSunSupTimesLabel.color = Color.green;
@@ -557,7 +557,7 @@ namespace PridaTec
             }
             // A purple-quality sun hero is dropped from the choice on every refresh, even when
             // uses remain.
-            if (propertyCfg2 != null && propertyCfg2.mPinZhi == NetProto.PinZhi.Purple)
+            if (sunHeroCfg != null && sunHeroCfg.mPinZhi == NetProto.PinZhi.Purple)
             {
                 mPersistenLogicMember.mSunSupHeroID = 0;
             }
@@ -634,27 +634,27 @@ namespace PridaTec
                 CommonUtils.GetGameObject(mUI2DBase, mCallTimes).SetActive(value: true);
                 CommonUtils.GetComponent<UILabel>(mUI2DBase, mCallTimes).text = string.Format(StrTable.getStr(100396u, "Code.txt"), mNonPersistenLogicMember.MaxCallTimes);
             }
-            int goodsCount = CommonUtils.GetGoodsCount(cardPoolProperty.BuleCallCardForFreeGoodsID);
-            GoodsPropertyCfg propertyCfg = Singleton<GoodsPropertyCfgMgr>.GetSingleton().GetPropertyCfg(cardPoolProperty.BuleCallCardForFreeGoodsID);
-            UISprite component = CommonUtils.GetComponent<UISprite>(mUI2DBase, mBulediamondsprite);
-            CommonUtils.SetIcon(component, propertyCfg.mIconAtlasName, propertyCfg.mIconSpriteName);
-            CommonUtils.AdjustSizeByResoruce(component);
-            component.transform.localScale = new Vector3(0.4f, 0.4f, 1f);
+            int blueTicketCount = CommonUtils.GetGoodsCount(cardPoolProperty.BuleCallCardForFreeGoodsID);
+            GoodsPropertyCfg blueTicketCfg = Singleton<GoodsPropertyCfgMgr>.GetSingleton().GetPropertyCfg(cardPoolProperty.BuleCallCardForFreeGoodsID);
+            UISprite moonCostIcon = CommonUtils.GetComponent<UISprite>(mUI2DBase, mBulediamondsprite);
+            CommonUtils.SetIcon(moonCostIcon, blueTicketCfg.mIconAtlasName, blueTicketCfg.mIconSpriteName);
+            CommonUtils.AdjustSizeByResoruce(moonCostIcon);
+            moonCostIcon.transform.localScale = new Vector3(0.4f, 0.4f, 1f);
             // The moon button glows only while at least one single draw's worth of tickets is
             // held. Otherwise the count is tinted red with NGUI [FF0000]...[-] markup.
-            if (goodsCount >= cardPoolProperty.CheckCardByBuleForArch)
+            if (blueTicketCount >= cardPoolProperty.CheckCardByBuleForArch)
             {
-                CommonUtils.GetComponent<UILabel>(mUI2DBase, BulediamondNum).text = $"{goodsCount}/{cardPoolProperty.CheckCardByBuleForArch}";
+                CommonUtils.GetComponent<UILabel>(mUI2DBase, BulediamondNum).text = $"{blueTicketCount}/{cardPoolProperty.CheckCardByBuleForArch}";
                 CommonUtils.GetComponent<NGUIParticle>(mUI2DBase, mParticle_Moon).HandleCreate();
                 CommonUtils.GetComponent<NGUIParticle>(mUI2DBase, mParticle_Moon).mInstance.transform.localScale = new Vector3(300f, 300f, 1f);
             }
             else
             {
-                CommonUtils.GetComponent<UILabel>(mUI2DBase, BulediamondNum).text = $"[FF0000]{goodsCount}[-]/{cardPoolProperty.CheckCardByBuleForArch}";
+                CommonUtils.GetComponent<UILabel>(mUI2DBase, BulediamondNum).text = $"[FF0000]{blueTicketCount}[-]/{cardPoolProperty.CheckCardByBuleForArch}";
                 CommonUtils.GetComponent<NGUIParticle>(mUI2DBase, mParticle_Moon).HandleDelete();
             }
             CommonUtils.GetComponent<UILabel>(mUI2DBase, mTenCallForBuleLabel).text = string.Format(StrTable.getStr(100390u, "Code.txt"), CommonUtils.GetChineseNumber(mNonPersistenLogicMember.cardpoolprty.BuleCheckTimes));
-            if (goodsCount >= cardPoolProperty.BuleCheckTimes * cardPoolProperty.CheckCardByBuleForArch)
+            if (blueTicketCount >= cardPoolProperty.BuleCheckTimes * cardPoolProperty.CheckCardByBuleForArch)
             {
                 CommonUtils.GetComponent<UILabel>(mUI2DBase, mTenCallForBuleMoney).text = $"x{cardPoolProperty.BuleCheckTimes}";
                 CommonUtils.GetComponent<NGUIParticle>(mUI2DBase, mTenCallforBuleParticle).HandleCreate();
@@ -665,41 +665,41 @@ namespace PridaTec
                 CommonUtils.GetComponent<UILabel>(mUI2DBase, mTenCallForBuleMoney).text = $"[FF0000]x{cardPoolProperty.BuleCheckTimes}";
                 CommonUtils.GetComponent<NGUIParticle>(mUI2DBase, mTenCallforBuleParticle).HandleDelete();
             }
-            UISprite component2 = CommonUtils.GetComponent<UISprite>(mUI2DBase, mTenCallForRedDamSpr);
+            UISprite tenRedCostIcon = CommonUtils.GetComponent<UISprite>(mUI2DBase, mTenCallForRedDamSpr);
             CommonUtils.GetComponent<UILabel>(mUI2DBase, mTenCallForRedLabel).text = string.Format(StrTable.getStr(100390u, "Code.txt"), CommonUtils.GetChineseNumber(cardPoolProperty.RedCheckTimes));
-            int goodsCount2 = CommonUtils.GetGoodsCount(mNonPersistenLogicMember.mRDAchID);
-            GoodsPropertyCfg propertyCfg2 = Singleton<GoodsPropertyCfgMgr>.GetSingleton().GetPropertyCfg(mNonPersistenLogicMember.mRDAchID);
+            int redTicketCount = CommonUtils.GetGoodsCount(mNonPersistenLogicMember.mRDAchID);
+            GoodsPropertyCfg redTicketCfg = Singleton<GoodsPropertyCfgMgr>.GetSingleton().GetPropertyCfg(mNonPersistenLogicMember.mRDAchID);
             // With enough red tickets, the ten-draw button shows the ticket icon and count.
             // Otherwise it shows the diamond icon and the computed ten-draw price.
-            if (goodsCount2 >= cardPoolProperty.RedCheckTimes)
+            if (redTicketCount >= cardPoolProperty.RedCheckTimes)
             {
-                CommonUtils.SetIcon(component2, propertyCfg2.mIconAtlasName, propertyCfg2.mIconSpriteName);
-                CommonUtils.AdjustSizeByResoruce(component2);
-                component2.transform.localScale = new Vector3(0.4f, 0.4f, 1f);
+                CommonUtils.SetIcon(tenRedCostIcon, redTicketCfg.mIconAtlasName, redTicketCfg.mIconSpriteName);
+                CommonUtils.AdjustSizeByResoruce(tenRedCostIcon);
+                tenRedCostIcon.transform.localScale = new Vector3(0.4f, 0.4f, 1f);
                 CommonUtils.GetComponent<UILabel>(mUI2DBase, mTenCallForRedBtnMoney).text = $"x{cardPoolProperty.RedCheckTimes}";
                 CommonUtils.GetComponent<NGUIParticle>(mUI2DBase, mTemCallForRedParticle).HandleCreate();
                 CommonUtils.GetComponent<NGUIParticle>(mUI2DBase, mTemCallForRedParticle).mInstance.transform.localScale = new Vector3(300f, 300f, 1f);
             }
             else
             {
-                CommonUtils.SetIcon(component2, mBuleDemonAtlas, mBuleDemonSprites);
-                CommonUtils.AdjustSizeByResoruce(component2);
-                component2.transform.localScale = new Vector3(1f, 1f, 1f);
+                CommonUtils.SetIcon(tenRedCostIcon, mBuleDemonAtlas, mBuleDemonSprites);
+                CommonUtils.AdjustSizeByResoruce(tenRedCostIcon);
+                tenRedCostIcon.transform.localScale = new Vector3(1f, 1f, 1f);
                 CommonUtils.GetComponent<UILabel>(mUI2DBase, mTenCallForRedBtnMoney).text = mNonPersistenLogicMember.mTenCallForRedMoney.ToString();
                 CommonUtils.GetComponent<NGUIParticle>(mUI2DBase, mTemCallForRedParticle).HandleDelete();
             }
-            UISprite component3 = CommonUtils.GetComponent<UISprite>(mUI2DBase, mReddiamondsprite);
+            UISprite sunCostIcon = CommonUtils.GetComponent<UISprite>(mUI2DBase, mReddiamondsprite);
             // Holding any red ticket hides all discount widgets and shows the count over 1,
             // because one ticket pays for one draw.
-            if (goodsCount2 > 0)
+            if (redTicketCount > 0)
             {
                 CommonUtils.GetGameObject(mUI2DBase, mZheKouSpr).SetActive(value: false);
                 CommonUtils.GetGameObject(mUI2DBase, ReddiamondZheKou).SetActive(value: false);
                 CommonUtils.GetGameObject(mUI2DBase, mSunZheKou).SetActive(value: false);
-                CommonUtils.SetIcon(component3, propertyCfg2.mIconAtlasName, propertyCfg2.mIconSpriteName);
-                CommonUtils.AdjustSizeByResoruce(component3);
-                component3.transform.localScale = new Vector3(0.4f, 0.4f, 1f);
-                CommonUtils.GetComponent<UILabel>(mUI2DBase, ReddiamondNum).text = $"{goodsCount2}/{1}";
+                CommonUtils.SetIcon(sunCostIcon, redTicketCfg.mIconAtlasName, redTicketCfg.mIconSpriteName);
+                CommonUtils.AdjustSizeByResoruce(sunCostIcon);
+                sunCostIcon.transform.localScale = new Vector3(0.4f, 0.4f, 1f);
+                CommonUtils.GetComponent<UILabel>(mUI2DBase, ReddiamondNum).text = $"{redTicketCount}/{1}";
                 CommonUtils.GetComponent<NGUIParticle>(mUI2DBase, mParticle_sun).HandleCreate();
                 CommonUtils.GetComponent<NGUIParticle>(mUI2DBase, mParticle_sun).mInstance.transform.localScale = new Vector3(300f, 300f, 1f);
             }
@@ -708,64 +708,64 @@ namespace PridaTec
                 CommonUtils.GetGameObject(mUI2DBase, mZheKouSpr).SetActive(value: true);
                 CommonUtils.GetGameObject(mUI2DBase, ReddiamondZheKou).SetActive(value: true);
                 CommonUtils.GetGameObject(mUI2DBase, mSunZheKou).SetActive(value: true);
-                CommonUtils.SetIcon(component3, mBuleDemonAtlas, mBuleDemonSprites);
-                CommonUtils.AdjustSizeByResoruce(component3);
-                component3.transform.localScale = new Vector3(1f, 1f, 1f);
+                CommonUtils.SetIcon(sunCostIcon, mBuleDemonAtlas, mBuleDemonSprites);
+                CommonUtils.AdjustSizeByResoruce(sunCostIcon);
+                sunCostIcon.transform.localScale = new Vector3(1f, 1f, 1f);
                 CommonUtils.GetComponent<NGUIParticle>(mUI2DBase, mParticle_sun).HandleDelete();
                 // mMaxRedAch is refreshed only in this branch, so it keeps its last value while
                 // tickets are held.
                 mNonPersistenLogicMember.mMaxRedAch = cardPoolProperty.BaseConsumeForRed[cardPoolProperty.BaseConsumeForRed.Count - 1];
-                int num = 0;
+                int dailyRedPrice = 0;
                 // The single red draw price depends on how many red draws were made today.
                 // mRDTodayGetCardTimes is the index into BaseConsumeForRed. Once that count
                 // reaches the list length, every later draw costs the last entry. For example,
                 // with a list {100, 200, 300}, the fourth draw of the day costs 300.
-                num = ((PlayState.mainPlayer.Attribute.mRDTodayGetCardTimes + 1 <= cardPoolProperty.BaseConsumeForRed.Count) ? cardPoolProperty.BaseConsumeForRed[PlayState.mainPlayer.Attribute.mRDTodayGetCardTimes] : mNonPersistenLogicMember.mMaxRedAch);
-                UILabel component4 = CommonUtils.GetComponent<UILabel>(mUI2DBase, ReddiamondZheKou);
+                dailyRedPrice = ((PlayState.mainPlayer.Attribute.mRDTodayGetCardTimes + 1 <= cardPoolProperty.BaseConsumeForRed.Count) ? cardPoolProperty.BaseConsumeForRed[PlayState.mainPlayer.Attribute.mRDTodayGetCardTimes] : mNonPersistenLogicMember.mMaxRedAch);
+                UILabel discountPriceLabel = CommonUtils.GetComponent<UILabel>(mUI2DBase, ReddiamondZheKou);
                 CommonUtils.GetComponent<UILabel>(mUI2DBase, ReddiamondNum).text = mNonPersistenLogicMember.mMaxRedAch.ToString();
                 int vIPLv = 0;
                 int chouKaZeKou = Singleton<TeQuanKaPropertyMgr>.GetSingleton().GetChouKaZeKou(ref vIPLv);
-                float num2;
+                float discountFactor;
                 if (chouKaZeKou > 0)
                 {
                     // The discount from GetChouKaZeKou is in parts per 10000. It applies only
                     // while mRDChouKaZheKouTimes is below the vIPLv it returns, so vIPLv acts here
                     // as a count of discounted draws. A zero or negative discount leaves the
                     // factor at 1.
-                    num2 = ((PlayState.mainPlayer.Attribute.mRDChouKaZheKouTimes < vIPLv) ? ((float)chouKaZeKou / 10000f) : 1f);
+                    discountFactor = ((PlayState.mainPlayer.Attribute.mRDChouKaZheKouTimes < vIPLv) ? ((float)chouKaZeKou / 10000f) : 1f);
                 }
                 else
                 {
-                    num2 = 1f;
+                    discountFactor = 1f;
                 }
                 // The shown red price is the daily price times the factor, truncated. For example,
                 // 300 × 0.8 gives 240.
-                mNonPersistenLogicMember.mCurRedAch = (int)((float)num * num2);
-                component4.text = mNonPersistenLogicMember.mCurRedAch.ToString();
-                // num3 is the current price relative to the full price, on a scale of 10. For
+                mNonPersistenLogicMember.mCurRedAch = (int)((float)dailyRedPrice * discountFactor);
+                discountPriceLabel.text = mNonPersistenLogicMember.mCurRedAch.ToString();
+                // discountTenths is the current price relative to the full price, on a scale of 10. For
                 // example, 240 / 300 × 10 gives 8. The value is passed through string format
                 // 100397. mMaxRedAch must not be zero here.
-                float num3 = (float)num * num2 / (float)mNonPersistenLogicMember.mMaxRedAch * 10f;
-                UISprite component5 = CommonUtils.GetComponent<UISprite>(mUI2DBase, mZheKouSpr);
+                float discountTenths = (float)dailyRedPrice * discountFactor / (float)mNonPersistenLogicMember.mMaxRedAch * 10f;
+                UISprite discountBadge = CommonUtils.GetComponent<UISprite>(mUI2DBase, mZheKouSpr);
                 // A ratio of 10 or more means no reduction from the full price. In that case the
                 // discount badge and the discounted price are hidden, and the plain full price
                 // stays visible.
-                if (num3 >= 10f)
+                if (discountTenths >= 10f)
                 {
                     CommonUtils.GetComponent<UILabel>(mUI2DBase, mSunZheKou).gameObject.SetActive(value: false);
-                    component5.gameObject.SetActive(value: false);
-                    component4.gameObject.SetActive(value: false);
+                    discountBadge.gameObject.SetActive(value: false);
+                    discountPriceLabel.gameObject.SetActive(value: false);
                 }
                 else
                 {
                     CommonUtils.GetComponent<UILabel>(mUI2DBase, mSunZheKou).gameObject.SetActive(value: true);
-                    component5.gameObject.SetActive(value: true);
-                    component4.gameObject.SetActive(value: true);
+                    discountBadge.gameObject.SetActive(value: true);
+                    discountPriceLabel.gameObject.SetActive(value: true);
                 }
-                string @string = StrTable.getStr(100397u, "Code.txt");
-                component5.width = 70;
-                component5.height = 48;
-                CommonUtils.GetComponent<UILabel>(mUI2DBase, mSunZheKou).text = string.Format(@string, num3);
+                string discountFormat = StrTable.getStr(100397u, "Code.txt");
+                discountBadge.width = 70;
+                discountBadge.height = 48;
+                CommonUtils.GetComponent<UILabel>(mUI2DBase, mSunZheKou).text = string.Format(discountFormat, discountTenths);
             }
         }
 
@@ -823,7 +823,7 @@ namespace PridaTec
         private bool OnEvent(Event evt)
         {
             EEventName name = evt.GetName();
-            uint num;
+            uint heroId;
             switch (name)
             {
                 case EEventName.EN_PLAYERCARDBAOXIANGUPDATE:
@@ -870,16 +870,16 @@ namespace PridaTec
                     {
                         // heroid is unboxed as uint and type as int. A parameter with another
                         // boxed type would throw here.
-                        num = (uint)evt.GetParam("heroid");
+                        heroId = (uint)evt.GetParam("heroid");
                         if ((int)evt.GetParam("type") == 1)
                         {
-                            SupForMoonRefreshHeroInfo((int)num);
-                            mPersistenLogicMember.mMoonSupHeroID = (int)num;
+                            SupForMoonRefreshHeroInfo((int)heroId);
+                            mPersistenLogicMember.mMoonSupHeroID = (int)heroId;
                         }
                         else
                         {
-                            SupForSunRefreshHeroInfo((int)num);
-                            mPersistenLogicMember.mSunSupHeroID = (int)num;
+                            SupForSunRefreshHeroInfo((int)heroId);
+                            mPersistenLogicMember.mSunSupHeroID = (int)heroId;
                         }
                         break;
                     }
@@ -960,28 +960,28 @@ namespace PridaTec
             if (Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<CallSuccessUI>().mState == UIModulesState.close)
             {
                 CardPoolCfg cardPoolCfg = Singleton<CardPoolCfgMgr>.GetSingleton().GetCardPoolCfg(1, PlayState.mainPlayer.Attribute.mBDPoolLevel);
-                float num;
+                float growth;
                 if (mNonPersistenLogicMember.level < PlayState.mainPlayer.Attribute.mBDPoolLevel)
                 {
                     Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<CallCardPoolLevelUpUI>().Open(PlayState.mainPlayer.Attribute.mBDPoolLevel);
-                    CardPoolCfg cardPoolCfg2 = Singleton<CardPoolCfgMgr>.GetSingleton().GetCardPoolCfg(1, mNonPersistenLogicMember.level);
+                    CardPoolCfg oldLevelCfg = Singleton<CardPoolCfgMgr>.GetSingleton().GetCardPoolCfg(1, mNonPersistenLogicMember.level);
                     // On a level-up, the slider grows by the unfilled part of the old level plus
                     // the filled part of the new level. For example, if the old limit is 100 with
                     // 80 held before, that gives 0.2. If the new level has 30 of 200, that gives
                     // 0.15. The total growth is 0.35. Only one level jump is accounted for. The
                     // old level's limit must be non-zero.
-                    num = (float)(cardPoolCfg2.UpgradeExpLimit - mNonPersistenLogicMember.Exp) / (float)cardPoolCfg2.UpgradeExpLimit + ((cardPoolCfg.UpgradeExpLimit != 0) ? ((float)PlayState.mainPlayer.Attribute.mBDPoolExp / (float)cardPoolCfg.UpgradeExpLimit) : 0f);
+                    growth = (float)(oldLevelCfg.UpgradeExpLimit - mNonPersistenLogicMember.Exp) / (float)oldLevelCfg.UpgradeExpLimit + ((cardPoolCfg.UpgradeExpLimit != 0) ? ((float)PlayState.mainPlayer.Attribute.mBDPoolExp / (float)cardPoolCfg.UpgradeExpLimit) : 0f);
                 }
                 else
                 {
-                    CardPoolCfg cardPoolCfg3 = Singleton<CardPoolCfgMgr>.GetSingleton().GetCardPoolCfg(1, mNonPersistenLogicMember.level);
+                    CardPoolCfg oldLevelCfg = Singleton<CardPoolCfgMgr>.GetSingleton().GetCardPoolCfg(1, mNonPersistenLogicMember.level);
                     // Within the same level, growth is the experience gained over that level's
                     // limit. For example, (50 − 20) / 100 gives 0.3.
-                    num = ((float)PlayState.mainPlayer.Attribute.mBDPoolExp - (float)mNonPersistenLogicMember.Exp) / (float)cardPoolCfg3.UpgradeExpLimit;
+                    growth = ((float)PlayState.mainPlayer.Attribute.mBDPoolExp - (float)mNonPersistenLogicMember.Exp) / (float)oldLevelCfg.UpgradeExpLimit;
                 }
                 // AddValue must be called before mFinsh is set, so that OnFinishJinDuTiao plays
                 // the burst and rewrites the labels once this growth ends.
-                mNonPersistenLogicMember.mGrowSlider.AddValue(num);
+                mNonPersistenLogicMember.mGrowSlider.AddValue(growth);
                 mNonPersistenLogicMember.mGrowSlider.mFinsh = OnFinishJinDuTiao;
                 // The snapshot is updated only after the growth has been computed from the old
                 // values. Updating it earlier would make the next delta zero.

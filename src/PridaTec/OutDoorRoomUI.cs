@@ -345,15 +345,15 @@ namespace PridaTec
         public string[] GetString(bool isCaiji)
         {
             List<string> mList = new List<string>();
-            foreach (var obj in YWRegionObjectDic.Values)
+            foreach (var regionObject in YWRegionObjectDic.Values)
             {
-                if (isCaiji && obj.type == 1)
+                if (isCaiji && regionObject.type == 1)
                 {
-                    mList.Add(obj.origename);
+                    mList.Add(regionObject.origename);
                 }
-                if (!isCaiji && obj.type != 1)
+                if (!isCaiji && regionObject.type != 1)
                 {
-                    mList.Add(obj.origename);
+                    mList.Add(regionObject.origename);
                 }
             }
             string[] t = null;
@@ -372,15 +372,15 @@ namespace PridaTec
         public int[] GetInt(bool isCaiji)
         {
             List<string> mList = new List<string>();
-            foreach (var obj in YWRegionObjectDic.Values)
+            foreach (var regionObject in YWRegionObjectDic.Values)
             {
-                if (isCaiji && obj.type == 1)
+                if (isCaiji && regionObject.type == 1)
                 {
-                    mList.Add(obj.origename);
+                    mList.Add(regionObject.origename);
                 }
-                if (!isCaiji && obj.type != 1)
+                if (!isCaiji && regionObject.type != 1)
                 {
-                    mList.Add(obj.origename);
+                    mList.Add(regionObject.origename);
                 }
             }
             int[] t = null;
@@ -468,25 +468,25 @@ namespace PridaTec
             }
 
             int now = CommonUtils.TimeNow.Hour * 3600 + CommonUtils.TimeNow.Minute * 60 + CommonUtils.TimeNow.Second; //查询当前时间(秒值口径)
-            int num = 0;
-            int num2 = 0;
-            // Finds the first boundary later than now. If none is left today, num and num2 stay 0,
+            int boundaryIndex = 0;
+            int nextBoundary = 0;
+            // Finds the first boundary later than now. If none is left today, boundaryIndex and nextBoundary stay 0,
             // so the countdown becomes -now.
             for (int i = 0; i < zongshu3.Count; i++)
             {
                 if (now < zongshu3[i])
                 {
-                    num2 = zongshu3[i];
-                    num = i;
+                    nextBoundary = zongshu3[i];
+                    boundaryIndex = i;
                     break;
                 }
             }
 
-            int zongshu4 = num2 - now;//距离下一个开始或结束的差值           
+            int zongshu4 = nextBoundary - now;//距离下一个开始或结束的差值           
 
             // An even index is a start, so the label shows counting to refresh; an odd index is an
             // end, counting to closing.
-            if (num % 2 == 0)
+            if (boundaryIndex % 2 == 0)
             {
                 mBaseUI.mUI2DBase.GetComponent<UILabel>(mRoot.transform, mBOSS).text = StrTable.getStr(100878); //显示【倒计时至刷新】
                 isShuaXin = true;
@@ -667,26 +667,26 @@ namespace PridaTec
 
             int now = CommonUtils.TimeNow.Hour * 3600 + CommonUtils.TimeNow.Minute * 60 + CommonUtils.TimeNow.Second; //查询当前时间(秒值口径)
             // 1000 marks "no boundary left today", so it must be larger than any real index.
-            int num = 1000;
-            int num2 = 0;
+            int boundaryIndex = 1000;
+            int nextBoundary = 0;
             for (int i = 0; i < zongshu3.Count; i++)
             {
                 if (now < zongshu3[i])
                 {
-                    num2 = zongshu3[i];
-                    num = i;
+                    nextBoundary = zongshu3[i];
+                    boundaryIndex = i;
                     break;
                 }
             }
 
-            //如果遍历后没有找大比当前时间更大的元素时，num2 赋值为今天最早一个开始刷新时间；若还是没找到，则处理今天要过几天才会出现刷新点，也算出随天增加的秒值
+            //如果遍历后没有找大比当前时间更大的元素时，nextBoundary 赋值为今天最早一个开始刷新时间；若还是没找到，则处理今天要过几天才会出现刷新点，也算出随天增加的秒值
 
-            if (num == 1000)
+            if (boundaryIndex == 1000)
             {
                 // When today is over, the countdown goes to the first start: next day for daily
                 // ("0"), otherwise to the next listed weekday. E.g. today 5 in "1_3_5" gives
                 // (1+7-5)*86400 = 259200 plus the first start time minus now.
-                num2 = zongshu3[0];
+                nextBoundary = zongshu3[0];
                 if (int.Parse(WeekdayCode[0]) == 0)
                 {
                     add = 1 * 24 * 3600;
@@ -714,12 +714,12 @@ namespace PridaTec
 
 
 
-            int zongshu4 = num2 - now + add;//距离下一个开始或结束的差值
+            int zongshu4 = nextBoundary - now + add;//距离下一个开始或结束的差值
 
 
-            // With num 1000 (even) the label is the refresh countdown, which matches rolling over
+            // With boundaryIndex 1000 (even) the label is the refresh countdown, which matches rolling over
             // to the first start.
-            if (num % 2 == 0)
+            if (boundaryIndex % 2 == 0)
             {
                 mBaseUI.mUI2DBase.GetComponent<UILabel>(mRoot.transform, mBOSS).text = StrTable.getStr(100878); //显示【倒计时至刷新】
                 isShuaXin = true;

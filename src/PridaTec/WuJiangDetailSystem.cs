@@ -207,21 +207,21 @@ namespace PridaTec
                 // The description button is taken out of the table before the table is cleared so
                 // it survives. It is put back at the end so it stays the last row after the
                 // reposition.
-                Transform transform = this.mNonPersistenLogicMember.mDetailAttrTableObject.gameObject.transform.FindChild(this.mDetailDescBtn);
-                transform.parent = null;
-                List<Transform> list = new List<Transform>();
+                Transform descButton = this.mNonPersistenLogicMember.mDetailAttrTableObject.gameObject.transform.FindChild(this.mDetailDescBtn);
+                descButton.parent = null;
+                List<Transform> oldRows = new List<Transform>();
                 for (int i = 0; i < this.mNonPersistenLogicMember.mDetailAttrTableObject.transform.childCount; i++)
                 {
-                    list.Add(this.mNonPersistenLogicMember.mDetailAttrTableObject.transform.GetChild(i));
+                    oldRows.Add(this.mNonPersistenLogicMember.mDetailAttrTableObject.transform.GetChild(i));
                 }
                 // Children are collected first and then removed. Destroying while walking the
                 // transform would shift the child indexes.
-                for (int j = 0; j < list.Count; j++)
+                for (int j = 0; j < oldRows.Count; j++)
                 {
-                    list[j].parent = null;
+                    oldRows[j].parent = null;
                     // DestroyImmediate removes the rows before the new ones are added in the same
                     // frame, so the table never lays out the old rows and the new ones together.
-                    UnityEngine.Object.DestroyImmediate(list[j].gameObject);
+                    UnityEngine.Object.DestroyImmediate(oldRows[j].gameObject);
                 }
                 // Row prefabs load once for each open screen and are reused on later refreshes.
                 if (null == this.mNonPersistenLogicMember.baseAttrPrefab)
@@ -232,74 +232,74 @@ namespace PridaTec
                 {
                     this.mNonPersistenLogicMember._2ndAttrPrefab = ResourceControl.ResourceManager.LoadPrefabCareLocal(NonPersistenLogicMember.m2ndAttr);
                 }
-                GameObject gameObject = NGUITools.AddChild(this.mNonPersistenLogicMember.mDetailAttrTableObject.gameObject, this.mNonPersistenLogicMember.baseAttrPrefab);
-                gameObject.transform.FindChild(this.mDetailAttrName).gameObject.GetComponent<UILabel>().text = StrTable.getStr(100511, "Code.txt");
-                GameObject obj3 = NGUITools.AddChild(this.mNonPersistenLogicMember.mDetailAttrTableObject.gameObject, this.mNonPersistenLogicMember.baseAttrPrefab);
-                obj3.transform.FindChild(this.mDetailAttrName).gameObject.GetComponent<UILabel>().text = StrTable.getStr(100512, "Code.txt");
-                GameObject obj4 = NGUITools.AddChild(this.mNonPersistenLogicMember.mDetailAttrTableObject.gameObject, this.mNonPersistenLogicMember.baseAttrPrefab);
-                obj4.transform.FindChild(this.mDetailAttrName).gameObject.GetComponent<UILabel>().text = StrTable.getStr(100514, "Code.txt");
+                GameObject wisdomRow = NGUITools.AddChild(this.mNonPersistenLogicMember.mDetailAttrTableObject.gameObject, this.mNonPersistenLogicMember.baseAttrPrefab);
+                wisdomRow.transform.FindChild(this.mDetailAttrName).gameObject.GetComponent<UILabel>().text = StrTable.getStr(100511, "Code.txt");
+                GameObject toughnessRow = NGUITools.AddChild(this.mNonPersistenLogicMember.mDetailAttrTableObject.gameObject, this.mNonPersistenLogicMember.baseAttrPrefab);
+                toughnessRow.transform.FindChild(this.mDetailAttrName).gameObject.GetComponent<UILabel>().text = StrTable.getStr(100512, "Code.txt");
+                GameObject hpRow = NGUITools.AddChild(this.mNonPersistenLogicMember.mDetailAttrTableObject.gameObject, this.mNonPersistenLogicMember.baseAttrPrefab);
+                hpRow.transform.FindChild(this.mDetailAttrName).gameObject.GetComponent<UILabel>().text = StrTable.getStr(100514, "Code.txt");
                 if (null == this.mNonPersistenLogicMember.baseAttrSprite)
                 {
                     this.mNonPersistenLogicMember.baseAttrSprite = ResourceControl.ResourceManager.LoadPrefabCareLocal(NonPersistenLogicMember.mBaseAttrSprite);
                 }
-                GameObject obj5 = NGUITools.AddChild(this.mNonPersistenLogicMember.mDetailAttrTableObject.gameObject, this.mNonPersistenLogicMember.baseAttrSprite);
-                GameObject obj6 = NGUITools.AddChild(this.mNonPersistenLogicMember.mDetailAttrTableObject.gameObject, this.mNonPersistenLogicMember._2ndAttrPrefab);
-                obj6.transform.FindChild(this.mDetailAttrName).gameObject.GetComponent<UILabel>().text = StrTable.getStr(100505, "Code.txt");
-                obj6.transform.FindChild(this.mDetailAttrValue).gameObject.GetComponent<UILabel>().text = CurrentInfo.mWuJiangProperty.mAtkSpeed.ToString("F2");
+                NGUITools.AddChild(this.mNonPersistenLogicMember.mDetailAttrTableObject.gameObject, this.mNonPersistenLogicMember.baseAttrSprite);
+                GameObject atkSpeedRow = NGUITools.AddChild(this.mNonPersistenLogicMember.mDetailAttrTableObject.gameObject, this.mNonPersistenLogicMember._2ndAttrPrefab);
+                atkSpeedRow.transform.FindChild(this.mDetailAttrName).gameObject.GetComponent<UILabel>().text = StrTable.getStr(100505, "Code.txt");
+                atkSpeedRow.transform.FindChild(this.mDetailAttrValue).gameObject.GetComponent<UILabel>().text = CurrentInfo.mWuJiangProperty.mAtkSpeed.ToString("F2");
                 if (null == this.mNonPersistenLogicMember._2ndAttrSprite)
                 {
                     this.mNonPersistenLogicMember._2ndAttrSprite = ResourceControl.ResourceManager.LoadPrefabCareLocal(NonPersistenLogicMember.m2ndAttrSprite);
                 }
-                GameObject obj7 = NGUITools.AddChild(this.mNonPersistenLogicMember.mDetailAttrTableObject.gameObject, this.mNonPersistenLogicMember._2ndAttrSprite);
-                float backupEnergyAddRate = 0f;
-                backupEnergyAddRate = WuJiang.CalculateBackupEnergyAdd(CurrentInfo.mWuJiangProperty, CurrentInfo.mWuJiang, false);
+                NGUITools.AddChild(this.mNonPersistenLogicMember.mDetailAttrTableObject.gameObject, this.mNonPersistenLogicMember._2ndAttrSprite);
+                float attrValue = 0f;
+                attrValue = WuJiang.CalculateBackupEnergyAdd(CurrentInfo.mWuJiangProperty, CurrentInfo.mWuJiang, false);
                 // Rows below are added only when their value is above zero, so a hero with none of
                 // an attribute shows no row for it.
-                if (backupEnergyAddRate > 0f)
+                if (attrValue > 0f)
                 {
-                    GameObject obj9 = NGUITools.AddChild(this.mNonPersistenLogicMember.mDetailAttrTableObject.gameObject, this.mNonPersistenLogicMember._2ndAttrPrefab);
-                    obj9.transform.FindChild(this.mDetailAttrName).gameObject.GetComponent<UILabel>().text = StrTable.getStr(100548, "Code.txt");
-                    obj9.transform.FindChild(this.mDetailAttrValue).gameObject.GetComponent<UILabel>().text = backupEnergyAddRate.ToString("F0");
+                    GameObject backupEnergyRow = NGUITools.AddChild(this.mNonPersistenLogicMember.mDetailAttrTableObject.gameObject, this.mNonPersistenLogicMember._2ndAttrPrefab);
+                    backupEnergyRow.transform.FindChild(this.mDetailAttrName).gameObject.GetComponent<UILabel>().text = StrTable.getStr(100548, "Code.txt");
+                    backupEnergyRow.transform.FindChild(this.mDetailAttrValue).gameObject.GetComponent<UILabel>().text = attrValue.ToString("F0");
                 }
-                if (backupEnergyAddRate > 0f)
+                if (attrValue > 0f)
                 {
-                    GameObject obj10 = NGUITools.AddChild(this.mNonPersistenLogicMember.mDetailAttrTableObject.gameObject, this.mNonPersistenLogicMember._2ndAttrPrefab);
-                    obj10.transform.FindChild(this.mDetailAttrName).gameObject.GetComponent<UILabel>().text = StrTable.getStr(100555, "Code.txt");
+                    GameObject backupEnergyRateRow = NGUITools.AddChild(this.mNonPersistenLogicMember.mDetailAttrTableObject.gameObject, this.mNonPersistenLogicMember._2ndAttrPrefab);
+                    backupEnergyRateRow.transform.FindChild(this.mDetailAttrName).gameObject.GetComponent<UILabel>().text = StrTable.getStr(100555, "Code.txt");
                     // The rate is shown as a percentage with two decimals, so 0.125 becomes
                     // "12.50%".
-                    obj10.transform.FindChild(this.mDetailAttrValue).gameObject.GetComponent<UILabel>().text = (backupEnergyAddRate * 100f).ToString("F2") + "%";
+                    backupEnergyRateRow.transform.FindChild(this.mDetailAttrValue).gameObject.GetComponent<UILabel>().text = (attrValue * 100f).ToString("F2") + "%";
                 }
-                backupEnergyAddRate = WuJiang.CalculateIgnorDefence(CurrentInfo.mWuJiangProperty, CurrentInfo.mWuJiang, false);
-                if (backupEnergyAddRate > 0f)
+                attrValue = WuJiang.CalculateIgnorDefence(CurrentInfo.mWuJiangProperty, CurrentInfo.mWuJiang, false);
+                if (attrValue > 0f)
                 {
-                    GameObject obj11 = NGUITools.AddChild(this.mNonPersistenLogicMember.mDetailAttrTableObject.gameObject, this.mNonPersistenLogicMember._2ndAttrPrefab);
-                    obj11.transform.FindChild(this.mDetailAttrName).gameObject.GetComponent<UILabel>().text = StrTable.getStr(100546, "Code.txt");
+                    GameObject ignoreDefenceRow = NGUITools.AddChild(this.mNonPersistenLogicMember.mDetailAttrTableObject.gameObject, this.mNonPersistenLogicMember._2ndAttrPrefab);
+                    ignoreDefenceRow.transform.FindChild(this.mDetailAttrName).gameObject.GetComponent<UILabel>().text = StrTable.getStr(100546, "Code.txt");
                 }
-                backupEnergyAddRate = WuJiang.CalculateDamagePlusValue(CurrentInfo.mWuJiangProperty, CurrentInfo.mWuJiang, false);
-                if (backupEnergyAddRate > 0f)
+                attrValue = WuJiang.CalculateDamagePlusValue(CurrentInfo.mWuJiangProperty, CurrentInfo.mWuJiang, false);
+                if (attrValue > 0f)
                 {
-                    GameObject obj12 = NGUITools.AddChild(this.mNonPersistenLogicMember.mDetailAttrTableObject.gameObject, this.mNonPersistenLogicMember._2ndAttrPrefab);
-                    obj12.transform.FindChild(this.mDetailAttrName).gameObject.GetComponent<UILabel>().text = StrTable.getStr(100542, "Code.txt");
+                    GameObject damagePlusRow = NGUITools.AddChild(this.mNonPersistenLogicMember.mDetailAttrTableObject.gameObject, this.mNonPersistenLogicMember._2ndAttrPrefab);
+                    damagePlusRow.transform.FindChild(this.mDetailAttrName).gameObject.GetComponent<UILabel>().text = StrTable.getStr(100542, "Code.txt");
                 }
-                backupEnergyAddRate = WuJiang.CalculateDamagePlusRateValue(CurrentInfo.mWuJiangProperty, CurrentInfo.mWuJiang, false);
-                if (backupEnergyAddRate > 0f)
+                attrValue = WuJiang.CalculateDamagePlusRateValue(CurrentInfo.mWuJiangProperty, CurrentInfo.mWuJiang, false);
+                if (attrValue > 0f)
                 {
-                    GameObject obj13 = NGUITools.AddChild(this.mNonPersistenLogicMember.mDetailAttrTableObject.gameObject, this.mNonPersistenLogicMember._2ndAttrPrefab);
-                    obj13.transform.FindChild(this.mDetailAttrName).gameObject.GetComponent<UILabel>().text = StrTable.getStr(100544, "Code.txt");
+                    GameObject damagePlusRateRow = NGUITools.AddChild(this.mNonPersistenLogicMember.mDetailAttrTableObject.gameObject, this.mNonPersistenLogicMember._2ndAttrPrefab);
+                    damagePlusRateRow.transform.FindChild(this.mDetailAttrName).gameObject.GetComponent<UILabel>().text = StrTable.getStr(100544, "Code.txt");
                 }
-                backupEnergyAddRate = WuJiang.CalculateDamageReduceRateValue(CurrentInfo.mWuJiangProperty, CurrentInfo.mWuJiang, false);
-                if (backupEnergyAddRate > 0f)
+                attrValue = WuJiang.CalculateDamageReduceRateValue(CurrentInfo.mWuJiangProperty, CurrentInfo.mWuJiang, false);
+                if (attrValue > 0f)
                 {
-                    GameObject obj14 = NGUITools.AddChild(this.mNonPersistenLogicMember.mDetailAttrTableObject.gameObject, this.mNonPersistenLogicMember._2ndAttrPrefab);
-                    obj14.transform.FindChild(this.mDetailAttrName).gameObject.GetComponent<UILabel>().text = StrTable.getStr(100545, "Code.txt");
+                    GameObject damageReduceRateRow = NGUITools.AddChild(this.mNonPersistenLogicMember.mDetailAttrTableObject.gameObject, this.mNonPersistenLogicMember._2ndAttrPrefab);
+                    damageReduceRateRow.transform.FindChild(this.mDetailAttrName).gameObject.GetComponent<UILabel>().text = StrTable.getStr(100545, "Code.txt");
                 }
-                backupEnergyAddRate = WuJiang.CalculateAddCureRate(CurrentInfo.mWuJiangProperty, CurrentInfo.mWuJiang, false);
-                if (backupEnergyAddRate > 0f)
+                attrValue = WuJiang.CalculateAddCureRate(CurrentInfo.mWuJiangProperty, CurrentInfo.mWuJiang, false);
+                if (attrValue > 0f)
                 {
-                    GameObject obj15 = NGUITools.AddChild(this.mNonPersistenLogicMember.mDetailAttrTableObject.gameObject, this.mNonPersistenLogicMember._2ndAttrPrefab);
-                    obj15.transform.FindChild(this.mDetailAttrName).gameObject.GetComponent<UILabel>().text = StrTable.getStr(100549, "Code.txt");
+                    GameObject addCureRateRow = NGUITools.AddChild(this.mNonPersistenLogicMember.mDetailAttrTableObject.gameObject, this.mNonPersistenLogicMember._2ndAttrPrefab);
+                    addCureRateRow.transform.FindChild(this.mDetailAttrName).gameObject.GetComponent<UILabel>().text = StrTable.getStr(100549, "Code.txt");
                 }
-                transform.parent = this.mNonPersistenLogicMember.mDetailAttrTableObject.transform;
+                descButton.parent = this.mNonPersistenLogicMember.mDetailAttrTableObject.transform;
                 // repositionNow makes the UITable lay out the rebuilt rows on its next update.
                 this.mNonPersistenLogicMember.mDetailAttrTableObject.repositionNow = true;
             }
@@ -361,13 +361,13 @@ namespace PridaTec
             CommonUtils.SetLabel(this.mUI2DBase.GameObject, this.mHeroDesc, CurrentInfo.mWuJiangProperty.mLifeDesc.Replace(@"\n", "\n"));
         }
 
-        private void JingYanGoodsOnPress(GameObject obj, bool state)
+        private void JingYanGoodsOnPress(GameObject row, bool state)
         {
             // Only rows created by LevelPlaneRefresh are keys in mJingYanWuPing, so presses on any
             // other object are ignored.
-            if (state && this.mNonPersistenLogicMember.mJingYanWuPing.ContainsKey(obj))
+            if (state && this.mNonPersistenLogicMember.mJingYanWuPing.ContainsKey(row))
             {
-                this.mNonPersistenLogicMember.mCurrentJingYanWuPingOriName = this.mNonPersistenLogicMember.mJingYanWuPing[obj];
+                this.mNonPersistenLogicMember.mCurrentJingYanWuPingOriName = this.mNonPersistenLogicMember.mJingYanWuPing[row];
                 this.mNonPersistenLogicMember.mJingYanWuPingItemPressed = true;
                 // Pressed time starts at 1 so the first Update tick already exceeds the 0.1 second
                 // interval and acts at once, without waiting.
@@ -420,62 +420,62 @@ namespace PridaTec
             this.mNonPersistenLogicMember.mJingYanWuPingItemPressed = false;
             this.mNonPersistenLogicMember.mJingYanWuPingItemPressedTime = 0f;
             this.mNonPersistenLogicMember.mJingYanWuPingItemTotalPressedTime = 0f;
-            List<MainPlayerGoodsInfo> list2 = new List<MainPlayerGoodsInfo>();
+            List<MainPlayerGoodsInfo> expGoods = new List<MainPlayerGoodsInfo>();
             // Only goods configured as EPT_EXP_BAR are listed.
-            foreach (KeyValuePair<string, MainPlayerGoodsInfo> pair2 in PlayState.mainPlayer.Attribute.mGoodsList)
+            foreach (KeyValuePair<string, MainPlayerGoodsInfo> goodsPair in PlayState.mainPlayer.Attribute.mGoodsList)
             {
-                if (Singleton<GoodsPropertyCfgMgr>.GetSingleton().GetPropertyCfg(pair2.Key).mAttribute == PublicEnum.EGoodsPropertyType.EPT_EXP_BAR)
+                if (Singleton<GoodsPropertyCfgMgr>.GetSingleton().GetPropertyCfg(goodsPair.Key).mAttribute == PublicEnum.EGoodsPropertyType.EPT_EXP_BAR)
                 {
-                    list2.Add(pair2.Value);
+                    expGoods.Add(goodsPair.Value);
                 }
             }
             // Items are sorted from lowest to highest mCustomParam1, which is also the value shown
             // after "EXP +". Convert.ToInt32 throws if that value is not numeric.
-            list2.Sort(delegate (MainPlayerGoodsInfo a, MainPlayerGoodsInfo b) {
-                GoodsPropertyCfg cfg2 = Singleton<GoodsPropertyCfgMgr>.GetSingleton().GetPropertyCfg(a.mOriName);
-                GoodsPropertyCfg cfg = Singleton<GoodsPropertyCfgMgr>.GetSingleton().GetPropertyCfg(b.mOriName);
-                int num = System.Convert.ToInt32(cfg2.mCustomParam1);
-                int num2 = System.Convert.ToInt32(cfg.mCustomParam1);
-                if (num > num2)
+            expGoods.Sort(delegate (MainPlayerGoodsInfo a, MainPlayerGoodsInfo b) {
+                GoodsPropertyCfg cfgA = Singleton<GoodsPropertyCfgMgr>.GetSingleton().GetPropertyCfg(a.mOriName);
+                GoodsPropertyCfg cfgB = Singleton<GoodsPropertyCfgMgr>.GetSingleton().GetPropertyCfg(b.mOriName);
+                int expA = System.Convert.ToInt32(cfgA.mCustomParam1);
+                int expB = System.Convert.ToInt32(cfgB.mCustomParam1);
+                if (expA > expB)
                 {
                     return 1;
                 }
-                if (num < num2)
+                if (expA < expB)
                 {
                     return -1;
                 }
                 return 0;
             });
-            List<MainPlayerGoodsInfo> collection = new List<MainPlayerGoodsInfo>();
+            List<MainPlayerGoodsInfo> shownGoods = new List<MainPlayerGoodsInfo>();
             // The item named in mJingYanFirstItemOriganName is moved to the front. If no item
             // matches, the list keeps its sorted order.
-            MainPlayerGoodsInfo item = list2.Find(x => x.mOriName == this.mPersistenLogicMember.mJingYanFirstItemOriganName);
+            MainPlayerGoodsInfo item = expGoods.Find(x => x.mOriName == this.mPersistenLogicMember.mJingYanFirstItemOriganName);
             if (item != null)
             {
-                collection.Add(item);
-                list2.Remove(item);
+                shownGoods.Add(item);
+                expGoods.Remove(item);
             }
-            for (int i = 0; i < list2.Count; i++)
+            for (int i = 0; i < expGoods.Count; i++)
             {
-                collection.Add(list2[i]);
+                shownGoods.Add(expGoods[i]);
             }
-            GameObject original = ResourceControl.ResourceManager.LoadPrefabCareLocal(this.mUpgradeLevelGoodsItem);
+            GameObject rowPrefab = ResourceControl.ResourceManager.LoadPrefabCareLocal(this.mUpgradeLevelGoodsItem);
             GameObject table = this.mUI2DBase.GameObject.transform.FindChild(this.mUpgradeLevelScrollViewTable).gameObject;
-            for (int j = 0; j < collection.Count; j++)
+            for (int j = 0; j < shownGoods.Count; j++)
             {
-                GoodsPropertyCfg propertyCfg = Singleton<GoodsPropertyCfgMgr>.GetSingleton().GetPropertyCfg(collection[j].mOriName);
-                GameObject gameObject = UnityEngine.Object.Instantiate(original) as GameObject;
+                GoodsPropertyCfg propertyCfg = Singleton<GoodsPropertyCfgMgr>.GetSingleton().GetPropertyCfg(shownGoods[j].mOriName);
+                GameObject row = UnityEngine.Object.Instantiate(rowPrefab) as GameObject;
                 // The row object is the key and the item's original name is the value, which lets
                 // a press map back to the goods entry.
-                this.mNonPersistenLogicMember.mJingYanWuPing.Add(gameObject, collection[j].mOriName);
-                CommonUtils.SetGoodsQualityIcon(gameObject.transform.FindChild(this.mUpgradeLevelGoodsItemPinJie).gameObject.GetComponent<UISprite>(), propertyCfg);
-                CommonUtils.SetIcon(gameObject.transform.FindChild(this.mUpgradeLevelGoodsItemIcon).gameObject.GetComponent<UISprite>(), propertyCfg.mIconAtlasName, propertyCfg.mIconSpriteName);
-                gameObject.transform.FindChild(this.mUpgradeLevelGoodsItemCount).gameObject.AddComponent<JinYanGoodsCountAudo>();
-                gameObject.transform.FindChild(this.mUpgradeLevelGoodsItemCount).gameObject.GetComponent<UILabel>().text = collection[j].mCount.ToString();
-                gameObject.transform.FindChild(this.mUpgradeLevelGoodsItemLevel).gameObject.GetComponent<UILabel>().text = propertyCfg.mDisplayName;
-                gameObject.transform.FindChild(this.mUpgradeLevelGoodsItemJinYang).gameObject.GetComponent<UILabel>().text = "EXP +" + propertyCfg.mCustomParam1;
-                UIEventListener.Get(gameObject).onPress += new UIEventListener.BoolDelegate(this.JingYanGoodsOnPress);
-                CommonUtils.AddChild(table, gameObject);
+                this.mNonPersistenLogicMember.mJingYanWuPing.Add(row, shownGoods[j].mOriName);
+                CommonUtils.SetGoodsQualityIcon(row.transform.FindChild(this.mUpgradeLevelGoodsItemPinJie).gameObject.GetComponent<UISprite>(), propertyCfg);
+                CommonUtils.SetIcon(row.transform.FindChild(this.mUpgradeLevelGoodsItemIcon).gameObject.GetComponent<UISprite>(), propertyCfg.mIconAtlasName, propertyCfg.mIconSpriteName);
+                row.transform.FindChild(this.mUpgradeLevelGoodsItemCount).gameObject.AddComponent<JinYanGoodsCountAudo>();
+                row.transform.FindChild(this.mUpgradeLevelGoodsItemCount).gameObject.GetComponent<UILabel>().text = shownGoods[j].mCount.ToString();
+                row.transform.FindChild(this.mUpgradeLevelGoodsItemLevel).gameObject.GetComponent<UILabel>().text = propertyCfg.mDisplayName;
+                row.transform.FindChild(this.mUpgradeLevelGoodsItemJinYang).gameObject.GetComponent<UILabel>().text = "EXP +" + propertyCfg.mCustomParam1;
+                UIEventListener.Get(row).onPress += new UIEventListener.BoolDelegate(this.JingYanGoodsOnPress);
+                CommonUtils.AddChild(table, row);
             }
             table.GetComponent<UITable>().repositionNow = true;
         }
@@ -509,10 +509,10 @@ namespace PridaTec
 
         private void MainPlaneChanegRefresh_ForStar(int newStar)
         {
-            GameObject obj2 = this.mUI2DBase.GameObject.transform.FindChild(this.mUpgradeStarSuccessPrompt).gameObject;
-            obj2.SetActive(true);
-            obj2.GetComponent<UITexture>().alpha = 0f;
-            TweenAlpha.Begin(obj2, 1f, 1f);
+            GameObject successPrompt = this.mUI2DBase.GameObject.transform.FindChild(this.mUpgradeStarSuccessPrompt).gameObject;
+            successPrompt.SetActive(true);
+            successPrompt.GetComponent<UITexture>().alpha = 0f;
+            TweenAlpha.Begin(successPrompt, 1f, 1f);
             // A star count one past a multiple of five, such as 6 or 11, starts a new tier and
             // gets string 101155. Every other count gets 100238.
             CommonUtils.SetLabelWithShadow(this.mUI2DBase.GameObject, this.mUpgradeStarSuccessPromptValue, "Shadow", ((newStar % 5) == 1) ? StrTable.getStr(101155, "Code.txt") : StrTable.getStr(100238, "Code.txt"));
@@ -527,21 +527,21 @@ namespace PridaTec
             }
             // The newest star slot is resized and its scale, position and alpha tweens are
             // replayed from the start, so the new star animates in.
-            GameObject gameObject = this.mUI2DBase.GameObject.transform.FindChild(this.mWuJiangStar + "/" + WuJiangUpStarProperty.GetStarViewCount(newStar).ToString()).gameObject;
-            WuJiangUpStarProperty.UpdateWuJiangStarIcon(newStar, WuJiangUpStarProperty.GetStarViewCount(newStar), gameObject.GetComponent<UISprite>(), false);
+            GameObject newStarSlot = this.mUI2DBase.GameObject.transform.FindChild(this.mWuJiangStar + "/" + WuJiangUpStarProperty.GetStarViewCount(newStar).ToString()).gameObject;
+            WuJiangUpStarProperty.UpdateWuJiangStarIcon(newStar, WuJiangUpStarProperty.GetStarViewCount(newStar), newStarSlot.GetComponent<UISprite>(), false);
             // 0x27 is 39, so the new star is drawn 40 by 39.
-            gameObject.GetComponent<UISprite>().width = 40;
-            gameObject.GetComponent<UISprite>().height = 0x27;
-            gameObject.SetActive(true);
-            gameObject.GetComponent<TweenScale>().ResetToBeginning();
-            gameObject.GetComponent<TweenPosition>().ResetToBeginning();
-            gameObject.GetComponent<TweenAlpha>().ResetToBeginning();
-            gameObject.GetComponent<TweenScale>().enabled = true;
-            gameObject.GetComponent<TweenPosition>().enabled = true;
-            gameObject.GetComponent<TweenAlpha>().enabled = true;
+            newStarSlot.GetComponent<UISprite>().width = 40;
+            newStarSlot.GetComponent<UISprite>().height = 0x27;
+            newStarSlot.SetActive(true);
+            newStarSlot.GetComponent<TweenScale>().ResetToBeginning();
+            newStarSlot.GetComponent<TweenPosition>().ResetToBeginning();
+            newStarSlot.GetComponent<TweenAlpha>().ResetToBeginning();
+            newStarSlot.GetComponent<TweenScale>().enabled = true;
+            newStarSlot.GetComponent<TweenPosition>().enabled = true;
+            newStarSlot.GetComponent<TweenAlpha>().enabled = true;
             // The effect row is (newStar - 1) / 5, so stars 1 to 5 use row 0 and stars 6 to 10 use
             // row 1. A multiple of five stays in the lower row.
-            gameObject.GetComponent<UIEffect>().Resource = ResourceControl.ResourceManager.LoadPrefab(Singleton<WuJianStarCommonInfo>.GetSingleton().mUpStarEffect[((newStar - 1) / 5)]);
+            newStarSlot.GetComponent<UIEffect>().Resource = ResourceControl.ResourceManager.LoadPrefab(Singleton<WuJianStarCommonInfo>.GetSingleton().mUpStarEffect[((newStar - 1) / 5)]);
             // Slots above the new visible count are hidden so stars from a higher earlier count do
             // not remain.
             for (int j = WuJiangUpStarProperty.GetStarViewCount(newStar) + 1; j <= WuJiangUpStarProperty.GetStarViewUpper(); j++)
@@ -554,10 +554,10 @@ namespace PridaTec
         private void MainPlaneEventBind()
         {
             UIEventListener.Get(this.mUI2DBase.GameObject.transform.FindChild(this.mCloseButtonName).gameObject).onClick += new UIEventListener.VoidDelegate(this.CloseOnClick);
-            UIEventListener listener = UIEventListener.Get(this.mUI2DBase.GameObject.transform.FindChild(this.mWuJiang3DModelTexture).gameObject);
-            listener.onDrag = (UIEventListener.VectorDelegate) Delegate.Combine(listener.onDrag, new UIEventListener.VectorDelegate(this.UI3DModelDrag));
-            UIEventListener listener2 = UIEventListener.Get(this.mUI2DBase.GameObject.transform.FindChild(this.mWuJiang3DModelTexture).gameObject);
-            listener2.onClick = (UIEventListener.VoidDelegate) Delegate.Combine(listener2.onClick, new UIEventListener.VoidDelegate(this.UI3DModelClick));
+            UIEventListener dragListener = UIEventListener.Get(this.mUI2DBase.GameObject.transform.FindChild(this.mWuJiang3DModelTexture).gameObject);
+            dragListener.onDrag = (UIEventListener.VectorDelegate) Delegate.Combine(dragListener.onDrag, new UIEventListener.VectorDelegate(this.UI3DModelDrag));
+            UIEventListener clickListener = UIEventListener.Get(this.mUI2DBase.GameObject.transform.FindChild(this.mWuJiang3DModelTexture).gameObject);
+            clickListener.onClick = (UIEventListener.VoidDelegate) Delegate.Combine(clickListener.onClick, new UIEventListener.VoidDelegate(this.UI3DModelClick));
             UIEventListener.Get(this.mUI2DBase.GameObject.transform.FindChild(this.mQiHunButton).gameObject).onClick = delegate (GameObject go) {
                 Event evt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_OPEN_QIHUN);
                 Singleton<EventManager>.GetSingleton().SendEvent(evt);
@@ -609,8 +609,8 @@ namespace PridaTec
             // panel-changing lock is released.
             this.mNonPersistenLogicMember.mCurNeedHidePanelObject = this.mNonPersistenLogicMember.mUpgradeLevelPanelObject;
             this.mNonPersistenLogicMember.PanelChanging = false;
-            string[] strArray = Singleton<PublicIconPropertyCfg>.GetSingleton().GetWuJiangTypeIconName((uint) CurrentInfo.mWuJiangProperty.mJob);
-            CommonUtils.SetIcon(this.mUI2DBase.GameObject.transform.FindChild(this.mWuJiangType).gameObject.GetComponent<UISprite>(), strArray[0], strArray[1]);
+            string[] jobIcon = Singleton<PublicIconPropertyCfg>.GetSingleton().GetWuJiangTypeIconName((uint) CurrentInfo.mWuJiangProperty.mJob);
+            CommonUtils.SetIcon(this.mUI2DBase.GameObject.transform.FindChild(this.mWuJiangType).gameObject.GetComponent<UISprite>(), jobIcon[0], jobIcon[1]);
             for (int i = 1; i <= WuJiangUpStarProperty.GetStarViewCount(CurrentInfo.mWuJiang.Stars); i++)
             {
                 WuJiangUpStarProperty.UpdateWuJiangStarIcon(CurrentInfo.mWuJiang.Stars, i, this.mUI2DBase.GameObject.transform.FindChild(this.mWuJiangStar + "/" + i.ToString()).gameObject.GetComponent<UISprite>(), false);
@@ -631,12 +631,12 @@ namespace PridaTec
             // number, so the handler knows which slot finished fading in.
             for (int k = 1; k <= WuJiangUpStarProperty.GetStarViewUpper(); k++)
             {
-                GameObject obj2 = this.mUI2DBase.GameObject.transform.FindChild(this.mWuJiangStar + "/" + k.ToString()).gameObject;
-                EventDelegateHelper helper = obj2.AddComponent<EventDelegateHelper>();
+                GameObject starSlot = this.mUI2DBase.GameObject.transform.FindChild(this.mWuJiangStar + "/" + k.ToString()).gameObject;
+                EventDelegateHelper helper = starSlot.AddComponent<EventDelegateHelper>();
                 helper.mDelegate = new EventDelegateHelper.Delegate(this.WuJiangStarFinishHandle);
                 EventDelegate item = new EventDelegate(helper, "Handle");
                 item.parameters[0] = new EventDelegate.Parameter(k);
-                obj2.GetComponent<TweenAlpha>().onFinished.Add(item);
+                starSlot.GetComponent<TweenAlpha>().onFinished.Add(item);
             }
         }
 
@@ -666,14 +666,14 @@ namespace PridaTec
             // One finish callback drives both directions. After a fade-in reaches 1 it starts a
             // fade-out. After the fade-out reaches 0 it hides the prompt.
             this.mUI2DBase.GameObject.transform.FindChild(this.mUpgradeStarSuccessPrompt).gameObject.GetComponent<TweenAlpha>().AddOnFinished(new EventDelegate(delegate {
-                GameObject obj2 = this.mUI2DBase.GameObject.transform.FindChild(this.mUpgradeStarSuccessPrompt).gameObject;
-                if (1f == obj2.GetComponent<UITexture>().alpha)
+                GameObject upStarPrompt = this.mUI2DBase.GameObject.transform.FindChild(this.mUpgradeStarSuccessPrompt).gameObject;
+                if (1f == upStarPrompt.GetComponent<UITexture>().alpha)
                 {
-                    TweenAlpha.Begin(obj2, 1f, 0f);
+                    TweenAlpha.Begin(upStarPrompt, 1f, 0f);
                 }
-                if (0f == obj2.GetComponent<UITexture>().alpha)
+                if (0f == upStarPrompt.GetComponent<UITexture>().alpha)
                 {
-                    obj2.SetActive(false);
+                    upStarPrompt.SetActive(false);
                 }
             }));
         }
@@ -682,14 +682,14 @@ namespace PridaTec
         {
             // The advancement prompt uses the same fade-in, fade-out, then hide sequence.
             this.mUI2DBase.GameObject.transform.FindChild(this.mJinJieSuccessPrompt).gameObject.GetComponent<TweenAlpha>().AddOnFinished(new EventDelegate(delegate {
-                GameObject obj2 = this.mUI2DBase.GameObject.transform.FindChild(this.mJinJieSuccessPrompt).gameObject;
-                if (1f == obj2.GetComponent<UITexture>().alpha)
+                GameObject jinJiePrompt = this.mUI2DBase.GameObject.transform.FindChild(this.mJinJieSuccessPrompt).gameObject;
+                if (1f == jinJiePrompt.GetComponent<UITexture>().alpha)
                 {
-                    TweenAlpha.Begin(obj2, 1f, 0f);
+                    TweenAlpha.Begin(jinJiePrompt, 1f, 0f);
                 }
-                if (0f == obj2.GetComponent<UITexture>().alpha)
+                if (0f == jinJiePrompt.GetComponent<UITexture>().alpha)
                 {
-                    obj2.SetActive(false);
+                    jinJiePrompt.SetActive(false);
                 }
             }));
             this.mNonPersistenLogicMember.mUpgradeLevelPrompt = Singleton<UIPromptManager>.GetSingleton().Register(this.mUI2DBase.GameObject.transform.FindChild(this.mUpgradeLevelPrompt).gameObject, null);
@@ -709,159 +709,159 @@ namespace PridaTec
                 this.mUI2DBase.GameObject.transform.FindChild(this.mCurFunPanelName).gameObject.GetComponent<UILabel>().text = this.mNonPersistenLogicMember.mCurNeedViewPanelDes;
                 this.mUI2DBase.GameObject.transform.FindChild(this.mCurFunPanelName + "/Shadow").gameObject.GetComponent<UILabel>().text = this.mNonPersistenLogicMember.mCurNeedViewPanelDes;
                 this.mNonPersistenLogicMember.mCurNeedHidePanelObject.SetActive(false);
-                GameObject obj2 = null;
+                GameObject shownPanel = null;
                 // The new panel is identified by comparing its title text with the same StrTable
                 // strings set in MianBanChangeOnClick. The two methods must use matching ids.
                 if (StrTable.getStr(100654, "Code.txt") == this.mNonPersistenLogicMember.mCurNeedViewPanelDes)
                 {
-                    obj2 = this.mNonPersistenLogicMember.mUpgradeLevelPanelObject;
+                    shownPanel = this.mNonPersistenLogicMember.mUpgradeLevelPanelObject;
                     this.mPersistenLogicMember.mCurPlaneName = "ShengJi";
                 }
                 else if (StrTable.getStr(100262, "Code.txt") == this.mNonPersistenLogicMember.mCurNeedViewPanelDes)
                 {
-                    obj2 = this.mNonPersistenLogicMember.mJingJiePanelObject;
+                    shownPanel = this.mNonPersistenLogicMember.mJingJiePanelObject;
                     this.mPersistenLogicMember.mCurPlaneName = "JinJie";
                 }
                 else if (StrTable.getStr(100470, "Code.txt") == this.mNonPersistenLogicMember.mCurNeedViewPanelDes)
                 {
-                    obj2 = this.mNonPersistenLogicMember.mSkillPanelObject;
+                    shownPanel = this.mNonPersistenLogicMember.mSkillPanelObject;
                     this.mPersistenLogicMember.mCurPlaneName = "JiNeng";
                 }
                 else if (StrTable.getStr(100289, "Code.txt") == this.mNonPersistenLogicMember.mCurNeedViewPanelDes)
                 {
-                    obj2 = this.mNonPersistenLogicMember.mDetailPanelObject;
+                    shownPanel = this.mNonPersistenLogicMember.mDetailPanelObject;
                     this.mPersistenLogicMember.mCurPlaneName = "XiangQing";
                 }
                 else if (StrTable.getStr(100398, "Code.txt") == this.mNonPersistenLogicMember.mCurNeedViewPanelDes)
                 {
-                    obj2 = this.mNonPersistenLogicMember.mDetailAttrPanelObject;
+                    shownPanel = this.mNonPersistenLogicMember.mDetailAttrPanelObject;
                     this.mPersistenLogicMember.mCurPlaneName = "XiangXiShuXing";
                     // The attribute table is laid out again once its panel is fully visible.
                     this.mNonPersistenLogicMember.mDetailAttrTableObject.Reposition();
                 }
                 else if (StrTable.getStr(101018, "Code.txt") == this.mNonPersistenLogicMember.mCurNeedViewPanelDes)
                 {
-                    obj2 = this.mNonPersistenLogicMember.mYuanFenPanelObject;
+                    shownPanel = this.mNonPersistenLogicMember.mYuanFenPanelObject;
                     this.mPersistenLogicMember.mCurPlaneName = "XiaoHuoBan";
                 }
                 else if (StrTable.getStr(100399, "Code.txt") == this.mNonPersistenLogicMember.mCurNeedViewPanelDes)
                 {
-                    obj2 = this.mNonPersistenLogicMember.mJieShaoPanelObject;
+                    shownPanel = this.mNonPersistenLogicMember.mJieShaoPanelObject;
                     this.mPersistenLogicMember.mCurPlaneName = "JieShao";
                 }
                 // Turning the panel off and on again triggers its enable handlers, so its contents
                 // refresh after the slide.
-                obj2.SetActive(false);
-                obj2.SetActive(true);
+                shownPanel.SetActive(false);
+                shownPanel.SetActive(true);
                 this.mNonPersistenLogicMember.PanelChanging = false;
             }
         }
 
-        private void MianBanChangeOnClick(GameObject obj)
+        private void MianBanChangeOnClick(GameObject button)
         {
             // Clicks are ignored while a panel tween runs, or when the clicked button's panel is
             // already showing. The button GameObject names must match these literals.
-            if (!this.mNonPersistenLogicMember.PanelChanging && (("ShengJi" != obj.name) || !this.mNonPersistenLogicMember.mUpgradeLevelPanelObject.activeSelf))
+            if (!this.mNonPersistenLogicMember.PanelChanging && (("ShengJi" != button.name) || !this.mNonPersistenLogicMember.mUpgradeLevelPanelObject.activeSelf))
             {
-                if (("JinJie" != obj.name) || !this.mNonPersistenLogicMember.mJingJiePanelObject.activeSelf)
+                if (("JinJie" != button.name) || !this.mNonPersistenLogicMember.mJingJiePanelObject.activeSelf)
                 {
-                    if (("JiNeng" != obj.name) || !this.mNonPersistenLogicMember.mSkillPanelObject.activeSelf)
+                    if (("JiNeng" != button.name) || !this.mNonPersistenLogicMember.mSkillPanelObject.activeSelf)
                     {
-                        if (("XiangQing" != obj.name) || !this.mNonPersistenLogicMember.mDetailPanelObject.activeSelf)
+                        if (("XiangQing" != button.name) || !this.mNonPersistenLogicMember.mDetailPanelObject.activeSelf)
                         {
-                            if (("ChaKanXiangXiShuXing" != obj.name) || !this.mNonPersistenLogicMember.mDetailAttrPanelObject.activeSelf)
+                            if (("ChaKanXiangXiShuXing" != button.name) || !this.mNonPersistenLogicMember.mDetailAttrPanelObject.activeSelf)
                             {
-                                if (("XiaoHuoBan" != obj.name) || !this.mNonPersistenLogicMember.mYuanFenPanelObject.activeSelf)
+                                if (("XiaoHuoBan" != button.name) || !this.mNonPersistenLogicMember.mYuanFenPanelObject.activeSelf)
                                 {
-                                    if (("JieShao" != obj.name) || !this.mNonPersistenLogicMember.mJieShaoPanelObject.activeSelf)
+                                    if (("JieShao" != button.name) || !this.mNonPersistenLogicMember.mJieShaoPanelObject.activeSelf)
                                     {
                                         // The panel to hide is cleared until both tweens have
                                         // started, so MianBanChangeFinish does nothing if a tween
                                         // finishes in the meantime.
                                         this.mNonPersistenLogicMember.mCurNeedHidePanelObject = null;
-                                        GameObject mDetailPanelObject = null;
+                                        GameObject hidingPanel = null;
                                         if (this.mNonPersistenLogicMember.mUpgradeLevelPanelObject.activeSelf)
                                         {
-                                            mDetailPanelObject = this.mNonPersistenLogicMember.mUpgradeLevelPanelObject;
+                                            hidingPanel = this.mNonPersistenLogicMember.mUpgradeLevelPanelObject;
                                             this.mUI2DBase.GameObject.transform.FindChild(this.mUpgradeLevelPanelSelected).gameObject.SetActive(false);
                                         }
                                         else if (this.mNonPersistenLogicMember.mJingJiePanelObject.activeSelf)
                                         {
-                                            mDetailPanelObject = this.mNonPersistenLogicMember.mJingJiePanelObject;
+                                            hidingPanel = this.mNonPersistenLogicMember.mJingJiePanelObject;
                                             this.mUI2DBase.GameObject.transform.FindChild(this.mJingJiePanelSelected).gameObject.SetActive(false);
                                         }
                                         else if (this.mNonPersistenLogicMember.mSkillPanelObject.activeSelf)
                                         {
-                                            mDetailPanelObject = this.mNonPersistenLogicMember.mSkillPanelObject;
+                                            hidingPanel = this.mNonPersistenLogicMember.mSkillPanelObject;
                                             this.mUI2DBase.GameObject.transform.FindChild(this.mSkillPanelSelected).gameObject.SetActive(false);
                                         }
                                         else if (this.mNonPersistenLogicMember.mDetailPanelObject.activeSelf)
                                         {
-                                            mDetailPanelObject = this.mNonPersistenLogicMember.mDetailPanelObject;
+                                            hidingPanel = this.mNonPersistenLogicMember.mDetailPanelObject;
                                             this.mUI2DBase.GameObject.transform.FindChild(this.mDetailPanelSelected).gameObject.SetActive(false);
                                         }
                                         else if (this.mNonPersistenLogicMember.mDetailAttrPanelObject.activeSelf)
                                         {
-                                            mDetailPanelObject = this.mNonPersistenLogicMember.mDetailAttrPanelObject;
+                                            hidingPanel = this.mNonPersistenLogicMember.mDetailAttrPanelObject;
                                         }
                                         else if (this.mNonPersistenLogicMember.mYuanFenPanelObject.activeSelf)
                                         {
-                                            mDetailPanelObject = this.mNonPersistenLogicMember.mYuanFenPanelObject;
+                                            hidingPanel = this.mNonPersistenLogicMember.mYuanFenPanelObject;
                                         }
                                         else if (this.mNonPersistenLogicMember.mJieShaoPanelObject.activeSelf)
                                         {
-                                            mDetailPanelObject = this.mNonPersistenLogicMember.mJieShaoPanelObject;
+                                            hidingPanel = this.mNonPersistenLogicMember.mJieShaoPanelObject;
                                         }
                                         // The visible panel slides from the show anchor to the
                                         // hide anchor over 0.3 seconds. The new panel below takes
                                         // the opposite path.
-                                        TweenTransform.Begin(mDetailPanelObject, 0.3f, this.mNonPersistenLogicMember.mDingWeiXianShiObject.transform, this.mNonPersistenLogicMember.mDingWeiYinCangObject.transform);
-                                        GameObject obj3 = null;
-                                        if (("ShengJi" == obj.name) && !this.mNonPersistenLogicMember.mUpgradeLevelPanelObject.activeSelf)
+                                        TweenTransform.Begin(hidingPanel, 0.3f, this.mNonPersistenLogicMember.mDingWeiXianShiObject.transform, this.mNonPersistenLogicMember.mDingWeiYinCangObject.transform);
+                                        GameObject shownPanel = null;
+                                        if (("ShengJi" == button.name) && !this.mNonPersistenLogicMember.mUpgradeLevelPanelObject.activeSelf)
                                         {
-                                            obj3 = this.mNonPersistenLogicMember.mUpgradeLevelPanelObject;
+                                            shownPanel = this.mNonPersistenLogicMember.mUpgradeLevelPanelObject;
                                             this.mNonPersistenLogicMember.mCurNeedViewPanelDes = StrTable.getStr(100654, "Code.txt");
                                             this.mUI2DBase.GameObject.transform.FindChild(this.mUpgradeLevelPanelSelected).gameObject.SetActive(true);
                                         }
-                                        else if (("JinJie" == obj.name) && !this.mNonPersistenLogicMember.mJingJiePanelObject.activeSelf)
+                                        else if (("JinJie" == button.name) && !this.mNonPersistenLogicMember.mJingJiePanelObject.activeSelf)
                                         {
-                                            obj3 = this.mNonPersistenLogicMember.mJingJiePanelObject;
+                                            shownPanel = this.mNonPersistenLogicMember.mJingJiePanelObject;
                                             this.mNonPersistenLogicMember.mCurNeedViewPanelDes = StrTable.getStr(100262, "Code.txt");
                                             this.mUI2DBase.GameObject.transform.FindChild(this.mJingJiePanelSelected).gameObject.SetActive(true);
                                         }
-                                        else if (("JiNeng" == obj.name) && !this.mNonPersistenLogicMember.mSkillPanelObject.activeSelf)
+                                        else if (("JiNeng" == button.name) && !this.mNonPersistenLogicMember.mSkillPanelObject.activeSelf)
                                         {
-                                            obj3 = this.mNonPersistenLogicMember.mSkillPanelObject;
+                                            shownPanel = this.mNonPersistenLogicMember.mSkillPanelObject;
                                             this.mNonPersistenLogicMember.mCurNeedViewPanelDes = StrTable.getStr(100470, "Code.txt");
                                             // The skill table is laid out again before it slides
                                             // in, because it was built while its panel was hidden.
                                             this.mNonPersistenLogicMember.mJiNengTable.GetComponent<UITable>().Reposition();
                                             this.mUI2DBase.GameObject.transform.FindChild(this.mSkillPanelSelected).gameObject.SetActive(true);
                                         }
-                                        else if (("XiangQing" == obj.name) && !this.mNonPersistenLogicMember.mDetailPanelObject.activeSelf)
+                                        else if (("XiangQing" == button.name) && !this.mNonPersistenLogicMember.mDetailPanelObject.activeSelf)
                                         {
-                                            obj3 = this.mNonPersistenLogicMember.mDetailPanelObject;
+                                            shownPanel = this.mNonPersistenLogicMember.mDetailPanelObject;
                                             this.mNonPersistenLogicMember.mCurNeedViewPanelDes = StrTable.getStr(100289, "Code.txt");
                                             this.mUI2DBase.GameObject.transform.FindChild(this.mDetailPanelSelected).gameObject.SetActive(true);
                                         }
-                                        else if (("ChaKanXiangXiShuXing" == obj.name) && !this.mNonPersistenLogicMember.mDetailAttrPanelObject.activeSelf)
+                                        else if (("ChaKanXiangXiShuXing" == button.name) && !this.mNonPersistenLogicMember.mDetailAttrPanelObject.activeSelf)
                                         {
-                                            obj3 = this.mNonPersistenLogicMember.mDetailAttrPanelObject;
+                                            shownPanel = this.mNonPersistenLogicMember.mDetailAttrPanelObject;
                                             this.mNonPersistenLogicMember.mCurNeedViewPanelDes = StrTable.getStr(100398, "Code.txt");
                                         }
-                                        else if (("XiaoHuoBan" == obj.name) && !this.mNonPersistenLogicMember.mYuanFenPanelObject.activeSelf)
+                                        else if (("XiaoHuoBan" == button.name) && !this.mNonPersistenLogicMember.mYuanFenPanelObject.activeSelf)
                                         {
-                                            obj3 = this.mNonPersistenLogicMember.mYuanFenPanelObject;
+                                            shownPanel = this.mNonPersistenLogicMember.mYuanFenPanelObject;
                                             this.mNonPersistenLogicMember.mCurNeedViewPanelDes = StrTable.getStr(101018, "Code.txt");
                                         }
-                                        else if (("JieShao" == obj.name) && !this.mNonPersistenLogicMember.mJieShaoPanelObject.activeSelf)
+                                        else if (("JieShao" == button.name) && !this.mNonPersistenLogicMember.mJieShaoPanelObject.activeSelf)
                                         {
-                                            obj3 = this.mNonPersistenLogicMember.mJieShaoPanelObject;
+                                            shownPanel = this.mNonPersistenLogicMember.mJieShaoPanelObject;
                                             this.mNonPersistenLogicMember.mCurNeedViewPanelDes = StrTable.getStr(100399, "Code.txt");
                                         }
-                                        obj3.SetActive(true);
-                                        TweenTransform.Begin(obj3, 0.3f, this.mNonPersistenLogicMember.mDingWeiYinCangObject.transform, this.mNonPersistenLogicMember.mDingWeiXianShiObject.transform);
-                                        this.mNonPersistenLogicMember.mCurNeedHidePanelObject = mDetailPanelObject;
+                                        shownPanel.SetActive(true);
+                                        TweenTransform.Begin(shownPanel, 0.3f, this.mNonPersistenLogicMember.mDingWeiYinCangObject.transform, this.mNonPersistenLogicMember.mDingWeiXianShiObject.transform);
+                                        this.mNonPersistenLogicMember.mCurNeedHidePanelObject = hidingPanel;
                                         // This lock is released only in MianBanChangeFinish or by
                                         // a full refresh.
                                         this.mNonPersistenLogicMember.PanelChanging = true;
@@ -971,12 +971,12 @@ namespace PridaTec
 
         private void RefreshFightPower()
         {
-            GameObject obj2 = this.mUI2DBase.GameObject.transform.FindChild(this.mWuJiangBattleValue).gameObject;
-            obj2.GetComponent<UILabel>().text = CurrentInfo.mWuJiang.Fightpower(true).ToString();
+            GameObject powerLabel = this.mUI2DBase.GameObject.transform.FindChild(this.mWuJiangBattleValue).gameObject;
+            powerLabel.GetComponent<UILabel>().text = CurrentInfo.mWuJiang.Fightpower(true).ToString();
             // The power label's scale pulse restarts from the beginning on every refresh.
-            TweenScale component = obj2.GetComponent<TweenScale>();
-            component.ResetToBeginning();
-            component.PlayForward();
+            TweenScale pulseTween = powerLabel.GetComponent<TweenScale>();
+            pulseTween.ResetToBeginning();
+            pulseTween.PlayForward();
             FightPowerTextGrowScript script = this.mUI2DBase.GameObject.transform.FindChild(this.mWuJiangBattleValue).GetComponent<FightPowerTextGrowScript>();
             if (script == null)
             {
@@ -1089,37 +1089,37 @@ namespace PridaTec
                     this.mNonPersistenLogicMember.mJingYanWuPingItemTotalPressedTime += fDeltaTime;
                     // The repeat interval is 0.1 seconds for the first 5 seconds of a hold and 0.5
                     // seconds after that.
-                    float num = 0.1f;
+                    float repeatInterval = 0.1f;
                     if (this.mNonPersistenLogicMember.mJingYanWuPingItemTotalPressedTime > 5f)
                     {
-                        num = 0.5f;
+                        repeatInterval = 0.5f;
                     }
                     this.mNonPersistenLogicMember.mJingYanWuPingItemPressedTime += fDeltaTime;
-                    if (this.mNonPersistenLogicMember.mJingYanWuPingItemPressedTime > num)
+                    if (this.mNonPersistenLogicMember.mJingYanWuPingItemPressedTime > repeatInterval)
                     {
-                        int num2 = 0;
+                        int step = 0;
                         // The step grows with the hold length: 1 under 5 seconds, 10 under 10
                         // seconds, then 100. For example, after 7 seconds the step is 10.
                         if (this.mNonPersistenLogicMember.mJingYanWuPingItemTotalPressedTime < 5f)
                         {
-                            num2 = 1;
+                            step = 1;
                         }
                         else if (this.mNonPersistenLogicMember.mJingYanWuPingItemTotalPressedTime < 10f)
                         {
-                            num2 = 10;
+                            step = 10;
                         }
                         else
                         {
-                            num2 = 100;
+                            step = 100;
                         }
                         MainPlayerGoodsInfo info = null;
                         PlayState.mainPlayer.Attribute.mGoodsList.TryGetValue(this.mNonPersistenLogicMember.mCurrentJingYanWuPingOriName, out info);
                         // The step is capped at the amount the player owns. If 3 are left and the
                         // step is 10, it becomes 3. A missing goods entry leaves the step
                         // unchanged.
-                        if ((info != null) && (num2 > info.mCount))
+                        if ((info != null) && (step > info.mCount))
                         {
-                            num2 = info.mCount;
+                            step = info.mCount;
                         }
                         // Resetting only the interval timer, not the total, keeps the step growing
                         // for as long as the press continues.
@@ -1161,31 +1161,31 @@ namespace PridaTec
                         // This takes the first inactive label from the pool of nine. If all nine
                         // are still playing, the message stays queued. The timer still resets, so
                         // the next try comes one second later.
-                        GameObject obj2 = this.mNonPersistenLogicMember.mAllWaveWordTopGameObject.Find(x => !x.activeSelf);
-                        if (null != obj2)
+                        GameObject topLabel = this.mNonPersistenLogicMember.mAllWaveWordTopGameObject.Find(x => !x.activeSelf);
+                        if (null != topLabel)
                         {
-                            obj2.SetActive(true);
+                            topLabel.SetActive(true);
                             waveUpWord word = this.mNonPersistenLogicMember.mAllWaveWordTopMsg.Dequeue();
                             // The NGUI colour tag shows top messages in green. Bottom messages use
                             // red.
-                            obj2.GetComponent<UILabel>().text = "[00FF00]" + word.word;
-                            obj2.GetComponent<TweenPosition>().ResetToBeginning();
-                            obj2.GetComponent<TweenAlpha>().ResetToBeginning();
-                            obj2.GetComponent<TweenPosition>().PlayForward();
-                            obj2.GetComponent<TweenAlpha>().PlayForward();
-                            obj2.GetComponent<ActiveOtherGameObject>().Reset();
+                            topLabel.GetComponent<UILabel>().text = "[00FF00]" + word.word;
+                            topLabel.GetComponent<TweenPosition>().ResetToBeginning();
+                            topLabel.GetComponent<TweenAlpha>().ResetToBeginning();
+                            topLabel.GetComponent<TweenPosition>().PlayForward();
+                            topLabel.GetComponent<TweenAlpha>().PlayForward();
+                            topLabel.GetComponent<ActiveOtherGameObject>().Reset();
                             // The extra icon appears only when both the atlas and the sprite name
                             // are set. Otherwise it is hidden, so a pooled label does not keep a
                             // previous message's icon.
                             if ((word.extAtalas != "") && (word.extSprite != ""))
                             {
-                                GameObject gameObject = obj2.transform.FindChild(this.mWaveUpExtIcon).gameObject;
-                                gameObject.SetActive(true);
-                                CommonUtils.SetIcon(gameObject.GetComponent<UISprite>(), word.extAtalas, word.extSprite);
+                                GameObject extIcon = topLabel.transform.FindChild(this.mWaveUpExtIcon).gameObject;
+                                extIcon.SetActive(true);
+                                CommonUtils.SetIcon(extIcon.GetComponent<UISprite>(), word.extAtalas, word.extSprite);
                             }
                             else
                             {
-                                obj2.transform.FindChild(this.mWaveUpExtIcon).gameObject.SetActive(false);
+                                topLabel.transform.FindChild(this.mWaveUpExtIcon).gameObject.SetActive(false);
                             }
                         }
                         this.mNonPersistenLogicMember.mWaveWordTopDeltaTime = 0f;
@@ -1203,16 +1203,16 @@ namespace PridaTec
                     this.mNonPersistenLogicMember.mWaveWordBottomDeltaTime += fDeltaTime;
                     if (this.mNonPersistenLogicMember.mWaveWordBottomDeltaTime > 1f)
                     {
-                        GameObject obj3 = this.mNonPersistenLogicMember.mAllWaveWordBottomGameObject.Find(x => !x.activeSelf);
-                        if (null != obj3)
+                        GameObject bottomLabel = this.mNonPersistenLogicMember.mAllWaveWordBottomGameObject.Find(x => !x.activeSelf);
+                        if (null != bottomLabel)
                         {
-                            obj3.SetActive(true);
-                            obj3.GetComponent<UILabel>().text = "[FF0000]" + this.mNonPersistenLogicMember.mAllWaveWordBottomMsg.Dequeue();
-                            obj3.GetComponent<TweenPosition>().ResetToBeginning();
-                            obj3.GetComponent<TweenAlpha>().ResetToBeginning();
-                            obj3.GetComponent<TweenPosition>().PlayForward();
-                            obj3.GetComponent<TweenAlpha>().PlayForward();
-                            obj3.GetComponent<ActiveOtherGameObject>().Reset();
+                            bottomLabel.SetActive(true);
+                            bottomLabel.GetComponent<UILabel>().text = "[FF0000]" + this.mNonPersistenLogicMember.mAllWaveWordBottomMsg.Dequeue();
+                            bottomLabel.GetComponent<TweenPosition>().ResetToBeginning();
+                            bottomLabel.GetComponent<TweenAlpha>().ResetToBeginning();
+                            bottomLabel.GetComponent<TweenPosition>().PlayForward();
+                            bottomLabel.GetComponent<TweenAlpha>().PlayForward();
+                            bottomLabel.GetComponent<ActiveOtherGameObject>().Reset();
                         }
                         this.mNonPersistenLogicMember.mWaveWordBottomDeltaTime = 0f;
                     }
@@ -1333,34 +1333,34 @@ namespace PridaTec
                     case EEventName.EN_WUJIANG_ATTRIBUTEUPDATE_STAR:
                     {
                         int newStar = System.Convert.ToInt32(evt.GetParam("Value"));
-                        bool flag = true;
-                        int num4 = 1;
+                        bool rowFull = true;
+                        int slot = 1;
                         // The flag stays true only if every star slot up to the view upper bound
                         // is active. That means the row of stars is full and must break before it
                         // can restart at a higher tier.
-                        while (num4 <= WuJiangUpStarProperty.GetStarViewUpper())
+                        while (slot <= WuJiangUpStarProperty.GetStarViewUpper())
                         {
-                            flag &= this.mUI2DBase.GameObject.transform.FindChild(this.mWuJiangStar + "/" + num4.ToString()).gameObject.activeSelf;
-                            num4++;
+                            rowFull &= this.mUI2DBase.GameObject.transform.FindChild(this.mWuJiangStar + "/" + slot.ToString()).gameObject.activeSelf;
+                            slot++;
                         }
                         // On a full row, the post-upgrade refresh is not run here. Update runs it
                         // later, once the broken-star animation reaches its end sprite. Otherwise
                         // UpstarPostEvent runs at once.
-                        if (flag)
+                        if (rowFull)
                         {
                             for (int j = 1; j <= WuJiangUpStarProperty.GetStarViewUpper(); j++)
                             {
-                                GameObject obj2 = this.mUI2DBase.GameObject.transform.FindChild(this.mWuJiangStar + "/" + j.ToString()).gameObject;
+                                GameObject starSlot = this.mUI2DBase.GameObject.transform.FindChild(this.mWuJiangStar + "/" + j.ToString()).gameObject;
                                 // Each broken-star row is chosen by newStar / 5 - 1, so 10 stars
                                 // uses row 1 and 15 stars uses row 2. Column 0 is the atlas,
                                 // column 1 is the frame name prefix, column 2 is the sprite name
                                 // that ends the effect, and column 3 is the frame rate.
-                                obj2.GetComponent<UISprite>().atlas = CommonUtils.LoadAtlas(Singleton<WuJianStarCommonInfo>.GetSingleton().mBrokenStarEffect[(newStar / 5) - 1, 0]);
-                                UISpriteAnimation component = obj2.GetComponent<UISpriteAnimation>();
-                                component.namePrefix = Singleton<WuJianStarCommonInfo>.GetSingleton().mBrokenStarEffect[(newStar / 5) - 1, 1];
-                                component.framesPerSecond = System.Convert.ToInt32(Singleton<WuJianStarCommonInfo>.GetSingleton().mBrokenStarEffect[(newStar / 5) - 1, 3]);
-                                component.ResetToBeginning();
-                                component.enabled = true;
+                                starSlot.GetComponent<UISprite>().atlas = CommonUtils.LoadAtlas(Singleton<WuJianStarCommonInfo>.GetSingleton().mBrokenStarEffect[(newStar / 5) - 1, 0]);
+                                UISpriteAnimation brokenStarAnimation = starSlot.GetComponent<UISpriteAnimation>();
+                                brokenStarAnimation.namePrefix = Singleton<WuJianStarCommonInfo>.GetSingleton().mBrokenStarEffect[(newStar / 5) - 1, 1];
+                                brokenStarAnimation.framesPerSecond = System.Convert.ToInt32(Singleton<WuJianStarCommonInfo>.GetSingleton().mBrokenStarEffect[(newStar / 5) - 1, 3]);
+                                brokenStarAnimation.ResetToBeginning();
+                                brokenStarAnimation.enabled = true;
                             }
                             // These three fields hand the pending upgrade to Update.
                             // mStarPoSuiStartSpriteName is the sprite Update waits for on the
@@ -1387,35 +1387,35 @@ namespace PridaTec
                     }
                     case EEventName.EN_SHOW_WAVEWORD:
                     {
-                        string str = evt.GetParam("Dir") as string;
+                        string dir = evt.GetParam("Dir") as string;
                         // If the event has an extSprite list, it goes to the top queue whatever
                         // Dir says. Plain strings go to the top or bottom queue only when Dir is
                         // exactly "Top" or "Bottom". Any other Dir is dropped.
                         if (evt.HasParam("extSprite"))
                         {
-                            List<waveUpWord> list = (List<waveUpWord>) evt.GetParam("extSprite");
-                            for (int m = 0; m < list.Count; m++)
+                            List<waveUpWord> extWords = (List<waveUpWord>) evt.GetParam("extSprite");
+                            for (int m = 0; m < extWords.Count; m++)
                             {
-                                this.mNonPersistenLogicMember.mAllWaveWordTopMsg.Enqueue(list[m]);
+                                this.mNonPersistenLogicMember.mAllWaveWordTopMsg.Enqueue(extWords[m]);
                             }
                         }
-                        else if ("Top" == str)
+                        else if ("Top" == dir)
                         {
-                            List<string> list2 = (List<string>) evt.GetParam("MSG");
-                            for (int n = 0; n < list2.Count; n++)
+                            List<string> topMsgs = (List<string>) evt.GetParam("MSG");
+                            for (int n = 0; n < topMsgs.Count; n++)
                             {
                                 waveUpWord item = new waveUpWord {
-                                    word = list2[n]
+                                    word = topMsgs[n]
                                 };
                                 this.mNonPersistenLogicMember.mAllWaveWordTopMsg.Enqueue(item);
                             }
                         }
-                        else if ("Bottom" == str)
+                        else if ("Bottom" == dir)
                         {
-                            List<string> list3 = (List<string>) evt.GetParam("MSG");
-                            for (int num7 = 0; num7 < list3.Count; num7++)
+                            List<string> bottomMsgs = (List<string>) evt.GetParam("MSG");
+                            for (int msgIndex = 0; msgIndex < bottomMsgs.Count; msgIndex++)
                             {
-                                this.mNonPersistenLogicMember.mAllWaveWordBottomMsg.Enqueue(list3[num7]);
+                                this.mNonPersistenLogicMember.mAllWaveWordBottomMsg.Enqueue(bottomMsgs[msgIndex]);
                             }
                         }
                         break;
