@@ -15,7 +15,7 @@ namespace PridaTec
 
       public static int OpenLib(ILuaState lua)
       {
-        	NameFuncPair[] array = new NameFuncPair[]
+        	NameFuncPair[] funcs = new NameFuncPair[]
         	{
           new NameFuncPair("GetTypeName", new CSharpFunctionDelegate(GetTypeName)),
 		      new NameFuncPair("GetResId",new CSharpFunctionDelegate( GetResId)), 
@@ -68,7 +68,7 @@ namespace PridaTec
           new NameFuncPair("GetGameObjectPath", new CSharpFunctionDelegate(GetGameObjectPath)),
           new NameFuncPair("Track", new CSharpFunctionDelegate(Track))
 	};
-	((ILuaAuxLib)lua).L_NewLib(array);
+	((ILuaAuxLib)lua).L_NewLib(funcs);
 	return 1;
 }
 
@@ -278,8 +278,8 @@ static int GetMagicAttackAbsorb(ILuaState lua)
 static int SetPhysicsAttackAbsorb(ILuaState lua)
 {
 	Unit u = (Unit)((ILuaAPI)lua).ToUserData(1);
-	float num = (float)((ILuaAPI)lua).ToNumber(2);
-	u.SetPhysicsAttackAbsorb(num);
+	float absorb = (float)((ILuaAPI)lua).ToNumber(2);
+	u.SetPhysicsAttackAbsorb(absorb);
 	// Returns 1 without pushing a value, so Lua receives whatever value is on top of the stack,
 	// here the number argument.
 	return 1;
@@ -288,8 +288,8 @@ static int SetPhysicsAttackAbsorb(ILuaState lua)
 static int SetMagicAttackAbsorb(ILuaState lua)
 {
 	Unit u = (Unit)((ILuaAPI)lua).ToUserData(1);
-	float num = (float)((ILuaAPI)lua).ToNumber(2);
-	u.SetMagicAttackAbsorb(num);
+	float absorb = (float)((ILuaAPI)lua).ToNumber(2);
+	u.SetMagicAttackAbsorb(absorb);
 	return 1;
 }
 
@@ -323,31 +323,31 @@ static int BindEffect(ILuaState lua)
     // The prefab is instantiated unparented and then attached to the unit's model, so the effect
     // follows the unit; local position, rotation and scale are reset so the prefab's own offsets
     // do not carry over.
-    GameObject p = GameObject.Instantiate(ResourceControl.ResourceManager.LoadPrefab(name)) as GameObject;
-	p.transform.parent = unit.GetDynamicModel().GetGameObject().gameObject.transform;
-	p.transform.localPosition = new Vector3(0, 0, 0);
-	p.transform.localScale = new Vector3(1, 1, 1);
-	p.transform.localRotation = Quaternion.identity;
+    GameObject effect = GameObject.Instantiate(ResourceControl.ResourceManager.LoadPrefab(name)) as GameObject;
+	effect.transform.parent = unit.GetDynamicModel().GetGameObject().gameObject.transform;
+	effect.transform.localPosition = new Vector3(0, 0, 0);
+	effect.transform.localScale = new Vector3(1, 1, 1);
+	effect.transform.localRotation = Quaternion.identity;
     if (gray)
     {
-        Singleton<SceneEffectManager>.GetSingleton().EnableGrayEffect(true, p);
+        Singleton<SceneEffectManager>.GetSingleton().EnableGrayEffect(true, effect);
     }
-    ((ILuaAPI)lua).PushLightUserData(p);
+    ((ILuaAPI)lua).PushLightUserData(effect);
     return 1;
 }
 
 static int UnBindEffect(ILuaState lua)
 {
-	GameObject obj = ((ILuaAPI)lua).ToObject(1) as GameObject;
+	GameObject effect = ((ILuaAPI)lua).ToObject(1) as GameObject;
     // The gray flag must match the one given to BindEffect so the gray effect is turned off before
     // the object is destroyed.
     if (((ILuaAPI)lua).ToBoolean(2))
     {
-        Singleton<SceneEffectManager>.GetSingleton().EnableGrayEffect(false, obj);
+        Singleton<SceneEffectManager>.GetSingleton().EnableGrayEffect(false, effect);
     }
 	// DestroyImmediate removes the object at once, so the same reference must not be used again in
 	// this frame.
-	UnityEngine.Object.DestroyImmediate(obj);
+	UnityEngine.Object.DestroyImmediate(effect);
     return 1;
 }
 
@@ -357,19 +357,19 @@ static int BindEffectAutoDestory(ILuaState lua)
     string name = ((ILuaAPI)lua).ToString(2);
     float time =Convert.ToSingle(((ILuaAPI)lua).ToNumber(3));
 	bool gray = ((ILuaAPI)lua).ToBoolean(4);
-    GameObject p = GameObject.Instantiate(ResourceControl.ResourceManager.LoadPrefab(name)) as GameObject;
+    GameObject effect = GameObject.Instantiate(ResourceControl.ResourceManager.LoadPrefab(name)) as GameObject;
 	// The timer component is added before parenting; mLight carries the gray flag so the object
 	// can undo the gray effect when it destroys itself.
-	DelayDestorySelf tmp = p.AddComponent<DelayDestorySelf>();
-	tmp.mDelayTime = time;
-	tmp.mLight = gray;
-	p.transform.parent = unit.GetDynamicModel().GetGameObject().gameObject.transform;
-	p.transform.localPosition = new Vector3(0, 0, 0);
-	p.transform.localScale = new Vector3(1, 1, 1);
-	p.transform.localRotation = Quaternion.identity;
+	DelayDestorySelf selfDestroy = effect.AddComponent<DelayDestorySelf>();
+	selfDestroy.mDelayTime = time;
+	selfDestroy.mLight = gray;
+	effect.transform.parent = unit.GetDynamicModel().GetGameObject().gameObject.transform;
+	effect.transform.localPosition = new Vector3(0, 0, 0);
+	effect.transform.localScale = new Vector3(1, 1, 1);
+	effect.transform.localRotation = Quaternion.identity;
 	if (gray)
 	{
-		Singleton<SceneEffectManager>.GetSingleton().EnableGrayEffect(true, p);
+		Singleton<SceneEffectManager>.GetSingleton().EnableGrayEffect(true, effect);
 	}
     // Pushes nothing, since the object destroys itself and scripts get no handle to it.
     return 0;

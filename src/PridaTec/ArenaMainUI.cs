@@ -269,8 +269,8 @@ namespace PridaTec
 				PublicEnum.MoneyType.MT_JinBi
 			});
 			this.mEventReceiver.RegisterEvent(EEventName.EN_Battle_ActProto);
-			Transform transform = this.mUI2DBase.GameObject.transform.FindChild("JiFenAward");
-			this.mNonPersistenLogicMember.mBaoXiangObj = transform.FindChild("BaoXiang").gameObject;
+			Transform jiFenAwardRoot = this.mUI2DBase.GameObject.transform.FindChild("JiFenAward");
+			this.mNonPersistenLogicMember.mBaoXiangObj = jiFenAwardRoot.FindChild("BaoXiang").gameObject;
 			this.mNonPersistenLogicMember.mGoBaoXiang = this.mNonPersistenLogicMember.mBaoXiangObj.GetComponent<NGUIParticle>();
 			this.mNonPersistenLogicMember.mGoBaoXiang.HandleCreate(ArenaMainUI.mBaoXiangModelName);
 			this.mNonPersistenLogicMember.mAnimator = this.mNonPersistenLogicMember.mGoBaoXiang.mInstance.GetComponent<Animator>();
@@ -378,11 +378,11 @@ namespace PridaTec
 			else if (evt.GetName() == EEventName.EN_ENTER_DATING_FINISH)
 			{
 				PublicEnum.ERegionType regionType = Region.getRegionType(PlayState.regionResId);
-				PublicEnum.ERegionType regionType2 = Region.getRegionType(PlayState.preRegionResId);
+				PublicEnum.ERegionType preRegionType = Region.getRegionType(PlayState.preRegionResId);
 				// Coming back to the main city from an arena battle reopens the lobby. A tutorial
 				// that is not a dungeon tutorial opens the leisure and tutorial screens instead. A
 				// Diffrent match type is excluded.
-				if (regionType == PublicEnum.ERegionType.ERT_MainCity && regionType2 == PublicEnum.ERegionType.ERT_ARENA && BattlefieldMatchUI.mLeiXing != LoadingUI.DuoQiLeiXing.Diffrent)
+				if (regionType == PublicEnum.ERegionType.ERT_MainCity && preRegionType == PublicEnum.ERegionType.ERT_ARENA && BattlefieldMatchUI.mLeiXing != LoadingUI.DuoQiLeiXing.Diffrent)
 				{
 					if (!PlayState.mainPlayer.mCompleteMember.mArenaInfo.IsJiaoXue)
 					{
@@ -396,18 +396,18 @@ namespace PridaTec
 						Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<JJCJiaoXueMainUI>().Open(null);
 					}
 				}
-				else if (regionType == PublicEnum.ERegionType.ERT_MainCity && regionType2 == PublicEnum.ERegionType.ETR_OFFLINE_ARENA && BattlefieldMatchUI.mLeiXing != LoadingUI.DuoQiLeiXing.Diffrent)
+				else if (regionType == PublicEnum.ERegionType.ERT_MainCity && preRegionType == PublicEnum.ERegionType.ETR_OFFLINE_ARENA && BattlefieldMatchUI.mLeiXing != LoadingUI.DuoQiLeiXing.Diffrent)
 				{
 					Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<ArenaEnter>().Open(true);
 					Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<JJCPaiMingPVPUI>().Open();
 				}
 				else if (regionType == PublicEnum.ERegionType.ERT_MainCity)
 				{
-					MsgActProtos msgActProtos2 = new MsgActProtos();
-					msgActProtos2.act_type = eActType.AT_ARENA;
-					msgActProtos2.arena = new MsgArenaProto();
-					msgActProtos2.arena.sub_proto = MsgArenaProto.eSubProtoID.ARENA_PLAYER_DATA_UPDATE;
-					Singleton<NetworkManager>.GetSingleton().Send(NET_MSG_C2S.NET_C2SMsgActProto, msgActProtos2, ENetSession.ENS_C2S);
+					MsgActProtos msgActProtos = new MsgActProtos();
+					msgActProtos.act_type = eActType.AT_ARENA;
+					msgActProtos.arena = new MsgArenaProto();
+					msgActProtos.arena.sub_proto = MsgArenaProto.eSubProtoID.ARENA_PLAYER_DATA_UPDATE;
+					Singleton<NetworkManager>.GetSingleton().Send(NET_MSG_C2S.NET_C2SMsgActProto, msgActProtos, ENetSession.ENS_C2S);
 				}
 			}
 			else if (evt.GetName() == EEventName.EN_CLOSE_ARENAMAIN_UI)
@@ -439,16 +439,16 @@ namespace PridaTec
 			// The stored variable is a string. Empty means none and maps to 0, which hides the
 			// preview panel.
 			string playerVaris = PlayState.mainPlayer.GetPlayerVaris("ArenaPreTiShiId");
-			int num = Convert.ToInt32((playerVaris == "") ? "0" : playerVaris);
+			int preTiShiId = Convert.ToInt32((playerVaris == "") ? "0" : playerVaris);
 			Transform trans = this.mUI2DBase.GameObject.transform.FindChild("SysOpenTishi");
-			if (num == 0)
+			if (preTiShiId == 0)
 			{
 				trans.gameObject.SetActive(false);
 				return;
 			}
 			UIEventListener.Get(trans.gameObject).onClick = new UIEventListener.VoidDelegate(this.SysOpenClick);
 			trans.gameObject.GetComponent<UISprite>().ResetAndUpdateAnchors();
-			UpcomingList upcomingList = Singleton<UpcomingListkMrg>.GetSingleton().GstSysOpenParm(num);
+			UpcomingList upcomingList = Singleton<UpcomingListkMrg>.GetSingleton().GstSysOpenParm(preTiShiId);
 			OpeningCondition openingConditionById = Singleton<OpeningConditionProperty>.GetSingleton().GetOpeningConditionById(upcomingList.Opnelevel);
 			trans.gameObject.SetActive(true);
 			Singleton<UIAssetDelayCommandMgr>.GetSingleton().SetDelayTexture(this, trans.FindChild("SysIcon").GetComponent<UITexture>(), upcomingList.uiIcon, null, 2, delegate(UITexture tex)
@@ -480,29 +480,29 @@ namespace PridaTec
 				{
 					trans.FindChild("Particle").GetComponent<NGUIParticle>().HandleDelete();
 				}
-				TweenPosition component = trans.gameObject.GetComponent<TweenPosition>();
-				component.enabled = true;
-				component.to = trans.localPosition;
+				TweenPosition positionTween = trans.gameObject.GetComponent<TweenPosition>();
+				positionTween.enabled = true;
+				positionTween.to = trans.localPosition;
 				// Slides in horizontally from x = 0 to the panel's laid-out position, keeping its
 				// y.
-				component.from = new Vector3(0f, component.to.y, 0f);
-				component.ResetToBeginning();
-				component.PlayForward();
-				TweenRotation component2 = trans.gameObject.GetComponent<TweenRotation>();
-				component2.enabled = true;
-				component2.ResetToBeginning();
-				component2.PlayForward();
-				component2.SetOnFinished(delegate()
+				positionTween.from = new Vector3(0f, positionTween.to.y, 0f);
+				positionTween.ResetToBeginning();
+				positionTween.PlayForward();
+				TweenRotation rotationTween = trans.gameObject.GetComponent<TweenRotation>();
+				rotationTween.enabled = true;
+				rotationTween.ResetToBeginning();
+				rotationTween.PlayForward();
+				rotationTween.SetOnFinished(delegate()
 				{
 					if (trans.FindChild("Particle").GetComponent<NGUIParticle>().mInstance == null)
 					{
 						trans.FindChild("Particle").GetComponent<NGUIParticle>().HandleCreate(null);
 					}
 				});
-				TweenScale component3 = trans.gameObject.GetComponent<TweenScale>();
-				component3.enabled = true;
-				component3.ResetToBeginning();
-				component3.PlayForward();
+				TweenScale scaleTween = trans.gameObject.GetComponent<TweenScale>();
+				scaleTween.enabled = true;
+				scaleTween.ResetToBeginning();
+				scaleTween.PlayForward();
 			}
 			else if (trans.FindChild("Particle").GetComponent<NGUIParticle>().mInstance == null)
 			{
@@ -583,9 +583,9 @@ namespace PridaTec
 			}
 		}
 
-		private void OnClickEm(GameObject obj)
+		private void OnClickEm(GameObject button)
 		{
-			GuideUI.Instance().GuideEnd(obj.GetInstanceID());
+			GuideUI.Instance().GuideEnd(button.GetInstanceID());
 			Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<BuZhenUI>().Open(PlayState.mainPlayer.mCompleteMember.GetFormationType(eFormationType.FORMATION_TYPE_ARENA_1), -1, null);
 		}
 
@@ -607,9 +607,9 @@ namespace PridaTec
 			Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<ArenaBattleReport>().Open();
 		}
 
-		private void OnClickRward(GameObject obj)
+		private void OnClickRward(GameObject button)
 		{
-			GuideUI.Instance().GuideEnd(obj.GetInstanceID());
+			GuideUI.Instance().GuideEnd(button.GetInstanceID());
 			Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<ArenaPrizeUI>().Open();
 			Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<ArenaPrizeUI>().Refresh();
 		}
@@ -643,17 +643,17 @@ namespace PridaTec
 				this.mNonPersistenLogicMember.mJiangBei.text = ArenaMainUI.mLastBeiCount.ToString();
 				if (nJiangBei != ArenaMainUI.mLastBeiCount)
 				{
-					UILabel component = this.mUI2DBase.GetComponent<UILabel>(this.mUI2DBase.GameObject.transform, this.mJiangBeiChangeUp);
-					UILabel base_label = this.mUI2DBase.GetComponent<UILabel>(this.mUI2DBase.GameObject.transform, this.mJiangBeiChangeDown);
+					UILabel upLabel = this.mUI2DBase.GetComponent<UILabel>(this.mUI2DBase.GameObject.transform, this.mJiangBeiChangeUp);
+					UILabel downLabel = this.mUI2DBase.GetComponent<UILabel>(this.mUI2DBase.GameObject.transform, this.mJiangBeiChangeDown);
 					if (ArenaMainUI.mLastBeiCount > nJiangBei)
 					{
 						this.mUI2DBase.GetTransform(this.mUI2DBase.GameObject.transform, this.mJiangBeiChangeDown).gameObject.SetActive(true);
-						base_label.text = "-" + (beginbei - nowbei);
-						base_label.gameObject.GetComponent<TweenAlpha>().ResetToBeginning();
-						base_label.gameObject.GetComponent<TweenAlpha>().PlayForward();
-						base_label.gameObject.GetComponent<TweenPosition>().ResetToBeginning();
-						base_label.gameObject.GetComponent<TweenPosition>().PlayForward();
-						base_label.gameObject.GetComponent<TweenPosition>().SetOnFinished(delegate
+						downLabel.text = "-" + (beginbei - nowbei);
+						downLabel.gameObject.GetComponent<TweenAlpha>().ResetToBeginning();
+						downLabel.gameObject.GetComponent<TweenAlpha>().PlayForward();
+						downLabel.gameObject.GetComponent<TweenPosition>().ResetToBeginning();
+						downLabel.gameObject.GetComponent<TweenPosition>().PlayForward();
+						downLabel.gameObject.GetComponent<TweenPosition>().SetOnFinished(delegate
 						{
 							this.mNonPersistenLogicMember.mJiangBei.text = nowbei.ToString();
 							this.mNonPersistenLogicMember.mJiangBei.gameObject.GetComponent<TweenScale>().ResetToBeginning();
@@ -663,12 +663,12 @@ namespace PridaTec
 					else
 					{
 						this.mUI2DBase.GetTransform(this.mUI2DBase.GameObject.transform, this.mJiangBeiChangeUp).gameObject.SetActive(true);
-						component.text = "+" + (nowbei - beginbei);
-						component.gameObject.GetComponent<TweenAlpha>().ResetToBeginning();
-						component.gameObject.GetComponent<TweenAlpha>().PlayForward();
-						component.gameObject.GetComponent<TweenPosition>().ResetToBeginning();
-						component.gameObject.GetComponent<TweenPosition>().PlayForward();
-						component.gameObject.GetComponent<TweenPosition>().SetOnFinished(delegate
+						upLabel.text = "+" + (nowbei - beginbei);
+						upLabel.gameObject.GetComponent<TweenAlpha>().ResetToBeginning();
+						upLabel.gameObject.GetComponent<TweenAlpha>().PlayForward();
+						upLabel.gameObject.GetComponent<TweenPosition>().ResetToBeginning();
+						upLabel.gameObject.GetComponent<TweenPosition>().PlayForward();
+						upLabel.gameObject.GetComponent<TweenPosition>().SetOnFinished(delegate
 						{
 							this.mNonPersistenLogicMember.mJiangBei.text = nowbei.ToString();
 							this.mNonPersistenLogicMember.mJiangBei.gameObject.GetComponent<TweenScale>().ResetToBeginning();
@@ -686,7 +686,7 @@ namespace PridaTec
 			if (this.mState == UIModulesState.open)
 			{
 				ArenaStageProperty arenaStageById = Singleton<ArenaStagePropertyMgr>.GetSingleton().GetArenaStageById(stage);
-				UISprite component = this.mUI2DBase.GameObject.transform.FindChild("FindMatchPlayerBtn").gameObject.GetComponent<UISprite>();
+				this.mUI2DBase.GameObject.transform.FindChild("FindMatchPlayerBtn").gameObject.GetComponent<UISprite>();
 				this.mNonPersistenLogicMember.mDuanWeiName.text = arenaStageById.mName;
 				// mBigTeamID is 1-based. It indexes the colour and alpha tables at mBigTeamID - 1.
 				ArenaInfo.ArenaStageColor[arenaStageById.mBigTeamID - 1].ApplyColor(this.mNonPersistenLogicMember.mDuanWeiName);
@@ -700,13 +700,13 @@ namespace PridaTec
 			{
 				// Win rate is truncated to a whole percent, and 0 games shows 0%. Example: 7 wins
 				// and 3 losses give 70.
-				int num = nVictory + nFail;
-				float num2 = 0f;
-				if (num != 0)
+				int battleCount = nVictory + nFail;
+				float winRate = 0f;
+				if (battleCount != 0)
 				{
-					num2 = (float)nVictory / (float)num;
+					winRate = (float)nVictory / (float)battleCount;
 				}
-				this.mNonPersistenLogicMember.mShengLvName.text = string.Format(StrTable.getStr(100267u, "Code.txt"), (int)(num2 * 100f), nVictory, nFail);
+				this.mNonPersistenLogicMember.mShengLvName.text = string.Format(StrTable.getStr(100267u, "Code.txt"), (int)(winRate * 100f), nVictory, nFail);
 			}
 		}
 
@@ -714,11 +714,11 @@ namespace PridaTec
 		{
 			if (this.mState == UIModulesState.open)
 			{
-				Transform transform = this.mUI2DBase.FindChild("Exp");
-				transform.FindChild("Label").gameObject.GetComponent<UILabel>().text = string.Format("Lv.{0}", PlayState.mainPlayer.Attribute.mLevel);
+				Transform expRoot = this.mUI2DBase.FindChild("Exp");
+				expRoot.FindChild("Label").gameObject.GetComponent<UILabel>().text = string.Format("Lv.{0}", PlayState.mainPlayer.Attribute.mLevel);
 				RoleLevelUpgradeCfg roleLevelUpgradeCfg = Singleton<RoleLevelUpgradeCfgMgr>.GetSingleton().mRoleLevelUpgradeCfg[PlayState.mainPlayer.Attribute.mLevel];
 				// A level with 0 required experience shows a full bar and avoids dividing by zero.
-				transform.FindChild("JinDu").gameObject.GetComponent<UISlider>().value = ((roleLevelUpgradeCfg.mExperience == 0) ? 1f : ((float)PlayState.mainPlayer.Attribute.mCurExp / (float)roleLevelUpgradeCfg.mExperience));
+				expRoot.FindChild("JinDu").gameObject.GetComponent<UISlider>().value = ((roleLevelUpgradeCfg.mExperience == 0) ? 1f : ((float)PlayState.mainPlayer.Attribute.mCurExp / (float)roleLevelUpgradeCfg.mExperience));
 			}
 		}
 
@@ -755,10 +755,10 @@ namespace PridaTec
 		private void SysOpenClick(GameObject obj)
 		{
 			string playerVaris = PlayState.mainPlayer.GetPlayerVaris("ArenaPreTiShiId");
-			int num = Convert.ToInt32((playerVaris == "") ? "0" : playerVaris);
-			if (num != 0)
+			int preTiShiId = Convert.ToInt32((playerVaris == "") ? "0" : playerVaris);
+			if (preTiShiId != 0)
 			{
-				Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<OpenGamePlayNewUI>().Open(num);
+				Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<OpenGamePlayNewUI>().Open(preTiShiId);
 			}
 		}
 
@@ -775,11 +775,11 @@ namespace PridaTec
 				CCMsgOpenCardBaoXiang cCMsgOpenCardBaoXiang = new CCMsgOpenCardBaoXiang();
 				cCMsgOpenCardBaoXiang.type = 3;
 				Singleton<NetworkManager>.GetSingleton().Send(NET_MSG_C2S.NET_CCMsgRequestOpenCardBaoXiang, cCMsgOpenCardBaoXiang, ENetSession.ENS_C2S);
-				Transform transform = this.mUI2DBase.GameObject.transform.FindChild("JiFenAward");
+				Transform jiFenAwardRoot = this.mUI2DBase.GameObject.transform.FindChild("JiFenAward");
 				// Hides the five crown objects still left from the last animation.
 				for (int i = 0; i < 5; i++)
 				{
-					transform.FindChild(i.ToString()).gameObject.SetActive(false);
+					jiFenAwardRoot.FindChild(i.ToString()).gameObject.SetActive(false);
 				}
 				return;
 			}
@@ -836,29 +836,29 @@ namespace PridaTec
 
 		private void SetShuXian(int cur, int total)
 		{
-			Transform transform = this.mUI2DBase.FindChild("JiFenAward").FindChild("JinDu");
+			Transform jinDuBar = this.mUI2DBase.FindChild("JiFenAward").FindChild("JinDu");
 			// The first call caches the five ticks named "0".."4" under JinDu. Later calls reuse
 			// the list until Destroy clears it.
 			if (this.mNonPersistenLogicMember.mListShuXian.Count == 0)
 			{
 				for (int i = 0; i < 5; i++)
 				{
-					this.mNonPersistenLogicMember.mListShuXian.Add(transform.FindChild(Convert.ToString(i)).gameObject);
+					this.mNonPersistenLogicMember.mListShuXian.Add(jinDuBar.FindChild(Convert.ToString(i)).gameObject);
 				}
 			}
 			// Tick spacing across a 167-unit wide bar split into total segments. Example: total 5
 			// gives 33.4 units per segment, so ticks k = 1..4 sit at -49.2, -15.8, 17.6 and 51.0.
-			float num = 167f / (float)total;
+			float tickSpacing = 167f / (float)total;
 			// A bar of total segments needs total - 1 dividers. When the five prefab ticks are not
 			// enough, clones of the first tick are added and named by their index.
 			if (total - 1 > this.mNonPersistenLogicMember.mListShuXian.Count)
 			{
 				for (int j = this.mNonPersistenLogicMember.mListShuXian.Count; j < total - 1; j++)
 				{
-					GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.mNonPersistenLogicMember.mListShuXian[0]);
-					gameObject.name = j.ToString();
-					CommonUtils.AddChild(transform.gameObject, gameObject);
-					this.mNonPersistenLogicMember.mListShuXian.Add(gameObject);
+					GameObject tick = UnityEngine.Object.Instantiate<GameObject>(this.mNonPersistenLogicMember.mListShuXian[0]);
+					tick.name = j.ToString();
+					CommonUtils.AddChild(jinDuBar.gameObject, tick);
+					this.mNonPersistenLogicMember.mListShuXian.Add(tick);
 				}
 			}
 			for (int k = 1; k <= this.mNonPersistenLogicMember.mListShuXian.Count; k++)
@@ -868,7 +868,7 @@ namespace PridaTec
 				if (k < cur && k < total)
 				{
 					this.mNonPersistenLogicMember.mListShuXian[k - 1].SetActive(true);
-					this.mNonPersistenLogicMember.mListShuXian[k - 1].transform.localPosition = new Vector3(-82.6f + (float)k * num, 0f, 0f);
+					this.mNonPersistenLogicMember.mListShuXian[k - 1].transform.localPosition = new Vector3(-82.6f + (float)k * tickSpacing, 0f, 0f);
 				}
 				else
 				{
@@ -924,13 +924,13 @@ namespace PridaTec
 			// Progress is drawn first without the points from the last battle. Each crown
 			// animation below then adds one point back, so the bar fills step by step from this
 			// starting value.
-			int num = PlayState.mainPlayer.mCompleteMember.mArenaInfo.mCurScore - PlayState.mainPlayer.mCompleteMember.mArenaInfo.mCurBattleScore;
-			transRoot.FindChild("JinDu").gameObject.GetComponent<UISprite>().fillAmount = (float)num / (float)Singleton<ArenaProperty>.GetSingleton().MaxJFForBaoXiang;
-			transRoot.FindChild("JinDu/Label").gameObject.GetComponent<UILabel>().text = string.Format("{0}/{1}", num, Singleton<ArenaProperty>.GetSingleton().MaxJFForBaoXiang);
-			this.SetShuXian(num, Singleton<ArenaProperty>.GetSingleton().MaxJFForBaoXiang);
+			int startScore = PlayState.mainPlayer.mCompleteMember.mArenaInfo.mCurScore - PlayState.mainPlayer.mCompleteMember.mArenaInfo.mCurBattleScore;
+			transRoot.FindChild("JinDu").gameObject.GetComponent<UISprite>().fillAmount = (float)startScore / (float)Singleton<ArenaProperty>.GetSingleton().MaxJFForBaoXiang;
+			transRoot.FindChild("JinDu/Label").gameObject.GetComponent<UILabel>().text = string.Format("{0}/{1}", startScore, Singleton<ArenaProperty>.GetSingleton().MaxJFForBaoXiang);
+			this.SetShuXian(startScore, Singleton<ArenaProperty>.GetSingleton().MaxJFForBaoXiang);
 			// The full-bar effect reflects the pre-battle value. The crown callbacks may add it
 			// later.
-			if (num >= Singleton<ArenaProperty>.GetSingleton().MaxJFForBaoXiang)
+			if (startScore >= Singleton<ArenaProperty>.GetSingleton().MaxJFForBaoXiang)
 			{
 				if (this.mNonPersistenLogicMember.mFullEffect.mInstance != null)
 				{
@@ -948,7 +948,7 @@ namespace PridaTec
 			// animation plays once per battle result and not on every refresh.
 			if (PlayState.mainPlayer.mCompleteMember.mArenaInfo.mCurBattleScore > 0)
 			{
-				this.mNonPersistenLogicMember.mTempJinDu = num;
+				this.mNonPersistenLogicMember.mTempJinDu = startScore;
 				// At most five crowns animate, because JiFenAward has only children "0".."4". Any
 				// points beyond five are never shown one by one.
 				for (int i = 0; i < PlayState.mainPlayer.mCompleteMember.mArenaInfo.mCurBattleScore; i++)
@@ -957,18 +957,18 @@ namespace PridaTec
 					{
 						break;
 					}
-					Transform transform = transRoot.FindChild(i.ToString());
-					transform.gameObject.SetActive(true);
+					Transform crown = transRoot.FindChild(i.ToString());
+					crown.gameObject.SetActive(true);
 					// Each crown flies to a random point inside mRect. The first TweenPosition
 					// ends there and the second starts there, so the two tweens join up.
 					Vector3 to = new Vector3(UnityEngine.Random.Range(ArenaMainUI.mRect.xMin, ArenaMainUI.mRect.xMax), UnityEngine.Random.Range(ArenaMainUI.mRect.yMin, ArenaMainUI.mRect.yMax), 0f);
-					TweenPosition[] components = transform.gameObject.GetComponents<TweenPosition>();
+					TweenPosition[] components = crown.gameObject.GetComponents<TweenPosition>();
 					components[0].to = to;
 					components[1].from = to;
 					// Runs when each crown's scale tween ends: it moves the shown progress up by
 					// one and replays the pickup effect. The full-bar effect is added only when
 					// the count reaches the maximum exactly.
-					transform.gameObject.GetComponent<TweenScale>().SetOnFinished(delegate
+					crown.gameObject.GetComponent<TweenScale>().SetOnFinished(delegate
 					{
 						this.mNonPersistenLogicMember.mTempJinDu++;
 						transRoot.FindChild("JinDu").gameObject.GetComponent<UISprite>().fillAmount = (float)this.mNonPersistenLogicMember.mTempJinDu / (float)Singleton<ArenaProperty>.GetSingleton().MaxJFForBaoXiang;

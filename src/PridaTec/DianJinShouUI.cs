@@ -173,18 +173,18 @@ namespace PridaTec
                     mNonPersistenLogicMember.mBaoJiPanleUI.Show();
                     mNonPersistenLogicMember.mBaoJiPanleUI.GameObject.SetActive(false);
                     UIEventListener.Get(mNonPersistenLogicMember.mBaoJiPanleUI.GameObject.transform.FindChild("Beijing").gameObject).onClick += HideBaoJiPanle;
-                    int num = 0;
+                    int nextPrice = 0;
                     // The price of the next purchase is keyed by its 1-based count for today. When
                     // no entry exists, the value stays 0 and falls back to the entry keyed Count -
                     // 1. For example, with 5 entries and 7 purchases made, key 8 is missing and
                     // the entry keyed 4 is used.
-                    Singleton<BuyXXXInRMBProperty>.GetSingleton().mDictBuyJinBi.TryGetValue(PlayState.mainPlayer.Attribute.mBuyJinBiToday + 1, out num);
-                    if (num == 0 && PlayState.mainPlayer.Attribute.mBuyJinBiToday + 1 > 0)
+                    Singleton<BuyXXXInRMBProperty>.GetSingleton().mDictBuyJinBi.TryGetValue(PlayState.mainPlayer.Attribute.mBuyJinBiToday + 1, out nextPrice);
+                    if (nextPrice == 0 && PlayState.mainPlayer.Attribute.mBuyJinBiToday + 1 > 0)
                     {
-                        num = Singleton<BuyXXXInRMBProperty>.GetSingleton().mDictBuyJinBi[Singleton<BuyXXXInRMBProperty>.GetSingleton().mDictBuyJinBi.Count - 1];
+                        nextPrice = Singleton<BuyXXXInRMBProperty>.GetSingleton().mDictBuyJinBi[Singleton<BuyXXXInRMBProperty>.GetSingleton().mDictBuyJinBi.Count - 1];
                     }
                     mNonPersistenLogicMember.mZuanShiCount = mUI2DBase.GameObject.transform.FindChild(mZuanShiCount).GetComponent<UILabel>();
-                    mNonPersistenLogicMember.mZuanShiCount.text = num.ToString();
+                    mNonPersistenLogicMember.mZuanShiCount.text = nextPrice.ToString();
                     Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, CommonUtils.GetTransform(mUI2DBase.GameObject, mClose).gameObject, 1, new UIEventListener.VoidDelegate[] { OnClickClose }, null, null, false);
                     Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, CommonUtils.GetTransform(mUI2DBase.GameObject, mTenTimeBtn).gameObject, 1, new UIEventListener.VoidDelegate[] { OnClickTenTimeBtn }, null, null, false);
                     Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, CommonUtils.GetTransform(mUI2DBase.GameObject, mOneTimeBtn).gameObject, 1, new UIEventListener.VoidDelegate[] { OnClickOneTimeBtn }, null, null, false);
@@ -279,15 +279,15 @@ namespace PridaTec
             {
                 return;
             }
-            int num = 0;
+            int nextPrice = 0;
             // This uses the same next-price lookup and fallback as Open, so the label matches what
             // a single purchase will cost.
-            Singleton<BuyXXXInRMBProperty>.GetSingleton().mDictBuyJinBi.TryGetValue(PlayState.mainPlayer.Attribute.mBuyJinBiToday + 1, out num);
-            if (num == 0 && PlayState.mainPlayer.Attribute.mBuyJinBiToday + 1 > 0)
+            Singleton<BuyXXXInRMBProperty>.GetSingleton().mDictBuyJinBi.TryGetValue(PlayState.mainPlayer.Attribute.mBuyJinBiToday + 1, out nextPrice);
+            if (nextPrice == 0 && PlayState.mainPlayer.Attribute.mBuyJinBiToday + 1 > 0)
             {
-                num = Singleton<BuyXXXInRMBProperty>.GetSingleton().mDictBuyJinBi[Singleton<BuyXXXInRMBProperty>.GetSingleton().mDictBuyJinBi.Count - 1];
+                nextPrice = Singleton<BuyXXXInRMBProperty>.GetSingleton().mDictBuyJinBi[Singleton<BuyXXXInRMBProperty>.GetSingleton().mDictBuyJinBi.Count - 1];
             }
-            mNonPersistenLogicMember.mZuanShiCount.text = num.ToString();
+            mNonPersistenLogicMember.mZuanShiCount.text = nextPrice.ToString();
             mNonPersistenLogicMember.mShengYuCount.text = string.Format(StrTable.getStr(100359u, "Code.txt"), Singleton<VipManager>.GetSingleton().BuyJinBiMaxTimesEveryday - PlayState.mainPlayer.Attribute.mBuyJinBiToday, Singleton<VipManager>.GetSingleton().BuyJinBiMaxTimesEveryday);
             mUI2DBase.GameObject.transform.FindChild(mTenTimeBtnCount).GetComponent<UILabel>().text = ((Singleton<VipManager>.GetSingleton().BuyJinBiMaxTimesEveryday - PlayState.mainPlayer.Attribute.mBuyJinBiToday >= 10) ? StrTable.getStr(100501u, "Code.txt") : string.Format(StrTable.getStr(100502u, "Code.txt"), Singleton<VipManager>.GetSingleton().BuyJinBiMaxTimesEveryday - PlayState.mainPlayer.Attribute.mBuyJinBiToday));
         }
@@ -299,7 +299,7 @@ namespace PridaTec
 
         private void OnClickTenTimeBtn(GameObject go)
         {
-            int num = 0;
+            int totalPrice = 0;
             // Sum the price of each of the next ten purchases, skipping any that would pass the
             // daily limit. With 3 left today, only purchases +1 to +3 are added to the total.
             for (int i = 1; i <= 10; i++)
@@ -312,15 +312,15 @@ namespace PridaTec
                     {
                         value = Singleton<BuyXXXInRMBProperty>.GetSingleton().mDictBuyJinBi[Singleton<BuyXXXInRMBProperty>.GetSingleton().mDictBuyJinBi.Count - 1];
                     }
-                    num += value;
+                    totalPrice += value;
                 }
             }
             // A total of 0 means nothing is buyable, so the funds warning is skipped and the limit
             // check that follows handles that case.
-            if (num > PlayState.mainPlayer.Attribute.mCurRMB + PlayState.mainPlayer.Attribute.mCurRealRMB && num != 0)
+            if (totalPrice > PlayState.mainPlayer.Attribute.mCurRMB + PlayState.mainPlayer.Attribute.mCurRealRMB && totalPrice != 0)
             {
                 Singleton<UISoundManager>.GetSingleton().PlayUISound("UISounds/UIS_005", UISoundManager.UISoundType._continue);
-                Singleton<MsgBox>.GetSingleton().ShowTwoButtonCancle(StrTable.getStr(100026u, "Code.txt"), string.Format(StrTable.getStr(100503u, "Code.txt"), num), "", StrTable.getStr(100096u, "Code.txt"), StrTable.getStr(100099u, "Code.txt"), delegate (UI2DBase self)
+                Singleton<MsgBox>.GetSingleton().ShowTwoButtonCancle(StrTable.getStr(100026u, "Code.txt"), string.Format(StrTable.getStr(100503u, "Code.txt"), totalPrice), "", StrTable.getStr(100096u, "Code.txt"), StrTable.getStr(100099u, "Code.txt"), delegate (UI2DBase self)
                 {
                     Singleton<MsgBox>.GetSingleton().Hide(self);
                 }, delegate (UI2DBase self)
@@ -341,9 +341,9 @@ namespace PridaTec
                 event2.AddParam("MSG", StrTable.getStr(100504u, "Code.txt"));
                 Singleton<EventManager>.GetSingleton().PostEvent(event2);
             }
-            else if (PlayState.mainPlayer.Attribute.mCurRMB < num && PlayState.mainPlayer.Attribute.GetAllRMB() >= num && PlayState.mainPlayer.mCompleteMember.CurUsRDTips)
+            else if (PlayState.mainPlayer.Attribute.mCurRMB < totalPrice && PlayState.mainPlayer.Attribute.GetAllRMB() >= totalPrice && PlayState.mainPlayer.mCompleteMember.CurUsRDTips)
             {
-                Singleton<MsgBox>.GetSingleton().ShowTwoButtonCancleAndBaoCunForBuyGoods(StrTable.getStr(100026u, "Code.txt"), num, num - PlayState.mainPlayer.Attribute.mCurRMB, StrTable.getStr(100096u, "Code.txt"), StrTable.getStr(100176u, "Code.txt"), delegate (UI2DBase self)
+                Singleton<MsgBox>.GetSingleton().ShowTwoButtonCancleAndBaoCunForBuyGoods(StrTable.getStr(100026u, "Code.txt"), totalPrice, totalPrice - PlayState.mainPlayer.Attribute.mCurRMB, StrTable.getStr(100096u, "Code.txt"), StrTable.getStr(100176u, "Code.txt"), delegate (UI2DBase self)
                 {
                     Singleton<MsgBox>.GetSingleton().Hide(self);
                 }, delegate (UI2DBase self)
@@ -376,18 +376,18 @@ namespace PridaTec
 
         private void OnClickOneTimeBtn(GameObject go)
         {
-            int num = 0;
-            Singleton<BuyXXXInRMBProperty>.GetSingleton().mDictBuyJinBi.TryGetValue(PlayState.mainPlayer.Attribute.mBuyJinBiToday + 1, out num);
-            if (num == 0 && PlayState.mainPlayer.Attribute.mBuyJinBiToday + 1 > 0)
+            int price = 0;
+            Singleton<BuyXXXInRMBProperty>.GetSingleton().mDictBuyJinBi.TryGetValue(PlayState.mainPlayer.Attribute.mBuyJinBiToday + 1, out price);
+            if (price == 0 && PlayState.mainPlayer.Attribute.mBuyJinBiToday + 1 > 0)
             {
-                num = Singleton<BuyXXXInRMBProperty>.GetSingleton().mDictBuyJinBi[Singleton<BuyXXXInRMBProperty>.GetSingleton().mDictBuyJinBi.Count - 1];
+                price = Singleton<BuyXXXInRMBProperty>.GetSingleton().mDictBuyJinBi[Singleton<BuyXXXInRMBProperty>.GetSingleton().mDictBuyJinBi.Count - 1];
             }
             // Both currencies together are compared against the single price before the limit is
             // checked, so being short on funds is reported first.
-            if (num > PlayState.mainPlayer.Attribute.mCurRMB + PlayState.mainPlayer.Attribute.mCurRealRMB)
+            if (price > PlayState.mainPlayer.Attribute.mCurRMB + PlayState.mainPlayer.Attribute.mCurRealRMB)
             {
                 Singleton<UISoundManager>.GetSingleton().PlayUISound("UISounds/UIS_005", UISoundManager.UISoundType._continue);
-                Singleton<MsgBox>.GetSingleton().ShowTwoButtonCancle(StrTable.getStr(100026u, "Code.txt"), string.Format(StrTable.getStr(100503u, "Code.txt"), num), "", StrTable.getStr(100096u, "Code.txt"), StrTable.getStr(100099u, "Code.txt"), delegate (UI2DBase self)
+                Singleton<MsgBox>.GetSingleton().ShowTwoButtonCancle(StrTable.getStr(100026u, "Code.txt"), string.Format(StrTable.getStr(100503u, "Code.txt"), price), "", StrTable.getStr(100096u, "Code.txt"), StrTable.getStr(100099u, "Code.txt"), delegate (UI2DBase self)
                 {
                     Singleton<MsgBox>.GetSingleton().Hide(self);
                 }, delegate (UI2DBase self)
@@ -408,9 +408,9 @@ namespace PridaTec
                 event3.AddParam("MSG", StrTable.getStr(100504u, "Code.txt"));
                 Singleton<EventManager>.GetSingleton().PostEvent(event3);
             }
-            else if (PlayState.mainPlayer.Attribute.mCurRMB < num && PlayState.mainPlayer.Attribute.GetAllRMB() >= num && PlayState.mainPlayer.mCompleteMember.CurUsRDTips)
+            else if (PlayState.mainPlayer.Attribute.mCurRMB < price && PlayState.mainPlayer.Attribute.GetAllRMB() >= price && PlayState.mainPlayer.mCompleteMember.CurUsRDTips)
             {
-                Singleton<MsgBox>.GetSingleton().ShowTwoButtonCancleAndBaoCunForBuyGoods(StrTable.getStr(100026u, "Code.txt"), num, num - PlayState.mainPlayer.Attribute.mCurRMB, StrTable.getStr(100096u, "Code.txt"), StrTable.getStr(100176u, "Code.txt"), delegate (UI2DBase self)
+                Singleton<MsgBox>.GetSingleton().ShowTwoButtonCancleAndBaoCunForBuyGoods(StrTable.getStr(100026u, "Code.txt"), price, price - PlayState.mainPlayer.Attribute.mCurRMB, StrTable.getStr(100096u, "Code.txt"), StrTable.getStr(100176u, "Code.txt"), delegate (UI2DBase self)
                 {
                     Singleton<MsgBox>.GetSingleton().Hide(self);
                 }, delegate (UI2DBase self)
@@ -443,7 +443,7 @@ namespace PridaTec
         /// </summary>
         public void GetBuyJinBiRetMsg(CCMsgBuyJinBi_OneRet msg, bool isLianChou, int index)
         {
-            NGUIParticle nGUIParticle = null;
+            NGUIParticle die = null;
             // A ratio of exactly 1 means no multiplier and shows the plain text. Any other ratio
             // shows the boosted text.
             if (msg.ratio == 1)
@@ -460,8 +460,8 @@ namespace PridaTec
             {
                 CommonUtils.GetTransform(mNonPersistenLogicMember.mBaoJiPanleUI, mDanChou).gameObject.SetActive(true);
                 CommonUtils.GetTransform(mNonPersistenLogicMember.mBaoJiPanleUI, mShiLian).gameObject.SetActive(false);
-                nGUIParticle = CommonUtils.GetComponent<NGUIParticle>(mNonPersistenLogicMember.mBaoJiPanleUI, mSaiZiModelParticle);
-                nGUIParticle.HandleCreate("DJS_shaizi");
+                die = CommonUtils.GetComponent<NGUIParticle>(mNonPersistenLogicMember.mBaoJiPanleUI, mSaiZiModelParticle);
+                die.HandleCreate("DJS_shaizi");
             }
             else
             {
@@ -469,8 +469,8 @@ namespace PridaTec
                 CommonUtils.GetTransform(mNonPersistenLogicMember.mBaoJiPanleUI, mShiLian).gameObject.SetActive(true);
                 // For the ten-purchase view each die lives under its own child, named by appending
                 // the index to the effect path, for example "LianChou/Effect3" for index 3.
-                nGUIParticle = CommonUtils.GetComponent<NGUIParticle>(mNonPersistenLogicMember.mBaoJiPanleUI, mSaiZiModelOfShiLian + index);
-                nGUIParticle.HandleCreate("DJS_shaizi");
+                die = CommonUtils.GetComponent<NGUIParticle>(mNonPersistenLogicMember.mBaoJiPanleUI, mSaiZiModelOfShiLian + index);
+                die.HandleCreate("DJS_shaizi");
             }
             if (msg.ratio >= 6)
             {
@@ -484,15 +484,15 @@ namespace PridaTec
             }
             // The particle model is authored at unit scale and has to be enlarged to show inside
             // the 2D panel.
-            nGUIParticle.mInstance.transform.localScale = new Vector3(100f, 100f, 100f);
+            die.mInstance.transform.localScale = new Vector3(100f, 100f, 100f);
             // Set the end face now as well, so a die shows its result even before Update snaps it
             // at the end of the spin.
-            nGUIParticle.mInstance.transform.rotation = Quaternion.Euler(mRotationVec.x, mRotationVec.y, mRotationVec.z);
+            die.mInstance.transform.rotation = Quaternion.Euler(mRotationVec.x, mRotationVec.y, mRotationVec.z);
             // The rotation and the particle are added at the same position in two parallel lists,
             // because Update pairs them by index when the spin ends. Adding to one list without
             // the other would give the dice the wrong end faces.
             mNonPersistenLogicMember.mListRotationVec.Add(mRotationVec);
-            mNonPersistenLogicMember.mListSaiziParticle.Add(nGUIParticle);
+            mNonPersistenLogicMember.mListSaiziParticle.Add(die);
             mNonPersistenLogicMember.mBaoJiPanleUI.GameObject.SetActive(true);
             isRotation = true;
             // Refresh after each result so the cost, remaining count and ten-purchase label follow

@@ -15,13 +15,13 @@ namespace PridaTec
 	{
 		public GetTiLiProperty(string[] item)
 		{
-			int num = 1;
-			this.ID = Convert.ToInt32(item[num++]);
+			int column = 1;
+			this.ID = Convert.ToInt32(item[column++]);
 			// Begin and end times are minutes since midnight, for example 750 is 12:30.
-			this.mBeginTime = Convert.ToInt32(item[num++]);
-			this.mEndTime = Convert.ToInt32(item[num++]);
-			this.mTiLiCount = Convert.ToInt32(item[num++]);
-			this.mNeedRmb = Convert.ToInt32(item[num++]);
+			this.mBeginTime = Convert.ToInt32(item[column++]);
+			this.mEndTime = Convert.ToInt32(item[column++]);
+			this.mTiLiCount = Convert.ToInt32(item[column++]);
+			this.mNeedRmb = Convert.ToInt32(item[column++]);
 		}
 
 		public int mBeginTime;
@@ -38,16 +38,16 @@ namespace PridaTec
 		public GetTiLiPropertyMgr()
 		{
 			StreamReader reader = new StreamReader(ResourceManager.Open(@"GameData/GetTiLi.txt"), Encoding.UTF8);
-			for (string text1 = reader.ReadLine(); text1 != null; text1 = reader.ReadLine())
+			for (string line = reader.ReadLine(); line != null; line = reader.ReadLine())
 			{
-				char[] chArray1 = new char[] { '\t' };
-				string[] textArray1 = text1.Split(chArray1, StringSplitOptions.RemoveEmptyEntries);
+				char[] separators = new char[] { '\t' };
+				string[] fields = line.Split(separators, StringSplitOptions.RemoveEmptyEntries);
 				// Only rows whose first field is "#" are data. A later row with a repeated ID
 				// replaces the earlier one.
-				if ((textArray1.Length != 0) && ("#" == textArray1[0]))
+				if ((fields.Length != 0) && ("#" == fields[0]))
 				{
-					GetTiLiProperty property1 = new GetTiLiProperty(textArray1);
-					this.mGetTiLiDict[property1.ID] = property1;
+					GetTiLiProperty property = new GetTiLiProperty(fields);
+					this.mGetTiLiDict[property.ID] = property;
 				}
 			}
 		}
@@ -59,20 +59,20 @@ namespace PridaTec
 		/// </summary>
 		public DateTime GetNextTime(DateTime time)
 		{
-			DateTime time2 = new DateTime();
-			DateTime time3 = new DateTime();
+			DateTime nextTime = new DateTime();
+			DateTime yesterdayLastStart = new DateTime();
 			if (this.mGetTiLiDict.Count != 0)
 			{
-				DateTime time4 = time.AddDays(-1.0);
-				time3 = new DateTime(time4.Year, time4.Month, time4.Day, this.mGetTiLiDict[this.mGetTiLiDict.Count - 1].mBeginTime / 60, this.mGetTiLiDict[this.mGetTiLiDict.Count - 1].mBeginTime % 60, 0);
+				DateTime yesterday = time.AddDays(-1.0);
+				yesterdayLastStart = new DateTime(yesterday.Year, yesterday.Month, yesterday.Day, this.mGetTiLiDict[this.mGetTiLiDict.Count - 1].mBeginTime / 60, this.mGetTiLiDict[this.mGetTiLiDict.Count - 1].mBeginTime % 60, 0);
 			}
 
 			foreach (var pair in this.mGetTiLiDict)
 			{
 				// The hour is mBeginTime / 60 and the minute is mBeginTime % 60, so 1260 gives
 				// 21:00.
-				time2 = new DateTime(time.Year, time.Month, time.Day, pair.Value.mBeginTime / 60, pair.Value.mBeginTime % 60, 0);
-				if (CommonUtils.TimeNow < time2)
+				nextTime = new DateTime(time.Year, time.Month, time.Day, pair.Value.mBeginTime / 60, pair.Value.mBeginTime % 60, 0);
+				if (CommonUtils.TimeNow < nextTime)
 				{
 					break;
 				}
@@ -80,10 +80,10 @@ namespace PridaTec
 
 			if (time.Hour < 5)
 			{
-				time2 = time3;
+				nextTime = yesterdayLastStart;
 			}
 
-			return time2;
+			return nextTime;
 		}
 	}
 }

@@ -162,8 +162,8 @@ namespace PridaTec
 
             // A hidden orthographic copy of the scene camera, used only to project unit positions.
             // It is disabled so it never renders.
-            GameObject obj = new GameObject("ScreenDetectCamera", typeof(UnityEngine.Camera));
-            mNonPersistenLogicMember.ScreenDetectCamera = obj.GetComponent<UnityEngine.Camera>();
+            GameObject cameraObject = new GameObject("ScreenDetectCamera", typeof(UnityEngine.Camera));
+            mNonPersistenLogicMember.ScreenDetectCamera = cameraObject.GetComponent<UnityEngine.Camera>();
             mNonPersistenLogicMember.ScreenDetectCamera.CopyFrom(CameraManager.GetSingleton().Camera);
             mNonPersistenLogicMember.ScreenDetectCamera.enabled = false;
             mNonPersistenLogicMember.ScreenDetectCamera.orthographic = true;
@@ -278,10 +278,10 @@ namespace PridaTec
                 if (mNonPersistenLogicMember.mIndicateObjs[redOrBlue].Count <= start[redOrBlue])
                 {
                     // 新建添加                  
-                    GameObject obj = (GameObject)GameObject.Instantiate(ResourceManager.LoadPrefabCareLocal(mIndicateItemName));
-                    CommonUtils.GetComponent<UISprite>(obj, "UI").spriteName = mNonPersistenLogicMember.mUnits[i].mRed ? "ZD_gwmb" : "ZD_dymb";
-                    CommonUtils.AddChild(mUI2DBase.GameObject, obj);
-                    mNonPersistenLogicMember.mIndicateObjs[redOrBlue].Add(obj);
+                    GameObject marker = (GameObject)GameObject.Instantiate(ResourceManager.LoadPrefabCareLocal(mIndicateItemName));
+                    CommonUtils.GetComponent<UISprite>(marker, "UI").spriteName = mNonPersistenLogicMember.mUnits[i].mRed ? "ZD_gwmb" : "ZD_dymb";
+                    CommonUtils.AddChild(mUI2DBase.GameObject, marker);
+                    mNonPersistenLogicMember.mIndicateObjs[redOrBlue].Add(marker);
                 }
 
                 GameObject indicateObj = mNonPersistenLogicMember.mIndicateObjs[redOrBlue][start[redOrBlue]];
@@ -326,14 +326,14 @@ namespace PridaTec
                 {
                     indicateObj.transform.localPosition = new Vector3(coordY, coordX, 0);
 
-                    Vector2 vector = new Vector2(coordY, coordX);
+                    Vector2 direction = new Vector2(coordY, coordX);
 
-                    vector.Normalize();
+                    direction.Normalize();
 
                     // Turns the direction into a z angle. The sign of y picks the half-plane.
                     // 52.72 scales radians to roughly degrees (57.3 would be exact), and -90 lines
                     // up the sprite's own rotation.
-                    indicateObj.transform.localRotation = Quaternion.Euler(0, 0, Math.Abs(vector.y) / vector.y * ((float)Math.Acos(vector.x) * 52.72f) - 90);
+                    indicateObj.transform.localRotation = Quaternion.Euler(0, 0, Math.Abs(direction.y) / direction.y * ((float)Math.Acos(direction.x) * 52.72f) - 90);
                 }
             }
 

@@ -501,8 +501,8 @@ namespace PridaTec
             // 淡入
             if ( UIModulesState.open == mState )
             {
-                GameObject obj = mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mPlayMethod).gameObject;
-                TweenAlpha tweenFrom = obj.AddComponent<TweenAlpha>();
+                GameObject playMethod = mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mPlayMethod).gameObject;
+                TweenAlpha tweenFrom = playMethod.AddComponent<TweenAlpha>();
                 tweenFrom.from = 0;
                 tweenFrom.to = 1;
                 tweenFrom.style = UITweener.Style.Once;
@@ -511,7 +511,7 @@ namespace PridaTec
                 keyframesFrom[0] = new Keyframe( 0, 0, 0, 1 );
                 keyframesFrom[1] = new Keyframe(1, 1, 1, 0);
                 tweenFrom.animationCurve = new AnimationCurve(keyframesFrom);
-                obj.SetActive(true );
+                playMethod.SetActive(true );
                 // The fade-in lasts 1 s, and the text then stays visible for 1 s more; real time
                 // is used so timeScale does not matter.
                 yield return new WaitForSecondsRealtime(2);
@@ -520,11 +520,11 @@ namespace PridaTec
             // 淡出
             if ( UIModulesState.open == mState )
             {
-                GameObject obj = mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mPlayMethod).gameObject;
+                GameObject playMethod = mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mPlayMethod).gameObject;
                 // The old tween is removed first so two TweenAlpha components never fight over the
                 // alpha.
-                GameObject.DestroyImmediate(obj.GetComponent<TweenAlpha>() );
-                TweenAlpha tweenTo = obj.AddComponent<TweenAlpha>();
+                GameObject.DestroyImmediate(playMethod.GetComponent<TweenAlpha>() );
+                TweenAlpha tweenTo = playMethod.AddComponent<TweenAlpha>();
                 tweenTo.from = 1;
                 tweenTo.to = 0;
                 tweenTo.style = UITweener.Style.Once;
@@ -536,7 +536,7 @@ namespace PridaTec
                 tweenTo.animationCurve = new AnimationCurve(keyframesTo);
                 
                 yield return new WaitForSecondsRealtime(1);
-                obj.SetActive( false );
+                playMethod.SetActive( false );
             }
 
             // The state is checked again after each wait, because Close can run while the
