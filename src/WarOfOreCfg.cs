@@ -124,8 +124,8 @@ Singleton<WarOfOreCfg>{
 
 	public WarOfOreCfg()
 	{
-		System.IO.Stream s = ResourceControl.ResourceManager.Open("GameData/WarOfOreCfg.txt");
-		StreamReader fr = new StreamReader(s, Encoding.UTF8);
+		System.IO.Stream stream = ResourceControl.ResourceManager.Open("GameData/WarOfOreCfg.txt");
+		StreamReader fr = new StreamReader(stream, Encoding.UTF8);
 		string line;
 		string[] split = null;
 		Queue<string> valueInfo = new Queue<string>();
@@ -142,8 +142,8 @@ Singleton<WarOfOreCfg>{
 		}
 		fr.Close();
 		fr.Dispose();
-		s.Close();
-		s.Dispose();		
+		stream.Close();
+		stream.Dispose();		
 		
 		// Each Dequeue takes the next value in file order; fewer lines than fields throws
 		// InvalidOperationException, and a non-numeric token throws FormatException.
@@ -216,59 +216,59 @@ Singleton<WarOfOreCfg>{
 		// threshold count, next amount = int.MaxValue.
 		string[] numbers = GongHuiHongLi.Split('|');
 		var size = numbers.Length-1;
-		WarOfOreHongLi temp = new WarOfOreHongLi(size,int.Parse(numbers[size]),numbers.Length,int.MaxValue);
+		WarOfOreHongLi hongLi = new WarOfOreHongLi(size,int.Parse(numbers[size]),numbers.Length,int.MaxValue);
 		for (int i = 0; i < numbers.Length; i++)
 		{
-			int num = int.Parse(numbers[i]);
+			int threshold = int.Parse(numbers[i]);
 			// The first threshold not below number sets the level. With "10|20|30", number 15
 			// gives Level 2, MonJingShu 10, NextLevel 3, NextMonJingShu 20.
-			if(number<=num)
+			if(number<=threshold)
 			{
-				temp.Level = i+1;
+				hongLi.Level = i+1;
 
 				if (i==0)
 				{
-					temp.MonJingShu = 0;
+					hongLi.MonJingShu = 0;
 				}
 				else
 				{
-					temp.MonJingShu = int.Parse(numbers[i - 1]);
+					hongLi.MonJingShu = int.Parse(numbers[i - 1]);
 				}
 
-				temp.NextLevel = temp.Level + 1;
+				hongLi.NextLevel = hongLi.Level + 1;
 				// i + 1 is at most numbers.Length here, so this branch is never taken.
 				if (i + 1 > numbers.Length)
 				{
-					temp.NextMonJingShu = 100000;
+					hongLi.NextMonJingShu = 100000;
 				}
 				else
 				{
-					temp.NextMonJingShu = int.Parse(numbers[i]);
+					hongLi.NextMonJingShu = int.Parse(numbers[i]);
 				}
 
 				// Level is capped at max - 1 with the tier bounds from entries max-2 and max-1, so
 				// max must be between 2 and numbers.Length or indexing throws.
-				if (temp.Level>= max)
+				if (hongLi.Level>= max)
 				{
-					temp.Level = max - 1;
-					temp.NextLevel = max;
-					temp.MonJingShu = int.Parse(numbers[max-1-1]);
-					temp.NextMonJingShu = int.Parse(numbers[max-1]);
+					hongLi.Level = max - 1;
+					hongLi.NextLevel = max;
+					hongLi.MonJingShu = int.Parse(numbers[max-1-1]);
+					hongLi.NextMonJingShu = int.Parse(numbers[max-1]);
 				}
 
-				return temp;
+				return hongLi;
 			}
 		}
 
 		// Applies the same cap when number is above every threshold.
-		if (temp.Level >= max)
+		if (hongLi.Level >= max)
 		{
-			temp.Level = max - 1;
-			temp.NextLevel = max;
-			temp.MonJingShu = int.Parse(numbers[max-1 - 1]);
-			temp.NextMonJingShu = int.Parse(numbers[max-1]);
+			hongLi.Level = max - 1;
+			hongLi.NextLevel = max;
+			hongLi.MonJingShu = int.Parse(numbers[max-1 - 1]);
+			hongLi.NextMonJingShu = int.Parse(numbers[max-1]);
 		}
-		return temp;
+		return hongLi;
     }
 	//根据个人魔晶的排名得到下标数（获得个人排行奖励下标）
 	public int GetGeRenJiangLiByRank(int rank)
@@ -279,10 +279,10 @@ Singleton<WarOfOreCfg>{
 		var juli = int.Parse(numbers[numbers.Length - 1].Split('_')[1]);
 		for (int i = 0; i < numbers.Length; i++)
 		{
-			var temp = int.Parse(numbers[i].Split('_')[0]);
+			var entryRank = int.Parse(numbers[i].Split('_')[0]);
 			// If rank is below the first entry's rank, i is 0 and numbers[-1] throws
 			// IndexOutOfRangeException.
-			if(rank< temp)
+			if(rank< entryRank)
 			{
 				juli = int.Parse(numbers[i-1].Split('_')[1]);
 				return juli;

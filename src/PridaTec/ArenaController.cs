@@ -404,20 +404,20 @@ namespace PridaTec
             if (mTeamID == 1)
             {
                 mCameraCtrl.setOffSetYaw(180);
-                GameObject obj = GameObject.Find("canHidden1");
-                if (obj != null)
+                GameObject canHidden = GameObject.Find("canHidden1");
+                if (canHidden != null)
                 {
-                    obj.SetActive(false);
+                    canHidden.SetActive(false);
                 }
                 GetComponent<MoveMainCommanderComponent>().IsRotateCamera = true;
             }
             else
             {
                 mCameraCtrl.setOffSetYaw(0);
-                GameObject obj = GameObject.Find("canHidden2");
-                if (obj != null)
+                GameObject canHidden = GameObject.Find("canHidden2");
+                if (canHidden != null)
                 {
-                    obj.SetActive(false);
+                    canHidden.SetActive(false);
                 }
             }
         }

@@ -409,10 +409,10 @@ namespace PridaTec
                 9, new UIEventListener.VoidDelegate[] { mBtn_OkOnClick }, null, null, false);
             CommonUtils.GetComponent<NGUIParticle>(mUI2DBase, mParticle).HandleCreate(null);
 
-            GameObject obj = CommonUtils.GetGameObject(mUI2DBase, mJianTou);
+            GameObject arrow = CommonUtils.GetGameObject(mUI2DBase, mJianTou);
             // Toggling the arrow off and on restarts its components.
-            obj.SetActive(false);
-            obj.SetActive(true);
+            arrow.SetActive(false);
+            arrow.SetActive(true);
         }
 
         private void mBtn_OkOnClick(GameObject go)

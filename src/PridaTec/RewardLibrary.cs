@@ -231,8 +231,8 @@ namespace PridaTec
                     // radio is in ten-thousandths and the result is truncated, not rounded. For
                     // example mNum 3 with radio 5000 gives (int)1.5 = 1, and mNum 1 with 9999
                     // gives 0.
-                    int num = (int)(info.mNum * (radio / 10000f));
-                    item.FillData(info.mType, info.mID, num);
+                    int scaledNum = (int)(info.mNum * (radio / 10000f));
+                    item.FillData(info.mType, info.mID, scaledNum);
                     rewardItems.Add(item);
                 }
             }

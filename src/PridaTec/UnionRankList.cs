@@ -149,7 +149,7 @@ namespace PridaTec
             mWrap.minIndex = -info.items.Count +1;
             mWrap.maxIndex = 0;
             mWrap.onInitializeItem = WrapCallBack;
-            UnityEngine.GameObject obj = ResourceControl.ResourceManager.LoadPrefabCareLocal(mRankListItem);
+            UnityEngine.GameObject itemPrefab = ResourceControl.ResourceManager.LoadPrefabCareLocal(mRankListItem);
             // At most six row objects are kept; extras beyond the item count are destroyed from
             // the end.
             int index = info.items.Count > 6 ? 6 : info.items.Count;
@@ -163,7 +163,7 @@ namespace PridaTec
                 UnionRankListItem item = null;
                 if (mNonPersistenLogicMember.mItems.Count <= i)
                 {
-                    UnityEngine.GameObject go = UnityEngine.Object.Instantiate(obj) as UnityEngine.GameObject;
+                    UnityEngine.GameObject go = UnityEngine.Object.Instantiate(itemPrefab) as UnityEngine.GameObject;
                     go.name = info.items[i].rank.ToString();
                     item = new UnionRankListItem(mBaseUI, go);
                     CommonUtils.AddChild(mContent.gameObject, go);
