@@ -226,15 +226,15 @@ namespace PridaTec
 
         private static int OpenLightSpecialGameObject(ILuaState lua)
         {
-            GameObject gameObject = lua.ToUserData(1) as GameObject;
-            Singleton<SceneEffectManager>.GetSingleton().EnableGrayEffect(true, gameObject);
+            GameObject target = lua.ToUserData(1) as GameObject;
+            Singleton<SceneEffectManager>.GetSingleton().EnableGrayEffect(true, target);
             return 0;
         }
 
         private static int CloseLightSpecialGameObject(ILuaState lua)
         {
-            GameObject gameObject = lua.ToUserData(1) as GameObject;
-            Singleton<SceneEffectManager>.GetSingleton().EnableGrayEffect(false, gameObject);
+            GameObject target = lua.ToUserData(1) as GameObject;
+            Singleton<SceneEffectManager>.GetSingleton().EnableGrayEffect(false, target);
             return 0;
         }
 
@@ -300,10 +300,10 @@ namespace PridaTec
         private static int SetSpecifiedGameObjectActive(ILuaState lua)
         {
             string path = lua.ToString(1);
-            bool flag = lua.ToBoolean(2);
+            bool active = lua.ToBoolean(2);
             // Inactive objects are located through their nearest active ancestor; a missing path
             // throws.
-            FindIncludingInactive(path).gameObject.SetActive(flag);
+            FindIncludingInactive(path).gameObject.SetActive(active);
             return 0;
         }
 

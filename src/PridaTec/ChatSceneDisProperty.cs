@@ -64,17 +64,17 @@ namespace PridaTec
         {
             Stream stream = ResourceControl.ResourceManager.Open("GameData/SceneChat.txt");
             StreamReader streamReader = new StreamReader(stream, Encoding.UTF8);
-            string text = null;
-            while ((text = streamReader.ReadLine()) != null)
+            string line = null;
+            while ((line = streamReader.ReadLine()) != null)
             {
                 char[] separator = new char[]
                 {
 					'\t'
 				};
-                string[] array = text.Split(separator, StringSplitOptions.RemoveEmptyEntries);
-                if (array.Length != 0 && "#" == array[0])
+                string[] fields = line.Split(separator, StringSplitOptions.RemoveEmptyEntries);
+                if (fields.Length != 0 && "#" == fields[0])
                 {
-                    ChatSceneDisCfg cfg = new ChatSceneDisCfg(array);
+                    ChatSceneDisCfg cfg = new ChatSceneDisCfg(fields);
                     // The key is sceneID * 10 + externParam, for example scene 12 with param 1
                     // gives 121. This stays unique only while externParam is 0 to 9. A duplicate
                     // key overwrites the earlier row.

@@ -335,7 +335,7 @@ namespace PridaTec
         }
        
 	   //  订阅  脚本要让 fazhen物体 加一个BoxCollider组件
-        void FazhenRot(GameObject obj,Vector2 delta)  //拖动旋转的法阵
+        void FazhenRot(GameObject fazhenObj,Vector2 delta)  //拖动旋转的法阵
         {
             if (KillFaZhenRot)
             {
@@ -343,7 +343,7 @@ namespace PridaTec
             }
             // The pointer angle is measured around the circle's screen centre. The viewport point
             // is scaled to pixels so that it can be compared with Input.mousePosition.
-            Vector3 ObjCentrePos = UIManager.GetSingleton()._2DCamera.WorldToViewportPoint(obj.transform.position);
+            Vector3 ObjCentrePos = UIManager.GetSingleton()._2DCamera.WorldToViewportPoint(fazhenObj.transform.position);
             Vector2 objcentre; objcentre.x = ObjCentrePos.x * Screen.width; objcentre.y = ObjCentrePos.y * Screen.height;
             Vector2 posindex = new Vector2(Input.mousePosition.x,Input.mousePosition.y) - objcentre;
             posindex.Normalize();
@@ -354,36 +354,36 @@ namespace PridaTec
             mNonPersistenLogicMember.Fazhen.transform.Rotate(Vector3.forward, (-posindex.y*delta.x+posindex.x*delta.y)*0.1f);
         }
 
-        void SuipianMove(GameObject obj, Vector2 delta)
+        void SuipianMove(GameObject fragment, Vector2 delta)
         {
-            obj.SetActive(true);
-            Vector3 v3 = Vector3.zero;
-            v3.x = Input.mousePosition.x / Screen.width;
-            v3.y = Input.mousePosition.y / Screen.height;
+            fragment.SetActive(true);
+            Vector3 viewportPos = Vector3.zero;
+            viewportPos.x = Input.mousePosition.x / Screen.width;
+            viewportPos.y = Input.mousePosition.y / Screen.height;
             // The fragment follows the pointer directly, not the delta. The 0.3 world-unit lift
             // keeps it above the finger.
-            obj.transform.position = UIManager.GetSingleton()._2DCamera.ViewportToWorldPoint(v3)+new Vector3(0,0.3f,0);
+            fragment.transform.position = UIManager.GetSingleton()._2DCamera.ViewportToWorldPoint(viewportPos)+new Vector3(0,0.3f,0);
            
         }
 
 
         float Start;
         float Stop;
-        void OnFazhenDragStart(GameObject obj)
+        void OnFazhenDragStart(GameObject fazhenObj)
         {
-            Start = obj.transform.eulerAngles.z;
+            Start = fazhenObj.transform.eulerAngles.z;
         }
-        void OnFazhenDragEnd(GameObject obj)  // 重置 法阵旋转
+        void OnFazhenDragEnd(GameObject fazhenObj)  // 重置 法阵旋转
         {
-            float index = obj.transform.eulerAngles.z;
-            // eulerAngles.z is in [0, 360), so id is the 60-degree sector and num the offset
-            // inside it. For example 95 gives id 1 and num 35, so the circle snaps to 120. An
+            float angle = fazhenObj.transform.eulerAngles.z;
+            // eulerAngles.z is in [0, 360), so id is the 60-degree sector and offset the angle
+            // inside it. For example 95 gives id 1 and offset 35, so the circle snaps to 120. An
             // offset of exactly 30 rounds down, so 90 snaps to 60.
-            int id=(int)index/60;
-            int num = (int)index % 60;
-            TweenRotation tweenRotation = obj.GetComponent<TweenRotation>();
-            tweenRotation.from = new Vector3(0, 0, obj.transform.eulerAngles.z);
-            if (num > 30)
+            int id=(int)angle/60;
+            int offset = (int)angle % 60;
+            TweenRotation tweenRotation = fazhenObj.GetComponent<TweenRotation>();
+            tweenRotation.from = new Vector3(0, 0, fazhenObj.transform.eulerAngles.z);
+            if (offset > 30)
             {
                 // At 331 degrees the target is 360, which eulerAngles reports as 0 once the tween
                 // ends. The later integer comparisons against slot angles therefore see 0, not
@@ -403,7 +403,7 @@ namespace PridaTec
         void OnRotFinsh()
         {
             Stop = mNonPersistenLogicMember.Fazhen.transform.eulerAngles.z;
-            int a = 0;
+            int fragmentNo = 0;
             List<string> PosList = PuzzleMgr.GetSingleton().GetRotPos();
             // The end-of-rotation event fires only if the circle actually moved since the drag
             // started. This ignores taps that snap back to the same angle.
@@ -413,7 +413,7 @@ namespace PridaTec
             }
             for (int i = 0; i < PosList.Count; i++)
             {
-                if (a != 0)
+                if (fragmentNo != 0)
                 {
                     break;
                 }
@@ -424,17 +424,17 @@ namespace PridaTec
                     // angles such as 0, 60 or 120.
                     if (int.Parse(PosList[i].Split('_')[p]) == (int)mNonPersistenLogicMember.Fazhen.transform.eulerAngles.z)
                     {
-                        // Row i of the rotation config maps to fragment i. The value a is that
+                        // Row i of the rotation config maps to fragment i. The value fragmentNo is that
                         // index plus one, so 0 means no fragment has been found yet.
-                        a = (i + 1);
+                        fragmentNo = (i + 1);
                         
-                        // A fragment that already sits in its slot is skipped. Clearing a makes
+                        // A fragment that already sits in its slot is skipped. Clearing fragmentNo makes
                         // the outer loop go on to the next config row, because a row for a
                         // fragment already placed gives no hint.
-                        if (SpIsCure.ContainsKey(mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, suipian[a - 1]).gameObject) && SpIsCure[mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, suipian[a - 1]).gameObject])
+                        if (SpIsCure.ContainsKey(mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, suipian[fragmentNo - 1]).gameObject) && SpIsCure[mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, suipian[fragmentNo - 1]).gameObject])
                         {
                             
-                            a = 0;
+                            fragmentNo = 0;
                             continue;
                         }
                         else
@@ -445,12 +445,12 @@ namespace PridaTec
                     
                 }
             }
-            if (a == 0)
+            if (fragmentNo == 0)
             {
                 return;
             }
             
-            if(SpIsCure.ContainsKey(mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, suipian[a - 1]).gameObject) && SpIsCure[mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, suipian[a - 1]).gameObject])
+            if(SpIsCure.ContainsKey(mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, suipian[fragmentNo - 1]).gameObject) && SpIsCure[mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, suipian[fragmentNo - 1]).gameObject])
             {
                 return;
             }
@@ -460,123 +460,123 @@ namespace PridaTec
             // config.
             for (int i = 0; i < SuiPianWorldV3.Count; i++)
             {
-                if (Vector3.SqrMagnitude(mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, suipian[a - 1]).position - SuiPianWorldV3[i]) < 0.1f)
+                if (Vector3.SqrMagnitude(mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, suipian[fragmentNo - 1]).position - SuiPianWorldV3[i]) < 0.1f)
                 {
-                    a = i + 1;
+                    fragmentNo = i + 1;
                      
                     break;
                 }
             }
             Event e = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_PINTUY_YINDAO);
-            e.AddParam("SuiPian", a);
+            e.AddParam("SuiPian", fragmentNo);
             Singleton<EventManager>.GetSingleton().PostEvent(e);
         }
 
-        void OnDragEnd(GameObject ObJ)
+        void OnDragEnd(GameObject fragment)
         {
-            ObJ.transform.localScale = new Vector3(1, 1,1);
-            bool v = false;
-            float index=0;
-            if (PosDic.ContainsKey(ObJ))
+            fragment.transform.localScale = new Vector3(1, 1,1);
+            bool canDrop = false;
+            float angle=0;
+            if (PosDic.ContainsKey(fragment))
             {
-                for (int v2 = 0; v2 < PosDic[ObJ].FazhenPos.Length; v2++)
+                for (int posIndex = 0; posIndex < PosDic[fragment].FazhenPos.Length; posIndex++)
                 {
                     // A fragment may only be dropped when the circle sits at one of its listed
                     // angles and its slot is not yet filled. The cast to int makes that an
                     // exact-degree match.
-                    if ((int)mNonPersistenLogicMember.Fazhen.transform.eulerAngles.z == PosDic[ObJ].FazhenPos[v2] && !IsEmbedDic[PosDic[ObJ].CuntenCaowei])
+                    if ((int)mNonPersistenLogicMember.Fazhen.transform.eulerAngles.z == PosDic[fragment].FazhenPos[posIndex] && !IsEmbedDic[PosDic[fragment].CuntenCaowei])
                     {
-                        v = true;
-                        index = (int)mNonPersistenLogicMember.Fazhen.transform.eulerAngles.z;
+                        canDrop = true;
+                        angle = (int)mNonPersistenLogicMember.Fazhen.transform.eulerAngles.z;
                         break;
                     }
                 }
             }
              
-            if (v)  // 判断是否放到了有效位置,是否有效
+            if (canDrop)  // 判断是否放到了有效位置,是否有效
             {
                 // The drop counts only when the fragment lies strictly within 30 local units of
                 // its slot on both axes, in Quna space, because OnDragStart reparented it there.
                 // On a miss it returns to its start position under FazhenQuan.
-                if ((ObJ.transform.localPosition.x > PosDic[ObJ].embledPos[index].x + (-30)) && (ObJ.transform.localPosition.x < PosDic[ObJ].embledPos[index].x + (30)) && (ObJ.transform.localPosition.y > PosDic[ObJ].embledPos[index].y + (-30)) && (ObJ.transform.localPosition.y < PosDic[ObJ].embledPos[index].y + (30)))  // 判断是否拖放到有效位置范围内
+                if ((fragment.transform.localPosition.x > PosDic[fragment].embledPos[angle].x + (-30)) && (fragment.transform.localPosition.x < PosDic[fragment].embledPos[angle].x + (30)) && (fragment.transform.localPosition.y > PosDic[fragment].embledPos[angle].y + (-30)) && (fragment.transform.localPosition.y < PosDic[fragment].embledPos[angle].y + (30)))  // 判断是否拖放到有效位置范围内
                 {
-                    ObJ.transform.parent = mNonPersistenLogicMember.Quna;
-                    ObJ.GetComponent<TweenPosition>().from = ObJ.transform.localPosition;
-                    ObJ.GetComponent<TweenPosition>().to = PosDic[ObJ].embledPos[index];
-                    ObJ.GetComponent<TweenPosition>().ResetToBeginning();
-                    ObJ.GetComponent<TweenPosition>().PlayForward();
+                    fragment.transform.parent = mNonPersistenLogicMember.Quna;
+                    fragment.GetComponent<TweenPosition>().from = fragment.transform.localPosition;
+                    fragment.GetComponent<TweenPosition>().to = PosDic[fragment].embledPos[angle];
+                    fragment.GetComponent<TweenPosition>().ResetToBeginning();
+                    fragment.GetComponent<TweenPosition>().PlayForward();
                     // The collider is removed right away so that NGUI sends no further press or
                     // drag events to a placed fragment.
-                    UnityEngine.Object.DestroyImmediate(ObJ.GetComponent<BoxCollider>());
+                    UnityEngine.Object.DestroyImmediate(fragment.GetComponent<BoxCollider>());
                     // The slot key is the slot Vector3 from config, so two fragments configured
                     // with the same target share one IsEmbedDic entry.
-                    IsEmbedDic[PosDic[ObJ].embledPos[index]] = true;
-                    SpIsCure[ObJ] = true;
+                    IsEmbedDic[PosDic[fragment].embledPos[angle]] = true;
+                    SpIsCure[fragment] = true;
                     
                     Singleton<EventManager>.GetSingleton().PostEvent(Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_JINJIEPINTU_TUO_SUCCESS));
                 }
                 else
                 {
-                    ObJ.transform.parent = mNonPersistenLogicMember.FazhenQuan;
-                    ObJ.transform.localPosition = startposition;
+                    fragment.transform.parent = mNonPersistenLogicMember.FazhenQuan;
+                    fragment.transform.localPosition = startposition;
                 }
             }
             else
             {
-                ObJ.transform.parent = mNonPersistenLogicMember.FazhenQuan;
-                ObJ.transform.localPosition = startposition;
+                fragment.transform.parent = mNonPersistenLogicMember.FazhenQuan;
+                fragment.transform.localPosition = startposition;
             }
             
         }
         GameObject CloneObj;
         GameObject PosObj;
-        void OnPress(GameObject obj,bool state)
+        void OnPress(GameObject fragment,bool state)
         {
             if (state)
             {
                 Vector3 pos;
-                Vector3 v3 = Vector3.zero;
-                v3.x = Input.mousePosition.x / Screen.width;
-                v3.y = Input.mousePosition.y / Screen.height;
-                pos = UIManager.GetSingleton()._2DCamera.ViewportToWorldPoint(v3) + new Vector3(0, 0.3f, 0);
+                Vector3 viewportPos = Vector3.zero;
+                viewportPos.x = Input.mousePosition.x / Screen.width;
+                viewportPos.y = Input.mousePosition.y / Screen.height;
+                pos = UIManager.GetSingleton()._2DCamera.ViewportToWorldPoint(viewportPos) + new Vector3(0, 0.3f, 0);
                 // PosObj is an inactive copy placed at the finger. It only supplies a local
                 // position under the same parent for the clone tween to aim at.
-                PosObj = GameObject.Instantiate(obj, pos, obj.transform.localRotation) as GameObject;
-                PosObj.transform.parent = obj.transform.parent;
+                PosObj = GameObject.Instantiate(fragment, pos, fragment.transform.localRotation) as GameObject;
+                PosObj.transform.parent = fragment.transform.parent;
                 PosObj.transform.localScale = Vector3.one;
                 PosObj.SetActive(false);
-                CloneObj = GameObject.Instantiate(obj) as GameObject;
-                CloneObj.transform.parent = obj.transform.parent;
+                CloneObj = GameObject.Instantiate(fragment) as GameObject;
+                CloneObj.transform.parent = fragment.transform.parent;
                 CloneObj.transform.localScale = Vector3.one;
-                CloneObj.transform.localRotation = obj.transform.localRotation;
+                CloneObj.transform.localRotation = fragment.transform.localRotation;
                 CloneObj.AddComponent<TweenPosition>();
                 // The clone now has two TweenPosition components. Index 1 is the one just added,
                 // and it slides the clone to the press point over 0.2s.
-                CloneObj.GetComponents<TweenPosition>()[1].from = obj.transform.localPosition;
+                CloneObj.GetComponents<TweenPosition>()[1].from = fragment.transform.localPosition;
                 CloneObj.GetComponents<TweenPosition>()[1].to = PosObj.transform.localPosition;
                 CloneObj.GetComponents<TweenPosition>()[1].ResetToBeginning();
                 CloneObj.GetComponents<TweenPosition>()[1].PlayForward();
                 CloneObj.GetComponents<TweenPosition>()[1].duration = 0.2f;
                 // The original is nearly hidden during the press so only the sliding clone shows.
                 // OnDragStart and release set it back to opaque.
-                obj.GetComponent<UISprite>().alpha = 0.02f;
+                fragment.GetComponent<UISprite>().alpha = 0.02f;
             }
             else
             {
                 GameObject.Destroy(CloneObj);
                 GameObject.Destroy(PosObj);
-                obj.GetComponent<UISprite>().alpha = 1;
+                fragment.GetComponent<UISprite>().alpha = 1;
             }
 
         }
         Vector3 startposition;
-        void OnDragStart(GameObject obj)
+        void OnDragStart(GameObject fragment)
         {
-            startposition = obj.transform.localPosition;
+            startposition = fragment.transform.localPosition;
             // The fragment is reparented to Quna before it moves, so that its local position in
             // OnDragEnd is compared in the same space as the slot targets.
-            obj.transform.parent = mNonPersistenLogicMember.Quna;
-            obj.GetComponent<UISprite>().alpha = 1;
+            fragment.transform.parent = mNonPersistenLogicMember.Quna;
+            fragment.GetComponent<UISprite>().alpha = 1;
             // This relies on OnPress(true) having run first for this touch to create CloneObj.
             // NGUI sends the press before the drag start.
             CloneObj.SetActive(false);

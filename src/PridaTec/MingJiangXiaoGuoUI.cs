@@ -40,9 +40,9 @@ namespace PridaTec
             tweenTrans.from = mStartPos;
             tweenTrans.to = mShowPos;
             tweenTrans.ResetToBeginning();
-            EventDelegate obj = new EventDelegate(playExit);
-            obj.oneShot = true;
-            tweenTrans.SetOnFinished(obj);
+            EventDelegate onEntryFinished = new EventDelegate(playExit);
+            onEntryFinished.oneShot = true;
+            tweenTrans.SetOnFinished(onEntryFinished);
             tweenTrans.PlayForward();
         }
 
@@ -117,9 +117,9 @@ namespace PridaTec
             mPreLoadUI.Clear();
             for (int i = 0; i < 3; i++)
             {
-                GameObject gameObject = UnityEngine.Object.Instantiate(ResourceManager.LoadPrefabCareLocal(mPrefabName));
-                gameObject.SetActive(value: false);
-                mPreLoadUI.Enqueue(gameObject);
+                GameObject banner = UnityEngine.Object.Instantiate(ResourceManager.LoadPrefabCareLocal(mPrefabName));
+                banner.SetActive(value: false);
+                mPreLoadUI.Enqueue(banner);
             }
         }
 
@@ -177,20 +177,20 @@ namespace PridaTec
             }
             // Dequeue throws on an empty queue rather than returning null. The null branch only
             // covers a pooled object that was destroyed outside the pool.
-            GameObject gameObject = mPreLoadUI.Dequeue();
-            if (gameObject == null)
+            GameObject banner = mPreLoadUI.Dequeue();
+            if (banner == null)
             {
                 PreLoadUI();
-                gameObject = mPreLoadUI.Dequeue();
+                banner = mPreLoadUI.Dequeue();
             }
-            gameObject.transform.localScale = Vector3.one;
-            gameObject.transform.position = Vector3.zero;
-            mPreLoadUI.Enqueue(gameObject);
+            banner.transform.localScale = Vector3.one;
+            banner.transform.position = Vector3.zero;
+            mPreLoadUI.Enqueue(banner);
             if (mState != UIModulesState.open)
             {
                 Open();
             }
-            gameObject.transform.parent = mMingJiangXiaoGuoWindow.GameObject.transform.FindChild("XianShi_3_20");
+            banner.transform.parent = mMingJiangXiaoGuoWindow.GameObject.transform.FindChild("XianShi_3_20");
             mMingJiangXiaoGuoWindow.GameObject.transform.FindChild("XianShi_3_20").localScale = new Vector3(1f, 1f, 1f);
             List<int> wujiangTexture = new List<int>
             {
@@ -206,65 +206,65 @@ namespace PridaTec
                 {
                     return;
                 }
-                string[] array = wuJiang.Attribute.mWuJiangPropertyCfg.mWuJiangTextureSize.Split('_');
-                wujiangTexture[0] = Convert.ToInt32(array[0]);
-                wujiangTexture[1] = Convert.ToInt32(array[1]);
+                string[] textureSize = wuJiang.Attribute.mWuJiangPropertyCfg.mWuJiangTextureSize.Split('_');
+                wujiangTexture[0] = Convert.ToInt32(textureSize[0]);
+                wujiangTexture[1] = Convert.ToInt32(textureSize[1]);
             }
-            Singleton<UIAssetDelayCommandMgr>.GetSingleton().SetDelayTexture(this, gameObject.GetComponent<UITexture>(), wuJiang.Attribute.mWuJiangPropertyCfg.mMingJiangLineTex, null, 2, null);
-            Singleton<UIAssetDelayCommandMgr>.GetSingleton().SetDelayTexture(this, gameObject.transform.FindChild("RoleIcon").gameObject.GetComponent<UITexture>(), wuJiang.Attribute.mWuJiangPropertyCfg.mMingJiangTex, null, 2, delegate (UITexture texture)
+            Singleton<UIAssetDelayCommandMgr>.GetSingleton().SetDelayTexture(this, banner.GetComponent<UITexture>(), wuJiang.Attribute.mWuJiangPropertyCfg.mMingJiangLineTex, null, 2, null);
+            Singleton<UIAssetDelayCommandMgr>.GetSingleton().SetDelayTexture(this, banner.transform.FindChild("RoleIcon").gameObject.GetComponent<UITexture>(), wuJiang.Attribute.mWuJiangPropertyCfg.mMingJiangTex, null, 2, delegate (UITexture texture)
             {
                 // The size is applied in the load callback, after the texture arrives, so that it
                 // does not get overwritten.
                 texture.height = wujiangTexture[1];
                 texture.width = wujiangTexture[0];
             });
-            UILabel component = gameObject.transform.FindChild("Label").GetComponent<UILabel>();
-            component.text = spc.strSkillName + "!";
-            gameObject.SetActive(value: true);
+            UILabel skillLabel = banner.transform.FindChild("Label").GetComponent<UILabel>();
+            skillLabel.text = spc.strSkillName + "!";
+            banner.SetActive(value: true);
             // The label gradient follows the background art name. Other names keep the prefab's
             // default gradient.
             if (wuJiang.Attribute.mWuJiangPropertyCfg.mMingJiangLineTex.Equals("MJ_beijing_hong"))
             {
-                component.gradientBottom = new Color(0.738f, 0.074f, 0.0156f);
+                skillLabel.gradientBottom = new Color(0.738f, 0.074f, 0.0156f);
             }
             else if (wuJiang.Attribute.mWuJiangPropertyCfg.mMingJiangLineTex.Equals("MJ_beijing_lan"))
             {
-                component.gradientBottom = new Color(0.015625f, 0.4375f, 0.871f);
+                skillLabel.gradientBottom = new Color(0.015625f, 0.4375f, 0.871f);
             }
             else if (wuJiang.Attribute.mWuJiangPropertyCfg.mMingJiangLineTex.Equals("MJ_beijing_lv"))
             {
-                component.gradientBottom = new Color(0.109f, 0.957f, 0.023f);
+                skillLabel.gradientBottom = new Color(0.109f, 0.957f, 0.023f);
             }
             else if (wuJiang.Attribute.mWuJiangPropertyCfg.mMingJiangLineTex.Equals("MJ_beijing_zi"))
             {
-                component.gradientBottom = new Color(0.6054f, 0.1484f, 0.832f);
+                skillLabel.gradientBottom = new Color(0.6054f, 0.1484f, 0.832f);
             }
-            // Every busy slot starts exiting so the new banner takes focus. num ends as the
+            // Every busy slot starts exiting so the new banner takes focus. slot ends as the
             // highest free index. If all four slots are busy it falls back to slot 0, which is
             // freed before reuse.
-            int num = 4;
+            int slot = 4;
             for (int i = 0; i < 4; i++)
             {
                 if (!mTransRules[i].IsInUse())
                 {
-                    num = i;
+                    slot = i;
                 }
                 else
                 {
                     mTransRules[i].playExit();
                 }
             }
-            if (num == 4)
+            if (slot == 4)
             {
-                num = 0;
+                slot = 0;
             }
             // Reached only in the fallback case. It hides the old object first, because Excute
             // rebinds the slot to the new one.
-            if (mTransRules[num].IsInUse())
+            if (mTransRules[slot].IsInUse())
             {
-                mTransRules[num].remove();
+                mTransRules[slot].remove();
             }
-            mTransRules[num].Excute(gameObject);
+            mTransRules[slot].Excute(banner);
         }
 
         private bool onEvent(Event evt)
