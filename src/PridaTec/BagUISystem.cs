@@ -779,11 +779,11 @@ namespace PridaTec
         {
             if (this.mCurSelectItemOriName != "")
             {
-                string text = this.mXueHua.transform.GetComponentInChildren<UIInput>().value;
+                string xueHuaText = this.mXueHua.transform.GetComponentInChildren<UIInput>().value;
                 // A length of exactly 20 is accepted. 21 shows the too-long prompt, with 20 filled
                 // into its format string.
                 int xuehuatext_MAX_LEN = 20;
-                if (text.Length > xuehuatext_MAX_LEN)
+                if (xueHuaText.Length > xuehuatext_MAX_LEN)
                 {
                     Event newEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
                     newEvent.AddParam("MSG", string.Format(StrTable.getStr(101229u), xuehuatext_MAX_LEN));
@@ -791,7 +791,7 @@ namespace PridaTec
                 }
                 else
                 {
-                    if (text.Length == 0)
+                    if (xueHuaText.Length == 0)
                     {
                         Event newEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
                         newEvent.AddParam("MSG", StrTable.getStr(101228u));
@@ -800,7 +800,7 @@ namespace PridaTec
                     }
                     else
                     {
-                        if (CommonUtils.ContainsDirtyWord(text))
+                        if (CommonUtils.ContainsDirtyWord(xueHuaText))
                         {
                             Event newEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
                             newEvent.AddParam("MSG", StrTable.getStr(101230u));
@@ -1657,58 +1657,58 @@ namespace PridaTec
             {
                 // The countdown applies only to the selected item. With nothing selected the
                 // lookup finds no config and the method returns.
-                GoodsPropertyCfg mGoods = Singleton<GoodsPropertyCfgMgr>.GetSingleton().GetPropertyCfg(mCurSelectItemOriName);
-                if (mGoods == null)
+                GoodsPropertyCfg goodsCfg = Singleton<GoodsPropertyCfgMgr>.GetSingleton().GetPropertyCfg(mCurSelectItemOriName);
+                if (goodsCfg == null)
                     return;
                 // mCustomParam2 holds the card's validity length in days. It is converted as a
                 // double for the expiry test and as an int for the seconds math, so it must be
                 // numeric.
-                if (mGoods.mAttribute == PublicEnum.EGoodsPropertyType.EPT_DOUBLE_CHARGECARD
-                    && mGoods.mCustomParam2 != null)
+                if (goodsCfg.mAttribute == PublicEnum.EGoodsPropertyType.EPT_DOUBLE_CHARGECARD
+                    && goodsCfg.mCustomParam2 != null)
                 {
                     //查询玩家可用的双倍充值卡
-                    DoubleChargeCardInfo mDCC = null;
+                    DoubleChargeCardInfo cardInfo = null;
                     // Uses the first activity record whose oriName matches the selected item.
                     // Without a record the card counts as expired below.
                     for (int i = 0; i < Singleton<ActivityPropertyMgr>.GetSingleton().mDoubleChargeCardInfo.Count; i++)
                     {
                         if ((mCurSelectItemOriName == Singleton<ActivityPropertyMgr>.GetSingleton().mDoubleChargeCardInfo[i].oriName))
                         {
-                            mDCC = Singleton<ActivityPropertyMgr>.GetSingleton().mDoubleChargeCardInfo[i];
+                            cardInfo = Singleton<ActivityPropertyMgr>.GetSingleton().mDoubleChargeCardInfo[i];
                             break;
                         }
                     }
 
-                    DateTime mNow = CommonUtils.TimeNow;
+                    DateTime now = CommonUtils.TimeNow;
                     DateTime curTime = CommonUtils.TimeNow;
                     string showTime = null;
 
-                    if (mDCC != null)
+                    if (cardInfo != null)
                     {
                         // The exact pattern means the server time string must look like
                         // "2000-01-01 12:00:00". Any other shape makes ParseExact throw a
                         // FormatException here.
-                        curTime = DateTime.ParseExact(mDCC.getTime, "yyyy-MM-dd HH:mm:ss", null);
+                        curTime = DateTime.ParseExact(cardInfo.getTime, "yyyy-MM-dd HH:mm:ss", null);
                         showTime = null;
                     }
                     // Expired when no record exists or elapsed whole-plus-fractional days ≥ the
                     // validity days. Example: validity 3, obtained 3.2 days ago → expired label.
-                    if (mDCC == null || (mNow - curTime).TotalDays >= Convert.ToDouble(mGoods.mCustomParam2))
+                    if (cardInfo == null || (now - curTime).TotalDays >= Convert.ToDouble(goodsCfg.mCustomParam2))
                     {
                         mDoublePayCardTimeLabel.text = StrTable.getStr(101271u);
                         return;
                     }
-                    DateTime mNow2 = CommonUtils.TimeNow;
+                    DateTime countdownNow = CommonUtils.TimeNow;
 
-                    if ((mNow - curTime).TotalDays >= Convert.ToDouble(mGoods.mCustomParam2))
+                    if ((now - curTime).TotalDays >= Convert.ToDouble(goodsCfg.mCustomParam2))
                     {
                         mDoublePayCardTimeLabel.text = StrTable.getStr(101271u);
                     }
                     // Remaining time breakdown. Example: validity 3 days, 1.5 days elapsed →
                     // leftSeconds = 259200 - 129600 = 129600, day = 1, leftAfterDay = 43200, hour
                     // = 12, minute = 0, second = 0. That gives the day/hour/minute format.
-                    double TOTALSECONDS = (mNow2 - curTime).TotalSeconds;
-                    double leftSeconds = Convert.ToInt32(mGoods.mCustomParam2) * 24 * 60 * 60 - TOTALSECONDS;
+                    double elapsedSeconds = (countdownNow - curTime).TotalSeconds;
+                    double leftSeconds = Convert.ToInt32(goodsCfg.mCustomParam2) * 24 * 60 * 60 - elapsedSeconds;
                     double day = (int)(leftSeconds / (24 * 60 * 60));
                     double leftAfterDay = leftSeconds - day * 24 * 60 * 60;
                     double hour = (int)(leftAfterDay / (60 * 60));

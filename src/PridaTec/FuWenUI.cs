@@ -511,7 +511,7 @@ namespace PridaTec
         }
 
         //选中符文
-        private void CutFuWen(GameObject obj)
+        private void CutFuWen(GameObject slot)
         {
             // count1 counts selections in this opening. Only the first one, made by Open itself,
             // is silent.
@@ -522,10 +522,10 @@ namespace PridaTec
             }
             // Takes the text after the first "_" as the index, so "Fuwen_3" gives 3. A name with
             // no "_" uses the whole name, and that throws unless it is numeric.
-            FuwenIndex = int.Parse(obj.name.Substring(obj.name.IndexOf("_") + 1));
+            FuwenIndex = int.Parse(slot.name.Substring(slot.name.IndexOf("_") + 1));
             // The selection frame is reparented under the chosen slot, then its local transform is
             // reset so it sits centred at normal scale.
-            mNonPersistenLogicMember.XunzhongFW.parent = obj.transform;
+            mNonPersistenLogicMember.XunzhongFW.parent = slot.transform;
             mNonPersistenLogicMember.XunzhongFW.localPosition = Vector3.zero;
 
             mNonPersistenLogicMember.XunzhongFW.transform.localScale = new Vector3(1, 1, 1);
@@ -563,9 +563,9 @@ namespace PridaTec
                 // A value of 0 at the current level means the attribute is not unlocked yet. The
                 // row is then greyed, and the next-value label turns red to show the unlock
                 // requirement.
-                int num = Singleton<FuwenLevelAttriMgr>.GetSingleton().GetAttriValue(fuwen.level, int.Parse(fuwen.Cfg.attri[i]));
+                int curNum = Singleton<FuwenLevelAttriMgr>.GetSingleton().GetAttriValue(fuwen.level, int.Parse(fuwen.Cfg.attri[i]));
 
-                if (num == 0)
+                if (curNum == 0)
                 {
                     float value = Singleton<FuwenLevelAttriMgr>.GetSingleton().GetAttriByLvel(int.Parse(fuwen.Cfg.attri[i]), false);
                     mNonPersistenLogicMember.CurAttri[i].text = string.Format("+{0}", AttriValue(int.Parse(fuwen.Cfg.attri[i]), value));
@@ -577,7 +577,7 @@ namespace PridaTec
                 }
                 else
                 {
-                    mNonPersistenLogicMember.CurAttri[i].text = string.Format("+{0}", AttriValue(int.Parse(fuwen.Cfg.attri[i]), num));
+                    mNonPersistenLogicMember.CurAttri[i].text = string.Format("+{0}", AttriValue(int.Parse(fuwen.Cfg.attri[i]), curNum));
                     mNonPersistenLogicMember.CurAttri[i].transform.FindChild("Name").GetComponent<UILabel>().text = attrienum[int.Parse(fuwen.Cfg.attri[i])];
                     BrightGreyLable(mNonPersistenLogicMember.CurAttri[i], true);
                     mNonPersistenLogicMember.CurAttri[i].transform.FindChild("jiantou").GetComponent<UISprite>().alpha = 1f;
@@ -740,9 +740,9 @@ namespace PridaTec
         }
 
         //符文配置
-        private void FwPeizhiClick(GameObject obj)
+        private void FwPeizhiClick(GameObject button)
         {
-            GuideUI.Instance().GuideEnd(obj.GetInstanceID());
+            GuideUI.Instance().GuideEnd(button.GetInstanceID());
             Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<PyxAndFuWenConfigUI>().Open(eFormationType.FORMATION_TYPE_ARENA_1, 5, PyxAndFuWenConfigUI.ConfigName.OnlyFuWen);
         }
 
@@ -773,14 +773,14 @@ namespace PridaTec
         }
 
         //点击符文收获
-        private void SendGet(GameObject obj)
+        private void SendGet(GameObject button)
         {
             // The daily collect limit depends on VIP level. When it is reached, the guide step
             // still ends, so a tutorial cannot stall on this button.
             if (PlayState.mainPlayer.Attribute.GetFWPowCount >= Singleton<VipManager>.GetSingleton().FuWenShouHuoCount)
             {
                 BoxMsg(StrTable.getStr(100565u, "Code.txt"));
-                GuideUI.Instance().GuideEnd(obj.GetInstanceID());
+                GuideUI.Instance().GuideEnd(button.GetInstanceID());
                 return;
             }
             // Set before sending, so the EN_UPDATE_FUWEN reply triggers the collect effect and the
@@ -796,7 +796,7 @@ namespace PridaTec
         }
 
         //升级符文
-        private void SendFuwenLevlup(GameObject obj)
+        private void SendFuwenLevlup(GameObject button)
         {
             // The same checks as FWCanShengJi are done here so the player gets a message instead
             // of a request. These checks do not test the top level.
@@ -804,14 +804,14 @@ namespace PridaTec
             if (PlayState.mainPlayer.Attribute.mLevel < Info.nextPlayerLevel)
             {
                 BoxMsg(StrTable.getStr(100578u, "Code.txt"));
-                 GuideUI.Instance().GuideEnd(obj.GetInstanceID());
+                 GuideUI.Instance().GuideEnd(button.GetInstanceID());
                 return;
             }
 
             if (PlayState.mainPlayer.Attribute.FuWenPow < Info.nextEnergy || PlayState.mainPlayer.Attribute.FuWenJingHua < Info.nextEssence)
             {
                 BoxMsg(StrTable.getStr(100579u, "Code.txt"));
-                GuideUI.Instance().GuideEnd(obj.GetInstanceID());
+                GuideUI.Instance().GuideEnd(button.GetInstanceID());
                 return;
             }
             mDianJi = 2;

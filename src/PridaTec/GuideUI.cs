@@ -1007,8 +1007,8 @@ namespace PridaTec
                         mUI2DBase.MarkPlaneChange(true);
                     }
                     {
-                        GameObject obj = CommonUtils.GetGameObject(mUI2DBase, "EffectNode");
-                        obj.transform.localPosition = obj.transform.localPosition + mNonPersistenLogicMember.mBtnOffsetPos;
+                        GameObject effectNode = CommonUtils.GetGameObject(mUI2DBase, "EffectNode");
+                        effectNode.transform.localPosition = effectNode.transform.localPosition + mNonPersistenLogicMember.mBtnOffsetPos;
                     }
                     if (mNonPersistenLogicMember.mChangePathNeedCloseOnClick)
                     {
@@ -1394,11 +1394,11 @@ namespace PridaTec
                             if (null != tran)
                             {
                                 UnityEngine.Object.DestroyImmediate(tran.gameObject);
-                                GameObject cle = NGUITools.AddChild(mNonPersistenLogicMember.mCloneGuideNodeObj, source);
-                                cle.transform.localPosition = new Vector3(-52.68f, -1.6f, 0f);
-                                cle.transform.localRotation = Quaternion.identity;
-                                cle.transform.localScale = Vector3.one;
-                                cle.SetActive(source.activeSelf);
+                                GameObject promptCopy = NGUITools.AddChild(mNonPersistenLogicMember.mCloneGuideNodeObj, source);
+                                promptCopy.transform.localPosition = new Vector3(-52.68f, -1.6f, 0f);
+                                promptCopy.transform.localRotation = Quaternion.identity;
+                                promptCopy.transform.localScale = Vector3.one;
+                                promptCopy.SetActive(source.activeSelf);
                             }
                         }
                     }
@@ -1452,11 +1452,11 @@ namespace PridaTec
                             if( null != tran && null != source )
                             {
                                 UnityEngine.Object.DestroyImmediate(tran.gameObject);
-                                GameObject cle = NGUITools.AddChild(mNonPersistenLogicMember.mCloneGuideNodeObj, source);
-                                cle.transform.localPosition = Vector3.zero;
-                                cle.transform.localRotation = Quaternion.identity;
-                                cle.transform.localScale = Vector3.one;
-                                cle.SetActive(source.activeSelf);
+                                GameObject promptCopy = NGUITools.AddChild(mNonPersistenLogicMember.mCloneGuideNodeObj, source);
+                                promptCopy.transform.localPosition = Vector3.zero;
+                                promptCopy.transform.localRotation = Quaternion.identity;
+                                promptCopy.transform.localScale = Vector3.one;
+                                promptCopy.SetActive(source.activeSelf);
                             }
                         }
                     }
@@ -1654,11 +1654,11 @@ namespace PridaTec
             // Set WJ's PromptMark isn't particle,no longer timeScale control.
             if (mNonPersistenLogicMember.mXuanQuPromptMark != null)
             {
-                var ParticleSystems = mNonPersistenLogicMember.mXuanQuPromptMark.GetComponentsInChildren<ParticleSystem>();
-                for (int i = 0; i < ParticleSystems.Length; ++i)
+                var particleSystems = mNonPersistenLogicMember.mXuanQuPromptMark.GetComponentsInChildren<ParticleSystem>();
+                for (int i = 0; i < particleSystems.Length; ++i)
                 {
-                    var ParticleSystem = ParticleSystems[i];
-                    ParticleSystem.Simulate(Time.unscaledDeltaTime, false, false);
+                    var particleSystem = particleSystems[i];
+                    particleSystem.Simulate(Time.unscaledDeltaTime, false, false);
                 }
 
                 var animators = mNonPersistenLogicMember.mXuanQuPromptMark.GetComponentsInChildren<Animator>();
@@ -2092,9 +2092,9 @@ namespace PridaTec
 
             // Values are copied first because Close clears mNonPersistenLogicMember.
             GameObject tempGuideNodeObj = mNonPersistenLogicMember.mGuideNodeObj;
-            bool OnClick = null != obj;
-            bool mChangePathNeedCloseOnClick = mNonPersistenLogicMember.mGuideType == GuideType.ChangePath && mNonPersistenLogicMember.mChangePathNeedCloseOnClick;
-            UIEventListener.VoidDelegate mChangePathOnClick = mNonPersistenLogicMember.mChangePathOnClick;
+            bool hasSender = null != obj;
+            bool changePathNeedCloseOnClick = mNonPersistenLogicMember.mGuideType == GuideType.ChangePath && mNonPersistenLogicMember.mChangePathNeedCloseOnClick;
+            UIEventListener.VoidDelegate changePathOnClick = mNonPersistenLogicMember.mChangePathOnClick;
             // Unverified steps close here as completed. Verified steps stay open until GuideEnd or
             // the skip prompt, and each tap counts toward the prompt.
             if(!mNonPersistenLogicMember.mNeedVerify || mNonPersistenLogicMember.mBeInRongCuo)
@@ -2110,18 +2110,18 @@ namespace PridaTec
             }
             // After Close the state is no longer open, so this returns at once.
             VerifyOpera();
-            if(mChangePathNeedCloseOnClick)
+            if(changePathNeedCloseOnClick)
             {
                 // The original handler is only called while the guide is still open, which means a
                 // verified step. After an unverified close the real node receives nothing.
-                if (OnClick && mState == UIModulesState.open)
+                if (hasSender && mState == UIModulesState.open)
                 {
-                    mChangePathOnClick(tempGuideNodeObj);
+                    changePathOnClick(tempGuideNodeObj);
                 }
             }
             else
             {
-                if (OnClick)
+                if (hasSender)
                 {
                     // The click is passed to the real node through NGUI's message name, so any
                     // OnClick it has runs as if tapped.
@@ -2138,7 +2138,7 @@ namespace PridaTec
 
             GameObject tempGuideNodeObj = mNonPersistenLogicMember.mGuideNodeObj;
            
-            bool OnClick = null != obj;
+            bool hasSender = null != obj;
 
             // For press buttons the step closes on release, not on press.
             if (!mNonPersistenLogicMember.mNeedVerify && !state)
@@ -2147,7 +2147,7 @@ namespace PridaTec
             }
             VerifyOpera();
 
-            if (OnClick)
+            if (hasSender)
             {
                 tempGuideNodeObj.SendMessage("OnPress", state, SendMessageOptions.DontRequireReceiver);
             }
@@ -2294,10 +2294,10 @@ namespace PridaTec
             }
             mNonPersistenLogicMember.mDragHelpMark++;
             GameObject tempGuideNodeObj = mNonPersistenLogicMember.mGuideNodeObj;
-            bool OnClick = null != obj;
+            bool hasSender = null != obj;
             // Only the drag end counts toward the skip prompt, so one drag counts once.
             VerifyOpera();
-            if (OnClick)
+            if (hasSender)
             {
                 tempGuideNodeObj.SendMessage("OnDragEnd", null, SendMessageOptions.DontRequireReceiver);
             }
