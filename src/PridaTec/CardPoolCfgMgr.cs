@@ -239,8 +239,8 @@ namespace PridaTec
         {
             Stream stream = ResourceManager.Open("GameData/CardPool.txt");
             StreamReader streamReader = new StreamReader(stream, Encoding.UTF8);
-            string text;
-            while ((text = streamReader.ReadLine()) != null)
+            string line;
+            while ((line = streamReader.ReadLine()) != null)
             {
                 char[] separator = new char[]
 		{
@@ -249,14 +249,14 @@ namespace PridaTec
 		};
                 // Spaces also act as separators, so no value in this file may contain a space or
                 // the token count changes and the row is misrouted or dropped.
-                string[] array = text.Split(separator, StringSplitOptions.RemoveEmptyEntries);
-                if (array.Length == 3 && "#"==array[0])
+                string[] items = line.Split(separator, StringSplitOptions.RemoveEmptyEntries);
+                if (items.Length == 3 && "#"==items[0])
                 {
-                    Cardpoolproty.Add(array[2]);
+                    Cardpoolproty.Add(items[2]);
                 }
-                else if (13== array.Length && (array.Length != 0 && "#" == array[0]))
+                else if (13== items.Length && (items.Length != 0 && "#" == items[0]))
                 {
-                    CardPoolCfg cfg = new CardPoolCfg(array);
+                    CardPoolCfg cfg = new CardPoolCfg(items);
                     cardpoolcfgList.Add(cfg);
                     // Tracks the highest grade seen per pool type, whatever order the rows appear
                     // in. For example, grades 1, 3, 2 for type 2 leave maxlevel[2] = 3.
@@ -273,9 +273,9 @@ namespace PridaTec
                         }
                     }
                 }
-                else if (5==array.Length && "#" == array[0])
+                else if (5==items.Length && "#" == items[0])
                 {
-                    CallCardSupplicationCfg cfg = new CallCardSupplicationCfg(array);
+                    CallCardSupplicationCfg cfg = new CallCardSupplicationCfg(items);
                     mCallCardSupplicationCfg.Add(cfg);
                 }
             
@@ -294,18 +294,18 @@ namespace PridaTec
         /// </summary>
         public List<CallCardSupItem> GetSupPinzhiAndTimesByType(int type)
         {
-            List<CallCardSupItem> mg = new List<CallCardSupItem>();
+            List<CallCardSupItem> supItems = new List<CallCardSupItem>();
             for (int i = 0; i < mCallCardSupplicationCfg.Count; i++)
             {
                 if (mCallCardSupplicationCfg[i].CardType == type)
                 {
-                   CallCardSupItem mm = new CallCardSupItem();
-                    mm.HeroPinZhi = mCallCardSupplicationCfg[i].WJPinZhi;
-                    mm.SupTims = mCallCardSupplicationCfg[i].mSupplicationTimes;
-                    mg.Add(mm);
+                   CallCardSupItem supItem = new CallCardSupItem();
+                    supItem.HeroPinZhi = mCallCardSupplicationCfg[i].WJPinZhi;
+                    supItem.SupTims = mCallCardSupplicationCfg[i].mSupplicationTimes;
+                    supItems.Add(supItem);
                 }
             }
-            return mg;
+            return supItems;
         }
         //当前阶的抵用次数
         public int GetCurPinZhiSupTimesByType(int Types, int pinzhi)

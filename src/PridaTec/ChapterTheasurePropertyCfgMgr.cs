@@ -68,18 +68,18 @@ namespace PridaTec
         {
             Stream stream = ResourceManager.Open("GameData/ChapterBaoXiang.txt");
             StreamReader streamReader = new StreamReader(stream, Encoding.UTF8);
-            string text;
-            while ((text = streamReader.ReadLine()) != null)
+            string line;
+            while ((line = streamReader.ReadLine()) != null)
             {
                 char[] separator = new char[]
 				{
 					' ',
 					'\t'
 				};
-                string[] array = text.Split(separator, StringSplitOptions.RemoveEmptyEntries);
-                if (array.Length != 0 && "#" == array[0])
+                string[] items = line.Split(separator, StringSplitOptions.RemoveEmptyEntries);
+                if (items.Length != 0 && "#" == items[0])
                 {
-                    ChapterTheasurePropertyCfg cfg = new ChapterTheasurePropertyCfg(array);
+                    ChapterTheasurePropertyCfg cfg = new ChapterTheasurePropertyCfg(items);
                     // The key is chapterID * 1000 + level, for example chapter 3, level 4 gives
                     // 3004. A later row with the same key overwrites the earlier one. This only
                     // stays unique while the level is below 1000.

@@ -96,18 +96,18 @@ namespace PridaTec
 
             Stream stream = ResourceManager.Open("GameData/CoordinateCfg.txt");
             StreamReader streamReader = new StreamReader(stream, Encoding.UTF8);
-            string text;
-            while ((text = streamReader.ReadLine()) != null)
+            string line;
+            while ((line = streamReader.ReadLine()) != null)
             {
                 char[] separator = new char[]
                 {
         		' ',
         		'\t'
         	    };
-                string[] array = text.Split(separator, StringSplitOptions.RemoveEmptyEntries);
-                if (array.Length != 0 && "#" == array[0])
+                string[] items = line.Split(separator, StringSplitOptions.RemoveEmptyEntries);
+                if (items.Length != 0 && "#" == items[0])
                 {
-                    CoordinateCfg cfg = new CoordinateCfg(array);
+                    CoordinateCfg cfg = new CoordinateCfg(items);
                     mCoordinateCfg.Add(cfg);
                 }
             }

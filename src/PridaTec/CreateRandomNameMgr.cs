@@ -21,36 +21,36 @@ namespace PridaTec
             // language change does not reload it.
             Stream stream = ResourceManager.Open(string.Format("GameData/StringTable/{0}/NameList.txt", CommonUtils.GetDefaultLanguageType()));
             StreamReader streamReader = new StreamReader(stream, Encoding.UTF8);
-            string text;
-            while ((text = streamReader.ReadLine()) != null)
+            string line;
+            while ((line = streamReader.ReadLine()) != null)
             {
                 char[] separator = new char[]
                 {
         		' ',
         		'\t'
         	    };
-                string[] array = text.Split(separator, StringSplitOptions.RemoveEmptyEntries);
+                string[] items = line.Split(separator, StringSplitOptions.RemoveEmptyEntries);
 
                 // The token count selects which columns hold which parts: six tokens give both
                 // adjectives and a noun, five give adjective 1 and a noun, four give only a noun.
-                if (array.Length == 0 || array[0] != "#")
+                if (items.Length == 0 || items[0] != "#")
                 {
                     continue;
                 }
-                else if (array.Length == 6)
+                else if (items.Length == 6)
                 {
-                    listAdjective1.Add(array[1]);
-                    listAdjective2.Add(array[3]);
-                    listNoun.Add(array[4]);
+                    listAdjective1.Add(items[1]);
+                    listAdjective2.Add(items[3]);
+                    listNoun.Add(items[4]);
                 }
-                else if (array.Length == 5)
+                else if (items.Length == 5)
                 {
-                    listAdjective1.Add(array[1]);
-                    listNoun.Add(array[3]);
+                    listAdjective1.Add(items[1]);
+                    listNoun.Add(items[3]);
                 }
-                else if (array.Length == 4)
+                else if (items.Length == 4)
                 {
-                    listNoun.Add(array[2]);
+                    listNoun.Add(items[2]);
                 }
             }
 

@@ -77,14 +77,14 @@ namespace PridaTec
             }
 
             Transform contentRoot = mBaseUI.mUI2DBase.GetTransform(mRoot.transform, mContentRoot);
-            UIWrapContent component = contentRoot.gameObject.GetComponent<UIWrapContent>();
+            UIWrapContent wrapContent = contentRoot.gameObject.GetComponent<UIWrapContent>();
 
 
             // A negative index range makes the list grow downwards from index 0. For example, 10
             // entries gives minIndex -9 and maxIndex 0.
-            component.minIndex = -info.items.Count + 1;
-            component.maxIndex = 0;
-            component.onInitializeItem = WrapCallBack;
+            wrapContent.minIndex = -info.items.Count + 1;
+            wrapContent.maxIndex = 0;
+            wrapContent.onInitializeItem = WrapCallBack;
 
             GameObject prefab = ResourceControl.ResourceManager.LoadPrefabCareLocal(mRankListItem);
             // At most 6 row objects are kept, and scrolling reuses them through WrapCallBack. An
@@ -126,7 +126,7 @@ namespace PridaTec
 
             // Re-sorts the children by name, which is the rank, so the wrap order follows the
             // ranks.
-            component.Invoke("SortAlphabetically", 0.0f);
+            wrapContent.Invoke("SortAlphabetically", 0.0f);
 
         }
     }

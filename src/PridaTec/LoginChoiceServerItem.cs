@@ -36,23 +36,23 @@ namespace PridaTec
             for (int i = 0; i < 2; i++)
             {
                 ServerInfo info = mInfo[i];
-                Transform transform = mRoot.transform.FindChild(i.ToString());
+                Transform slot = mRoot.transform.FindChild(i.ToString());
                 
                 // A null server hides its slot; the last row has a null right side when the server
                 // count is odd.
                 if(null == info)
                 {
-                    transform.gameObject.SetActive(false);
+                    slot.gameObject.SetActive(false);
                     continue;
                 }
 
-                transform.gameObject.SetActive(true);
+                slot.gameObject.SetActive(true);
 
                 if (info.InMaintain())
                 {
                     // Items are reused by the wrap list, but the grey icon, new and hot markers
                     // are only ever turned on here, never back off.
-                    CommonUtils.NewGreyIcon(transform.FindChild(mServerStatus).GetComponent<UISprite>());
+                    CommonUtils.NewGreyIcon(slot.FindChild(mServerStatus).GetComponent<UISprite>());
                 }
 
                 bool isQONE = false;       
@@ -73,21 +73,21 @@ namespace PridaTec
 					serverString += " [00FF00]( 1 )";
 				}
 
-                transform.FindChild(mServerText).gameObject.GetComponent<UILabel>().text = serverString;
+                slot.FindChild(mServerText).gameObject.GetComponent<UILabel>().text = serverString;
 
                 // A new server shows only the new marker, even if it is also hot.
                 if (info.IsNew())
                 {
-                    transform.FindChild(mNewServer).gameObject.SetActive(true);
+                    slot.FindChild(mNewServer).gameObject.SetActive(true);
                 }
                 else if (info.IsHot())
                 {
-                    transform.FindChild(mHotServer).gameObject.SetActive(true);
+                    slot.FindChild(mHotServer).gameObject.SetActive(true);
                 }
 
                 // Assigned with = rather than +=, so a reused item keeps only the handler for the
                 // server it shows now.
-                UIEventListener.Get(transform.gameObject).onClick = (GameObject go) =>
+                UIEventListener.Get(slot.gameObject).onClick = (GameObject go) =>
                 {
                     if (info.InMaintain())
                     {

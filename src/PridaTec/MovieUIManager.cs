@@ -57,7 +57,7 @@ namespace PridaTec
             if ("tiaoguojuqing" == resourceName.ToLower())
             {
                 tmpUI2DBase = Singleton<UIManager>.GetSingleton().Create2DUI_Movie(resourceName, UI2DBase.DepthLevel.Level_2000, UI2DBase.IntractiveWhitSceneType.Default);
-                UIEventListener.Get(tmpUI2DBase.GameObject.transform.FindChild(mTiaoGuoJuQingCloseButton).gameObject).onClick += (GameObject obj) =>
+                UIEventListener.Get(tmpUI2DBase.GameObject.transform.FindChild(mTiaoGuoJuQingCloseButton).gameObject).onClick += (GameObject button) =>
                 {
                     Event retEvt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_MOVIE_UI_EVENT_CLOSE);
                     Singleton<EventManager>.GetSingleton().PostEvent(retEvt);
@@ -76,8 +76,8 @@ namespace PridaTec
 
         public void CreateUI(Event evt)
         {
-            EEventName e = evt.GetName();
-            switch(e)
+            EEventName eventName = evt.GetName();
+            switch(eventName)
             {
 
                 case EEventName.EN_MOVIE_UI_DIANYINGKAIMU1:
@@ -109,17 +109,17 @@ namespace PridaTec
                         break;
                 case EEventName.EN_MOVIE_UI_TEXT:
                         {
-                        string text ="";
+                        string movieText ="";
                         uint nIndex = 0;
                         // A numeric Text is taken as an index into Movie.txt; any other value is
                         // shown as literal text.
                         if (uint.TryParse(Convert.ToString(evt.GetParam("Text")), out nIndex))
                         {
-                            text = MovieManager.MovieTextFormatConvertToView(StrTable.getStr(nIndex, "Movie.txt"));
+                            movieText = MovieManager.MovieTextFormatConvertToView(StrTable.getStr(nIndex, "Movie.txt"));
                         }
                         else
                         {
-                            text = MovieManager.MovieTextFormatConvertToView(Convert.ToString(evt.GetParam("Text")));
+                            movieText = MovieManager.MovieTextFormatConvertToView(Convert.ToString(evt.GetParam("Text")));
                         }
                         
 						float posLeft = Convert.ToSingle(evt.GetParam("PosLeft"));
@@ -157,7 +157,7 @@ namespace PridaTec
 						tmpUILabel.width = (int)(ScreenAdapterSystem.ManualHeight * rate * width);
 
 
-						tmpUILabel.text = text;
+						tmpUILabel.text = movieText;
                         tmpUILabel.fontSize = fontSize;
                         tmpUILabel.effectStyle = outLine ? UILabel.Effect.Outline : UILabel.Effect.None;
                         tmpUILabel.spacingX = spacingX;
@@ -236,15 +236,15 @@ namespace PridaTec
                         float fPosZ = Convert.ToSingle(evt.GetParam("PosZ"));
                         int fontSize = Convert.ToInt32(evt.GetParam("FontSize"));
 
-                        string text = "";
+                        string movieText = "";
                         uint nIndex = 0;
                         if (uint.TryParse(Convert.ToString(evt.GetParam("Text")), out nIndex))
                         {
-                            text = MovieManager.MovieTextFormatConvertToView(StrTable.getStr(nIndex, "Movie.txt"));
+                            movieText = MovieManager.MovieTextFormatConvertToView(StrTable.getStr(nIndex, "Movie.txt"));
                         }
                         else
                         {
-                            text = MovieManager.MovieTextFormatConvertToView(Convert.ToString(evt.GetParam("Text")));
+                            movieText = MovieManager.MovieTextFormatConvertToView(Convert.ToString(evt.GetParam("Text")));
                         }
 
                         int spacingX = Convert.ToInt32(evt.GetParam("SpacingX"));
@@ -317,7 +317,7 @@ namespace PridaTec
 
                         tmpGameObject.transform.localPosition = new Vector3(fPosX, fPosY, fPosZ);
                         tmpUILabel.fontSize = fontSize;
-                        tmpUILabel.text = text;
+                        tmpUILabel.text = movieText;
                         tmpUILabel.spacingX = spacingX;
                         tmpUILabel.spacingY = spacingY;
                         tmpUILabel.width = width;
@@ -347,15 +347,15 @@ namespace PridaTec
                         int fPosY = Convert.ToInt32(evt.GetParam("PosY"));                      
                         int fontSize = Convert.ToInt32(evt.GetParam("FontSize"));
 
-                        string text = "";
+                        string movieText = "";
                         uint nIndex = 0;
                         if (uint.TryParse(Convert.ToString(evt.GetParam("Text")), out nIndex))
                         {
-                            text = MovieManager.MovieTextFormatConvertToView(StrTable.getStr(nIndex, "Movie.txt"));
+                            movieText = MovieManager.MovieTextFormatConvertToView(StrTable.getStr(nIndex, "Movie.txt"));
                         }
                         else
                         {
-                            text = MovieManager.MovieTextFormatConvertToView(Convert.ToString(evt.GetParam("Text")));
+                            movieText = MovieManager.MovieTextFormatConvertToView(Convert.ToString(evt.GetParam("Text")));
                         }
 
                         int spacingX = Convert.ToInt32(evt.GetParam("SpacingX"));
@@ -377,7 +377,7 @@ namespace PridaTec
                         tmpGameObject.transform.localPosition = new Vector3(0, fPosY, 0);
                         tmpUILabel.fontSize = fontSize;
                         // The text is converted a second time here, after the conversion above.
-                        tmpUILabel.text = MovieManager.MovieTextFormatConvertToView(text);
+                        tmpUILabel.text = MovieManager.MovieTextFormatConvertToView(movieText);
                         tmpUILabel.spacingX = spacingX;
                         tmpUILabel.spacingY = spacingY;
                         tmpUILabel.pivot = UIWidget.Pivot.TopLeft;
@@ -400,20 +400,20 @@ namespace PridaTec
                         break;
                 case EEventName.EN_MOVIE_UI_BOSS_DES:
                         {
-                        string text = "";
+                        string bossDesc = "";
                         uint nIndex = 0;
                         if (uint.TryParse(Convert.ToString(evt.GetParam("Des")), out nIndex))
                         {
-                            text = MovieManager.MovieTextFormatConvertToView(StrTable.getStr(nIndex, "Movie.txt"));
+                            bossDesc = MovieManager.MovieTextFormatConvertToView(StrTable.getStr(nIndex, "Movie.txt"));
                         }
                         else
                         {
-                            text = MovieManager.MovieTextFormatConvertToView(Convert.ToString(evt.GetParam("Des")));
+                            bossDesc = MovieManager.MovieTextFormatConvertToView(Convert.ToString(evt.GetParam("Des")));
                         }
                         Singleton<UIModulesManager>.GetSingleton().BOSSDescirbeUISystem.Open(BossDescirbeRenderMode.MovieRenderMode,
                                                                                         Convert.ToString(evt.GetParam("MonsterID")),
                                                                                         Convert.ToSingle(evt.GetParam("OffsetY")),
-                                                                                        text,
+                                                                                        bossDesc,
                                                                                         Convert.ToSingle(evt.GetParam("Scale")));
 
                         // The boss intro pauses the timeline; it is not tracked here, and Reset

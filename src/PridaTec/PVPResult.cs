@@ -130,8 +130,8 @@ namespace PridaTec
             // Condition 3 gates the gear shortcut (ZBQH) and condition 1 gates the skill shortcut
             // (HSJJ). Locked shortcuts are greyed instead of bound. The click handlers check the
             // same condition again.
-            OpeningCondition openingConditionById = Singleton<OpeningConditionProperty>.GetSingleton().GetOpeningConditionById(3);
-            if (CommonUtils.ReachCondition(openingConditionById.gKCondition, openingConditionById.levelCondition, openingConditionById.arenaStage, openingConditionById.victoryCount, true, 0))
+            OpeningCondition gearCondition = Singleton<OpeningConditionProperty>.GetSingleton().GetOpeningConditionById(3);
+            if (CommonUtils.ReachCondition(gearCondition.gKCondition, gearCondition.levelCondition, gearCondition.arenaStage, gearCondition.victoryCount, true, 0))
             {
                 Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, this.mUI2DBase.GetTransform(this.mUI2DBase.GameObject.transform, this.mZBQH).gameObject, 1, new UIEventListener.VoidDelegate[]
 				{
@@ -142,8 +142,8 @@ namespace PridaTec
             {
                 CommonUtils.NewGreyIcon(this.mUI2DBase.GetComponent<UISprite>(this.mUI2DBase.GameObject.transform, this.mZBQH));
             }
-            OpeningCondition openingConditionById2 = Singleton<OpeningConditionProperty>.GetSingleton().GetOpeningConditionById(1);
-            if (CommonUtils.ReachCondition(openingConditionById2.gKCondition, openingConditionById2.levelCondition, openingConditionById2.arenaStage, openingConditionById2.victoryCount, true, 0))
+            OpeningCondition skillCondition = Singleton<OpeningConditionProperty>.GetSingleton().GetOpeningConditionById(1);
+            if (CommonUtils.ReachCondition(skillCondition.gKCondition, skillCondition.levelCondition, skillCondition.arenaStage, skillCondition.victoryCount, true, 0))
             {
                 Singleton<UIButtonDelayMgr>.GetSingleton().Bind(this, this.mUI2DBase.GetTransform(this.mUI2DBase.GameObject.transform, this.mHSJJ).gameObject, 1, new UIEventListener.VoidDelegate[]
 				{
@@ -200,7 +200,7 @@ namespace PridaTec
             // experience shown is taken from that tutorial stage's expAward instead of from nExp.
             if (PlayState.mainPlayer.mCompleteMember.mArenaInfo.IsJiaoXue && this.mNonPersistenLogicMember.mResult == BattleResult.BTRST_VICTORY && !PlayState.mainPlayer.mCompleteMember.mArenaInfo.mJXPrizeInfo.ContainsKey(PlayState.mainPlayer.mCompleteMember.mArenaInfo.mJiaoXueGuanKaId))
             {
-                ArenaGuideProperty arenaGuideProperty = Singleton<ArenaGuidePropertyMgr>.GetSingleton().mListArenaGuide.Find((ArenaGuideProperty xxx) => xxx.guankaId == PlayState.mainPlayer.mCompleteMember.mArenaInfo.mJiaoXueGuanKaId);
+                ArenaGuideProperty arenaGuideProperty = Singleton<ArenaGuidePropertyMgr>.GetSingleton().mListArenaGuide.Find((ArenaGuideProperty guide) => guide.guankaId == PlayState.mainPlayer.mCompleteMember.mArenaInfo.mJiaoXueGuanKaId);
                 this.mNonPersistenLogicMember.mExp = arenaGuideProperty.expAward;
             }
             // The state is set to open before the coroutine starts, because every step of
@@ -244,7 +244,7 @@ namespace PridaTec
             {
                 this.mNonPersistenLogicMember.Destory();
                 this.mNonPersistenLogicMember = null;
-                NGUIParticle component = this.mUI2DBase.GameObject.transform.FindChild(this.mTitleEffect).GetComponent<NGUIParticle>();
+                NGUIParticle titleEffect = this.mUI2DBase.GameObject.transform.FindChild(this.mTitleEffect).GetComponent<NGUIParticle>();
                 this.UnRegistNonPersistenEvent();
                 this.mUI2DBase.Hide();
                 Singleton<UIManager>.GetSingleton().Destory2DUI(this.mUI2DBase);
@@ -364,10 +364,10 @@ namespace PridaTec
                 {
                     if (i < wujiang.Length && wujiang[i] != null)
                     {
-                        Transform transform = root.FindChild(i.ToString());
-                        CommonUtils.SetIcon(transform.FindChild("DiKuang").gameObject.GetComponent<UISprite>(), AnyItemUI.GetPinJieAltasName(wujiang[i].WuJiangInfo.WuJiangCfg.mPinZhi), AnyItemUI.GetPinJieSpriteName(wujiang[i].WuJiangInfo.WuJiangCfg.mPinZhi));
-                        CommonUtils.SetIcon(transform.FindChild("Icon").gameObject.GetComponent<UISprite>(), wujiang[i].WuJiangInfo.WuJiangCfg.uBigHeadAtalsName, wujiang[i].WuJiangInfo.WuJiangCfg.uBigHeadSpriteName);
-                        transform.FindChild("Level").gameObject.GetComponent<UILabel>().text = wujiang[i].WuJiangInfo.Stars.ToString();
+                        Transform slot = root.FindChild(i.ToString());
+                        CommonUtils.SetIcon(slot.FindChild("DiKuang").gameObject.GetComponent<UISprite>(), AnyItemUI.GetPinJieAltasName(wujiang[i].WuJiangInfo.WuJiangCfg.mPinZhi), AnyItemUI.GetPinJieSpriteName(wujiang[i].WuJiangInfo.WuJiangCfg.mPinZhi));
+                        CommonUtils.SetIcon(slot.FindChild("Icon").gameObject.GetComponent<UISprite>(), wujiang[i].WuJiangInfo.WuJiangCfg.uBigHeadAtalsName, wujiang[i].WuJiangInfo.WuJiangCfg.uBigHeadSpriteName);
+                        slot.FindChild("Level").gameObject.GetComponent<UILabel>().text = wujiang[i].WuJiangInfo.Stars.ToString();
                     }
                     else
                     {
@@ -406,10 +406,10 @@ namespace PridaTec
                 {
                     if (i < wujiang.Length && wujiang[i] != null)
                     {
-                        Transform transform = root.FindChild(i.ToString());
-                        CommonUtils.SetIcon(transform.FindChild("DiKuang").gameObject.GetComponent<UISprite>(), AnyItemUI.GetPinJieAltasName(wujiang[i].WuJiangInfo.WuJiangCfg.mPinZhi), AnyItemUI.GetPinJieSpriteName(wujiang[i].WuJiangInfo.WuJiangCfg.mPinZhi));
-                        CommonUtils.SetIcon(transform.FindChild("Icon").gameObject.GetComponent<UISprite>(), wujiang[i].WuJiangInfo.WuJiangCfg.uBigHeadAtalsName, wujiang[i].WuJiangInfo.WuJiangCfg.uBigHeadSpriteName);
-                        transform.FindChild("Level").gameObject.GetComponent<UILabel>().text = wujiang[i].WuJiangInfo.Stars.ToString();
+                        Transform slot = root.FindChild(i.ToString());
+                        CommonUtils.SetIcon(slot.FindChild("DiKuang").gameObject.GetComponent<UISprite>(), AnyItemUI.GetPinJieAltasName(wujiang[i].WuJiangInfo.WuJiangCfg.mPinZhi), AnyItemUI.GetPinJieSpriteName(wujiang[i].WuJiangInfo.WuJiangCfg.mPinZhi));
+                        CommonUtils.SetIcon(slot.FindChild("Icon").gameObject.GetComponent<UISprite>(), wujiang[i].WuJiangInfo.WuJiangCfg.uBigHeadAtalsName, wujiang[i].WuJiangInfo.WuJiangCfg.uBigHeadSpriteName);
+                        slot.FindChild("Level").gameObject.GetComponent<UILabel>().text = wujiang[i].WuJiangInfo.Stars.ToString();
                     }
                     else
                     {
@@ -456,7 +456,7 @@ namespace PridaTec
                 }
                 // Each kill slot gets 0.2 s of wait, so its tween can play before the next row
                 // starts. For example, 3 kills give a 0.6 s wait, and 0 kills give no wait.
-                float delay = 0.2f * (float)this.mNonPersistenLogicMember.matchKillCount;
+                float delay = 0.2f * this.mNonPersistenLogicMember.matchKillCount;
                 yield return new WaitForSecondsRealtime(delay);
                 if (base.mState == UIModulesState.open)
                 {
@@ -472,7 +472,7 @@ namespace PridaTec
                     {
                         trans.FindChild(string.Format("{0}d", i)).gameObject.GetComponent<TweenPosition>().enabled = true;
                     }
-                    delay = 0.2f * (float)this.mNonPersistenLogicMember.myKillCount;
+                    delay = 0.2f * this.mNonPersistenLogicMember.myKillCount;
                     yield return new WaitForSecondsRealtime(delay);
                 }
             }
@@ -484,35 +484,35 @@ namespace PridaTec
                 this.mUI2DBase.FindChild(this.mJiangBei).gameObject.SetActive(true);
                 Transform trans = this.mUI2DBase.FindChild(this.mJiangBeiLabel);
                 yield return new WaitForSecondsRealtime(0.3f);
-                NumberTextGrowScript mNumberTextGrowScript = null;
+                NumberTextGrowScript jiangBeiGrow = null;
                 if (base.mState == UIModulesState.open)
                 {
                     // Counts up to the absolute change, one step at a time. The sign is carried
                     // only by prefixStr, so a change of -12 shows as "-" followed by a count up to
                     // 12.
-                    mNumberTextGrowScript = trans.gameObject.AddComponent<NumberTextGrowScript>();
-                    mNumberTextGrowScript.Reset();
-                    mNumberTextGrowScript.deltaValue = 1;
+                    jiangBeiGrow = trans.gameObject.AddComponent<NumberTextGrowScript>();
+                    jiangBeiGrow.Reset();
+                    jiangBeiGrow.deltaValue = 1;
                     if (this.mNonPersistenLogicMember.mJiangBei >= 0)
                     {
-                        mNumberTextGrowScript.prefixStr = "+";
+                        jiangBeiGrow.prefixStr = "+";
                     }
                     else
                     {
-                        mNumberTextGrowScript.prefixStr = "-";
+                        jiangBeiGrow.prefixStr = "-";
                     }
-                    mNumberTextGrowScript.value = Mathf.Abs(this.mNonPersistenLogicMember.mJiangBei);
+                    jiangBeiGrow.value = Mathf.Abs(this.mNonPersistenLogicMember.mJiangBei);
                 }
                 // The wait grows with the value CommonUtils.Getdigit returns for the trophy
                 // change, at 0.1 s per unit. This gives the count-up time to finish before the
                 // scale tween and particle start.
-                float delay = (float)CommonUtils.Getdigit(this.mNonPersistenLogicMember.mJiangBei) * 0.1f;
+                float delay = CommonUtils.Getdigit(this.mNonPersistenLogicMember.mJiangBei) * 0.1f;
                 yield return new WaitForSecondsRealtime(delay);
-                // mNumberTextGrowScript is only set when the state was open before the previous
+                // jiangBeiGrow is only set when the state was open before the previous
                 // wait. The open check here also covers that case.
                 if (base.mState == UIModulesState.open)
                 {
-                    mNumberTextGrowScript.gameObject.GetComponent<TweenScale>().enabled = true;
+                    jiangBeiGrow.gameObject.GetComponent<TweenScale>().enabled = true;
                 }
                 if (base.mState == UIModulesState.open)
                 {
@@ -523,18 +523,18 @@ namespace PridaTec
             {
                 Transform trans = this.mUI2DBase.FindChild(this.mJiFen);
                 trans.gameObject.SetActive(true);
-                UISprite component = trans.FindChild("BG").gameObject.GetComponent<UISprite>();
+                UISprite bgSprite = trans.FindChild("BG").gameObject.GetComponent<UISprite>();
                 // A positive change uses the green text colour and the TY_zidi01 background, and a
                 // negative one uses red with TY_zidi02. A zero change keeps the prefab background
                 // and is shown as "+0" in red.
                 if (this.mNonPersistenLogicMember.mJiangBei > 0)
                 {
-                    CommonUtils.SetIcon(component, "TY_zidi01");
+                    CommonUtils.SetIcon(bgSprite, "TY_zidi01");
                     trans.gameObject.GetComponent<UILabel>().text = string.Format("[38FF00]+{0}", this.mNonPersistenLogicMember.mJiangBei);
                 }
                 else if (this.mNonPersistenLogicMember.mJiangBei < 0)
                 {
-                    CommonUtils.SetIcon(component, "TY_zidi02");
+                    CommonUtils.SetIcon(bgSprite, "TY_zidi02");
                     trans.gameObject.GetComponent<UILabel>().text = string.Format("[FF3800]-{0}", Mathf.Abs(this.mNonPersistenLogicMember.mJiangBei));
                 }
                 else
@@ -559,9 +559,9 @@ namespace PridaTec
             if (base.mState == UIModulesState.open && this.mNonPersistenLogicMember.mResult == BattleResult.BTRST_VICTORY && this.mNonPersistenLogicMember.lianVictory >= 2 && !PlayState.mainPlayer.mCompleteMember.mArenaInfo.IsJiaoXue)
             {
                 this.mUI2DBase.GameObject.transform.FindChild(this.mLianShenBG).gameObject.SetActive(true);
-                UILabel component2 = this.mUI2DBase.GameObject.transform.FindChild(this.mLianSheng).gameObject.GetComponent<UILabel>();
-                component2.gameObject.SetActive(true);
-                component2.text = string.Format(StrTable.getStr(100918u, "Code.txt"), this.mNonPersistenLogicMember.lianVictory);
+                UILabel lianShengLabel = this.mUI2DBase.GameObject.transform.FindChild(this.mLianSheng).gameObject.GetComponent<UILabel>();
+                lianShengLabel.gameObject.SetActive(true);
+                lianShengLabel.text = string.Format(StrTable.getStr(100918u, "Code.txt"), this.mNonPersistenLogicMember.lianVictory);
                 yield return new WaitForSecondsRealtime(0.3f);
             }
             if (base.mState == UIModulesState.open)

@@ -112,10 +112,10 @@ namespace PridaTec
             {
                 // Row offset from the first row minus the current scroll offset; the difference
                 // scrolls the player's row to the position of the first row.
-                var py = firstPosY - selfRecord.transform.localPosition.y;
-                var cpy = mUI2DBase.GameObject.transform.FindChild(mScrollView).localPosition.y - scrollPosY;
+                var rowOffsetY = firstPosY - selfRecord.transform.localPosition.y;
+                var scrollOffsetY = mUI2DBase.GameObject.transform.FindChild(mScrollView).localPosition.y - scrollPosY;
                 mUI2DBase.GameObject.transform.FindChild(mScrollView).gameObject.GetComponent<UIScrollView>()
-                    .MoveRelative(new Vector3(0, py - cpy));
+                    .MoveRelative(new Vector3(0, rowOffsetY - scrollOffsetY));
             }
             else
             {
@@ -202,8 +202,8 @@ namespace PridaTec
             // a placeholder row showing that tier's minimum amount.
             for (int i = 1; i <= maxRank; ++i)
             {
-                var o = rankObjItem.Find(x => x.mRank == i);
-                if (o == null)
+                var rankObj = rankObjItem.Find(x => x.mRank == i);
+                if (rankObj == null)
                 {
                     // 创建
                     var keshi = rankPayInfo.Find(x => x.upRank <= i && x.rank >= i);
@@ -265,7 +265,7 @@ namespace PridaTec
             // Reposition lays out the children only after all rows are attached.
             table.GetComponent<UITable>().Reposition();
 
-            var text = mUI2DBase.GameObject.transform.FindChild(mTitle).gameObject.GetComponent<UILabel>().text;
+            var titleText = mUI2DBase.GameObject.transform.FindChild(mTitle).gameObject.GetComponent<UILabel>().text;
             if (mCurActType == ActivityType.ACT_TIME_RANKPAY)
             {
                 CommonUtils.SetLabelWithShadow(mUI2DBase.GameObject, mTitle, "Shadow", StrTable.getStr(100341));

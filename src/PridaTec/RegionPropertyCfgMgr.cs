@@ -295,7 +295,7 @@ namespace PridaTec
         // 获取指定区域怪物信息的静态方法
         public static List<AnyItemInfo> GetRegionMonster(int regionId , NetProto.EFBRegionLevel nandu = NetProto.EFBRegionLevel.EFBRL_NORMAL)
         {
-            List<AnyItemInfo> list = new List<AnyItemInfo>();
+            List<AnyItemInfo> monsterInfos = new List<AnyItemInfo>();
 
             List<MonsterPropertyCfg> AllNormalMonster = new List<MonsterPropertyCfg>();
             List<MonsterPropertyCfg> AllBossMonster = new List<MonsterPropertyCfg>();
@@ -303,7 +303,7 @@ namespace PridaTec
             if (!ResourceControl.ResourceManager.Exist("GameData/RegionLogic/" + regionId + "_gk.xml"))
             {
                 Debug.LogError(string.Format("找不到GK：{0}",regionId));
-                return list;
+                return monsterInfos;
             }
 
             Stream stream = ResourceControl.ResourceManager.Open("GameData/RegionLogic/" + regionId + "_gk.xml");
@@ -352,7 +352,7 @@ namespace PridaTec
                                 {
                                     foreach (XmlElement roomNode in Node)							// area
                                     {
-                                        if ((roomNode as XmlElement).Name == "monster")				// monster
+                                        if (roomNode.Name == "monster")				// monster
                                         {
                                             // The name attribute is a format string; {0} becomes
                                             // "N" for normal difficulty and "E" for any other.
@@ -469,7 +469,7 @@ namespace PridaTec
             {
                 AnyItemInfo temp = Singleton<AnyItemInfoManager>.GetSingleton().CreateAnyItemInfo();
                 AllNormalMonster[i].ConvertBaseInfoToAnyItemInfo(temp);
-                list.Add(temp);
+                monsterInfos.Add(temp);
             }
 
             for (int i = 0; i < Bossnumber; i++)
@@ -477,10 +477,10 @@ namespace PridaTec
                 AnyItemInfo temp = Singleton<AnyItemInfoManager>.GetSingleton().CreateAnyItemInfo();
                 temp.mIsBoss = true;
                 AllBossMonster[i].ConvertBaseInfoToAnyItemInfo(temp);
-                list.Add(temp);
+                monsterInfos.Add(temp);
             }
 
-            return list;
+            return monsterInfos;
         }
 
         // 获取竞技场教学阶段ID

@@ -77,29 +77,29 @@ namespace PridaTec
 
         public string GetRelicTypeDesc()
         {
-            string str;
+            string typeDesc;
 
             if (RelicType.RT_TEAMFB == mType)
-                str = StrTable.getStr(100051u, "Code.txt");
+                typeDesc = StrTable.getStr(100051u, "Code.txt");
 
             else if (RelicType.RT_BOSSFB7 == mType)
-                str = StrTable.getStr(100052u, "Code.txt");
+                typeDesc = StrTable.getStr(100052u, "Code.txt");
 
             else if (RelicType.RT_BAOXIANG == mType)
-                str = StrTable.getStr(100053u, "Code.txt");
+                typeDesc = StrTable.getStr(100053u, "Code.txt");
 
             else if (RelicType.RT_SHENXIANG == mType)
-                str = StrTable.getStr(100054u, "Code.txt");
+                typeDesc = StrTable.getStr(100054u, "Code.txt");
 
             else
-                str = "";
+                typeDesc = "";
 
-            return str;
+            return typeDesc;
         }
 
         public List<AnyItemInfo> GetFreePlayHeroItemInfo()
         {
-            List<AnyItemInfo> list = new List<AnyItemInfo>();
+            List<AnyItemInfo> heroInfos = new List<AnyItemInfo>();
 
             for (int i = 0; i < this.mFreePlayHero.Count; i++)
             {
@@ -112,11 +112,11 @@ namespace PridaTec
                     wujiangInfo.ConvertBaseInfoToAnyItemInfo(each);
                     // Shown at the highest star count for the hero's quality.
                     each.mStarCount = HeroStarCfgMgr.GetSingleton().GetMaxStarByPinZhi((int)wujiangInfo.mPinZhi);
-                    list.Add(each);
+                    heroInfos.Add(each);
                 }
             }
 
-            return list;
+            return heroInfos;
         }
 
     }

@@ -120,17 +120,17 @@ namespace PridaTec
 					HunsiEnterUI.BoxMsg(StrTable.getStr(101125u, "Code.txt"));
 					return;
 				}
-				CCMsgHandleUnionRequester cCMsgHandleUnionRequester = new CCMsgHandleUnionRequester();
-				cCMsgHandleUnionRequester.RequesterGuid = this.mInfo.Guid;
-				cCMsgHandleUnionRequester.Agree = true;
-				Singleton<NetworkManager>.GetSingleton().Send(NET_MSG_C2S.NET_CCMsgHandleUnionRequester, cCMsgHandleUnionRequester, ENetSession.ENS_C2S);
+				CCMsgHandleUnionRequester handleRequest = new CCMsgHandleUnionRequester();
+				handleRequest.RequesterGuid = this.mInfo.Guid;
+				handleRequest.Agree = true;
+				Singleton<NetworkManager>.GetSingleton().Send(NET_MSG_C2S.NET_CCMsgHandleUnionRequester, handleRequest, ENetSession.ENS_C2S);
 			}
 			if (button.name == "JuJue")
 			{
-				CCMsgHandleUnionRequester cCMsgHandleUnionRequester = new CCMsgHandleUnionRequester();
-				cCMsgHandleUnionRequester.RequesterGuid = this.mInfo.Guid;
-				cCMsgHandleUnionRequester.Agree = false;
-				Singleton<NetworkManager>.GetSingleton().Send(NET_MSG_C2S.NET_CCMsgHandleUnionRequester, cCMsgHandleUnionRequester, ENetSession.ENS_C2S);
+				CCMsgHandleUnionRequester handleRequest = new CCMsgHandleUnionRequester();
+				handleRequest.RequesterGuid = this.mInfo.Guid;
+				handleRequest.Agree = false;
+				Singleton<NetworkManager>.GetSingleton().Send(NET_MSG_C2S.NET_CCMsgHandleUnionRequester, handleRequest, ENetSession.ENS_C2S);
 				Event rejectEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.UNION_BENDIJUJUE);
 				// The handler for this event casts the parameter back to int, so Guid is posted as
 				// is.
@@ -292,30 +292,30 @@ namespace PridaTec
 			}
 			case EEventName.EN_UNION_REQUESTERJOININUNIONRET:
 			{
-				CCMsgNotifyUnionManagerRequesterJoinInUnion_Ret cCMsgNotifyUnionManagerRequesterJoinInUnion_Ret = evt.GetParam("info") as CCMsgNotifyUnionManagerRequesterJoinInUnion_Ret;
+				CCMsgNotifyUnionManagerRequesterJoinInUnion_Ret joinRet = evt.GetParam("info") as CCMsgNotifyUnionManagerRequesterJoinInUnion_Ret;
 				// Each known failure reason posts its own short prompt. Whatever the outcome, the
 				// requester is still dropped from the list below.
-				if (!cCMsgNotifyUnionManagerRequesterJoinInUnion_Ret.Success)
+				if (!joinRet.Success)
 				{
-					if (cCMsgNotifyUnionManagerRequesterJoinInUnion_Ret.FailReason == EHandleRequestErrorType.E_HRET_HAS_UNION)
+					if (joinRet.FailReason == EHandleRequestErrorType.E_HRET_HAS_UNION)
 					{
 						Event hasUnionEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
 						hasUnionEvent.AddParam("MSG", StrTable.getStr(101127u, "Code.txt"));
 						Singleton<EventManager>.GetSingleton().PostEvent(hasUnionEvent);
 					}
-					if (cCMsgNotifyUnionManagerRequesterJoinInUnion_Ret.FailReason == EHandleRequestErrorType.E_HRET_MEM_FULL)
+					if (joinRet.FailReason == EHandleRequestErrorType.E_HRET_MEM_FULL)
 					{
 						Event memFullEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
 						memFullEvent.AddParam("MSG", StrTable.getStr(101128u, "Code.txt"));
 						Singleton<EventManager>.GetSingleton().PostEvent(memFullEvent);
 					}
-					if (cCMsgNotifyUnionManagerRequesterJoinInUnion_Ret.FailReason == EHandleRequestErrorType.E_HRET_IN_CD)
+					if (joinRet.FailReason == EHandleRequestErrorType.E_HRET_IN_CD)
 					{
 						Event inCdEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
 						inCdEvent.AddParam("MSG", StrTable.getStr(101129u, "Code.txt"));
 						Singleton<EventManager>.GetSingleton().PostEvent(inCdEvent);
 					}
-					if (cCMsgNotifyUnionManagerRequesterJoinInUnion_Ret.FailReason == EHandleRequestErrorType.E_HRET_PARA_ERROR)
+					if (joinRet.FailReason == EHandleRequestErrorType.E_HRET_PARA_ERROR)
 					{
 						Event paraErrorEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
 						paraErrorEvent.AddParam("MSG", StrTable.getStr(101130u, "Code.txt"));
@@ -324,7 +324,7 @@ namespace PridaTec
 				}
 				for (int i = 0; i < UnionShenHeUI.RequsetList.Count; i++)
 				{
-					if (UnionShenHeUI.RequsetList[i].Guid == cCMsgNotifyUnionManagerRequesterJoinInUnion_Ret.newMember.Guid)
+					if (UnionShenHeUI.RequsetList[i].Guid == joinRet.newMember.Guid)
 					{
 						UnionShenHeUI.RequsetList.Remove(UnionShenHeUI.RequsetList[i]);
 					}
@@ -369,14 +369,14 @@ namespace PridaTec
 				return;
 			}
 			GongHuiBuildCfg gongHuiBuildCfg = null;
-			MsgUnionBuildingList mBuildList = Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<UnionChangJingUI>().mPersistenLogicMember.mBuildList;
-			for (int i = 0; i < mBuildList.building_list.Count; i++)
+			MsgUnionBuildingList buildList = Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<UnionChangJingUI>().mPersistenLogicMember.mBuildList;
+			for (int i = 0; i < buildList.building_list.Count; i++)
 			{
-				if (mBuildList.building_list[i].type == EUnionBuildingType.E_UBT_HALL)
+				if (buildList.building_list[i].type == EUnionBuildingType.E_UBT_HALL)
 				{
 					// The config key is building type times ten plus level. For a type value of 1
 					// at level 3 it would be 13, which assumes levels stay below 10.
-					gongHuiBuildCfg = Singleton<GongHuiBuildCfgMgr>.GetSingleton().GetCfgByLevel((int)mBuildList.building_list[i].type * 10 + mBuildList.building_list[i].level);
+					gongHuiBuildCfg = Singleton<GongHuiBuildCfgMgr>.GetSingleton().GetCfgByLevel((int)buildList.building_list[i].type * 10 + buildList.building_list[i].level);
 				}
 			}
 			this.UnionRember.text = number.ToString() + "/" + gongHuiBuildCfg.mParm.ToString();
@@ -411,15 +411,15 @@ namespace PridaTec
 			{
 				new UIEventListener.VoidDelegate(this.OneKeyJuejue)
 			});
-			TopUI uIModules = Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<TopUI>();
-			UIEventListener.VoidDelegate event_ = new UIEventListener.VoidDelegate(this.OnClose);
+			TopUI topUI = Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<TopUI>();
+			UIEventListener.VoidDelegate backEvent = new UIEventListener.VoidDelegate(this.OnClose);
 			string title = StrTable.getStr(101131u, "Code.txt");
 			List<PublicEnum.MoneyType> moneyTypes = new List<PublicEnum.MoneyType>();
 			moneyTypes.Add(PublicEnum.MoneyType.MT_RedDiamond);
 			moneyTypes.Add(PublicEnum.MoneyType.MT_BlueDiamond);
 			moneyTypes.Add(PublicEnum.MoneyType.MT_UNIONBI);
 			moneyTypes.Add(PublicEnum.MoneyType.MT_JinBi);
-			uIModules.RegisterBackEvent(event_, title, moneyTypes);
+			topUI.RegisterBackEvent(backEvent, title, moneyTypes);
 			// The applicant list comes back asynchronously through EN_UNION_REQUESTPLAYERS, which
 			// then calls ShowRequestItem. The info argument is not read here.
 			Singleton<NetworkManager>.GetSingleton().Send(NET_MSG_C2S.NET_CCMsgGetUnionRequestPlayers, null, ENetSession.ENS_C2S);
@@ -429,12 +429,12 @@ namespace PridaTec
 		private void ShowBottomInfo()
 		{
 			GongHuiBuildCfg gongHuiBuildCfg = null;
-			MsgUnionBuildingList mBuildList = Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<UnionChangJingUI>().mPersistenLogicMember.mBuildList;
-			for (int i = 0; i < mBuildList.building_list.Count; i++)
+			MsgUnionBuildingList buildList = Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<UnionChangJingUI>().mPersistenLogicMember.mBuildList;
+			for (int i = 0; i < buildList.building_list.Count; i++)
 			{
-				if (mBuildList.building_list[i].type == EUnionBuildingType.E_UBT_HALL)
+				if (buildList.building_list[i].type == EUnionBuildingType.E_UBT_HALL)
 				{
-					gongHuiBuildCfg = Singleton<GongHuiBuildCfgMgr>.GetSingleton().GetCfgByLevel((int)mBuildList.building_list[i].type * 10 + mBuildList.building_list[i].level);
+					gongHuiBuildCfg = Singleton<GongHuiBuildCfgMgr>.GetSingleton().GetCfgByLevel((int)buildList.building_list[i].type * 10 + buildList.building_list[i].level);
 				}
 			}
 			this.UnionRember.text = PlayState.mainPlayer.mCompleteMember.mUnionDetailInfo.MemberInfo.Count.ToString() + "/" + gongHuiBuildCfg.mParm.ToString();
@@ -505,12 +505,12 @@ namespace PridaTec
 			{
 				this.mUI2DBase.GetTransform(this.mUI2DBase.GameObject.transform, this.mIsKong).gameObject.SetActive(false);
 			}
-			Transform transform = this.mUI2DBase.GetTransform(this.mUI2DBase.GameObject.transform, this.mContentRoot);
-			UIWrapContent wrapContent = transform.gameObject.GetComponent<UIWrapContent>();
+			Transform contentRoot = this.mUI2DBase.GetTransform(this.mUI2DBase.GameObject.transform, this.mContentRoot);
+			UIWrapContent wrapContent = contentRoot.gameObject.GetComponent<UIWrapContent>();
 			wrapContent.minIndex = -UnionShenHeUI.RequsetList.Count + 1;
 			wrapContent.maxIndex = 0;
 			wrapContent.onInitializeItem = new UIWrapContent.OnInitializeItem(this.WrapCallBack1);
-			GameObject original = ResourceManager.LoadPrefabCareLocal(this.mShenqingItem);
+			GameObject itemPrefab = ResourceManager.LoadPrefabCareLocal(this.mShenqingItem);
 			// At most 10 row objects exist. Longer lists are shown by the wrap content recycling
 			// them through WrapCallBack1.
 			int rowObjectCount = (UnionShenHeUI.RequsetList.Count <= 10) ? UnionShenHeUI.RequsetList.Count : 10;
@@ -526,12 +526,12 @@ namespace PridaTec
 				UnionShenHeItem unionShenHeItem = null;
 				if (this.mNonPersistenLogicMember.mItems.Count <= i)
 				{
-					GameObject gameObject = UnityEngine.Object.Instantiate(original) as GameObject;
+					GameObject row = UnityEngine.Object.Instantiate(itemPrefab) as GameObject;
 					// The name is what WrapCallBack1 parses and what SortAlphabetically orders by,
 					// so it must stay the 1-based slot number.
-					gameObject.name = (i + 1).ToString();
-					unionShenHeItem = new UnionShenHeItem(this, gameObject);
-					CommonUtils.AddChild(transform.gameObject, gameObject);
+					row.name = (i + 1).ToString();
+					unionShenHeItem = new UnionShenHeItem(this, row);
+					CommonUtils.AddChild(contentRoot.gameObject, row);
 					this.mNonPersistenLogicMember.mItems.Add(unionShenHeItem);
 				}
 				else
@@ -544,7 +544,7 @@ namespace PridaTec
 			// frame after the new children are laid out.
 			wrapContent.SortAlphabetically();
 			wrapContent.Invoke("SortAlphabetically", 0f);
-			transform.parent.gameObject.GetComponent<UIScrollView>().ResetPosition();
+			contentRoot.parent.gameObject.GetComponent<UIScrollView>().ResetPosition();
 			// A single row is pinned to the origin after the scroll view resets.
 			if (this.mNonPersistenLogicMember.mItems.Count == 1)
 			{
