@@ -168,9 +168,9 @@ namespace PridaTec
             if (todayType5V5.Contains("_"))
             {
                 string[] arrayDate = todayType5V5.Split('_');
-                foreach (string str in arrayDate)
+                foreach (string weekday in arrayDate)
                 {
-                    int nDate = Convert.ToInt32(str);
+                    int nDate = Convert.ToInt32(weekday);
                     listDuoQiWeekdayOfReward.Add(nDate);
                 }
             }
@@ -191,9 +191,9 @@ namespace PridaTec
             if (todayType3V3.Contains("_"))
             {
                 string[] arrayDate = todayType3V3.Split('_');
-                foreach (string str in arrayDate)
+                foreach (string weekday in arrayDate)
                 {
-                    int nDate = Convert.ToInt32(str);
+                    int nDate = Convert.ToInt32(weekday);
                     listXiaGuWeekdayOfReward.Add(nDate);
                 }
             }
@@ -237,14 +237,14 @@ namespace PridaTec
                             // DateTime constructor throw.
                             DateTime dtStart = new DateTime(CommonUtils.TimeNow.Year, CommonUtils.TimeNow.Month, CommonUtils.TimeNow.Day, Convert.ToInt32(arrayStart[0]), Convert.ToInt32(arrayStart[1]), 0);
                             DateTime dtEnd = new DateTime(CommonUtils.TimeNow.Year, CommonUtils.TimeNow.Month, CommonUtils.TimeNow.Day, Convert.ToInt32(arrayEnd[0]), Convert.ToInt32(arrayEnd[1]), 0);
-                            List<DateTime> list = new List<DateTime>();
-                            list.Add(dtStart);
-                            list.Add(dtEnd);
+                            List<DateTime> window = new List<DateTime>();
+                            window.Add(dtStart);
+                            window.Add(dtEnd);
 
                             // In the multi-window case the keys are the '|' segment indexes
                             // starting at 0. The single-window case below uses key 1. Keys must be
                             // unique because Dictionary.Add throws on a duplicate.
-                            dictRewardTimeOf5v5.Add(i, list);
+                            dictRewardTimeOf5v5.Add(i, window);
                         }
                     }
                     else
@@ -256,11 +256,11 @@ namespace PridaTec
                         string[] arrayEnd = arrayState[1].Split('_');
                         DateTime dtStart = new DateTime(CommonUtils.TimeNow.Year, CommonUtils.TimeNow.Month, CommonUtils.TimeNow.Day, Convert.ToInt32(arrayStart[0]), Convert.ToInt32(arrayStart[1]), 0);
                         DateTime dtEnd = new DateTime(CommonUtils.TimeNow.Year, CommonUtils.TimeNow.Month, CommonUtils.TimeNow.Day, Convert.ToInt32(arrayEnd[0]), Convert.ToInt32(arrayEnd[1]), 0);
-                        List<DateTime> list = new List<DateTime>();
-                        list.Add(dtStart);
-                        list.Add(dtEnd);
+                        List<DateTime> window = new List<DateTime>();
+                        window.Add(dtStart);
+                        window.Add(dtEnd);
 
-                        dictRewardTimeOf5v5.Add(1, list);
+                        dictRewardTimeOf5v5.Add(1, window);
                     }
                 }
 
@@ -303,11 +303,11 @@ namespace PridaTec
                             DateTime dtStart = new DateTime(CommonUtils.TimeNow.Year, CommonUtils.TimeNow.Month, CommonUtils.TimeNow.Day, Convert.ToInt32(arrayStart[0]), Convert.ToInt32(arrayStart[1]), 0);
                             DateTime dtEnd = new DateTime(CommonUtils.TimeNow.Year, CommonUtils.TimeNow.Month, CommonUtils.TimeNow.Day, Convert.ToInt32(arrayEnd[0]), Convert.ToInt32(arrayEnd[1]), 0);
 
-                            List<DateTime> list = new List<DateTime>();
-                            list.Add(dtStart);
-                            list.Add(dtEnd);
+                            List<DateTime> window = new List<DateTime>();
+                            window.Add(dtStart);
+                            window.Add(dtEnd);
 
-                            dictOpenTimeOf3V3DuoBei.Add(i, list);
+                            dictOpenTimeOf3V3DuoBei.Add(i, window);
                         }
                     }
                     else
@@ -318,11 +318,11 @@ namespace PridaTec
                         DateTime dtStart = new DateTime(CommonUtils.TimeNow.Year, CommonUtils.TimeNow.Month, CommonUtils.TimeNow.Day, Convert.ToInt32(arrayStart[0]), Convert.ToInt32(arrayStart[1]), 0);
                         DateTime dtEnd = new DateTime(CommonUtils.TimeNow.Year, CommonUtils.TimeNow.Month, CommonUtils.TimeNow.Day, Convert.ToInt32(arrayEnd[0]), Convert.ToInt32(arrayEnd[1]), 0);
 
-                        List<DateTime> list = new List<DateTime>();
-                        list.Add(dtStart);
-                        list.Add(dtEnd);
+                        List<DateTime> window = new List<DateTime>();
+                        window.Add(dtStart);
+                        window.Add(dtEnd);
 
-                        dictOpenTimeOf3V3DuoBei.Add(1, list);
+                        dictOpenTimeOf3V3DuoBei.Add(1, window);
                     }
                 }
 
@@ -342,8 +342,8 @@ namespace PridaTec
             OpeningCondition oc = Singleton<OpeningConditionProperty>.GetSingleton().GetOpeningConditionById(24);
             // Remaining daily entries. The value may be negative when the join count goes past the
             // limit, and anything at or below 0 suppresses the badge.
-            int mTodayRewardCount = Singleton<BattlefieldPublicCfg>.GetSingleton().dailyCanGetCount - PlayState.mainPlayer.Attribute.mTodayBattlefieldJoinTime;
-            if (CommonUtils.ReachCondition(oc.gKCondition, oc.levelCondition, oc.arenaStage, oc.victoryCount, true) && mTodayRewardCount > 0)
+            int todayRewardCount = Singleton<BattlefieldPublicCfg>.GetSingleton().dailyCanGetCount - PlayState.mainPlayer.Attribute.mTodayBattlefieldJoinTime;
+            if (CommonUtils.ReachCondition(oc.gKCondition, oc.levelCondition, oc.arenaStage, oc.victoryCount, true) && todayRewardCount > 0)
             {
                 if ((isTodayOpen5v5 && isTodayReward5v5) || (isTodayOpen3v3 && isTodayReward3v3))
                 {
@@ -399,10 +399,10 @@ namespace PridaTec
             {
                 PublicEnum.MoneyType type = Singleton<HuoBiListMgr>.GetSingleton().GetTypeByID(Convert.ToInt32(Singleton<BattlefieldPublicCfg>.GetSingleton().awardOriName));
 
-                HuoBiList Data = Singleton<HuoBiListMgr>.GetSingleton().GetInfo(type);
+                HuoBiList huoBiInfo = Singleton<HuoBiListMgr>.GetSingleton().GetInfo(type);
 
-                mUI2DBase.GameObject.transform.FindChild(mAwardDesc).GetComponent<UILabel>().text = string.Format(StrTable.getStr(100299u, "Code.txt"), Data.StrName);
-                CommonUtils.SetIcon(mUI2DBase.GameObject.transform.FindChild(mAwardHuoBi).GetComponent<UISprite>(), Data.mIconAtlasName, Data.mIconSpriteName);
+                mUI2DBase.GameObject.transform.FindChild(mAwardDesc).GetComponent<UILabel>().text = string.Format(StrTable.getStr(100299u, "Code.txt"), huoBiInfo.StrName);
+                CommonUtils.SetIcon(mUI2DBase.GameObject.transform.FindChild(mAwardHuoBi).GetComponent<UISprite>(), huoBiInfo.mIconAtlasName, huoBiInfo.mIconSpriteName);
             }
             // Weekly reward progress, shown as "got / weekly cap" with the got part in yellow.
             // OnEvent rewrites it with the same format.
@@ -777,14 +777,14 @@ namespace PridaTec
                         string[] arrayEnd = arrayState[1].Split('_');
                         DateTime dtStart = new DateTime(CommonUtils.TimeNow.Year, CommonUtils.TimeNow.Month, CommonUtils.TimeNow.Day, Convert.ToInt32(arrayStart[0]), Convert.ToInt32(arrayStart[1]), 0);
                         DateTime dtEnd = new DateTime(CommonUtils.TimeNow.Year, CommonUtils.TimeNow.Month, CommonUtils.TimeNow.Day, Convert.ToInt32(arrayEnd[0]), Convert.ToInt32(arrayEnd[1]), 0);
-                        List<DateTime> list = new List<DateTime>();
-                        list.Add(dtStart);
-                        list.Add(dtEnd);
+                        List<DateTime> window = new List<DateTime>();
+                        window.Add(dtStart);
+                        window.Add(dtEnd);
 
                         // Open windows use the same "H_M:H_M|..." format and key scheme as in
                         // IsNeedShowRedPoint. For example "20_00:20_30" adds key 1 covering
                         // 20:00–20:30 today.
-                        mNonPersistenLogicMember.dictOpenTimeOf5V5.Add(i, list);
+                        mNonPersistenLogicMember.dictOpenTimeOf5V5.Add(i, window);
                     }
                 }
                 else
@@ -794,11 +794,11 @@ namespace PridaTec
                     string[] arrayEnd = arrayState[1].Split('_');
                     DateTime dtStart = new DateTime(CommonUtils.TimeNow.Year, CommonUtils.TimeNow.Month, CommonUtils.TimeNow.Day, Convert.ToInt32(arrayStart[0]), Convert.ToInt32(arrayStart[1]), 0);
                     DateTime dtEnd = new DateTime(CommonUtils.TimeNow.Year, CommonUtils.TimeNow.Month, CommonUtils.TimeNow.Day, Convert.ToInt32(arrayEnd[0]), Convert.ToInt32(arrayEnd[1]), 0);
-                    List<DateTime> list = new List<DateTime>();
-                    list.Add(dtStart);
-                    list.Add(dtEnd);
+                    List<DateTime> window = new List<DateTime>();
+                    window.Add(dtStart);
+                    window.Add(dtEnd);
 
-                    mNonPersistenLogicMember.dictOpenTimeOf5V5.Add(1, list);
+                    mNonPersistenLogicMember.dictOpenTimeOf5V5.Add(1, window);
                 }
             }
 
@@ -807,9 +807,9 @@ namespace PridaTec
             if (kaifangDate.Contains("_"))
             {
                 string[] arrayDate = kaifangDate.Split('_');
-                foreach (string str in arrayDate)
+                foreach (string weekday in arrayDate)
                 {
-                    int nDate = Convert.ToInt32(str);
+                    int nDate = Convert.ToInt32(weekday);
                     listDuoQiWeekday.Add(nDate);
                 }
             }
@@ -842,11 +842,11 @@ namespace PridaTec
                         string[] arrayEnd = arrayState[1].Split('_');
                         DateTime dtStart = new DateTime(CommonUtils.TimeNow.Year, CommonUtils.TimeNow.Month, CommonUtils.TimeNow.Day, Convert.ToInt32(arrayStart[0]), Convert.ToInt32(arrayStart[1]), 0);
                         DateTime dtEnd = new DateTime(CommonUtils.TimeNow.Year, CommonUtils.TimeNow.Month, CommonUtils.TimeNow.Day, Convert.ToInt32(arrayEnd[0]), Convert.ToInt32(arrayEnd[1]), 0);
-                        List<DateTime> list = new List<DateTime>();
-                        list.Add(dtStart);
-                        list.Add(dtEnd);
+                        List<DateTime> window = new List<DateTime>();
+                        window.Add(dtStart);
+                        window.Add(dtEnd);
 
-                        mNonPersistenLogicMember.dictRewardTimeOf5v5.Add(i, list);
+                        mNonPersistenLogicMember.dictRewardTimeOf5v5.Add(i, window);
                     }
                 }
                 else
@@ -856,11 +856,11 @@ namespace PridaTec
                     string[] arrayEnd = arrayState[1].Split('_');
                     DateTime dtStart = new DateTime(CommonUtils.TimeNow.Year, CommonUtils.TimeNow.Month, CommonUtils.TimeNow.Day, Convert.ToInt32(arrayStart[0]), Convert.ToInt32(arrayStart[1]), 0);
                     DateTime dtEnd = new DateTime(CommonUtils.TimeNow.Year, CommonUtils.TimeNow.Month, CommonUtils.TimeNow.Day, Convert.ToInt32(arrayEnd[0]), Convert.ToInt32(arrayEnd[1]), 0);
-                    List<DateTime> list = new List<DateTime>();
-                    list.Add(dtStart);
-                    list.Add(dtEnd);
+                    List<DateTime> window = new List<DateTime>();
+                    window.Add(dtStart);
+                    window.Add(dtEnd);
 
-                    mNonPersistenLogicMember.dictRewardTimeOf5v5.Add(1, list);
+                    mNonPersistenLogicMember.dictRewardTimeOf5v5.Add(1, window);
                 }
             }
             string rewardDate = Singleton<DuoQiZhanCfg>.GetSingleton().rewardDate;
@@ -868,9 +868,9 @@ namespace PridaTec
             if (rewardDate.Contains("_"))
             {
                 string[] arrayDate = rewardDate.Split('_');
-                foreach (string str in arrayDate)
+                foreach (string weekday in arrayDate)
                 {
-                    int nDate = Convert.ToInt32(str);
+                    int nDate = Convert.ToInt32(weekday);
                     listDuoQiWeekdayOfReward.Add(nDate);
                 }
             }
@@ -913,11 +913,11 @@ namespace PridaTec
                         string[] arrayEnd = arrayState[1].Split('_');
                         DateTime dtStart = new DateTime(CommonUtils.TimeNow.Year, CommonUtils.TimeNow.Month, CommonUtils.TimeNow.Day, Convert.ToInt32(arrayStart[0]), Convert.ToInt32(arrayStart[1]), 0);
                         DateTime dtEnd = new DateTime(CommonUtils.TimeNow.Year, CommonUtils.TimeNow.Month, CommonUtils.TimeNow.Day, Convert.ToInt32(arrayEnd[0]), Convert.ToInt32(arrayEnd[1]), 0);
-                        List<DateTime> list = new List<DateTime>();
-                        list.Add(dtStart);
-                        list.Add(dtEnd);
+                        List<DateTime> window = new List<DateTime>();
+                        window.Add(dtStart);
+                        window.Add(dtEnd);
 
-                        mNonPersistenLogicMember.dictOpenTimeOf3V3.Add(i, list);
+                        mNonPersistenLogicMember.dictOpenTimeOf3V3.Add(i, window);
                     }
                 }
                 else
@@ -927,11 +927,11 @@ namespace PridaTec
                     string[] arrayEnd = arrayState[1].Split('_');
                     DateTime dtStart = new DateTime(CommonUtils.TimeNow.Year, CommonUtils.TimeNow.Month, CommonUtils.TimeNow.Day, Convert.ToInt32(arrayStart[0]), Convert.ToInt32(arrayStart[1]), 0);
                     DateTime dtEnd = new DateTime(CommonUtils.TimeNow.Year, CommonUtils.TimeNow.Month, CommonUtils.TimeNow.Day, Convert.ToInt32(arrayEnd[0]), Convert.ToInt32(arrayEnd[1]), 0);
-                    List<DateTime> list = new List<DateTime>();
-                    list.Add(dtStart);
-                    list.Add(dtEnd);
+                    List<DateTime> window = new List<DateTime>();
+                    window.Add(dtStart);
+                    window.Add(dtEnd);
 
-                    mNonPersistenLogicMember.dictOpenTimeOf3V3.Add(1, list);
+                    mNonPersistenLogicMember.dictOpenTimeOf3V3.Add(1, window);
                 }
             }
 
@@ -955,11 +955,11 @@ namespace PridaTec
                         DateTime dtStart = new DateTime(CommonUtils.TimeNow.Year, CommonUtils.TimeNow.Month, CommonUtils.TimeNow.Day, Convert.ToInt32(arrayStart[0]), Convert.ToInt32(arrayStart[1]), 0);
                         DateTime dtEnd = new DateTime(CommonUtils.TimeNow.Year, CommonUtils.TimeNow.Month, CommonUtils.TimeNow.Day, Convert.ToInt32(arrayEnd[0]), Convert.ToInt32(arrayEnd[1]), 0);
 
-                        List<DateTime> list = new List<DateTime>();
-                        list.Add(dtStart);
-                        list.Add(dtEnd);
+                        List<DateTime> window = new List<DateTime>();
+                        window.Add(dtStart);
+                        window.Add(dtEnd);
 
-                        mNonPersistenLogicMember.dictOpenTimeOf3V3DuoBei.Add(i, list);
+                        mNonPersistenLogicMember.dictOpenTimeOf3V3DuoBei.Add(i, window);
                     }
                 }
                 else
@@ -970,11 +970,11 @@ namespace PridaTec
                     DateTime dtStart = new DateTime(CommonUtils.TimeNow.Year, CommonUtils.TimeNow.Month, CommonUtils.TimeNow.Day, Convert.ToInt32(arrayStart[0]), Convert.ToInt32(arrayStart[1]), 0);
                     DateTime dtEnd = new DateTime(CommonUtils.TimeNow.Year, CommonUtils.TimeNow.Month, CommonUtils.TimeNow.Day, Convert.ToInt32(arrayEnd[0]), Convert.ToInt32(arrayEnd[1]), 0);
 
-                    List<DateTime> list = new List<DateTime>();
-                    list.Add(dtStart);
-                    list.Add(dtEnd);
+                    List<DateTime> window = new List<DateTime>();
+                    window.Add(dtStart);
+                    window.Add(dtEnd);
 
-                    mNonPersistenLogicMember.dictOpenTimeOf3V3DuoBei.Add(1, list);
+                    mNonPersistenLogicMember.dictOpenTimeOf3V3DuoBei.Add(1, window);
                 }
             }
 
@@ -983,9 +983,9 @@ namespace PridaTec
             if (kaifangDate.Contains("_"))
             {
                 string[] arrayDate = kaifangDate.Split('_');
-                foreach (string str in arrayDate)
+                foreach (string weekday in arrayDate)
                 {
-                    int nDate = Convert.ToInt32(str);
+                    int nDate = Convert.ToInt32(weekday);
                     listXiaGuWeekday.Add(nDate);
                 }
             }
@@ -1001,9 +1001,9 @@ namespace PridaTec
             if (rewardDate.Contains("_"))
             {
                 string[] arrayDate = rewardDate.Split('_');
-                foreach (string str in arrayDate)
+                foreach (string weekday in arrayDate)
                 {
-                    int nDate = Convert.ToInt32(str);
+                    int nDate = Convert.ToInt32(weekday);
                     listXiaGuWeekdayOfReward.Add(nDate);
                 }
             }

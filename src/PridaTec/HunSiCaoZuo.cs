@@ -164,32 +164,32 @@ namespace PridaTec
             // mEmWuJiang, so that array must have at least six entries.
             for (int i = 0; i < 5; i++)
             {
-                KengWeiInfo temp = PlayState.mainPlayer.GetKengWeiInfoByJob((eFormationJob)(i + 1));
+                KengWeiInfo kengWei = PlayState.mainPlayer.GetKengWeiInfoByJob((eFormationJob)(i + 1));
                 RefreshJinJieSpr(i + 1);
 
-                UILabel mHsLabel = CommonUtils.GetComponent<UILabel>(this.mUI2DBase, string.Format(this.mHunSiLevel, i + 1));
+                UILabel levelLabel = CommonUtils.GetComponent<UILabel>(this.mUI2DBase, string.Format(this.mHunSiLevel, i + 1));
                 
                 // Slots that are not unlocked or are force-closed get an empty level, the grey
                 // frame and the lock icon, but their tap handler is still bound so a tap can show
                 // the unlock prompt.
-                if (temp != null && !mCloseKengWeiIndex[i + 1])
+                if (kengWei != null && !mCloseKengWeiIndex[i + 1])
                 {
-                    KengWeiJinJie temKWInfo = Singleton<KengWeiJinJieMrg>.GetSingleton().GetKengWeiJinJieInfo(temp.mJinJieLevel);
-                    WuJiangPropertyCfg mCfg = Singleton<WuJiangPropertyCfgMgr>.GetSingleton().GetPropertyCfg((uint)CurBattleInfo.mEmWuJiang[i + 1]);
+                    KengWeiJinJie temKWInfo = Singleton<KengWeiJinJieMrg>.GetSingleton().GetKengWeiJinJieInfo(kengWei.mJinJieLevel);
+                    WuJiangPropertyCfg heroCfg = Singleton<WuJiangPropertyCfgMgr>.GetSingleton().GetPropertyCfg((uint)CurBattleInfo.mEmWuJiang[i + 1]);
                     UISprite box = CommonUtils.GetComponent<UISprite>(this.mUI2DBase, string.Format(this.mHunSiInfoPinZhi, i + 1));
                     CommonUtils.SetIcon(box, AnyItemUI.GetPinJieAltasName((PinZhi)temKWInfo.colortype), AnyItemUI.GetPinJieSpriteName((PinZhi)temKWInfo.colortype));
 
-                    mHsLabel.text = string.Format("Lv.{0}", temp.mLevel);
+                    levelLabel.text = string.Format("Lv.{0}", kengWei.mLevel);
                     // A formation position with no hero config clears the portrait sprite instead
                     // of keeping the one from the prefab.
-                    if (mCfg != null)
-                        CommonUtils.SetIcon(CommonUtils.GetComponent<UISprite>(this.mUI2DBase, string.Format(this.mHunSiInfo, i + 1)), mCfg.uBigHeadAtalsName, mCfg.uBigHeadSpriteName);
+                    if (heroCfg != null)
+                        CommonUtils.SetIcon(CommonUtils.GetComponent<UISprite>(this.mUI2DBase, string.Format(this.mHunSiInfo, i + 1)), heroCfg.uBigHeadAtalsName, heroCfg.uBigHeadSpriteName);
                     else
                         CommonUtils.GetComponent<UISprite>(this.mUI2DBase, string.Format(this.mHunSiInfo, i + 1)).spriteName = "";
                 }
                 else
                 {
-                    mHsLabel.text = "";
+                    levelLabel.text = "";
                     CommonUtils.SetIcon(CommonUtils.GetComponent<UISprite>(this.mUI2DBase, string.Format(this.mHunSiInfoPinZhi, i + 1)), "JiChuTuBiao", "TY_pinzhikuang06");
                     CommonUtils.SetIcon(CommonUtils.GetComponent<UISprite>(this.mUI2DBase, string.Format(this.mHunSiInfo, i + 1)), "JiChuTuBiao3", "MW_suo");
                 }
@@ -242,14 +242,14 @@ namespace PridaTec
         {
             for (int i = 0; i < 5; ++i)
             {
-                KengWeiInfo temp = PlayState.mainPlayer.GetKengWeiInfoByJob((eFormationJob)(i + 1));
-                UILabel mHsLabel = CommonUtils.GetComponent<UILabel>(this.mUI2DBase,string.Format(this.mHunSiLevel, i + 1));
-                if (temp == null)
+                KengWeiInfo kengWei = PlayState.mainPlayer.GetKengWeiInfoByJob((eFormationJob)(i + 1));
+                UILabel levelLabel = CommonUtils.GetComponent<UILabel>(this.mUI2DBase,string.Format(this.mHunSiLevel, i + 1));
+                if (kengWei == null)
                 {
-                    mHsLabel.text = "";
+                    levelLabel.text = "";
                     continue;
                 }
-                mHsLabel.text = string.Format("Lv.{0}", temp.mLevel);
+                levelLabel.text = string.Format("Lv.{0}", kengWei.mLevel);
 
             }
         }
@@ -346,14 +346,14 @@ namespace PridaTec
                 case HunSiCaoZuo.OpenTypeForHunSi.None:
                     break;
             }
-            UILabel component = this.mUI2DBase.GetComponent<UILabel>(this.mUI2DBase.GameObject.transform, this.mJinJieLabel);
+            UILabel jinJieLabel = this.mUI2DBase.GetComponent<UILabel>(this.mUI2DBase.GameObject.transform, this.mJinJieLabel);
             // The selected tab's label turns white and the other uses the blue gradient. Only the
             // JinJie and ShengJi labels are styled here.
-            component.gradientTop = ((type == HunSiCaoZuo.OpenTypeForHunSi.JinJie) ? UnityEngine.Color.white : new UnityEngine.Color(0.0235f, 0.4039f, 0.6039f));
-            component.gradientBottom = ((type == HunSiCaoZuo.OpenTypeForHunSi.JinJie) ? UnityEngine.Color.white : new UnityEngine.Color(0f, 0.7529f, 0.9765f));
-            UILabel component2 = this.mUI2DBase.GetComponent<UILabel>(this.mUI2DBase.GameObject.transform, this.mShengJiLabel);
-            component2.gradientTop = ((type == HunSiCaoZuo.OpenTypeForHunSi.ShengJi) ? UnityEngine.Color.white : new UnityEngine.Color(0.0235f, 0.4039f, 0.6039f));
-            component2.gradientBottom = ((type == HunSiCaoZuo.OpenTypeForHunSi.ShengJi) ? UnityEngine.Color.white : new UnityEngine.Color(0f, 0.7529f, 0.9765f));
+            jinJieLabel.gradientTop = ((type == HunSiCaoZuo.OpenTypeForHunSi.JinJie) ? UnityEngine.Color.white : new UnityEngine.Color(0.0235f, 0.4039f, 0.6039f));
+            jinJieLabel.gradientBottom = ((type == HunSiCaoZuo.OpenTypeForHunSi.JinJie) ? UnityEngine.Color.white : new UnityEngine.Color(0f, 0.7529f, 0.9765f));
+            UILabel shengJiLabel = this.mUI2DBase.GetComponent<UILabel>(this.mUI2DBase.GameObject.transform, this.mShengJiLabel);
+            shengJiLabel.gradientTop = ((type == HunSiCaoZuo.OpenTypeForHunSi.ShengJi) ? UnityEngine.Color.white : new UnityEngine.Color(0.0235f, 0.4039f, 0.6039f));
+            shengJiLabel.gradientBottom = ((type == HunSiCaoZuo.OpenTypeForHunSi.ShengJi) ? UnityEngine.Color.white : new UnityEngine.Color(0f, 0.7529f, 0.9765f));
         }
 
         private void RefreshKengWeiSelectTabs(UnityEngine.GameObject go)
@@ -568,7 +568,7 @@ namespace PridaTec
                     }
                 case EEventName.EN_KengWei_AttriUpdate_Level:
                     {
-                        NetProto.eFormationJob i = (eFormationJob)evt.GetParam("KWJob");
+                        NetProto.eFormationJob kwJob = (eFormationJob)evt.GetParam("KWJob");
                         RefreshKwLevel();
                         break;
                     }

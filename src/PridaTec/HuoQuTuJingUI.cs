@@ -131,7 +131,7 @@ namespace PridaTec
 			{
 				new UIEventListener.VoidDelegate(this.CloseOnClick)
 			}, null, null, false);
-			GameObject gameObject = this.mUI2DBase.GetTransform(this.mUI2DBase.GameObject.transform, this.mWrapName).gameObject;
+			GameObject wrapObject = this.mUI2DBase.GetTransform(this.mUI2DBase.GameObject.transform, this.mWrapName).gameObject;
 			UIWrapContent wrapContent = this.mUI2DBase.GetComponent<UIWrapContent>(this.mUI2DBase.GameObject.transform, this.mWrapName);
 			// Rows are filled lazily through WrapCallBack as the scroll view recycles them.
 			wrapContent.onInitializeItem = new UIWrapContent.OnInitializeItem(this.WrapCallBack);
@@ -360,28 +360,28 @@ namespace PridaTec
 				// Region ids are deduplicated. Entries with an empty description go first, then
 				// the rest. When an id appears more than once, the first description kept for it
 				// wins.
-				for (int num4 = 0; num4 < regionIds.Count; num4++)
+				for (int k = 0; k < regionIds.Count; k++)
 				{
-					if (descriptions[num4].Equals("") && !CommonUtils.Contains<int>(uniqueRegionIds, regionIds[num4]))
+					if (descriptions[k].Equals("") && !CommonUtils.Contains<int>(uniqueRegionIds, regionIds[k]))
 					{
-						uniqueRegionIds.Add(regionIds[num4]);
-						uniqueDescriptions.Add(descriptions[num4]);
+						uniqueRegionIds.Add(regionIds[k]);
+						uniqueDescriptions.Add(descriptions[k]);
 					}
 				}
-				for (int num5 = 0; num5 < regionIds.Count; num5++)
+				for (int k = 0; k < regionIds.Count; k++)
 				{
-					if (!descriptions[num5].Equals("") && !CommonUtils.Contains<int>(uniqueRegionIds, regionIds[num5]))
+					if (!descriptions[k].Equals("") && !CommonUtils.Contains<int>(uniqueRegionIds, regionIds[k]))
 					{
-						uniqueRegionIds.Add(regionIds[num5]);
-						uniqueDescriptions.Add(descriptions[num5]);
+						uniqueRegionIds.Add(regionIds[k]);
+						uniqueDescriptions.Add(descriptions[k]);
 					}
 				}
-				for (int num6 = 0; num6 < uniqueRegionIds.Count; num6++)
+				for (int k = 0; k < uniqueRegionIds.Count; k++)
 				{
 					int row = nextRow++;
 					this.mNonPersistenLogicMember.mRealIndexOutLocation[row] = propertyCfg.mOutPutLocation[j];
-					this.mNonPersistenLogicMember.mRealIndexItemInfo[row] = uniqueRegionIds[num6];
-					this.mNonPersistenLogicMember.mRealIndexOutDoorDes[row] = uniqueDescriptions[num6];
+					this.mNonPersistenLogicMember.mRealIndexItemInfo[row] = uniqueRegionIds[k];
+					this.mNonPersistenLogicMember.mRealIndexOutDoorDes[row] = uniqueDescriptions[k];
 				}
 			}
 			// The wrap content uses realIndex values from 0 down to -(count-1). Example: count 4
@@ -391,7 +391,7 @@ namespace PridaTec
 			wrapContent.maxIndex = 0;
 			// At most 5 row objects are created. The wrap content recycles them for longer lists.
 			int rowObjectCount = (count > 5) ? 5 : count;
-			for (int num9 = 0; num9 < rowObjectCount; num9++)
+			for (int i = 0; i < rowObjectCount; i++)
 			{
 				GameObject rowObject = UnityEngine.Object.Instantiate<GameObject>(ResourceManager.LoadPrefabCareLocal(this.mDropItemName));
 				CommonUtils.AddChild(wrapObject, rowObject);
@@ -453,12 +453,12 @@ namespace PridaTec
 			{
 			case 1u:
 			{
-				int id;
-				if (!this.mNonPersistenLogicMember.mRealIndexItemInfo.TryGetValue(-realIndex, out id))
+				int stageId;
+				if (!this.mNonPersistenLogicMember.mRealIndexItemInfo.TryGetValue(-realIndex, out stageId))
 				{
 					break;
 				}
-				this.RefreshGKItem(go, id);
+				this.RefreshGKItem(go, stageId);
 				break;
 			}
 			case 2u:
@@ -643,16 +643,16 @@ namespace PridaTec
 		/// Handles a row click. A row only jumps when its Label3 is empty, which means its
 		/// conditions are met. Types 2, 12, 19 and 20 always jump.
 		/// </summary>
-		private void DropItemOnClick(GameObject obj)
+		private void DropItemOnClick(GameObject row)
 		{
 			if (this.mState != UIModulesState.open)
 			{
 				return;
 			}
 			// Ends any guide step bound to this row object before anything else happens.
-			GuideUI.Instance().GuideEnd(obj.GetInstanceID());
+			GuideUI.Instance().GuideEnd(row.GetInstanceID());
 			int realIndex;
-			if (!this.mNonPersistenLogicMember.mItemRealIndex.TryGetValue(obj, out realIndex))
+			if (!this.mNonPersistenLogicMember.mItemRealIndex.TryGetValue(row, out realIndex))
 			{
 				return;
 			}
@@ -679,7 +679,7 @@ namespace PridaTec
 				// it.
 				if (3 == ChapterGuanKaCommonInfo.GetGuanKaXinJi(gkId))
 				{
-					this.mNonPersistenLogicMember.mCurSelectItem = obj;
+					this.mNonPersistenLogicMember.mCurSelectItem = row;
 					this.mNonPersistenLogicMember.mCurId = gkId;
 					if (!GuanKaXiangXiUI.HasPlayTimes(gkId))
 					{
@@ -713,7 +713,7 @@ namespace PridaTec
 			case 6u:
 			{
 				int regionId;
-				if (this.mNonPersistenLogicMember.mRealIndexItemInfo.TryGetValue(-realIndex, out regionId) && CommonUtils.GetComponent<UILabel>(obj, this.mDropItemLabel3).text.Equals(""))
+				if (this.mNonPersistenLogicMember.mRealIndexItemInfo.TryGetValue(-realIndex, out regionId) && CommonUtils.GetComponent<UILabel>(row, this.mDropItemLabel3).text.Equals(""))
 				{
 					this.Close();
 					Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<OutDoorMainUI>().Open(regionId);
@@ -721,28 +721,28 @@ namespace PridaTec
 				break;
 			}
 			case 8u:
-				if (CommonUtils.GetComponent<UILabel>(obj, this.mDropItemLabel3).text.Equals(""))
+				if (CommonUtils.GetComponent<UILabel>(row, this.mDropItemLabel3).text.Equals(""))
 				{
 					this.Close();
 					Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<UnionKuangChang>().Open();
 				}
 				break;
 			case 10u:
-				if (CommonUtils.GetComponent<UILabel>(obj, this.mDropItemLabel3).text.Equals(""))
+				if (CommonUtils.GetComponent<UILabel>(row, this.mDropItemLabel3).text.Equals(""))
 				{
 					this.Close();
 					Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<CommonShopUI>().Open(NetProto.EShopType.EST_UNION);
 				}
 				break;
 			case 11u:
-				if (CommonUtils.GetComponent<UILabel>(obj, this.mDropItemLabel3).text.Equals(""))
+				if (CommonUtils.GetComponent<UILabel>(row, this.mDropItemLabel3).text.Equals(""))
 				{
 					// The shop jump only happens if the shop actually stocks this item.
-					NELYShangPing nELYShangPing = Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<NELYShangDianUI>().GoodsZhuiZong(this.mNonPersistenLogicMember.mOriName);
-					if (nELYShangPing != NELYShangPing.NELYSP_NULL)
+					NELYShangPing shopGoods = Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<NELYShangDianUI>().GoodsZhuiZong(this.mNonPersistenLogicMember.mOriName);
+					if (shopGoods != NELYShangPing.NELYSP_NULL)
 					{
 						this.Close();
-						Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<NELYShangDianUI>().Open(nELYShangPing);
+						Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<NELYShangDianUI>().Open(shopGoods);
 					}
 				}
 				break;
@@ -751,21 +751,21 @@ namespace PridaTec
 				Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<NewTaskSystem>().Open(false);
 				break;
 			case 13u:
-				if (CommonUtils.GetComponent<UILabel>(obj, this.mDropItemLabel3).text.Equals(""))
+				if (CommonUtils.GetComponent<UILabel>(row, this.mDropItemLabel3).text.Equals(""))
 				{
 					this.Close();
 					Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<ZDFBListUI>().Open();
 				}
 				break;
 			case 14u:
-				if (CommonUtils.GetComponent<UILabel>(obj, this.mDropItemLabel3).text.Equals(""))
+				if (CommonUtils.GetComponent<UILabel>(row, this.mDropItemLabel3).text.Equals(""))
 				{
 					this.Close();
 					Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<HeiShiUI>().Open();
 				}
 				break;
 			case 15u:
-				if (CommonUtils.GetComponent<UILabel>(obj, this.mDropItemLabel3).text.Equals(""))
+				if (CommonUtils.GetComponent<UILabel>(row, this.mDropItemLabel3).text.Equals(""))
 				{
 					// Outside the outdoor battle, the guild task screen opens directly. Outdoor,
 					// the scene goods are destroyed, the main AI is stopped, and a return to the
@@ -790,22 +790,22 @@ namespace PridaTec
 							}
 						}
 						Singleton<SceneGoodsManager>.GetSingleton().allGoods.Clear();
-						Event event2 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_STOP_MAINAIHEART, null);
-						Singleton<EventManager>.GetSingleton().PostEvent(event2);
+						Event stopAiEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_STOP_MAINAIHEART, null);
+						Singleton<EventManager>.GetSingleton().PostEvent(stopAiEvent);
 						PlayState.mReturnMainCity = PlayState.returnMainCity.GHRW;
 						Singleton<NetworkManager>.GetSingleton().Send(NetProto.NET_MSG_C2S.NET_CCMsgRequestBackMainCity, null, ENetSession.ENS_C2S);
 					}
 				}
 				break;
 			case 16u:
-				if (CommonUtils.GetComponent<UILabel>(obj, this.mDropItemLabel3).text.Equals(""))
+				if (CommonUtils.GetComponent<UILabel>(row, this.mDropItemLabel3).text.Equals(""))
 				{
 					this.Close();
 					Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<BattlefieldEnterUI>().Open();
 				}
 				break;
 			case 18u:
-				if (CommonUtils.GetComponent<UILabel>(obj, this.mDropItemLabel3).text.Equals(""))
+				if (CommonUtils.GetComponent<UILabel>(row, this.mDropItemLabel3).text.Equals(""))
 				{
 					this.Close();
 					ShiLianMainUI.Instance().Open();

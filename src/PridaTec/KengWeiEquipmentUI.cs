@@ -317,8 +317,8 @@ namespace PridaTec
                     break;
                 case EEventName.ALLQIANGHUA:
                     // "info" carries the slot index that was upgraded.
-                    int all = (int)(evt.GetParam("info"));
-                    if (KengweiIndex == all)
+                    int upgradedIndex = (int)(evt.GetParam("info"));
+                    if (KengweiIndex == upgradedIndex)
                     {
                         RefreshEquipmentUI();
                     }
@@ -546,10 +546,10 @@ namespace PridaTec
                 KengWeiJinJie curkengweiweiJinjie = Singleton<KengWeiJinJieMrg>.GetSingleton().GetKengWeiJinJieInfo(mCurInfo.mJinJieLevel);
                 // PinZhiName may carry a star count after '+', e.g. "X+2" gives 2. Without '+' the
                 // count stays 0.
-                string[] value = curkengweiweiJinjie.PinZhiName.Split('+');
-                if(value.Length>1)
+                string[] nameParts = curkengweiweiJinjie.PinZhiName.Split('+');
+                if(nameParts.Length>1)
                 {
-                    star = int.Parse(value[1]);
+                    star = int.Parse(nameParts[1]);
                 }
                 for (int j = 0; j < 3; j++)
                 {
@@ -586,12 +586,12 @@ namespace PridaTec
             // Same order as mActionBtn: strengthen, star-up, awaken.
             int[] jincondition = new int[3] {3,20,21};
 
-            List<string> list = new List<string>();
+            List<string> openButtons = new List<string>();
             for(int i= 0; i < mActionBtn.Length; i ++)
             {
                 if (CommonUtils.ReachCondition(Singleton<OpeningConditionProperty>.GetSingleton().GetOpeningConditionById(jincondition[i]), true))
                 {
-                    list.Add(mActionBtn[i]);
+                    openButtons.Add(mActionBtn[i]);
                 }
                 else
                 {
@@ -599,10 +599,10 @@ namespace PridaTec
                 }
             }
 
-            for (int i = 0; i < list.Count; i++)
+            for (int i = 0; i < openButtons.Count; i++)
             {
-                CommonUtils.GetGameObject(mUI2DBase, list[i]).SetActive(true);
-                CommonUtils.GetGameObject(mUI2DBase, list[i]).transform.localPosition = mpos[i];
+                CommonUtils.GetGameObject(mUI2DBase, openButtons[i]).SetActive(true);
+                CommonUtils.GetGameObject(mUI2DBase, openButtons[i]).transform.localPosition = mpos[i];
             }
             
         }
@@ -786,21 +786,21 @@ namespace PridaTec
         /// Switches slot. Clicking the current slot does nothing. The index is taken from the
         /// object name, e.g. "kengwei_4" gives 4.
         /// </summary>
-        private void CutKengwei(GameObject obj)
+        private void CutKengwei(GameObject slotButton)
         {
-            GuideUI.Instance().GuideEnd(obj.GetInstanceID());
-            int equimentIndex = int.Parse(obj.name.Substring(obj.name.IndexOf("_") + 1));
-            if (KengweiIndex == equimentIndex)
+            GuideUI.Instance().GuideEnd(slotButton.GetInstanceID());
+            int slotIndex = int.Parse(slotButton.name.Substring(slotButton.name.IndexOf("_") + 1));
+            if (KengweiIndex == slotIndex)
             {
                 return;
             }
-            KengWeiInfo info = PlayState.mainPlayer.GetKengWeiInfoByJob((eFormationJob)equimentIndex);
+            KengWeiInfo info = PlayState.mainPlayer.GetKengWeiInfoByJob((eFormationJob)slotIndex);
             if (info != null)
             {
                 // Set only for an unlocked slot, so the red-point refresh below and later events
                 // use the slot on screen.
-                KengweiIndex = equimentIndex;
-                mNonPersistenLogicMember.currentClick.parent = obj.transform;
+                KengweiIndex = slotIndex;
+                mNonPersistenLogicMember.currentClick.parent = slotButton.transform;
                 mNonPersistenLogicMember.currentClick.localPosition = Vector3.zero;
 
                 RefreshEquipmentUI();
@@ -822,7 +822,7 @@ namespace PridaTec
             else
             {
                 // A locked slot only shows its unlock requirement.
-                BoxMsg(CommonUtils.KengweiOpenTiaojian(JJCWin[equimentIndex - 1], FB[equimentIndex - 1], Le[equimentIndex - 1]));
+                BoxMsg(CommonUtils.KengweiOpenTiaojian(JJCWin[slotIndex - 1], FB[slotIndex - 1], Le[slotIndex - 1]));
             }
 
             RedPointJudgeByEq(KengweiIndex);
@@ -832,27 +832,27 @@ namespace PridaTec
         private void BoxMsg(string msg)
         {
 
-            Event tp = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
-            tp.AddParam("MSG", msg);
-            Singleton<EventManager>.GetSingleton().PostEvent(tp);
+            Event promptEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
+            promptEvent.AddParam("MSG", msg);
+            Singleton<EventManager>.GetSingleton().PostEvent(promptEvent);
 
         }
         /// <summary>
         /// Rejects pieces above the player's level before changing the selection or ending the
         /// guide step.
         /// </summary>
-        private void CutEquipment(GameObject obj)
+        private void CutEquipment(GameObject pieceButton)
         {
-            int equimentIndex = int.Parse(obj.name.Substring(obj.name.IndexOf("_") + 1));
+            int equimentIndex = int.Parse(pieceButton.name.Substring(pieceButton.name.IndexOf("_") + 1));
             // equimentIndex is 1-based and openlevel is 0-based.
             if (PlayState.mainPlayer.Attribute.mLevel < mNonPersistenLogicMember.openlevel[equimentIndex - 1])
             {
                 BoxMsg(string.Format(StrTable.getStr(101418), mNonPersistenLogicMember.openlevel[equimentIndex - 1]));
                 return;
             }
-            GuideUI.Instance().GuideEnd(obj.GetInstanceID());
-            EquipmentIndex = int.Parse(obj.name.Substring(obj.name.IndexOf("_") + 1));
-            mNonPersistenLogicMember.equipmentClick.parent = obj.transform;
+            GuideUI.Instance().GuideEnd(pieceButton.GetInstanceID());
+            EquipmentIndex = int.Parse(pieceButton.name.Substring(pieceButton.name.IndexOf("_") + 1));
+            mNonPersistenLogicMember.equipmentClick.parent = pieceButton.transform;
             mNonPersistenLogicMember.equipmentClick.localPosition = new Vector3(0, 0, 0);
 
             Event evt = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_REFERESH_EQUIPMENT);
@@ -886,8 +886,8 @@ namespace PridaTec
                 if (info.Suit[i] >= 2)
                 {
                     // The shown level is the quality index minus 1, e.g. index 3 shows "(LV.2):".
-                    string Temp = string.Format("(LV.{0}):", (i - 1));
-                    mNonPersistenLogicMember.TwoSuitSkill.text = Singleton<EquipmentSuitMgr>.GetSingleton().GetEquipmentSuitInfo(i).twoSkillName + Temp;
+                    string levelSuffix = string.Format("(LV.{0}):", (i - 1));
+                    mNonPersistenLogicMember.TwoSuitSkill.text = Singleton<EquipmentSuitMgr>.GetSingleton().GetEquipmentSuitInfo(i).twoSkillName + levelSuffix;
                     mNonPersistenLogicMember.TwoSuitDis.text = CommonUtils.TianFuTextColor(Singleton<EquipmentSuitMgr>.GetSingleton().GetEquipmentSuitInfo(i).twodisvalue, (UInt32)i);
                     mNonPersistenLogicMember.TwoSuiticon.color = new Color(1, 1, 1, 1);
                     mNonPersistenLogicMember.TwoSuiticon.spriteName = SuitSprite[i];
@@ -895,8 +895,8 @@ namespace PridaTec
                 }
                 else
                 {
-                    string Temp = string.Format("(LV.{0}):", (i - 1));
-                    mNonPersistenLogicMember.TwoSuitSkill.text = Singleton<EquipmentSuitMgr>.GetSingleton().GetEquipmentSuitInfo(i).twoSkillName + Temp;
+                    string levelSuffix = string.Format("(LV.{0}):", (i - 1));
+                    mNonPersistenLogicMember.TwoSuitSkill.text = Singleton<EquipmentSuitMgr>.GetSingleton().GetEquipmentSuitInfo(i).twoSkillName + levelSuffix;
                     mNonPersistenLogicMember.TwoSuitDis.text = CommonUtils.ColorText(Singleton<EquipmentSuitMgr>.GetSingleton().GetEquipmentSuitInfo(i).twodisvalue, CommonUtils.Color.grey);
                 }
             }
@@ -905,8 +905,8 @@ namespace PridaTec
             {
                 if (info.Suit[i] >= 4)
                 {
-                    string Temp = string.Format("(LV.{0}):", (i - 1));
-                    mNonPersistenLogicMember.FourSuitSkill.text = Singleton<EquipmentSuitMgr>.GetSingleton().GetEquipmentSuitInfo(i).fourSkillName + Temp;
+                    string levelSuffix = string.Format("(LV.{0}):", (i - 1));
+                    mNonPersistenLogicMember.FourSuitSkill.text = Singleton<EquipmentSuitMgr>.GetSingleton().GetEquipmentSuitInfo(i).fourSkillName + levelSuffix;
                     mNonPersistenLogicMember.FourSuitDis.text = CommonUtils.TianFuTextColor(Singleton<EquipmentSuitMgr>.GetSingleton().GetEquipmentSuitInfo(i).fourdisvalue, (UInt32)i);
                     mNonPersistenLogicMember.FourSuiticon.color = new Color(1, 1, 1, 1);
                     mNonPersistenLogicMember.FourSuiticon.spriteName = SuitSprite[i];
@@ -916,8 +916,8 @@ namespace PridaTec
                 }
                 else
                 {
-                    string Temp = string.Format("(LV.{0}):", (i - 1));
-                    mNonPersistenLogicMember.FourSuitSkill.text = Singleton<EquipmentSuitMgr>.GetSingleton().GetEquipmentSuitInfo(i).fourSkillName + Temp;
+                    string levelSuffix = string.Format("(LV.{0}):", (i - 1));
+                    mNonPersistenLogicMember.FourSuitSkill.text = Singleton<EquipmentSuitMgr>.GetSingleton().GetEquipmentSuitInfo(i).fourSkillName + levelSuffix;
                     mNonPersistenLogicMember.FourSuitDis.text = CommonUtils.ColorText(Singleton<EquipmentSuitMgr>.GetSingleton().GetEquipmentSuitInfo(i).fourdisvalue, CommonUtils.Color.grey);
                 }
 
@@ -928,8 +928,8 @@ namespace PridaTec
             {
                 if (info.Suit[i] >= 6)
                 {
-                    string Temp = string.Format("(LV.{0}):", (i - 1));
-                    mNonPersistenLogicMember.SixSuitSkill.text = Singleton<EquipmentSuitMgr>.GetSingleton().GetEquipmentSuitInfo(i).sixSkillName + Temp;
+                    string levelSuffix = string.Format("(LV.{0}):", (i - 1));
+                    mNonPersistenLogicMember.SixSuitSkill.text = Singleton<EquipmentSuitMgr>.GetSingleton().GetEquipmentSuitInfo(i).sixSkillName + levelSuffix;
                     mNonPersistenLogicMember.SixSuitDis.text = CommonUtils.TianFuTextColor(Singleton<EquipmentSuitMgr>.GetSingleton().GetEquipmentSuitInfo(i).sixdisvalue, (UInt32)i);
                     mNonPersistenLogicMember.SixSuiticon.color = new Color(1, 1, 1, 1);
                     mNonPersistenLogicMember.SixSuiticon.spriteName = SuitSprite[i];
@@ -939,8 +939,8 @@ namespace PridaTec
                 else
                 {
 
-                    string Temp = string.Format("(LV.{0}):", (i - 1));
-                    mNonPersistenLogicMember.SixSuitSkill.text = Singleton<EquipmentSuitMgr>.GetSingleton().GetEquipmentSuitInfo(i).sixSkillName + Temp;
+                    string levelSuffix = string.Format("(LV.{0}):", (i - 1));
+                    mNonPersistenLogicMember.SixSuitSkill.text = Singleton<EquipmentSuitMgr>.GetSingleton().GetEquipmentSuitInfo(i).sixSkillName + levelSuffix;
                     mNonPersistenLogicMember.SixSuitDis.text = CommonUtils.ColorText(Singleton<EquipmentSuitMgr>.GetSingleton().GetEquipmentSuitInfo(i).sixdisvalue, CommonUtils.Color.grey);
                 }
             }
@@ -955,14 +955,14 @@ namespace PridaTec
         private void InitSuit()
         {
             //5个阵型
-            int cailen = 5;
+            int slotCount = 5;
 
             SuitActiveDic.Clear();
             //#1-5 白- 蓝.绿.紫.金.红
             //#2-5 史诗-传奇-神器-神话
-            for (int i = 1; i <= cailen; i++)
+            for (int i = 1; i <= slotCount; i++)
             {
-                Dictionary<PinZhi, bool[]> mdic = new Dictionary<PinZhi, bool[]>();
+                Dictionary<PinZhi, bool[]> suitFlags = new Dictionary<PinZhi, bool[]>();
                 KengWeiInfo info = PlayState.mainPlayer.GetKengWeiInfoByJob((eFormationJob)i);
                 if (info == null)
                 {
@@ -971,10 +971,10 @@ namespace PridaTec
                 // One entry per quality from 1 up, all flags false before the counts are applied.
                 for (int j = info.Suit.Length - 1; j >= 1; j--)
                 {
-                    bool[] mdisenable = new bool[3];
-                    mdic.Add((PinZhi)(j), mdisenable);
+                    bool[] flags = new bool[3];
+                    suitFlags.Add((PinZhi)(j), flags);
                 }
-                SuitActiveDic[i] = mdic;
+                SuitActiveDic[i] = suitFlags;
 
                 for (int j = info.Suit.Length - 1; j >= 1; j--)
                 {
@@ -999,15 +999,15 @@ namespace PridaTec
         /// The button's object name picks the panel. A locked function returns before anything
         /// changes, so the marker and sound stay put.
         /// </summary>
-        private void FunctionClick(GameObject obj)
+        private void FunctionClick(GameObject button)
         {
-            GuideUI.Instance().GuideEnd(obj.GetInstanceID());
-            OpeningCondition chak;
-            switch (obj.name)
+            GuideUI.Instance().GuideEnd(button.GetInstanceID());
+            OpeningCondition condition;
+            switch (button.name)
             {
                 case "Qianghua":
-                    chak = Singleton<OpeningConditionProperty>.GetSingleton().GetOpeningConditionById(3);
-                    if (!CommonUtils.ReachCondition(chak.gKCondition,chak.levelCondition,chak.arenaStage,chak.victoryCount, false, 0))
+                    condition = Singleton<OpeningConditionProperty>.GetSingleton().GetOpeningConditionById(3);
+                    if (!CommonUtils.ReachCondition(condition.gKCondition,condition.levelCondition,condition.arenaStage,condition.victoryCount, false, 0))
                     {
                         return;
                     }
@@ -1021,8 +1021,8 @@ namespace PridaTec
                     mNonPersistenLogicMember.ShengXing.applyGradient = true;
                     break;
                 case "ShengXing":
-                    chak = Singleton<OpeningConditionProperty>.GetSingleton().GetOpeningConditionById(20);
-                    if (!CommonUtils.ReachCondition(chak.gKCondition, chak.levelCondition, chak.arenaStage, chak.victoryCount, false, 0))
+                    condition = Singleton<OpeningConditionProperty>.GetSingleton().GetOpeningConditionById(20);
+                    if (!CommonUtils.ReachCondition(condition.gKCondition, condition.levelCondition, condition.arenaStage, condition.victoryCount, false, 0))
                     {
                         return;
                     }
@@ -1034,8 +1034,8 @@ namespace PridaTec
                     mNonPersistenLogicMember.ShengXing.applyGradient = false;
                     break;
                 case "JueXing":
-                    chak = Singleton<OpeningConditionProperty>.GetSingleton().GetOpeningConditionById(21);
-                    if (!CommonUtils.ReachCondition(chak.gKCondition, chak.levelCondition, chak.arenaStage, chak.victoryCount, false, 0))
+                    condition = Singleton<OpeningConditionProperty>.GetSingleton().GetOpeningConditionById(21);
+                    if (!CommonUtils.ReachCondition(condition.gKCondition, condition.levelCondition, condition.arenaStage, condition.victoryCount, false, 0))
                     {
                         return;
                     }
@@ -1049,7 +1049,7 @@ namespace PridaTec
                 default:
                     break;
             }
-            CommonUtils.AddChild(obj, mNonPersistenLogicMember.functionClick.gameObject);
+            CommonUtils.AddChild(button, mNonPersistenLogicMember.functionClick.gameObject);
             mNonPersistenLogicMember.functionClick.localPosition = new Vector3(0, -15, 0);
             Singleton<UISoundManager>.GetSingleton().PlayUISound("UISounds/UIS_001", UISoundManager.UISoundType._force, 0);
 
@@ -1068,8 +1068,8 @@ namespace PridaTec
         /// </summary>
         public static bool IsShowRedPointByEnter()
         {
-            OpeningCondition chak = Singleton<OpeningConditionProperty>.GetSingleton().GetOpeningConditionById(3);
-            if (!CommonUtils.ReachCondition(chak.gKCondition, chak.levelCondition, chak.arenaStage, chak.victoryCount, true, 0))
+            OpeningCondition condition = Singleton<OpeningConditionProperty>.GetSingleton().GetOpeningConditionById(3);
+            if (!CommonUtils.ReachCondition(condition.gKCondition, condition.levelCondition, condition.arenaStage, condition.victoryCount, true, 0))
             {
                 return false;
             }

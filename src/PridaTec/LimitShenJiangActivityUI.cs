@@ -311,10 +311,10 @@ namespace PridaTec
 
         void BindModelRot(object userData)
         {
-            GameObject gameObject = CommonUtils.GetGameObject(mUI2DBase, mModelRot);
-            NGUITools.AddWidgetCollider(gameObject);
-            UIEventListener.Get(gameObject).onDrag = UI3DModelDrag;
-            UIEventListener.Get(gameObject).onClick = UI3DModelOnClick;
+            GameObject modelRot = CommonUtils.GetGameObject(mUI2DBase, mModelRot);
+            NGUITools.AddWidgetCollider(modelRot);
+            UIEventListener.Get(modelRot).onDrag = UI3DModelDrag;
+            UIEventListener.Get(modelRot).onClick = UI3DModelOnClick;
         }
 
         void UI3DModelDrag(GameObject obj, Vector2 delta)
@@ -429,9 +429,9 @@ namespace PridaTec
                     // Count down from the end: the last tier gets 0, the one before it 1, and so
                     // on. Quality is clamped to at least 2, so only the top tiers get higher
                     // colours. Example with 5 tiers: i = 0 gives 4, i = 3 and i = 4 both give 2.
-                    var aa = mNonPersistenLogicMember.mXianShiShenJiangCfg.ActCfg.yy_act_xssj.rankprize.Count - (i + 1);
+                    var tiersAfter = mNonPersistenLogicMember.mXianShiShenJiangCfg.ActCfg.yy_act_xssj.rankprize.Count - (i + 1);
 
-                    pinzhi = (PinZhi)((aa) > 2 ? aa : 2);
+                    pinzhi = (PinZhi)((tiersAfter) > 2 ? tiersAfter : 2);
 
                     // A tier covering a single rank shows as "N". A range shows as "begin-end".
                     if (mNonPersistenLogicMember.mXianShiShenJiangCfg.ActCfg.yy_act_xssj.rankprize[i].needbeginrankid == mNonPersistenLogicMember.mXianShiShenJiangCfg.ActCfg.yy_act_xssj.rankprize[i].needendrankid)
@@ -796,17 +796,17 @@ namespace PridaTec
                 // parsed as the rank comes from this label's text, so the sentinel and the number
                 // format must stay in step.
                 mNonPersistenLogicMember.mMyJiFenRankLabel.text = "30+";
-                int i1 = 1;
+                int position = 1;
                 // Rank is the 1-based position in rank_list, so the server's list order defines
                 // the rank.
                 foreach (var item in mNonPersistenLogicMember.mXianShiShenJiangCfg.mMsgYYXSSJData.rank_list)
                 {
                     if (item.guid == PlayState.mainPlayer.Id)
                     {
-                        mNonPersistenLogicMember.mMyJiFenRankLabel.text = i1.ToString();
+                        mNonPersistenLogicMember.mMyJiFenRankLabel.text = position.ToString();
                         break;
                     }
-                    i1++;
+                    position++;
                 }
 
 
@@ -839,9 +839,9 @@ namespace PridaTec
                     goodsName = awardMsg.name;
                     if (awardMsg.type == (int)PrizeType.ChouKa)
                     {
-                        var id = Convert.ToUInt32(goodsName);
-                        pinzhi = (uint)WuJiangPropertyCfgMgr.GetSingleton().WuJiangPropertyCfgList[id].mPinZhi;
-                        name = WuJiangPropertyCfgMgr.GetSingleton().WuJiangPropertyCfgList[id].strName;
+                        var heroId = Convert.ToUInt32(goodsName);
+                        pinzhi = (uint)WuJiangPropertyCfgMgr.GetSingleton().WuJiangPropertyCfgList[heroId].mPinZhi;
+                        name = WuJiangPropertyCfgMgr.GetSingleton().WuJiangPropertyCfgList[heroId].strName;
                     }else if (awardMsg.type == (int)PrizeType.Goods)
                     {
                         CommonUtils.GetGoodsInfo(goodsName, ref pinzhi, ref name);
@@ -930,25 +930,25 @@ namespace PridaTec
                         }
                     }
                     //显示领取的奖励
-                    List<MsgActGoodsCfg> list = null;
+                    List<MsgActGoodsCfg> awardList = null;
                     //显示领取的奖励
                     for (int i = 0; i < mNonPersistenLogicMember.mXianShiShenJiangCfg.ActCfg.yy_act_xssj.prize.Count; i++)
                     {
                         if (mNonPersistenLogicMember.mXianShiShenJiangCfg.ActCfg.yy_act_xssj.prize[i].needjifen == msg.param)
                         {
-                            list = mNonPersistenLogicMember.mXianShiShenJiangCfg.ActCfg.yy_act_xssj.prize[i].award_list;
+                            awardList = mNonPersistenLogicMember.mXianShiShenJiangCfg.ActCfg.yy_act_xssj.prize[i].award_list;
                             break;
                         }
                     }
                     List<PrizeDialog.PrizeItemInfo> prizeItemList = new List<PrizeDialog.PrizeItemInfo>();
-                    // list stays null if no prize has needjifen equal to param, and then this loop
-                    // throws.
-                    for (int i = 0; i < list.Count; i++)
+                    // awardList stays null if no prize has needjifen equal to param, and then this
+                    // loop throws.
+                    for (int i = 0; i < awardList.Count; i++)
                     {
                         PrizeDialog.PrizeItemInfo prizeInfo = new PrizeDialog.PrizeItemInfo();
-                        prizeInfo.mType = (RewardLibrary.AnyItemType)(list[i].type);
-                        prizeInfo.mNum = list[i].count;
-                        prizeInfo.mID = list[i].name;
+                        prizeInfo.mType = (RewardLibrary.AnyItemType)(awardList[i].type);
+                        prizeInfo.mNum = awardList[i].count;
+                        prizeInfo.mID = awardList[i].name;
                         prizeItemList.Add(prizeInfo);
                     }
                     NewUIModulesManager.GetSingleton().GetUIModules<PrizeDialog>().Open(prizeItemList);

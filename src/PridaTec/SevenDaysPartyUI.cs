@@ -159,88 +159,88 @@ namespace PridaTec
 			mNonPersistenLogicMember.ShowTime = mNonPersistenLogicMember.YYAct7DasysMsg.ActCfg.show_time;
 			mNonPersistenLogicMember.OutTimes = mNonPersistenLogicMember.YYAct7DasysMsg.ActCfg.TimeParam;
 			mNonPersistenLogicMember.ExPersistenceTime = mNonPersistenLogicMember.YYAct7DasysMsg.ActCfg.ExPersistenceTime;
-			NetProto.MsgYYActCondCfg mMsgYYActCond7Days = mNonPersistenLogicMember.YYAct7DasysMsg.ActCfg.yy_act_7_days_cfg.cfg;
+			NetProto.MsgYYActCondCfg sevenDaysCfg = mNonPersistenLogicMember.YYAct7DasysMsg.ActCfg.yy_act_7_days_cfg.cfg;
 			mNonPersistenLogicMember.msg.Clear();
-			List<MsgYYActCondCfgItem> list0 = new List<MsgYYActCondCfgItem>();
-			List<MsgYYActCondCfgItem> list1 = new List<MsgYYActCondCfgItem>();
-			List<MsgYYActCondCfgItem> list2 = new List<MsgYYActCondCfgItem>();
-			List<MsgYYActCondCfgItem> list3 = new List<MsgYYActCondCfgItem>();
-			List<MsgYYActCondCfgItem> list4 = new List<MsgYYActCondCfgItem>();
-			List<MsgYYActCondCfgItem> list5 = new List<MsgYYActCondCfgItem>();
-			List<MsgYYActCondCfgItem> list6 = new List<MsgYYActCondCfgItem>();
-			for (int i = 0; i < mMsgYYActCond7Days.cfg_item_list.Count; i++)
+			List<MsgYYActCondCfgItem> day0Items = new List<MsgYYActCondCfgItem>();
+			List<MsgYYActCondCfgItem> day1Items = new List<MsgYYActCondCfgItem>();
+			List<MsgYYActCondCfgItem> day2Items = new List<MsgYYActCondCfgItem>();
+			List<MsgYYActCondCfgItem> day3Items = new List<MsgYYActCondCfgItem>();
+			List<MsgYYActCondCfgItem> day4Items = new List<MsgYYActCondCfgItem>();
+			List<MsgYYActCondCfgItem> day5Items = new List<MsgYYActCondCfgItem>();
+			List<MsgYYActCondCfgItem> day6Items = new List<MsgYYActCondCfgItem>();
+			for (int i = 0; i < sevenDaysCfg.cfg_item_list.Count; i++)
 			{
 				// Items are split into seven day buckets by open_time 0..6; draw-card and
 				// cumulative-login targets are kept out of every bucket because they feed the
 				// final reward. Items with open_time outside 0..6 are dropped.
-				if (mMsgYYActCond7Days.cfg_item_list[i].open_time == 0
-					&& mMsgYYActCond7Days.cfg_item_list[i].target_type != ((int)msg_php.E_YYAct_TargetType.E_YY_TT_DRAW_CARD)
-					&& mMsgYYActCond7Days.cfg_item_list[i].target_type != ((int)msg_php.E_YYAct_TargetType.E_YY_TT_LOGIN_ADD_UP))
+				if (sevenDaysCfg.cfg_item_list[i].open_time == 0
+					&& sevenDaysCfg.cfg_item_list[i].target_type != ((int)msg_php.E_YYAct_TargetType.E_YY_TT_DRAW_CARD)
+					&& sevenDaysCfg.cfg_item_list[i].target_type != ((int)msg_php.E_YYAct_TargetType.E_YY_TT_LOGIN_ADD_UP))
 				{
-					list0.Add(mMsgYYActCond7Days.cfg_item_list[i]);
+					day0Items.Add(sevenDaysCfg.cfg_item_list[i]);
 
 				}
-				else if (mMsgYYActCond7Days.cfg_item_list[i].open_time == 1
-					&& mMsgYYActCond7Days.cfg_item_list[i].target_type != ((int)msg_php.E_YYAct_TargetType.E_YY_TT_DRAW_CARD)
-					&& mMsgYYActCond7Days.cfg_item_list[i].target_type != ((int)msg_php.E_YYAct_TargetType.E_YY_TT_LOGIN_ADD_UP))
+				else if (sevenDaysCfg.cfg_item_list[i].open_time == 1
+					&& sevenDaysCfg.cfg_item_list[i].target_type != ((int)msg_php.E_YYAct_TargetType.E_YY_TT_DRAW_CARD)
+					&& sevenDaysCfg.cfg_item_list[i].target_type != ((int)msg_php.E_YYAct_TargetType.E_YY_TT_LOGIN_ADD_UP))
 				{
-					list1.Add(mMsgYYActCond7Days.cfg_item_list[i]);
+					day1Items.Add(sevenDaysCfg.cfg_item_list[i]);
 
 				}
-				else if (mMsgYYActCond7Days.cfg_item_list[i].open_time == 2
-					&& mMsgYYActCond7Days.cfg_item_list[i].target_type != ((int)msg_php.E_YYAct_TargetType.E_YY_TT_DRAW_CARD)
-					&& mMsgYYActCond7Days.cfg_item_list[i].target_type != ((int)msg_php.E_YYAct_TargetType.E_YY_TT_LOGIN_ADD_UP))
+				else if (sevenDaysCfg.cfg_item_list[i].open_time == 2
+					&& sevenDaysCfg.cfg_item_list[i].target_type != ((int)msg_php.E_YYAct_TargetType.E_YY_TT_DRAW_CARD)
+					&& sevenDaysCfg.cfg_item_list[i].target_type != ((int)msg_php.E_YYAct_TargetType.E_YY_TT_LOGIN_ADD_UP))
 				{
-					list2.Add(mMsgYYActCond7Days.cfg_item_list[i]);
+					day2Items.Add(sevenDaysCfg.cfg_item_list[i]);
 
 				}
-				else if (mMsgYYActCond7Days.cfg_item_list[i].open_time == 3
-					&& mMsgYYActCond7Days.cfg_item_list[i].target_type != ((int)msg_php.E_YYAct_TargetType.E_YY_TT_DRAW_CARD)
-					&& mMsgYYActCond7Days.cfg_item_list[i].target_type != ((int)msg_php.E_YYAct_TargetType.E_YY_TT_LOGIN_ADD_UP))
+				else if (sevenDaysCfg.cfg_item_list[i].open_time == 3
+					&& sevenDaysCfg.cfg_item_list[i].target_type != ((int)msg_php.E_YYAct_TargetType.E_YY_TT_DRAW_CARD)
+					&& sevenDaysCfg.cfg_item_list[i].target_type != ((int)msg_php.E_YYAct_TargetType.E_YY_TT_LOGIN_ADD_UP))
 				{
-					list3.Add(mMsgYYActCond7Days.cfg_item_list[i]);
+					day3Items.Add(sevenDaysCfg.cfg_item_list[i]);
 
 				}
-				else if (mMsgYYActCond7Days.cfg_item_list[i].open_time == 4
-					&& mMsgYYActCond7Days.cfg_item_list[i].target_type != ((int)msg_php.E_YYAct_TargetType.E_YY_TT_DRAW_CARD)
-					&& mMsgYYActCond7Days.cfg_item_list[i].target_type != ((int)msg_php.E_YYAct_TargetType.E_YY_TT_LOGIN_ADD_UP))
+				else if (sevenDaysCfg.cfg_item_list[i].open_time == 4
+					&& sevenDaysCfg.cfg_item_list[i].target_type != ((int)msg_php.E_YYAct_TargetType.E_YY_TT_DRAW_CARD)
+					&& sevenDaysCfg.cfg_item_list[i].target_type != ((int)msg_php.E_YYAct_TargetType.E_YY_TT_LOGIN_ADD_UP))
 				{
-					list4.Add(mMsgYYActCond7Days.cfg_item_list[i]);
+					day4Items.Add(sevenDaysCfg.cfg_item_list[i]);
 
 				}
-				else if (mMsgYYActCond7Days.cfg_item_list[i].open_time == 5
-					&& mMsgYYActCond7Days.cfg_item_list[i].target_type != ((int)msg_php.E_YYAct_TargetType.E_YY_TT_DRAW_CARD)
-					&& mMsgYYActCond7Days.cfg_item_list[i].target_type != ((int)msg_php.E_YYAct_TargetType.E_YY_TT_LOGIN_ADD_UP))
+				else if (sevenDaysCfg.cfg_item_list[i].open_time == 5
+					&& sevenDaysCfg.cfg_item_list[i].target_type != ((int)msg_php.E_YYAct_TargetType.E_YY_TT_DRAW_CARD)
+					&& sevenDaysCfg.cfg_item_list[i].target_type != ((int)msg_php.E_YYAct_TargetType.E_YY_TT_LOGIN_ADD_UP))
 				{
-					list5.Add(mMsgYYActCond7Days.cfg_item_list[i]);
+					day5Items.Add(sevenDaysCfg.cfg_item_list[i]);
 
 				}
-				else if (mMsgYYActCond7Days.cfg_item_list[i].open_time == 6
-					&& mMsgYYActCond7Days.cfg_item_list[i].target_type != ((int)msg_php.E_YYAct_TargetType.E_YY_TT_DRAW_CARD)
-					&& mMsgYYActCond7Days.cfg_item_list[i].target_type != ((int)msg_php.E_YYAct_TargetType.E_YY_TT_LOGIN_ADD_UP))
+				else if (sevenDaysCfg.cfg_item_list[i].open_time == 6
+					&& sevenDaysCfg.cfg_item_list[i].target_type != ((int)msg_php.E_YYAct_TargetType.E_YY_TT_DRAW_CARD)
+					&& sevenDaysCfg.cfg_item_list[i].target_type != ((int)msg_php.E_YYAct_TargetType.E_YY_TT_LOGIN_ADD_UP))
 				{
-					list6.Add(mMsgYYActCond7Days.cfg_item_list[i]);
+					day6Items.Add(sevenDaysCfg.cfg_item_list[i]);
 
 				}
 			}
 
 			// All seven keys are always added, possibly with empty lists, so msg[days] lookups for
 			// any tab 0..6 cannot miss.
-			mNonPersistenLogicMember.msg.Add(0, list0);
-			mNonPersistenLogicMember.msg.Add(1, list1);
-			mNonPersistenLogicMember.msg.Add(2, list2);
-			mNonPersistenLogicMember.msg.Add(3, list3);
-			mNonPersistenLogicMember.msg.Add(4, list4);
-			mNonPersistenLogicMember.msg.Add(5, list5);
-			mNonPersistenLogicMember.msg.Add(6, list6);
+			mNonPersistenLogicMember.msg.Add(0, day0Items);
+			mNonPersistenLogicMember.msg.Add(1, day1Items);
+			mNonPersistenLogicMember.msg.Add(2, day2Items);
+			mNonPersistenLogicMember.msg.Add(3, day3Items);
+			mNonPersistenLogicMember.msg.Add(4, day4Items);
+			mNonPersistenLogicMember.msg.Add(5, day5Items);
+			mNonPersistenLogicMember.msg.Add(6, day6Items);
   
 			//最终目标
-			for (int i=0;i< mMsgYYActCond7Days.cfg_item_list.Count; i++)
+			for (int i=0;i< sevenDaysCfg.cfg_item_list.Count; i++)
             {
-				if(mMsgYYActCond7Days.cfg_item_list[i].target_type == ((int)msg_php.E_YYAct_TargetType.E_YY_TT_DRAW_CARD) 
-					|| mMsgYYActCond7Days.cfg_item_list[i].target_type == ((int)msg_php.E_YYAct_TargetType.E_YY_TT_LOGIN_ADD_UP))
+				if(sevenDaysCfg.cfg_item_list[i].target_type == ((int)msg_php.E_YYAct_TargetType.E_YY_TT_DRAW_CARD) 
+					|| sevenDaysCfg.cfg_item_list[i].target_type == ((int)msg_php.E_YYAct_TargetType.E_YY_TT_LOGIN_ADD_UP))
                 {
-					mNonPersistenLogicMember.mMsgTargetRewrad.Add(mMsgYYActCond7Days.cfg_item_list[i]);
+					mNonPersistenLogicMember.mMsgTargetRewrad.Add(sevenDaysCfg.cfg_item_list[i]);
 				}
             }
 			mNonPersistenLogicMember.m7DaysData = mNonPersistenLogicMember.YYAct7DasysMsg.mMsgPlayerOneYYActData;
@@ -408,8 +408,8 @@ namespace PridaTec
 			initCount = totalGoodsCount > 5 ? 5 : totalGoodsCount;//显示5个
 			for (int i = 0; i<initCount; i++)
 			{
-				GameObject gameObject02 = GameObject.Instantiate(SevenDaysItem_GameObject);
-				CommonUtils.AddChild(goToAddTo, gameObject02);
+				GameObject row = GameObject.Instantiate(SevenDaysItem_GameObject);
+				CommonUtils.AddChild(goToAddTo, row);
 				
 			}
 		}
@@ -455,10 +455,10 @@ namespace PridaTec
             {
 				// mGoodsInfo is "{0}", so the four reward slots are child objects named "1" to
 				// "4". Awards beyond the fourth are not shown.
-				GameObject mgoodsinfo = CommonUtils.GetGameObject(go,string.Format(mGoodsInfo,(i+1)));
+				GameObject awardSlot = CommonUtils.GetGameObject(go,string.Format(mGoodsInfo,(i+1)));
 				if (i < msg_item.award_list.Count)
 				{
-					mgoodsinfo.SetActive(true);
+					awardSlot.SetActive(true);
 					NetProto.MsgActGoodsCfg msg_goodinfo_award = msg_item.award_list[i];
 					AnyItemInfo info = AnyItemInfoManager.GetSingleton().CreateAnyItemInfo();
 					// Award type 1 is a hero, 2 is goods, and any other value is treated as
@@ -466,7 +466,7 @@ namespace PridaTec
 					if (msg_item.award_list[i].type == 1)
 					{
 						//武将
-						CommonUtils.GetGameObject(mgoodsinfo, "IsSuiPian").SetActive(false);
+						CommonUtils.GetGameObject(awardSlot, "IsSuiPian").SetActive(false);
 						info.FillData(AnyItemType.WuJiang, msg_goodinfo_award.name, msg_goodinfo_award.count);
 					}
 					else if (msg_item.award_list[i].type == 2)
@@ -476,46 +476,46 @@ namespace PridaTec
 						if(goodcfg.mAttribute == EGoodsPropertyType.EPT_EQUIPMENT_JUEXING_MATERIAL_SUIPIAN
 							|| goodcfg.mAttribute == EGoodsPropertyType.EPT_WUJIANG_SUIPIAN)
                         {
-							CommonUtils.GetGameObject(mgoodsinfo, "IsSuiPian").SetActive(true);
+							CommonUtils.GetGameObject(awardSlot, "IsSuiPian").SetActive(true);
 						}
 						else
                         {
-							CommonUtils.GetGameObject(mgoodsinfo, "IsSuiPian").SetActive(false);
+							CommonUtils.GetGameObject(awardSlot, "IsSuiPian").SetActive(false);
 						}
 						info.FillData(AnyItemType.Goods, msg_goodinfo_award.name, msg_goodinfo_award.count);
 					}
 					else
 					{
 						//货币
-						CommonUtils.GetGameObject(mgoodsinfo, "IsSuiPian").SetActive(false);
+						CommonUtils.GetGameObject(awardSlot, "IsSuiPian").SetActive(false);
 						info.FillData(AnyItemType.DaiBi, msg_goodinfo_award.name, msg_goodinfo_award.count);
 					}
 					info.mDefaultOnPressEnable = true;
-					new AnyItemUI(this,mgoodsinfo, info);
+					new AnyItemUI(this,awardSlot, info);
 				}
 				else
 				{
-					mgoodsinfo.SetActive(false);
+					awardSlot.SetActive(false);
 				}
 			}
 			
 
-			bool award = false;
-			bool isGet = false;
-			// isGet means a finish entry exists for this item, i.e. the target was reached; award
-			// is whether it has been claimed.
+			bool claimed = false;
+			bool finished = false;
+			// finished means a finish entry exists for this item, i.e. the target was reached;
+			// claimed is whether it has been claimed.
 			for (int i = 0; i < mNonPersistenLogicMember.m7DaysData.finish_data_list.Count; i++)
 			{
 				if(mNonPersistenLogicMember.m7DaysData.finish_data_list[i].id == msg_item.id)
                 {
-					award = mNonPersistenLogicMember.m7DaysData.finish_data_list[i].is_get;
-					isGet = true;
+					claimed = mNonPersistenLogicMember.m7DaysData.finish_data_list[i].is_get;
+					finished = true;
 					break;
 				}
 			}
-			if (isGet)
+			if (finished)
             {
-				if (award)
+				if (claimed)
 				{
 					CommonUtils.GetGameObject(go, mBtn).SetActive(false);
 					CommonUtils.GetGameObject(go, mHadGet).SetActive(true);
@@ -541,12 +541,12 @@ namespace PridaTec
 			}
 
 			CommonUtils.GetComponent<UILabel>(go, mTypeLabel).text = CommonUtils.ColorText(msg_item.target_name, CommonUtils.Color.golden);
-			int temdfinishlistsumNum = 0;
+			int prizedTaskCount = 0;
 			foreach (var item in PlayState.mainPlayer.mCompleteMember.mAllDailyTaskInfo)
 			{
 				if (true == item.Value.mIsPrized)
 				{
-					temdfinishlistsumNum++;
+					prizedTaskCount++;
 				}
 			}
 			// Server-side progress counter for this target type, read through the indexer by
@@ -560,7 +560,7 @@ namespace PridaTec
 					celiFinish = "";
 					break;
 				case msg_php.E_YYAct_TargetType.E_YY_TT_LOGIN:
-					celiFinish = string.Format("( {0}/{1} )", (isGet?1:0), 1);
+					celiFinish = string.Format("( {0}/{1} )", (finished?1:0), 1);
 					break;
 				case msg_php.E_YYAct_TargetType.E_YY_TT_PLAYER_LEVEL:
 					celiFinish = string.Format("( {0}/{1} )", celiValue, msg_item.target_param);
@@ -580,10 +580,10 @@ namespace PridaTec
 						int fb_type = msg_item.target_param / 10;
 						int fb_id_chapter = fb_type / 1000;
 						int fb_id_index = fb_type % 1000;
-						RegionPropertyCfg mRegionPropertyCfg = RegionPropertyCfgMgr.GetSingleton().GetPropertyCfg((uint)fb_type);
-						string mstr = string.Format(StrTable.getStr(100795u, "Code.txt"), ((fb_diff == 1) ? StrTable.getStr(100083u, "Code.txt") : StrTable.getStr(100102u, "Code.txt")), fb_id_chapter, fb_id_index, mRegionPropertyCfg.mName);
-						CommonUtils.GetComponent<UILabel>(go, mTypeLabel).text = CommonUtils.ColorText(string.Format(msg_item.target_name, mstr), CommonUtils.Color.golden);
-						if(isGet || ChapterGuanKaCommonInfo.GuanKaHasPassed(msg_item.target_param))
+						RegionPropertyCfg regionCfg = RegionPropertyCfgMgr.GetSingleton().GetPropertyCfg((uint)fb_type);
+						string stageName = string.Format(StrTable.getStr(100795u, "Code.txt"), ((fb_diff == 1) ? StrTable.getStr(100083u, "Code.txt") : StrTable.getStr(100102u, "Code.txt")), fb_id_chapter, fb_id_index, regionCfg.mName);
+						CommonUtils.GetComponent<UILabel>(go, mTypeLabel).text = CommonUtils.ColorText(string.Format(msg_item.target_name, stageName), CommonUtils.Color.golden);
+						if(finished || ChapterGuanKaCommonInfo.GuanKaHasPassed(msg_item.target_param))
                         {
 							celiFinish = string.Format("( {0}/{1} )", 1, 1);
 						}
@@ -663,7 +663,7 @@ namespace PridaTec
 					break;
 			}
 			CommonUtils.GetComponent<UILabel>(go, mTypeFinishLabel).text = celiFinish;
-			if(isGet)
+			if(finished)
             {
 				CommonUtils.GetComponent<UILabel>(go, mTypeFinishLabel).color = Color.white;
 			}
@@ -676,15 +676,15 @@ namespace PridaTec
 		//领取按钮
 		void GetButtonOkClick(GameObject go)
 		{
-			GameObject p = go.transform.parent.gameObject;
+			GameObject row = go.transform.parent.gameObject;
 			// The button is a direct child of the row, and the row's current list position comes
 			// from the map filled in WrapCallBack.
-			int index = mNonPersistenLogicMember.mAllGoodsRealIndex[p];
+			int index = mNonPersistenLogicMember.mAllGoodsRealIndex[row];
 
 			NetProto.MsgYYActProto msgYY = new NetProto.MsgYYActProto();
-			int iid = mNonPersistenLogicMember.msg[mNonPersistenLogicMember.mDays][index].id;
+			int itemId = mNonPersistenLogicMember.msg[mNonPersistenLogicMember.mDays][index].id;
 			msgYY.yy_act_7_days = new NetProto.MsgYYCondActOnProto();
-			msgYY.yy_act_7_days.id = iid;
+			msgYY.yy_act_7_days.id = itemId;
 			msgYY.id = mNonPersistenLogicMember.ActID;
 			NetworkManager.GetSingleton().Send(NetProto.NET_MSG_C2S.NET_C2SMSG_YY_ACT, msgYY, ENetSession.ENS_C2S);
 		}
@@ -706,35 +706,35 @@ namespace PridaTec
 			//领取按钮
 			UIButtonDelayMgr.GetSingleton().Bind(this, CommonUtils.GetComponent<UISprite>(mUI2DBase, mLingQuBtn).gameObject, ButtonClickEvent.ButtonClickEvent9, new UIEventListener.VoidDelegate[] { mLingQuBtnOnClick });
 			//文本信息
-			string mDramaString = "";
+			string rewardName = "";
 			PinZhi pinzhi;
 			// Only the first award of the final reward decides the display name and quality. Type
 			// 1 means its name holds a numeric hero id.
 			if(mNonPersistenLogicMember.mFinalReward.award_list[0].type == 1)
             {
 				mNonPersistenLogicMember.mHeroID = int.Parse(mNonPersistenLogicMember.mFinalReward.award_list[0].name);
-				mDramaString = WuJiangPropertyCfgMgr.GetSingleton().GetPropertyCfg((uint)mNonPersistenLogicMember.mHeroID).strName;
+				rewardName = WuJiangPropertyCfgMgr.GetSingleton().GetPropertyCfg((uint)mNonPersistenLogicMember.mHeroID).strName;
 				pinzhi = WuJiangPropertyCfgMgr.GetSingleton().GetPropertyCfg((uint)mNonPersistenLogicMember.mHeroID).mPinZhi;
 			}
             else
             {
-				mDramaString = GoodsPropertyCfgMgr.GetSingleton().GetPropertyCfg(mNonPersistenLogicMember.mFinalReward.award_list[0].name).mDisplayName;
+				rewardName = GoodsPropertyCfgMgr.GetSingleton().GetPropertyCfg(mNonPersistenLogicMember.mFinalReward.award_list[0].name).mDisplayName;
 				pinzhi = (NetProto.PinZhi)GoodsPropertyCfgMgr.GetSingleton().GetPropertyCfg(mNonPersistenLogicMember.mFinalReward.award_list[0].name).mQuality;			
 			}
-			UILabel mNamelabel = CommonUtils.GetComponent<UILabel>(mUI2DBase, mName);
+			UILabel nameLabel = CommonUtils.GetComponent<UILabel>(mUI2DBase, mName);
 			if(pinzhi == PinZhi.Purple)
             {
-				mNamelabel.gradientTop = new Color(0.8941f, 0.59607f, 0.9843f);
-				mNamelabel.gradientBottom = new Color(0.75294f, 0.17254f, 0.9843f);
-				mNamelabel.effectColor = new Color(0.18421f, 0.01568f, 0.32941f);
+				nameLabel.gradientTop = new Color(0.8941f, 0.59607f, 0.9843f);
+				nameLabel.gradientBottom = new Color(0.75294f, 0.17254f, 0.9843f);
+				nameLabel.effectColor = new Color(0.18421f, 0.01568f, 0.32941f);
 			}
             else
             {
-				mNamelabel.gradientTop = new Color(0.93725f, 0.65745f, 0.0f);
-				mNamelabel.gradientBottom = new Color(0.99215f, 0.41176f, 0.0f);
-				mNamelabel.effectColor = new Color(0.18421f, 0.01568f, 0.32941f);
+				nameLabel.gradientTop = new Color(0.93725f, 0.65745f, 0.0f);
+				nameLabel.gradientBottom = new Color(0.99215f, 0.41176f, 0.0f);
+				nameLabel.effectColor = new Color(0.18421f, 0.01568f, 0.32941f);
 			}
-			mNamelabel.text = mDramaString;
+			nameLabel.text = rewardName;
         }
 		void RefreshTargetInfo()
         {
@@ -745,35 +745,35 @@ namespace PridaTec
 			CommonUtils.GetComponent<UISlider>(mUI2DBase, mJinDuDi).value = ((sum / maxCount) > 1 ? 1 : sum / maxCount);
 			CommonUtils.GetComponent<UILabel>(mUI2DBase, mJinDuValue).text = string.Format("{0}/{1}", sum, maxCount);
             
-            bool useNum = false;
-            bool useFin = false;
-            // Looks only for the first finish entry that matches any final-target item. useNum
-            // means the final target is reached, and useFin that it is already claimed.
+            bool targetReached = false;
+            bool targetClaimed = false;
+            // Looks only for the first finish entry that matches any final-target item. targetReached
+            // means the final target is reached, and targetClaimed that it is already claimed.
             for (int i=0;i< mNonPersistenLogicMember.m7DaysData.finish_data_list.Count;i++)
             {
                 for (int j=0;j< mNonPersistenLogicMember.mMsgTargetRewrad.Count;j++)
                 {
                     if(mNonPersistenLogicMember.m7DaysData.finish_data_list[i].id == mNonPersistenLogicMember.mMsgTargetRewrad[j].id)
                     {
-                        useNum = true;
+                        targetReached = true;
                         if(mNonPersistenLogicMember.m7DaysData.finish_data_list[i].is_get)
                         {
-                            useFin = true;
+                            targetClaimed = true;
                             break;
                         }
-                        useFin = false;
+                        targetClaimed = false;
                         break;
                     }
                 }
-                if(useNum)
+                if(targetReached)
                 {
                     break;
                 }
             }
 
-            if(useNum)//玩家可进行达成显示
+            if(targetReached)//玩家可进行达成显示
             {
-                if(useFin)//玩家已达成显示
+                if(targetClaimed)//玩家已达成显示
                 {
 					CommonUtils.GetGameObject(mUI2DBase, mHadGet).SetActive(true);
 					CommonUtils.GetGameObject(mUI2DBase, mLingQuBtn).SetActive(false);
@@ -813,19 +813,19 @@ namespace PridaTec
 		{
 			// Sends the id of the first final-target item found in finish_data_list; if none is
 			// found, -1 is sent.
-			int day = mNonPersistenLogicMember.m7DaysData.finish_data_list.Count;
-			int iid = -1;
+			int finishCount = mNonPersistenLogicMember.m7DaysData.finish_data_list.Count;
+			int targetId = -1;
 			for (int i=0; i < mNonPersistenLogicMember.mMsgTargetRewrad.Count; i++)
 			{
 				for (int j = 0; j < mNonPersistenLogicMember.m7DaysData.finish_data_list.Count; j++)
 				{
 					if (mNonPersistenLogicMember.m7DaysData.finish_data_list[j].id ==mNonPersistenLogicMember.mMsgTargetRewrad[i].id)
 					{
-						iid = mNonPersistenLogicMember.mMsgTargetRewrad[i].id;
+						targetId = mNonPersistenLogicMember.mMsgTargetRewrad[i].id;
 						break;
 					}
 				}
-				if(iid !=-1)
+				if(targetId !=-1)
                 {
 					break;
                 }
@@ -833,7 +833,7 @@ namespace PridaTec
 			NetProto.MsgYYActProto msgYY = new NetProto.MsgYYActProto();
 			msgYY.id = mNonPersistenLogicMember.ActID;
 			msgYY.yy_act_7_days = new NetProto.MsgYYCondActOnProto();
-			msgYY.yy_act_7_days.id = iid;
+			msgYY.yy_act_7_days.id = targetId;
 			NetworkManager.GetSingleton().Send(NetProto.NET_MSG_C2S.NET_C2SMSG_YY_ACT, msgYY, ENetSession.ENS_C2S);
 		}
 
@@ -843,9 +843,9 @@ namespace PridaTec
 			{
 				if (i == days)
 				{
-					UILabel mlebel = CommonUtils.GetComponent<UILabel>(mUI2DBase, mTypesLabel[i]);
-					mlebel.gradientTop = new Color(1f,1f,1f);
-					mlebel.gradientBottom = new Color(1f, 1f, 1f);
+					UILabel tabLabel = CommonUtils.GetComponent<UILabel>(mUI2DBase, mTypesLabel[i]);
+					tabLabel.gradientTop = new Color(1f,1f,1f);
+					tabLabel.gradientBottom = new Color(1f, 1f, 1f);
 					// The single selection marker is reparented under the chosen tab rather than
 					// copied.
 					CommonUtils.AddChild(CommonUtils.GetGameObject(mUI2DBase, mTypes[i]), mNonPersistenLogicMember.mXuanZhongObj);
@@ -853,9 +853,9 @@ namespace PridaTec
 				}
                 else
                 {
-					UILabel mlebel = CommonUtils.GetComponent<UILabel>(mUI2DBase, mTypesLabel[i]);
-					mlebel.gradientTop = new Color(0.00784f, 0.3647f,0.5411f);
-					mlebel.gradientBottom = new Color(0f, 0.7294f, 0.9725f);
+					UILabel tabLabel = CommonUtils.GetComponent<UILabel>(mUI2DBase, mTypesLabel[i]);
+					tabLabel.gradientTop = new Color(0.00784f, 0.3647f,0.5411f);
+					tabLabel.gradientBottom = new Color(0f, 0.7294f, 0.9725f);
 				}
 
 			}
@@ -943,7 +943,7 @@ namespace PridaTec
 					{
 						if (mNonPersistenLogicMember.YYAct7DasysMsg.ActCfg.yy_act_7_days_cfg.cfg.cfg_item_list[i].id == evtId)
 						{
-							List< PrizeDialog.PrizeItemInfo > list = new List<PrizeDialog.PrizeItemInfo>();
+							List< PrizeDialog.PrizeItemInfo > prizeItems = new List<PrizeDialog.PrizeItemInfo>();
 							for (int j = 0; j < mNonPersistenLogicMember.YYAct7DasysMsg.ActCfg.yy_act_7_days_cfg.cfg.cfg_item_list[i].award_list.Count; j++)
 							{
 								NetProto.MsgActGoodsCfg msg_good_award = mNonPersistenLogicMember.YYAct7DasysMsg.ActCfg.yy_act_7_days_cfg.cfg.cfg_item_list[i].award_list[j];
@@ -962,9 +962,9 @@ namespace PridaTec
 								}
 								prizerewardinfo.mNum = msg_good_award.count;
 								prizerewardinfo.mID = msg_good_award.name;
-								list.Add(prizerewardinfo);
+								prizeItems.Add(prizerewardinfo);
 							}
-							NewUIModulesManager.GetSingleton().GetUIModules<PrizeDialog>().Open(list, null);
+							NewUIModulesManager.GetSingleton().GetUIModules<PrizeDialog>().Open(prizeItems, null);
 							// Rebuilds the list so the claimed item is sorted down into the
 							// claimed group.
 							RefreshActivtyInfo(mNonPersistenLogicMember.mDays);
@@ -1012,14 +1012,14 @@ namespace PridaTec
         {
 			for (int i = 0; i < 7; i++)
 			{
-				GameObject id = CommonUtils.GetGameObject(mUI2DBase, string.Format(mRedPoint, i));
+				GameObject redPoint = CommonUtils.GetGameObject(mUI2DBase, string.Format(mRedPoint, i));
 				if (SevenDaysPointForDays(i))
 				{
-					id.SetActive(true);
+					redPoint.SetActive(true);
 				}
 				else
                 {
-					id.SetActive(false);
+					redPoint.SetActive(false);
 				}
 			}
 		}
@@ -1030,7 +1030,7 @@ namespace PridaTec
         /// </summary>
         public static bool SevenDaysPointForDays(int day)
         {
-            MsgYYActCfg7Days temp = null;
+            MsgYYActCfg7Days sevenDaysCfg = null;
             foreach (KeyValuePair<int, YYActBase> cfg in Singleton<ActivityManager>.GetSingleton().AllYYActCfg)
             {
                 MsgYYActCfg7Days cfg7days = cfg.Value as MsgYYActCfg7Days;
@@ -1040,25 +1040,24 @@ namespace PridaTec
                 }
                 else
                 {
-                    temp = cfg7days;
+                    sevenDaysCfg = cfg7days;
                     break;
                 }
             }
-            if (temp == null)
+            if (sevenDaysCfg == null)
             {
                 return false;
             }
-            NetProto.MsgYYActCondPlayerData temp07 = temp.mMsgPlayerOneYYActData;
-            List<NetProto.MsgYYActCondCfgItem> temp1 = new List<NetProto.MsgYYActCondCfgItem>();
-            temp1 = temp.ActCfg.yy_act_7_days_cfg.cfg.cfg_item_list;
-            for (int i = 0; i < temp1.Count; i++)
+            NetProto.MsgYYActCondPlayerData playerData = sevenDaysCfg.mMsgPlayerOneYYActData;
+            List<NetProto.MsgYYActCondCfgItem> cfgItems = sevenDaysCfg.ActCfg.yy_act_7_days_cfg.cfg.cfg_item_list;
+            for (int i = 0; i < cfgItems.Count; i++)
             {
-                if (temp1[i].open_time == day && temp1[i].target_type != ((int)msg_php.E_YYAct_TargetType.E_YY_TT_DRAW_CARD)
-                    && temp1[i].target_type != ((int)msg_php.E_YYAct_TargetType.E_YY_TT_LOGIN_ADD_UP))
+                if (cfgItems[i].open_time == day && cfgItems[i].target_type != ((int)msg_php.E_YYAct_TargetType.E_YY_TT_DRAW_CARD)
+                    && cfgItems[i].target_type != ((int)msg_php.E_YYAct_TargetType.E_YY_TT_LOGIN_ADD_UP))
                 {
-                    for (int j = 0; j < temp07.finish_data_list.Count; j++)
+                    for (int j = 0; j < playerData.finish_data_list.Count; j++)
                     {
-                        if (temp1[i].id == temp07.finish_data_list[j].id && temp07.finish_data_list[j].is_get == false)
+                        if (cfgItems[i].id == playerData.finish_data_list[j].id && playerData.finish_data_list[j].is_get == false)
                         {
                             return true;
                         }

@@ -132,16 +132,16 @@ namespace PridaTec
                         {
                             // Copies the award list so that building the prize entries never
                             // touches the configuration list.
-                            List<MsgActGoodsCfg> tempgoodlist = new List<MsgActGoodsCfg>(ActCfg.yy_act_special_cond_cfg.cfg.cfg_item_list[i].award_list);
+                            List<MsgActGoodsCfg> awardList = new List<MsgActGoodsCfg>(ActCfg.yy_act_special_cond_cfg.cfg.cfg_item_list[i].award_list);
 
                             List<PrizeDialog.PrizeItemInfo> prizelist = new List<PrizeDialog.PrizeItemInfo>();
-                            for (int j = 0; j < tempgoodlist.Count; j++)
+                            for (int j = 0; j < awardList.Count; j++)
                             {
                                 PrizeDialog.PrizeItemInfo itemInfo = new PrizeDialog.PrizeItemInfo();
-                                MsgActGoodsCfg itemobj = tempgoodlist[j];
-                                itemInfo.mType = (RewardLibrary.AnyItemType)itemobj.type;
-                                itemInfo.mNum = itemobj.count;
-                                itemInfo.mID = itemobj.name;
+                                MsgActGoodsCfg award = awardList[j];
+                                itemInfo.mType = (RewardLibrary.AnyItemType)award.type;
+                                itemInfo.mNum = award.count;
+                                itemInfo.mID = award.name;
                                 prizelist.Add(itemInfo);
                             }
                             PrizeDialog pd = NewUIModulesManager.GetSingleton().GetUIModules<PrizeDialog>();
@@ -245,14 +245,14 @@ namespace PridaTec
                         // for a new ranking. The list is held to at most 5 entries by dropping the
                         // oldest, at index 0, before appending. Example: with 5 entries, the first
                         // is removed and the new one becomes the fifth.
-                        MsgJuBaoPenRankItem tempItem = new MsgJuBaoPenRankItem();
+                        MsgJuBaoPenRankItem ownRankItem = new MsgJuBaoPenRankItem();
                         if (mMsgJuBaoPenRankItem.Count >= 5)
                         {
                             mMsgJuBaoPenRankItem.RemoveRange(0,1);
                         }
-                        tempItem.player_name = PlayState.mainPlayer.Attribute.mName ;
-                        tempItem.add_money = info.yy_ju_bao_pen.get_money;
-                        mMsgJuBaoPenRankItem.Add(tempItem);
+                        ownRankItem.player_name = PlayState.mainPlayer.Attribute.mName ;
+                        ownRankItem.add_money = info.yy_ju_bao_pen.get_money;
+                        mMsgJuBaoPenRankItem.Add(ownRankItem);
 
                         
                     Event evt = EventManager.GetSingleton().CreateEvent(EEventName.EN_JUBAOPENSUCCESS);
@@ -391,23 +391,22 @@ namespace PridaTec
                  || ActivityManager.GetSingleton().IsEndThisActivity(ActCfg) == true)
                 return false;
 
-            List<MsgYYActCondCfgItem> list = new List<MsgYYActCondCfgItem>();
-            list = ActCfg.yy_act_7_days_cfg.cfg.cfg_item_list;
+            List<MsgYYActCondCfgItem> cfgItems = ActCfg.yy_act_7_days_cfg.cfg.cfg_item_list;
 
 
-            for (int s = 0; s < 7; s++)
+            for (int day = 0; day < 7; day++)
             {
-                if (SevenDaysPartyUI.SevenDaysPointForDays(s) == true)
+                if (SevenDaysPartyUI.SevenDaysPointForDays(day) == true)
                     return true;
             }
 
-            for (int i = 0; i < list.Count; i++)
+            for (int i = 0; i < cfgItems.Count; i++)
             {
                 for (int j = 0; j < mMsgPlayerOneYYActData.finish_data_list.Count; j++)
                 {
-                    if (list[i].target_type == 9 || list[i].target_type == 8)
+                    if (cfgItems[i].target_type == 9 || cfgItems[i].target_type == 8)
                     {
-                        if (list[i].id == mMsgPlayerOneYYActData.finish_data_list[j].id)
+                        if (cfgItems[i].id == mMsgPlayerOneYYActData.finish_data_list[j].id)
                         {
                             if (mMsgPlayerOneYYActData.finish_data_list[j].is_get == true)
                                 return false;
