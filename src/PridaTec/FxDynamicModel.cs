@@ -1022,10 +1022,10 @@ namespace PridaTec
                     }
                 }
                 mCurSkill = null;
-                Event ev2 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SkillEND_CMD);
-                ev2.AddParam("SkillName", skillName);
-                ev2.AddParam("unit", mUnit);
-                Singleton<EventManager>.GetSingleton().PostEvent(ev2, mUnit.eventReceiver);
+                Event skillEndEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SkillEND_CMD);
+                skillEndEvent.AddParam("SkillName", skillName);
+                skillEndEvent.AddParam("unit", mUnit);
+                Singleton<EventManager>.GetSingleton().PostEvent(skillEndEvent, mUnit.eventReceiver);
             }
         }
 
@@ -1156,15 +1156,15 @@ namespace PridaTec
             if (mBeginFadeIn && mCurFadeInTime <= mFadeInLastTime)
             {
                 PreDynamicGameModel preDynamicGameModel = Singleton<DynamicGameModelPoolManager>.GetSingleton().getPreDynamicGameModel(mGameObject);
-                Color color = preDynamicGameModel.Material.GetColor("_TintColor");
+                Color tintColor = preDynamicGameModel.Material.GetColor("_TintColor");
                 // Alpha runs linearly from 0 to 1; with a time of 0.5 and a step of 0.1, the
                 // alphas are 0, 0.2, 0.4 and so on.
-                color.a = mCurFadeInTime / mFadeInLastTime;
-                if (color.a > 1f)
+                tintColor.a = mCurFadeInTime / mFadeInLastTime;
+                if (tintColor.a > 1f)
                 {
-                    color.a = 1f;
+                    tintColor.a = 1f;
                 }
-                preDynamicGameModel.Material.SetColor("_TintColor", color);
+                preDynamicGameModel.Material.SetColor("_TintColor", tintColor);
                 mCurFadeInTime += deltaTime;
                 // The last step forces alpha to exactly 1, because the counter can pass
                 // mFadeInLastTime without drawing a frame at 1.
@@ -1172,8 +1172,8 @@ namespace PridaTec
                 {
                     mFadeInLastTime = (mCurFadeInTime = 0f);
                     mBeginFadeIn = false;
-                    color.a = 1f;
-                    preDynamicGameModel.Material.SetColor("_TintColor", color);
+                    tintColor.a = 1f;
+                    preDynamicGameModel.Material.SetColor("_TintColor", tintColor);
                 }
             }
         }
@@ -1267,8 +1267,8 @@ namespace PridaTec
             {
                 // Every enable call makes a new shadow and overwrites mFakeShadowGO, so enabling
                 // twice leaves the first instance with no reference.
-                GameObject gameObject = ResourceManager.LoadPrefab("FakeShadow");
-                mFakeShadowGO = UnityEngine.Object.Instantiate(gameObject);
+                GameObject shadowPrefab = ResourceManager.LoadPrefab("FakeShadow");
+                mFakeShadowGO = UnityEngine.Object.Instantiate(shadowPrefab);
                 CommonUtils.AddChild(mGameObject, mFakeShadowGO);
                 Vector3 localPosition = mFakeShadowGO.transform.localPosition;
                 // Raised 0.1 above the model's origin.

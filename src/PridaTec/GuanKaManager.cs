@@ -649,8 +649,8 @@ namespace PridaTec
                 Vector3 fingerSwipe = Vector3.zero;
                 if (Input.touchCount > 0)
                 {
-                    Touch t = Input.GetTouch(0);
-                    if (t.phase == TouchPhase.Began)
+                    Touch touch = Input.GetTouch(0);
+                    if (touch.phase == TouchPhase.Began)
                     {
                         mCurFrameTouchPos = Input.mousePosition;
                         mTouchBegainTime = Time.realtimeSinceStartup;
@@ -661,9 +661,9 @@ namespace PridaTec
                             OnBuildEdgeEffect(true, tempBuilding);
                         }
                     }
-                    else if (t.phase == TouchPhase.Moved)
+                    else if (touch.phase == TouchPhase.Moved)
                     {
-                        mCurFrameTouchPos = new Vector3(t.position.x, t.position.y, 0.0f);
+                        mCurFrameTouchPos = new Vector3(touch.position.x, touch.position.y, 0.0f);
                         fingerSwipe = mCurFrameTouchPos - mLastFrameTouchPos;
                         mMovedDistAfterTouch += fingerSwipe.magnitude;
                         if (mMovedDistAfterTouch > mMovedDistThresholdClickCancel)
@@ -671,7 +671,7 @@ namespace PridaTec
                             mTouchBegainTime = 0.0f;
                         }
                     }
-                    else if (t.phase == TouchPhase.Ended)
+                    else if (touch.phase == TouchPhase.Ended)
                     {
                         OnBuildEdgeEffect(false, null);
                         if (mTouchBegainTime + mClickThreshold > Time.realtimeSinceStartup
@@ -777,10 +777,10 @@ namespace PridaTec
             SystemOptimizationManager.GetSingleton().ModifyScreenPosition(ref clickPos);
             #endregion
             Ray ray = CameraManager.GetSingleton().Camera.ScreenPointToRay(clickPos);
-            int lm = (1 << LayerMask.NameToLayer("Default")
+            int layerMask = (1 << LayerMask.NameToLayer("Default")
                       | (1 << LayerMask.NameToLayer("Role")));
             float distance = CameraManager.GetSingleton().Camera.farClipPlane - CameraManager.GetSingleton().Camera.nearClipPlane;
-            RaycastHit[] raycastHitArray = Physics.RaycastAll(ray, distance, lm);
+            RaycastHit[] raycastHitArray = Physics.RaycastAll(ray, distance, layerMask);
             System.Array.Sort(raycastHitArray, (a, b) => a.distance.CompareTo(b.distance));
             if (raycastHitArray.Length != 0)
             {
@@ -790,7 +790,7 @@ namespace PridaTec
                     {
                         int GuanKaPathIndex = System.Convert.ToInt32(raycastHitArray[i].collider.gameObject.transform.parent.transform.parent.name);
                         int clickIndex = System.Array.FindIndex(mGuanKaModelCfg.mGuanKaViewPoint, x => { return x == GuanKaPathIndex; });
-                        int ssss = ChapterGuanKaControl.mCurSelectChapterID[(int)ChapterGuanKaControl.mCurSelectNanDu] * 1000 + clickIndex;
+                        int sectionID = ChapterGuanKaControl.mCurSelectChapterID[(int)ChapterGuanKaControl.mCurSelectNanDu] * 1000 + clickIndex;
                     }
                 }
                 return raycastHitArray[0].collider.gameObject;
@@ -824,9 +824,9 @@ namespace PridaTec
                 }
                 if (edgeValid)
                 {
-                    List<GameObject> list = new List<GameObject>();
-                    list.Add(obj);
-                    SceneEffectManager.GetSingleton().EnableEdgeEffect(true, list);
+                    List<GameObject> edgeObjects = new List<GameObject>();
+                    edgeObjects.Add(obj);
+                    SceneEffectManager.GetSingleton().EnableEdgeEffect(true, edgeObjects);
                 }
             }
             else
@@ -867,7 +867,7 @@ namespace PridaTec
             {
                 int GuanKaPathIndex = System.Convert.ToInt32(building.transform.parent.transform.parent.name);
                 int clickIndex = System.Array.FindIndex(mGuanKaModelCfg.mGuanKaViewPoint, x => { return x == GuanKaPathIndex; });
-                int ssss = ChapterGuanKaControl.mCurSelectChapterID[(int)ChapterGuanKaControl.mCurSelectNanDu] * 1000 + clickIndex;
+                int sectionID = ChapterGuanKaControl.mCurSelectChapterID[(int)ChapterGuanKaControl.mCurSelectNanDu] * 1000 + clickIndex;
             }
             else
             {
@@ -929,9 +929,9 @@ namespace PridaTec
                                             }
                                             else
                                             {
-                                                CMsgRequsetUnlockRelic t = new CMsgRequsetUnlockRelic();
-                                                t.RelicID = relicID;
-                                                NetworkManager.GetSingleton().Send(NET_MSG_C2S.NET_CCMsgRequestUnLockRelic, t, ENetSession.ENS_C2S);
+                                                CMsgRequsetUnlockRelic unlockMsg = new CMsgRequsetUnlockRelic();
+                                                unlockMsg.RelicID = relicID;
+                                                NetworkManager.GetSingleton().Send(NET_MSG_C2S.NET_CCMsgRequestUnLockRelic, unlockMsg, ENetSession.ENS_C2S);
                                                 MsgBox.GetSingleton().Hide(self);
                                             }
                                         },

@@ -205,26 +205,26 @@ namespace PridaTec
             goPreloadCamera.transform.position = new Vector3(0, 0, -3);
             goPreloadCamera.SetActive(false);
 
-            GameObject go = null;
-            Camera component = goPreloadCamera.GetComponent<Camera>();
-            if (component != null)
+            GameObject preloadObject = null;
+            Camera preloadCamera = goPreloadCamera.GetComponent<Camera>();
+            if (preloadCamera != null)
             {
-                GrayEffect effect = component.GetComponent<GrayEffect>();
+                GrayEffect effect = preloadCamera.GetComponent<GrayEffect>();
                 if (effect == null)
                 {
-                    effect = component.gameObject.AddComponent<GrayEffect>();
+                    effect = preloadCamera.gameObject.AddComponent<GrayEffect>();
                 }
                 effect.enabled = true;
 
-                go = MonoBehaviour.Instantiate(ResourceControl.ResourceManager.LoadPrefab("PreloadObject"));
-                Renderer r = go.GetComponent<Renderer>();
-                r.material = deathMaterial;
+                preloadObject = MonoBehaviour.Instantiate(ResourceControl.ResourceManager.LoadPrefab("PreloadObject"));
+                Renderer preloadRenderer = preloadObject.GetComponent<Renderer>();
+                preloadRenderer.material = deathMaterial;
 
-                component.Render();
+                preloadCamera.Render();
                 effect.enabled = false;
             }
             MonoBehaviour.Destroy(goPreloadCamera);
-            MonoBehaviour.Destroy(go);
+            MonoBehaviour.Destroy(preloadObject);
         }
         //灰度控制相关
         public void EnableGrayEffect(bool enable, GameObject exceptObject = null)
@@ -819,8 +819,8 @@ namespace PridaTec
                     GameObject go = evt.GetParam("GO") as GameObject;
                     if (go)
                     {
-                        TintColorObj t = null;
-                        if (tintObjs.TryGetValue(go, out t))
+                        TintColorObj tintObj = null;
+                        if (tintObjs.TryGetValue(go, out tintObj))
                         {
                             tintObjs.Remove(go);
                         }
@@ -1181,18 +1181,18 @@ namespace PridaTec
                 preGM.GameObj.transform.rotation = dynamicModel.GetTransform().rotation;
                 preGM.GameObj.transform.position = dynamicModel.GetTransform().position + preGM.GameObj.transform.forward * offset;
 
-                PreDynamicGameModel preGM2 = Singleton<DynamicGameModelPoolManager>.GetSingleton().getPreDynamicGameModel(dynamicModel.GetGameObject());
-                AnimatorClipInfo[] animatorClipInfo = preGM2.Animator.GetCurrentAnimatorClipInfo(0);
+                PreDynamicGameModel sourceGM = Singleton<DynamicGameModelPoolManager>.GetSingleton().getPreDynamicGameModel(dynamicModel.GetGameObject());
+                AnimatorClipInfo[] animatorClipInfo = sourceGM.Animator.GetCurrentAnimatorClipInfo(0);
                 // The loop waits up to 0.1 s of unscaled time, but since it runs within a single
                 // frame it only makes repeated queries for a clip to become available. Without a
                 // clip the copy stays in its default pose.
                 for (float duration = 0.0f; animatorClipInfo.Length == 0 && (duration < 0.1f); duration += Time.unscaledDeltaTime)
                 {
-                    animatorClipInfo = preGM2.Animator.GetCurrentAnimatorClipInfo(0);
+                    animatorClipInfo = sourceGM.Animator.GetCurrentAnimatorClipInfo(0);
                 }
                 if (animatorClipInfo.Length != 0)
                 {
-                    AnimatorStateInfo animatorStateInfo = preGM2.Animator.GetCurrentAnimatorStateInfo(0);
+                    AnimatorStateInfo animatorStateInfo = sourceGM.Animator.GetCurrentAnimatorStateInfo(0);
                     preGM.Animator.Play(animatorClipInfo[0].clip.name, 0, animatorStateInfo.normalizedTime);
                 }
                 preGM.Animator.speed = 0;
@@ -1214,12 +1214,12 @@ namespace PridaTec
             else
             {
                 //editor
-                GameObject go = ResourceManager.LoadPrefab(dynamicModel.mResName);
-                if (!go)
+                GameObject prefab = ResourceManager.LoadPrefab(dynamicModel.mResName);
+                if (!prefab)
                 {
                     Debug.LogError("Can't not get prefab " + dynamicModel.mResName + " type is " + " in FxDynamicModel::Create");
                 }
-                GameObject instance = MonoBehaviour.Instantiate(go);
+                GameObject instance = MonoBehaviour.Instantiate(prefab);
                 instance.AddComponent<GameObjectHolder>();
                 PreDynamicGameModel preGM = new PreDynamicGameModel(instance);
                 preGM.GameObj.transform.position = dynamicModel.GetGameObject().transform.position;

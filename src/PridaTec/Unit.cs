@@ -855,12 +855,12 @@ namespace PridaTec
                 Debug.LogWarning("这个代码不应该执行的啊!");
                 if (local)
                 {
-                    CCMsgSyncFighterFlagItem item = new CCMsgSyncFighterFlagItem();
-                    item.wj = Skill.FillMessageData(this);
-                    item.flag_type = type;
-                    item.flag_data_type = 2;
-                    item.flag_float_value = value;
-                    Singleton<NetworkManager>.GetSingleton().Send(NET_MSG_C2S.NET_CCMsgSyncFighterFlag, item, ENetSession.ENS_C2S);
+                    CCMsgSyncFighterFlagItem flagMsg = new CCMsgSyncFighterFlagItem();
+                    flagMsg.wj = Skill.FillMessageData(this);
+                    flagMsg.flag_type = type;
+                    flagMsg.flag_data_type = 2;
+                    flagMsg.flag_float_value = value;
+                    Singleton<NetworkManager>.GetSingleton().Send(NET_MSG_C2S.NET_CCMsgSyncFighterFlag, flagMsg, ENetSession.ENS_C2S);
                 }
             }
         }
@@ -872,12 +872,12 @@ namespace PridaTec
                 Debug.LogWarning("这个代码不应该执行的啊!");
                 if (local)
                 {
-                    CCMsgSyncFighterFlagItem item = new CCMsgSyncFighterFlagItem();
-                    item.wj = Skill.FillMessageData(this);
-                    item.flag_type = type;
-                    item.flag_data_type = 1;
-                    item.flag_bool_value = value;
-                    Singleton<NetworkManager>.GetSingleton().Send(NET_MSG_C2S.NET_CCMsgSyncFighterFlag, item, ENetSession.ENS_C2S);
+                    CCMsgSyncFighterFlagItem flagMsg = new CCMsgSyncFighterFlagItem();
+                    flagMsg.wj = Skill.FillMessageData(this);
+                    flagMsg.flag_type = type;
+                    flagMsg.flag_data_type = 1;
+                    flagMsg.flag_bool_value = value;
+                    Singleton<NetworkManager>.GetSingleton().Send(NET_MSG_C2S.NET_CCMsgSyncFighterFlag, flagMsg, ENetSession.ENS_C2S);
                 }
             }
         }
@@ -1924,8 +1924,8 @@ namespace PridaTec
             }
             if (mBeHitPrompt)
             {
-                Event evt2 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_UNIT_BEHIT_PROMPT);
-                Singleton<EventManager>.GetSingleton().PostEvent(evt2);
+                Event beHitEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_UNIT_BEHIT_PROMPT);
+                Singleton<EventManager>.GetSingleton().PostEvent(beHitEvent);
             }
         }
 
@@ -3643,23 +3643,23 @@ namespace PridaTec
             }
             else
             {
-                SkillBeiDongPropertyCfg cfg1 = SkillBeiDongPropertyCfgMgr.GetSingleton().GetPropertyCfg(skillId);
-                if (cfg1 != null)
+                SkillBeiDongPropertyCfg beiDongCfg = SkillBeiDongPropertyCfgMgr.GetSingleton().GetPropertyCfg(skillId);
+                if (beiDongCfg != null)
                 {
                     switch (type)
                     {
                         case 0:
-                            if (cfg1.mTargetType1 == SkillBeiDongPropertyCfg.BUFF_TARGET_TYPE.MYTEAM_ACTIVE ||
-                                cfg1.mTargetType1 == SkillBeiDongPropertyCfg.BUFF_TARGET_TYPE.MYTEAM_ALL ||
-                                cfg1.mTargetType1 == SkillBeiDongPropertyCfg.BUFF_TARGET_TYPE.SELF)
+                            if (beiDongCfg.mTargetType1 == SkillBeiDongPropertyCfg.BUFF_TARGET_TYPE.MYTEAM_ACTIVE ||
+                                beiDongCfg.mTargetType1 == SkillBeiDongPropertyCfg.BUFF_TARGET_TYPE.MYTEAM_ALL ||
+                                beiDongCfg.mTargetType1 == SkillBeiDongPropertyCfg.BUFF_TARGET_TYPE.SELF)
                             {
                                 isHelpEffect = true;
                             }
                             break;
                         case 1:
-                            if (cfg1.mTargetType2 == SkillBeiDongPropertyCfg.BUFF_TARGET_TYPE.MYTEAM_ACTIVE ||
-                                cfg1.mTargetType2 == SkillBeiDongPropertyCfg.BUFF_TARGET_TYPE.MYTEAM_ALL ||
-                                cfg1.mTargetType2 == SkillBeiDongPropertyCfg.BUFF_TARGET_TYPE.SELF)
+                            if (beiDongCfg.mTargetType2 == SkillBeiDongPropertyCfg.BUFF_TARGET_TYPE.MYTEAM_ACTIVE ||
+                                beiDongCfg.mTargetType2 == SkillBeiDongPropertyCfg.BUFF_TARGET_TYPE.MYTEAM_ALL ||
+                                beiDongCfg.mTargetType2 == SkillBeiDongPropertyCfg.BUFF_TARGET_TYPE.SELF)
                             {
                                 isHelpEffect = true;
                             }
@@ -3933,36 +3933,36 @@ namespace PridaTec
 
         SkillBeiDong CreateBeiDongBase(Unit src, uint id, EUNIT_SKILL_INDEX parentSkillIndex)
         {
-            List<SkillBeiDong> list = null;
+            List<SkillBeiDong> typeBeiDongs = null;
 
             SkillBeiDong beidong = Singleton<SkillBeiDongManager>.GetSingleton().CreateSkill(id, src, parentSkillIndex);
 
             // Passives are grouped by their creation type, so triggers only scan the passives for
             // that event.
-            if (!mSkillBeiDongs.TryGetValue(beidong.mPropertCfg.mCreateType, out list))
+            if (!mSkillBeiDongs.TryGetValue(beidong.mPropertCfg.mCreateType, out typeBeiDongs))
             {
-                list = new List<SkillBeiDong>();
-                mSkillBeiDongs.Add(beidong.mPropertCfg.mCreateType, list);
+                typeBeiDongs = new List<SkillBeiDong>();
+                mSkillBeiDongs.Add(beidong.mPropertCfg.mCreateType, typeBeiDongs);
             }
-            list.Add(beidong);
+            typeBeiDongs.Add(beidong);
             return beidong;
         }
 
         public void RemoveBeiDong(SkillBeiDong beidong)
         {
-            List<SkillBeiDong> list;
-            if (mSkillBeiDongs.TryGetValue(beidong.mPropertCfg.mCreateType, out list))
+            List<SkillBeiDong> typeBeiDongs;
+            if (mSkillBeiDongs.TryGetValue(beidong.mPropertCfg.mCreateType, out typeBeiDongs))
             {
-                list.Remove(beidong);
+                typeBeiDongs.Remove(beidong);
             }
             Singleton<SkillBeiDongManager>.GetSingleton().RemoveSkill(beidong);
         }
 
         public void RemoveAllBeiDong()
         {
-            foreach (var item in mSkillBeiDongs)
+            foreach (var pair in mSkillBeiDongs)
             {
-                foreach (var beidong in item.Value)
+                foreach (var beidong in pair.Value)
                 {
                     Singleton<SkillBeiDongManager>.GetSingleton().RemoveSkill(beidong);
                 }
@@ -3977,10 +3977,10 @@ namespace PridaTec
             // it.
             mTempCreateBuff.Clear();
 
-            List<SkillBeiDong> list;
-            if (mSkillBeiDongs.TryGetValue(createType, out list))
+            List<SkillBeiDong> typeBeiDongs;
+            if (mSkillBeiDongs.TryGetValue(createType, out typeBeiDongs))
             {
-                mTempSkillBeiDong.AddRange(list);
+                mTempSkillBeiDong.AddRange(typeBeiDongs);
             }
             foreach (SkillBeiDong skillBD in mTempSkillBeiDong)
             {
@@ -3996,12 +3996,12 @@ namespace PridaTec
             // The same shared buffer is returned here. Callers must copy it before any other
             // trigger or AddBuffs call.
             mTempCreateBuff.Clear();
-            List<SkillBeiDong> list;
-            if (mSkillBeiDongs.TryGetValue(BEIDONG_CREATE_TYPE.CREATE_AT_KILL, out list))
+            List<SkillBeiDong> typeBeiDongs;
+            if (mSkillBeiDongs.TryGetValue(BEIDONG_CREATE_TYPE.CREATE_AT_KILL, out typeBeiDongs))
             {
-                foreach (SkillBeiDong item in list)
+                foreach (SkillBeiDong beidong in typeBeiDongs)
                 {
-                    mTempCreateBuff.AddRange(item.OnKillTrigger(this, target));
+                    mTempCreateBuff.AddRange(beidong.OnKillTrigger(this, target));
                 }
             }
             return mTempCreateBuff;
@@ -4010,12 +4010,12 @@ namespace PridaTec
         public List<Buff> OnChangeWJTrigger(bool up)
         {
             mTempCreateBuff.Clear();
-            List<SkillBeiDong> list;
-            if (mSkillBeiDongs.TryGetValue(BEIDONG_CREATE_TYPE.CREATE_AT_Change_WJ, out list))
+            List<SkillBeiDong> typeBeiDongs;
+            if (mSkillBeiDongs.TryGetValue(BEIDONG_CREATE_TYPE.CREATE_AT_Change_WJ, out typeBeiDongs))
             {
-                foreach (SkillBeiDong item in list)
+                foreach (SkillBeiDong beidong in typeBeiDongs)
                 {
-                    mTempCreateBuff.AddRange(item.OnChangeWJTrigger(this, up));
+                    mTempCreateBuff.AddRange(beidong.OnChangeWJTrigger(this, up));
                 }
             }
             return mTempCreateBuff;

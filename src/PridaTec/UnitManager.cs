@@ -150,53 +150,53 @@ namespace PridaTec
                         {
                             mapUnitType = MapUnitType.nil;
                             int myteam = PlayState.mainPlayer.mCompleteMember.EmBattles[8].mTeamID;                            
-                            RegionMonster rm = null;
+                            RegionMonster regionMonster = null;
                             // The loop does not break, so when several entries share the
                             // sycServerID the last one wins.
                             for (int i = 0; i < Singleton<RegionServerManager>.GetSingleton().mRegion.mAllRegionMonster.Count; i++)
                             {
                                 if (Singleton<RegionServerManager>.GetSingleton().mRegion.mAllRegionMonster[i].mSycServerID == sycServerID)
-                                { rm = Singleton<RegionServerManager>.GetSingleton().mRegion.mAllRegionMonster[i]; }
+                                { regionMonster = Singleton<RegionServerManager>.GetSingleton().mRegion.mAllRegionMonster[i]; }
                                 
                             }
-                            if (rm != null)
+                            if (regionMonster != null)
                             {
                                 // Team 1 sees ids 10 and 100 as blue and 20 and 200 as red. Any
                                 // other team sees the colours swapped.
                                 if (myteam == 1)
                                 {
-                                    if (rm.mGKGlobalID == 10)
+                                    if (regionMonster.mGKGlobalID == 10)
                                     {
                                         mapUnitType = MapUnitType.men_bule;
                                     }
-                                    if (rm.mGKGlobalID == 100)
+                                    if (regionMonster.mGKGlobalID == 100)
                                     {
                                         mapUnitType = MapUnitType.ta_bule;
                                     }
-                                    if (rm.mGKGlobalID == 20)
+                                    if (regionMonster.mGKGlobalID == 20)
                                     {
                                         mapUnitType = MapUnitType.men_red;
                                     }
-                                    if (rm.mGKGlobalID == 200)
+                                    if (regionMonster.mGKGlobalID == 200)
                                     {
                                         mapUnitType = MapUnitType.ta_red;
                                     }
                                 }
                                 else
                                 {
-                                    if (rm.mGKGlobalID == 10)
+                                    if (regionMonster.mGKGlobalID == 10)
                                     {
                                         mapUnitType = MapUnitType.men_red;
                                     }
-                                    if (rm.mGKGlobalID == 100)
+                                    if (regionMonster.mGKGlobalID == 100)
                                     {
                                         mapUnitType = MapUnitType.ta_red;
                                     }
-                                    if (rm.mGKGlobalID == 20)
+                                    if (regionMonster.mGKGlobalID == 20)
                                     {
                                         mapUnitType = MapUnitType.men_bule;
                                     }
-                                    if (rm.mGKGlobalID == 200)
+                                    if (regionMonster.mGKGlobalID == 200)
                                     {
                                         mapUnitType = MapUnitType.ta_bule;
                                     }
@@ -408,8 +408,8 @@ namespace PridaTec
         /// </summary>
         public void ResetAllToIdle(Unit except)
         {
-            var list = new List<Unit>(unitList.Values);
-            foreach (var unit in list)
+            var unitsCopy = new List<Unit>(unitList.Values);
+            foreach (var unit in unitsCopy)
             {
                 if (unit != except)
                 {
@@ -547,12 +547,12 @@ namespace PridaTec
         {
             foreach (var pair in summonedRemoteList)
             {
-                WuJiang wu = pair.Value as WuJiang;
-                if (wu != null)
+                WuJiang wuJiang = pair.Value as WuJiang;
+                if (wuJiang != null)
                 {
-                    if (wu.ParentPlayerGUID == parentID && wu.Attribute.mWuJiangPropertyCfg.uId == wujiangProID)
+                    if (wuJiang.ParentPlayerGUID == parentID && wuJiang.Attribute.mWuJiangPropertyCfg.uId == wujiangProID)
                     {
-                        return wu;
+                        return wuJiang;
                     }
                 }
             }

@@ -194,9 +194,9 @@ namespace PridaTec
             // Closing through the button resets the tab to the detail panel for the next open. The
             // container screen is asked to keep its view.
             this.mPersistenLogicMember.mCurPlaneName = "XiangQing";
-            Event event2 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_OPEN_WUJIANGCONTAINER_UI);
-            event2.AddParam("KeepViewInfo", 1);
-            Singleton<EventManager>.GetSingleton().SendEvent(event2);
+            Event containerEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_OPEN_WUJIANGCONTAINER_UI);
+            containerEvent.AddParam("KeepViewInfo", 1);
+            Singleton<EventManager>.GetSingleton().SendEvent(containerEvent);
             this.Close();
         }
 
@@ -449,11 +449,11 @@ namespace PridaTec
             List<MainPlayerGoodsInfo> shownGoods = new List<MainPlayerGoodsInfo>();
             // The item named in mJingYanFirstItemOriganName is moved to the front. If no item
             // matches, the list keeps its sorted order.
-            MainPlayerGoodsInfo item = expGoods.Find(x => x.mOriName == this.mPersistenLogicMember.mJingYanFirstItemOriganName);
-            if (item != null)
+            MainPlayerGoodsInfo firstGoods = expGoods.Find(x => x.mOriName == this.mPersistenLogicMember.mJingYanFirstItemOriganName);
+            if (firstGoods != null)
             {
-                shownGoods.Add(item);
-                expGoods.Remove(item);
+                shownGoods.Add(firstGoods);
+                expGoods.Remove(firstGoods);
             }
             for (int i = 0; i < expGoods.Count; i++)
             {
@@ -482,12 +482,12 @@ namespace PridaTec
 
         private void MainPlaneChanegRefresh_ForLevel()
         {
-            Event event2 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHOW_WAVEWORD);
-            event2.AddParam("Dir", "Top");
-            List<string> list = new List<string>();
-            list.Add("levelup");
-            event2.AddParam("MSG", list);
-            Singleton<EventManager>.GetSingleton().PostEvent(event2);
+            Event waveEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHOW_WAVEWORD);
+            waveEvent.AddParam("Dir", "Top");
+            List<string> waveMsgs = new List<string>();
+            waveMsgs.Add("levelup");
+            waveEvent.AddParam("MSG", waveMsgs);
+            Singleton<EventManager>.GetSingleton().PostEvent(waveEvent);
             this.mNonPersistenLogicMember.mWuJiangModel.PlayVictoryEffect("eff_ui_LVUP");
             Singleton<UISoundManager>.GetSingleton().PlayUISound("UISounds/UIS_07", UISoundManager.UISoundType._try, 0f);
         }
@@ -634,9 +634,9 @@ namespace PridaTec
                 GameObject starSlot = this.mUI2DBase.GameObject.transform.FindChild(this.mWuJiangStar + "/" + k.ToString()).gameObject;
                 EventDelegateHelper helper = starSlot.AddComponent<EventDelegateHelper>();
                 helper.mDelegate = new EventDelegateHelper.Delegate(this.WuJiangStarFinishHandle);
-                EventDelegate item = new EventDelegate(helper, "Handle");
-                item.parameters[0] = new EventDelegate.Parameter(k);
-                starSlot.GetComponent<TweenAlpha>().onFinished.Add(item);
+                EventDelegate finishDelegate = new EventDelegate(helper, "Handle");
+                finishDelegate.parameters[0] = new EventDelegate.Parameter(k);
+                starSlot.GetComponent<TweenAlpha>().onFinished.Add(finishDelegate);
             }
         }
 
@@ -1242,17 +1242,17 @@ namespace PridaTec
             // confirmation.
             if (WuJiangUpStarProperty.GetStarRealUpper() == CurrentInfo.mWuJiang.Stars)
             {
-                Event event2 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
-                event2.AddParam("MSG", StrTable.getStr(100377, "Code.txt"));
-                Singleton<EventManager>.GetSingleton().PostEvent(event2);
+                Event promptEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_SHORTPROMPT_SHOW_MSG);
+                promptEvent.AddParam("MSG", StrTable.getStr(100377, "Code.txt"));
+                Singleton<EventManager>.GetSingleton().PostEvent(promptEvent);
             }
             else
             {
-                Event event3 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_OPEN_WUJIANGUPGRADESTARCONFIRM_UI);
-                event3.AddParam("WuJiangStar", CurrentInfo.mWuJiang.Stars);
-                event3.AddParam("WuJiangLevel", 1);
-                event3.AddParam("WuJiangProperty", CurrentInfo.mWuJiang.WuJiangCfg);
-                Singleton<EventManager>.GetSingleton().PostEvent(event3);
+                Event confirmEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_OPEN_WUJIANGUPGRADESTARCONFIRM_UI);
+                confirmEvent.AddParam("WuJiangStar", CurrentInfo.mWuJiang.Stars);
+                confirmEvent.AddParam("WuJiangLevel", 1);
+                confirmEvent.AddParam("WuJiangProperty", CurrentInfo.mWuJiang.WuJiangCfg);
+                Singleton<EventManager>.GetSingleton().PostEvent(confirmEvent);
             }
         }
 
@@ -1296,9 +1296,9 @@ namespace PridaTec
 
         private void WuJiangBaseInfoOnClick(GameObject obj)
         {
-            Event event2 = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_OPEN_WUJIANGATTRIBUTEDETAIL_UI);
-            event2.AddParam("ID", CurrentInfo.WuJiangID);
-            Singleton<EventManager>.GetSingleton().PostEvent(event2);
+            Event detailEvent = Singleton<EventManager>.GetSingleton().CreateEvent(EEventName.EN_OPEN_WUJIANGATTRIBUTEDETAIL_UI);
+            detailEvent.AddParam("ID", CurrentInfo.WuJiangID);
+            Singleton<EventManager>.GetSingleton().PostEvent(detailEvent);
         }
 
         private void WuJiangStarFinishHandle(object param)
@@ -1404,10 +1404,10 @@ namespace PridaTec
                             List<string> topMsgs = (List<string>) evt.GetParam("MSG");
                             for (int n = 0; n < topMsgs.Count; n++)
                             {
-                                waveUpWord item = new waveUpWord {
+                                waveUpWord topWord = new waveUpWord {
                                     word = topMsgs[n]
                                 };
-                                this.mNonPersistenLogicMember.mAllWaveWordTopMsg.Enqueue(item);
+                                this.mNonPersistenLogicMember.mAllWaveWordTopMsg.Enqueue(topWord);
                             }
                         }
                         else if ("Bottom" == dir)
