@@ -686,7 +686,7 @@ namespace PridaTec
 			if (this.mState == UIModulesState.open)
 			{
 				ArenaStageProperty arenaStageById = Singleton<ArenaStagePropertyMgr>.GetSingleton().GetArenaStageById(stage);
-				this.mUI2DBase.GameObject.transform.FindChild("FindMatchPlayerBtn").gameObject.GetComponent<UISprite>();
+				UISprite findMatchButtonSprite = this.mUI2DBase.GameObject.transform.FindChild("FindMatchPlayerBtn").gameObject.GetComponent<UISprite>();
 				this.mNonPersistenLogicMember.mDuanWeiName.text = arenaStageById.mName;
 				// mBigTeamID is 1-based. It indexes the colour and alpha tables at mBigTeamID - 1.
 				ArenaInfo.ArenaStageColor[arenaStageById.mBigTeamID - 1].ApplyColor(this.mNonPersistenLogicMember.mDuanWeiName);

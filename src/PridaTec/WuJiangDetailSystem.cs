@@ -251,8 +251,7 @@ namespace PridaTec
                     this.mNonPersistenLogicMember._2ndAttrSprite = ResourceControl.ResourceManager.LoadPrefabCareLocal(NonPersistenLogicMember.m2ndAttrSprite);
                 }
                 NGUITools.AddChild(this.mNonPersistenLogicMember.mDetailAttrTableObject.gameObject, this.mNonPersistenLogicMember._2ndAttrSprite);
-                float attrValue = 0f;
-                attrValue = WuJiang.CalculateBackupEnergyAdd(CurrentInfo.mWuJiangProperty, CurrentInfo.mWuJiang, false);
+                float attrValue = WuJiang.CalculateBackupEnergyAdd(CurrentInfo.mWuJiangProperty, CurrentInfo.mWuJiang, false);
                 // Rows below are added only when their value is above zero, so a hero with none of
                 // an attribute shows no row for it.
                 if (attrValue > 0f)
