@@ -131,7 +131,7 @@ namespace PridaTec
 
             // The price is read before the UI is built. If the count has grown past the end of
             // setupCfgList, this throws and nothing is shown.
-            iFuHuoSpend = System.Convert.ToInt32(Singleton<DuoQiZhanCfg>.GetSingleton().setupCfgList[mPersistenLogicMember.mNowFuHuoCount]);
+            iFuHuoSpend = System.Convert.ToInt32((type == 1 ? Singleton<DuoQiZhanCfg>.GetSingleton().setupCfgList : Singleton<XiaGuXianFengCfg>.GetSingleton().setupCfgList)[mPersistenLogicMember.mNowFuHuoCount]);
 
             mUI2DBase = Singleton<UIManager>.GetSingleton().Create2DUI(mUIName, UI2DBase.DepthLevel.Level_1000, UI2DBase.IntractiveWhitSceneType.Default);
 
