@@ -549,14 +549,17 @@ namespace PridaTec
             this.FuyinLine.Add(this.lianjiexian5);
             this.FuyinLine.Add(this.lianjiexian6);
             this.CurrentKengweiIndex = kengweiIndex;
-            // Slot data is loaded only for an existing position. The stat readout then comes from
-            // GetCurShuXing, which gives zeros for a missing one.
+            // Slot data is loaded, and advancement checked, only for an existing position. The stat
+            // readout then comes from GetCurShuXing, which gives zeros for a missing one.
             if (PlayState.mainPlayer.GetKengWeiInfoByJob((eFormationJob)kengweiIndex) != null)
             {
                 this.GetKnngweiFuyinInfo(kengweiIndex);
             }
             this.RefreshShuXing();
-            this.EnterJinjiePintu();
+            if (this.mNonPersistenLogicMember.mKengWei != null)
+            {
+                this.EnterJinjiePintu();
+            }
             this.RefreshRedPointOnFuYin();
             this.OpenPost();
         }
