@@ -190,12 +190,11 @@ namespace PridaTec
                         mDianJi = 0;
                     }
   
-                    // Refresh runs after the flag check but before isCanGet is cleared.
-                    // RefreshFuwen therefore still sees the old flag on this pass; the next Update
-                    // then restarts the countdown from the new start time.
+                    // isCanGet is cleared before the refresh, so RefreshFuwen shows the countdown
+                    // from the new start time.
+                    isCanGet = false;
                     RefreshFuwen();
                     RefreshAttri(FuwenIndex);
-                    isCanGet = false;
                     break;
                 case EEventName.EN_UPDATE_FUWENLEVEL:
                     

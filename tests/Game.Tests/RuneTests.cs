@@ -35,7 +35,10 @@ namespace Game.Tests
                 Assert.Contains("Attri/attri1\" label=\"+10\"", ui);
 
                 game.Do("click " + Runes + "FuwenSelect/shouhuoBtn\"");
-                Assert.Contains("getTime\" label=\"11:59:", game.Until("getTime\" label=\"11:59:"));
+                ui = game.Until("getTime\" label=\"11:59:");
+                Assert.Contains("getTime\" label=\"11:59:", ui);
+                Assert.Contains("FuWenUI/Btn/jiasuBtn\" [button]", ui);
+                Assert.DoesNotContain("FuwenSelect/shouhuoBtn", ui);
                 Assert.Equal(400, game.Server.Data.Info.FuWenPow);
 
                 game.Do("click " + Runes + "FuwenAttri/levelup/LevelUpBtn\"");
