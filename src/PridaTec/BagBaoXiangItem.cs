@@ -185,6 +185,8 @@ namespace PridaTec
                     break;
                 case BaoXiangItemType.ZuanShi:
                     {
+                        iconAtlasName = PublicIconPropertyCfg.GetSingleton().mLanZhuanIconName[0];
+                        iconSpriteName = PublicIconPropertyCfg.GetSingleton().mLanZhuanIconName[1];
                         CommonUtils.SetGoodsQualityIcon(mPinZhiTexture, 4);
                         mItemCountLabel.text = mCount.ToString();
                         CommonUtils.SetIcon(mItemIcon, iconAtlasName, iconSpriteName);

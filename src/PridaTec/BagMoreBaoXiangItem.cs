@@ -183,6 +183,8 @@ namespace PridaTec
                     CommonUtils.SetIcon(mItemIcon, icon1, icon2);
                     break;
                 case BaoXiangItemType.ZuanShi:
+                    icon1 = Singleton<PublicIconPropertyCfg>.GetSingleton().mLanZhuanIconName[0];
+                    icon2 = Singleton<PublicIconPropertyCfg>.GetSingleton().mLanZhuanIconName[1];
                     CommonUtils.SetGoodsQualityIcon(mPinZhiTexture, 4);
                     mItemCountLabel.text = mCount.ToString();
                     CommonUtils.SetIcon(mItemIcon, icon1, icon2);
