@@ -89,6 +89,7 @@ namespace PridaTec
             // so it must be set before the wrap content starts calling back.
             mNonPersistenLogicMember.PlayCount = info.playersid.Count;//呼唤列表的显示个数
             int len = info.playersid.Count;
+            mNonPersistenLogicMember.mGoodsCount = len;
             GameObject Warp = mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mWrapName).gameObject;
             UIWrapContent m_wrapContent = mUI2DBase.GetComponent<UIWrapContent>(mUI2DBase.GameObject.transform, mWrapName);
             // Indices run from -len to 0, so the wrap content hands out non-positive realIndex
@@ -145,6 +146,7 @@ namespace PridaTec
             // the log callback.
             mNonPersistenLogicMember.PlayCount = info.HelpLog.Count;//呼唤列表的显示个数
             int len = info.HelpLog.Count;
+            mNonPersistenLogicMember.mGoodsCount = len;
             GameObject Warp = mUI2DBase.GetTransform(mUI2DBase.GameObject.transform, mWrapName).gameObject;
             UIWrapContent m_wrapContent = mUI2DBase.GetComponent<UIWrapContent>(mUI2DBase.GameObject.transform, mWrapName);
             m_wrapContent.minIndex = -len;
