@@ -907,7 +907,7 @@ namespace PridaTec {
 		//根据坑位获得的 战斗中的武将Index
 		private static int GetWuJiangOnBattleByPos(ILuaState lua){
 			eFormationJob job = (eFormationJob)lua.ToInteger(1);
-			bool isMainWuJiang = lua.ToBoolean(1);
+			bool isMainWuJiang = lua.ToBoolean(2);
 			
 			Unit findValue = null;
 			
