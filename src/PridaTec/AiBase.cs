@@ -122,8 +122,7 @@ namespace PridaTec
             
             mFightAttr.mCritRatio = parent.GetCritRatio() * cfg.CritRatio;
             mFightAttr.mDeCritRatio = parent.GetDeCritRatio() * cfg.DeCritRatio;
-            mFightAttr.mParryRatio = parent.GetParryValue() * cfg.ParryRatio;
-            // Both parry fields are scaled from the parent's parry value.
+            mFightAttr.mParryRatio = parent.GetParryRatio() * cfg.ParryRatio;
             mFightAttr.mParryValue = parent.GetParryValue() * cfg.ParryValue;
             mFightAttr.mDodgeRatio = parent.GetDodgeRatio() * cfg.DodgeRatio;
             mMonster.Attribute.mMoveSpeed = mMonster.Attribute.mMonsterProperty.RunSpeed;
