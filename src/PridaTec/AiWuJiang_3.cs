@@ -64,6 +64,24 @@ namespace PridaTec
 		    }
 	    }
 
+        if (mState == WJ_AI_STATE.AttackPickedTarget)
+        {
+            DoAttackPickedTargetFlow();
+            return;
+        }
+
+        if (mState == WJ_AI_STATE.AttackToPickedPos)
+        {
+            DoAttackToPickPosFlow();
+            return;
+        }
+
+        if (mState == WJ_AI_STATE.NaviToPickedPos)
+        {
+            DoNaviToPickPosFlow();
+            return;
+        }
+
         if (!Enable)
         {
             return;
