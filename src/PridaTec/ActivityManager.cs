@@ -891,10 +891,9 @@ namespace PridaTec
                                 // count runs in calendar days.
                                 DateTime tmptime = new DateTime(_y, _m, _d, 0, 0, 0);
                                 DateTime _starttime = tmptime.AddDays(conds[i]);
-                                // In the all-must-pass mode this condition fails once the server
-                                // is more than conds[i] days old, the reverse of the one-is-enough
-                                // branch, where enough days must have passed.
-                                if ((CommonUtils.TimeNow - _starttime).TotalSeconds > 0)
+                                // The condition fails until the server is conds[i] days old, as
+                                // in the one-is-enough branch.
+                                if ((CommonUtils.TimeNow - _starttime).TotalSeconds < 0)
                                 {
                                     return false;
                                 }

@@ -151,6 +151,26 @@ namespace Game.Tests
             }
         }
 
+        // J53: the power-rank event whose every condition must hold shows its hall entry once the
+        // server has been open as many days as its condition asks (3; Player.xml's server opened
+        // on 2026-12-01).
+        [Fact]
+        public void ShowsThePowerRankEntryOnceTheServerIsOldEnough()
+        {
+            using (GameRun game = new GameRun(player =>
+            {
+                var rank = player.Info.ActCfg.Find(a => a.actid == 9);
+                rank.AllConditionSatisfaction = true;
+                rank.Conditions.Add(3);
+            }))
+            {
+                game.LogIn();
+                string ui = game.Until("\"" + Hall + "Right/HuiKui/LinShiHuoDong/Table1/Five\" [button]", 300);
+                Assert.Contains("\"" + Hall + "Right/HuiKui/LinShiHuoDong/Table1/Five\" [button]", ui);
+                Assert.DoesNotContain("Exception", game.Log);
+            }
+        }
+
         // J53: the offer waiting for the player shows when the hall opens and is bought with red
         // diamonds; its goods are given and it is gone.
         [Fact]
