@@ -22,22 +22,20 @@ namespace PridaTec
         //注册不持久UI事件
         private void RegistNonPersistenEvent()
         {
-            // The open event is only registered while the screen is open, and Open ignores repeat
-            // calls.
-            mEventReceiver.RegisterEvent(EEventName.EN_OPEN_ArenaFightShuomingUI);
         }
         //反注册不持久UI事件
         private void UnRegistNonPersistenEvent()
         {
-            mEventReceiver.UnregisterEvent(EEventName.EN_OPEN_ArenaFightShuomingUI);
         }
         //注册持久UI事件
         private void RegistPersistenEvent()
         {
+            mEventReceiver.RegisterEvent(EEventName.EN_OPEN_ArenaFightShuomingUI);
         }
         //反注册持久UI事件
         private void UnRegistPersistenEvent()
         {
+            mEventReceiver.UnregisterEvent(EEventName.EN_OPEN_ArenaFightShuomingUI);
         }
         //初始化
         public override void Init()
