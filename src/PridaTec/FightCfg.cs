@@ -122,15 +122,16 @@ namespace PridaTec
             string str = null;
             Queue<string> items = new Queue<string>();
             char[] separator = { '\t' };
-            // Each line must hold at least two tab-separated fields, and only the second is kept.
+            // Each line holds a key and a tab-separated value, and only the value is kept.
             // Values are then consumed strictly in file order, so adding, removing or reordering a
             // line shifts every field after it.
             while ((str = streamReader.ReadLine()) != null)
             {
-                // RemoveEmptyEntries means an empty value column drops out. A line with only a key
-                // throws on vals[1], and the later empty checks never see "".
+                // Blank lines are skipped. A key whose value column is empty gives "", which the
+                // later empty checks see.
                 string[] vals = str.Split(separator, StringSplitOptions.RemoveEmptyEntries);
-                items.Enqueue(vals[1]);
+                if (vals.Length == 0) continue;
+                items.Enqueue(vals.Length > 1 ? vals[1] : "");
             }
 
             streamReader.Close();
