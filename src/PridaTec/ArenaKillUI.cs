@@ -21,6 +21,8 @@ namespace PridaTec
 			public int mTarget;
 			public int mAttackPlayerId;
 			public int mTargetPlayerId;
+			public int mAttackerIndex;
+			public int mTargetIndex;
 			public float mKillTime;
 			public int mLianSha=1;
 
@@ -80,6 +82,8 @@ namespace PridaTec
 			
 			//加入击杀列表
 		    KillInfo info= new KillInfo(attack.ParentPlayerGUID,target.ParentPlayerGUID,attack.GuidFromServer,target.GuidFromServer);
+			info.mAttackerIndex=attack.WuJiangInfo.Index;
+			info.mTargetIndex=target.WuJiangInfo.Index;
 			mListKill.Add(info);
 
 			if(attack.ParentPlayerGUID==PlayState.mainPlayer.Attribute.mGuid&&target.ParentPlayerGUID!=PlayState.mainPlayer.Attribute.mGuid)
@@ -178,9 +182,8 @@ namespace PridaTec
 					CommonUtils.SetIcon(rootLink.FindChild("DiKuang").gameObject.GetComponent<UISprite>(),"JS_di2");
 				}
 				
-				// Assumes both units still exist and are WuJiang. A unit that is gone gives a null
-				// cast here.
-				PlayerHeadImg head=Player.GetSmallHeadImg((uint)(PlayState.GetUnit(info.mAttacker)as WuJiang).WuJiangInfo.Index);
+				// The heroes were taken when the kill was queued, so a unit removed since still shows.
+				PlayerHeadImg head=Player.GetSmallHeadImg((uint)info.mAttackerIndex);
 				CommonUtils.SetIcon(rootLink.FindChild("TouXiang").gameObject.GetComponent<UISprite>(),head.headImgAltas,head.headImg);
 				
 				rootLink=mRoot.transform.FindChild("Right");
@@ -198,7 +201,7 @@ namespace PridaTec
 					CommonUtils.SetIcon(rootLink.FindChild("DiKuang").gameObject.GetComponent<UISprite>(),"JS_di2");
 				}
 				
-				head=Player.GetSmallHeadImg((uint)(PlayState.GetUnit(info.mTarget)as WuJiang).WuJiangInfo.Index);
+				head=Player.GetSmallHeadImg((uint)info.mTargetIndex);
 				CommonUtils.SetIcon(rootLink.FindChild("TouXiang").gameObject.GetComponent<UISprite>(),head.headImgAltas,head.headImg);
 			}
 			else if(!mIsPlay&&mPlayIndex<mListKill.Count&&mListKill[mPlayIndex].mLianSha!=1)
