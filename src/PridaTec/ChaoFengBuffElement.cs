@@ -2,8 +2,8 @@ using NetProto;
 
 namespace PridaTec {
 	/// <summary>
-	/// Taunt element. It points the unit at the caster of the parent buff and has no per-unit
-	/// source count.
+	/// Taunt element. It points the unit at the caster of the parent buff, and it clears the taunt
+	/// only when the unit's last taunt source exits.
 	/// </summary>
 	internal class ChaoFengBuffElement : BuffElement
 	{
@@ -28,6 +28,16 @@ namespace PridaTec {
 		{
 			mCurState = BuffElementState.RUNING;			
 			mParent.mUnit.SetChaoFengTarget(true, mParent.mSrcUnit);
+			System.Collections.Generic.List<Buff> counts;
+			if (!mCounts.TryGetValue(mParent.mUnit, out counts))
+			{
+				counts = new System.Collections.Generic.List<Buff>();
+				mCounts.Add(mParent.mUnit, counts);
+			}
+			if (!counts.Contains(mParent))
+			{
+				counts.Add(mParent);
+			}
 			return true;
 		}
 
@@ -39,9 +49,21 @@ namespace PridaTec {
 			}
 
 			mCurState = BuffElementState.EXIT;
-			// This clears the taunt target outright, even if another taunt is still active on the
-			// unit.
-			mParent.mUnit.SetChaoFengTarget(false, null);
+			System.Collections.Generic.List<Buff> counts;
+			if (mCounts.TryGetValue(mParent.mUnit, out counts))
+			{
+				counts.Remove(mParent);
+			}
+			// While another taunt is still active the unit turns to that taunt's caster.
+			if (counts != null && counts.Count > 0)
+			{
+				mParent.mUnit.SetChaoFengTarget(true, counts[counts.Count - 1].mSrcUnit);
+			}
+			else
+			{
+				mCounts.Remove(mParent.mUnit);
+				mParent.mUnit.SetChaoFengTarget(false, null);
+			}
 			mIsSucess = true;
 		}
 		public override bool ReStart(int level)
@@ -50,5 +72,7 @@ namespace PridaTec {
 			Enter();
 			return true;
 		}
+
+		static System.Collections.Generic.Dictionary<Unit, System.Collections.Generic.List<Buff>> mCounts = new System.Collections.Generic.Dictionary<Unit, System.Collections.Generic.List<Buff>>();
 	}
 }
