@@ -12,6 +12,7 @@ namespace PridaTec
         /// 攻击暴击时，增加暴击掉血量
         /// </summary>
         private float mJuLiValue;
+        private float mAddCritDamage;
         public EquipJuLiBuffElement(Buff parent, Buff_Enum buffType, float juLi) : base(parent, buffType, 0)
         {
             mJuLiValue = juLi;
@@ -39,9 +40,21 @@ namespace PridaTec
         {
             mCurState = BuffElementState.RUNING;
             // Multiplies the current CritDamage in place and truncates to int: 150 with 0.2
-            // becomes 180. Nothing here reverts it, so repeated Enter calls compound the boost.
-            mParent.mUnit.Attribute.mFightAttr.CritDamage = (int)(mParent.mUnit.Attribute.mFightAttr.CritDamage * (1 + mJuLiValue));
+            // becomes 180. Exit takes the added 30 off again.
+            mAddCritDamage = (int)(mParent.mUnit.Attribute.mFightAttr.CritDamage * (1 + mJuLiValue)) - mParent.mUnit.Attribute.mFightAttr.CritDamage;
+            mParent.mUnit.Attribute.mFightAttr.CritDamage += mAddCritDamage;
             return true;
+        }
+
+        public override void Exit()
+        {
+            if (mCurState >= BuffElementState.EXIT)
+            {
+                return;
+            }
+
+            mCurState = BuffElementState.EXIT;
+            mParent.mUnit.Attribute.mFightAttr.CritDamage -= mAddCritDamage;
         }
     }
 }
