@@ -25,7 +25,7 @@ namespace PridaTec
         }
 
         public static float MinScreenRadio = 3.0f / 2.0f;   //屏幕最小宽高比 3/2
-        public static float MaxScreenRadio = 10.778f;       // 屏幕最大宽高比
+        public static float MaxScreenRadio = 1.778f;        // 屏幕最大宽高比
         /// <summary>
         /// Static initialisers read Screen at type load; CalculateAdapterInfo recomputes them.
         /// </summary>
