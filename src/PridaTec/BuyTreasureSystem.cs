@@ -1149,6 +1149,9 @@ namespace PridaTec
                             {
                                 UnityEngine.Debug.LogException(new Exception("can't find WuJiang,index : " + mAwardInfo.roles.index));
                             }
+
+                            Refresh(1, wuJiangInfo.Stars, wuJiangInfo.WuJiangCfg.strName, 1, true, PublicEnum.EGoodsPropertyType.EPT_UNKNOW, false, wuJiangInfo.WuJiangCfg.uBigHeadAtalsName, wuJiangInfo.WuJiangCfg.uBigHeadSpriteName);
+                            mStartCount = wuJiangInfo.Stars;
                         }
                         break;
                     case (int)CCMsgDrawBaoXiangAwrad.Type.ITEM:
