@@ -17,7 +17,6 @@ namespace PridaTec
 
         virtual public void Update()
         {
-            mUIModelRoom = null;
         }
 
         virtual public Transform GetTransform()
