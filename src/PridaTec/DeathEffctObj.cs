@@ -52,6 +52,8 @@ namespace PridaTec
             // Root motion is turned off so the death animation does not move the object while it
             // fades.
             ani.applyRootMotion = false;
+            if (deathSkinRender == null)
+                return;
             // The renderer's instance material is kept so Restore can put it back.
             oldMaterial = deathSkinRender.material;
             lastTime = time;
