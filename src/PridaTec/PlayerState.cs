@@ -461,47 +461,46 @@ namespace PridaTec
                         mHanHuaFailed = false;
                     }
                 }
+            }
 
-                //判断是否能在槽上显示进度条。
-                if (bShowBreakAbleProgress && mfxSkill != null)
+            //判断是否能在槽上显示进度条。
+            if (bShowBreakAbleProgress && mfxSkill != null)
+            {
+                SkillPropertyCfg propertyCfg = SkillPropertyCfgMgr.GetSingleton().GetPropertyCfg(mfxSkill.skillId);
+                float playerTime = mfxSkill.mCurTime;
+                // Break progress needs a [start, end] window in BreakProgerssTime and is shown
+                // only in ERT_FB regions or for units outside the main player's team;
+                // otherwise it is -1 (hidden).
+                if (propertyCfg.BreakProgerssTime.Count > 1 && (Region.getCurRegionType() == PublicEnum.ERegionType.ERT_FB || player.mTeam != UNIT_TEAM.MAINPLAYER_TEAM))
                 {
-                    SkillPropertyCfg propertyCfg = SkillPropertyCfgMgr.GetSingleton().GetPropertyCfg(mfxSkill.skillId);
-                    float playerTime = mfxSkill.mCurTime;
-                    // Break progress needs a [start, end] window in BreakProgerssTime and is shown
-                    // only in ERT_FB regions or for units outside the main player's team;
-                    // otherwise it is -1 (hidden).
-                    if (propertyCfg.BreakProgerssTime.Count > 1 && (Region.getCurRegionType() == PublicEnum.ERegionType.ERT_FB || player.mTeam != UNIT_TEAM.MAINPLAYER_TEAM))
+                    if (playerTime < propertyCfg.BreakProgerssTime[0])
                     {
-                        if (playerTime < propertyCfg.BreakProgerssTime[0])
-                        {
-                            player.mfProgressForBreak = -1;
-                        }
-                        else if (playerTime > propertyCfg.BreakProgerssTime[1])
-                        {
-                            player.mfProgressForBreak = -1;
-                        }
-                        else
-                        {
-                            // Linear position inside the break window; e.g. window [0.4, 1.2] at
-                            // time 0.8 gives (0.8-0.4)/0.8 = 0.5. Anything outside 0..1 is
-                            // reported as -1.
-                            player.mfProgressForBreak = (playerTime - propertyCfg.BreakProgerssTime[0]) /
-                                (propertyCfg.BreakProgerssTime[1] - propertyCfg.BreakProgerssTime[0]);
-
-                            if (player.mfProgressForBreak < 0.0f)
-                            {
-                                player.mfProgressForBreak = -1;
-                            }
-                            if (player.mfProgressForBreak > 1.0f)
-                            {
-                                player.mfProgressForBreak = -1;
-                            }
-                        }
+                        player.mfProgressForBreak = -1;
+                    }
+                    else if (playerTime > propertyCfg.BreakProgerssTime[1])
+                    {
+                        player.mfProgressForBreak = -1;
                     }
                     else
-                        player.mfProgressForBreak = -1;
-                }
+                    {
+                        // Linear position inside the break window; e.g. window [0.4, 1.2] at
+                        // time 0.8 gives (0.8-0.4)/0.8 = 0.5. Anything outside 0..1 is
+                        // reported as -1.
+                        player.mfProgressForBreak = (playerTime - propertyCfg.BreakProgerssTime[0]) /
+                            (propertyCfg.BreakProgerssTime[1] - propertyCfg.BreakProgerssTime[0]);
 
+                        if (player.mfProgressForBreak < 0.0f)
+                        {
+                            player.mfProgressForBreak = -1;
+                        }
+                        if (player.mfProgressForBreak > 1.0f)
+                        {
+                            player.mfProgressForBreak = -1;
+                        }
+                    }
+                }
+                else
+                    player.mfProgressForBreak = -1;
             }
 
             // Auto-chase runs only for skills that allow moving and while the AI is enabled; any
