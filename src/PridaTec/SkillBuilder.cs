@@ -467,13 +467,11 @@ namespace PridaTec
 
                     foreach (var item in skill.Contacts)
                     {
-                        // A hit is used up per contact examined, before the exclude and death
-                        // checks, so skipped units still count against the limit.
-                        if (!continueHit)
-                            break;
-
                         if (!excludes.Contains(item) && !item.IsDie && !item.IsInDead)
                         {
+                            if (!continueHit)
+                                break;
+
                             excludes.Add(item);
                             // Units are excluded even when HasCollide is false, so they are not
                             // checked again this period.
