@@ -20,8 +20,7 @@ namespace PridaTec
             MatchWuJiang();
         }
         /// <summary>
-        /// Collects at most one WuJiang: the loop breaks after the first match, so the list holds
-        /// zero or one entry.
+        /// Collects every WuJiang around in formation jobs 1 to 3.
         /// </summary>
         void MatchWuJiang()
         {
@@ -36,7 +35,6 @@ namespace PridaTec
                     if (((int)wuJiang.mFormationJobOnBattle >= 1 && (int)wuJiang.mFormationJobOnBattle <= 3))
                     {
                         mWuJiangs.Add(wuJiang);
-                        break;
                     }
                 }
             }
@@ -46,9 +44,6 @@ namespace PridaTec
             if (mTriggered == true)
                 return;
 
-            // With no break after a hit, a later ready entry would overwrite mTriggerWuJiangs.
-            // Triggered is still reached only once, because mTriggered is checked on the next
-            // frame.
             for (int i = 0; i < mWuJiangs.Count; i++)
             {
                 if (mWuJiangs[i] != null)
