@@ -50,15 +50,12 @@ namespace PridaTec
             {
                 luaState.RawGetI((int)LuaDef.LUA_REGISTRYINDEX, m_AiFunList[func]);
                 luaState.PushLightUserData(unit);
-                // On error the message is logged and the stack is reset to empty before the Pop
-                // below.
+                // On error the message is logged and popped.
                 if (luaState.PCall(1, 0, 0) != ThreadStatus.LUA_OK)
                 {
                     PridaTec.Debug.LogError(luaState.ToString(-1));
-                    luaState.SetTop(0);
+                    luaState.Pop(1);
                 }
-                
-                luaState.Pop(1);
             }
 
             return ret;
