@@ -85,9 +85,10 @@ namespace PridaTec
             }
             MsgRegionWujiang MsgRegWuJiang = new MsgRegionWujiang();
             MsgRegWuJiang.type = MsgInitWjInf.type;
+            MsgRegWuJiang.region_player.AddRange(MsgInitWjInf.region_player);
 
-            // Battlefield transform data is unpacked before the generic unpack. Only the type is
-            // copied into the MsgRegionWujiang passed to UnPackData.
+            // Battlefield transform data is unpacked before the generic unpack. The type and the
+            // players are copied into the MsgRegionWujiang passed to UnPackData.
             if (MsgRegWuJiang.type == (int)eRegionPlayerInfoType.eRPIT_Battlefield)// 战场变身
             {
                 mainPlayer.UnPackData_Battlefield(MsgInitWjInf);

@@ -546,6 +546,28 @@ namespace Game.Tests
             }
         }
 
+        // J47: the room's players as the server pushes them include the player's own wild-maps
+        // line-up, which the client takes: back in the hall the wild maps show its leader.
+        [Fact]
+        public void WildMapTakesThePlayersOwnLineUpFromTheRoom()
+        {
+            using (GameRun game = new GameRun(p =>
+            {
+                MsgWuJiangDetailInfo own = new MsgWuJiangDetailInfo { guid = (uint)p.Info.guid, ownername = p.Name };
+                own.wj.Add(new CCMsgWuJiangAllInfoAndJob { job = eFormationJob.EFJ_MainCommander, index = 103, fighter_guid = 5201 });
+                p.OutDoorPlayers.Add(own);
+            }))
+            {
+                EnterWildRoom(game);
+                game.Until("HeadInfo(Clone)/Name\" label=\"[FFFFFFFF]Wanderer[-]\"");
+                game.Do("frames 5");
+                game.Do("click " + Root + "YWBattle/LeftUp/LeftUp/PauseBtn\"");
+                game.Until("Pause/Return");
+                game.Do("click " + Root + "Pause/Return\"");
+                Assert.Contains("YWMainUI/Panel/HeroDi/View/Name\" label=\"张飞\"", game.Until("YWMainUI/Panel/HeroDi/View/Name\" label=\"张飞\""));
+            }
+        }
+
         // J45, J46: the battlefields show today's attempts; the flag battle and the canyon each
         // open their team screen with the player in the first place.
         [Fact]
