@@ -377,7 +377,7 @@ namespace PridaTec
             tempDiscriptionItem.transform.FindChild("Label").gameObject.SetActive(false);
             tempDiscriptionItem.transform.FindChild("LabelEmotion").gameObject.SetActive(true);
             tempDiscriptionItem.transform.FindChild("LabelEmotion").GetComponent<UILabel>().text = tempString;
-            List<string> tempDiscriptionList = new List<string>();
+            List<string> tempDiscriptionList = Singleton<VIPDesMgr>.GetSingleton().GetVIPDesCfg(level).mVIPDes;
             
             for (int i = 0; i < tempDiscriptionList.Count; ++i)
             {

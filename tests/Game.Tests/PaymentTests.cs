@@ -89,6 +89,24 @@ namespace Game.Tests
             }
         }
 
+        // J55: for a VIP player with a level's reward unclaimed, the card's button opens the VIP
+        // screen on its perks, which lists that level's perks (VipDesp.txt).
+        [Fact]
+        public void ADoubleChargeCardOpensTheVipPerksWithTheLevelsPerks()
+        {
+            NetProto.CCMsgDoubleChargeCardInfo card = new NetProto.CCMsgDoubleChargeCardInfo { oriName = "38001", getTime = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") };
+            using (GameRun game = new GameRun(p => { p.Info.zuanShi_charged = 300; p.DoubleChargeCards = new NetProto.CCMsgDoubleChargeCard(); p.DoubleChargeCards.DoubleChargeCard.Add(card); }))
+            {
+                game.LogIn();
+                string ui = game.Until("你获得了充值翻倍卡");
+                game.Do("click \"" + Regex.Match(ui, @"UI Root \(2D\)\(Clone\)/MsgBox_\d+/Button3/Background").Value + "\"");
+                ui = game.Until("VIP/VIPTeQuan/LingQuButton");
+                Assert.Contains("VIPTeQuan/Discription0\" label=\"1\"", ui);
+                Assert.Contains("VIPDiscriptionItem(Clone)/Label\" label=\"精英副本重置2次\"", ui);
+                Assert.DoesNotContain("Exception", game.Log);
+            }
+        }
+
         // J56: the platform's services are joined as on a desktop, where they stay off: the hub's
         // invite goes to the social connector, which does nothing; a purchase goes to the pay
         // connector and no payment follows, so the order stays open and nothing is credited.
