@@ -96,13 +96,12 @@ namespace PridaTec
             UITable lockedGroup         = mUI2DBase.GameObject.transform.FindChild(mLockedGroup).GetComponent<UITable>();
 
             bool hasLocked                  = false;
-            // Every character goes into the locked table, so the split line shows whenever there
-            // is at least one.
+            // Every character the player owns is unlocked and goes into the unlocked table; the
+            // split line shows only when a locked one is listed.
             for (int i = 0; i < PlayState.mainPlayer.mCompleteMember.WuJiangData.Count; i++)
             {
                 WuJiangInfo info            = PlayState.mainPlayer.mCompleteMember.WuJiangData[i];
-                XingXiangUnitItem item      = new XingXiangUnitItem(lockedGroup, info);
-                hasLocked                   = true;
+                XingXiangUnitItem item      = new XingXiangUnitItem(unlockedGroup, info);
             }
             mUI2DBase.GameObject.transform.FindChild(mSplitLine).gameObject.SetActive(hasLocked);
 
