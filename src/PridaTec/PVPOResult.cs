@@ -281,6 +281,7 @@ namespace PridaTec
                 Singleton<SoundManager>.GetSingleton().PlayMusic("SceneMusic/Fail_01");
             }
             Refresh();
+            mState = UIModulesState.open;
             // The coroutine runs on GameManager, not on this UI, so each step checks mState again;
             // Close may run during a wait.
             GameManager.GetSingleton().StartCoroutine(AnimationStep());
