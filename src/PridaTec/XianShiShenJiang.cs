@@ -264,9 +264,9 @@ namespace PridaTec
             eventListener4.onClick += OnGetReward;
             eventListener4.onPress += OnPressReward;
 
-            Refresh();
-
             mState = UIModulesState.open;
+
+            Refresh();
         }
 
         public void Close()
