@@ -344,7 +344,10 @@ namespace PridaTec
                             Singleton<AnyItemInfoManager>.GetSingleton().DeleteAnyItemInfo(items[i]);
                         }
                         items.Clear();
-                        Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<PrizeDialog>().Open(infos,null);
+                        if (2 == (int)evt.GetParam("state"))
+                        {
+                            Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<PrizeDialog>().Open(infos,null);
+                        }
 
                         Dictionary<GameObject, int> dic = mNonPersistenLogicMember.mChapterObj[(int)ChapterGuanKaControl.mCurSelectNanDu];
                         GameObject target = null;

@@ -210,6 +210,9 @@ namespace PridaTec
 				{
 					int id=(int)evt.GetParam("id");
 					int state=(int)evt.GetParam("state");
+					if(state!=2){
+						break;
+					}
 
 					// A fresh goods list is built for the dialog. Each source entry is returned to
 					// AnyItemInfoManager after it is copied, and entries with zero count are left
