@@ -48,12 +48,9 @@ namespace PridaTec
 
                 slot.gameObject.SetActive(true);
 
-                if (info.InMaintain())
-                {
-                    // Items are reused by the wrap list, but the grey icon, new and hot markers
-                    // are only ever turned on here, never back off.
-                    CommonUtils.NewGreyIcon(slot.FindChild(mServerStatus).GetComponent<UISprite>());
-                }
+                // Items are reused by the wrap list, so the icon and the new and hot markers are
+                // set both ways for the server shown now.
+                CommonUtils.BrightGreyIcon(slot.FindChild(mServerStatus).GetComponent<UISprite>(), !info.InMaintain());
 
                 bool isQONE = false;       
                 // The server id is parsed from its text with Convert.ToInt32, which throws on text
@@ -76,14 +73,8 @@ namespace PridaTec
                 slot.FindChild(mServerText).gameObject.GetComponent<UILabel>().text = serverString;
 
                 // A new server shows only the new marker, even if it is also hot.
-                if (info.IsNew())
-                {
-                    slot.FindChild(mNewServer).gameObject.SetActive(true);
-                }
-                else if (info.IsHot())
-                {
-                    slot.FindChild(mHotServer).gameObject.SetActive(true);
-                }
+                slot.FindChild(mNewServer).gameObject.SetActive(info.IsNew());
+                slot.FindChild(mHotServer).gameObject.SetActive(!info.IsNew() && info.IsHot());
 
                 // Assigned with = rather than +=, so a reused item keeps only the handler for the
                 // server it shows now.
