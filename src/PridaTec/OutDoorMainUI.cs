@@ -576,7 +576,7 @@ namespace PridaTec
             WuJiangInfo data = PlayState.mainPlayer.GetWuJiangDataByID(PlayState.mainPlayer.GetFirstWuJingIndex(NetProto.eFormationType.FORMATION_TYPE_OUTDOOR));
             WuJiangPropertyCfg info = Singleton<WuJiangPropertyCfgMgr>.GetSingleton().GetPropertyCfg((uint)PlayState.mainPlayer.GetFirstWuJingIndex(NetProto.eFormationType.FORMATION_TYPE_OUTDOOR));
             // Indexed by quality value. Slot 0 is unused, so a quality outside 1..5 throws.
-            string[] strPZ = new string[] { null, StrTable.getStr(100083U, "Code.txt"), StrTable.getStr(100083U, "Code.txt"), StrTable.getStr(100085U, "Code.txt"), StrTable.getStr(100086U, "Code.txt"), StrTable.getStr(100087U, "Code.txt") };
+            string[] strPZ = new string[] { null, StrTable.getStr(100083U, "Code.txt"), StrTable.getStr(100084U, "Code.txt"), StrTable.getStr(100085U, "Code.txt"), StrTable.getStr(100086U, "Code.txt"), StrTable.getStr(100087U, "Code.txt") };
 
             mUI2DBase.GetComponent<UILabel>(mUI2DBase.GameObject.transform, mPinZhi).text = CommonUtils.QualityTextColor(strPZ[(int)info.mPinZhi], info.mPinZhi);
             mUI2DBase.GetComponent<UILabel>(mUI2DBase.GameObject.transform, mDingWei).text = info.mDingWeiDesc;
