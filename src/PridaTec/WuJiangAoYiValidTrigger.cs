@@ -53,6 +53,7 @@ namespace PridaTec
                         mTriggered = true;
                         mTriggerWuJiangs = mWuJiangs[i];
                         Triggered();
+                        break;
                     }
                 }
             }
