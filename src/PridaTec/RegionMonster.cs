@@ -106,6 +106,7 @@ namespace PridaTec
             if (mMonster != null)
             {
                 mDelayCreateFinish = true;
+                mId = mMonster.Id;
             }
         }
 
