@@ -316,8 +316,8 @@ namespace PridaTec
                 Event feedBack = Singleton<EventManager>.GetSingleton().CreateEvent ( EEventName.EN_SHORTPROMPT_SHOW_MSG );
                 feedBack.AddParam("MSG",StrTable.getStr(100097u, "Code.txt"));
                 Singleton<EventManager>.GetSingleton().PostEvent( feedBack ); 
-                mOldJiNengLevel = mJiNengLevelLabel.text;
             }
+            mOldJiNengLevel = mJiNengLevelLabel.text;
 
             //升级价格
             EUNIT_SKILL_INDEX skillType = this.mSkillCfg.GetSkillType( WuJiangDetailSystem.CurrentInfo.mWuJiang );
