@@ -17,6 +17,7 @@ namespace PridaTec
         private string mTimeRockButton = "XianShi_5_30/ZhuMianBan/TimeRock";
         private string mTimeRockTiShi = "XianShi_5_30/ZhuMianBan/TimeRock/Tag";
         private string mJieShaoButton = "XianShi_5_30/ZhuMianBan/JieShao";
+        private string mYuanFenButton = "XianShi_5_30/ZhuMianBan/XiaoHuoBan";
         private string mCurFunPanelName = "XianShi_5_30/ZhuMianBan/DangQianMianBanMingzhi";
         private string mWuJiang3DModelTexture = "XianShi_5_30/ZhuMianBan/WuJiang3DMoxing";
         private string mWuJiangStar = "XianShi_5_30/ZhuMianBan/XinJi";
@@ -578,7 +579,7 @@ namespace PridaTec
             UIEventListener.Get(this.mUI2DBase.GameObject.transform.FindChild(this.mClickViewDetail).gameObject).onClick += new UIEventListener.VoidDelegate(this.MianBanChangeOnClick);
             this.mNonPersistenLogicMember.mDetailAttrPanelObject.GetComponent<TweenTransform>().onFinished.Add(new EventDelegate(new EventDelegate.Callback(this.MianBanChangeFinish)));
             this.mNonPersistenLogicMember.mYuanFenPanelObject = this.mUI2DBase.GameObject.transform.FindChild(this.mYuanFenPanel).gameObject;
-            UIEventListener.Get(this.mUI2DBase.GameObject.transform.FindChild(this.mClickViewDetail).gameObject).onClick += new UIEventListener.VoidDelegate(this.MianBanChangeOnClick);
+            UIEventListener.Get(this.mUI2DBase.GameObject.transform.FindChild(this.mYuanFenButton).gameObject).onClick += new UIEventListener.VoidDelegate(this.MianBanChangeOnClick);
             this.mNonPersistenLogicMember.mYuanFenPanelObject.GetComponent<TweenTransform>().onFinished.Add(new EventDelegate(new EventDelegate.Callback(this.MianBanChangeFinish)));
             this.mNonPersistenLogicMember.mJieShaoPanelObject = this.mUI2DBase.GameObject.transform.FindChild(this.mJieShaoPanel).gameObject;
             UIEventListener.Get(this.mUI2DBase.GameObject.transform.FindChild(this.mJieShaoButton).gameObject).onClick += new UIEventListener.VoidDelegate(this.MianBanChangeOnClick);
@@ -648,6 +649,9 @@ namespace PridaTec
 
         private void MainPlaneRefresh3()
         {
+            HeroStarUpCfg starUpCfg = Singleton<HeroStarCfgMgr>.GetSingleton().GetHeroStarUpCfg((int) CurrentInfo.mWuJiangProperty.mPinZhi, CurrentInfo.mWuJiang.Stars);
+            this.mMainPlaneRefreshInfo.FragmentCount = CurrentInfo.mWuJiang.WuJiangCardNum;
+            this.mMainPlaneRefreshInfo.nextFragmentCount = (uint) starUpCfg.hCardConsume;
             // The slider is the ratio of fragments held to fragments needed, so 30 of 50 gives 0.6
             // and the label "30/50". The shadow label gets the same text.
             this.mUI2DBase.GameObject.transform.FindChild(this.mWuJiangFragmentProgress).gameObject.GetComponent<UISlider>().value = ((float) this.mMainPlaneRefreshInfo.FragmentCount) / ((float) this.mMainPlaneRefreshInfo.nextFragmentCount);
