@@ -440,9 +440,9 @@ class ZhanCalvaLinttleUI: BaseUI
                     this.mNonPersistenLogicMember.deathCount++;
 
                     Singleton<NewUIModulesManager>.GetSingleton().GetUIModules<BattlefieldFuHuo>().Open(this.mNonPersistenLogicMember.wjs[0],1);
+                    // This sets the flag that makes Update advance the revive timer.
+                    myWuJiangIsDead = true;
                 }
-				// This sets the flag that makes Update advance the revive timer.
-				myWuJiangIsDead = true;
 				
                 //刷新战斗数据
 				RefreshBattleInfo();
