@@ -684,7 +684,7 @@ namespace PridaTec
                 int pioneerJob = 1;
                 // Rebuilds the AI for all three fielded slots. The commander gets the player AI
                 // and the commander setup, and the others get follower AI with jobs 1 and 2 in
-                // slot order. Slots 1-2 are not null-checked here.
+                // slot order. An empty slot is skipped.
                 for (int i = 0; i < 3; i++)
                 {
                     if (i == MainCommandIndex)
@@ -710,7 +710,7 @@ namespace PridaTec
                         // walls react to the commander's collider.
                         _Region.ValidDynamicWall(myWuJiang[MainCommandIndex].GetDynamicModel().GetGameObject().GetComponent<Collider>());
                     }
-                    else
+                    else if (myWuJiang[i] != null)
                     {
                         (myWuJiang[i].ChangeAI(EAiType.EAI_3) as AiWuJiang_3).Build(myWuJiang[MainCommandIndex]);
 
