@@ -187,6 +187,7 @@ namespace PridaTec
                 mCollisionScript = this.mFxEffect.GetEffectObj().AddComponent<CollisionScript>();
             }
             this.mCollisionScript.TriggerEnterEvent += this.OnTriggerEnter;
+            this.mCollisionScript.TriggerExitEvnet += this.OnTriggerLeave;
             this.mBuffIds.AddRange(buffIds);
             this.mDelOnTrigger = delOnTrigger;
         }
@@ -209,6 +210,7 @@ namespace PridaTec
                 mCollisionScript = this.mFxEffect.GetEffectObj().AddComponent<CollisionScript>();
             }
             this.mCollisionScript.TriggerEnterEvent += this.OnTriggerEnter;
+            this.mCollisionScript.TriggerExitEvnet += this.OnTriggerLeave;
             this.mBuffs.AddRange(buffs);
             this.mDelOnTrigger = delOnTrigger;
         }
@@ -311,6 +313,7 @@ namespace PridaTec
         public void Destory()
         {
             this.mCollisionScript.TriggerEnterEvent -= this.OnTriggerEnter;
+            this.mCollisionScript.TriggerExitEvnet -= this.OnTriggerLeave;
             FxEffectManager.Instance().DestroyEffect(mFxEffect);
         }
     }
