@@ -539,6 +539,7 @@ namespace PridaTec
 			
 			// Ungreying is also skipped when the icon is already normal, for the same reason.
 			if (!active && wuJiangHeadIconSprite.atlas.name.Contains("Grey")) {
+				CommonUtils.SetIcon(wuJiangViewObject.transform.FindChild(mWuJiangPinJieKuangSpriteName).gameObject.GetComponent<UISprite>(), Singleton<PublicIconPropertyCfg>.GetSingleton().GetPingJieIconName((uint)wuJiangInfo.WuJiangCfg.mPinZhi)[1]);
 				CommonUtils.SetIcon(wuJiangHeadIconSprite, wuJiangHeadIconSprite.atlas.name.Replace("Grey", ""), wuJiangHeadIconSprite.spriteName);
 				
 				for (int lop = 1; lop <= WuJiangUpStarProperty.GetStarViewCount(wuJiangInfo.Stars); lop++) {
