@@ -399,8 +399,8 @@ namespace PridaTec
 
     #region 外部房间场景
     /// <summary>
-    /// List entry that counts down to the next window start or end for a scene, without rolling
-    /// over to another day.
+    /// List entry that counts down to the next window start or end for a scene, or to
+    /// tomorrow's first start when today's are over.
     /// </summary>
     public class YWFJListItem : SubBaseUI
     {
@@ -469,9 +469,9 @@ namespace PridaTec
 
             int now = CommonUtils.TimeNow.Hour * 3600 + CommonUtils.TimeNow.Minute * 60 + CommonUtils.TimeNow.Second; //查询当前时间(秒值口径)
             int boundaryIndex = 0;
-            int nextBoundary = 0;
-            // Finds the first boundary later than now. If none is left today, boundaryIndex and nextBoundary stay 0,
-            // so the countdown becomes -now.
+            int nextBoundary = zongshu3[0] + 24 * 3600;
+            // Finds the first boundary later than now. If none is left today, boundaryIndex stays 0 and
+            // the countdown runs to tomorrow's first start.
             for (int i = 0; i < zongshu3.Count; i++)
             {
                 if (now < zongshu3[i])
