@@ -769,10 +769,10 @@ namespace PridaTec {
 
 			int index = -1;
 			WuJiang[] wujiangs = (GameStateManager.GetSingleton().CurrentState as PlayState).BattleController.myWuJiang;
-			// Only the first three of my battle heroes are searched. The result is the zero-based
-			// slot, or -1.
+			// Only the first three of my battle heroes are searched, skipping empty slots. The
+			// result is the zero-based slot, or -1.
 			for(int i=0;i<3;i++){
-				if(wujiangs[i].WuJiangInfo.WuJiangCfg.uId == resId){
+				if(wujiangs[i] != null && wujiangs[i].WuJiangInfo.WuJiangCfg.uId == resId){
 					index = i;
 					break;
 				}
